@@ -1,0 +1,362 @@
+using Manina.Windows.Forms;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ComponentModel;
+using System.Windows.Forms;
+using PhotoOrganizerCore;
+using PhotoOrganizer.Messages;
+using PhotoOrganizer.UserControls;
+using System.Drawing;
+using PhotoOrganizer.Localization;
+using QuareRel.Engine;
+
+namespace PhotoOrganizer.UserControls
+{
+    partial class ucResult
+    {
+        public void OpenOptionMenu(Point MouseDownPoint, ImageListViewItem item)
+        {
+            PhotoOrganizerView view = this.imageListView1.CurrentView;
+            switch (view)
+            {
+                case PhotoOrganizerView.Date:
+                case PhotoOrganizerView.FavouritePeople:
+                case PhotoOrganizerView.Favourite:
+                case PhotoOrganizerView.Place:
+                case PhotoOrganizerView.Places:
+                    {
+                        MakeOptionsMenu(item);
+                        Point alignPoint = new Point(GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
+                        if ((alignPoint.Y + this.amgE3quIQf.Height) > ((GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y))
+                        {
+                            alignPoint.Y = (alignPoint.Y - (this.amgE3quIQf.Height - (((GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y) - alignPoint.Y)));
+                        }
+                        if ((alignPoint.X + this.amgE3quIQf.Width) > ((GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width) + this.imageListView1.Width))
+                        {
+                            alignPoint.X = alignPoint.X - ((this.amgE3quIQf.Width - ((GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width) + (this.imageListView1.Width - alignPoint.X))));
+                        }
+                        if (this.amgE3quIQf.IsDisposed) this.amgE3quIQf = new PhotoOrganizer.Forms.frmOptionsMenu(item);
+                        this.amgE3quIQf.Owner = GlobalClass.oPersons.mainForm;
+                        this.amgE3quIQf.Location = alignPoint;
+                        this.amgE3quIQf.Show(GlobalClass.oPersons.mainForm);
+                        this.amgE3quIQf.Activate();
+                        break;
+                    }
+                case PhotoOrganizerView.Albums:
+                    {
+                        MakeOptionsMenu(item);
+                        Point alignPoint = new Point(GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
+                        if ((alignPoint.Y + this.k3JE7V6dVR.Height) > (this.imageListView1.Height + this.imageListView1.Location.Y))
+                        {
+                            alignPoint.Y = alignPoint.Y - ((alignPoint.Y + this.k3JE7V6dVR.Height) - (this.imageListView1.Height + this.imageListView1.Location.Y + 5));
+                        }
+                        if ((alignPoint.X + this.k3JE7V6dVR.Width) > (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width))
+                        {
+                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.k3JE7V6dVR.Width) - (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
+                        }
+                        this.k3JE7V6dVR.Owner = GlobalClass.oPersons.mainForm;
+                        this.k3JE7V6dVR.Location = alignPoint;
+                        this.k3JE7V6dVR.Show(GlobalClass.oPersons.mainForm);
+                        this.k3JE7V6dVR.Activate();
+                        break;
+                    }
+                case PhotoOrganizerView.AlbumImages:
+                    {
+                        MakeOptionsMenu(item);
+                        Point alignPoint = new Point(GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
+                        if ((alignPoint.Y + this.J9kE2pRwNo.Height) > (this.imageListView1.Height + this.imageListView1.Location.Y))
+                        {
+                            alignPoint.Y = alignPoint.Y - ((alignPoint.Y + this.J9kE2pRwNo.Height) - (this.imageListView1.Height + this.imageListView1.Location.Y + 5));
+                        }
+                        if ((alignPoint.X + this.J9kE2pRwNo.Width) > (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width))
+                        {
+                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.J9kE2pRwNo.Width) - (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
+                        }
+                        this.J9kE2pRwNo.Owner = GlobalClass.oPersons.mainForm;
+                        this.J9kE2pRwNo.Location = alignPoint;
+                        this.J9kE2pRwNo.Show(GlobalClass.oPersons.mainForm);
+                        this.J9kE2pRwNo.Activate();
+                        break;
+                    }
+            }
+        }
+        private void MakeOptionsMenu(ImageListViewItem b)
+        {
+            switch (this.imageListView1.CurrentView)
+            {
+                case PhotoOrganizerView.Place:
+                case PhotoOrganizerView.Places:
+                    if (this.amgE3quIQf != null && this.amgE3quIQf.Visible) this.amgE3quIQf.Close();
+                    this.amgE3quIQf = new Forms.frmOptionsMenu(b);
+                    break;
+                case PhotoOrganizerView.AlbumImages:
+                    if (this.J9kE2pRwNo != null && this.J9kE2pRwNo.Visible) this.J9kE2pRwNo.Close();
+                    this.J9kE2pRwNo = new Forms.frmOptionsAlbumImages(b);
+                    break;
+                case PhotoOrganizerView.Albums:
+                    if (this.k3JE7V6dVR != null && this.k3JE7V6dVR.Visible) this.k3JE7V6dVR.Close();
+                    this.k3JE7V6dVR = new Forms.frmOptionsAlbum(b);
+                    break;
+            }
+        }
+
+        public void SelectMomentTypeView(PhotoOrganizerView NewView, string sScrollToItem = "")
+        {
+            cGlobal.CurrentView = cClientEnum.eOpenHelpMenuItem.None;
+            if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.Results && !GlobalClass.oPersons.mainForm.oResult.oResultHeader.filterItems)
+            {
+                GlobalClass.oPersons.mainForm.oOptionsTree.ReSelectTreeNode();
+                return;
+            }
+            System.Threading.Tasks.Task.Factory.StartNew(delegate
+            {
+                imageListView1.SuspendLayout();
+                if (!String.IsNullOrEmpty(sScrollToItem))
+                {
+                    lock (MainForm.oResultManager.oCurrentScrollCache.idQueue)
+                        MainForm.oResultManager.oCurrentScrollCache.idQueue.Enqueue(sScrollToItem);
+                }
+                MainForm.oResultManager.oCurrentScrollCache.initializeAddingGroups(GlobalClass.oPersons.mainForm.oResultHeader.iOrderByID);
+                MainForm.oResultManager.oCurrentScrollCache.ClearAlbum(false);
+                imageListView1.Clear();
+
+                MainForm.oResultManager.fillCache(NewView);
+                MainForm.oResultManager.refreshCache();
+                imageListView1.ResumeLayout();
+            });
+        }
+
+        private void imageListView1_ExportIconClick(object sender, Manina.Windows.Forms.ItemEventExportArgs e)
+        {
+            imageListView1.SelectedItems.Clear();
+            if (GlobalClass.oPersons.mainForm.ofrmExportProgress != null && GlobalClass.oPersons.mainForm.ofrmExportProgress.Visible == true)
+            {
+                System.Windows.Forms.MessageBox.Show(cResourceManager.LoadString("Export_Is_Already_In_Prograss"), cResourceManager.LoadString("Enhance"));
+                return;
+            }
+            #region "When AddPhotoToAlbume is open prevent to export"
+            if (GlobalClass.oPersons.mainForm.oResult.ucAddPhotosToAlbum1.Visible)
+            {
+                GlobalClass.oPersons.mainForm.showMessage(string.Empty, cResourceManager.LoadString("Export_is_in_progress_While_You_Are_Adding_Photos_To_Albums"));
+                return;
+            }
+            #endregion
+            try
+            {
+                ControlExtensions.UIThread(GlobalClass.oPersons.mainForm, delegate
+                {
+                    GlobalClass.oPersons.mainForm.CurrentExportGroup = e.GroupName;
+                });
+                GlobalClass.oPersons.mainForm.CurrentExportGroup = e.GroupName;
+                imageListView1.Refresh();
+                GlobalClass.oPersons.mainForm.ShowExportDialog(false);
+            }
+            catch (Exception ex)
+            {
+                cGlobalSettings.oLogger.WriteLogException("mainForm.btnExportByDate_Click[1]", ex, false);
+            }
+        }
+        private void btnNoResultStartOrganize_Click(object sender, EventArgs e)
+        {
+            GlobalClass.oPersons.mainForm.oOptionsTree.btnImport_Click(null, null);
+        }
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (gEfEWGs7hT != null))
+            {
+                gEfEWGs7hT.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.gEfEWGs7hT = new System.ComponentModel.Container();
+            this.k7hEIG8shy = new System.Windows.Forms.ContextMenuStrip(this.gEfEWGs7hT);
+            this.zKPEcKccFi = new System.Windows.Forms.ContextMenuStrip(this.gEfEWGs7hT);
+            this.lAHEaoFMAb = new System.Windows.Forms.ContextMenuStrip(this.gEfEWGs7hT);
+            this.Mv9EHuJuST = new System.Windows.Forms.Panel();
+            this.oResultHeader = new PhotoOrganizer.UserControls.ucResultHeader();
+            this.pfGEMr54Hw = new System.Windows.Forms.ContextMenuStrip(this.gEfEWGs7hT);
+            this.imageListView1 = new Manina.Windows.Forms.ImageListView();
+            this.XiAELJVogJ = new System.Windows.Forms.Label();
+            this.ucAddPhotosToAlbum1 = new PhotoOrganizer.UserControls.ucAddPhotosToAlbum();
+            this.btnNoResultStartOrganize = new System.Windows.Forms.Button();
+            this.Mv9EHuJuST.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // contextMenuStrip1
+            // 
+            this.k7hEIG8shy.Name = "contextMenuStrip1";
+            this.k7hEIG8shy.Size = new System.Drawing.Size(61, 4);
+            // 
+            // contextMenuStrip2
+            // 
+            this.zKPEcKccFi.Name = "contextMenuStrip2";
+            this.zKPEcKccFi.Size = new System.Drawing.Size(61, 4);
+            // 
+            // contextMenuStrip3
+            // 
+            this.lAHEaoFMAb.Name = "contextMenuStrip3";
+            this.lAHEaoFMAb.Size = new System.Drawing.Size(61, 4);
+            // 
+            // panelOptionPrin
+            // 
+            this.Mv9EHuJuST.Controls.Add(this.oResultHeader);
+            this.Mv9EHuJuST.Dock = System.Windows.Forms.DockStyle.Top;
+            this.Mv9EHuJuST.Location = new System.Drawing.Point(0, 0);
+            this.Mv9EHuJuST.Name = "panelOptionPrin";
+            this.Mv9EHuJuST.Size = new System.Drawing.Size(887, 50);
+            this.Mv9EHuJuST.TabIndex = 10;
+            // 
+            // oResultHeader
+            // 
+            this.oResultHeader.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(101)))), ((int)(((byte)(99)))), ((int)(((byte)(100)))));
+            this.oResultHeader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.oResultHeader.ForeColor = System.Drawing.Color.White;
+            this.oResultHeader.Location = new System.Drawing.Point(0, 0);
+            this.oResultHeader.Name = "oResultHeader";
+            this.oResultHeader.Size = new System.Drawing.Size(887, 50);
+            this.oResultHeader.TabIndex = 7;
+            this.oResultHeader.Load += new System.EventHandler(this.oResultHeader_Load);
+            // 
+            // contextMenuStrip4
+            // 
+            this.pfGEMr54Hw.Name = "contextMenuStrip4";
+            this.pfGEMr54Hw.Size = new System.Drawing.Size(61, 4);
+            // 
+            // imageListView1
+            // 
+            this.imageListView1.BackColor = System.Drawing.Color.DimGray;
+            this.imageListView1.BigRoundedCornerSize = ((short)(20));
+            this.imageListView1.BigRoundedSelectedCornerSize = ((short)(20));
+            this.imageListView1.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.imageListView1.CacheLimit = "100";
+            this.imageListView1.ColumnHeaderFont = new System.Drawing.Font("Segoe UI", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.People;
+            this.imageListView1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.imageListView1.Font = new System.Drawing.Font("Segoe UI", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.imageListView1.ForeColor = System.Drawing.Color.White;
+            this.imageListView1.GroupHeaderFont = new System.Drawing.Font("Segoe UI", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.imageListView1.GroupOrder = Manina.Windows.Forms.SortOrder.Descending;
+            this.imageListView1.ItemBorderSize = ((short)(1));
+            this.imageListView1.ItemSelectedBorderSize = ((short)(2));
+            this.imageListView1.Location = new System.Drawing.Point(0, 82);
+            this.imageListView1.Name = "imageListView1";
+            this.imageListView1.OrganizedFolderImagesCountFont = new System.Drawing.Font("Segoe UI", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.imageListView1.OrganizedFolderNameFont = new System.Drawing.Font("Segoe UI", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.imageListView1.PersistentCacheFile = "";
+            this.imageListView1.PersistentCacheSize = ((long)(100));
+            this.imageListView1.Size = new System.Drawing.Size(887, 569);
+            this.imageListView1.SmallRoundedCornerSize = ((short)(3));
+            this.imageListView1.SmallRoundedSelectedCornerSize = ((short)(5));
+            this.imageListView1.TabIndex = 6;
+            this.imageListView1.thumbPath = null;
+            this.imageListView1.ItemClick += new Manina.Windows.Forms.ItemClickEventHandler(this.imageListView1_ItemClick);
+            this.imageListView1.ItemfavouriteIconClick += new Manina.Windows.Forms.ItemfavouriteIconClickEventHandler(this.imageListView1_ItemfavouriteIconClick);
+            this.imageListView1.ItemOptionsIconClick += new Manina.Windows.Forms.ItemOptionsIconClickEventHandler(this.imageListView1_ItemOptionsIconClick);
+            this.imageListView1.ExportIconClick += new Manina.Windows.Forms.ExportIconClickEventHandler(this.imageListView1_ExportIconClick);
+            this.imageListView1.ItemCheckBoxClick += new Manina.Windows.Forms.ItemCheckBoxClickEventHandler(this.imageListView1_ItemCheckBoxClick);
+            this.imageListView1.ItemDoubleClick += new Manina.Windows.Forms.ItemDoubleClickEventHandler(this.imageListView1_ItemDoubleClick);
+            this.imageListView1.SelectionChanged += new System.EventHandler(this.imageListView1_SelectionChanged);
+            this.imageListView1.DisplayWaitMessage += new Manina.Windows.Forms.DisplayWaitMessageEventHandler(this.imageListView1_DisplayWaitMessage);
+            this.imageListView1.CloseWaitMessage += new Manina.Windows.Forms.CloseWaitMessageEventHandler(this.imageListView1_CloseWaitMessage);
+            this.imageListView1.MouseHover += new System.EventHandler(this.imageListView1_MouseHover);
+            // 
+            // lblNoResultMsg
+            // 
+            this.XiAELJVogJ.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.XiAELJVogJ.BackColor = System.Drawing.Color.DimGray;
+            this.XiAELJVogJ.Font = new System.Drawing.Font("Segoe UI", 20F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.XiAELJVogJ.ForeColor = System.Drawing.Color.White;
+            this.XiAELJVogJ.Location = new System.Drawing.Point(3, 294);
+            this.XiAELJVogJ.Name = "lblNoResultMsg";
+            this.XiAELJVogJ.Size = new System.Drawing.Size(881, 43);
+            this.XiAELJVogJ.TabIndex = 14;
+            this.XiAELJVogJ.Text = "label1";
+            this.XiAELJVogJ.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.XiAELJVogJ.Visible = false;
+            // 
+            // ucAddPhotosToAlbum1
+            // 
+            this.ucAddPhotosToAlbum1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(235)))), ((int)(((byte)(238)))), ((int)(((byte)(245)))));
+            this.ucAddPhotosToAlbum1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.ucAddPhotosToAlbum1.Location = new System.Drawing.Point(0, 50);
+            this.ucAddPhotosToAlbum1.Name = "ucAddPhotosToAlbum1";
+            this.ucAddPhotosToAlbum1.Size = new System.Drawing.Size(887, 32);
+            this.ucAddPhotosToAlbum1.TabIndex = 11;
+            this.ucAddPhotosToAlbum1.Visible = false;
+            // 
+            // btnNoResultStartOrganize
+            // 
+            this.btnNoResultStartOrganize.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this.btnNoResultStartOrganize.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(166)))), ((int)(((byte)(1)))));
+            this.btnNoResultStartOrganize.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(174)))), ((int)(((byte)(174)))), ((int)(((byte)(174)))));
+            this.btnNoResultStartOrganize.FlatAppearance.BorderSize = 0;
+            this.btnNoResultStartOrganize.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnNoResultStartOrganize.Font = new System.Drawing.Font("Segoe UI", 15F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.btnNoResultStartOrganize.ForeColor = System.Drawing.Color.Black;
+            this.btnNoResultStartOrganize.Location = new System.Drawing.Point(327, 369);
+            this.btnNoResultStartOrganize.Name = "btnNoResultStartOrganize";
+            this.btnNoResultStartOrganize.Size = new System.Drawing.Size(237, 50);
+            this.btnNoResultStartOrganize.TabIndex = 35;
+            this.btnNoResultStartOrganize.Text = "label1";
+            this.btnNoResultStartOrganize.UseVisualStyleBackColor = false;
+            this.btnNoResultStartOrganize.Visible = false;
+            this.btnNoResultStartOrganize.Click += new System.EventHandler(this.btnNoResultStartOrganize_Click);
+            // 
+            // ucResult
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.Color.DimGray;
+            this.Controls.Add(this.btnNoResultStartOrganize);
+            this.Controls.Add(this.XiAELJVogJ);
+            this.Controls.Add(this.imageListView1);
+            this.Controls.Add(this.ucAddPhotosToAlbum1);
+            this.Controls.Add(this.Mv9EHuJuST);
+            this.Margin = new System.Windows.Forms.Padding(0);
+            this.Name = "ucResult";
+            this.Size = new System.Drawing.Size(887, 651);
+            this.Mv9EHuJuST.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+        void ResumeImageListViewLayout1() { imageListView1.ResumeLayout(); }
+        void ResumeImageListViewLayout2() { imageListView1.ResumeLayout(); }
+        void ResumeImageListViewLayout3() { imageListView1.ResumeLayout(); }
+
+        #endregion
+
+        private void UpdateMiddleItemAfterScroll()
+        {
+            try
+            {
+                   ControlExtensions.UIThread(GlobalClass.oPersons.mainForm.oResult.imageListView1, delegate
+                   {
+                    List<string> idqueue = MainForm.oResultManager.oCurrentScrollCache.idQueue;
+                    string SelectedID = GlobalClass.oPersons.mainForm.oResult.imageListView1.GetMiddleItem();
+                    if(!String.IsNullOrWhiteSpace(SelectedID))
+                    {
+                        if (idqueue.Contains(SelectedID))
+                            idqueue.Remove(SelectedID);
+                        idqueue.Insert(0, SelectedID);
+                        MainForm.oResultManager.oCurrentScrollCache.MiddleClicked();
+                    }
+                }
+                );
+            }
+            catch (Exception ex)
+            {
+                cGlobalSettings.oLogger.WriteLogException("Web@imageListView1_Scrolled", ex, false);
+            }
+        }
+    }
+}

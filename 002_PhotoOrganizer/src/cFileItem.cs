@@ -1,0 +1,59 @@
+using System;
+using System.Xml.Serialization;
+
+namespace PhotoOrganizer
+{
+    /// <summary>
+    /// A single file record; short XML element names keep the serialized lists compact.
+    /// </summary>
+    [Serializable]
+    [XmlType(TypeName = @"FI")]
+    public class cFileItem
+    {
+        [XmlElement(@"FN")]
+        public string FileName
+        {
+            get;
+            set;
+        }
+
+        [XmlElement(@"FZ")]
+        public long FileSize
+        {
+            get;
+            set;
+        }
+        
+        [XmlElement(@"FE")]
+        public string FileExt
+        {
+            get;
+            set;
+        }
+
+        [XmlElement(@"CT")]
+        public DateTime CreationTime
+        {
+            get;
+            set;
+        }
+
+        [XmlElement(@"LT")]
+        public DateTime LastWriteTime
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// This shares the element name FE with FileExt, so the two properties map to the same XML
+        /// element name.
+        /// </summary>
+        [XmlElement(@"FE")]
+        public string FullPath
+        {
+            get;
+            set;
+        }
+    }
+} //namespace PhotoOrganizer

@@ -1,0 +1,11 @@
+using QuareRel.Engine.Client;
+using System.Security.Principal;
+
+namespace QuareRel.Engine.Restore
+{
+    /// <summary>
+    /// Shares the stCompleteProgress payload type with delBackupProgress, so one handler shape fits
+    /// both.
+    /// </summary>
+    public delegate void delRestoreProgress(object sender, IPCCommunication.stCompleteProgress oOperationStatusEventArgs);
+}

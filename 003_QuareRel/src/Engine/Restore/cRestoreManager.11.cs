@@ -1,0 +1,6 @@
+namespace QuareRel.Engine.Restore
+{
+    public partial class cRestoreManager
+    {
+    }
+}
