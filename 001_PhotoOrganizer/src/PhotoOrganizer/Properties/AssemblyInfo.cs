@@ -1,0 +1,13 @@
+using System.Reflection;
+using System.Runtime.InteropServices;
+
+// ScanEngine.cGlobal reads element [0] of each of these (GetProductName, GetProductNameFromDesc,
+// GetApplicationVersion, GetCopyrightDetails).
+[assembly: AssemblyTitle("Photo Organizer")]
+[assembly: AssemblyDescription("Photo Organizer")]
+[assembly: AssemblyCompany("QuareRel")]
+[assembly: AssemblyProduct("Photo Organizer")]
+[assembly: AssemblyCopyright("Copyright © QuareRel")]
+[assembly: ComVisible(false)]
+[assembly: AssemblyVersion("1.0.0.0")]
+[assembly: AssemblyFileVersion("1.0.0.0")]
