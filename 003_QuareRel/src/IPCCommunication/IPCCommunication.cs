@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using QuareRel.Engine.DataParser;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
-using ST.BackupClientEngine;
-using ST.RestoreLibrary;
-using ST.UploadDownloadLibrary;
 namespace IPCCommunication
 {
     /// <summary>

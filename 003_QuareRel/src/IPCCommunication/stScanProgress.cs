@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QuareRel.Engine.Scanner;
-using QuareRel.RightBackupClient.cEnums;
+using static QuareRel.RightBackupClient.cEnums;
 
 namespace IPCCommunication
 {

@@ -5,7 +5,6 @@ using System.Threading;
 using Amazon.Runtime;
 using IPCCommunication;
 using Microsoft.Win32;
-using QuareRel.Data;
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.Storage;
 using QuareRel.RightBackupClient;

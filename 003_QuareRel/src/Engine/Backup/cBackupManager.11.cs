@@ -8,13 +8,9 @@ using System.Windows.Forms;
 
 
 
-using QuareRel.Engine.Core;
-using QuareRel.Engine.FileLogger;
-using QuareRel.Engine.IPC;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.Storage;
-using QuareRel.RightBackupClient.cJSON;
 using QuareRel.RightBackupClient;
 
 namespace QuareRel.Engine.Backup

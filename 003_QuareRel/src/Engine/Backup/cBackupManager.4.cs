@@ -10,11 +10,9 @@ using QuareRel.Engine.Logger;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
-using QuareRel.RightBackupClient.WPF;
 using Amazon.S3;
 using Amazon.S3.Util;
 using QuareRel.Engine.DataParser;
-using QuareRel.Engine.AmazonS3;
 using System.Runtime.InteropServices;
 using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 

@@ -5,7 +5,6 @@ using System.Data;
 using QuareRel.Engine.Scanner;
 using QuareRel.RightBackupClient;
 using System.IO;
-using QuareRel.Engine.Network;
 using QuareRel.Engine.Settings;
 
 namespace QuareRel.Engine.Backup

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Amazon.S3.Model;
-using QuareRel.Engine.Archive;
-using QuareRel.Engine.Industrial_Management_Software_Common;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Server;
 using QuareRel.Engine.Settings;
@@ -14,7 +12,6 @@ using QuareRel.Engine.Utility;
 using QuareRel.RightBackupClient;
 using System.Threading;
 using Microsoft.VisualBasic.Devices;
-using QuareRel.Engine.Report;
 using IPCCommunication;
 using Amazon.S3;
 

@@ -1,7 +1,5 @@
 using Microsoft.VisualBasic;
 using Microsoft.Win32;
-using QuareRel.Engine.Backup.Metadata;
-using QuareRel.Engine.Communication;
 using QuareRel.Engine.DataParser;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
@@ -16,8 +14,6 @@ using System.Web;
 using System.Windows.Forms ;
 using System.Xml.Serialization ;
 using Microsoft.SqlServer.Types ;
-using ZLibNet;
-using STCrypto;
 namespace QuareRel.Engine.Backup
 {
     public partial class cBackupManager

@@ -1,8 +1,5 @@
 using System.Data.SQLite;
-using QuareRel.Log4NetConfig;
-using QuareRel.Utils.Utilities;
-using log4net;
-using QuareRel.RightBackupClient.cEnums;
+using static QuareRel.RightBackupClient.cEnums;
 
 namespace QuareRel.Engine.Backup
 {

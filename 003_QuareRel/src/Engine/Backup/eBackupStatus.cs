@@ -1,4 +1,4 @@
-using QuareRel.RightBackupClient.cEnums;
+using static QuareRel.RightBackupClient.cEnums;
 
 namespace QuareRel.Engine.Backup
 {

@@ -1,4 +1,3 @@
-using QuareRel.Engine.Client;
 using System.Security.Principal;
 
 namespace QuareRel.Engine.Restore

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using ComponentBuilderCore;
 using System.Linq;
 using System.IO;
 using System.Windows.Forms;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
-using QuareRel.Engine.Catalog;
 using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
 namespace QuareRel.Engine.Restore

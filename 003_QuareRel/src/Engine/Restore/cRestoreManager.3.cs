@@ -11,7 +11,6 @@ using QuareRel.Engine.Backup;
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.Utility;
 using QuareRel.RightBackupClient;
-using PhotoOrganizerClient.CorePortableClasses;
 
 namespace QuareRel.Engine.Restore
 {

@@ -1,6 +1,5 @@
 using IPCCommunication;
 using Microsoft.SqlServer.Types;
-using QuareRel.Engine.FilesScan;
 using QuareRel.Engine.Restore;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;

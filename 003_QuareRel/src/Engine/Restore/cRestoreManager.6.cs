@@ -4,11 +4,7 @@ using System.IO;
 using IPCCommunication;
 using QuareRel.Engine.Settings;
 using System.Linq;
-using QuareRel.Engine.Service;
-using QuareRel.Engine.Database;
 using QuareRel.RightBackupClient;
-using QuareRel.Engine.ExceptionHandling;
-using QuareRel.Blocks;
 using PhotoOrganizerCore;
 
 namespace QuareRel.Engine.Restore

@@ -12,7 +12,6 @@ using QuareRel.RightBackupClient;
 using System.Data.SqlClient;
 using QuareRel.Engine.Backup;
 using QuareRel.Engine.Settings;
-using QuareRel.Engine.Upgrade;
 using System.Security.Permissions;
 
 namespace QuareRel.Engine.Server

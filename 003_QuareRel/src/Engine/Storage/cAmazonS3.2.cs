@@ -15,16 +15,8 @@ using Amazon.S3;
 using Amazon.S3.Model;
 using Amazon.S3.Transfer;
 using PhotoOrganizerCore;
-using QuareRel.Engine.Balancer;
-using QuareRel.Engine.Compression;
-using QuareRel.Engine.Encryption;
-using QuareRel.Engine.Mail;
-using QuareRel.Engine.RCloneExtensions;
-using QuareRel.Engine.Registry;
-using QuareRel.Engine.Resume;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
-using QuareRel.Engine.WCFServices.WCFServiceRight;
 using QuareRel.RightBackupClient;
 using S3Object = Amazon.S3.Model.S3Object;
 

@@ -12,10 +12,7 @@ using Amazon.S3.Model;
 using QuareRel.Engine.Restore;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
-using QuareRel.Engine.Uploader;
 using QuareRel.RightBackupClient;
-using QuareRel.TorvoRiaService.cData.SQlite;
-using QuareRel.Utility;
 
 namespace QuareRel.Engine.Storage
 {

@@ -8,14 +8,12 @@ using System.Threading;
 using System.Collections.Generic;
 using System.IO;
 using Amazon.S3;
-using QuareRel.Engine.Database;
 using Amazon;
 using Amazon.S3.Model;
 using Amazon.S3.Transfer;
 using Amazon.Runtime;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
-using QuareRel.Engine.Utils;
 using QuareRel.RightBackupClient;
 using ScanEngine.Utils;
 

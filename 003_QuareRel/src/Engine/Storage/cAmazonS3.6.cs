@@ -9,7 +9,6 @@ using Microsoft.VisualBasic.CompilerServices;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
 using System.IO;
-using QuareRel.RightBackupClient.UsageLimitsServices;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Management;
 using System.Security.Cryptography;
 
-using QuareRel.Security;
 
 using Amazon;
 using Amazon.Runtime;
@@ -14,9 +13,7 @@ using Amazon.S3.Model;
 using Amazon.S3.Util;
 
 using QuareRel.Engine.Settings;
-using QuareRel.Engine.Encryption;
 using QuareRel.RightBackupClient;
-using QuareRel.RightBackupClient.Logger;
 
 namespace QuareRel.Engine.Storage
 {

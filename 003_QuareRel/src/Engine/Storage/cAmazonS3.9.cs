@@ -10,7 +10,6 @@ using Amazon.Runtime;
 using Amazon.S3;
 using Amazon.S3.Model;
 using Amazon.S3.Transfer;
-using QuareRel.Engine.Interfaces;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;

@@ -9,7 +9,6 @@ using System.Runtime.Serialization.Json;
 using System.Threading;
 using System.Linq;
 using ScanEngine.Utils;
-using ScanEngine.Interface;
 using Microsoft.Win32.TaskScheduler;
 using QuareRel.Engine.Settings;
 

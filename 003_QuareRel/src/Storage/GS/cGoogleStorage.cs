@@ -15,7 +15,6 @@ using QuareRel.Engine;
 using QuareRel.Engine.Backup;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
-using QuareRel.Storage.AWS;
 
 #endregion
 
