@@ -107,7 +107,7 @@ namespace QuareRel
 				// The SHA-1 hex string is lowercased and encoded as UTF-16 before the CRC64.
 				// Changing either step gives every machine a new identifier. The cast to Int64
 				// keeps all 64 bits, so the value may be negative.
-				MachineUniqueId = (Int64)CRC64CPP.Compute(0, Encoding.Unicode.GetBytes(hash.ToLower()));
+				MachineUniqueId = (Int64)Engine.Utility.Crc64New.Compute(0, Encoding.Unicode.GetBytes(hash.ToLower()));
 				cGlobalSettings.SetCommonAppDataRootRegistryValue(j9KkdnbGEv7uWtALJOet.j7FCndbGiHUijefViyQa.wV3bGrONdTO(1238559365 ^ 1238554241), MachineUniqueId, RegistryValueKind.QWord);
 
 				// The diagnostic text is built and stored in its own try block. A failure here
