@@ -109,7 +109,6 @@ namespace QuareRel.Engine.Storage
                             };
 
                             putRequest.StreamTransferProgress += streamTransferProgress;
-                            putRequest.WebRequestProgress += new EventHandler<Amazon.Runtime.WebRequestProgressArgs>(putRequest_WebRequestProgress);
                             this.StartTimerForCheckingStreamTransfer = true;
 
                             // The file extension is carried in a header along with the hash. Files
@@ -171,7 +170,6 @@ namespace QuareRel.Engine.Storage
                         finally
                         {
                             putRequest.StreamTransferProgress -= streamTransferProgress;
-                            putRequest.WebRequestProgress -= new EventHandler<Amazon.Runtime.WebRequestProgressArgs>(putRequest_WebRequestProgress);
                             streamTransferProgress = null;
                             this.StartTimerForCheckingStreamTransfer = false;
                             putRequest.StreamTransferProgress -= new EventHandler<Amazon.Runtime.StreamTransferProgressArgs>(putRequest_StreamTransferProgress);
@@ -358,7 +356,6 @@ namespace QuareRel.Engine.Storage
                 using (downloadRequest as IDisposable)
                 {
 
-                    downloadRequest.WebRequestProgress += new EventHandler<Amazon.Runtime.WebRequestProgressArgs>(putRequest_WebRequestProgress);
                     using (response = s3AmzClient.GetObject(downloadRequest))
                     {
                         string localFileMd5Hash = string.Empty;
@@ -401,7 +398,6 @@ namespace QuareRel.Engine.Storage
                         VerifyUploadResult(localFileMd5Hash);
                     }
 
-                    downloadRequest.WebRequestProgress -= new EventHandler<Amazon.Runtime.WebRequestProgressArgs>(putRequest_WebRequestProgress);
                 }
 
                 return downloadResults;

@@ -242,12 +242,11 @@ namespace QuareRel.Engine.Storage
                                             {
                                                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Running;
                                                 m_CurrentOperationStatus.CurrentBytes = e.TransferredBytes;
-                                                m_CurrentOperationStatus.CurrentPercentage = e.SoFarPercent;
+                                                m_CurrentOperationStatus.CurrentPercentage = e.PercentDone;
                                                 if (EvntOperationgStatus != null)
                                                     EvntOperationgStatus(this, m_CurrentOperationStatus);
                                             };
                                             item.StreamTransferProgress += handlerUpload;
-                                            item.WebRequestProgress += UploadPartRequest_WebRequestProgress;
                                             if (cGlobalSettings.IsCancellationRequested())
                                             {
                                                 rtVal = cEnums.eErrorCodes.BACKUP_CANCELLED;
@@ -287,7 +286,6 @@ namespace QuareRel.Engine.Storage
                                                 objClient => objClient.UploadPartRequest(item, out uploadPartResponse));
 
                                             item.StreamTransferProgress -= handlerUpload;
-                                            item.WebRequestProgress -= UploadPartRequest_WebRequestProgress;
 
                                             cGlobalSettings.oLogger.WriteLogVerbose(
                                                 "cAmazonS3.UploadMultiPartWithThreads() : After Upload part.", sFilePath,

@@ -276,7 +276,6 @@ namespace QuareRel.Engine.Storage
                                             ProgressHandler = new EventHandler<StreamTransferProgressArgs>(AmazonUploadProgressEventCallback);
                                             IndividualUploadRequest.StreamTransferProgress += ProgressHandler;
 
-                                            IndividualUploadRequest.WebRequestProgress += OnWebRequestProcessStatus;
 
                                             if (cGlobalSettings.IsCancellationRequested())
                                                 return cEnums.eErrorCodes.BACKUP_CANCELLED;
@@ -312,7 +311,6 @@ namespace QuareRel.Engine.Storage
                                             // the request is dropped with the handlers still
                                             // attached.
                                             IndividualUploadRequest.StreamTransferProgress -= ProgressHandler;
-                                            IndividualUploadRequest.WebRequestProgress -= OnWebRequestProcessStatus;
 
                                             Engine.Settings.cGlobalSettings.oLogger.WriteLogVerbose($"UploadMultiPart - UploadPartComplete File: {Status.FilePath} Key: {Status.KeyName} FilePos: {fsFileToUpload.Position} UploadPart FilePos: {IndividualUploadRequest.FilePosition} ChunkSize: {IndividualUploadRequest.PartSize} Md5: {sCurrentFileMd5} Base64Md5: {sCurrentFileCalculatedBase64Md5} Retry: {nRetryCounter} FileName:{Status.FilePath} PartNo:{IndividualUploadRequest.PartNumber}");
 
@@ -571,9 +569,7 @@ namespace QuareRel.Engine.Storage
                             {
                                 // All part ETags go into the complete request, in slot order.
                                 Status.m_CompleteMultipartUploadRequest.AddPartETags(Status.m_Etags);
-                                Status.m_CompleteMultipartUploadRequest.WebRequestProgress += OnWebRequestProcessStatus;
                                 Status.Status = AmazonInvoke(Status.KeyName, false, Status.PutCompleteMultipartUpload);
-                                Status.m_CompleteMultipartUploadRequest.WebRequestProgress -= OnWebRequestProcessStatus;
                             }
                         }
                         catch (Exception ex)

@@ -96,8 +96,6 @@ namespace QuareRel.Engine.Storage
                             {
                                 BucketName = this.BUCKET_NAME,
                                 Key = sKeyName,
-                                Timeout = cGlobalSettings.HttpWebRequestTimeoutPUT,
-                                ReadWriteTimeout = cGlobalSettings.HttpWebRequestReadWriteTimeoutPUT
                             };
 
                             InitiateMultipartUploadResponse hInitiateResponse = aS3.InitiateMultipartUpload(hInitiateRequest);
@@ -351,7 +349,7 @@ namespace QuareRel.Engine.Storage
                             try
                             {
                                 uploadRequest = null;
-                                using (uploadRequest = new UploadPartRequest
+                                using ((uploadRequest = new UploadPartRequest
                                 {
                                     BucketName = this.BUCKET_NAME,
                                     Key = sKeyName,
@@ -362,7 +360,7 @@ namespace QuareRel.Engine.Storage
                                     InputStream = hCurrentFileStream,
                                     Timeout = cGlobalSettings.HttpWebRequestTimeoutPUT,
                                     ReadWriteTimeout = cGlobalSettings.HttpWebRequestReadWriteTimeoutPUT
-                                })
+                                }) as IDisposable)
                                 {
                                     uploadRequest.StreamTransferProgress += new
                                         EventHandler<StreamTransferProgressArgs>(this.UploadPartProgressEventCallback);
@@ -395,7 +393,7 @@ namespace QuareRel.Engine.Storage
                                     }
 
                                     this.aUavwnsBOnr = true;
-                                    using (up1Response = aS3.UploadPart(uploadRequest))
+                                    using ((up1Response = aS3.UploadPart(uploadRequest)) as IDisposable)
                                     {
                                         // Only the needed fields are copied into a new response
                                         // object before the SDK response is disposed by its using

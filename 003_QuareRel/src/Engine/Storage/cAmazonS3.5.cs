@@ -77,7 +77,6 @@ namespace QuareRel.Engine.Storage
                     oRequest = oFirstRequest;
                     using (oFirstRequest as IDisposable)
                     {
-                        oRequest.WebRequestProgress += LZHvDzNE9QK;
                         // This first whole-object GetObject is used only to learn the remote
                         // length and ETag. Its response is disposed before the first ranged read.
                         eResult = AmazonInvoke(sKeyName, true, (s3) =>
@@ -192,7 +191,6 @@ namespace QuareRel.Engine.Storage
                                         {
                                             try
                                             {
-                                                oRequest.WebRequestProgress += LZHvDzNE9QK;
                                                 // This flag is raised only while a ranged transfer
                                                 // is in flight, and the finally block lowers it
                                                 // again.
@@ -222,7 +220,6 @@ namespace QuareRel.Engine.Storage
                                                     }
                                                     return cEnums.eErrorCodes.SUCCESS;
                                                 }, new object[0]);
-                                                oRequest.WebRequestProgress -= LZHvDzNE9QK;
                                             }
                                             finally
                                             {

@@ -343,7 +343,7 @@ namespace QuareRel.Engine.Storage
 
                 // Appends the application version to the SDK user agent string for each client
                 // created.
-                clientConfig.UserAgent += string.Format(" StormTransfer/{0}",
+                clientConfig.ClientAppId = string.Format("StormTransfer/{0}",
                     cGlobalSettings.GetApplicationVersion());
                 // The credentials are disposed only if their runtime type implements IDisposable;
                 // the finally block tries to dispose them again.

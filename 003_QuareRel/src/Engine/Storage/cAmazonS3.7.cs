@@ -98,8 +98,8 @@ namespace QuareRel.Engine.Storage
         public cEnums.eErrorCodes GetS3FileSize(string sFilePath, string sKeyName, long fileSize, System.Action<bool> callbackInternetStatus, System.Action InformS3Responded, ref long nFileSize, string _sBucketName = "")
         {
             cEnums.eErrorCodes eReturnCode = cEnums.eErrorCodes.AMZ_OPERATION_NOT_STARTED;
-            using (GetObjectRequest getObjectRequest = new GetObjectRequest
-            { BucketName = string.IsNullOrEmpty(_sBucketName) ? sBucketName : _sBucketName, Key = sKeyName })
+            GetObjectRequest getObjectRequest = new GetObjectRequest
+            { BucketName = string.IsNullOrEmpty(_sBucketName) ? sBucketName : _sBucketName, Key = sKeyName };
             {
                 eReturnCode = AmazonInvoke(sKeyName, true, (amzClient) =>
                 {
@@ -155,11 +155,11 @@ namespace QuareRel.Engine.Storage
 
                 eReturnCode = AmazonInvoke(sKeyName, true, (amzClient) =>
                 {
-                    using (GetObjectRequest getObjectRequest = new GetObjectRequest
+                    GetObjectRequest getObjectRequest = new GetObjectRequest
                     {
                         BucketName = string.IsNullOrEmpty(_sBucketName_) ? sBucketName : _sBucketName_,
                         Key = sKeyName,
-                    })
+                    };
                     using (GetObjectResponse response = amzClient.GetObject(getObjectRequest))
                     {
 
@@ -351,7 +351,7 @@ namespace QuareRel.Engine.Storage
                     // The metadata call is polled for up to one minute at one millisecond
                     // intervals, then abandoned with a timeout exception; the result itself is
                     // never read, so completion alone counts as success.
-                    System.IAsyncResult asynch = amzClient.BeginGetObjectMetadata(metadataRequest, null, null);
+                    System.IAsyncResult asynch = amzClient.GetObjectMetadataAsync(metadataRequest);
                     DateTime enddatetime = DateTime.Now.AddMinutes(1);
                     while (false == asynch.IsCompleted)
                     {

@@ -102,7 +102,7 @@ namespace QuareRel.Engine.Storage
                         // whole-stream MD5. Larger ones use a multipart upload.
                         if (eUploadObjectStreamRequest.InputStream.Length <= PART_SIZE)
                         { 
-                            eUploadObjectStreamRequest.AddMD5(md5Hash);
+                            eUploadObjectStreamRequest.MD5Digest = Convert.ToBase64String(md5HashBytes);
 
                             UploadResponse = s3AmzClient.PutObject(eUploadObjectStreamRequest);
 
@@ -115,8 +115,8 @@ namespace QuareRel.Engine.Storage
                             Int32 totalParts = Convert.ToInt32(Math.Ceiling((eUploadObjectStreamRequest.InputStream.Length / (double)PART_SIZE)));
 
                             // Initiate the multipart upload stream
-                            InitiateMultipartUploadRequest initiateMultipartUploadRequest = new InitiateMultipartUploadRequest(){ BucketName = BUCKET_NAME, Key = strUploadToKeyName, ServerSideEncryptionMethod = "AES256", Metadata = eUploadObjectStreamRequest.Metadata, StorageClass = eS3StorageClass, CannedACL = S3CannedACL.Private, TagSet = eUploadObjectStreamRequest.TagSet, ContentType = global::QuareRel.Engine.Settings.cConstants.CONTENT_TYPE_SERVICEABLE_MIME_BINARY_FILE };
-                            initiateMultipartUploadRequest.AddMD5(md5Hash);
+                            InitiateMultipartUploadRequest initiateMultipartUploadRequest = new InitiateMultipartUploadRequest(){ BucketName = BUCKET_NAME, Key = strUploadToKeyName, ServerSideEncryptionMethod = "AES256", StorageClass = eS3StorageClass, CannedACL = S3CannedACL.Private, TagSet = eUploadObjectStreamRequest.TagSet, ContentType = global::QuareRel.Engine.Settings.cConstants.CONTENT_TYPE_SERVICEABLE_MIME_BINARY_FILE };
+                            foreach (string sKey in eUploadObjectStreamRequest.Metadata.Keys) initiateMultipartUploadRequest.Metadata.Add(sKey, eUploadObjectStreamRequest.Metadata[sKey]);
                             InitiateMultipartUploadResponse initResponse = s3AmzClient.InitiateMultipartUpload(initiateMultipartUploadRequest);
 
                             // There is one progress slot per part, indexed by PartNumber - 1, so
@@ -145,7 +145,7 @@ namespace QuareRel.Engine.Storage
                                     InputStream = eUploadObjectStreamRequest.InputStream, IsLastPart = ((filePosition + PART_SIZE) <= eUploadObjectStreamRequest.InputStream.Length) ? false : true
                                 };
 
-                                uploadRequest.AddMD5(md5Hash);
+                                uploadRequest.CalculateContentMD5Header = true;
                                 uploadUploadPartRequests.Add(uploadRequest);
 
                                 uploadRequest.StreamTransferProgress += (sender, eUploadPartProgressArgs) =>

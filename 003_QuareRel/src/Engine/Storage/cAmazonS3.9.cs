@@ -548,7 +548,6 @@ namespace QuareRel.Engine.Storage
                 {
                     // The request's progress handler is detached once the response arrives, so a
                     // later reuse of the same request does not report progress twice.
-                    getObjectRequest.WebRequestProgress -= new EventHandler<WebRequestProgressArgs>(state.owner.TrackRequestProgress);
                     if (getObjectResponse.Metadata != null)
                     {
                         state.hashString = getObjectResponse.ETag;

@@ -32,7 +32,6 @@ namespace QuareRel.Engine.Storage
         public bool m_UseProxy;
         public string m_UserName;
         public string m_Passoword;
-        public delegate void delProgress(object t, DataTransferEventArgs e);
         public event delProgress Progress;
         public IProgressEvents m_oProgressEvents;
         public IProgressEvents oProgressEvents
