@@ -90,7 +90,7 @@ namespace QuareRel
             return false;
         }
 
-        public static bool IsNullOrEmpty<TKey, TValue>(this Dictionary<TKey, cDirectoryFileItem> dict)
+        public static bool IsNullOrEmpty<TKey>(this Dictionary<TKey, cDirectoryFileItem> dict)
         {
             if (dict == null || dict.Count <= 0 || dict.Values.Sum(x => x.fileItems.Count) <= 0) return true;
 
@@ -170,7 +170,7 @@ namespace QuareRel
             return dict.Where(x => x.Value.Count > 0).ToDictionary(x => x.Key, x => x.Value);
         }
 
-        public static Dictionary<string, cDirectoryFileItem> RemoveBlankKeys<TKey, TValue>(this Dictionary<string, cDirectoryFileItem> dict)
+        public static Dictionary<string, cDirectoryFileItem> RemoveBlankKeys(this Dictionary<string, cDirectoryFileItem> dict)
         {
             return dict.Where(x => x.Value.fileItems.Count > 0).ToDictionary(x => x.Key, x => x.Value);
         }

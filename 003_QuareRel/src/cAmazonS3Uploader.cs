@@ -72,7 +72,7 @@ namespace QuareRel
 
 				try
 				{
-					nFileSize = sFilePathToUpload.GetFileSize();
+					nFileSize = sFilePathToUpload.GetFileSizeEx();
 					if (nFileSize <= 0 && !cGlobalSettings.scannerRules.IsFileSizeAllowedToUpload(nFileSize))
 					{
 						eStatus = cEnums.eErrorCodes.SUCCESS;

@@ -273,13 +273,13 @@ namespace QuareRel.Engine
 
                     cFileCompression.DecompressToDirectory(sZipFile, PhotoOrganizerCore.cGlobalSettings.GetOrganizeSummaryPath());
                     //delete the file.
-                    sZipFile.SafeDelete();
+                    FileFunctions.SafeDelete(sZipFile);
                 }
                 finally
                 {
                     // Deletes the zip again on early returns and exceptions; the second delete
                     // after success is expected to do nothing.
-                    sZipFile.SafeDelete();
+                    FileFunctions.SafeDelete(sZipFile);
                 }
             }
             catch (Exception ex)

@@ -313,11 +313,11 @@ namespace QuareRel.Engine.Backup
                 // or below it are fetched in one request.
                 if (nDownloadFileSize > 5 * 1024 * 1024)
                 {
-                    m_eRet = oDownloadServices.DownloadMultiPart(sDownloadFilePath, sDownloadFileId, out sDownloadedVersionID, bVerifyMd5, 3, 10000, callbackInternetStatus, InformS3Responded);
+                    m_eRet = oDownloadServices.DownloadMultiPart(sDownloadFilePath, sDownloadFileId, ref sDownloadedVersionID, bVerifyMd5, 3, 10000, callbackInternetStatus, InformS3Responded);
                 }
                 else
                 {
-                    m_eRet = oDownloadServices.DownloadCompleteFile(sDownloadFilePath, sDownloadFileId, out sDownloadedVersionID, bVerifyMd5, nDownloadFileSize, callbackInternetStatus, InformS3Responded, _sBucketName);
+                    m_eRet = oDownloadServices.DownloadCompleteFile(sDownloadFilePath, sDownloadFileId, ref sDownloadedVersionID, bVerifyMd5, nDownloadFileSize, callbackInternetStatus, InformS3Responded, _sBucketName);
                 }
                 // Copied only after a download returns without throwing, so the value from an
                 // earlier file remains after a failure.

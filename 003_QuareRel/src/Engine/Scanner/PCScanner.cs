@@ -15,7 +15,7 @@ using QuareRel.RightBackupClient;
 
 namespace QuareRel.Engine.Scanner
 {
-    public class PCScanner : IOExceptionHandler
+    public class PCScanner : PhotoOrganizer.IOExceptionHandler
     {
         internal long _nTotalFiles;
         private cClientEnum.eSmartOptions _smartDataFoundFor;

@@ -5,7 +5,7 @@ using QuareRel.Engine.Settings;
 
 namespace QuareRel.Engine.Scanner.Scan
 {
-	public class DirectoryScanner : IOExceptionHandler
+	public class DirectoryScanner : PhotoOrganizer.IOExceptionHandler
 	{
 		public Int64 nFileCount = 0;
 		public cScanData m_oScanData;
