@@ -86,7 +86,7 @@ namespace QuareRel.Engine.Backup
                 QuareRel.Engine.Settings.cGlobalSettings.oLogger.WriteLogVerbose("File to send = " + oSelectedFileItem.FileToUpload + "; hash = " + oSelectedFileItem.CurrentFileHash + "; dir = " + dirToSend);
 
                 // Check if Dir exist in the returned collection
-                item = ce5vDDvxD5V.FirstOrDefault(collection => (collection.din.ToLower() == dirToSend.ToLower()));
+                item = _lstCompressFilesCollection.FirstOrDefault(collection => (collection.din.ToLower() == dirToSend.ToLower()));
                 
                 // Set Flag to check if new dir to be created
                 bool bNewDirectory = (item == null);
@@ -117,9 +117,9 @@ namespace QuareRel.Engine.Backup
                         // The existence check compares the stored name as-is against the
                         // lowercased desktop path, while the entry it adds is stored lowercased,
                         // so at most one such parent entry is added per desktop path in practice.
-                        if (this.ce5vDDvxD5V.Count(collection => string.Compare(collection.din, cGlobalSettings.sCurrentDesktopPath.ToLower()) == 0) == 0)
+                        if (this._lstCompressFilesCollection.Count(collection => string.Compare(collection.din, cGlobalSettings.sCurrentDesktopPath.ToLower()) == 0) == 0)
                         {
-                            this.ce5vDDvxD5V.Add(new cFileCollection
+                            this._lstCompressFilesCollection.Add(new cFileCollection
                             {
                                 din = cGlobalSettings.sCurrentDesktopPath.ToLower(),
                                 smt = nSmartFolderType
@@ -137,7 +137,7 @@ namespace QuareRel.Engine.Backup
                 // the collection never holds an empty directory created by this call.
                 if (bNewDirectory == true)
                 {
-                    ce5vDDvxD5V.Add(item);
+                    _lstCompressFilesCollection.Add(item);
                 }
 
                 // Deleted files are only recorded in the directory's del list; they get no upload
@@ -172,7 +172,7 @@ namespace QuareRel.Engine.Backup
                     // psm, otherwise 0; a desktop root folder yields 1, a subfolder of it yields
                     // its psm.
                     fileInfo.DirSmartType = (item.smt.HasValue && item.smt.Value > 0) ? item.smt.Value : ((item.psm.HasValue) ? item.psm.Value : 0);
-                    this.fXsvDwkV3Le.Add(fileInfo);
+                    this._lstInCloudTaskDetails.Add(fileInfo);
                     fileInfo = null;
                     QuareRel.Engine.Settings.cGlobalSettings.oLogger.WriteLogVerbose("File Info Set For = " + oSelectedFileItem.FileToUpload + "; hash = " + oSelectedFileItem.CurrentFileHash + "; dir = " + dirToSend);
                 }
@@ -257,7 +257,7 @@ namespace QuareRel.Engine.Backup
             try
             {
                 cGlobalSettings.oLogger.WriteLogVerbose("Enter");
-                cGlobalSettings.oSerializer.SerializeToXML(WtAvDNbeL3C, cGlobalSettings.GetServerHashCollection());
+                cGlobalSettings.oSerializer.SerializeToXML(_hashTableToCheckDuplicateFiles, cGlobalSettings.GetServerHashCollection());
             }
             catch (Exception exception)
             {
@@ -280,7 +280,7 @@ namespace QuareRel.Engine.Backup
             {
                 cGlobalSettings.oLogger.WriteLogVerbose("Enter");
                 if ((bForcedRefresh == false)
-                    && (this.WtAvDNbeL3C != null) && (this.WtAvDNbeL3C.Count > 0))
+                    && (this._hashTableToCheckDuplicateFiles != null) && (this._hashTableToCheckDuplicateFiles.Count > 0))
                 {
                     cGlobalSettings.oLogger.WriteLogVerbose("Set already, using old Set");
                     return;
@@ -302,7 +302,7 @@ namespace QuareRel.Engine.Backup
                     }
                 }
 
-                cGlobalSettings.oSerializer.DeserializeFromXML(ref this.WtAvDNbeL3C, cGlobalSettings.GetServerHashCollection());
+                cGlobalSettings.oSerializer.DeserializeFromXML(ref this._hashTableToCheckDuplicateFiles, cGlobalSettings.GetServerHashCollection());
             }
             catch (Exception exception)
             {

@@ -1851,7 +1851,7 @@ namespace QuareRel.Engine.Settings
                         switch (nSelectedBackupType)
                         {
                             case eBackupSelType.SmartBackupFull:
-                            case eBackupSelType.SmartBackupIncremental:
+                            case eBackupSelType.SmartBackupPersonal:
                                 {
                                     cGlobalSettings.oScanSettings.oSchedule.BackupTypeSmt = true;
                                     break;
