@@ -3,12 +3,9 @@ namespace QuareRel.Engine.Storage
     using Amazon.Runtime;
     using Amazon.S3;
     using Amazon.S3.Model;
-    using QuareRel.Engine.Event;
-    using QuareRel.Engine.FileHash;
-    using QuareRel.Engine.Logging;
     using QuareRel.Engine.Settings;
     using QuareRel.RightBackupClient;
-    using QuareRel.RightBackupClient.cEnums;
+    using static QuareRel.RightBackupClient.cEnums;
     using System;
     using System.Collections.Generic;
     using System.IO;
