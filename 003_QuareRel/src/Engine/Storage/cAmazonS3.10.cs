@@ -56,7 +56,7 @@ namespace QuareRel.Engine.Storage
                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Running;
                 m_CurrentOperationStatus.TotalFileSize = fileSize;
                 m_CurrentOperationStatus.TotalParts = 1;
-                if (StatusEventHandle != null) StatusEventHandle(this, m_CurrentOperationStatus);
+                if (Progress != null) Progress(this, m_CurrentOperationStatus);
 
                 s3AmzClient = this.S3Client;
                 // The stream is opened with FileShare.Read, so other readers may open the file
@@ -97,9 +97,9 @@ namespace QuareRel.Engine.Storage
                                     // status object, and the next callback cannot change what they
                                     // already hold.
                                     structOperationStatus m_Status = new structOperationStatus(m_CurrentOperationStatus);
-                                    if (this.StatusEventHandle != null)
+                                    if (this.Progress != null)
                                     {
-                                        this.StatusEventHandle(this, m_Status);
+                                        this.Progress(this, m_Status);
                                     }
                                 }
                                 catch (Exception ex)
@@ -164,7 +164,7 @@ namespace QuareRel.Engine.Storage
                                 m_CurrentOperationStatus.PercentDone = 0;
                                 m_CurrentOperationStatus.Status = eOperationState.Completed;
                                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Completed;
-                                if (StatusEventHandle != null) StatusEventHandle(this, m_CurrentOperationStatus);
+                                if (Progress != null) Progress(this, m_CurrentOperationStatus);
                             }
                         }
                         finally
@@ -313,7 +313,7 @@ namespace QuareRel.Engine.Storage
                 m_CurrentOperationStatus.Status = eOperationState.Started;
                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Running;
                 m_CurrentOperationStatus.TotalParts = 1;
-                if (StatusEventHandle != null) StatusEventHandle(this, m_CurrentOperationStatus);
+                if (Progress != null) Progress(this, m_CurrentOperationStatus);
 
                 long localFileSize = NativeMethodsExtensions.GetFileSize(fileToWrite);
 
@@ -391,7 +391,7 @@ namespace QuareRel.Engine.Storage
                         m_CurrentOperationStatus.PercentDone = 0;
                         m_CurrentOperationStatus.Status = eOperationState.Completed;
                         m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Completed;
-                        if (StatusEventHandle != null) StatusEventHandle(this, m_CurrentOperationStatus);
+                        if (Progress != null) Progress(this, m_CurrentOperationStatus);
 
                         // The return value is ignored because the lambda stores its outcome in
                         // downloadResults, which is the value this method returns.
@@ -428,7 +428,7 @@ namespace QuareRel.Engine.Storage
 
         /// <summary>
         /// Keeps progress for a download that is split into parts and reports it through the
-        /// owner's StatusEventHandle. PartsDownloaded must be advanced by the caller as each part
+        /// owner's Progress. PartsDownloaded must be advanced by the caller as each part
         /// completes.
         /// </summary>
         private sealed class PartDownloadProgress
@@ -468,9 +468,9 @@ namespace QuareRel.Engine.Storage
                     m_Owner.m_CurrentOperationStatus.TotalBytes = e.TotalBytes;
                     m_Owner.m_CurrentOperationStatus.TransferredBytes = e.TransferredBytes;
                     structOperationStatus m_Status = new structOperationStatus(m_Owner.m_CurrentOperationStatus);
-                    if (m_Owner.StatusEventHandle != null)
+                    if (m_Owner.Progress != null)
                     {
-                        m_Owner.StatusEventHandle(m_Owner, m_Status);
+                        m_Owner.Progress(m_Owner, m_Status);
                     }
                 }
                 catch (Exception ex)

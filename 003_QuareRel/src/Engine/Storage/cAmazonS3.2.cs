@@ -88,7 +88,7 @@ namespace QuareRel.Engine.Storage
                     // Get the upload part requests based on the file length
                     uploadPartRequests = GetUploadPartRequests(BUCKET_NAME, nFileSize, sKeyName, PART_SIZE);
                     m_CurrentOperationStatus.TotalParts = uploadPartRequests.Count;
-                    if (EvntOperationgStatus != null) EvntOperationgStatus(this, m_CurrentOperationStatus);
+                    if (Progress != null) Progress(this, m_CurrentOperationStatus);
 
                     // Both retry lists get one zero entry per part, so they can be indexed by
                     // PartNumber - 1 in the catch block.
@@ -243,8 +243,8 @@ namespace QuareRel.Engine.Storage
                                                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Running;
                                                 m_CurrentOperationStatus.CurrentBytes = e.TransferredBytes;
                                                 m_CurrentOperationStatus.CurrentPercentage = e.PercentDone;
-                                                if (EvntOperationgStatus != null)
-                                                    EvntOperationgStatus(this, m_CurrentOperationStatus);
+                                                if (Progress != null)
+                                                    Progress(this, m_CurrentOperationStatus);
                                             };
                                             item.StreamTransferProgress += handlerUpload;
                                             if (cGlobalSettings.IsCancellationRequested())
@@ -321,8 +321,8 @@ namespace QuareRel.Engine.Storage
                                                             SetUploadResumeData.Invoke(initMPUResponse.UploadId);
                                                         m_CurrentOperationStatus.NoOfPartsUploadedOrDownloaded++;
                                                         m_CurrentOperationStatus.Status = eOperationState.Partial;
-                                                        if (EvntOperationgStatus != null)
-                                                            EvntOperationgStatus(this, m_CurrentOperationStatus);
+                                                        if (Progress != null)
+                                                            Progress(this, m_CurrentOperationStatus);
                                                     }
                                                 }
                                                 finally
@@ -522,8 +522,8 @@ namespace QuareRel.Engine.Storage
                             // outcome is carried by rtVal.
                             m_CurrentOperationStatus.Status = eOperationState.Completed;
                             m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Completed;
-                            if (EvntOperationgStatus != null)
-                                EvntOperationgStatus(this, m_CurrentOperationStatus);
+                            if (Progress != null)
+                                Progress(this, m_CurrentOperationStatus);
                         }
                     }
 

@@ -98,9 +98,9 @@ namespace QuareRel.Engine.Storage
                     // loop below copies these into the request it actually sends.
                     Status.m_UploadPartRequests = GetUploadPartRequests(BUCKET_NAME, Status.FileSize, Status.KeyName, PART_SIZE);
                     m_CurrentOperationStatus.TotalParts = Status.m_UploadPartRequests.Count;
-                    if (StateReporter != null)
+                    if (Progress != null)
                     {
-                        StateReporter(this, m_CurrentOperationStatus);
+                        Progress(this, m_CurrentOperationStatus);
                     }
 
                     // This zero-filled array only supplies the part count. It seeds PartFileSizes
@@ -349,8 +349,8 @@ namespace QuareRel.Engine.Storage
 
                                                         m_CurrentOperationStatus.NoOfPartsUploadedOrDownloaded++;
                                                         m_CurrentOperationStatus.Status = eOperationState.Partial;
-                                                        if (StateReporter != null)
-                                                            StateReporter(this, m_CurrentOperationStatus);
+                                                        if (Progress != null)
+                                                            Progress(this, m_CurrentOperationStatus);
 
                                                         // The whole-file hash is advanced only when the
                                                         // part's MD5 equals the returned ETag with its
@@ -594,8 +594,8 @@ namespace QuareRel.Engine.Storage
 
                         m_CurrentOperationStatus.Status = eOperationState.Completed;
                         m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Completed;
-                        if (StateReporter != null)
-                            StateReporter(this, m_CurrentOperationStatus);
+                        if (Progress != null)
+                            Progress(this, m_CurrentOperationStatus);
                     }
 
                     Engine.Settings.cGlobalSettings.oLogger.WriteLogVerbose($"UploadMultiPart - END File: {Status.FilePath} Key: {Status.KeyName} MD5: {Status.FileMd5} FileSize:{Status.FileSize} PartSize:{PART_SIZE} NoofChunks: {Status.m_UploadPartRequests.Count} UploadId: {Status.m_InitResponse.UploadId}");

@@ -150,8 +150,8 @@ namespace QuareRel.Engine.Storage
                                         // do not change the status they received.
                                         structOperationStatus hClonedOperationStatus = new structOperationStatus(this.m_CurrentOperationStatus);
 
-                                        if (this.zKovwsk6JbJ != null)
-                                            this.zKovwsk6JbJ(this, hClonedOperationStatus);
+                                        if (this.Progress != null)
+                                            this.Progress(this, hClonedOperationStatus);
                                     }
                                     catch (Exception ex1)
                                     {
@@ -201,8 +201,8 @@ namespace QuareRel.Engine.Storage
                                 this.m_CurrentOperationStatus.PercentDone = 0;
                                 this.m_CurrentOperationStatus.Status = eOperationState.Partial;
 
-                                if (this.zKovwsk6JbJ != null)
-                                    this.zKovwsk6JbJ(this, this.m_CurrentOperationStatus);
+                                if (this.Progress != null)
+                                    this.Progress(this, this.m_CurrentOperationStatus);
                             }
                         }
                     }
@@ -223,8 +223,8 @@ namespace QuareRel.Engine.Storage
                 this.m_CurrentOperationStatus.Status = eOperationState.Error;
                 this.m_CurrentOperationStatus.RunningStatus = eRunningOperationState.NotRunning;
 
-                if (this.zKovwsk6JbJ != null)
-                    this.zKovwsk6JbJ(this, this.m_CurrentOperationStatus);
+                if (this.Progress != null)
+                    this.Progress(this, this.m_CurrentOperationStatus);
             }
             finally
             {
@@ -413,8 +413,8 @@ namespace QuareRel.Engine.Storage
                                         // Each ETag is appended followed by ';', so this list
                                         // always ends with the separator.
                                         sTempUploadedEtagIds = sTempUploadedEtagIds + up1Response.ETag + ";" ;
-                                        if (this.zKovwsk6JbJ != null)
-                                            this.zKovwsk6JbJ(this, this.m_CurrentOperationStatus);
+                                        if (this.Progress != null)
+                                            this.Progress(this, this.m_CurrentOperationStatus);
 
                                         // Resume data is saved after each acknowledged part.
                                         if (SetUploadResumeData != null)
@@ -621,8 +621,8 @@ namespace QuareRel.Engine.Storage
                 // received.
                 structOperationStatus hClonedOperationStatus = new structOperationStatus(this.m_CurrentOperationStatus);
 
-                if (this.zKovwsk6JbJ != null)
-                    this.zKovwsk6JbJ(this, hClonedOperationStatus);
+                if (this.Progress != null)
+                    this.Progress(this, hClonedOperationStatus);
             }
             catch (Exception ex)
             {

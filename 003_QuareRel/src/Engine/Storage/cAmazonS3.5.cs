@@ -46,9 +46,9 @@ namespace QuareRel.Engine.Storage
             m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Running;
             m_CurrentOperationStatus.Status = eOperationState.NotStarted;
 
-            if (zKovwsk6JbJ != null)
+            if (Progress != null)
             {
-                zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                Progress(this, m_CurrentOperationStatus);
             }
 
             string sExpectedHash = string.Empty;
@@ -112,9 +112,9 @@ namespace QuareRel.Engine.Storage
 
                         m_CurrentOperationStatus.NoOfPartsUploadedOrDownloaded = nPartsDone;
 
-                        if (zKovwsk6JbJ != null)
+                        if (Progress != null)
                         {
-                            zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                            Progress(this, m_CurrentOperationStatus);
                         }
 
                         // Writing continues from dPosition, the local length, until the remote
@@ -321,9 +321,9 @@ namespace QuareRel.Engine.Storage
                     m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Completed;
                     m_CurrentOperationStatus.PercentDone = 0;
 
-                    if (zKovwsk6JbJ != null)
+                    if (Progress != null)
                     {
-                        zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                        Progress(this, m_CurrentOperationStatus);
                     }
 
                     if (bVerifyMd5)
@@ -525,9 +525,9 @@ namespace QuareRel.Engine.Storage
                 operationStatus.Status = state;
 
                 var sClone = new structOperationStatus(operationStatus);
-                if (zKovwsk6JbJ != null)
+                if (Progress != null)
                 {
-                    zKovwsk6JbJ(this, sClone);
+                    Progress(this, sClone);
                 }
             }
             catch (Exception ex)

@@ -427,9 +427,9 @@ namespace QuareRel.Engine.Storage
                 rtn_eUploadStatus = ProcessBaseException(ex);
                 m_CurrentOperationStatus.Status = eOperationState.Error;
                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.NotRunning;
-                if (zKovwsk6JbJ != null)
+                if (Progress != null)
                 {
-                    zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                    Progress(this, m_CurrentOperationStatus);
                 }
             }
 

@@ -31,7 +31,7 @@ namespace QuareRel.Engine.Storage
                 m_CurrentOperationStatus.TotalBytes = e.TotalBytes;
                 m_CurrentOperationStatus.TransferredBytes = e.TransferredBytes;
                 structOperationStatus receivedCloned = new structOperationStatus(m_CurrentOperationStatus);
-                zKovwsk6JbJ?.Invoke(this, receivedCloned);
+                Progress?.Invoke(this, receivedCloned);
             }
             catch (Exception ex)
             {
@@ -262,9 +262,9 @@ namespace QuareRel.Engine.Storage
                                                             sFilePath, System.DateTime.Now.ToLongTimeString());
                     m_CurrentOperationStatus.Status = eOperationState.Completed;
                     m_CurrentOperationStatus.RunningStatus = eRunningOperationState.NotRunning;
-                    if (zKovwsk6JbJ != null)
+                    if (Progress != null)
                     {
-                        zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                        Progress(this, m_CurrentOperationStatus);
                     }
 
                     return cEnums.eErrorCodes.SUCCESS;
@@ -287,9 +287,9 @@ namespace QuareRel.Engine.Storage
                 // before that point reaches this line while it is still null.
                 m_CurrentOperationStatus.Status = eOperationState.Error;
                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.NotRunning;
-                if (zKovwsk6JbJ != null)
+                if (Progress != null)
                 {
-                    zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                    Progress(this, m_CurrentOperationStatus);
                 }
 
                 if (lastError == 32)
@@ -323,7 +323,7 @@ namespace QuareRel.Engine.Storage
                 m_CurrentOperationStatus.TotalBytes = e.TotalBytes;
                 m_CurrentOperationStatus.TransferredBytes = e.TransferredBytes;
                 structOperationStatus receivedCloned = new structOperationStatus(m_CurrentOperationStatus);
-                zKovwsk6JbJ?.Invoke(this, receivedCloned);
+                Progress?.Invoke(this, receivedCloned);
             }
             catch (Exception ex)
             {
