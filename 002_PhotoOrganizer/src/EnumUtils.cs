@@ -27,7 +27,7 @@ namespace PhotoOrganizer
 
         public static string stringValueOGenAttr(this Enum value)
         {
-            cEnums.StringValue[] attributes = (cEnums.StringValue[])value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(cEnums.StringValue), false);
+            MetadataAttributes.StringValueAttribute[] attributes = (MetadataAttributes.StringValueAttribute[])value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(MetadataAttributes.StringValueAttribute), false);
             return attributes.Length > 0 ? attributes[0].Value : value.ToString();
         }
 

@@ -31,11 +31,11 @@ namespace PhotoOrganizer
             }
         }
 
-        public eErrorCodes StartScan(cBackupData scanInput, cEnums.SCAN_BACKUP_TYPE scanBackupType, bool bUseLocks, cOrganizeSettings oOrganizeSettings)
+        public eErrorCodes StartScan(cBackupData scanInput, cClientEnum.SCAN_BACKUP_TYPE scanBackupType, bool bUseLocks, cOrganizeSettings oOrganizeSettings)
         {
             cBackupData oBackupData = null;
             eErrorCodes errorCode = eErrorCodes.SUCCESS;
-            cEnums.eFirstScanStatus firstScanStatus = cEnums.eFirstScanStatus.NotStarted;
+            cClientEnum.eFirstScanStatus firstScanStatus = cClientEnum.eFirstScanStatus.NotStarted;
             eErrorCodes result = eErrorCodes.FAILED;
             try
             {
@@ -49,7 +49,7 @@ namespace PhotoOrganizer
 
                 if (!cWin32APIs.IsMinDiskAvalaible())
                 {
-                    firstScanStatus = cEnums.eFirstScanStatus.Error;
+                    firstScanStatus = cClientEnum.eFirstScanStatus.Error;
                     errorCode = eErrorCodes.NO_CLIENT_DISK_SPACE;
                     if (evtScanProgress != null)
                     {
@@ -71,26 +71,26 @@ namespace PhotoOrganizer
                 }
                 backupData = oBackupData;
                 bool bRealFstScan = false;
-                firstScanStatus = (cEnums.eFirstScanStatus)oBackupData.FirstScanStatus;
+                firstScanStatus = (cClientEnum.eFirstScanStatus)oBackupData.FirstScanStatus;
 
                 // App-started scans keep the stored status, so a finished first scan is not
                 // repeated. Monitor, scheduled and refresh runs force Running, so they always take
                 // the scan branch.
                 switch (scanBackupType)
                 {
-                    case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_SMART:
-                    case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM:
-                        firstScanStatus = (cEnums.eFirstScanStatus)oBackupData.FirstScanStatus;
+                    case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_SMART:
+                    case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM:
+                        firstScanStatus = (cClientEnum.eFirstScanStatus)oBackupData.FirstScanStatus;
                         bRealFstScan = false;
                         break;
-                    case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_MONITOR:
-                        firstScanStatus = cEnums.eFirstScanStatus.Running;
+                    case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_MONITOR:
+                        firstScanStatus = cClientEnum.eFirstScanStatus.Running;
                         bRealFstScan = true;
                         break;
-                    case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_SCHEDULE:
-                    case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_24HOUR_SCHEDULE:
-                    case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_REFRESH_SCAN_DATA:
-                        firstScanStatus = cEnums.eFirstScanStatus.Running;
+                    case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_SCHEDULE:
+                    case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_24HOUR_SCHEDULE:
+                    case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_REFRESH_SCAN_DATA:
+                        firstScanStatus = cClientEnum.eFirstScanStatus.Running;
                         bRealFstScan = false;
                         break;
                 }
@@ -98,15 +98,15 @@ namespace PhotoOrganizer
                 cGlobalSettings.oLogger.WriteLogVerbose(Constant.SCAN_START_TIME, false, true);
                 switch (firstScanStatus)
                 {
-                    case cEnums.eFirstScanStatus.NotStarted:
-                    case cEnums.eFirstScanStatus.Running:
+                    case cClientEnum.eFirstScanStatus.NotStarted:
+                    case cClientEnum.eFirstScanStatus.Running:
                         {
                             cGlobalSettings.oLogger.WriteLogVerbose(Constant.FIRST_SCAN_STATUS_CHANGED_TO + firstScanStatus, false, true);
                             cGlobalSettings.PCScanCompleteEvent.Reset();
                             // Running is written to the settings file before the scan starts. A
                             // run that is interrupted then leaves Running, which the next start
                             // treats like NotStarted and scans again.
-                            oBackupData.FirstScanStatus = Convert.ToInt32(cEnums.eFirstScanStatus.Running);
+                            oBackupData.FirstScanStatus = Convert.ToInt32(cClientEnum.eFirstScanStatus.Running);
                             cBackupDataXML.SaveToXML(oBackupData, cGlobalSettings.GetScanDirectoriesDetailsFilePath());
 
                             cGlobalSettings.oLogger.WriteLogVerbose("Writing Running status to file: " + firstScanStatus +
@@ -122,37 +122,37 @@ namespace PhotoOrganizer
                             win32APIScanner.OnScanProgress += new Win32APIScanner.ScanProgress(InnerWin32APIScanner);
                             switch (scanBackupType)
                             {
-                                case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_SMART:
+                                case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_SMART:
                                     result = ScanDrives(scanBackupType,  eScanSelectionType.SmartScanFull,
                                         bRealFstScan, oOrganizeSettings);
                                     break;
-                                case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM:
+                                case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM:
                                     result = ScanDirectories(scanInput, scanBackupType,
                                     bRealFstScan, oOrganizeSettings);
                                     break;
-                                case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_MONITOR:
+                                case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_MONITOR:
                                     //Not yet supported
                                     break;
-                                case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_SCHEDULE:
+                                case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_SCHEDULE:
                                     break;
-                                case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_24HOUR_SCHEDULE:
+                                case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_24HOUR_SCHEDULE:
                                 break;
-                                case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_REFRESH_SCAN_DATA:
+                                case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_REFRESH_SCAN_DATA:
                                 break;
                             }
                             // Complete is written whatever result the scan returned, even FAILED.
-                            oBackupData.FirstScanStatus = Convert.ToInt32(cEnums.eFirstScanStatus.Complete);
+                            oBackupData.FirstScanStatus = Convert.ToInt32(cClientEnum.eFirstScanStatus.Complete);
                             cBackupDataXML.SaveToXML(oBackupData, cGlobalSettings.GetScanDirectoriesDetailsFilePath());
                             cGlobalSettings.oLogger.WriteLogVerbose("Writing complete status: " + firstScanStatus +
                                 " Name:" + Constant.SCAN_DIRECTORIES_INPUT, false, true);
                             break;
                         }
-                    case cEnums.eFirstScanStatus.Complete:
+                    case cClientEnum.eFirstScanStatus.Complete:
                         {
                             cGlobalSettings.oLogger.WriteLogVerbose("First scanning is already complete.  Current status is: " + firstScanStatus, false, true);
                             break;
                         }
-                    case cEnums.eFirstScanStatus.Error:
+                    case cClientEnum.eFirstScanStatus.Error:
                         {
                             if (evtScanProgress != null)
                             {
@@ -217,7 +217,7 @@ namespace PhotoOrganizer
         /// All local drives are scanned in order. A failure on one drive is logged, and the next
         /// drive is still scanned.
         /// </summary>
-        public eErrorCodes ScanDrives(cEnums.SCAN_BACKUP_TYPE scanBackupType, eScanSelectionType BackupSelType, bool bScanAndFilterDifferenceOnly,
+        public eErrorCodes ScanDrives(cClientEnum.SCAN_BACKUP_TYPE scanBackupType, eScanSelectionType BackupSelType, bool bScanAndFilterDifferenceOnly,
             cOrganizeSettings oOrganizeSettings)
         {
             List<string> lsDrives = null;
@@ -307,7 +307,7 @@ namespace PhotoOrganizer
         /// This scans the user's chosen directories first, then the individual chosen files whose
         /// root has no chosen directory. Cancellation returns SUCCESS instead of an error code.
         /// </summary>
-        public eErrorCodes ScanDirectories(cBackupData scanInput, cEnums.SCAN_BACKUP_TYPE scanBackupType, bool bScanAndFilterDifferenceOnly, cOrganizeSettings oOrganizeSettings)
+        public eErrorCodes ScanDirectories(cBackupData scanInput, cClientEnum.SCAN_BACKUP_TYPE scanBackupType, bool bScanAndFilterDifferenceOnly, cOrganizeSettings oOrganizeSettings)
         {
             if (cGlobalSettings.IsCancellationRequested())
                 return eErrorCodes.SUCCESS;
@@ -676,7 +676,7 @@ namespace PhotoOrganizer
         /// 0 on cancel.
         /// </summary>
         public Int64 ScanDrive(string drive, eScanSelectionType bIsScanCustom,
-            cEnums.SCAN_BACKUP_TYPE scanBackupType, bool bScanAndFilterDifferenceOnly, cOrganizeSettings oOrganizeSettings)
+            cClientEnum.SCAN_BACKUP_TYPE scanBackupType, bool bScanAndFilterDifferenceOnly, cOrganizeSettings oOrganizeSettings)
         {
             Int64 fileCount = 0;
             try

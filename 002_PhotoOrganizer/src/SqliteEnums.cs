@@ -419,7 +419,7 @@ namespace PhotoOrganizer
                 private int m_SuccessFiles;
                 private int m_Failed;
                 private int m_Unprocessed;
-                private cEnums.eErrorCodes m_InterruptCode;
+                private eErrorCodes m_InterruptCode;
                 private DateTime m_BeginTime;
                 private DateTime m_EndTime;
                 private int m_usermachineid;
@@ -489,7 +489,7 @@ namespace PhotoOrganizer
                     }
                 }
 
-                public cEnums.eErrorCodes InterruptCode
+                public eErrorCodes InterruptCode
                 {
                     get
                     {

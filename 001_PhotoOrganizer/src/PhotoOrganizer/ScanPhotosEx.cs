@@ -407,7 +407,7 @@ namespace PhotoOrganizer
                         cGlobalSettings.oLogger.WriteLogVerbose("User Cancelled Organizing Process", false, true);
                         return;
                     }
-                    cGlobal.CurrentWizardView = cClientEnum.eWizardView.OrganizedResultWindow;
+                    cGlobal.CurrentWizardView = cClientEnum.eWizardView.eVieworganizedResult;
                     // The organized window is loaded through UIThread because this method runs on
                     // a worker thread.
                     cLocalStorage.oMain.UIThread(() => cLocalStorage.oOrganizer.LoadOrganizedWindow(0, 0, 0, 0, cClientEnum.ORGANIZE_FINAL_STATUS.COMPLETED));

@@ -21,7 +21,7 @@ using Microsoft.Win32;
 using PhotoOrganizerCore;
 using PhotoOrganizer;
 using cGlobalSettings = PhotoOrganizerCore.cGlobalSettings;
-using LanguageIdentifier = QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier;
+using LanguageIdentifier = PhotoOrganizer.cClientEnum.LanguageIdentifier;
 
 namespace PhotoOrganizer
 {

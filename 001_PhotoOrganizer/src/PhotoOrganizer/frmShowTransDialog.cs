@@ -130,7 +130,7 @@ namespace PhotoOrganizer
             if (!oDisplayForm.IsDisposed) oDisplayForm.Hide();
             // The overlay is only hidden when the main view is current, so it stays up over other
             // wizard views.
-            if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.MAIN
+            if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.eViewNone
                )
                 Hide();
         }

@@ -26,7 +26,7 @@ using System.Threading.Tasks;
 using QuareRel;
 using System.Security.Cryptography;
 using PhotoOrganizerCore.Logger;
-using static PhotoOrganizerCore.cClientEnum;
+using static PhotoOrganizer.cClientEnum;
 using Microsoft.Win32;
 using System.Diagnostics;
 using static PhotoOrganizerCore.FileFunctions;
@@ -375,7 +375,7 @@ namespace PhotoOrganizer
                 cBackupDataXML.SaveToXML(backupData, cGlobalSettings.GetScanDirectoriesDetailsFilePath());
                 // The outs write the form fields directly from this worker thread.
                 // BeforeCloseWizard reads them later.
-                StartScanImportPhotos(backupData, (bIsSystemScan) ? cEnums.SCAN_BACKUP_TYPE.AUTO_BACKUP : cEnums.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, out TotalOrganizedPhotos, out iResultLogId);
+                StartScanImportPhotos(backupData, (bIsSystemScan) ? cClientEnum.SCAN_BACKUP_TYPE.AUTO_BACKUP : cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, out TotalOrganizedPhotos, out iResultLogId);
             }
             catch (Exception ex)
             {
@@ -1091,7 +1091,7 @@ namespace PhotoOrganizer
         /// <summary>
         /// Start Scan and Import Photos
         /// </summary>
-        public eErrorCodes StartScanImportPhotos(cBackupData scanInput, cEnums.SCAN_BACKUP_TYPE scanBackupType, bool bUseLocks, out int totalOrganizeCount, out int currentScanId)
+        public eErrorCodes StartScanImportPhotos(cBackupData scanInput, cClientEnum.SCAN_BACKUP_TYPE scanBackupType, bool bUseLocks, out int totalOrganizeCount, out int currentScanId)
         {
             ConcurrentDictionary<string, int> tempMediaPaths    = null;
             ConcurrentDictionary<int, cImageFileInfo> ImportCountList = null;
@@ -1150,7 +1150,7 @@ namespace PhotoOrganizer
                         Scan Scan               = new Scan();
                         Scan.evtScanProgress    += u_evtScanProgress;
                         Scan.win32APIScanner.evtPauseOrganizing += organize_evtPauseOrganizing;
-                        eErrorCodes eScanErrcode = Scan.StartScan(scanInput, ((scanInput.IsSystemScan == 1) ? cEnums.SCAN_BACKUP_TYPE.AUTO_BACKUP : cEnums.SCAN_BACKUP_TYPE.QUICK_BACKUP), true, cGlobal.oOrganizeSettings);
+                        eErrorCodes eScanErrcode = Scan.StartScan(scanInput, ((scanInput.IsSystemScan == 1) ? cClientEnum.SCAN_BACKUP_TYPE.AUTO_BACKUP : cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP), true, cGlobal.oOrganizeSettings);
                         // Any scan failure is logged and shown as NO_SPACE_LEFT, whatever the
                         // actual error code.
                         if (eScanErrcode != eErrorCodes.SUCCESS)

@@ -711,10 +711,10 @@ namespace ScanEngine
 
         public static String CombineUrl(String sInput)
         {
-            return CombineUrl(sInput, QuareRel.Engine.Settings.cClientEnum.eAutoLoginType.None, eDiscountOffers.None, eUTM_BTN_TYPE.None);
+            return CombineUrl(sInput, cClientEnum.eAutoLoginType.None, eDiscountOffers.None, eUTM_BTN_TYPE.None);
         }
 
-        public static String CombineUrl(String sInput, QuareRel.Engine.Settings.cClientEnum.eAutoLoginType oType, eDiscountOffers odiscount, eUTM_BTN_TYPE oclickType)
+        public static String CombineUrl(String sInput, cClientEnum.eAutoLoginType oType, eDiscountOffers odiscount, eUTM_BTN_TYPE oclickType)
         {
             try
             {
@@ -772,7 +772,7 @@ namespace ScanEngine
                     sVisitorInfo = sVisitorInfo + string.Format("&utm_cid={0}", UTM_CID);
                 }
 
-                if (oType != QuareRel.Engine.Settings.cClientEnum.eAutoLoginType.None)
+                if (oType != cClientEnum.eAutoLoginType.None)
                 {
                     // The login payload carries the account fields, the auto-login type as its
                     // integer value, the whole visitor query built above, the local base UTC
@@ -884,7 +884,7 @@ namespace ScanEngine
             }
         }
 
-        public static String GetAutoLoginURL(QuareRel.Engine.Settings.cClientEnum.eAutoLoginType oType, eUTM_BTN_TYPE UTM_BTN_TYPE = eUTM_BTN_TYPE.None)
+        public static String GetAutoLoginURL(cClientEnum.eAutoLoginType oType, eUTM_BTN_TYPE UTM_BTN_TYPE = eUTM_BTN_TYPE.None)
         {
             String sRetVal = String.Empty;
 
@@ -1002,7 +1002,7 @@ namespace ScanEngine
 
             if (!String.IsNullOrEmpty(sURL))
             {
-                Process.Start(CombineUrl(sURL, QuareRel.Engine.Settings.cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
+                Process.Start(CombineUrl(sURL, cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
             }
             else
             {
@@ -1018,7 +1018,7 @@ namespace ScanEngine
 
             if (!String.IsNullOrEmpty(sURL))
             {
-                Process.Start(CombineUrl(sURL, QuareRel.Engine.Settings.cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
+                Process.Start(CombineUrl(sURL, cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
             }
             else
             {
@@ -1082,7 +1082,7 @@ namespace ScanEngine
                 for (int nCtr = Application.OpenForms.Count; nCtr > 0; nCtr--)
                 {
                     String sFormName = Application.OpenForms[nCtr - 1].Name.ToLower();
-                    foreach (QuareRel.Engine.Settings.cClientEnum.ePNagType sValue in System.Enum.GetValues(typeof(QuareRel.Engine.Settings.cClientEnum.ePNagType)))
+                    foreach (cClientEnum.ePNagType sValue in System.Enum.GetValues(typeof(cClientEnum.ePNagType)))
                     {
                         var sNagStr = EnumUtils.DescriptionValueOf2(sValue).ToLower();
                         // Form names are compared with each enum description in lowercase. The
@@ -1105,7 +1105,7 @@ namespace ScanEngine
         {
             try
             {
-                var sURL = GetAutoLoginURL(QuareRel.Engine.Settings.cClientEnum.eAutoLoginType.DesktopApp);
+                var sURL = GetAutoLoginURL(cClientEnum.eAutoLoginType.DesktopApp);
                 Process.Start(sURL);
             }
             catch (Exception ex)
@@ -1686,7 +1686,7 @@ namespace ScanEngine
             {
                 // With no stored language code, the match is by the LanguagePref enum name.
                 // Enum.Parse throws if that name is not a LanguageIdentifier member.
-                QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.CurrentLangSettings = QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Where(x => x.LangIdentifier == (QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier)Enum.Parse(typeof(QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier), QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguagePref.ToString())).FirstOrDefault();
+                QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.CurrentLangSettings = QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Where(x => x.LangIdentifier == (cClientEnum.LanguageIdentifier)Enum.Parse(typeof(cClientEnum.LanguageIdentifier), QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguagePref.ToString())).FirstOrDefault();
             }
             else
             {
@@ -1720,26 +1720,26 @@ namespace ScanEngine
             // Each flag is a 14x11 cell taken from flags_strip at x = 14 * position. The last
             // argument is the same offset negated. Example: the fifth entry uses x = 56 and -56.
             // Reordering these lines means moving the strip cells as well.
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("AR_AR.ini", "عربى", "Arabic", "سجلاتي", "Setup/Arabic.mofo", 12, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Arabic_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(0, 0, 14, 11)), "wizard_image_ar.png", 0));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("CN_CN.ini", "中文", "Chinese", "关闭", "Setup/Chinese.mofo", 12, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Chinese_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(14, 0, 14, 11)), "wizard_image_ch.png", -14));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("DE_DE.ini", "Deutsch", "German", "löschen", "Setup/German.mofo", 11, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Germany_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(28, 0, 14, 11)), "wizard_image_gr.png", -28));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("EL_EL.ini", "Ελληνικά", "Greek", "Επιλέξτε", "Setup/Greek.mofo", 11, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Greek_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(42, 0, 14, 11)), "wizard_image_gk.png", -42));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("EN_US.ini", "English", "English", "Restart", "Setup/English.mofo", 10, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.English_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(56, 0, 14, 11)), "wizard_image.png", -56));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("ES_ES.ini", "Español", "Spanish", "Rebobinar", "Setup/Spanish.mofo", 10, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Spanish_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(70, 0, 14, 11)), "wizard_image_es.png", -70));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("FA_FA.ini", "فارسی", "Farsi", "بازگشت", "Setup/Farsi.mofo", 10, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Farsi_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(84, 0, 14, 11)), "wizard_image_far.png", -84));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("FR_FR.ini", "Français", "French", "Annuler", "Setup/French.mofo", 12, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.France_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(98, 0, 14, 11)), "wizard_image_fr.png", -98));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("HE_HE.ini", "עברית", "Hebrew", "בורא פרי הגפ", "Setup/Hebrew.mofo", 10, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Hebrew_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(112, 0, 14, 11)), "wizard_image_heb.png", -112));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("ID_ID.ini", "Indonesia", "Indonesian", "hapus", "Setup/Indonesian.mofo", 11, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Indonesia_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(126, 0, 14, 11)), "wizard_image_id.png", -126));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("IT_IT.ini", "Italiano", "Italian", "deselezionare", "Setup/Italian.mofo", 11, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Italy_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(140, 0, 14, 11)), "wizard_image_it.png", -140));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("JA_JA.ini", "日本語", "Japanese", "キャンセル", "Setup/Japanese.mofo", 11, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Japan_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(154, 0, 14, 11)), "wizard_image_jp.png", -154));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("MsDia.ini", "Dialect", "Dialect", "Dialect", "Setup/Spanish.mofo", 11, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.None, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(168, 0, 14, 11)), "wizard_image.png", -168));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("MS_MS.ini", "Melayu", "Malay", "Padam", "Setup/Malay.mofo", 12, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Malaysia_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(182, 0, 14, 11)), "wizard_image_ms.png", -182));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("NL_NL.ini", "Nederlands", "Dutch", "Wissen", "Setup/Dutch.mofo", 11, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Netherlands_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(196, 0, 14, 11)), "wizard_image_nh.png", -196));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("PL_PL.ini", "Polska", "Polish", "Zresetować", "Setup/Polish.mofo", 12, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Poland_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(210, 0, 14, 11)), "wizard_image_pl.png", -210));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("PT_PT.ini", "Português", "Portuguese", "Cancelar", "Setup/Portuguese.mofo", 12, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Portugal_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(224, 0, 14, 11)), "wizard_image_pr.png", -224));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("RU_RU.ini", "Русский", "Russian", "перезагру", "Setup/Russian.mofo", 12, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Russia_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(238, 0, 14, 11)), "wizard_image_ru.png", -238));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("RS_RS.ini", "Српски", "Serbian", "Obriši", "Setup/Serbian.mofo", 12, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Serbia_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(252, 0, 14, 11)), "wizard_image.png", -252));
-            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("SK_SK.ini", "Slovensky", "Slovakian", "Zmazať", "Setup/Slovakian.mofo", 12, QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier.Chinese_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(266, 0, 14, 11)), "wizard_image.png", -266));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("AR_AR.ini", "عربى", "Arabic", "سجلاتي", "Setup/Arabic.mofo", 12, cClientEnum.LanguageIdentifier.Arabic_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(0, 0, 14, 11)), "wizard_image_ar.png", 0));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("CN_CN.ini", "中文", "Chinese", "关闭", "Setup/Chinese.mofo", 12, cClientEnum.LanguageIdentifier.Chinese_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(14, 0, 14, 11)), "wizard_image_ch.png", -14));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("DE_DE.ini", "Deutsch", "German", "löschen", "Setup/German.mofo", 11, cClientEnum.LanguageIdentifier.Germany_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(28, 0, 14, 11)), "wizard_image_gr.png", -28));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("EL_EL.ini", "Ελληνικά", "Greek", "Επιλέξτε", "Setup/Greek.mofo", 11, cClientEnum.LanguageIdentifier.Greek_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(42, 0, 14, 11)), "wizard_image_gk.png", -42));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("EN_US.ini", "English", "English", "Restart", "Setup/English.mofo", 10, cClientEnum.LanguageIdentifier.English_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(56, 0, 14, 11)), "wizard_image.png", -56));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("ES_ES.ini", "Español", "Spanish", "Rebobinar", "Setup/Spanish.mofo", 10, cClientEnum.LanguageIdentifier.Spanish_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(70, 0, 14, 11)), "wizard_image_es.png", -70));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("FA_FA.ini", "فارسی", "Farsi", "بازگشت", "Setup/Farsi.mofo", 10, cClientEnum.LanguageIdentifier.Farsi_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(84, 0, 14, 11)), "wizard_image_far.png", -84));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("FR_FR.ini", "Français", "French", "Annuler", "Setup/French.mofo", 12, cClientEnum.LanguageIdentifier.France_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(98, 0, 14, 11)), "wizard_image_fr.png", -98));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("HE_HE.ini", "עברית", "Hebrew", "בורא פרי הגפ", "Setup/Hebrew.mofo", 10, cClientEnum.LanguageIdentifier.Hebrew_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(112, 0, 14, 11)), "wizard_image_heb.png", -112));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("ID_ID.ini", "Indonesia", "Indonesian", "hapus", "Setup/Indonesian.mofo", 11, cClientEnum.LanguageIdentifier.Indonesia_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(126, 0, 14, 11)), "wizard_image_id.png", -126));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("IT_IT.ini", "Italiano", "Italian", "deselezionare", "Setup/Italian.mofo", 11, cClientEnum.LanguageIdentifier.Italy_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(140, 0, 14, 11)), "wizard_image_it.png", -140));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("JA_JA.ini", "日本語", "Japanese", "キャンセル", "Setup/Japanese.mofo", 11, cClientEnum.LanguageIdentifier.Japan_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(154, 0, 14, 11)), "wizard_image_jp.png", -154));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("MsDia.ini", "Dialect", "Dialect", "Dialect", "Setup/Spanish.mofo", 11, cClientEnum.LanguageIdentifier.None, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(168, 0, 14, 11)), "wizard_image.png", -168));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("MS_MS.ini", "Melayu", "Malay", "Padam", "Setup/Malay.mofo", 12, cClientEnum.LanguageIdentifier.Malaysia_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(182, 0, 14, 11)), "wizard_image_ms.png", -182));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("NL_NL.ini", "Nederlands", "Dutch", "Wissen", "Setup/Dutch.mofo", 11, cClientEnum.LanguageIdentifier.Netherlands_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(196, 0, 14, 11)), "wizard_image_nh.png", -196));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("PL_PL.ini", "Polska", "Polish", "Zresetować", "Setup/Polish.mofo", 12, cClientEnum.LanguageIdentifier.Poland_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(210, 0, 14, 11)), "wizard_image_pl.png", -210));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("PT_PT.ini", "Português", "Portuguese", "Cancelar", "Setup/Portuguese.mofo", 12, cClientEnum.LanguageIdentifier.Portugal_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(224, 0, 14, 11)), "wizard_image_pr.png", -224));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("RU_RU.ini", "Русский", "Russian", "перезагру", "Setup/Russian.mofo", 12, cClientEnum.LanguageIdentifier.Russia_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(238, 0, 14, 11)), "wizard_image_ru.png", -238));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("RS_RS.ini", "Српски", "Serbian", "Obriši", "Setup/Serbian.mofo", 12, cClientEnum.LanguageIdentifier.Serbia_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(252, 0, 14, 11)), "wizard_image.png", -252));
+            QuareRel.Engine.Settings.cGlobalSettings.oScanSettings.LanguageDetails.Add(new QuareRel.Engine.cLanguageSettings("SK_SK.ini", "Slovensky", "Slovakian", "Zmazať", "Setup/Slovakian.mofo", 12, cClientEnum.LanguageIdentifier.Chinese_Global, cGlobal.CropImage(TalreLinUI.Properties.Resources.flags_strip, new Rectangle(266, 0, 14, 11)), "wizard_image.png", -266));
         }
 
         public static string GetApplicationPath()

@@ -1,4 +1,4 @@
-using static PhotoOrganizer.ClassDictionary.cEnums;
+using static PhotoOrganizer.cEnums;
 
 namespace PhotoOrganizer.ClassDictionary
 {

@@ -1,5 +1,6 @@
 using System;
 using QuareRel.Engine.Settings;
+using cClientEnum = PhotoOrganizer.cClientEnum;
 namespace QuareRel.Engine
 {
     /// <summary>

@@ -11,6 +11,7 @@ using QuareRel;
 using QuareRel.Engine;
 using QuareRel.Engine.Settings;
 using PhotoOrganizerCore;
+using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine
 {

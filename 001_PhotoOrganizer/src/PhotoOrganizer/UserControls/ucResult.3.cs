@@ -324,7 +324,7 @@ namespace PhotoOrganizer.UserControls
 							showAddPhotosBar();
 							// The duplicate count goes to the header of whichever window is
 							// active, the main client or the wizard.
-							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.None)
+							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.eViewNone)
 							{
 								cGlobal.oClientUI.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
 							}

@@ -614,7 +614,7 @@ namespace PhotoOrganizer.UserControls
 
                     // In wizard mode the wizard's result view is switched instead, with no scroll
                     // restore.
-                    if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.None)
+                    if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewNone)
                     {
                         Program.oWizard.oWizardResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
                     }
@@ -1090,7 +1090,7 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         public void ShowHideDateGroupMenu()
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.None)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewNone)
             {
                 btnDateGroup.Visible = false;
                 return;

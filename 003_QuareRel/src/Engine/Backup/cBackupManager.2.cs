@@ -11,6 +11,7 @@ using System.Diagnostics;
 using System.Text.RegularExpressions;
 using IPCCommunication;
 using System.Linq;
+using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Backup
 {

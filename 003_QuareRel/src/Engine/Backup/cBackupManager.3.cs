@@ -30,6 +30,7 @@ using QuareRel.Engine.Common;
 using QuareRel.Engine.Select;
 using QuareRel;
 using QuareRel.Engine.Backup;
+using cClientEnum = PhotoOrganizer.cClientEnum;
 
 
 namespace QuareRel.Engine.Backup

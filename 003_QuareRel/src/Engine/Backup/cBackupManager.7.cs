@@ -12,6 +12,7 @@ using PhotoOrganizerCore;
 using IPCCommunication;
 using QuareRel.RightBackupClient;
 using System.Windows.Forms.VisualStyles;
+using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Backup
 {

@@ -1,3 +1,4 @@
+using cClientEnum = PhotoOrganizer.cClientEnum;
 namespace QuareRel.Engine.Backup
 {
     using Microsoft.VisualBasic.CompilerServices;

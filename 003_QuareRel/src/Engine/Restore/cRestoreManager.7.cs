@@ -11,6 +11,7 @@ using Microsoft.Win32;
 using QuareRel.Engine.Backup;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
+using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Restore
 {

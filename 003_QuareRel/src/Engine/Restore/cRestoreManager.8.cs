@@ -11,6 +11,7 @@ using System.IO;
 using Microsoft.SqlServer.Types;
 using System.Data.SqlTypes;
 using System.Data;
+using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Restore
 {

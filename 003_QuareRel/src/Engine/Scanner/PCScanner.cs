@@ -12,6 +12,7 @@ using QuareRel.Engine.DataParser;
 using QuareRel.Engine.Scanner.Scan;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
+using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Scanner
 {
@@ -1116,7 +1117,7 @@ namespace QuareRel.Engine.Scanner
                             }
                             else if (cGlobalSettings.scannerRules.smartRules.BrowserDataPattern.IsMatch(Item.FileName))
                             {
-                                Item.SmartType = (short)cClientEnum.eSmartOptions.INTERNET_BROWSER_DATA;
+                                Item.SmartType = (short)cClientEnum.eSmartOptions.BROWSER_DATA;
                             }
 
                             string sFilePath = PathEx.Combine(x.Key, Item.FileName);

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using QuareRel.RightBackupClient;
+using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Settings
 {

@@ -16,6 +16,7 @@ using Microsoft.Win32.TaskScheduler;
 using QuareRel.RightBackupClient;
 using IPCCommunication;
 using QuareRel.Engine.Data;
+using cClientEnum = PhotoOrganizer.cClientEnum;
 
 #endregion
 

@@ -134,25 +134,25 @@ namespace PhotoOrganizer.UserControls.Wizard
                     {
                         // First stage: only the first row shows in progress. pb_process is cleared
                         // here so a repeated run does not keep its old overlay.
-                        case cClientEnum.eWizardView.ConfiguringFoldersToScan:
+                        case cClientEnum.eWizardView.eViewAddingPhotos:
                             elapsedImage.Image = Resources.processing;
                             pb_process.Image = null;
                             break;
-                        case cClientEnum.eWizardView.ScanningFoldersToOrganize:
+                        case cClientEnum.eWizardView.eViewImportingPhotos:
                             // Clear the overlay after setting done, or the processing image keeps
                             // drawing over the done background.
                             elapsedImage.BackgroundImage = this.imageDone;
                             elapsedImage.Image = null;
                             pb_found.Image = Resources.processing;
                             break;
-                        case cClientEnum.eWizardView.ImportingPhotos:
+                        case cClientEnum.eWizardView.eViewDuplicateFinderProgress:
                             elapsedImage.BackgroundImage = this.imageDone;
                             elapsedImage.Image = null;
                             pb_found.Image = null;
                             pb_found.BackgroundImage = this.imageDone;
                             pb_process.Image = Resources.processing;
                             break;
-                        case cClientEnum.eWizardView.OrganzingPhotos:
+                        case cClientEnum.eWizardView.eViewOrganizingPhotos:
                             elapsedImage.BackgroundImage = this.imageDone;
                             pb_found.BackgroundImage = this.imageDone;
                             pb_process.BackgroundImage = this.imageDone;
@@ -160,7 +160,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                             pb_organize.Image = Resources.processing;
                             break;
                         // Final state: every row is done and the last overlay is removed.
-                        case cClientEnum.eWizardView.Organized:
+                        case cClientEnum.eWizardView.eViewBackUpProgress:
                             elapsedImage.BackgroundImage = this.imageDone;
                             pb_found.BackgroundImage = this.imageDone;
                             pb_process.BackgroundImage = this.imageDone;

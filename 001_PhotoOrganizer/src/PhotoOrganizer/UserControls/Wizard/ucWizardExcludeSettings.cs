@@ -278,7 +278,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		{
 			// Handlers return early unless this page is the current wizard view, so events raised
 			// while other pages are active change nothing.
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -310,7 +310,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// <param name="e">EventArgs.</param>
 		private void bt_DeleteExcludedFolder_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -338,7 +338,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void numericUpDownMinFileSize_ValueChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -362,7 +362,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void numericUpDownMinFileSize_Leave(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -391,7 +391,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void domainUpDownFileSize_TextChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -501,7 +501,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void bt_AddExcludeFile_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -605,7 +605,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void bt_DeleteExcludedFile_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -653,7 +653,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void bt_ResetFolder_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -679,7 +679,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void textBoxExcludeFileName_Leave(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -691,7 +691,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void textBoxExcludeFileName_TextChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -717,7 +717,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void dgv_ExcludedFolders_SelectionChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -733,7 +733,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void dgv_ExcludedFile_SelectionChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}

@@ -51,7 +51,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             {
                 // The home page relabels Next as Organize. Whether it is enabled depends on the
                 // scan selection.
-                case cClientEnum.eWizardView.HOME_PAGE:
+                case cClientEnum.eWizardView.eViewImportPhotos:
                     btnViewOrganizeLog.Visible = false;
                     pic_Processing.Visible = false;
                     btnBack.Visible = false;
@@ -94,9 +94,9 @@ namespace PhotoOrganizer.UserControls.Wizard
                     break;
 
                 // These middle steps always allow going back and forward.
-                case cClientEnum.eWizardView.ORGANIZE_PAGE:
-                case cClientEnum.eWizardView.WIZARD_EXCLUDE_PATH:
-                case cClientEnum.eWizardView.WIZARD_ORGANIZE_SETTING:
+                case cClientEnum.eWizardView.eViewOrganizeMoveSettings:
+                case cClientEnum.eWizardView.eViewExcludeSettings:
+                case cClientEnum.eWizardView.eViewOrganizeSettings:
                     lblFooterMessage.Visible = false;
                     chk_AlwaysBackup.Visible = false;                    
                     btnSkip.Visible = false;
@@ -133,7 +133,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                 // The completion page hides navigation, shows the organize log link, and turns
                 // Next into a wider Close button.
-                case cClientEnum.eWizardView.WIZARD_COMPLETE_PAGE:
+                case cClientEnum.eWizardView.eVieworganizedResult:
                     btnViewOrganizeLog.Visible = true;
 
                     // Width is read before ModifyToOrganizeButton enlarges the button, and that
@@ -227,7 +227,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             {
                 // On the home page the button may still be 135 wide from an earlier completion
                 // page.
-                if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.HOME_PAGE)
+                if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.eViewImportPhotos)
                 {
                     btnNext.Size = new Size(87, 33);
                 }

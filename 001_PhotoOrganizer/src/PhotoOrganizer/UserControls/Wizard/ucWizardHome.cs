@@ -177,7 +177,7 @@ namespace PhotoOrganizer.UserControls.Wizard
         {
             // Every handler is ignored unless the wizard is on the source-selection view, so
             // hidden controls cannot change the list from another step.
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             openFileDialog.Filter = "Image, movie and music Files| *.JPG; *.PNG; *.BITMAP; *.GIF; *.TIF; *.AVI; *.MPG; *.MOV; *.WMV; *.RM; *.MPEG4; *.MK4; *.MPEG2; *.M2TS; *.MKV; *.MP4; *.3GP; *.MP3;...";
@@ -208,7 +208,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void btnSelectfolder_Click(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             FolderSelectDialog objFolderSelectDialog = new FolderSelectDialog();
@@ -955,7 +955,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void dataGridViewFileFolderList_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             dataGridViewFileFolderList_CellContentClick(sender, e, false);
@@ -963,7 +963,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void dataGridViewFileFolderList_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             dataGridViewFileFolderList_CellContentClick(sender, e, false);
@@ -975,7 +975,7 @@ namespace PhotoOrganizer.UserControls.Wizard
         /// </summary>
         private void dataGridViewFileFolderList_CellContentClick(object sender, DataGridViewCellEventArgs e, bool CalledfromContextMenu)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             try
@@ -1031,7 +1031,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void dataGridViewFileFolderList_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             try
@@ -1095,7 +1095,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void rb_ScanOption_CheckedChanged(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
             try
             {
@@ -1142,7 +1142,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void fileFolderDataGridContext_sourceFolderVisit(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             ProcessStartInfo startInfo = null;
@@ -1196,7 +1196,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void fileFolderDataGridContext_fileScanInclude(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             DataGridViewCellEventArgs cellEventArgs = null;
@@ -1243,7 +1243,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void fileFolderDataGridContext_fileScanExclude(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             DataGridViewCellEventArgs cellEventArgs = null;

@@ -56,7 +56,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             // Every handler here exits early outside the PhotoOrganizer wizard view. Nothing is
             // read into or written from localOrganizeSettings in that case, and the controls keep
             // their designer state.
-            if (PhotoOrganizer.cGlobal.CurrentWizardView != PhotoOrganizer.cClientEnum.eWizardView.PhotoOrganizer)
+            if (PhotoOrganizer.cGlobal.CurrentWizardView != PhotoOrganizer.cClientEnum.eWizardView.eViewOrganizeMoveSettings)
                 return;
             // An exception is logged with its message and not shown to the user. The setting may
             // then differ from what the control displays.
@@ -77,7 +77,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void cbxDuplicates_CheckedChanged(object sender, EventArgs e)
         {
-            if (PhotoOrganizer.cGlobal.CurrentWizardView != PhotoOrganizer.cClientEnum.eWizardView.PhotoOrganizer)
+            if (PhotoOrganizer.cGlobal.CurrentWizardView != PhotoOrganizer.cClientEnum.eWizardView.eViewOrganizeMoveSettings)
                 return;
             try
             {
@@ -90,7 +90,7 @@ namespace PhotoOrganizer.UserControls.Wizard
         private void ucWizardSettings_Load(object sender, EventArgs e)
         {
 
-            if (PhotoOrganizer.cGlobal.CurrentWizardView != PhotoOrganizer.cClientEnum.eWizardView.PhotoOrganizer)
+            if (PhotoOrganizer.cGlobal.CurrentWizardView != PhotoOrganizer.cClientEnum.eWizardView.eViewOrganizeMoveSettings)
                 return;
             try
             {
@@ -114,7 +114,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void btnRestoreDefaults_Click(object sender, EventArgs e)
         {
-            if (PhotoOrganizer.cGlobal.CurrentWizardView != PhotoOrganizer.cClientEnum.eWizardView.PhotoOrganizer)
+            if (PhotoOrganizer.cGlobal.CurrentWizardView != PhotoOrganizer.cClientEnum.eWizardView.eViewOrganizeMoveSettings)
                 return;
 
             try

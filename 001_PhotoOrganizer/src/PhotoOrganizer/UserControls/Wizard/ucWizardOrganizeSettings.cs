@@ -285,7 +285,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 			// Designer and initial assignments raise this event before the page is the current
 			// wizard view. The guard keeps those early events from touching the working copy or
 			// the tree.
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			this.tv_example.Nodes[0].Nodes.Clear();
@@ -395,7 +395,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		#region btnAdvancedFolderSettings_Click()
 		private void btnAdvancedFolderSettings_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			Functions.oWizCustomFolder = new frmWizardCustomFolder();
@@ -410,7 +410,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void btnBrowse_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			FolderSelectDialog folderDlg = new FolderSelectDialog();
@@ -433,7 +433,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void textboxDestPath_TextChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			try
@@ -461,7 +461,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void cb_Delimiter_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			switch ((cEnums.ShootingDateDelimiter)cb_Delimiter.SelectedIndex)
@@ -489,7 +489,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void cb_subfolderDateFormat_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			switch ((cEnums.ShootingDateFormat)cb_subfolderDateFormat.SelectedIndex)
@@ -527,7 +527,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void ComDateDatePatern_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			try
@@ -555,7 +555,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void btnAdvancedFilenameSettings_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			Functions.oWizCustomFile = new frmWizardCustomFile();
@@ -570,7 +570,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void cb_FileName_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			int digit = System.Convert.ToInt32(txtDigit.Text);
@@ -733,7 +733,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void txtExtraFileName_TextChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			try
@@ -827,7 +827,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void txtDigit_TextChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			if (txtDigit.Text == "0")
@@ -878,7 +878,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void txtStart_Leave(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			try
@@ -910,7 +910,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		#region txtStart_TextChanged()
 		private void txtStart_TextChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			try
@@ -949,7 +949,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void cb_FileDelimiter_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			try
@@ -981,7 +981,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void cb_FileDateFormat_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			try
@@ -1029,7 +1029,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		#region cb_FileDatePattern_SelectedIndexChanged()
 		private void cb_FileDatePattern_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			try
@@ -1240,7 +1240,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// </summary>
 		private void textboxDestPath_Leave(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewOrganizeSettings)
 				return;
 
 			try
