@@ -28,6 +28,9 @@ namespace PhotoOrganizer
         DEST_DIR_NOT_EXIST = 5,
         NEED_PERMISSION_TO_WRITE = 6,
         DISK_FULL_WHILE_COPY = 7,
+        INVALID_INPUT = 8,
+        THREAD_QUEUED = 9,
+        PARTIAL_SUCCESS = 10,
     }
 
     public enum csViewNodeInfo : int
@@ -36,5 +39,26 @@ namespace PhotoOrganizer
         Moments = 1,
         LastImport = 2,
         Favorites = 3,
+    }
+
+    /// <summary>
+    /// Flags of kernel32 SetErrorMode (the SEM_ values).
+    /// </summary>
+    [System.Flags]
+    public enum ErrorModes : uint
+    {
+        SystemDefault = 0x0,
+        FailCriticalErrors = 0x0001,
+        NoGpFaultErrorBox = 0x0002,
+        NoOpenFileErrorBox = 0x8000
+    }
+
+    /// <summary>
+    /// Named events another process can see; the member name is the event name.
+    /// </summary>
+    public enum eEvents
+    {
+        PO_RBACKUP_ACTIVE = 0,
+        PO_RRESTORE_ACTIVE = 1
     }
 }

@@ -328,7 +328,7 @@ namespace PhotoOrganizer
                     cGlobal.MediaFilePathToFileId = new ConcurrentDictionary<string, int>();
                     cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false, 0);
                     cLocalStorage.oMain.oOptionsTree.CreateDateTakenTreeNodes(true);
-                    if (cGlobal.abortNow || result == eFuncRetVal.ThreadQueued)
+                    if (cGlobal.abortNow || result == eFuncRetVal.THREAD_QUEUED)
                     {
                         cGlobalSettings.oLogger.WriteLogVerbose("User Cancelled Scanning Process .. ", false, true);
                         return;
@@ -447,18 +447,18 @@ namespace PhotoOrganizer
                 // Completion is always raised, even on cancel or exception, then a message is
                 // shown by result. An exception thrown before OragnizeImages returns leaves result
                 // at 0, so no message is shown. The resource key is built from the enum name, e.g.
-                // "OrganizeError_AccessDenied".
+                // "OrganizeError_NEED_PERMISSION_TO_WRITE".
                 OnScanCompleted(scanCompleteMessage1, scanCompleteMessage2, true, 100);
                 switch (result)
                 {
-                    case eFuncRetVal.AccessDenied:
-                    case eFuncRetVal.PathNotFound:
+                    case eFuncRetVal.NEED_PERMISSION_TO_WRITE:
+                    case eFuncRetVal.DEST_DIR_NOT_EXIST:
                         cLocalStorage.oMain.showMessage(cResourceManager.LoadString("OrganizeError_" + result), "");
                         break;
-                    case eFuncRetVal.DiskSpaceLow:
+                    case eFuncRetVal.DISK_FULL_WHILE_COPY:
                         cLocalStorage.oMain.showMessage(cResourceManager.LoadString("OrganizeWarning_" + result), "");
                         break;
-                    case eFuncRetVal.Failed:
+                    case eFuncRetVal.FAIL:
                         cLocalStorage.oMain.showMessage(cResourceManager.LoadString("OrganizeFailed_" + result), "");
                         break;
                 }

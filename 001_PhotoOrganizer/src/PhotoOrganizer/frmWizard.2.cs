@@ -1179,7 +1179,7 @@ namespace PhotoOrganizer
                         cGlobalSettings.oLogger.WriteLogException("START_SCAN_IMPORT_PHOTO", ex, false);
                         totalOrganizeCount = 0;
                         currentScanId       = 0;
-                        return eErrorCodes.GENERAL_UNKOWN_ERROR;
+                        return eErrorCodes.UNKNOWN_ERROR;
                     }
                     finally
                     {
@@ -1287,7 +1287,7 @@ namespace PhotoOrganizer
                                                 AppForms.oWizard.UIThread(() => {
                                                     LoadOrganizedWindow(0, 0, 0, 0, ORGANIZE_FINAL_STATUS.NO_SPACE_LEFT);
                                                 });
-                                                return eErrorCodes.BACKUP_CANCELLED_BY_USER;                //return from function
+                                                return eErrorCodes.CANCELLED;                //return from function
                                             }
                                         }
                                     }
@@ -1303,7 +1303,7 @@ namespace PhotoOrganizer
                                 AppForms.oWizard.UIThread(()=> AppForms.oWizard.LoadOrganizingPhotosWindow(ImportCountList.Count));
                                 AppForms.oWizard.UIThread(() => AppForms.oWizard.LoadOrganizedWindow(ImportCountList.Count, 0, 0, 0, ORGANIZE_FINAL_STATUS.ABORTED));
                                 totalOrganizeCount                      = 0;
-                                return eErrorCodes.BACKUP_CANCELLED_BY_USER;                //return from function
+                                return eErrorCodes.CANCELLED;                //return from function
                             }
                             AppForms.oWizard.UIThread(() => AppForms.oWizard.LoadOrganizingPhotosWindow(ImportCountList.Count));
                             #endregion

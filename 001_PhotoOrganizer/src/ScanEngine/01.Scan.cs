@@ -3,6 +3,7 @@ using PhotoOrganizer;
 using PhotoOrganizerCore;
 using QuareRel;
 using QuareRel.Engine;
+using ScanEngine.Core;
 using System;
 using System.Collections.Generic;
 using System.Data;

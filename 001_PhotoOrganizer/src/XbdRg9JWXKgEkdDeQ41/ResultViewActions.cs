@@ -29,7 +29,7 @@ namespace XbdRg9JWXKgEkdDeQ41
       public static bool CancelDelete = false;
       /// <summary>
       /// Polled by RemovePhotosFromAlbum once per file. The method resets it when it sees it set,
-      /// writes the partial result to the database and returns RETURN_NO_ACTION.
+      /// writes the partial result to the database and returns CANCEL.
       /// </summary>
       public static bool CancelAlbumRemove = false;
       /// <summary>
@@ -703,7 +703,7 @@ namespace XbdRg9JWXKgEkdDeQ41
       /// <summary>
       /// Moves each file to the recycle bin, then drops it from the in-memory maps and from the
       /// folder's XML sidecar. It returns the last failure it saw, not the first. Example: the file
-      /// is missing for one id, then a later one fails, and the result is RETURN_FAILURE.
+      /// is missing for one id, then a later one fails, and the result is FAIL.
       /// deletedImages receives FileExifIds, not the incoming ids.
       /// </summary>
       public static PhotoOrganizer.eFuncRetVal DeletePhotos(List<int> selectedImages, out List<int> deletedImages)
@@ -711,11 +711,11 @@ namespace XbdRg9JWXKgEkdDeQ41
          deletedImages = new List<int>();
          if (selectedImages == null)
          {
-            return PhotoOrganizer.eFuncRetVal.RETURN_INVALID_INPUT;
+            return PhotoOrganizer.eFuncRetVal.INVALID_INPUT;
          }
          int runningCount = 0;
          int chunk = 0;
-         PhotoOrganizer.eFuncRetVal result = PhotoOrganizer.eFuncRetVal.RETURN_SUCCESS;
+         PhotoOrganizer.eFuncRetVal result = PhotoOrganizer.eFuncRetVal.SUCCESS;
          try
          {
             // Under 9 files, progress is reported for each file with a 100 ms pause so that the
@@ -735,15 +735,15 @@ namespace XbdRg9JWXKgEkdDeQ41
                if (CancelDelete)
                {
                   CancelDelete = false;
-                  result = PhotoOrganizer.eFuncRetVal.RETURN_NO_ACTION;
+                  result = PhotoOrganizer.eFuncRetVal.CANCEL;
                   // abortNow stops the loop but leaves the result as it stands. A cancel marks the
-                  // result RETURN_NO_ACTION.
+                  // result CANCEL.
                   break;
                }
                if (PhotoOrganizer.cGlobal.abortNow)
                { break; }
                runningCount++;
-               PhotoOrganizer.eFuncRetVal IsOperationCompleted = PhotoOrganizer.eFuncRetVal.RETURN_SUCCESS;
+               PhotoOrganizer.eFuncRetVal IsOperationCompleted = PhotoOrganizer.eFuncRetVal.SUCCESS;
                int fileKey;
                // In the all-photos and album-photos views the incoming id is a FileExifId and must
                // be mapped to its listImageFileInfo key. In other views it already is that key.
@@ -768,7 +768,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                   {
                      if (!File.Exists(item.FileName))
                      {
-                        result = PhotoOrganizer.eFuncRetVal.RETURN_FILE_NOT_FOUND;
+                        result = PhotoOrganizer.eFuncRetVal.FILE_NOT_FOUND;
                         // A file that is already gone counts as not found and is skipped. Its maps
                         // and sidecar entry are left as they were.
                         continue;
@@ -776,7 +776,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                      IsOperationCompleted = Recycle.DeleteFileOperation(item.FileName);
                   }
 
-                  if (IsOperationCompleted == PhotoOrganizer.eFuncRetVal.RETURN_SUCCESS)
+                  if (IsOperationCompleted == PhotoOrganizer.eFuncRetVal.SUCCESS)
                   {
                      int fileId;
                      PhotoOrganizer.cImageFileInfo imageGroupItem = null;
@@ -813,12 +813,12 @@ namespace XbdRg9JWXKgEkdDeQ41
                   }
                   else
                   {
-                     result = PhotoOrganizer.eFuncRetVal.RETURN_FAILURE;
+                     result = PhotoOrganizer.eFuncRetVal.FAIL;
                   }
                }
                else
                {
-                  result = PhotoOrganizer.eFuncRetVal.RETURN_FAILURE;
+                  result = PhotoOrganizer.eFuncRetVal.FAIL;
                }
 
                if (chunk == 1)
@@ -839,7 +839,7 @@ namespace XbdRg9JWXKgEkdDeQ41
          }
          catch (Exception ex)
          {
-            result = PhotoOrganizer.eFuncRetVal.RETURN_FAILURE;
+            result = PhotoOrganizer.eFuncRetVal.FAIL;
             PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-480782439 ^ -480794015), ex, false);
          }
          return result;
@@ -853,7 +853,7 @@ namespace XbdRg9JWXKgEkdDeQ41
       {
          List<PhotoOrganizer.ClassDictionary.cAlbum> tempAlbList = new List<PhotoOrganizer.ClassDictionary.cAlbum>();
          Thread.Sleep(1000);
-         PhotoOrganizer.eFuncRetVal funcRetVal = PhotoOrganizer.eFuncRetVal.RETURN_SUCCESS;
+         PhotoOrganizer.eFuncRetVal funcRetVal = PhotoOrganizer.eFuncRetVal.SUCCESS;
          Manina.Windows.Forms.ImageListViewItem item = null;
 
          try
@@ -871,7 +871,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                var currentalbum = from item1 in PhotoOrganizer.cGlobal.listAlbums where item1.AlbumName.ToLower() == PhotoOrganizer.cGlobal.oTreeNode.NodeText.ToLower() select item1;
                // In background mode the album is the one whose name matches the current tree node,
                // ignoring case. When none matches, FirstOrDefault() is null and the catch returns
-               // RETURN_FAILURE.
+               // FAIL.
                tempAlbList.AddRange(from item1 in PhotoOrganizer.cGlobal.listAlbums where item1.AlbumId == currentalbum.FirstOrDefault().AlbumId select item1);
             }
             foreach (PhotoOrganizer.ClassDictionary.cAlbum album in tempAlbList)
@@ -900,7 +900,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                         if (fileName != null && fileName.Count > 0)
                         { PhotoOrganizer.cGlobal.sqliteLogger.DeleteAlbumImages(album.AlbumId, fileName); }
                         PhotoOrganizer.cGlobal.sqliteLogger.UpdateAlbumCoverIdForAlbum(album.AlbumCoverPath, album.AlbumId);
-                        return PhotoOrganizer.eFuncRetVal.RETURN_NO_ACTION;
+                        return PhotoOrganizer.eFuncRetVal.CANCEL;
                      }
                      else
                      {
@@ -963,11 +963,11 @@ namespace XbdRg9JWXKgEkdDeQ41
                   });
                }
             }
-            funcRetVal = PhotoOrganizer.eFuncRetVal.RETURN_SUCCESS;
+            funcRetVal = PhotoOrganizer.eFuncRetVal.SUCCESS;
          }
          catch (Exception ex)
          {
-            funcRetVal = PhotoOrganizer.eFuncRetVal.RETURN_FAILURE;
+            funcRetVal = PhotoOrganizer.eFuncRetVal.FAIL;
             PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1257063578 ^ -1257061080), ex, false);
          }
          finally

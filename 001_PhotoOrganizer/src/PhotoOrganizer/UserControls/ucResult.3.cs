@@ -453,7 +453,7 @@ namespace PhotoOrganizer.UserControls
 
 				eFuncRetVal eRes = cGlobal.sqliteLogger.FillTempTableWithScannedPath(filePathOfImageFiles.Select(x => x.FullName));
 				Dictionary<string, cExifInfo> dicFileExif = new Dictionary<string, cExifInfo>();
-				if (eRes == eFuncRetVal.Success)
+				if (eRes == eFuncRetVal.SUCCESS)
 				{
 					cGlobal.sqliteLogger.LoadSqliteToTempDictionary(ref dicFileExif);
 				}

@@ -19,6 +19,7 @@ namespace ScanEngine.Utils
     using PhotoOrganizer;
     using QuareRel;
     using QuareRel.Engine.Settings;
+    using ScanEngine.Core;
 
     /// <summary>
     /// The class demands unrestricted file access through code access security, so every caller up
@@ -1083,14 +1084,14 @@ namespace ScanEngine.Utils
         /// Reads ServerIp1..ServerIpN where N is ServerIpCount. A missing count converts to 0 and
         /// gives an empty list. Enum values not handled here also give an empty list.
         /// </summary>
-        public List<string> GetUpdateUrlCollection(cCoreEnums.eCheckForUpdateType oCheckForUpdateType)
+        public List<string> GetUpdateUrlCollection(cClientEnum.eCheckForUpdateType oCheckForUpdateType)
         {
             var collection = new List<string>();
             try
             {
                 switch (oCheckForUpdateType)
                 {
-                    case cCoreEnums.eCheckForUpdateType.Check_All_Servers:
+                    case cClientEnum.eCheckForUpdateType.Check_All_Servers:
                         int count = Convert.ToInt32(ConfigurationManager.AppSettings["ServerIpCount"]);
                         for (int i = 1; i <= count; i++)
                         {
@@ -1098,11 +1099,11 @@ namespace ScanEngine.Utils
                         }
                         break;
 
-                    case cCoreEnums.eCheckForUpdateType.Check_Primary_Server:
+                    case cClientEnum.eCheckForUpdateType.Check_Primary_Server:
                         collection.Add(Convert.ToString(ConfigurationManager.AppSettings["ServerIp" + 1]));
                         break;
 
-                    case cCoreEnums.eCheckForUpdateType.Check_Alternate_Server_1:
+                    case cClientEnum.eCheckForUpdateType.Check_Alternate_Server_1:
                         collection.Add(Convert.ToString(ConfigurationManager.AppSettings["ServerIp" + 2]));
                         break;
                 }
@@ -1115,19 +1116,19 @@ namespace ScanEngine.Utils
             return collection;
         }
 
-        public cCoreEnums.eCheckForUpdateType GetUrlServerType(string sUrl)
+        public cClientEnum.eCheckForUpdateType GetUrlServerType(string sUrl)
         {
-            cCoreEnums.eCheckForUpdateType primaryServer = cCoreEnums.eCheckForUpdateType.Check_Primary_Server;
+            cClientEnum.eCheckForUpdateType primaryServer = cClientEnum.eCheckForUpdateType.Check_Primary_Server;
             try
             {
                 // Entries are lower-cased but sUrl is not, so sUrl must already be lowercase to
                 // match. Only index 0 counts as primary. Any other position, and no match, both
                 // give the alternate server.
-                if (this.GetUpdateUrlCollection(cCoreEnums.eCheckForUpdateType.Check_All_Servers).FindIndex(x => x.ToLower() == sUrl) == 0)
+                if (this.GetUpdateUrlCollection(cClientEnum.eCheckForUpdateType.Check_All_Servers).FindIndex(x => x.ToLower() == sUrl) == 0)
                 {
-                    return cCoreEnums.eCheckForUpdateType.Check_Primary_Server;
+                    return cClientEnum.eCheckForUpdateType.Check_Primary_Server;
                 }
-                return cCoreEnums.eCheckForUpdateType.Check_Alternate_Server_1;
+                return cClientEnum.eCheckForUpdateType.Check_Alternate_Server_1;
             }
             catch (Exception exception)
             {

@@ -27,7 +27,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
         /// <summary>
         /// Starts as Success, so a path that never calls the engine is reported as successful.
         /// </summary>
-        eFuncRetVal result = eFuncRetVal.eFuncRetVal_Success;
+        eFuncRetVal result = eFuncRetVal.SUCCESS;
 
         public frmPODeleteProgress()
         {
@@ -71,7 +71,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                             result = cPoOperation.DeletePhotos(this.selectedkeys, out n64);
                         }
 
-                        if (result == eFuncRetVal.eFuncRetVal_Success)
+                        if (result == eFuncRetVal.SUCCESS)
                         {
                             PhotoOrgCommon.SendItemRescan(FilePaths, removeFromAlbum);
                             if (!removeFromAlbum)
@@ -136,7 +136,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 // The progress dialog is closed before the result message is
                                 // shown, so the message is not covered by it.
                                 Global.oPhotoOrganizerDisplay.Progress_Close((object)Global.oPhotoOrganizerDisplay.oDeleteProgress);
-                                if (result == eFuncRetVal.eFuncRetVal_Success)
+                                if (result == eFuncRetVal.SUCCESS)
                                 {
 
                                     // The singular or plural string is chosen from the number of
@@ -151,7 +151,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                         Global.oPhotoOrganizerDisplay.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedSucceded"), n64.Count), "");
                                     }
                                 }
-                                else if (result == eFuncRetVal.eFuncRetVal_PartialSuccess)
+                                else if (result == eFuncRetVal.PARTIAL_SUCCESS)
                                 {
                                     // Each partial-success string takes the deleted count and the
                                     // requested count. For example, 3 of 5 formats as (3, 5). The
@@ -169,7 +169,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                         Global.oPhotoOrganizerDisplay.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialMultiPhotoDeleted"), n64.Count, selectedkeys.Count()), "");
                                     }
                                 }
-                                else if (result == eFuncRetVal.eFuncRetVal_Aborted)
+                                else if (result == eFuncRetVal.CANCEL)
                                 {
                                     Global.oPhotoOrganizerDisplay.showMessage(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedFailed"), "");
                                 }
