@@ -105,7 +105,7 @@ namespace PhotoOrganizer
 
         /// <summary>
         /// Views and sizes of the result thumbnails. The Description of a size is its edge in
-        /// pixels.
+        /// pixels; every name of a size carries it, whichever name ToString gives.
         /// </summary>
         public enum eOpenThumbnailMenuItem
         {
@@ -113,16 +113,21 @@ namespace PhotoOrganizer
             mnuThumb_XSmall = 0,
             [Description("96")]
             mnuThumb_Small = 1,
+            [Description("96")]
             Picutre_Mode_Small = mnuThumb_Small,
             [Description("128")]
             mnuThumb_Medium = 2,
+            [Description("128")]
             MEDIUM = mnuThumb_Medium,
+            [Description("128")]
             Picutre_Mode_Medium = mnuThumb_Medium,
             [Description("160")]
             mnuThumb_Large = 3,
+            [Description("160")]
             Picutre_Mode_Large = mnuThumb_Large,
             [Description("200")]
             mnuThumb_XLarge = 4,
+            [Description("200")]
             EXTRALARGE = mnuThumb_XLarge,
             [Description("48")]
             Picutre_Mode_List = 5,
