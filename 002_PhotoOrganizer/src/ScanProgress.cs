@@ -3,7 +3,7 @@ using System;
 namespace PhotoOrganizer
 {
     /// <summary>
-    /// Members carry no explicit values, so they are numbered 0 to 5 by position; inserting or
+    /// Members carry no explicit values, so they are numbered 0 to 6 by position; inserting or
     /// reordering changes stored or serialized numbers.
     /// </summary>
     [Serializable()]
@@ -15,6 +15,7 @@ namespace PhotoOrganizer
         eProgressCalculated,
         eProgressError,
         eProgressFilterPhoto,
+        eVideoFound,
     }
 
     [Serializable()]

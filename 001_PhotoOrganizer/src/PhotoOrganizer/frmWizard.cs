@@ -965,7 +965,7 @@ namespace PhotoOrganizer
         {
             try
             {
-                if (e.oProgressType == eScanProgressType.ePhotoFound)
+                if (e.oProgressType == eScanProgressType.eProgressRunning)
                 {
                     if ((ScanRefreshCounter % 125) == 0)
                     {
@@ -973,7 +973,7 @@ namespace PhotoOrganizer
                     }
                     ScanRefreshCounter++;
                 }
-                if (e.oProgressType == eScanProgressType.ePhotoFilteredFromScan)
+                if (e.oProgressType == eScanProgressType.eProgressFilterPhoto)
                 {
                     AppForms.oWizard.UIThread(() => AppForms.oWizard.UpdateScanningProgress(e, ScanRefreshCounter));
                 }

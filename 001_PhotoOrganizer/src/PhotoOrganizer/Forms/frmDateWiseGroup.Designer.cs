@@ -225,7 +225,7 @@ namespace PhotoOrganizer.Forms
                 else
                 {
                     cGlobal.oFormResultsInstance.oOptionsTree.SelectDateTakenNode(CalendarDateTime, 
-                        csDateTakenNodeInfo.eDatePartType.day);
+                        csDateTakenNodeInfo.eDatePartType.Day);
                 }
                 this.Hide();
                 cGlobal.oFormResultsInstance.UIThread(() =>

@@ -410,7 +410,7 @@ namespace PhotoOrganizer.UserControls
 
           switch (oDateTakenNode.dateType)
           {
-            case csDateTakenNodeInfo.eDatePartType.Undefined:
+            case csDateTakenNodeInfo.eDatePartType.All:
               // Groups are keyed by the full capture timestamp, not only the date, and are ordered
               // newest first. Each later case narrows the set to the chosen year, month or day
               // first.
@@ -422,7 +422,7 @@ namespace PhotoOrganizer.UserControls
             case csDateTakenNodeInfo.eDatePartType.Month:
               oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dtTaken.Year && s.Value.exifInfo.CaptureDate.Month == oDateTakenNode.dtTaken.Month).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
               break;
-            case csDateTakenNodeInfo.eDatePartType.Date:
+            case csDateTakenNodeInfo.eDatePartType.Day:
               oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dtTaken.Year && s.Value.exifInfo.CaptureDate.Month == oDateTakenNode.dtTaken.Month && s.Value.exifInfo.CaptureDate.Day == oDateTakenNode.dtTaken.Day).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
               break;
           }
