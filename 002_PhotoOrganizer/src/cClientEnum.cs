@@ -1,3 +1,6 @@
+// The backup engine's files name this class as QuareRel.Engine.Settings.cClientEnum (through
+// their using of that namespace); this alias points every file of the assembly at the one class.
+global using cClientEnum = PhotoOrganizer.cClientEnum;
 using System;
 using System.ComponentModel;
 

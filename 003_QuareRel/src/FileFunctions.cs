@@ -14,7 +14,6 @@ using System.Security;
 using QuareRel.RightBackupClient;
 using QuareRel.Engine.Settings;
 using Microsoft.Win32;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 public static class FileFunctions
 {
 	[DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]

@@ -9,7 +9,6 @@ using System.Threading;
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.Data;
 using QuareRel.RightBackupClient;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel
 {

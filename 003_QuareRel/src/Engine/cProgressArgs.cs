@@ -1,6 +1,5 @@
 using System;
 using QuareRel.Engine.Settings;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 namespace QuareRel.Engine
 {
     /// <summary>

@@ -11,7 +11,6 @@ using QuareRel;
 using QuareRel.Engine;
 using QuareRel.Engine.Settings;
 using PhotoOrganizerCore;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine
 {

@@ -6,7 +6,6 @@ using QuareRel.RightBackupClient;
 using ST.BackupClientEngine;
 using ST.RestoreLibrary;
 using ST.UploadDownloadLibrary;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 namespace IPCCommunication
 {
     /// <summary>

@@ -11,7 +11,6 @@ using System.Diagnostics;
 using System.Text.RegularExpressions;
 using IPCCommunication;
 using System.Linq;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Backup
 {

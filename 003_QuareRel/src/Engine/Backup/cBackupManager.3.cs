@@ -30,7 +30,6 @@ using QuareRel.Engine.Common;
 using QuareRel.Engine.Select;
 using QuareRel;
 using QuareRel.Engine.Backup;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 
 namespace QuareRel.Engine.Backup

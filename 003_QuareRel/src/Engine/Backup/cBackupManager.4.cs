@@ -17,7 +17,6 @@ using QuareRel.Engine.DataParser;
 using QuareRel.Engine.AmazonS3;
 using System.Runtime.InteropServices;
 using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Backup
 {

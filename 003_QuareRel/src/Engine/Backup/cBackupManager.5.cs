@@ -7,7 +7,6 @@ using QuareRel.RightBackupClient;
 using System.IO;
 using QuareRel.Engine.Network;
 using QuareRel.Engine.Settings;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Backup
 {

@@ -12,7 +12,6 @@ using PhotoOrganizerCore;
 using IPCCommunication;
 using QuareRel.RightBackupClient;
 using System.Windows.Forms.VisualStyles;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Backup
 {

@@ -1,4 +1,3 @@
-using cClientEnum = PhotoOrganizer.cClientEnum;
 namespace QuareRel.Engine.Backup
 {
     using Microsoft.VisualBasic.CompilerServices;

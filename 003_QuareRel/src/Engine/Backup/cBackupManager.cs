@@ -18,7 +18,6 @@ using System.Xml.Serialization ;
 using Microsoft.SqlServer.Types ;
 using ZLibNet;
 using STCrypto;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 namespace QuareRel.Engine.Backup
 {
     public partial class cBackupManager

@@ -6,7 +6,6 @@ using QuareRel.Engine.Settings;
 using System.Collections.Generic;
 using System.Linq;
 using QuareRel.Engine.Utility;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.DataParser
 {

@@ -9,7 +9,6 @@ using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
 using QuareRel.Engine.Catalog;
 using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Restore
 {

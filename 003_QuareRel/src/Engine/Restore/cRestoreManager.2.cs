@@ -14,7 +14,6 @@ using QuareRel.Engine.Settings;
 using QuareRel.Engine.Utility;
 using Microsoft.SqlServer.Types;
 using System.Data.SqlTypes;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 
 namespace QuareRel.Engine.Restore

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Data.SqlTypes;
 using System.Linq;
 using System.Web.Script.Serialization;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Restore
 {

@@ -10,7 +10,6 @@ using QuareRel.RightBackupClient;
 using QuareRel.Engine.ExceptionHandling;
 using QuareRel.Blocks;
 using PhotoOrganizerCore;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Restore
 {

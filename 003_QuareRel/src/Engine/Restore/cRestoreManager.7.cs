@@ -11,7 +11,6 @@ using Microsoft.Win32;
 using QuareRel.Engine.Backup;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Restore
 {

@@ -11,7 +11,6 @@ using System.IO;
 using Microsoft.SqlServer.Types;
 using System.Data.SqlTypes;
 using System.Data;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Restore
 {

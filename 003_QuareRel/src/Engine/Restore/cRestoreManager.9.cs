@@ -16,7 +16,6 @@ using System.ComponentModel;
 using System.Data.SqlTypes;
 using System.Runtime.InteropServices;
 using Microsoft.SqlServer.Types;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Restore
 {

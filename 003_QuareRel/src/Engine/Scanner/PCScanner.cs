@@ -12,7 +12,6 @@ using QuareRel.Engine.DataParser;
 using QuareRel.Engine.Scanner.Scan;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Scanner
 {

@@ -5,7 +5,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.DataParser;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Scanner
 {

@@ -10,7 +10,6 @@ using System.ServiceProcess;
 
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.DataParser;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Scanner
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using QuareRel.RightBackupClient;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Settings
 {

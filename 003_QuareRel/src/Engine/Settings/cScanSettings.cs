@@ -16,7 +16,6 @@ using Microsoft.Win32.TaskScheduler;
 using QuareRel.RightBackupClient;
 using IPCCommunication;
 using QuareRel.Engine.Data;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 #endregion
 

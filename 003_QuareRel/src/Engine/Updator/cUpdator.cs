@@ -10,7 +10,6 @@ using System.Threading;
 using System.Collections.Generic;
 using System.Net.NetworkInformation;
 using System.Reflection;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Updator
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using QuareRel.Engine.Settings;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Scanner.Scan
 {

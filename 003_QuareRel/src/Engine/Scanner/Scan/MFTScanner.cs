@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Scanner.Scan
 {

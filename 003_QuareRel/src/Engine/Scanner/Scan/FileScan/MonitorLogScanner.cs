@@ -8,7 +8,6 @@ using QuareRel.Engine.Settings;
 using QuareRel.Engine.DataParser;
 using System.Diagnostics;
 using System.IO;
-using cClientEnum = PhotoOrganizer.cClientEnum;
 
 namespace QuareRel.Engine.Scanner.Scan.FileScan
 {
