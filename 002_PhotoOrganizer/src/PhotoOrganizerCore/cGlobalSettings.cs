@@ -13,7 +13,8 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
-using PhotoOrganizer.csExcludedFolders;
+using QuareRel;
+using static PhotoOrganizer.csExcludedFolders;
 using PhotoOrganizer.Sqlite;
 using static PhotoOrganizer.cClientEnum;
 using static PhotoOrganizer.cEnums;
@@ -26,7 +27,7 @@ namespace PhotoOrganizerCore
     /// locking of its own. Fields marked volatile are polled across threads; the rest are expected
     /// to be touched from one thread at a time.
     /// </summary>
-    public static class cGlobalSettings
+    public partial class cGlobalSettings
     {
         /// <summary>
         /// -1 means no machine has been assigned yet. It becomes part of every per-machine folder
@@ -429,7 +430,7 @@ namespace PhotoOrganizerCore
             // folder when the property is read. Cutting the last segment leaves the product
             // folder, so databases, logs and XML files stay in one place across application
             // versions.
-            path = path.Substring(0, path.LastIndexOf("\\"));
+            path = Path.GetDirectoryName(path);
 
             if (!Directory.Exists(path))
                 Directory.CreateDirectory(path);
@@ -441,7 +442,7 @@ namespace PhotoOrganizerCore
         {
             string path = Application.CommonAppDataPath;
             // Same trimming as the per-user path, applied to the all-users data folder.
-            path = path.Substring(0, path.LastIndexOf("\\"));
+            path = Path.GetDirectoryName(path);
 
             if (!Directory.Exists(path))
                 Directory.CreateDirectory(path);

@@ -11,6 +11,7 @@ using QuareRel;
 using QuareRel.Engine;
 using QuareRel.Engine.Settings;
 using PhotoOrganizerCore;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 namespace QuareRel.Engine
 {

@@ -12,6 +12,7 @@ using PhotoOrganizerCore;
 using IPCCommunication;
 using QuareRel.RightBackupClient;
 using System.Windows.Forms.VisualStyles;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 namespace QuareRel.Engine.Backup
 {

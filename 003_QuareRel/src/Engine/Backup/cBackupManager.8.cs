@@ -14,6 +14,7 @@ namespace QuareRel.Engine.Backup
     using System.Runtime.CompilerServices;
     using System.Text;
     using System.Xml;
+    using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
     public partial class cBackupManager
     {

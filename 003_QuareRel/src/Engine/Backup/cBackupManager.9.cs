@@ -23,6 +23,7 @@ namespace QuareRel.Engine.Backup
     using System.ServiceModel;
     using System.Windows.Forms;
     using Tscheduler = Microsoft.Win32.TaskScheduler;
+    using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
     public partial class cBackupManager
     {

@@ -12,6 +12,7 @@ using QuareRel.Engine.Settings;
 using QuareRel.Engine.Utility;
 using QuareRel.RightBackupClient;
 using PhotoOrganizerClient.CorePortableClasses;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 namespace QuareRel.Engine.Restore
 {

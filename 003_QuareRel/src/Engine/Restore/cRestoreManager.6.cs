@@ -10,6 +10,7 @@ using QuareRel.RightBackupClient;
 using QuareRel.Engine.ExceptionHandling;
 using QuareRel.Blocks;
 using PhotoOrganizerCore;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 namespace QuareRel.Engine.Restore
 {

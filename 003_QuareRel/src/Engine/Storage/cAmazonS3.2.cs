@@ -27,6 +27,7 @@ using QuareRel.Engine.Settings;
 using QuareRel.Engine.WCFServices.WCFServiceRight;
 using QuareRel.RightBackupClient;
 using S3Object = Amazon.S3.Model.S3Object;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 #endregion
 
