@@ -598,7 +598,7 @@ namespace PhotoOrganizer
 
         #endregion
 
-        public static cSqliteLogger sqliteLogger = null;
+        public static cSqliteLogger sqliteLogger { get { return cGlobalSettings.sqliteLogger; } set { cGlobalSettings.sqliteLogger = value; } }
         public static SqliteEnums sqliteEnums = null;
 
         public static IgnoreRules ignoreRules = null;
