@@ -269,7 +269,7 @@ namespace PhotoOrganizerCore
 
         public static cSerializer oSerializer = new cSerializer();
         public static FileProcessLogger fileProcessLogger = null;
-        public static QuareRel.Engine.Logger.cLogger oRestoreReportLogger = null;
+        public static MyLogger.cLogger oRestoreReportLogger = null;
 
         /// <summary>
         /// Each object below is made on first use, so none of them is built while this class is
@@ -356,8 +356,8 @@ namespace PhotoOrganizerCore
         #region Version independent registry store
         /// <summary>
         /// The product key without its version and without its hive, e.g.
-        /// Software\Company\Product. Values of the machine-wide (Common) store go under
-        /// HKEY_LOCAL_MACHINE, those of the per-user store under HKEY_CURRENT_USER.
+        /// Software\Company\Product. As in cGlobal, the Common, Root and per-user values all live
+        /// under this key of HKEY_CURRENT_USER, which every user may write.
         /// </summary>
         public static string VersionIndependentCommonRegKeyNoHive
         {
@@ -410,7 +410,7 @@ namespace PhotoOrganizerCore
 
         public static object GetCommonAppDataRegistryValue(string name, object defaultValue)
         {
-            return GetRegistryValue(Registry.LocalMachine, VersionIndependentCommonRegKeyNoHive, name, defaultValue);
+            return GetRegistryValue(Registry.CurrentUser, VersionIndependentCommonRegKeyNoHive, name, defaultValue);
         }
 
         public static object GetCommonAppDataRegistryValue(string name)
@@ -420,17 +420,17 @@ namespace PhotoOrganizerCore
 
         public static void SetCommonAppDataRegistryValue(string name, object value, RegistryValueKind kind)
         {
-            SetRegistryValue(Registry.LocalMachine, VersionIndependentCommonRegKeyNoHive, name, value, kind);
+            SetRegistryValue(Registry.CurrentUser, VersionIndependentCommonRegKeyNoHive, name, value, kind);
         }
 
         public static object GetCommonAppDataRootRegistryValue(string name, object defaultValue)
         {
-            return GetRegistryValue(Registry.LocalMachine, VersionIndependentCommonRootRegKeyNoHive, name, defaultValue);
+            return GetRegistryValue(Registry.CurrentUser, VersionIndependentCommonRootRegKeyNoHive, name, defaultValue);
         }
 
         public static void SetCommonAppDataRootRegistryValue(string name, object value, RegistryValueKind kind)
         {
-            SetRegistryValue(Registry.LocalMachine, VersionIndependentCommonRootRegKeyNoHive, name, value, kind);
+            SetRegistryValue(Registry.CurrentUser, VersionIndependentCommonRootRegKeyNoHive, name, value, kind);
         }
 
         public static object GetUserAppDataRegistryValue(string name, object defaultValue)
