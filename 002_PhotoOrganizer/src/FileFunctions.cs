@@ -9,6 +9,7 @@ using System.Security.Principal;
 using System.Text;
 using System.Security.AccessControl;
 using PhotoOrganizerCore;
+using QuareRel;
 
 
 

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using System.IO;
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizerCore;
+using QuareRel;
 
 namespace PhotoOrganizer
 {

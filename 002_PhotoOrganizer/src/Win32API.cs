@@ -13,6 +13,7 @@ using System.IO.Compression;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
 using System.Runtime.ConstrainedExecution;
+using QuareRel;
 
 namespace PhotoOrganizer
 {

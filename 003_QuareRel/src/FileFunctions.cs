@@ -14,6 +14,7 @@ using System.Security;
 using QuareRel.RightBackupClient;
 using QuareRel.Engine.Settings;
 using Microsoft.Win32;
+using QuareRel;
 public static class FileFunctions
 {
 	[DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]

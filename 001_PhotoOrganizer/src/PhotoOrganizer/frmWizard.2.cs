@@ -25,7 +25,6 @@ using Manina.Windows.Forms;
 using System.Threading.Tasks;
 using QuareRel;
 using System.Security.Cryptography;
-using PhotoOrganizerCore.Logger;
 using static PhotoOrganizerCore.cClientEnum;
 using Microsoft.Win32;
 using System.Diagnostics;

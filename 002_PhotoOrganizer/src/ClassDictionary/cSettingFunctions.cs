@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Security.AccessControl;
 using System.Runtime.Serialization;
 using System.Security.Principal;
+using QuareRel;
 
 namespace PhotoOrganizer.ClassDictionary
 {

@@ -12,6 +12,7 @@ using System.Data;
 using System.Linq;
 using System.IO;
 using System.Threading;
+using QuareRel;
 
 namespace PhotoOrganizer.Organize
 {

@@ -15,6 +15,7 @@ using PhotoOrganizer.Sqlite;
 using PhotoOrganizer.ClassDictionary;
 using System.Text.RegularExpressions;
 using PhotoOrganizer.Log;
+using QuareRel;
 using MediaDatabaseLogType = PhotoOrganizer.Sqlite.SqliteEnums.MediaDatabaseLogType;
 using ExifInfoColumnsNames = PhotoOrganizer.Sqlite.SqliteEnums.ExifInfoColumnsNames;
 using ScanHistoryColumnNames = PhotoOrganizer.Sqlite.SqliteEnums.ScanHistoryColumnNames;

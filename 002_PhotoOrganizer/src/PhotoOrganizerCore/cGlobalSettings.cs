@@ -15,6 +15,7 @@ using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizer.csExcludedFolders;
 using PhotoOrganizer.Sqlite;
+using QuareRel;
 using static PhotoOrganizer.cClientEnum;
 using static PhotoOrganizer.cEnums;
 using static PhotoOrganizer.ExtensionMethods;

@@ -6,6 +6,7 @@ using Microsoft.VisualBasic;
 using System.Windows.Forms;
 using PhotoOrganizerCore;
 using System.Threading;
+using QuareRel;
 
 namespace PhotoOrganizer.Sqlite
 {

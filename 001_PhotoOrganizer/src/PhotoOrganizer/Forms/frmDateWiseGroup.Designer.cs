@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Manina.Windows.Forms;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
+using QuareRel;
 namespace PhotoOrganizer.Forms
 {
     public class frmDateWiseGroup:Form

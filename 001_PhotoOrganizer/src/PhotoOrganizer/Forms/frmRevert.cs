@@ -16,6 +16,7 @@ using TalreLinUI.PhotoOrganizerUI.Forms;
 using Manina.Windows.Forms;
 using System.Diagnostics;
 using System.Linq;
+using QuareRel;
 
 namespace PhotoOrganizer.Forms
 {

@@ -7,6 +7,7 @@ using Manina.Windows.Forms;
 using System.Threading;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
+using QuareRel;
 
 namespace PhotoOrganizer.UserControls
 {

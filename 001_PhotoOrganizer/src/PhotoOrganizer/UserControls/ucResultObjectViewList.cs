@@ -17,6 +17,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using QuareRel;
 
 namespace PhotoOrganizer.UserControls
 {

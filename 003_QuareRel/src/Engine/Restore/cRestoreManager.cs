@@ -5,7 +5,6 @@ using Microsoft.Win32;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.Backup;
-using QuareRel.Engine.Logger;
 using QuareRel.Engine.Instrumentation;
 using QuareRel.Engine.Business;
 using QuareRel.Engine.Service;
@@ -85,7 +84,7 @@ namespace QuareRel.Engine.Restore
             // Building a manager replaces the shared restore report logger in cGlobalSettings, so
             // the most recently created instance decides where restore report lines go.
             QuareRel.Engine.Settings.cGlobalSettings.oRestoreReportLogger = new 
-                QuareRel.Engine.Logger.cLogger(QuareRel.Engine.Settings.cGlobalSettings.GetUserRestoreReportLogPath(),
+                MyLogger.cLogger(QuareRel.Engine.Settings.cGlobalSettings.GetUserRestoreReportLogPath(),
                                                                                         QuareRel.Engine.Settings.cGlobalSettings.RestoreReportLogFileName, 
                                                                                         cUtility.LogNameSpace(cEnums.eRb_Components.RestoreManager));
 
