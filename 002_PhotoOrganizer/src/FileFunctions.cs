@@ -10,6 +10,7 @@ using System.Text;
 using System.Security.AccessControl;
 using PhotoOrganizerCore;
 using QuareRel;
+using QuareRel.Engine;
 
 
 

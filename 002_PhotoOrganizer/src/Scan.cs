@@ -6,6 +6,8 @@ using System.IO;
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizerCore;
 using QuareRel;
+using QuareRel.Engine.Scanner;
+using QuareRel.Engine;
 
 namespace PhotoOrganizer
 {

@@ -14,6 +14,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
 using System.Runtime.ConstrainedExecution;
 using QuareRel;
+using QuareRel.Engine.Scanner;
 
 namespace PhotoOrganizer
 {

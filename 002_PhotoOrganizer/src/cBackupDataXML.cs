@@ -3,6 +3,7 @@ using System.IO;
 using PhotoOrganizerCore;
 using System.Threading;
 using System.Windows;
+using QuareRel.Engine;
 
 
 namespace PhotoOrganizer

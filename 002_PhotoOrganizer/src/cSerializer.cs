@@ -13,6 +13,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using PhotoOrganizerCore;
+using QuareRel;
 
 #endregion
 

@@ -11,7 +11,7 @@ using QuareRel.Engine.Scanner;
 
 namespace QuareRel
 {
-    public static class ExtensionMethods
+    public static partial class ExtensionMethods
     {
         public static string CombinePaths(params object[] paths)
         {

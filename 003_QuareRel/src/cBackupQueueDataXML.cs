@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.Scanner;
+using QuareRel.Engine;
 
 namespace QuareRel
 {

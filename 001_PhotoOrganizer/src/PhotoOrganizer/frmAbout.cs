@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using QuareRel.Engine;
 
 namespace PhotoOrganizer {
     public partial class frmAbout : Form {

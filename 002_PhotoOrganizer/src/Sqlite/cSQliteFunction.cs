@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using PhotoOrganizerCore;
 using System.Threading;
 using QuareRel;
+using QuareRel.Engine;
 
 namespace PhotoOrganizer.Sqlite
 {

@@ -1,3 +1,4 @@
+using QuareRel.Engine;
 namespace ScanEngine.Utils
 {
     using System;

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
+using QuareRel.Engine;
 
 namespace ScanEngine.Utils
 {

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using PhotoOrganizerCore;
 using QuareRel;
+using QuareRel.Engine;
 
 namespace PhotoOrganizer.UserControls.Wizard
 {
@@ -95,10 +96,10 @@ namespace PhotoOrganizer.UserControls.Wizard
             {
                 // The header panel holds mouse capture after MouseDown, so capture must be
                 // released first or the window will not start the move.
-                PhotoOrganizer.cWin32APIs.ReleaseCapture();
+                QuareRel.Engine.cWin32APIs.ReleaseCapture();
                 // WM_NCLBUTTONDOWN with HTCAPTION makes Windows treat this press as a press on the
                 // title bar of BaseHandle, so the window follows the mouse as it is dragged.
-                PhotoOrganizer.cWin32APIs.SendMessage(BaseHandle, 0xA1, 0x02, 0);
+                QuareRel.Engine.cWin32APIs.SendMessage(BaseHandle, 0xA1, 0x02, 0);
             }
         }
     }

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
+using QuareRel.Engine.Scanner;
 
 namespace QuareRel.Engine.Scanner.Scan
 {
