@@ -5,6 +5,9 @@ using System.Text.RegularExpressions;
 using System.IO;
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizerCore;
+using QuareRel;
+using QuareRel.Engine.Scanner;
+using QuareRel.Engine;
 
 namespace PhotoOrganizer
 {
