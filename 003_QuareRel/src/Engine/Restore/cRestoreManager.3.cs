@@ -11,6 +11,7 @@ using QuareRel.Engine.Backup;
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.Utility;
 using QuareRel.RightBackupClient;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 namespace QuareRel.Engine.Restore
 {

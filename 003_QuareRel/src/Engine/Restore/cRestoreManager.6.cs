@@ -6,6 +6,7 @@ using QuareRel.Engine.Settings;
 using System.Linq;
 using QuareRel.RightBackupClient;
 using PhotoOrganizerCore;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 namespace QuareRel.Engine.Restore
 {

@@ -19,6 +19,7 @@ using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
 using S3Object = Amazon.S3.Model.S3Object;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 #endregion
 
