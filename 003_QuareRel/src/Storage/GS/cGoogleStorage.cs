@@ -8,6 +8,7 @@ using System.Net.Security;
 using System.Threading;
 using System.Collections.Generic;
 using PhotoOrganizer;
+using cEnums = QuareRel.RightBackupClient.cEnums;
 using System.Timers;
 using IPCCommunication;
 using QuareRel.RightBackupClient;
