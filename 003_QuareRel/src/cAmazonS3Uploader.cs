@@ -203,7 +203,7 @@ namespace QuareRel
 							{
 								cGlobalSettings.oLogger.WriteLogVerbose("Got AMazon Credntial issue for: ", sFilePath, sFileHash, eStatus, nRetry);
 
-								if (!cGlobalSettings.oServer.GetS3Credential())
+								if (!cGlobalSettings.oServer.GetS3Credential(null))
 								{
 									cGlobalSettings.oLogger.WriteLogVerbose("Credential retrieval failed for: ", sFilePath, sFileHash, eStatus, nRetry);
 									return eStatus = cEnums.eErrorCodes.AMZ_INVALID_CREDENTIAL;
@@ -422,7 +422,7 @@ namespace QuareRel
 							{
 								cGlobalSettings.oLogger.WriteLogVerbose("Got AMazon Credntial issue from FileExistsOnAmazonS3 for: ", sFilePath, sFileHash, eStatus, nRetry);
 
-								if (!cGlobalSettings.oServer.GetS3Credential())
+								if (!cGlobalSettings.oServer.GetS3Credential(null))
 								{
 									cGlobalSettings.oLogger.WriteLogVerbose("Credential retrieval failed from FileExistsOnAmazonS3 for: ", sFilePath, sFileHash, eStatus, nRetry);
 									return eStatus = cEnums.eErrorCodes.AMZ_INVALID_CREDENTIAL;

@@ -312,7 +312,7 @@ namespace PhotoOrganizerCore
         #region Backup
         public static volatile bool bIsBackupGoingOn = false;
         public static volatile bool bIsBackupStop = false;
-        public static volatile eErrorCodes StoppedByPowerOption = eErrorCodes.NONE;
+        public static volatile QuareRel.RightBackupClient.cEnums.eErrorCodes StoppedByPowerOption = QuareRel.RightBackupClient.cEnums.eErrorCodes.NONE;
         public static volatile bool bIsBackupPause = false;
         public static ManualResetEvent BackupPauseObject = new ManualResetEvent(false);
         #endregion

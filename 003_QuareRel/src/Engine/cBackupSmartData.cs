@@ -232,7 +232,7 @@ namespace QuareRel.Engine
                     // untouched.
                     if (cEnums.eErrorCodes.SUCCESS != (eRetVal = cAmazonS3Uploader.DownloadFileFromS3(cGlobalSettings.sRBTasksBucketName,
                                         sZipFile,
-                                        hashStoreFileKey, -1L, sZipFile, true, 3)))
+                                        hashStoreFileKey, -1L, sZipFile, true, 3, bInternetFound => { }, () => { }, () => { }, (eProgress, eError) => { })))
                     {
                         return eRetVal;
                     }

@@ -168,7 +168,7 @@ namespace QuareRel.Engine.Backup
                     {
                         cGlobalSettings.oLogger.WriteLogVerbose("Upload.AmazonS3.UploadCompleteFile.Start", sUploadFilePath, DisplayPath, sFileMd5, nUploadFileSize, nUploadType);
                         oUploadServices.Progress += new delProgress(m_oUploadServices_Progress);
-                        m_eRet = oUploadServices.UploadCompleteFile(sUploadFilePath, sUploadFileID, sFileMd5, out sUploadedFileVersionID, cGlobalSettings.bVerifyMd5, MetaDataListToSet);
+                        m_eRet = oUploadServices.UploadCompleteFile(sUploadFilePath, sUploadFileID, sFileMd5, ref sUploadedFileVersionID, cGlobalSettings.bVerifyMd5, MetaDataListToSet);
                         cGlobalSettings.oLogger.WriteLogVerbose("Upload.AmazonS3.UploadCompleteFile.End", sUploadFilePath, DisplayPath, sFileMd5, nUploadFileSize, nUploadType);
                     }
                 }
