@@ -1,14 +1,13 @@
 using System;
 using System.Windows.Forms;
-using System.Windows.Interop;
 using PhotoOrganizer;
 
 namespace PhotoOrganizer
 {
 	/// <summary>
-	/// Holds a native handle so it can be passed where WPF asks for an owner window.
+	/// Holds a native handle so it can be passed where an owner window is asked for.
 	/// </summary>
-	public class ParentWndWrapper : System.Windows.Interop.IWin32Window
+	public class ParentWndWrapper : IWin32Window
 	{
     private IntPtr m_Parent;
 

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using System.IO;
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizerCore;
+using QuareRel.Engine.DataParser;
 
 namespace PhotoOrganizer
 {
@@ -630,7 +631,7 @@ namespace PhotoOrganizer
                     // DtAllFiles is cleared at the start of each root, so each save writes only
                     // that root's files. The first failed save returns its error code and stops
                     // the remaining roots.
-                    if (cGlobalSettings.sqliteLogger.FillTempTableWithScannedPath(ref oScanData.DtAllFiles, false) == eErrorCodes.SUCCESS)
+                    if (cGlobalSettings.sqliteLogger.FillTempTableWithScannedPath(ref oScanData.DtAllFiles, false) == eFuncRetVal.SUCCESS)
                     {
                         iRetRes = eErrorCodes.SUCCESS;
                     }
@@ -770,8 +771,8 @@ namespace PhotoOrganizer
                                         select file).ToDictionary(fi => fi.Key, fi => fi.Value);
 
 
-                eErrorCodes Ret = cGlobalSettings.sqliteLogger.FillTempTableWithScannedPath(ref oScanData.DtAllFiles, false);
-                if (Ret != eErrorCodes.SUCCESS)
+                eFuncRetVal Ret = cGlobalSettings.sqliteLogger.FillTempTableWithScannedPath(ref oScanData.DtAllFiles, false);
+                if (Ret != eFuncRetVal.SUCCESS)
                     return fileCount;
 
                 GC.Collect();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using PhotoOrganizerCore;
+using QuareRel.Engine.DataParser;
 using System.Threading;
 using System.Windows;
 

@@ -1,4 +1,3 @@
-using _CommonLib;
 using PhotoOrganizerCore;
 using System;
 using System.ComponentModel;

@@ -39,11 +39,11 @@ namespace PhotoOrganizer
         /// Reads organize results from the given XML file into orgDetails. orgDetails stays null
         /// when the file does not exist or reading fails; failures are logged, not thrown.
         /// </summary>
-        public static void GetPhotoDetailfromXML(string XMLFilePath, out OrganizeDetails orgDetails)
+        public static void GetPhotoDetailfromXML(string XMLFilePath, ref OrganizeDetails orgDetails)
         {
 
-            // An out parameter must be assigned on every path, including the early return and the
-            // catch.
+            // The ref result is cleared first, so it is null on every path that does not read the
+            // file, including the early return and the catch.
             orgDetails = null;
             try
             {
@@ -171,7 +171,7 @@ namespace PhotoOrganizer
         /// Reads the organized folder list from XML. orgDetails stays null when the file is missing
         /// or reading fails, and the error is only logged.
         /// </summary>
-        public static void GetOrganizedFoldersfromXML(string XMLFilePath, out OrganizedFolders orgDetails)
+        public static void GetOrganizedFoldersfromXML(string XMLFilePath, ref OrganizedFolders orgDetails)
         {
 
             orgDetails = null;
@@ -281,7 +281,7 @@ namespace PhotoOrganizer
         /// through oOrganizeSettings even when the write fails. The return value reports only
         /// whether the write succeeded.
         /// </summary>
-        public static bool createSettingsXmLDocument(out ClassDictionary.cOrganizeSettings oOrganizeSettings)
+        public static bool createSettingsXmLDocument(ref ClassDictionary.cOrganizeSettings oOrganizeSettings)
         {
             bool creationSuccessfull = false;
             // Assigned before the try so the caller always receives an object, even if building or
@@ -408,7 +408,7 @@ namespace PhotoOrganizer
         /// the error is logged and the caller gets a new, default-constructed object, not the
         /// defaults written by createSettingsXmLDocument.
         /// </summary>
-        public static void LoadSettingsFromXML(out ClassDictionary.cOrganizeSettings oOrganizeSettings)
+        public static void LoadSettingsFromXML(ref ClassDictionary.cOrganizeSettings oOrganizeSettings)
         {
             System.Xml.Linq.XDocument loadedData = null;
 

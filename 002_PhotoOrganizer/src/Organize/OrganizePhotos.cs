@@ -1,8 +1,6 @@
 using Microsoft.VisualBasic.FileIO;
-using MyToolKit.SQLite;
 using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
-using PhotoOrganizer.Log;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizerCore;
 using System;
@@ -25,7 +23,7 @@ namespace PhotoOrganizer.Organize
         public event delPauseOrganizing evtPauseOrganizing;
         public event delPauseReverting evtPauseReverting;
 
-        public int Organize(ref ConcurrentDictionary<int, cImageFileInfo> listImageFileInfo, cDuplicateHistory oOrganizeHistory, cOrganizeSettings oOrganizeSettings, out int alreadyOrganized, out cClientEnum.ORGANIZE_FINAL_STATUS eOrganizeFinalStatus)
+        public int Organize(ref ConcurrentDictionary<int, cImageFileInfo> listImageFileInfo, cDuplicateHistory oOrganizeHistory, cOrganizeSettings oOrganizeSettings, ref int alreadyOrganized, ref cClientEnum.ORGANIZE_FINAL_STATUS eOrganizeFinalStatus)
         {
             List<cImageFileInfo> ltsupdateNotes = null;
             List<string> lstDirectory = null;
@@ -270,7 +268,7 @@ namespace PhotoOrganizer.Organize
                                 // If the folder has no organizer XML yet, a new empty record is
                                 // used. Later code relies on ImageDetail never being null, so it
                                 // is always set here.
-                                csXmlOperations.GetPhotoDetailfromXML(Path.Combine(kvp.Value.DirectoryPath, cGlobalSettings.xmlPhotoOrganizerFile), out organizepathdetails);
+                                csXmlOperations.GetPhotoDetailfromXML(Path.Combine(kvp.Value.DirectoryPath, cGlobalSettings.xmlPhotoOrganizerFile), ref organizepathdetails);
                                 if (organizepathdetails == null)
                                 {
                                     organizepathdetails = new OrganizeDetails();
@@ -582,7 +580,7 @@ namespace PhotoOrganizer.Organize
 
                     OrganizedFolders mOrganizedFolders = new OrganizedFolders();
 
-                    csXmlOperations.GetOrganizedFoldersfromXML(cGlobalSettings.xmlOrganizedFoldersFile, out mOrganizedFolders);
+                    csXmlOperations.GetOrganizedFoldersfromXML(cGlobalSettings.xmlOrganizedFoldersFile, ref mOrganizedFolders);
 
                     if (mOrganizedFolders == null)
                     {
@@ -794,9 +792,9 @@ namespace PhotoOrganizer.Organize
                            cOrganizeSettings oOrganizeSettings,
                            ConcurrentDictionary<int, cImageFileInfo> listImageFileInfo,
                            ref ConcurrentDictionary<int, cImageFileInfo> listImageFileInfoRef,
-                           ref ConcurrentDictionary<string, int> MediaFilePathToFileId, out int TotalRevertCount,
-                           out int totalOrganizedDeleted, out cClientEnum.REVERT_FINAL_STATUS eRevertStatus,
-                           out int totalDuplicateReverted)
+                           ref ConcurrentDictionary<string, int> MediaFilePathToFileId, ref int TotalRevertCount,
+                           ref int totalOrganizedDeleted, ref cClientEnum.REVERT_FINAL_STATUS eRevertStatus,
+                           ref int totalDuplicateReverted)
         {
             int insertCount = 0;
             int organizedPathDeleted = 0;
@@ -975,7 +973,7 @@ namespace PhotoOrganizer.Organize
 
 							if (destPathtoCompare.Where(p => p == item.DestinationLocation).Count() == 0)
 							{
-								csXmlOperations.GetPhotoDetailfromXML(Path.Combine(Path.GetDirectoryName(item.DestinationLocation), cGlobalSettings.xmlPhotoOrganizerFile), out oDetail);
+								csXmlOperations.GetPhotoDetailfromXML(Path.Combine(Path.GetDirectoryName(item.DestinationLocation), cGlobalSettings.xmlPhotoOrganizerFile), ref oDetail);
 								if (oDetail != null)
 								{
 									// The record is matched on DestinationFolder plus
@@ -1019,7 +1017,7 @@ namespace PhotoOrganizer.Organize
 
                     OrganizedFolders mOrganizedFolders = new OrganizedFolders();
 
-                    csXmlOperations.GetOrganizedFoldersfromXML(cGlobalSettings.xmlOrganizedFoldersFile, out mOrganizedFolders);
+                    csXmlOperations.GetOrganizedFoldersfromXML(cGlobalSettings.xmlOrganizedFoldersFile, ref mOrganizedFolders);
 
                     List<string> lstFailedDirectories = new List<string>();
 

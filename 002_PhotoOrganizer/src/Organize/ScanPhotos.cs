@@ -14,7 +14,6 @@ using System.Threading;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizer.ClassDictionary;
 using System.Text.RegularExpressions;
-using PhotoOrganizer.Log;
 using MediaDatabaseLogType = PhotoOrganizer.Sqlite.SqliteEnums.MediaDatabaseLogType;
 using ExifInfoColumnsNames = PhotoOrganizer.Sqlite.SqliteEnums.ExifInfoColumnsNames;
 using ScanHistoryColumnNames = PhotoOrganizer.Sqlite.SqliteEnums.ScanHistoryColumnNames;

@@ -93,7 +93,7 @@ namespace PhotoOrganizerCore
         /// </summary>
         public static Size thumbSize = new Size(Convert.ToInt16(EnumUtils.stringValueOfDescAttr(eOpenThumbnailMenuItem.EXTRALARGE)), Convert.ToInt16(EnumUtils.stringValueOfDescAttr(eOpenThumbnailMenuItem.EXTRALARGE)));
         /// <summary>
-        /// The {0} placeholder is filled with a date by GetDBPath.
+        /// The {0} placeholder is filled with a date by GetDBPath and with "Photos" by GetPhotosDBPath.
         /// </summary>
         public static string dbName = "Photo_Organizer_{0}.sqlite";
         public static bool IsDuplicateView = false;
@@ -504,7 +504,7 @@ namespace PhotoOrganizerCore
 
         public static string GetPhotosDBPath()
         {
-            return CombinePaths(G_APP_USER_DATA , nUserMachineId, "PhotoOrganizerDatabase",dbName); ;
+            return CombinePaths(G_APP_USER_DATA , nUserMachineId, "PhotoOrganizerDatabase",string.Format(dbName, "Photos")); ;
         }
 
         public static string GetUserRevertLogDbStoredPath()

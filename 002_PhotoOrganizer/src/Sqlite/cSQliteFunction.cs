@@ -212,15 +212,14 @@ namespace PhotoOrganizer.Sqlite
                 string sConnection = string.Empty;
                 if (bUseEncryption == true)
                 {
-                    // Placeholder {1} is used for both New and FailIfMissing, so creating a new
-                    // file and failing when the file is missing always take the same value.
-                    // sUserName ({3}) never appears in the string. sPassword is included only on
-                    // this encrypted path.
-                    sConnection = string.Format("Data Source={0};New={1};Compress={2};FailIfMissing={1};UseUTF16Encoding=True;Password={4}", PathEx.Combine(DatabasePath, databaseName), CreateNew, IsCompressed, sUserName, sPassword);
+                    // FailIfMissing is the opposite of New, so a database asked for new is
+                    // created when missing. sUserName ({3}) never appears in the string. sPassword
+                    // is included only on this encrypted path.
+                    sConnection = string.Format("Data Source={0};New={1};Compress={2};FailIfMissing={5};UseUTF16Encoding=True;Password={4}", PathEx.Combine(DatabasePath, databaseName), CreateNew, IsCompressed, sUserName, sPassword, !CreateNew);
                 }
                 else
                 {
-                    sConnection = string.Format("Data Source={0};New={1};Compress={2};FailIfMissing={1};UseUTF16Encoding=True", PathEx.Combine(DatabasePath, databaseName), CreateNew, IsCompressed, sUserName, sPassword);
+                    sConnection = string.Format("Data Source={0};New={1};Compress={2};FailIfMissing={3};UseUTF16Encoding=True", PathEx.Combine(DatabasePath, databaseName), CreateNew, IsCompressed, !CreateNew);
                 }
 
                 if (dbconn == null)
@@ -295,7 +294,7 @@ namespace PhotoOrganizer.Sqlite
         /// </summary>
         public string CreateConnectionString(string DatabasePath, string databaseName, bool IsCompressed, bool CreateNew, string sUserName, string sPassword)
         {
-            return string.Format("Data Source={0};New={1};Compress={2};FailIfMissing={1};UseUTF16Encoding=True", PathEx.Combine(DatabasePath, databaseName), CreateNew, IsCompressed);
+            return string.Format("Data Source={0};New={1};Compress={2};FailIfMissing={3};UseUTF16Encoding=True", PathEx.Combine(DatabasePath, databaseName), CreateNew, IsCompressed, !CreateNew);
         }
         #endregion
 
@@ -561,7 +560,7 @@ namespace PhotoOrganizer.Sqlite
                 // A failure together with a missing database file is taken to mean the file has
                 // gone. WM_CALLSIGNOUT is then broadcast to every top-level window so the other
                 // windows can react.
-                if (System.IO.File.Exists(cGlobalSettings.GetDBPath()) == false)
+                if (System.IO.File.Exists(cGlobalSettings.GetPhotosDBPath()) == false)
                 {
                     cWin32APIs.PostMessage((IntPtr)cWin32APIs.HWND_BROADCAST, cWin32APIs.WM_CALLSIGNOUT, IntPtr.Zero, IntPtr.Zero);
                 }
@@ -583,7 +582,7 @@ namespace PhotoOrganizer.Sqlite
         /// open because the reader needs it. The caller must dispose the reader, and the next
         /// method that closes dbconn ends the reader too.
         /// </summary>
-        public System.Data.SQLite.SQLiteDataReader SelectDataReader(string sSqlQuery)
+        public System.Data.SQLite.SQLiteDataReader SelectDataReader(string sSqlQuery, params SQLiteParameter[] aParameters)
         {
             System.Data.SQLite.SQLiteDataReader dataSetReader = null;
             try
@@ -597,6 +596,7 @@ namespace PhotoOrganizer.Sqlite
                 }
 
                 dbcmd = new SQLiteCommand(sSqlQuery, dbconn);
+                dbcmd.Parameters.AddRange(aParameters);
                 // The connection is opened only when it is closed, because closing it here would
                 // end a reader that is still in use.
                 if (dbconn.State == ConnectionState.Closed)
@@ -680,7 +680,7 @@ namespace PhotoOrganizer.Sqlite
             {
                 cGlobalSettings.oLogger.WriteLogException(string.Format("SelectData(string sSqlQuery = {0}, string sWhere = {1}):{2}", sSqlQuery, sWhere, ex), ex, false);
 
-                if (System.IO.File.Exists(cGlobalSettings.GetDBPath()) == false)
+                if (System.IO.File.Exists(cGlobalSettings.GetPhotosDBPath()) == false)
                 {
                     cWin32APIs.PostMessage((IntPtr)cWin32APIs.HWND_BROADCAST, cWin32APIs.WM_CALLSIGNOUT, IntPtr.Zero, IntPtr.Zero);
                 }
@@ -1260,7 +1260,7 @@ namespace PhotoOrganizer.Sqlite
                 {
                     dbcmd.Dispose();
                 }
-                if (System.IO.File.Exists(cGlobalSettings.GetDBPath()) == false)
+                if (System.IO.File.Exists(cGlobalSettings.GetPhotosDBPath()) == false)
                 {
                     cWin32APIs.PostMessage((IntPtr)cWin32APIs.HWND_BROADCAST, cWin32APIs.WM_CALLSIGNOUT, IntPtr.Zero, IntPtr.Zero);
                 }
@@ -1327,6 +1327,8 @@ namespace PhotoOrganizer.Sqlite
                     }
 
                     strQuery = strQuery + "INSERT INTO " + sTableName + "(" + sSpyID + ") VALUES (" + sFields + " )";
+                    // Without the max id the new row's id is read back, so the caller gets it in SpyId.
+                    if (!getMaxId) strQuery = strQuery + "; SELECT last_insert_rowid()";
                      
                     dbcmd = dbconn.CreateCommand();
                     dbcmd.CommandText = strQuery;
@@ -1419,7 +1421,7 @@ namespace PhotoOrganizer.Sqlite
                     dbcmd.Dispose();
                 }
 
-                if (System.IO.File.Exists(cGlobalSettings.GetDBPath()) == false)
+                if (System.IO.File.Exists(cGlobalSettings.GetPhotosDBPath()) == false)
                 {
                     cWin32APIs.PostMessage((IntPtr)cWin32APIs.HWND_BROADCAST, cWin32APIs.WM_CALLSIGNOUT, IntPtr.Zero, IntPtr.Zero);
                 }

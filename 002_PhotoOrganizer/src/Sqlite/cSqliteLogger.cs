@@ -42,7 +42,7 @@ namespace PhotoOrganizer.Sqlite
             {
                 // Both connections get the same lock identifier, offset from the global setting.
                 oDbfRevert = new cSQliteFunction("RevertLog", 45 + PhotoOrganizerCore.cGlobalSettings.GlobalLockIdentifier);
-                oDbfRevert.CreateConnection(PhotoOrganizerCore.cGlobalSettings.GetUserRevertLogDbStoredPath());
+                oDbfRevert.CreateConnection(PhotoOrganizerCore.cGlobalSettings.GetUserRevertLogDbStoredPath(), "RevertLog.sqlite");
                 // Each schema is built from its column enum. Every member becomes "Name
                 // <Description attribute>", so the column order in the table follows the enum's
                 // declaration order.
@@ -264,8 +264,8 @@ namespace PhotoOrganizer.Sqlite
                         // file name is appended.
                         dr[SqliteEnums.TempTableColumnsNames.FilePath.ToString()] = Path.Combine(FileFunctions.AddBackSlash(x.Key) , item.FileName);
                         dr[SqliteEnums.TempTableColumnsNames.FileSize.ToString()] = item.FileSize;
-                        dr[SqliteEnums.TempTableColumnsNames.CreationTime.ToString()] = item.CreationTime.Second;
-                        dr[SqliteEnums.TempTableColumnsNames.LastWriteTime.ToString()] = item.LastWriteTime.Second;
+                        dr[SqliteEnums.TempTableColumnsNames.CreationTime.ToString()] = (long)ExtensionMethods.GetSecondsFromDateTimeInDB(item.CreationTime);
+                        dr[SqliteEnums.TempTableColumnsNames.LastWriteTime.ToString()] = (long)ExtensionMethods.GetSecondsFromDateTimeInDB(item.LastWriteTime);
                         osqlDBWriter.oDsUpdate.Tables[0].Rows.Add(dr); 
                         // The row counter is never reset inside this method.
                         if(++n > 1000000) osqlDBWriter.UpdateViaDataSet("Temp" , true , true); 
@@ -973,7 +973,7 @@ namespace PhotoOrganizer.Sqlite
                                     }
                                     // Only a non-NULL BLOB is converted. bHashFoundInDB stays
                                     // unset when no hash row exists.
-                                    object hash = dt[SqliteEnums.HashTableColumnsNames.hashValue.ToString()];
+                                    object hash = dt[SqliteEnums.HashTableColumnsNames.FileHash.ToString()];
                                     if ( hash != null && hash.GetType() != typeof(DBNull) )
                                     {
                                         byte[] arrayhash = (byte[])hash;
@@ -1181,7 +1181,7 @@ namespace PhotoOrganizer.Sqlite
                                                   SqliteEnums.ScanHistoryColumnNames.Id,
                                                   SqliteEnums.MediaDatabaseLogType.ScanHistory,
                                                   SqliteEnums.ScanHistoryColumnNames.DestinationFolder,
-                                                  Organizedpaths,
+                                                  "@Organizedpaths",
                                                   SqliteEnums.ScanHistoryColumnNames.OrganizeCopied,
                                                   SqliteEnums.ScanHistoryColumnNames.OrganizeMoved,
                                                   SqliteEnums.OrganizeHistoryColumnNames.SourceFile,
@@ -1189,7 +1189,7 @@ namespace PhotoOrganizer.Sqlite
                                                   2
                     );
                 
-                dt = cGlobalSettings.sqliteLogger.osqlDBWriter.SelectDataReader(selectStr);
+                dt = cGlobalSettings.sqliteLogger.osqlDBWriter.SelectDataReader(selectStr, new SQLiteParameter("@Organizedpaths", Organizedpaths));
                 if (dt.HasRows)
                 {
                     int colExifInfoColumnsMax = Enum.GetNames(typeof(SqliteEnums.OrganizeHistoryColumnNames)).Length;
@@ -1499,7 +1499,7 @@ namespace PhotoOrganizer.Sqlite
             if (File.Exists(cGlobalSettings.xmlOrganizedFoldersFile))
             {
                 OrganizedFolders organizedFolders = new OrganizedFolders();
-                csXmlOperations.GetOrganizedFoldersfromXML(cGlobalSettings.xmlOrganizedFoldersFile, out organizedFolders);
+                csXmlOperations.GetOrganizedFoldersfromXML(cGlobalSettings.xmlOrganizedFoldersFile, ref organizedFolders);
                 foreach (DestinationPaths o in organizedFolders.DestinationPaths)
                 {
                     destinationPaths.Add(o.DestinationPath);

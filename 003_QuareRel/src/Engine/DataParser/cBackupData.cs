@@ -50,6 +50,11 @@ namespace QuareRel.Engine.DataParser
         public List<cDriveFileDetails> LsSmartFileCount;
         [System.Xml.Serialization.XmlElement("LSI")]
         public int nLastScanId;
+        /// <summary>
+        /// 1 when the photo organizer's wizard scans the whole computer, 0 for the chosen paths.
+        /// </summary>
+        [System.Xml.Serialization.XmlElement("ISS")]
+        public int IsSystemScan;
 
         /// <summary>
         /// Runs before any element is read, so a file with no SMT element keeps 478; lists are not
@@ -58,6 +63,17 @@ namespace QuareRel.Engine.DataParser
         public cBackupData ()
         {
             SmartSelection = 478;
+        }
+
+        /// <summary>
+        /// Empties the path lists once a scan has taken them.
+        /// </summary>
+        public void Clear ()
+        {
+            lsCustomIncludedDirectory?.Clear ();
+            lsCustomExcludedDirectory?.Clear ();
+            lsCustomIncludedFile?.Clear ();
+            lsCustomExcludedFile?.Clear ();
         }
     }
     /// <summary>
