@@ -81,6 +81,8 @@ namespace PhotoOrganizer
                 {
                     case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_SMART:
                     case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM:
+                    case cEnums.SCAN_BACKUP_TYPE.AUTO_BACKUP:
+                    case cEnums.SCAN_BACKUP_TYPE.QUICK_BACKUP:
                         firstScanStatus = (cEnums.eFirstScanStatus)oBackupData.FirstScanStatus;
                         bRealFstScan = false;
                         break;
@@ -124,10 +126,12 @@ namespace PhotoOrganizer
                             switch (scanBackupType)
                             {
                                 case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_SMART:
+                                case cEnums.SCAN_BACKUP_TYPE.AUTO_BACKUP:
                                     result = ScanDrives(scanBackupType,  eScanSelectionType.SmartScanFull,
                                         bRealFstScan, oOrganizeSettings);
                                     break;
                                 case cEnums.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM:
+                                case cEnums.SCAN_BACKUP_TYPE.QUICK_BACKUP:
                                     result = ScanDirectories(scanInput, scanBackupType,
                                     bRealFstScan, oOrganizeSettings);
                                     break;

@@ -125,7 +125,11 @@ namespace PhotoOrganizer
                 OrganizeHistory = 14,
                 ScanHistory = 15,
                 RevertOrganizeHistory = 16,
-                AlbumImages = 17
+                AlbumImages = 17,
+                // Tables no longer created; the cache clean-up drops them where an older version left them.
+                PROTECTED_FOLDERS_IDS = 18,
+                THUMBNAIL_PATH = 19,
+                BACKUP_LOG = 20
             }
 
             public enum TempTableColumnsNames

@@ -316,6 +316,13 @@ namespace PhotoOrganizer
       get { return mFileSizeWithUnit; }
     }
 
+    // The names the result views use for the key, the file's full path and its hash text.
+    public int id { get { return key; } set { key = value; } }
+
+    public string filePath { get { return mFileItem == null ? null : mFileItem.FullPath; } }
+
+    public string fileHash { get { return MD5String; } }
+
     #endregion Properties
   }
 }

@@ -9,6 +9,15 @@ namespace PhotoOrganizer
     public class cRevertFileInfo
     {
         /// <summary>
+        /// What the revert did with the file, kept in Status and written to the RevertLog.
+        /// </summary>
+        public enum FILE_REVERT_STATUS
+        {
+            COPIED = 1,
+            ALREADY_EXISTS = 2
+        }
+
+        /// <summary>
         /// Gets or sets the log date of revert
         /// </summary>
         public DateTime LogDate { get; set; }

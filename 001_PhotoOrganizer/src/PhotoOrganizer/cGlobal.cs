@@ -1535,10 +1535,10 @@ namespace PhotoOrganizer
                     cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.THUMBNAIL_PATH.ToString());
                 }
 
-                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.MediaDatabaseLogType.SCAN_DIRECTORIES.ToString(),
+                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.MediaDatabaseLogType.ImportPaths.ToString(),
                     cGlobalSettings.sqliteLogger.osqlDBWriter))
                 {
-                    cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.SCAN_DIRECTORIES.ToString());
+                    cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ImportPaths.ToString());
                 }
 
                 if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.MediaDatabaseLogType.BACKUP_LOG.ToString(),
@@ -1547,22 +1547,22 @@ namespace PhotoOrganizer
                     cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.BACKUP_LOG.ToString());
                 }
 
-                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.MediaDatabaseLogType.MEDIA_INFO.ToString(),
+                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.MediaDatabaseLogType.ExifInfo.ToString(),
                     cGlobalSettings.sqliteLogger.osqlDBWriter))
                 {
-                    cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.MEDIA_INFO.ToString());
+                    cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ExifInfo.ToString());
                 }
 
                 // The revert log tables live in a separate database, oDbfRevert, not the media
                 // database writer.
-                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.RevertLogDatabaseType.REVERT_LOG.ToString(), cGlobalSettings.sqliteLogger.oDbfRevert))
+                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.RevertLogDatabaseType.RevertLog.ToString(), cGlobalSettings.sqliteLogger.oDbfRevert))
                 {
-                    cGlobalSettings.sqliteLogger.oDbfRevert.DropTable(SqliteEnums.RevertLogDatabaseType.REVERT_LOG.ToString());
+                    cGlobalSettings.sqliteLogger.oDbfRevert.DropTable(SqliteEnums.RevertLogDatabaseType.RevertLog.ToString());
                 }
 
-                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.RevertLogDatabaseType.RUNINFO.ToString(), cGlobalSettings.sqliteLogger.oDbfRevert))
+                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.RevertLogDatabaseType.Summary.ToString(), cGlobalSettings.sqliteLogger.oDbfRevert))
                 {
-                    cGlobalSettings.sqliteLogger.oDbfRevert.DropTable(SqliteEnums.RevertLogDatabaseType.RUNINFO.ToString());
+                    cGlobalSettings.sqliteLogger.oDbfRevert.DropTable(SqliteEnums.RevertLogDatabaseType.Summary.ToString());
                 }
 
                 // Database objects are freed only after all drops succeed. If a drop throws, this

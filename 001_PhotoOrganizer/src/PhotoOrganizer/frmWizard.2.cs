@@ -1120,7 +1120,7 @@ namespace PhotoOrganizer
                 }
                 // The organize table is dropped so results from an earlier run cannot mix into
                 // this scan.
-                cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ORGANIZE.ToString());
+                cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
                 //Scan for Media...
                 {
                     ScanPhotos oScanPhotos = null;
@@ -1202,7 +1202,7 @@ namespace PhotoOrganizer
                     // the next run starts empty.
                     cGlobal.sqliteLogger.LoadSqliteToDictionary(false, ref ImportCountList, ref tempMediaPaths);
 
-                    cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ORGANIZE.ToString());
+                    cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
                     {
                         #region Scan For Photos...
                         try

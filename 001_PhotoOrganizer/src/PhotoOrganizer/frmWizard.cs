@@ -1114,7 +1114,7 @@ namespace PhotoOrganizer
                 }
                 // The organize table is dropped so results from an earlier run cannot mix into
                 // this scan.
-                cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ORGANIZE.ToString());
+                cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
                 //Scan for Media...
                 {
                     ScanPhotos oScanPhotos = null;
@@ -1191,7 +1191,7 @@ namespace PhotoOrganizer
                     // The scan results are read into memory, then the table is dropped again so
                     // the next run starts empty.
                     cGlobal.sqliteLogger.LoadSqliteToDictionary(false, ref ImportCountList, ref tempMediaPaths);
-                    cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ORGANIZE.ToString());
+                    cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
                     {
                         #region Scan For Photos...
                         try

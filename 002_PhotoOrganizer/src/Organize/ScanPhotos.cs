@@ -650,7 +650,7 @@ namespace PhotoOrganizer.Organize
 					}
 				}
 					
-					cGlobalSettings.sqliteLogger.osqlDBWriter.UpdateViaDataSet(MediaDatabaseLogType.ImageFileOrganizeHistory.ToString(),true,true);
+					cGlobalSettings.sqliteLogger.osqlDBWriter.UpdateViaDataSet(MediaDatabaseLogType.OrganizeHistory.ToString(),true,true);
 			}
 						catch(Exception e)
 									{
