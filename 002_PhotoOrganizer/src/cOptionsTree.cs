@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using static PhotoOrganizer.AutoResponse;
 
 namespace PhotoOrganizer
 {
@@ -10,6 +11,11 @@ namespace PhotoOrganizer
     /// </summary>
     public class cOptionsTree
     {
+        /// <summary>
+        /// Padding added after a node's text, so the text is not cut off when the node is drawn bold.
+        /// </summary>
+        public const string ExtraSpace = "    ";
+
         private int m_nodeId;
         /// <summary>
         /// Gets or sets the value for the node id.
