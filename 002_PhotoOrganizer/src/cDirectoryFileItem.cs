@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace PhotoOrganizer
@@ -41,5 +42,16 @@ namespace PhotoOrganizer
             return (IsDirectoryUnChecked > IsDirectoryUnCheckedDefault);
         }
 
+    }
+
+    public static class cDirectoryFileItemExtensions
+    {
+        /// <summary>
+        /// Drops the folders whose file list is empty, as the scan does before it saves.
+        /// </summary>
+        public static Dictionary<string, cDirectoryFileItem> RemoveBlankKeys(this Dictionary<string, cDirectoryFileItem> dict)
+        {
+            return dict.Where(x => x.Value.fileItems.Count > 0).ToDictionary(x => x.Key, x => x.Value);
+        }
     }
 } //namespace PhotoOrganizer

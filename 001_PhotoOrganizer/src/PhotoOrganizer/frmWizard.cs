@@ -29,7 +29,7 @@ using PhotoOrganizerCore.Logger;
 using static PhotoOrganizerCore.cClientEnum;
 using Microsoft.Win32;
 using System.Diagnostics;
-using static PhotoOrganizerCore.FileFunctions;
+using static PhotoOrganizer.FileFunctions;
 using static PhotoOrganizerCore.XmlFunctions;
 
 namespace PhotoOrganizer
