@@ -598,7 +598,8 @@ namespace PhotoOrganizer
 
         #endregion
 
-        public static cSqliteLogger sqliteLogger = null;
+        // The same object as cGlobalSettings.sqliteLogger, which the scan and ScanPhotos use.
+        public static cSqliteLogger sqliteLogger { get { return cGlobalSettings.sqliteLogger; } set { cGlobalSettings.sqliteLogger = value; } }
         public static SqliteEnums sqliteEnums = null;
 
         public static IgnoreRules ignoreRules = null;
