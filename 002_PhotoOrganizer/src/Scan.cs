@@ -347,8 +347,10 @@ namespace PhotoOrganizer
                     backupData.lsCustomIncludedDirectory = new List<string>();
                 if (backupData.lsCustomIncludedFile == null)
                     backupData.lsCustomIncludedFile = new List<string>();
+                if (backupData.lsCustomExcludedFile == null)
+                    backupData.lsCustomExcludedFile = new List<string>();
                 // These lists are lower-cased so the ignore rules and lookups below compare
-                // without case. The excluded-file list has no null guard above.
+                // without case.
                 backupData.lsCustomExcludedDirectory = backupData.lsCustomExcludedDirectory.ToLower();
                 backupData.lsCustomExcludedFile = backupData.lsCustomExcludedFile.ToLower();
                 backupData.lsCustomIncludedDirectory = backupData.lsCustomIncludedDirectory.ToLower();

@@ -53,6 +53,8 @@ namespace PhotoOrganizer
                         }
 
                         oSerializer = new cSerializer();
+                        // The folder is made on first use, so a fresh profile can save its scan input.
+                        Directory.CreateDirectory(Path.GetDirectoryName(xmlPath));
                         // Returns the serializer's result; any exception from it is caught outside
                         // and leaves the result false.
                         bRetVal = oSerializer.SerializeToXML<cBackupData>(oBackupData, xmlPath);
