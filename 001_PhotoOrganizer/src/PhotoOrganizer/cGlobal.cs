@@ -403,7 +403,7 @@ namespace PhotoOrganizer
         public static string DateNodeYearFormat = "Y{0}";
         public static string DateNodeMonthFormat = "M{0}";
         public static string DateNodeDayFormat = "D{0}";
-        public static string PhotoOrganizerFolder = "Organized Photos";
+        public static string PhotoOrganizerFolder = cGlobalSettings.PhotoOrganizerFolderCore;
 
         public static string CompanyName = "Contoso Software";
 

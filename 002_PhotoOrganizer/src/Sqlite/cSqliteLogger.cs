@@ -1189,7 +1189,7 @@ namespace PhotoOrganizer.Sqlite
                                                   2
                     );
                 
-                dt = cGlobalSettings.sqliteLogger.osqlDBWriter.SelectDataReader(selectStr, new SQLiteParameter("@Organizedpaths", Organizedpaths));
+                dt = cGlobalSettings.sqliteLogger.osqlDBWriter.SelectDataReader(selectStr, new SQLiteParameter("@Organizedpaths", FileFunctions.RemoveEndBackSlash(Organizedpaths)));
                 if (dt.HasRows)
                 {
                     int colExifInfoColumnsMax = Enum.GetNames(typeof(SqliteEnums.OrganizeHistoryColumnNames)).Length;
@@ -2427,13 +2427,14 @@ namespace PhotoOrganizer.Sqlite
             SQLiteDataReader dt = null;
             try
             {
-                // Each folder becomes a quoted SQL literal with its quotes doubled. Column 0 of
-                // ScanHistory is read as the id.
+                // Each folder becomes a quoted SQL literal with its quotes doubled, without the end
+                // separator that ScanHistory does not store either. Column 0 of ScanHistory is read
+                // as the id.
                 string selectStr = string.Format("SELECT * FROM {0} WHERE {1} IN ({2})",
                                                   SqliteEnums.MediaDatabaseLogType.ScanHistory,
                                                   SqliteEnums.ScanHistoryColumnNames.DestinationFolder,
                                                   string.Join(",",
-                                                  destinationFolders.Select(x => string.Format("'{0}'", (x ?? "").Replace("'", "''"))).ToArray()));
+                                                  destinationFolders.Select(x => string.Format("'{0}'", FileFunctions.RemoveEndBackSlash(x ?? "").Replace("'", "''"))).ToArray()));
                 dt = cGlobalSettings.sqliteLogger.osqlDBWriter.SelectDataReader(selectStr);
 
                 if (dt.HasRows)
