@@ -324,7 +324,7 @@ namespace PhotoOrganizer.UserControls
 							showAddPhotosBar();
 							// The duplicate count goes to the header of whichever window is
 							// active, the main client or the wizard.
-							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.None)
+							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.eViewNone)
 							{
 								cGlobal.oClientUI.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
 							}
@@ -453,7 +453,7 @@ namespace PhotoOrganizer.UserControls
 
 				eFuncRetVal eRes = cGlobal.sqliteLogger.FillTempTableWithScannedPath(filePathOfImageFiles.Select(x => x.FullName));
 				Dictionary<string, cExifInfo> dicFileExif = new Dictionary<string, cExifInfo>();
-				if (eRes == eFuncRetVal.Success)
+				if (eRes == eFuncRetVal.SUCCESS)
 				{
 					cGlobal.sqliteLogger.LoadSqliteToTempDictionary(ref dicFileExif);
 				}

@@ -1116,7 +1116,7 @@ namespace QuareRel.Engine.Scanner
                             }
                             else if (cGlobalSettings.scannerRules.smartRules.BrowserDataPattern.IsMatch(Item.FileName))
                             {
-                                Item.SmartType = (short)cClientEnum.eSmartOptions.INTERNET_BROWSER_DATA;
+                                Item.SmartType = (short)cClientEnum.eSmartOptions.BROWSER_DATA;
                             }
 
                             string sFilePath = PathEx.Combine(x.Key, Item.FileName);
