@@ -8,6 +8,7 @@ using PhotoOrganizerCore;
 using QuareRel;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine;
+using QuareRel.Engine.DataParser;
 
 namespace PhotoOrganizer
 {
@@ -83,6 +84,8 @@ namespace PhotoOrganizer
                 {
                     case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_SMART:
                     case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM:
+                    case cClientEnum.SCAN_BACKUP_TYPE.AUTO_BACKUP:
+                    case cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP:
                         firstScanStatus = (cClientEnum.eFirstScanStatus)oBackupData.FirstScanStatus;
                         bRealFstScan = false;
                         break;
@@ -126,10 +129,12 @@ namespace PhotoOrganizer
                             switch (scanBackupType)
                             {
                                 case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_SMART:
+                                case cClientEnum.SCAN_BACKUP_TYPE.AUTO_BACKUP:
                                     result = ScanDrives(scanBackupType,  eScanSelectionType.SmartScanFull,
                                         bRealFstScan, oOrganizeSettings);
                                     break;
                                 case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM:
+                                case cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP:
                                     result = ScanDirectories(scanInput, scanBackupType,
                                     bRealFstScan, oOrganizeSettings);
                                     break;
@@ -345,8 +350,10 @@ namespace PhotoOrganizer
                     backupData.lsCustomIncludedDirectory = new List<string>();
                 if (backupData.lsCustomIncludedFile == null)
                     backupData.lsCustomIncludedFile = new List<string>();
+                if (backupData.lsCustomExcludedFile == null)
+                    backupData.lsCustomExcludedFile = new List<string>();
                 // These lists are lower-cased so the ignore rules and lookups below compare
-                // without case. The excluded-file list has no null guard above.
+                // without case.
                 backupData.lsCustomExcludedDirectory = backupData.lsCustomExcludedDirectory.ToLower();
                 backupData.lsCustomExcludedFile = backupData.lsCustomExcludedFile.ToLower();
                 backupData.lsCustomIncludedDirectory = backupData.lsCustomIncludedDirectory.ToLower();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using PhotoOrganizerCore;
+using QuareRel.Engine.DataParser;
 using System.Threading;
 using System.Windows;
 using QuareRel.Engine;
@@ -53,6 +54,8 @@ namespace PhotoOrganizer
                         }
 
                         oSerializer = new cSerializer();
+                        // The folder is made on first use, so a fresh profile can save its scan input.
+                        Directory.CreateDirectory(Path.GetDirectoryName(xmlPath));
                         // Returns the serializer's result; any exception from it is caught outside
                         // and leaves the result false.
                         bRetVal = oSerializer.SerializeToXML<cBackupData>(oBackupData, xmlPath);

@@ -28,7 +28,7 @@ using System.Security.Cryptography;
 using static PhotoOrganizer.cClientEnum;
 using Microsoft.Win32;
 using System.Diagnostics;
-using static PhotoOrganizerCore.FileFunctions;
+using static PhotoOrganizer.FileFunctions;
 using static PhotoOrganizerCore.XmlFunctions;
 
 namespace PhotoOrganizer
@@ -1119,7 +1119,7 @@ namespace PhotoOrganizer
                 }
                 // The organize table is dropped so results from an earlier run cannot mix into
                 // this scan.
-                cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ORGANIZE.ToString());
+                cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
                 //Scan for Media...
                 {
                     ScanPhotos oScanPhotos = null;
@@ -1201,7 +1201,7 @@ namespace PhotoOrganizer
                     // the next run starts empty.
                     cGlobal.sqliteLogger.LoadSqliteToDictionary(false, ref ImportCountList, ref tempMediaPaths);
 
-                    cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ORGANIZE.ToString());
+                    cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
                     {
                         #region Scan For Photos...
                         try
