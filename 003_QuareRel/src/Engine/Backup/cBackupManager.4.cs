@@ -9,11 +9,9 @@ using System.Text.RegularExpressions;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
-using QuareRel.RightBackupClient.WPF;
 using Amazon.S3;
 using Amazon.S3.Util;
 using QuareRel.Engine.DataParser;
-using QuareRel.Engine.AmazonS3;
 using System.Runtime.InteropServices;
 using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
