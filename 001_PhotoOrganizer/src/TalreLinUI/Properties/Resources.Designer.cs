@@ -2975,5 +2975,287 @@ namespace TalreLinUI.Properties {
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static string COMPANY_NAME {
+            get {
+                return ResourceManager.GetString("COMPANY_NAME", resourceCulture);
+            }
+        }
+        
+        internal static string SegUilight {
+            get {
+                return ResourceManager.GetString("SegUilight", resourceCulture);
+            }
+        }
+        
+        internal static string sPleaseSelectAFolder {
+            get {
+                return ResourceManager.GetString("sPleaseSelectAFolder", resourceCulture);
+            }
+        }
+        
+        internal static string sWebPathOfflineActivation {
+            get {
+                return ResourceManager.GetString("sWebPathOfflineActivation", resourceCulture);
+            }
+        }
+        
+        internal static string sMsgBrowserNotFound {
+            get {
+                return ResourceManager.GetString("sMsgBrowserNotFound", resourceCulture);
+            }
+        }
+        
+        internal static string sPurchaseBrowserNotFound {
+            get {
+                return ResourceManager.GetString("sPurchaseBrowserNotFound", resourceCulture);
+            }
+        }
+        
+        internal static string sProlongBrowserNotFound {
+            get {
+                return ResourceManager.GetString("sProlongBrowserNotFound", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_doc {
+            get {
+                return ResourceManager.GetString("sExt_doc", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_pst {
+            get {
+                return ResourceManager.GetString("sExt_pst", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_ost {
+            get {
+                return ResourceManager.GetString("sExt_ost", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_mbox {
+            get {
+                return ResourceManager.GetString("sExt_mbox", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_nsf {
+            get {
+                return ResourceManager.GetString("sExt_nsf", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_ppt {
+            get {
+                return ResourceManager.GetString("sExt_ppt", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_rtf {
+            get {
+                return ResourceManager.GetString("sExt_rtf", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_txt {
+            get {
+                return ResourceManager.GetString("sExt_txt", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_xls {
+            get {
+                return ResourceManager.GetString("sExt_xls", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_xml {
+            get {
+                return ResourceManager.GetString("sExt_xml", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_csv {
+            get {
+                return ResourceManager.GetString("sExt_csv", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_bmp {
+            get {
+                return ResourceManager.GetString("sExt_bmp", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_gif {
+            get {
+                return ResourceManager.GetString("sExt_gif", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_jpg {
+            get {
+                return ResourceManager.GetString("sExt_jpg", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_png {
+            get {
+                return ResourceManager.GetString("sExt_png", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_tif {
+            get {
+                return ResourceManager.GetString("sExt_tif", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_ico {
+            get {
+                return ResourceManager.GetString("sExt_ico", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_jpeg {
+            get {
+                return ResourceManager.GetString("sExt_jpeg", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_mp3 {
+            get {
+                return ResourceManager.GetString("sExt_mp3", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_avi {
+            get {
+                return ResourceManager.GetString("sExt_avi", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_wav {
+            get {
+                return ResourceManager.GetString("sExt_wav", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_mp4 {
+            get {
+                return ResourceManager.GetString("sExt_mp4", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_wma {
+            get {
+                return ResourceManager.GetString("sExt_wma", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_wmv {
+            get {
+                return ResourceManager.GetString("sExt_wmv", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_flv {
+            get {
+                return ResourceManager.GetString("sExt_flv", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_mov {
+            get {
+                return ResourceManager.GetString("sExt_mov", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_zip {
+            get {
+                return ResourceManager.GetString("sExt_zip", resourceCulture);
+            }
+        }
+        
+        internal static string sExt_iso {
+            get {
+                return ResourceManager.GetString("sExt_iso", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneralSettings_lblName_Text {
+            get {
+                return ResourceManager.GetString("ucGeneralSettings_lblName_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneralSettings_ProductFeatures {
+            get {
+                return ResourceManager.GetString("ucGeneralSettings_ProductFeatures", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneralSettings_lblInfo_Text {
+            get {
+                return ResourceManager.GetString("ucGeneralSettings_lblInfo_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneralSettings_chk_AlwaysBackup_Text {
+            get {
+                return ResourceManager.GetString("ucGeneralSettings_chk_AlwaysBackup_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneralSettings_btnResetOrganizeSettings_Text {
+            get {
+                return ResourceManager.GetString("ucGeneralSettings_btnResetOrganizeSettings_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneralSettings_btnViewOrganizeLog_Text {
+            get {
+                return ResourceManager.GetString("ucGeneralSettings_btnViewOrganizeLog_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneralSettings_btnViewOrganizeRevertLog_Text {
+            get {
+                return ResourceManager.GetString("ucGeneralSettings_btnViewOrganizeRevertLog_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneral_frmMainResetSettingsMsg {
+            get {
+                return ResourceManager.GetString("ucGeneral_frmMainResetSettingsMsg", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneral_frmMainResetSettings {
+            get {
+                return ResourceManager.GetString("ucGeneral_frmMainResetSettings", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneral_ViewOrgLogErr {
+            get {
+                return ResourceManager.GetString("ucGeneral_ViewOrgLogErr", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneral_ViewRevLogErr {
+            get {
+                return ResourceManager.GetString("ucGeneral_ViewRevLogErr", resourceCulture);
+            }
+        }
+        
+        internal static string ucGeneralSettings_btnResetOrganizeSettings_Exception {
+            get {
+                return ResourceManager.GetString("ucGeneralSettings_btnResetOrganizeSettings_Exception", resourceCulture);
+            }
+        }
     }
 }

@@ -1,0 +1,14 @@
+namespace ZenreNix.SliderBar
+{
+    using System.ComponentModel;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// The slider bar: a track bar whose design-time handles and properties MACTrackBarDesigner
+    /// trims (AutoSize keeps its thickness, so only the length axis resizes).
+    /// </summary>
+    [Designer(typeof(ZenreNix.SliderBar.Designer.MACTrackBarDesigner))]
+    public class MACTrackBar : TrackBar
+    {
+    }
+}
