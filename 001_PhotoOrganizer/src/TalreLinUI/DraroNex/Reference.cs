@@ -272,6 +272,15 @@ namespace TalreLinUI.DraroNex {
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://tempuri.org/", ConfigurationName="DraroNex.Service1Soap")]
+    public interface Service1Soap {
+        
+        // The request and the response are wrapped in the GetUserDetails and GetUserDetailsResponse body elements.
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/GetUserDetails", ReplyAction="*")]
+        TalreLinUI.DraroNex.GetUserDetailsResponse GetUserDetails(TalreLinUI.DraroNex.GetUserDetailsRequest request);
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]

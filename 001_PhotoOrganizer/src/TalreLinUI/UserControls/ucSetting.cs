@@ -8,6 +8,7 @@ using QuareRel.Engine.Settings;
 using TalreLinUI.PhotoOrganizerUI.UserControls;
 using QuareRel.Engine;
 using QuareRel.RightBackupClient;
+using photo.ClassDictionary;
 
 
 namespace TalreLinUI.UserControls

@@ -9,6 +9,7 @@ using QuareRel.Engine;
 
 using PhotoOrganizerCore;
 using PhotoOrganizer.Sqlite;
+using photo.ClassDictionary;
 
 
 namespace TalreLinUI.PhotoOrganizerUI.Forms

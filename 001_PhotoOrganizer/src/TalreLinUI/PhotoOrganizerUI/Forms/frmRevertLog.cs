@@ -15,6 +15,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
     using System.Threading;
     using System.Diagnostics;
     using System.Windows.Forms;
+    using photo.ClassDictionary;
 
     public class frmRevertLog : System.Windows.Forms.Form
     {
