@@ -1,4 +1,6 @@
 namespace TalreLinUI.UserControls
+using PhotoOrganizer;
+
 {
     partial class ucSetting
     {

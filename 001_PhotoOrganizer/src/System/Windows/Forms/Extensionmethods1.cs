@@ -75,14 +75,7 @@ namespace System.Windows.Forms
         }
 
 
-        /// <summary>
-        /// Returns a new dictionary without the matching entries; the source dictionary is left
-        /// unchanged.
-        /// </summary>
-        public static Dictionary<T, U> RemoveAll<T, U>(this Dictionary<T, U> source, Func<KeyValuePair<T, U>, bool> func)
-        {
-            return source.Where(x => !func(x)).ToDictionary(x => x.Key, x => x.Value);
-        }
+        // RemoveAll on dictionaries is QuareRel.ExtensionMethods.RemoveAll (the same method; one serves).
 
         /// <summary>
         /// Switches off per-row and per-column autosizing and turns on virtual mode before the load
