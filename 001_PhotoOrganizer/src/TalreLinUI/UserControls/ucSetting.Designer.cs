@@ -1,6 +1,6 @@
-namespace TalreLinUI.UserControls
 using PhotoOrganizer;
 
+namespace TalreLinUI.UserControls
 {
     partial class ucSetting
     {
