@@ -102,5 +102,15 @@ namespace System.Windows.Forms
             dgv.SortColumns();
             dgv.ResumeLayout();
         }
+
+        /// <summary>
+        /// Sorts the freshly loaded rows again by the column and direction the grid was sorted by
+        /// before; a grid never sorted, or not bound to data, is left in load order.
+        /// </summary>
+        public static void SortColumns(this DataGridView dgv)
+        {
+            if (dgv.SortedColumn != null && dgv.DataSource != null && dgv.SortOrder != SortOrder.None)
+                dgv.Sort(dgv.SortedColumn, dgv.SortOrder == SortOrder.Descending ? System.ComponentModel.ListSortDirection.Descending : System.ComponentModel.ListSortDirection.Ascending);
+        }
     }
 }

@@ -202,7 +202,7 @@ namespace System.Windows.Forms
 
         [System.ComponentModel.DefaultValue(false)]
         [System.ComponentModel.Category("Appearance")]
-        [Description("Sets tree view to display checkboxes or not.")]
+        [System.ComponentModel.Description("Sets tree view to display checkboxes or not.")]
         public new bool CheckBoxes
         {
             get { return this.showCheckboxes; }
@@ -227,7 +227,7 @@ namespace System.Windows.Forms
 
         [System.ComponentModel.DefaultValue(true)]
         [System.ComponentModel.Category("Appearance")]
-        [Description("Sets tree view to use tri-state checkboxes or not.")]
+        [System.ComponentModel.Description("Sets tree view to use tri-state checkboxes or not.")]
         public bool CheckBoxesTriState
         {
             get { return this.checkboxTriState; }
@@ -342,10 +342,10 @@ namespace System.Windows.Forms
             {
                 // A refresh from the children first marks the node checked when any child is
                 // checked.
-                Node.Checked = Node.GetChildNodes().Any(x => x.Checked == true);
+                Node.Checked = Node.VisibleNodes.Any(x => x.Checked == true);
 
                 bool bHas_CheckedState_Mixture_In_ChildNodes = false;
-                foreach (MyNode ChildNode in Node.GetChildNodes())
+                foreach (MyNode ChildNode in Node.VisibleNodes)
                 {
                     // Children are mixed when any child differs from the node's new state or
                     // itself shows the mixed image 2. Example: children checked, unchecked gives
@@ -380,7 +380,7 @@ namespace System.Windows.Forms
             {
                 // Depth-first push down the whole subtree, so every descendant takes the clicked
                 // node's Checked value and image.
-                Stack<MyNode> stack = new Stack<MyNode>(Node.GetChildNodes().Count);
+                Stack<MyNode> stack = new Stack<MyNode>(Node.VisibleNodes.Count);
                 stack.Push(Node);
 
                 do
@@ -409,8 +409,8 @@ namespace System.Windows.Forms
                     // Keeps the per-node file state (1 checked, 0 unchecked) in step, so that
                     // files listed later take the folder's state.
                     if (Data != null) Data.StateImageIndexForFiles = Node.Checked ? 1 : 0;
-                    for (int i = 0; i < Node.GetChildNodes().Count; i++)
-                        stack.Push(Node.GetChildNodes()[i]);
+                    for (int i = 0; i < Node.VisibleNodes.Count; i++)
+                        stack.Push(Node.VisibleNodes[i]);
                 }
                 while (stack.Count > 0);
             }
@@ -422,22 +422,22 @@ namespace System.Windows.Forms
 
             // Walks upward, and each parent becomes mixed (image 2) if its children disagree, or
             // else takes the state of the child below it.
-            while (Node.GetParentNode() != null)
+            while (Node.ParentNode1 != null)
             {
-                foreach (MyNode pNode in Node.GetParentNode().GetChildNodes())
+                foreach (MyNode pNode in Node.ParentNode1.VisibleNodes)
                 {
                     bHas_CheckedState_Mixture_In_SiblingNodes |= ((bool)(pNode.Checked == Node.Checked)) == false || pNode.StateImageIndex == 2;
                 }
 
                 int iValue = (int)Convert.ToUInt32(Node.Checked);
-                Node.GetParentNode().Checked = bHas_CheckedState_Mixture_In_SiblingNodes == true ? true : ((iValue > 0) ? true : false);
+                Node.ParentNode1.Checked = bHas_CheckedState_Mixture_In_SiblingNodes == true ? true : ((iValue > 0) ? true : false);
 
                 if (bHas_CheckedState_Mixture_In_SiblingNodes == true)
-                    Node.GetParentNode().StateImageIndex = CheckBoxesTriState ? 2 : 1;
+                    Node.ParentNode1.StateImageIndex = CheckBoxesTriState ? 2 : 1;
                 else
-                    Node.GetParentNode().StateImageIndex = iValue;
+                    Node.ParentNode1.StateImageIndex = iValue;
 
-                Node = Node.GetParentNode();
+                Node = Node.ParentNode1;
             }
             
             // Only a direct tree toggle records the choice and raises OnItemChecked; the file list
@@ -500,7 +500,7 @@ namespace System.Windows.Forms
             MyNode Node = (MyNode)m_FileListView.Tag;
             
             bool bParentNodeState = false;
-            bool bHasParentNode = GetParentNode(Node.GetFullPath(),ref bParentNodeState, false,eListType.Both);
+            bool bHasParentNode = GetParentNode(Node.FullPath,ref bParentNodeState, false,eListType.Both);
             
             bool AddThisNodeToStateIndex = false;
 
@@ -524,27 +524,27 @@ namespace System.Windows.Forms
                 if (FilesStateIndex == null)
                     FilesStateIndex = new Dictionary<string, SerializableDictionary<string, bool>>();
 
-                if (FilesStateIndex.ContainsKey(Node.GetFullPath().ToLower()) == false)
-                    FilesStateIndex.Add(Node.GetFullPath().ToLower(), new SerializableDictionary<string, bool>());
+                if (FilesStateIndex.ContainsKey(Node.FullPath.ToLower()) == false)
+                    FilesStateIndex.Add(Node.FullPath.ToLower(), new SerializableDictionary<string, bool>());
 
-                if (FilesStateIndex[Node.GetFullPath().ToLower()].ContainsKey(ItemText) == false)
-                    FilesStateIndex[Node.GetFullPath().ToLower()].Add(ItemText, e.Item.Checked);
+                if (FilesStateIndex[Node.FullPath.ToLower()].ContainsKey(ItemText) == false)
+                    FilesStateIndex[Node.FullPath.ToLower()].Add(ItemText, e.Item.Checked);
                 else
                 {
-                    FilesStateIndex[Node.GetFullPath().ToLower()].Remove(ItemText);
+                    FilesStateIndex[Node.FullPath.ToLower()].Remove(ItemText);
 
-                    if (FilesStateIndex[Node.GetFullPath().ToLower()].Count <= 0)
-                        FilesStateIndex.Remove(Node.GetFullPath().ToLower());   
+                    if (FilesStateIndex[Node.FullPath.ToLower()].Count <= 0)
+                        FilesStateIndex.Remove(Node.FullPath.ToLower());   
                 }
             }
             else if(FilesStateIndex != null && 
-                    FilesStateIndex.ContainsKey(Node.GetFullPath().ToLower()) == true && 
-                    FilesStateIndex[Node.GetFullPath().ToLower()].ContainsKey(ItemText) == true)
+                    FilesStateIndex.ContainsKey(Node.FullPath.ToLower()) == true && 
+                    FilesStateIndex[Node.FullPath.ToLower()].ContainsKey(ItemText) == true)
             {
-                FilesStateIndex[Node.GetFullPath().ToLower()].Remove(ItemText);
+                FilesStateIndex[Node.FullPath.ToLower()].Remove(ItemText);
 
-                if (FilesStateIndex[Node.GetFullPath().ToLower()].Count <= 0)
-                    FilesStateIndex.Remove(Node.GetFullPath().ToLower());
+                if (FilesStateIndex[Node.FullPath.ToLower()].Count <= 0)
+                    FilesStateIndex.Remove(Node.FullPath.ToLower());
             }
 
             RemoveInvalidEntries(Node);
@@ -553,7 +553,7 @@ namespace System.Windows.Forms
         private void UpdateDirectoryStateDictionary(MyNode Node)
         {
             bool bParentNodeState = false;
-            bool bHasParentNode = GetParentNode(Node.GetFullPath(),ref bParentNodeState, true, eListType.Both);
+            bool bHasParentNode = GetParentNode(Node.FullPath,ref bParentNodeState, true, eListType.Both);
 
             bool AddThisNodeToStateIndex = false;
 
@@ -575,7 +575,7 @@ namespace System.Windows.Forms
 
             // Keys are lower-case and end with a backslash, so prefix tests match whole folder
             // names; "c:\a\" does not prefix "c:\ab\".
-            string FullPath = FileFunctions.AddBackSlash(Node.GetFullPath()).ToLower();
+            string FullPath = FileFunctions.AddBackSlash(Node.FullPath).ToLower();
             if (AddThisNodeToStateIndex == true)
             {
                 if (DirectoryStateIndex == null)
@@ -876,9 +876,9 @@ namespace System.Windows.Forms
                 #region Remove checked entries whose node on the current path is unchecked
                 // Map of every node on the path from the root to Node, with its current image; 0
                 // means explicitly unchecked.
-                IList<MyNode> Ancestors = TreeHelpers.GetAncestors(Node, x => x.GetParentNode()).ToList();
+                IList<MyNode> Ancestors = TreeHelpers.GetAncestors(Node, x => x.ParentNode1).ToList();
                 Ancestors.Add(Node);
-                var AncestorList = Ancestors.ToDictionary(x => FileFunctions.AddBackSlash(x.GetFullPath()).ToLower(), x => x.StateImageIndex);
+                var AncestorList = Ancestors.ToDictionary(x => FileFunctions.AddBackSlash(x.FullPath).ToLower(), x => x.StateImageIndex);
                 // A checked entry for a path that is now shown unchecked is stale and is removed.
                 DirectoryStateIndex = DirectoryStateIndex.RemoveAll(x => AncestorList.ContainsKey(FileFunctions.AddBackSlash(x.Key).ToLower()) && AncestorList[FileFunctions.AddBackSlash(x.Key).ToLower()] == 0 && x.Value.Checked == true);
                 #endregion
@@ -1062,7 +1062,7 @@ namespace System.Windows.Forms
             }
 
             returnNode = null;
-            foreach (MyNode node in nodeList.GetChildNodes())
+            foreach (MyNode node in nodeList.VisibleNodes)
             {
                 //--- Found this node
                 if (node.Text == temp)
