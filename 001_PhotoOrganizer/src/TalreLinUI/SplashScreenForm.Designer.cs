@@ -172,7 +172,7 @@ namespace TalreLinUI
             this.lblVersion.Size = new System.Drawing.Size(27, 13);
             this.lblVersion.TabIndex = 5;
             this.lblVersion.Text = "Test";
-            this.lblVersion.Visible = false;
+            this.lblVersion.Visible = true;
             // 
             // lblCopyRight
             // 
@@ -185,7 +185,7 @@ namespace TalreLinUI
             this.lblCopyRight.TabIndex = 4;
             this.lblCopyRight.Text = "13-15 Sample Company";
             this.lblCopyRight.UseCompatibleTextRendering = true;
-            this.lblCopyRight.Visible = false;
+            this.lblCopyRight.Visible = true;
             // 
             // SplashScreenForm
             // 

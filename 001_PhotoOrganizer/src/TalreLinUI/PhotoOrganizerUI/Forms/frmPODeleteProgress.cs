@@ -68,7 +68,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                         {
                             // Only a real delete calls the engine. When removing from an album,
                             // result keeps its initial Success value and n64 stays null.
-                            result = cPoOperation.DeletePhotos(this.selectedkeys, out n64);
+                            result = XbdRg9JWXKgEkdDeQ41.ResultViewActions.DeletePhotos(this.selectedkeys, out n64);
                         }
 
                         if (result == eFuncRetVal.eFuncRetVal_Success)
@@ -213,8 +213,8 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
                     // Both interrupt flags are reset on every path, so the next delete or album
                     // removal does not start already cancelled.
-                    InterruptRemoveFromAlbumFromAlbum.bEnableFlag = false;
-                    InterruptDeletePhotos.bEnableFlag = false;
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelAlbumRemove = false;
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelDelete = false;
                     if (Global.oPhotoOrganizerDisplay.oDateWiseGroup != null)
                     {
                         // Marks the date grouping as stale so it is rebuilt after photos were
@@ -261,11 +261,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
         {
             if (removeFromAlbum)
             {
-                InterruptRemoveFromAlbumFromAlbum.bEnableFlag = true;
+                XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelAlbumRemove = true;
             }
             else
             {
-                InterruptDeletePhotos.bEnableFlag = true;
+                XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelDelete = true;
             }
             Global.oPhotoOrganizerDisplay.oResultBar.UpdateItemCountOnResultBar();
         }

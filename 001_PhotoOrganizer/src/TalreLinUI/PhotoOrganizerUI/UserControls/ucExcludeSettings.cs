@@ -75,7 +75,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
                 {
                     // Only this comparison trims the path; the duplicate and child checks use it
                     // as given, so a path with trailing spaces can match here but not there.
-                    ClassDictionary.cScanPaths foundScanpath = cGlobal.listScanPath.Where(path => path.strPath == excludedFolder.Trim()).FirstOrDefault();
+                    PhotoOrganizer.ClassDictionary.cScanPaths foundScanpath = cGlobal.listScanPath.Where(path => path.strPath == excludedFolder.Trim()).FirstOrDefault();
                     if (foundScanpath != null)
                     {
                         // Under a system scan the user may drop the matching scan path to allow

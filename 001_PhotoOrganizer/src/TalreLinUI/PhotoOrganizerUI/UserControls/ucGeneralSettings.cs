@@ -7,7 +7,6 @@ using cGlobal = PhotoOrganizer.cGlobal;
 using QuareRel.Engine;
 using System.Drawing;
 using cMessageBox = System.Windows.Forms.MessageBoxEx;
-using PhotoOrganizerUI;
 using TalreLinUI.Properties;
 using System.IO;
 
@@ -102,7 +101,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
                         // The file is deleted before the settings document is rebuilt, and the
                         // rebuild replaces cGlobal.oOrganizeSettings through the ref argument.
                         File.Delete(cGlobalSettings.xmlOrganizeSettings);
-                        XmlOperations.createSettingsXmLDocument(ref cGlobal.oOrganizeSettings);
+                        XmlOperations.createSettingsXmLDocument(out cGlobal.oOrganizeSettings);
                         System.Windows.Forms.MessageBoxEx.Show(frmMain.instance, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettings),
                             cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
