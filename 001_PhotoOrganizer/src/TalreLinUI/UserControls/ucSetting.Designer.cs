@@ -1,3 +1,5 @@
+using PhotoOrganizer;
+
 namespace TalreLinUI.UserControls
 {
     partial class ucSetting
