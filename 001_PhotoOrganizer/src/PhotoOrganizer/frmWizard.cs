@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using PhotoOrganizerCore;
 using System.Collections.Generic;
 using PhotoOrganizer.ClassDictionary;
-using AbtOutlookBar;
 using TalreLinUI.PhotoOrganizerUI.Forms;
 using QuareRel.Engine;
 using System.IO;

@@ -31,7 +31,7 @@ namespace PhotoOrganizer
             InitializeComponent();
             contextMenu1 = new ContextMenu();
 
-            CustomFileSelectedIndex = AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.SelectedIndex;
+            CustomFileSelectedIndex = AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.SelectedIndex;
             // Must run before Load. The reset methods set SelectedIndex from stored option
             // numbers, and a ComboBox rejects any index other than -1 that is not below its item
             // count, so the twelve items have to be in place first.
@@ -181,7 +181,7 @@ namespace PhotoOrganizer
                     cb6_customFile1.Text = cGlobal.oOrganizeSettings.CustomFile1.Option6.Customtext;
                 }
                 
-                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(cGlobal.oOrganizeSettings.CustomFile1, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(cGlobal.oOrganizeSettings.CustomFile1, AppForms.oWizard.localOrganizeSettings, 4, 1);
             
                 // tab1Gui records that the saved pattern produced a preview when the dialog
                 // loaded. It is never set back to false. ok() therefore accepts an empty preview
@@ -257,7 +257,7 @@ namespace PhotoOrganizer
                 }
                 
 
-                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(cGlobal.oOrganizeSettings.CustomFile2, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(cGlobal.oOrganizeSettings.CustomFile2, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 if (!string.IsNullOrEmpty(lblCustomFile2.Text)){
                     tab2Gui = true;
                 }
@@ -325,7 +325,7 @@ namespace PhotoOrganizer
                     cb6_customFile3.Text = cGlobal.oOrganizeSettings.CustomFile3.Option6.Customtext;
                 }
                 
-                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(cGlobal.oOrganizeSettings.CustomFile3, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(cGlobal.oOrganizeSettings.CustomFile3, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 if (!string.IsNullOrEmpty(lblCustomFile3.Text)){
                     tab3Gui = true;
                 }
@@ -385,22 +385,22 @@ namespace PhotoOrganizer
             {
                 // Runs on every keystroke and every pick from the list. SelectedIndex is -1
                 // whenever no list item is selected.
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option1.OptionNumber = cb1_customFile1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile1.Option1.OptionNumber = cb1_customFile1.SelectedIndex;
 
                 // A preset part keeps Customtext empty. Only a free-text part (-1) stores what was
                 // typed, so a part is never both.
                 if (cb1_customFile1.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option1.Customtext = cb1_customFile1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option1.Customtext = cb1_customFile1.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option1.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option1.Customtext = string.Empty;
                 }
 
                 // The preview is rebuilt from all six parts of the working pattern, not just this
                 // one, so it matches every box after each change.
-                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile1, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 // Done after the preview so the length warning follows the box being edited.
                 hideMaxLengthError(cb);
             }
@@ -426,18 +426,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option2.OptionNumber = cb2_customFile1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile1.Option2.OptionNumber = cb2_customFile1.SelectedIndex;
 
                 if (cb2_customFile1.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option2.Customtext = cb2_customFile1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option2.Customtext = cb2_customFile1.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option2.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option2.Customtext = string.Empty;
                 }
 
-                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile1, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -460,18 +460,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option3.OptionNumber = cb3_customFile1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile1.Option3.OptionNumber = cb3_customFile1.SelectedIndex;
 
                 if (cb3_customFile1.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option3.Customtext = cb3_customFile1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option3.Customtext = cb3_customFile1.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option3.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option3.Customtext = string.Empty;
                 }
 
-                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile1, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -494,18 +494,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option4.OptionNumber = cb4_customFile1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile1.Option4.OptionNumber = cb4_customFile1.SelectedIndex;
 
                 if (cb4_customFile1.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option4.Customtext = cb4_customFile1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option4.Customtext = cb4_customFile1.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option4.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option4.Customtext = string.Empty;
                 }
 
-                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile1, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -528,18 +528,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option5.OptionNumber = cb5_customFile1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile1.Option5.OptionNumber = cb5_customFile1.SelectedIndex;
 
                 if (cb5_customFile1.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option5.Customtext = cb5_customFile1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option5.Customtext = cb5_customFile1.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option5.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option5.Customtext = string.Empty;
                 }
 
-                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile1, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -562,18 +562,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option6.OptionNumber = cb6_customFile1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile1.Option6.OptionNumber = cb6_customFile1.SelectedIndex;
 
                 if (cb6_customFile1.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option6.Customtext = cb6_customFile1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option6.Customtext = cb6_customFile1.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option6.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1.Option6.Customtext = string.Empty;
                 }
 
-                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile1, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -605,23 +605,23 @@ namespace PhotoOrganizer
             cGlobal.CustomFileString1 = "";
 
             // After resetCustomFileSettings1 the index read here is always -1.
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option1.OptionNumber = cb1_customFile1.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option1.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option1.OptionNumber = cb1_customFile1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option1.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option2.OptionNumber = cb2_customFile1.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option2.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option2.OptionNumber = cb2_customFile1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option2.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option3.OptionNumber = cb3_customFile1.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option3.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option3.OptionNumber = cb3_customFile1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option3.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option4.OptionNumber = cb4_customFile1.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option4.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option4.OptionNumber = cb4_customFile1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option4.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option5.OptionNumber = cb5_customFile1.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option5.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option5.OptionNumber = cb5_customFile1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option5.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option6.OptionNumber = cb6_customFile1.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1.Option6.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option6.OptionNumber = cb6_customFile1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile1.Option6.Customtext = string.Empty;
         }
 
         /// <summary>
@@ -663,18 +663,18 @@ namespace PhotoOrganizer
             {
                 // Same rules as cb1_customFile1_textchanged, writing into CustomFile2 and updating
                 // lblCustomFile2.
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option1.OptionNumber = cb1_customFile2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile2.Option1.OptionNumber = cb1_customFile2.SelectedIndex;
 
                 if (cb1_customFile2.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option1.Customtext = cb1_customFile2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option1.Customtext = cb1_customFile2.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option1.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option1.Customtext = string.Empty;
                 }
 
-                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile2, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
 
@@ -699,18 +699,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option2.OptionNumber = cb2_customFile2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile2.Option2.OptionNumber = cb2_customFile2.SelectedIndex;
 
                 if (cb2_customFile2.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option2.Customtext = cb2_customFile2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option2.Customtext = cb2_customFile2.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option2.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option2.Customtext = string.Empty;
                 }
 
-                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile2, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -733,18 +733,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option3.OptionNumber = cb3_customFile2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile2.Option3.OptionNumber = cb3_customFile2.SelectedIndex;
 
                 if (cb3_customFile2.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option3.Customtext = cb3_customFile2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option3.Customtext = cb3_customFile2.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option3.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option3.Customtext = string.Empty;
                 }
 
-                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile2, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -767,18 +767,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option4.OptionNumber = cb4_customFile2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile2.Option4.OptionNumber = cb4_customFile2.SelectedIndex;
 
                 if (cb4_customFile2.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option4.Customtext = cb4_customFile2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option4.Customtext = cb4_customFile2.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option4.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option4.Customtext = string.Empty;
                 }
 
-                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile2, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -801,18 +801,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option5.OptionNumber = cb5_customFile2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile2.Option5.OptionNumber = cb5_customFile2.SelectedIndex;
 
                 if (cb5_customFile2.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option5.Customtext = cb5_customFile2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option5.Customtext = cb5_customFile2.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option5.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option5.Customtext = string.Empty;
                 }
 
-                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile2, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -835,18 +835,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option6.OptionNumber = cb6_customFile2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile2.Option6.OptionNumber = cb6_customFile2.SelectedIndex;
 
                 if (cb6_customFile2.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option6.Customtext = cb6_customFile2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option6.Customtext = cb6_customFile2.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option6.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2.Option6.Customtext = string.Empty;
                 }
 
-                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile2, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -875,23 +875,23 @@ namespace PhotoOrganizer
             // ok().
             csXmlOperations.UpdateSettingsInXML(cGlobal.oOrganizeSettings);
 
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option1.OptionNumber = cb1_customFile2.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option1.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option1.OptionNumber = cb1_customFile2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option1.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option2.OptionNumber = cb2_customFile2.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option2.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option2.OptionNumber = cb2_customFile2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option2.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option3.OptionNumber = cb3_customFile2.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option3.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option3.OptionNumber = cb3_customFile2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option3.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option4.OptionNumber = cb4_customFile2.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option4.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option4.OptionNumber = cb4_customFile2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option4.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option5.OptionNumber = cb5_customFile2.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option5.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option5.OptionNumber = cb5_customFile2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option5.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option6.OptionNumber = cb6_customFile2.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2.Option6.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option6.OptionNumber = cb6_customFile2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile2.Option6.Customtext = string.Empty;
         }
 
         /// <summary>
@@ -930,18 +930,18 @@ namespace PhotoOrganizer
             {
                 // Same rules as cb1_customFile1_textchanged, writing into CustomFile3 and updating
                 // lblCustomFile3.
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option1.OptionNumber = cb1_customFile3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile3.Option1.OptionNumber = cb1_customFile3.SelectedIndex;
 
                 if (cb1_customFile3.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option1.Customtext = cb1_customFile3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option1.Customtext = cb1_customFile3.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option1.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option1.Customtext = string.Empty;
                 }
 
-                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3, cGlobal.oOrganizeSettings, 4, 1);
+                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile3, cGlobal.oOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -964,18 +964,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option2.OptionNumber = cb2_customFile3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile3.Option2.OptionNumber = cb2_customFile3.SelectedIndex;
 
                 if (cb2_customFile3.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option2.Customtext = cb2_customFile3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option2.Customtext = cb2_customFile3.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option2.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option2.Customtext = string.Empty;
                 }
 
-                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile3, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -998,18 +998,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option3.OptionNumber = cb3_customFile3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile3.Option3.OptionNumber = cb3_customFile3.SelectedIndex;
 
                 if (cb3_customFile3.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option3.Customtext = cb3_customFile3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option3.Customtext = cb3_customFile3.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option3.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option3.Customtext = string.Empty;
                 }
 
-                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile3, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -1032,18 +1032,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option4.OptionNumber = cb4_customFile3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile3.Option4.OptionNumber = cb4_customFile3.SelectedIndex;
 
                 if (cb4_customFile3.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option4.Customtext = cb4_customFile3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option4.Customtext = cb4_customFile3.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option4.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option4.Customtext = string.Empty;
                 }
 
-                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile3, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -1066,18 +1066,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option5.OptionNumber = cb5_customFile3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile3.Option5.OptionNumber = cb5_customFile3.SelectedIndex;
 
                 if (cb5_customFile3.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option5.Customtext = cb5_customFile3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option5.Customtext = cb5_customFile3.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option5.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option5.Customtext = string.Empty;
                 }
 
-                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile3, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -1100,18 +1100,18 @@ namespace PhotoOrganizer
             ComboBox cb = (ComboBox)sender;
             try
             {
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option6.OptionNumber = cb6_customFile3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFile3.Option6.OptionNumber = cb6_customFile3.SelectedIndex;
 
                 if (cb6_customFile3.SelectedIndex == -1)
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option6.Customtext = cb6_customFile3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option6.Customtext = cb6_customFile3.Text;
                 }
                 else
                 {
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option6.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3.Option6.Customtext = string.Empty;
                 }
 
-                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3, AppRoot.AppContext.CurrentState.localOrganizeSettings, 4, 1);
+                lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(AppForms.oWizard.localOrganizeSettings.CustomFile3, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 hideMaxLengthError(cb);
             }
             catch (Exception excep1)
@@ -1137,23 +1137,23 @@ namespace PhotoOrganizer
             cGlobal.oOrganizeSettings.FileName.FileNameType.EnumIndex = 0;
             cGlobal.CustomFileString3 = "";
 
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option1.OptionNumber = cb1_customFile3.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option1.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option1.OptionNumber = cb1_customFile3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option1.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option2.OptionNumber = cb2_customFile3.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option2.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option2.OptionNumber = cb2_customFile3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option2.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option3.OptionNumber = cb3_customFile3.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option3.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option3.OptionNumber = cb3_customFile3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option3.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option4.OptionNumber = cb4_customFile3.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option4.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option4.OptionNumber = cb4_customFile3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option4.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option5.OptionNumber = cb5_customFile3.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option5.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option5.OptionNumber = cb5_customFile3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option5.Customtext = string.Empty;
             
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option6.OptionNumber = cb6_customFile3.SelectedIndex;
-            AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3.Option6.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option6.OptionNumber = cb6_customFile3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFile3.Option6.Customtext = string.Empty;
         }
 
         /// <summary>
@@ -1246,11 +1246,11 @@ namespace PhotoOrganizer
 
             // The saved patterns are replaced with the working ones only when a working copy
             // exists. The XML write below runs either way.
-            if (AppRoot.AppContext.CurrentState.localOrganizeSettings != null)
+            if (AppForms.oWizard.localOrganizeSettings != null)
             {
-                cGlobal.oOrganizeSettings.CustomFile1 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1);
-                cGlobal.oOrganizeSettings.CustomFile2 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2);
-                cGlobal.oOrganizeSettings.CustomFile3 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3);
+                cGlobal.oOrganizeSettings.CustomFile1 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(AppForms.oWizard.localOrganizeSettings.CustomFile1);
+                cGlobal.oOrganizeSettings.CustomFile2 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(AppForms.oWizard.localOrganizeSettings.CustomFile2);
+                cGlobal.oOrganizeSettings.CustomFile3 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(AppForms.oWizard.localOrganizeSettings.CustomFile3);
             }
 
             // Written before the wizard list is rebuilt. The steps after this only touch the
@@ -1261,61 +1261,61 @@ namespace PhotoOrganizer
             // non-empty pattern in pattern order. A custom entry's index therefore depends on
             // which earlier patterns are empty. With patterns 1 and 3 set and 2 empty, they land
             // at indexes 6 and 7.
-            AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.Items.Clear();
+            AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.Items.Clear();
             for (int i = 0; i < 6; i++)
             {
                 // Indexes 0–5 of the rebuilt list always hold these presets, which is why the
                 // custom entries start at 6.
-                AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.Items.Add(OrganizeFileName[i]);
+                AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.Items.Add(OrganizeFileName[i]);
             }
 
             // Built from the working copy. When one exists, it holds the same patterns that were
             // just saved above.
-            cGlobal.CustomFileString1 = ClassDictionary.cSettingFunctions.GetFileComboBoxString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1);
-            cGlobal.CustomFileString2 = ClassDictionary.cSettingFunctions.GetFileComboBoxString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2);
-            cGlobal.CustomFileString3 = ClassDictionary.cSettingFunctions.GetFileComboBoxString(AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3);
+            cGlobal.CustomFileString1 = ClassDictionary.cSettingFunctions.GetFileComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFile1);
+            cGlobal.CustomFileString2 = ClassDictionary.cSettingFunctions.GetFileComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFile2);
+            cGlobal.CustomFileString3 = ClassDictionary.cSettingFunctions.GetFileComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFile3);
            
             if (cGlobal.CustomFileString1 != "")
             {
-                AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.Items.Add(cGlobal.CustomFileString1);
+                AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.Items.Add(cGlobal.CustomFileString1);
                 if (tabCtrl_file.SelectedIndex == 0){
                     // Count - 1 is the index of the entry just added, which is the one for pattern
                     // 1 when tab 1 is active.
-                    cbFilterSelectedIndex = AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.Items.Count - 1;
+                    cbFilterSelectedIndex = AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.Items.Count - 1;
                 }
             }
 
             if (cGlobal.CustomFileString2 != "")
             {
-                AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.Items.Add(cGlobal.CustomFileString2);
+                AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.Items.Add(cGlobal.CustomFileString2);
                 if (tabCtrl_file.SelectedIndex == 1){
-                    cbFilterSelectedIndex = AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.Items.Count - 1;
+                    cbFilterSelectedIndex = AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.Items.Count - 1;
                 }
             }
 
             if (cGlobal.CustomFileString3 != "")
             {
-                AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.Items.Add(cGlobal.CustomFileString3);
+                AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.Items.Add(cGlobal.CustomFileString3);
                 if (tabCtrl_file.SelectedIndex == 2){
-                    cbFilterSelectedIndex = AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.Items.Count - 1;
+                    cbFilterSelectedIndex = AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.Items.Count - 1;
                 }
             }
 
             // A stored choice past the end of the rebuilt list falls back to 0, the first preset.
             // For example, 8 with only 7 entries becomes 0. A choice within range is kept as it
             // is.
-            if (AppRoot.AppContext.CurrentState.localOrganizeSettings.FileName.FileNameType.EnumIndex > AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.Items.Count - 1){
-                AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.SelectedIndex = 0;
+            if (AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex > AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.Items.Count - 1){
+                AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.SelectedIndex = 0;
             }
             else{
-                AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.SelectedIndex = AppRoot.AppContext.CurrentState.localOrganizeSettings.FileName.FileNameType.EnumIndex;
+                AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.SelectedIndex = AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex;
             }
 
             // When the current tab's pattern added an entry, that entry wins over the stored
             // choice. With tab 2 active and patterns 1 and 2 both set, index 7 is selected.
             if (cbFilterSelectedIndex != -1)
             {
-                AppRoot.AppContext.CurrentState.oWizardOrganizeSettings.cb_FileName.SelectedIndex = cbFilterSelectedIndex;
+                AppForms.oWizard.oWizardOrganizeSettings.cb_FileName.SelectedIndex = cbFilterSelectedIndex;
             }
             // Form.Close reports UserClosing, so FormClosing copies the saved patterns back into
             // the working copy. After the save above, both already hold the same patterns.
@@ -1332,16 +1332,16 @@ namespace PhotoOrganizer
             try
             {
                 // Without a working copy there are no edits to discard.
-                if (AppRoot.AppContext.CurrentState.localOrganizeSettings == null)
+                if (AppForms.oWizard.localOrganizeSettings == null)
                 {
                     return;
                 }
 
                 // Discards the dialog's edits by copying the saved patterns back into the working
                 // copy. Nothing is written to XML.
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile1);
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile2);
-                AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile3);
+                AppForms.oWizard.localOrganizeSettings.CustomFile1 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile1);
+                AppForms.oWizard.localOrganizeSettings.CustomFile2 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile2);
+                AppForms.oWizard.localOrganizeSettings.CustomFile3 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile3);
             }
             catch (Exception ex)
             {
@@ -1411,14 +1411,14 @@ namespace PhotoOrganizer
             {
                 try
                 {
-                    if (AppRoot.AppContext.CurrentState.localOrganizeSettings == null)
+                    if (AppForms.oWizard.localOrganizeSettings == null)
                     {
                         return;
                     }
 
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile1 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile1);
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile2 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile2);
-                    AppRoot.AppContext.CurrentState.localOrganizeSettings.CustomFile3 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile3);
+                    AppForms.oWizard.localOrganizeSettings.CustomFile1 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile1);
+                    AppForms.oWizard.localOrganizeSettings.CustomFile2 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile2);
+                    AppForms.oWizard.localOrganizeSettings.CustomFile3 = ExtensionMethods.Clone<ClassDictionary.cCustomFile>(cGlobal.oOrganizeSettings.CustomFile3);
                 }
                 catch (Exception ex)
                 {

@@ -200,7 +200,7 @@ namespace PhotoOrganizer
 
                 // The sample is built from the local copy that the TextChanged handlers just
                 // filled, not from cGlobal.
-                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder1, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder1, AppForms.oWizard.localOrganizeSettings);
                 
                 // Records that tab 1 started with a non-empty pattern. This lets OK accept an
                 // empty sample on that tab, for example after Clear.
@@ -271,7 +271,7 @@ namespace PhotoOrganizer
                     cb6_customFolder2.Text = cGlobal.oOrganizeSettings.CustomFolder2.Option6.Customtext;
                 }
 
-                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder2, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
                 // Lets OK accept an empty sample on tab 2 if a pattern existed when the dialog
                 // loaded.
                 if (!string.IsNullOrEmpty(lblCustom2.Text))
@@ -339,7 +339,7 @@ namespace PhotoOrganizer
                     cb6_customFolder3.Text = cGlobal.oOrganizeSettings.CustomFolder3.Option6.Customtext;
                 }
 
-                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder3, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
                 // Lets OK accept an empty sample on tab 3 if a pattern existed when the dialog
                 // loaded.
                 if (!string.IsNullOrEmpty(lblCustom3.Text))
@@ -403,21 +403,21 @@ namespace PhotoOrganizer
             {
                 // While the user types, SelectedIndex is -1, so typing over a picked entry turns
                 // the part into free text.
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option1.OptionNumber = cb1_customFolder1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option1.OptionNumber = cb1_customFolder1.SelectedIndex;
 
                 if (cb1_customFolder1.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option1.Customtext = cb1_customFolder1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option1.Customtext = cb1_customFolder1.Text;
                 }
                 else
                 {
                     // A picked part keeps no text, so a stale free text cannot be stored next to
                     // an index.
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option1.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option1.Customtext = string.Empty;
                 }
 
                 // The sample is rebuilt on every keystroke, so it always matches the six parts.
-                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder1, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder1, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -437,18 +437,18 @@ namespace PhotoOrganizer
 
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option2.OptionNumber = cb2_customFolder1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option2.OptionNumber = cb2_customFolder1.SelectedIndex;
 
                 if (cb2_customFolder1.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option2.Customtext = cb2_customFolder1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option2.Customtext = cb2_customFolder1.Text;
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option2.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option2.Customtext = string.Empty;
                 }
 
-                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder1, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder1, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -469,18 +469,18 @@ namespace PhotoOrganizer
 
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option3.OptionNumber = cb3_customFolder1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option3.OptionNumber = cb3_customFolder1.SelectedIndex;
 
                 if (cb3_customFolder1.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option3.Customtext = cb3_customFolder1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option3.Customtext = cb3_customFolder1.Text;
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option3.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option3.Customtext = string.Empty;
                 }
 
-                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder1, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder1, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -500,18 +500,18 @@ namespace PhotoOrganizer
             
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option4.OptionNumber = cb4_customFolder1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option4.OptionNumber = cb4_customFolder1.SelectedIndex;
                 if (cb4_customFolder1.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option4.Customtext = cb4_customFolder1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option4.Customtext = cb4_customFolder1.Text;
 
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option4.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option4.Customtext = string.Empty;
                 }
 
-                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder1, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder1, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -530,19 +530,19 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option5.OptionNumber = cb5_customFolder1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option5.OptionNumber = cb5_customFolder1.SelectedIndex;
 
                 if (cb5_customFolder1.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option5.Customtext = cb5_customFolder1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option5.Customtext = cb5_customFolder1.Text;
 
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option5.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option5.Customtext = string.Empty;
                 }
 
-                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder1, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder1, AppForms.oWizard.localOrganizeSettings);
                 UpdateLabelError(cmbBoixCia);
             }
             catch (Exception ex)
@@ -560,18 +560,18 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option6.OptionNumber = cb6_customFolder1.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option6.OptionNumber = cb6_customFolder1.SelectedIndex;
                 if (cb6_customFolder1.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option6.Customtext = cb6_customFolder1.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option6.Customtext = cb6_customFolder1.Text;
 
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option6.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option6.Customtext = string.Empty;
                 }
 
-                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder1, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom1.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder1, AppForms.oWizard.localOrganizeSettings);
                 UpdateLabelError(cmbBoixCia);
 
             }
@@ -600,23 +600,23 @@ namespace PhotoOrganizer
             cGlobal.oOrganizeSettings.Folder.SubFolder.EnumIndex = 2;
 
             // SelectedIndex is -1 after the reset, so every part becomes an empty free-text part.
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option1.OptionNumber = cb1_customFolder1.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option1.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option1.OptionNumber = cb1_customFolder1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option1.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option2.OptionNumber = cb2_customFolder1.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option2.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option2.OptionNumber = cb2_customFolder1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option2.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option3.OptionNumber = cb3_customFolder1.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option3.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option3.OptionNumber = cb3_customFolder1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option3.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option4.OptionNumber = cb4_customFolder1.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option4.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option4.OptionNumber = cb4_customFolder1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option4.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option5.OptionNumber = cb5_customFolder1.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option5.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option5.OptionNumber = cb5_customFolder1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option5.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option6.OptionNumber = cb6_customFolder1.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder1.Option6.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option6.OptionNumber = cb6_customFolder1.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder1.Option6.Customtext = string.Empty;
         }
 
         /// <summary>
@@ -654,19 +654,19 @@ namespace PhotoOrganizer
             try
             {
 
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option1.OptionNumber = cb1_customFolder2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option1.OptionNumber = cb1_customFolder2.SelectedIndex;
 
                 if (cb1_customFolder2.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option1.Customtext = cb1_customFolder2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option1.Customtext = cb1_customFolder2.Text;
 
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option1.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option1.Customtext = string.Empty;
                 }
 
-                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder2, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -685,17 +685,17 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option2.OptionNumber = cb2_customFolder2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option2.OptionNumber = cb2_customFolder2.SelectedIndex;
                 if (cb2_customFolder2.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option2.Customtext = cb2_customFolder2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option2.Customtext = cb2_customFolder2.Text;
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option2.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option2.Customtext = string.Empty;
                 }
 
-                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder2, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -714,17 +714,17 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option3.OptionNumber = cb3_customFolder2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option3.OptionNumber = cb3_customFolder2.SelectedIndex;
                 if (cb3_customFolder2.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option3.Customtext = cb3_customFolder2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option3.Customtext = cb3_customFolder2.Text;
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option3.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option3.Customtext = string.Empty;
                 }
 
-                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder2, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
                 UpdateLabelError(cmbBoixCia);
             }
             catch (Exception ex)
@@ -742,17 +742,17 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option4.OptionNumber = cb4_customFolder2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option4.OptionNumber = cb4_customFolder2.SelectedIndex;
                 if (cb4_customFolder2.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option4.Customtext = cb4_customFolder2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option4.Customtext = cb4_customFolder2.Text;
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option4.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option4.Customtext = string.Empty;
                 }
 
-                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder2, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
                 UpdateLabelError(cmbBoixCia);
             }
             catch (Exception ex)
@@ -770,17 +770,17 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option5.OptionNumber = cb5_customFolder2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option5.OptionNumber = cb5_customFolder2.SelectedIndex;
                 if (cb5_customFolder2.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option5.Customtext = cb5_customFolder2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option5.Customtext = cb5_customFolder2.Text;
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option5.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option5.Customtext = string.Empty;
                 }
 
-                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder2, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
                 UpdateLabelError(cmbBoixCia);
             }
             catch (Exception ex)
@@ -798,17 +798,17 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option6.OptionNumber = cb6_customFolder2.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option6.OptionNumber = cb6_customFolder2.SelectedIndex;
                 if (cb6_customFolder2.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option6.Customtext = cb6_customFolder2.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option6.Customtext = cb6_customFolder2.Text;
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option6.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option6.Customtext = string.Empty;
                 }
 
-                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder2, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom2.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
                 UpdateLabelError(cmbBoixCia);
             }
             catch (Exception ex)
@@ -830,28 +830,28 @@ namespace PhotoOrganizer
             cGlobal.oOrganizeSettings.Folder.SubFolder.EnumIndex = 2;
             cGlobal.CustomFolderString2 = "";
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option1.OptionNumber = cb1_customFolder2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option1.OptionNumber = cb1_customFolder2.SelectedIndex;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option1.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option1.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option2.OptionNumber = cb2_customFolder2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option2.OptionNumber = cb2_customFolder2.SelectedIndex;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option2.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option2.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option3.OptionNumber = cb3_customFolder2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option3.OptionNumber = cb3_customFolder2.SelectedIndex;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option3.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option3.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option4.OptionNumber = cb4_customFolder2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option4.OptionNumber = cb4_customFolder2.SelectedIndex;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option4.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option4.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option5.OptionNumber = cb5_customFolder2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option5.OptionNumber = cb5_customFolder2.SelectedIndex;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option5.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option5.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option6.OptionNumber = cb6_customFolder2.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder2.Option6.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option6.OptionNumber = cb6_customFolder2.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder2.Option6.Customtext = string.Empty;
         }
 
         /// <summary>
@@ -886,19 +886,19 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option1.OptionNumber = cb1_customFolder3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option1.OptionNumber = cb1_customFolder3.SelectedIndex;
 
                 if (cb1_customFolder3.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option1.Customtext = cb1_customFolder3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option1.Customtext = cb1_customFolder3.Text;
 
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option1.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option1.Customtext = string.Empty;
                 }
                 
-                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder3, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -917,17 +917,17 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option2.OptionNumber = cb2_customFolder3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option2.OptionNumber = cb2_customFolder3.SelectedIndex;
                 if (cb2_customFolder3.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option2.Customtext = cb2_customFolder3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option2.Customtext = cb2_customFolder3.Text;
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option2.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option2.Customtext = string.Empty;
                 }
 
-                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder3, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -946,17 +946,17 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option3.OptionNumber = cb3_customFolder3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option3.OptionNumber = cb3_customFolder3.SelectedIndex;
                 if (cb3_customFolder3.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option3.Customtext = cb3_customFolder3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option3.Customtext = cb3_customFolder3.Text;
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option3.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option3.Customtext = string.Empty;
                 }
 
-                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder3, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -975,17 +975,17 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option4.OptionNumber = cb4_customFolder3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option4.OptionNumber = cb4_customFolder3.SelectedIndex;
                 if (cb4_customFolder3.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option4.Customtext = cb4_customFolder3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option4.Customtext = cb4_customFolder3.Text;
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option4.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option4.Customtext = string.Empty;
                 }
 
-                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder3, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -1004,19 +1004,19 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option5.OptionNumber = cb5_customFolder3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option5.OptionNumber = cb5_customFolder3.SelectedIndex;
 
                 if (cb5_customFolder3.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option5.Customtext = cb5_customFolder3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option5.Customtext = cb5_customFolder3.Text;
 
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option5.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option5.Customtext = string.Empty;
                 }
 
-                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder3, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -1035,19 +1035,19 @@ namespace PhotoOrganizer
             ComboBox cmbBoixCia = (ComboBox)sender;
             try
             {
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option6.OptionNumber = cb6_customFolder3.SelectedIndex;
+                AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option6.OptionNumber = cb6_customFolder3.SelectedIndex;
 
                 if (cb6_customFolder3.SelectedIndex == -1)
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option6.Customtext = cb6_customFolder3.Text;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option6.Customtext = cb6_customFolder3.Text;
 
                 }
                 else
                 {
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option6.Customtext = string.Empty;
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option6.Customtext = string.Empty;
                 }
 
-                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(GeneralQueries.Current.localOrganizeSettings.CustomFolder3, GeneralQueries.Current.localOrganizeSettings);
+                lblCustom3.Text = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
 
                 UpdateLabelError(cmbBoixCia);
             }
@@ -1070,24 +1070,24 @@ namespace PhotoOrganizer
             cGlobal.CustomFolderString3 = "";
             cGlobal.oOrganizeSettings.Folder.SubFolder.EnumIndex = 2;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option1.OptionNumber = cb1_customFolder3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option1.OptionNumber = cb1_customFolder3.SelectedIndex;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option1.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option1.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option2.OptionNumber = cb2_customFolder3.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option2.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option2.OptionNumber = cb2_customFolder3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option2.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option3.OptionNumber = cb3_customFolder3.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option3.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option3.OptionNumber = cb3_customFolder3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option3.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option4.OptionNumber = cb4_customFolder3.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option4.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option4.OptionNumber = cb4_customFolder3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option4.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option5.OptionNumber = cb5_customFolder3.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option5.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option5.OptionNumber = cb5_customFolder3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option5.Customtext = string.Empty;
 
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option6.OptionNumber = cb6_customFolder3.SelectedIndex;
-            GeneralQueries.Current.localOrganizeSettings.CustomFolder3.Option6.Customtext = string.Empty;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option6.OptionNumber = cb6_customFolder3.SelectedIndex;
+            AppForms.oWizard.localOrganizeSettings.CustomFolder3.Option6.Customtext = string.Empty;
         }
 
         /// <summary>
@@ -1161,11 +1161,11 @@ namespace PhotoOrganizer
             // The global settings take the same objects as the local copy, not clones. Later edits
             // to the local copy are therefore also visible through cGlobal until Cancel or closing
             // replaces the local references.
-            if (GeneralQueries.Current.localOrganizeSettings != null)
+            if (AppForms.oWizard.localOrganizeSettings != null)
             {
-                cGlobal.oOrganizeSettings.CustomFolder1 = GeneralQueries.Current.localOrganizeSettings.CustomFolder1;
-                cGlobal.oOrganizeSettings.CustomFolder2 = GeneralQueries.Current.localOrganizeSettings.CustomFolder2;
-                cGlobal.oOrganizeSettings.CustomFolder3 = GeneralQueries.Current.localOrganizeSettings.CustomFolder3;
+                cGlobal.oOrganizeSettings.CustomFolder1 = AppForms.oWizard.localOrganizeSettings.CustomFolder1;
+                cGlobal.oOrganizeSettings.CustomFolder2 = AppForms.oWizard.localOrganizeSettings.CustomFolder2;
+                cGlobal.oOrganizeSettings.CustomFolder3 = AppForms.oWizard.localOrganizeSettings.CustomFolder3;
             }
 
             // The settings are written to XML before the parent list is rebuilt. If anything below
@@ -1174,13 +1174,13 @@ namespace PhotoOrganizer
             
             // The list is cleared and refilled so that earlier custom entries are not duplicated
             // and removed ones do not remain.
-            GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.Items.Clear();
+            AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.Items.Clear();
 
             // The bound of 5 must match the length of strArrPictureFormats. The custom entries
             // start at index 5.
             for (int index = 0; index < 5; index++)
             {
-                GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.Items.Add(strArrPictureFormats[index]);
+                AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.Items.Add(strArrPictureFormats[index]);
             }
 
             #region MY_COD
@@ -1188,9 +1188,9 @@ namespace PhotoOrganizer
 
             // An empty string here means the pattern has no parts. Such a pattern gets no list
             // entry, so the index of each later custom entry moves down by one.
-            cGlobal.CustomFolderString1 = cSettingFunctions.GetFolderComboBoxString(GeneralQueries.Current.localOrganizeSettings.CustomFolder1);
-            cGlobal.CustomFolderString2 = cSettingFunctions.GetFolderComboBoxString(GeneralQueries.Current.localOrganizeSettings.CustomFolder2);
-            cGlobal.CustomFolderString3 = cSettingFunctions.GetFolderComboBoxString(GeneralQueries.Current.localOrganizeSettings.CustomFolder3);
+            cGlobal.CustomFolderString1 = cSettingFunctions.GetFolderComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFolder1);
+            cGlobal.CustomFolderString2 = cSettingFunctions.GetFolderComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFolder2);
+            cGlobal.CustomFolderString3 = cSettingFunctions.GetFolderComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFolder3);
 
 
             // Stays at -1 unless the pattern of the active tab was added. In that case it becomes
@@ -1199,49 +1199,49 @@ namespace PhotoOrganizer
 
             if (cGlobal.CustomFolderString1 != "")
             {
-                GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.Items.Add(cGlobal.CustomFolderString1);
+                AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.Items.Add(cGlobal.CustomFolderString1);
 
                 // Count - 1 is the index of the entry just added. For example, if only patterns 1
                 // and 3 are set, pattern 3 lands at index 6, not 7.
                 if (tabctrl_folder.SelectedIndex == 0)
-                    selectedIndex = GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.Items.Count - 1;
+                    selectedIndex = AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.Items.Count - 1;
             }
             if (cGlobal.CustomFolderString2 != "")
             {
-                GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.Items.Add(cGlobal.CustomFolderString2);
+                AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.Items.Add(cGlobal.CustomFolderString2);
 
                 if (tabctrl_folder.SelectedIndex == 1)
-                    selectedIndex = GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.Items.Count - 1;
+                    selectedIndex = AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.Items.Count - 1;
             }
 
             if (cGlobal.CustomFolderString3 != "")
             {
-                GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.Items.Add(cGlobal.CustomFolderString3);
+                AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.Items.Add(cGlobal.CustomFolderString3);
 
                 if (tabctrl_folder.SelectedIndex == 2)
-                    selectedIndex = GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.Items.Count - 1;
+                    selectedIndex = AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.Items.Count - 1;
             }
 
             // A stored index past the end of the rebuilt list falls back to the first entry. For
             // example, index 7 with only one custom entry (count 6) gives 0.
-            if (GeneralQueries.Current.localOrganizeSettings.Folder.SubFolder.EnumIndex > GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.Items.Count - 1)
+            if (AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex > AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.Items.Count - 1)
             {
-                GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.SelectedIndex = 0;
+                AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.SelectedIndex = 0;
             }
             else
             {
-                GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.SelectedIndex = GeneralQueries.Current.localOrganizeSettings.Folder.SubFolder.EnumIndex;
+                AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.SelectedIndex = AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex;
             }
 
             // When the active tab's pattern was added, it is selected over the stored index.
             if (selectedIndex != -1)
-                GeneralQueries.Current.oWizardOrganizeSettings.cb_subfolderFormat.SelectedIndex = selectedIndex;
+                AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.SelectedIndex = selectedIndex;
             #endregion
             
             // The dialog is closed through the shared instance on GeneralQueries, not through
             // this. FormClosing still runs, but by then cGlobal holds the saved patterns, so
             // cloning them back keeps the saved values.
-            GeneralQueries.Current.oWizCustomFolder.Close();
+            AppForms.oWizard.oWizCustomFolder.Close();
         }
 
         /// <summary>
@@ -1254,14 +1254,14 @@ namespace PhotoOrganizer
             try
             {
                 //Settings from xml
-                if (GeneralQueries.Current.localOrganizeSettings == null)
+                if (AppForms.oWizard.localOrganizeSettings == null)
                     return;
 
                 // If any global CustomFolder is null this throws before the later ones are
                 // restored. The exception is logged, and the remaining patterns are not restored.
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder1 = cGlobal.oOrganizeSettings.CustomFolder1.Clone<cCustomFolder>();
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder2 = cGlobal.oOrganizeSettings.CustomFolder2.Clone<cCustomFolder>();
-                GeneralQueries.Current.localOrganizeSettings.CustomFolder3 = cGlobal.oOrganizeSettings.CustomFolder3.Clone<cCustomFolder>();
+                AppForms.oWizard.localOrganizeSettings.CustomFolder1 = cGlobal.oOrganizeSettings.CustomFolder1.Clone<cCustomFolder>();
+                AppForms.oWizard.localOrganizeSettings.CustomFolder2 = cGlobal.oOrganizeSettings.CustomFolder2.Clone<cCustomFolder>();
+                AppForms.oWizard.localOrganizeSettings.CustomFolder3 = cGlobal.oOrganizeSettings.CustomFolder3.Clone<cCustomFolder>();
             }
             catch (Exception ex)
             {
@@ -1344,12 +1344,12 @@ namespace PhotoOrganizer
                 try
                 {
                     // With no local settings there is nothing to restore.
-                    if (GeneralQueries.Current.localOrganizeSettings == null)
+                    if (AppForms.oWizard.localOrganizeSettings == null)
                         return;
 
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder1 = cGlobal.oOrganizeSettings.CustomFolder1.Clone<cCustomFolder>();
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder2 = cGlobal.oOrganizeSettings.CustomFolder2.Clone<cCustomFolder>();
-                    GeneralQueries.Current.localOrganizeSettings.CustomFolder3 = cGlobal.oOrganizeSettings.CustomFolder3.Clone<cCustomFolder>();
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder1 = cGlobal.oOrganizeSettings.CustomFolder1.Clone<cCustomFolder>();
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder2 = cGlobal.oOrganizeSettings.CustomFolder2.Clone<cCustomFolder>();
+                    AppForms.oWizard.localOrganizeSettings.CustomFolder3 = cGlobal.oOrganizeSettings.CustomFolder3.Clone<cCustomFolder>();
                 }
                 catch (Exception ex)
                 {

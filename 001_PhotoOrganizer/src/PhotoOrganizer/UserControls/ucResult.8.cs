@@ -1,7 +1,6 @@
 using BrightIdeasSoftware;
 using ControlExtensions;
 using Manina.Windows.Forms;
-using ObjectListView;
 using PhotoOrganizer.UserControls;
 using PhotoOrganizerControl;
 using PhotoOrganizerCore;

@@ -60,18 +60,18 @@ namespace PhotoOrganizer.UserControls.Wizard
 			LoadExcludedFolderList();
 			// Settings hold the size in bytes. Below 1048576 (1 MB) it is shown in KB, otherwise
 			// in MB. For example, 20480 bytes shows as 20 KB and 3145728 bytes shows as 3 MB.
-			if (cWizardGlobal.g_mainWizardForm.localOrganizeSettings.MinFileSize < 1048576)
+			if (AppForms.oWizard.localOrganizeSettings.MinFileSize < 1048576)
 			{
 				numericUpDownMinFileSize.Minimum = 0;
 				// Integer division drops the remainder, so 30000 bytes shows as 29 KB.
-				numericUpDownMinFileSize.Value = cWizardGlobal.g_mainWizardForm.localOrganizeSettings.MinFileSize / 1024;
+				numericUpDownMinFileSize.Value = AppForms.oWizard.localOrganizeSettings.MinFileSize / 1024;
 				domainUpDownFileSize.SelectedIndex = 0;
 			}
 			else
 			{
 				numericUpDownMinFileSize.Minimum = 0;
 				// Again the remainder is dropped, so 1572864 bytes (1.5 MB) shows as 1 MB.
-				numericUpDownMinFileSize.Value = cWizardGlobal.g_mainWizardForm.localOrganizeSettings.MinFileSize / 1048576;
+				numericUpDownMinFileSize.Value = AppForms.oWizard.localOrganizeSettings.MinFileSize / 1048576;
 				domainUpDownFileSize.SelectedIndex = 1;
 			}
 			LoadExcludedFileList();
@@ -92,12 +92,12 @@ namespace PhotoOrganizer.UserControls.Wizard
 				{
 					dgv_ExcludeFile.Rows.Clear();
 				}
-				if (cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames == null || string.IsNullOrEmpty(cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames))
+				if (AppForms.oWizard.localOrganizeSettings.ExcludedFileNames == null || string.IsNullOrEmpty(AppForms.oWizard.localOrganizeSettings.ExcludedFileNames))
 				{
 					return;
 				}
 				dgv_ExcludeFile.Rows.Clear();
-				strFile = cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+				strFile = AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 				foreach (var file in strFile)
 				{
 					dgv_ExcludeFile.Rows.Add(new object[] { file });
@@ -144,7 +144,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 					var scanpath = cGlobal.listScanPath.Where(path => path.strPath == excludedFolder.Trim()).FirstOrDefault();
 					if (scanpath != null)
 					{
-						if (cWizardGlobal.g_mainWizardForm.localOrganizeSettings.IsSystemScan)
+						if (AppForms.oWizard.localOrganizeSettings.IsSystemScan)
 						{
 							if (MessageBox.Show(QuareRel.Engine.cResourceManager.LoadString("ExcludeFolder"), cGlobal.GetProductName(), MessageBoxButtons.YesNo) == DialogResult.Yes)
 							{
@@ -194,7 +194,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 					{
 						if (AppFunctions.isChildFolder(excludedFolder, p.strPath))
 						{
-							if (cWizardGlobal.g_mainWizardForm.localOrganizeSettings.IsSystemScan)
+							if (AppForms.oWizard.localOrganizeSettings.IsSystemScan)
 							{
 								if (MessageBox.Show(QuareRel.Engine.cResourceManager.LoadString("productScanFolder"), cGlobal.GetProductName(), MessageBoxButtons.YesNo) == DialogResult.Yes)
 								{
@@ -286,7 +286,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 			{
 				FolderSelectDialog dialog = new FolderSelectDialog();
 				dialog.Title = QuareRel.Engine.cResourceManager.LoadString("btnSelectExcludeFolder");
-				if (dialog.ShowDialog(cWizardGlobal.g_mainWizardForm.Handle))
+				if (dialog.ShowDialog(AppForms.oWizard.Handle))
 				{
 					var selFolder = dialog.FileName;
 					var message = addExcludFolderPath(selFolder, false);
@@ -350,9 +350,9 @@ namespace PhotoOrganizer.UserControls.Wizard
 				// products do not overflow int.
 				if (domainUpDownFileSize.SelectedIndex == 1)
 				{
-					cWizardGlobal.g_mainWizardForm.localOrganizeSettings.MinFileSize = (long)numericUpDownMinFileSize.Value * 1024 * 1024;
+					AppForms.oWizard.localOrganizeSettings.MinFileSize = (long)numericUpDownMinFileSize.Value * 1024 * 1024;
 				}
-				else cWizardGlobal.g_mainWizardForm.localOrganizeSettings.MinFileSize = (long)numericUpDownMinFileSize.Value * 1024;
+				else AppForms.oWizard.localOrganizeSettings.MinFileSize = (long)numericUpDownMinFileSize.Value * 1024;
 			}
 			catch (Exception ex)
 			{
@@ -368,7 +368,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 			}
 			if (numericUpDownMinFileSize.Text == "")
 			{
-				MessageBox.Show(cWizardGlobal.g_mainWizardForm, QuareRel.Engine.cResourceManager.LoadString("PleaseEnterValidDuration"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(AppForms.oWizard, QuareRel.Engine.cResourceManager.LoadString("PleaseEnterValidDuration"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				// The raw Text is checked because typed text may not yet be committed to Value.
 				// Empty text is reset to 20, and values outside 20 to 1023 are clamped to the
 				// nearest bound.
@@ -377,13 +377,13 @@ namespace PhotoOrganizer.UserControls.Wizard
 			}
 			else if (Convert.ToInt32(numericUpDownMinFileSize.Text) > this.MaxFileSize)
 			{
-				MessageBox.Show(cWizardGlobal.g_mainWizardForm, QuareRel.Engine.cResourceManager.LoadString("PleaseEnterValidDuration"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(AppForms.oWizard, QuareRel.Engine.cResourceManager.LoadString("PleaseEnterValidDuration"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				numericUpDownMinFileSize.Value = this.MaxFileSize;
 				numericUpDownMinFileSize.Text = numericUpDownMinFileSize.Value.ToString();
 			}
 			else if (Convert.ToInt32(numericUpDownMinFileSize.Text) < this.MinFileSize)
 			{
-				MessageBox.Show(cWizardGlobal.g_mainWizardForm, QuareRel.Engine.cResourceManager.LoadString("PleaseEnterValidDuration"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(AppForms.oWizard, QuareRel.Engine.cResourceManager.LoadString("PleaseEnterValidDuration"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				numericUpDownMinFileSize.Value = this.MinFileSize;
 				numericUpDownMinFileSize.Text = numericUpDownMinFileSize.Value.ToString();
 			}
@@ -402,12 +402,12 @@ namespace PhotoOrganizer.UserControls.Wizard
 				if (domainUpDownFileSize.SelectedIndex == 1)
 				{
 					numericUpDownMinFileSize.Minimum = 1;
-					cWizardGlobal.g_mainWizardForm.localOrganizeSettings.MinFileSize = (long)numericUpDownMinFileSize.Value * 1024 * 1024;
+					AppForms.oWizard.localOrganizeSettings.MinFileSize = (long)numericUpDownMinFileSize.Value * 1024 * 1024;
 				}
 				else
 				{
 					numericUpDownMinFileSize.Minimum = 20;
-					cWizardGlobal.g_mainWizardForm.localOrganizeSettings.MinFileSize = (long)numericUpDownMinFileSize.Value * 1024;
+					AppForms.oWizard.localOrganizeSettings.MinFileSize = (long)numericUpDownMinFileSize.Value * 1024;
 				}
 			}
 			catch (Exception ex)
@@ -520,7 +520,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 					// All is used only to visit every stored entry, because the lambda always
 					// returns true. The match is case-insensitive. A null ExcludedFileNames throws
 					// here, and the catch below logs it.
-					cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).All(p =>
+					AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).All(p =>
 					{
 						if (p.Equals(fileName, StringComparison.CurrentCultureIgnoreCase))
 						{
@@ -544,20 +544,20 @@ namespace PhotoOrganizer.UserControls.Wizard
 							dgv_ExcludeFile.Rows.Add(new object[] { file });
 							// The local wizard settings and cGlobal.oOrganizeSettings are appended
 							// in step so the two strings stay identical.
-							cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames = string.Format("{0},{1}", cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames, file);
+							AppForms.oWizard.localOrganizeSettings.ExcludedFileNames = string.Format("{0},{1}", AppForms.oWizard.localOrganizeSettings.ExcludedFileNames, file);
 							cGlobal.oOrganizeSettings.ExcludedFileNames = string.Format("{0},{1}", cGlobal.oOrganizeSettings.ExcludedFileNames, file);
 						}
 					}
 					else
 					{
 						dgv_ExcludeFile.Rows.Add(new object[] { fileName });
-						cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames = string.Format("{0},{1}", cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames, fileName);
+						AppForms.oWizard.localOrganizeSettings.ExcludedFileNames = string.Format("{0},{1}", AppForms.oWizard.localOrganizeSettings.ExcludedFileNames, fileName);
 						cGlobal.oOrganizeSettings.ExcludedFileNames = string.Format("{0},{1}", cGlobal.oOrganizeSettings.ExcludedFileNames, fileName);
 						// When the list started empty, the format yields ",name", so the leading
 						// comma is removed from both copies.
-						if (cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames.StartsWith(","))
+						if (AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.StartsWith(","))
 						{
-							cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames = cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames.Substring(1);
+							AppForms.oWizard.localOrganizeSettings.ExcludedFileNames = AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.Substring(1);
 							cGlobal.oOrganizeSettings.ExcludedFileNames = cGlobal.oOrganizeSettings.ExcludedFileNames.Substring(1);
 						}
 					}
@@ -592,7 +592,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 				if (name.IndexOfAny(invalidchars) >= 0)
 				{
-					MessageBox.Show(cWizardGlobal.g_mainWizardForm, QuareRel.Engine.cResourceManager.LoadString("PleaseEnterValidName"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+					MessageBox.Show(AppForms.oWizard, QuareRel.Engine.cResourceManager.LoadString("PleaseEnterValidName"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
 					return false;
 				}
 			}
@@ -620,19 +620,19 @@ namespace PhotoOrganizer.UserControls.Wizard
 					{
 						// Each name is removed together with its leading comma. Then a stray comma
 						// left at either end is trimmed from both copies.
-						cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames =
-							cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames.Replace(string.Format(",{0}", dgv_ExcludeFile.SelectedRows[i].Cells[0].Value.ToString()), "");
+						AppForms.oWizard.localOrganizeSettings.ExcludedFileNames =
+							AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.Replace(string.Format(",{0}", dgv_ExcludeFile.SelectedRows[i].Cells[0].Value.ToString()), "");
 
 						cGlobal.oOrganizeSettings.ExcludedFileNames =
 							cGlobal.oOrganizeSettings.ExcludedFileNames.Replace(string.Format(",{0}", dgv_ExcludeFile.SelectedRows[i].Cells[0].Value.ToString()), "");
-						if (cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames.EndsWith(","))
+						if (AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.EndsWith(","))
 						{
-							cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames = cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames.Remove(cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames.Length - 1);
+							AppForms.oWizard.localOrganizeSettings.ExcludedFileNames = AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.Remove(AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.Length - 1);
 							cGlobal.oOrganizeSettings.ExcludedFileNames = cGlobal.oOrganizeSettings.ExcludedFileNames.Remove(cGlobal.oOrganizeSettings.ExcludedFileNames.Length - 1);
 						}
-						else if (cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames.StartsWith(","))
+						else if (AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.StartsWith(","))
 						{
-							cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames = cWizardGlobal.g_mainWizardForm.localOrganizeSettings.ExcludedFileNames.Substring(1);
+							AppForms.oWizard.localOrganizeSettings.ExcludedFileNames = AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.Substring(1);
 							cGlobal.oOrganizeSettings.ExcludedFileNames = cGlobal.oOrganizeSettings.ExcludedFileNames.Substring(1);
 						}
 					}

@@ -62,9 +62,9 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                     // Next is enabled when the whole system is to be scanned, or when at least one
                     // selected path still exists on disk. An empty selection leaves it disabled.
-                    if (cGlobal.listScanPath.Where(p => p.isSelected).Count() > 0 || cWizardPages.oWizardHome.rb_ScanSystem.Checked)
+                    if (cGlobal.listScanPath.Where(p => p.isSelected).Count() > 0 || AppForms.oWizard.oWizardHome.rb_ScanSystem.Checked)
                     {
-                        if (cWizardPages.oWizardHome.rb_ScanSystem.Checked == false)
+                        if (AppForms.oWizard.oWizardHome.rb_ScanSystem.Checked == false)
                         {
                             // The first selected path that exists is enough. Returning here skips
                             // the disabled state below, and nothing after the switch is skipped.
@@ -140,7 +140,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                     // method then moves it 40 further left. With a 588-wide footer and an 87-wide
                     // button: 588 - (87 + 24) = 477, then 477 - 40 = 437, so the 135-wide button
                     // ends at 572.
-                    this.btnNext.Location = new Point((cWizardManager.ofrmWizard.ucWizBorder.ucWizFooter.Width - (btnNext.Width + 24)), btnNext.Location.Y);
+                    this.btnNext.Location = new Point((AppForms.oWizard.ucWizBorder.ucWizFooter.Width - (btnNext.Width + 24)), btnNext.Location.Y);
 
                     btnNext.Text = cResourceManager.LoadString("strClose");
                     chk_AlwaysBackup.Visible = false;                    

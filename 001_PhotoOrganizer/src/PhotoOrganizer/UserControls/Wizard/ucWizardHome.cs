@@ -214,7 +214,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             FolderSelectDialog objFolderSelectDialog = new FolderSelectDialog();
             objFolderSelectDialog.Title = cResourceManager.LoadString("Select Folder");
 
-            if (objFolderSelectDialog.ShowDialog(cUIGlobal.Wiz_MainFrm.Handle))
+            if (objFolderSelectDialog.ShowDialog(AppForms.oWizard.Handle))
             {
                 string errMsg = addValidScanPath(objFolderSelectDialog.FileNames);
                 if (!string.IsNullOrEmpty(errMsg))
@@ -943,14 +943,14 @@ namespace PhotoOrganizer.UserControls.Wizard
         {
 
             cUIGlobal.Wiz_OptionsFrm.showImportOrganizeButton();
-            cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
+            AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
 
         void dataGridViewFileFolderList_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
             cUIGlobal.Wiz_OptionsFrm.showImportOrganizeButton();
-            cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
+            AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
         private void dataGridViewFileFolderList_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
@@ -1011,7 +1011,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.RemoveDirRecordsFromList(new List<String>() { SelectedPath });
                     }
-                    cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
+                    AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
                 }
                 else if (senderDataGridView.Columns[e.ColumnIndex].HeaderText == cEnums.eDataGridViewFileFolderColumnNames.scan.ToString())
                 {
@@ -1020,7 +1020,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                     CheckUncheckedScanPath(dataRow, !isChecked, CalledfromContextMenu);
                     cUIGlobal.Wiz_OptionsFrm.showImportOrganizeButton();
-                    cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
+                    AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
                 }
             }
             catch (Exception ex)
@@ -1101,15 +1101,15 @@ namespace PhotoOrganizer.UserControls.Wizard
             {
                 if (rb_ScanSystem.Checked)
                 {
-                    cUIGlobal.Wiz_MainFrm.localOrganizeSettings.IsSystemScan = true;
+                    AppForms.oWizard.localOrganizeSettings.IsSystemScan = true;
                 }
                 else
                 {
-                    cUIGlobal.Wiz_MainFrm.localOrganizeSettings.IsSystemScan = false;
+                    AppForms.oWizard.localOrganizeSettings.IsSystemScan = false;
                 }
 
                 UpdateScanOptionView();
-                cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
+                AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
 
             }
             catch (Exception ex)
@@ -1124,7 +1124,7 @@ namespace PhotoOrganizer.UserControls.Wizard
         /// </summary>
         private void UpdateScanOptionView()
         {
-            if (cUIGlobal.Wiz_MainFrm.localOrganizeSettings.IsSystemScan)
+            if (AppForms.oWizard.localOrganizeSettings.IsSystemScan)
             {
                 pnlGrid.Visible = false;
                 btnSelectFolder.Visible = false;
@@ -1169,12 +1169,12 @@ namespace PhotoOrganizer.UserControls.Wizard
                         cEnums.ePathType pathType = (cEnums.ePathType)dataGridViewFileFolderList.Rows[currentRowIndex].Tag;
                         if (pathType == cEnums.ePathType.FILE_PATH)
                         {
-                            MessageBoxEx.Show(cUIGlobal.Wiz_MainFrm, cResourceManager.LoadString("The selected file to scan does not exist"), cGlobal.GetProductName(),
+                            MessageBoxEx.Show(AppForms.oWizard, cResourceManager.LoadString("The selected file to scan does not exist"), cGlobal.GetProductName(),
                                    MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                         else if (pathType == cEnums.ePathType.DIR_PATH)
                         {
-                            MessageBoxEx.Show(cUIGlobal.Wiz_MainFrm, cResourceManager.LoadString("The selected folder to scan does not exist"), cGlobal.GetProductName(),
+                            MessageBoxEx.Show(AppForms.oWizard, cResourceManager.LoadString("The selected folder to scan does not exist"), cGlobal.GetProductName(),
                               MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }

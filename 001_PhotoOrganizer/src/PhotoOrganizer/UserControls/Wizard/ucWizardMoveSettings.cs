@@ -7,7 +7,7 @@ using PhotoOrganizerCore;
 namespace PhotoOrganizer.UserControls.Wizard
 {
     /// <summary>
-    /// This wizard page edits the copy/move and duplicate options in gWizard.localOrganizeSettings.
+    /// This wizard page edits the copy/move and duplicate options in AppForms.oWizard.localOrganizeSettings.
     /// Changes take effect at once and are not applied later.
     /// </summary>
     public class ucWizardMoveSettings : UserControl
@@ -62,7 +62,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             // then differ from what the control displays.
             try
             {
-                PhotoOrganizer.cGlobal.gWizard.localOrganizeSettings.IsMovePhotos = rbMovePhotos.Checked;
+                PhotoOrganizer.AppForms.oWizard.localOrganizeSettings.IsMovePhotos = rbMovePhotos.Checked;
 
                 // The warning only appears when switching to move, not when switching back to
                 // copy.
@@ -81,7 +81,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                 return;
             try
             {
-                PhotoOrganizer.cGlobal.gWizard.localOrganizeSettings.IsDeleteDuplicates = cbxDeleteDuplicates.Checked;
+                PhotoOrganizer.AppForms.oWizard.localOrganizeSettings.IsDeleteDuplicates = cbxDeleteDuplicates.Checked;
             }
             catch (Exception err)
             { cGlobalSettings.oLogger.WriteLogException("ucWizardMoveSettings.cbxDuplicates_CheckedChanged", err, false); }
@@ -98,12 +98,12 @@ namespace PhotoOrganizer.UserControls.Wizard
                 // CheckedChanged handler, so loading a stored "move" value raises it and shows the
                 // move warning again. The designer starts with move checked, so loading "copy"
                 // also raises it, which writes IsMovePhotos = false back.
-                if (PhotoOrganizer.cGlobal.gWizard.localOrganizeSettings.IsMovePhotos == true)
+                if (PhotoOrganizer.AppForms.oWizard.localOrganizeSettings.IsMovePhotos == true)
                     rbMovePhotos.Checked = true;
                 else
                     rbCopyPhotos.Checked = true;
 
-                if (PhotoOrganizer.cGlobal.gWizard.localOrganizeSettings.IsDeleteDuplicates == true)
+                if (PhotoOrganizer.AppForms.oWizard.localOrganizeSettings.IsDeleteDuplicates == true)
                     cbxDeleteDuplicates.Checked = true;
                 else
                     cbxDeleteDuplicates.Checked = false;
@@ -126,8 +126,8 @@ namespace PhotoOrganizer.UserControls.Wizard
                 rbCopyPhotos.Checked = true;
                 rbMovePhotos.Checked = false;
 
-                PhotoOrganizer.cGlobal.gWizard.localOrganizeSettings.IsMovePhotos = false;
-                PhotoOrganizer.cGlobal.gWizard.localOrganizeSettings.IsDeleteDuplicates = false;
+                PhotoOrganizer.AppForms.oWizard.localOrganizeSettings.IsMovePhotos = false;
+                PhotoOrganizer.AppForms.oWizard.localOrganizeSettings.IsDeleteDuplicates = false;
             }
             catch (Exception err)
             { cGlobalSettings.oLogger.WriteLogException("ucWizardMoveSettings.cbxBrightness_CheckedChanged", err, false); }

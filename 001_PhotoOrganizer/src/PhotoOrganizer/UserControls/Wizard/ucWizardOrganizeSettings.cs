@@ -20,7 +20,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 {
 	/// <summary>
 	/// Wizard page that edits a working copy of the organize settings, held in
-	/// Functions.localOrganizeSettings. Leaving the page copies that working copy into
+	/// AppForms.oWizard.localOrganizeSettings. Leaving the page copies that working copy into
 	/// cGlobal.oOrganizeSettings and writes it to the settings file.
 	/// </summary>
 	public class ucWizardOrganizeSettings : UserControl
@@ -129,7 +129,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 				// UpdateExampleFolder relies on Nodes[0] and Nodes[0].Nodes[0] being present.
 				this.tv_example.Nodes.Add(cGlobal.oOrganizeSettings.Folder.Destination);
 				this.tv_example.Nodes[0].Nodes.Add(cGlobal.PhotoOrganizerFolder);
-				cGlobal.CustomFolderString1 = cSettingFunctions.GetFolderComboBoxString(Functions.localOrganizeSettings.CustomFolder1);
+				cGlobal.CustomFolderString1 = cSettingFunctions.GetFolderComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFolder1);
 				// Only non-empty custom slots get an item. Item indices after the built-in ones
 				// are therefore packed, and need not equal the MY_OWN enum value of the slot they
 				// show.
@@ -138,32 +138,32 @@ namespace PhotoOrganizer.UserControls.Wizard
 					this.cb_subfolderFormat.Items.Add(cGlobal.CustomFolderString1);
 				}
 
-				cGlobal.CustomFolderString2 = cSettingFunctions.GetFolderComboBoxString(Functions.localOrganizeSettings.CustomFolder2);
+				cGlobal.CustomFolderString2 = cSettingFunctions.GetFolderComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFolder2);
 				if (!string.IsNullOrEmpty(cGlobal.CustomFolderString2))
 				{
 					this.cb_subfolderFormat.Items.Add(cGlobal.CustomFolderString2);
 				}
 
-				cGlobal.CustomFolderString3 = cSettingFunctions.GetFolderComboBoxString(Functions.localOrganizeSettings.CustomFolder3);
+				cGlobal.CustomFolderString3 = cSettingFunctions.GetFolderComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFolder3);
 				if (!string.IsNullOrEmpty(cGlobal.CustomFolderString3))
 				{
 					this.cb_subfolderFormat.Items.Add(cGlobal.CustomFolderString3);
 				}
 
 
-				cGlobal.CustomFileString1 = cSettingFunctions.GetFileComboBoxString(Functions.localOrganizeSettings.CustomFile1);
+				cGlobal.CustomFileString1 = cSettingFunctions.GetFileComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFile1);
 				if (!string.IsNullOrEmpty(cGlobal.CustomFileString1))
 				{
 					this.cb_FileName.Items.Add(cGlobal.CustomFileString1);
 				}
 
-				cGlobal.CustomFileString2 = cSettingFunctions.GetFileComboBoxString(Functions.localOrganizeSettings.CustomFile2);
+				cGlobal.CustomFileString2 = cSettingFunctions.GetFileComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFile2);
 				if (!string.IsNullOrEmpty(cGlobal.CustomFileString2))
 				{
 					this.cb_FileName.Items.Add(cGlobal.CustomFileString2);
 				}
 
-				cGlobal.CustomFileString3 = cSettingFunctions.GetFileComboBoxString(Functions.localOrganizeSettings.CustomFile3);
+				cGlobal.CustomFileString3 = cSettingFunctions.GetFileComboBoxString(AppForms.oWizard.localOrganizeSettings.CustomFile3);
 				if (!string.IsNullOrEmpty(cGlobal.CustomFileString3))
 				{
 					this.cb_FileName.Items.Add(cGlobal.CustomFileString3);
@@ -173,13 +173,13 @@ namespace PhotoOrganizer.UserControls.Wizard
 				// A stored index can point past the list when the custom slots that were saved are
 				// now empty. In that case the last item is selected, so SelectedIndex never goes
 				// out of range. Example: EnumIndex 8 with 7 items selects index 6.
-				if (Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex > this.cb_FileName.Items.Count - 1)
+				if (AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex > this.cb_FileName.Items.Count - 1)
 				{
 					this.cb_FileName.SelectedIndex = this.cb_FileName.Items.Count - 1;
 				}
 				else
 				{
-					this.cb_FileName.SelectedIndex = Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex;
+					this.cb_FileName.SelectedIndex = AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex;
 				}
 
 
@@ -190,13 +190,13 @@ namespace PhotoOrganizer.UserControls.Wizard
 				cb_subfolderDatePatern.SelectedIndex = cGlobal.oOrganizeSettings.Folder.Datepattern;
 				cb_Delimiter.SelectedIndex = cGlobal.oOrganizeSettings.Folder.Delimiter;
 
-				if (Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex > this.cb_subfolderFormat.Items.Count - 1)
+				if (AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex > this.cb_subfolderFormat.Items.Count - 1)
 				{
 					this.cb_subfolderFormat.SelectedIndex = this.cb_subfolderFormat.Items.Count - 1;
 				}
 				else
 				{
-					this.cb_subfolderFormat.SelectedIndex = Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex;
+					this.cb_subfolderFormat.SelectedIndex = AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex;
 				}
 
 				cb_FileDelimiter.SelectedIndex = cGlobal.oOrganizeSettings.FileName.FileDelimiter;
@@ -240,15 +240,15 @@ namespace PhotoOrganizer.UserControls.Wizard
 		{
 			try
 			{
-				if (Functions.localOrganizeSettings != null)
+				if (AppForms.oWizard.localOrganizeSettings != null)
 				{
 					// A clone is used so that later edits to a new working copy do not change the
 					// committed global object.
-					cGlobal.oOrganizeSettings = ExtensionMethods.Clone<cOrganizeSettings>(Functions.localOrganizeSettings);
+					cGlobal.oOrganizeSettings = ExtensionMethods.Clone<cOrganizeSettings>(AppForms.oWizard.localOrganizeSettings);
 
 					//it is also necessary to update in xml file
 					csXmlOperations.UpdateSettingsInXML(cGlobal.oOrganizeSettings);
-					Functions.localOrganizeSettings = null;
+					AppForms.oWizard.localOrganizeSettings = null;
 
 				}
 			}
@@ -265,7 +265,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		{
 			try
 			{
-				Functions.localOrganizeSettings = null;
+				AppForms.oWizard.localOrganizeSettings = null;
 			}
 			catch (Exception ex)
 			{
@@ -295,23 +295,23 @@ namespace PhotoOrganizer.UserControls.Wizard
 				switch ((cEnums.SubFolderFormat)cb_subfolderFormat.SelectedIndex)
 				{
 					case cEnums.SubFolderFormat.YYYYMMDD:
-						Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.YYYYMMDD;
+						AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.YYYYMMDD;
 						this.cb_subfolderDateFormat.Enabled = this.cb_subfolderDatePatern.Enabled = this.cb_Delimiter.Enabled = true;
 						break;
 					case cEnums.SubFolderFormat.YYYYMM:
-						Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.YYYYMM;
+						AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.YYYYMM;
 						this.cb_subfolderDateFormat.Enabled = this.cb_subfolderDatePatern.Enabled = this.cb_Delimiter.Enabled = true;
 						break;
 					case cEnums.SubFolderFormat.YYYY:
-						Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.YYYY;
+						AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.YYYY;
 						this.cb_subfolderDateFormat.Enabled = this.cb_subfolderDatePatern.Enabled = this.cb_Delimiter.Enabled = true;
 						break;
 					case cEnums.SubFolderFormat.YYYYMM_HH:
-						Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.YYYYMM_HH;
+						AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.YYYYMM_HH;
 						this.cb_subfolderDateFormat.Enabled = this.cb_subfolderDatePatern.Enabled = this.cb_Delimiter.Enabled = true;
 						break;
 					case cEnums.SubFolderFormat.YYYY_MM_HH:
-						Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.YYYY_MM_HH;
+						AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.YYYY_MM_HH;
 						this.cb_subfolderDateFormat.Enabled = this.cb_subfolderDatePatern.Enabled = this.cb_Delimiter.Enabled = true;
 						break;
 					// Because custom items are packed, the first custom position shows the first
@@ -322,21 +322,21 @@ namespace PhotoOrganizer.UserControls.Wizard
 						bool ContainDate = false;
 						if (!string.IsNullOrEmpty(cGlobal.CustomFolderString1))
 						{
-							Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN1;
-							cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder1, Functions.localOrganizeSettings);
-							ContainDate = cSettingFunctions.FolderContainImageDate(Functions.localOrganizeSettings.CustomFolder1);
+							AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN1;
+							cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder1, AppForms.oWizard.localOrganizeSettings);
+							ContainDate = cSettingFunctions.FolderContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFolder1);
 						}
 						else if (!string.IsNullOrEmpty(cGlobal.CustomFolderString2))
 						{
-							Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN2;
-							cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder2, Functions.localOrganizeSettings);
-							ContainDate = cSettingFunctions.FolderContainImageDate(Functions.localOrganizeSettings.CustomFolder2);
+							AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN2;
+							cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
+							ContainDate = cSettingFunctions.FolderContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFolder2);
 						}
 						else
 						{
-							Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN3;
-							cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder3, Functions.localOrganizeSettings);
-							ContainDate = cSettingFunctions.FolderContainImageDate(Functions.localOrganizeSettings.CustomFolder3);
+							AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN3;
+							cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
+							ContainDate = cSettingFunctions.FolderContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFolder3);
 						}
 
 						this.cb_Delimiter.Enabled = ContainDate;
@@ -348,15 +348,15 @@ namespace PhotoOrganizer.UserControls.Wizard
 						bool ContainDate2 = false;
 						if (!string.IsNullOrEmpty(cGlobal.CustomFolderString2))
 						{
-							Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN2;
-							cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder2, Functions.localOrganizeSettings);
-							ContainDate2 = cSettingFunctions.FolderContainImageDate(Functions.localOrganizeSettings.CustomFolder2);
+							AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN2;
+							cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
+							ContainDate2 = cSettingFunctions.FolderContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFolder2);
 						}
 						else
 						{
-							Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN3;
-							cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder3, Functions.localOrganizeSettings);
-							ContainDate2 = cSettingFunctions.FolderContainImageDate(Functions.localOrganizeSettings.CustomFolder3);
+							AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN3;
+							cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
+							ContainDate2 = cSettingFunctions.FolderContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFolder3);
 						}
 
 						this.cb_Delimiter.Enabled = ContainDate2;
@@ -365,15 +365,15 @@ namespace PhotoOrganizer.UserControls.Wizard
 					case cEnums.SubFolderFormat.MY_OWN3:
 						bool ContainDate3 = false;
 
-						Functions.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN3;
-						cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder3, Functions.localOrganizeSettings);
-						ContainDate3 = cSettingFunctions.FolderContainImageDate(Functions.localOrganizeSettings.CustomFolder3);
+						AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN3;
+						cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
+						ContainDate3 = cSettingFunctions.FolderContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFolder3);
 
 						this.cb_Delimiter.Enabled = ContainDate3;
 						this.cb_subfolderDateFormat.Enabled = this.cb_subfolderDatePatern.Enabled = false;
 						break;
 				}
-				UpdateExampleFolder(Functions.localOrganizeSettings.Folder);
+				UpdateExampleFolder(AppForms.oWizard.localOrganizeSettings.Folder);
 
 				// The shown text is compared with a quarter of the combo's pixel width, a rough
 				// count of the characters that fit. Example: a 349 px combo gets the tooltip above
@@ -398,8 +398,8 @@ namespace PhotoOrganizer.UserControls.Wizard
 			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
 				return;
 
-			Functions.oWizCustomFolder = new frmWizardCustomFolder();
-			Functions.oWizCustomFolder.ShowDialog(this);
+			AppForms.oWizard.oWizCustomFolder = new frmWizardCustomFolder();
+			AppForms.oWizard.oWizCustomFolder.ShowDialog(this);
 		}
 		#endregion
 
@@ -416,7 +416,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 			FolderSelectDialog folderDlg = new FolderSelectDialog();
 			folderDlg.InitialDirectory = textboxDestPath.Text;
 			folderDlg.Title = QuareRel.Engine.cResourceManager.LoadString("WEfik3Zxm6kl7t5j+oc=");
-			if (folderDlg.ShowDialog(Functions.Handle) == true)
+			if (folderDlg.ShowDialog(AppForms.oWizard.Handle) == true)
 			{
 				if (!string.IsNullOrEmpty(folderDlg.FileName))
 				{
@@ -443,7 +443,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 					this.tv_example.Nodes[0].Text = textboxDestPath.Text.Trim();
 				}
 
-				Functions.localOrganizeSettings.Folder.Destination = textboxDestPath.Text.Trim();
+				AppForms.oWizard.localOrganizeSettings.Folder.Destination = textboxDestPath.Text.Trim();
 
 
 			}
@@ -467,17 +467,17 @@ namespace PhotoOrganizer.UserControls.Wizard
 			switch ((cEnums.ShootingDateDelimiter)cb_Delimiter.SelectedIndex)
 			{
 				case cEnums.ShootingDateDelimiter.NoDelimiter:
-					Functions.localOrganizeSettings.Folder.Delimiter = (int)cEnums.ShootingDateDelimiter.NoDelimiter;
+					AppForms.oWizard.localOrganizeSettings.Folder.Delimiter = (int)cEnums.ShootingDateDelimiter.NoDelimiter;
 					break;
 				case cEnums.ShootingDateDelimiter.Bar:
-					Functions.localOrganizeSettings.Folder.Delimiter = (int)cEnums.ShootingDateDelimiter.Bar;
+					AppForms.oWizard.localOrganizeSettings.Folder.Delimiter = (int)cEnums.ShootingDateDelimiter.Bar;
 					break;
 				case cEnums.ShootingDateDelimiter.Hyphen:
-					Functions.localOrganizeSettings.Folder.Delimiter = (int)cEnums.ShootingDateDelimiter.Hyphen;
+					AppForms.oWizard.localOrganizeSettings.Folder.Delimiter = (int)cEnums.ShootingDateDelimiter.Hyphen;
 					break;
 
 			}
-			UpdateExampleFolder(Functions.localOrganizeSettings.Folder);
+			UpdateExampleFolder(AppForms.oWizard.localOrganizeSettings.Folder);
 		}
 		#endregion
 
@@ -495,19 +495,19 @@ namespace PhotoOrganizer.UserControls.Wizard
 			switch ((cEnums.ShootingDateFormat)cb_subfolderDateFormat.SelectedIndex)
 			{
 				case cEnums.ShootingDateFormat.YYYYMMDD:
-					Functions.localOrganizeSettings.Folder.Dateformat = (int)cEnums.ShootingDateFormat.YYYYMMDD;
+					AppForms.oWizard.localOrganizeSettings.Folder.Dateformat = (int)cEnums.ShootingDateFormat.YYYYMMDD;
 					cb_subfolderDatePatern.Items.Clear();
 					cb_subfolderDatePatern.Items.Add(QuareRel.Engine.cResourceManager.LoadString("FNPx41a3mQbA8/zxyE/S9A=="));
 					cb_subfolderDatePatern.Items.Add(QuareRel.Engine.cResourceManager.LoadString("PEnFukUTlIIrivKBkkCvG+A="));
 					break;
 				case cEnums.ShootingDateFormat.DDMMYYYY:
-					Functions.localOrganizeSettings.Folder.Dateformat = (int)cEnums.ShootingDateFormat.DDMMYYYY;
+					AppForms.oWizard.localOrganizeSettings.Folder.Dateformat = (int)cEnums.ShootingDateFormat.DDMMYYYY;
 					cb_subfolderDatePatern.Items.Clear();
 					cb_subfolderDatePatern.Items.Add(QuareRel.Engine.cResourceManager.LoadString("FNPxvnEKGwbA8/zxyE/S9A=="));
 					cb_subfolderDatePatern.Items.Add(QuareRel.Engine.cResourceManager.LoadString("PEnF7aO6JABishWKlGdUU/4="));
 					break;
 				case cEnums.ShootingDateFormat.MMDDYYYY:
-					Functions.localOrganizeSettings.Folder.Dateformat = (int)cEnums.ShootingDateFormat.MMDDYYYY;
+					AppForms.oWizard.localOrganizeSettings.Folder.Dateformat = (int)cEnums.ShootingDateFormat.MMDDYYYY;
 					cb_subfolderDatePatern.Items.Clear();
 					cb_subfolderDatePatern.Items.Add(QuareRel.Engine.cResourceManager.LoadString("FNPxAYHhZabA8/zxyE/S9A=="));
 					cb_subfolderDatePatern.Items.Add(QuareRel.Engine.cResourceManager.LoadString("PEnF8XTwL5wzipOm"));
@@ -518,8 +518,8 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 			// This raises the pattern handler, which stores the same index and refreshes the
 			// sample tree again.
-			cb_subfolderDatePatern.SelectedIndex = Functions.localOrganizeSettings.Folder.Datepattern;
-			UpdateExampleFolder(Functions.localOrganizeSettings.Folder);
+			cb_subfolderDatePatern.SelectedIndex = AppForms.oWizard.localOrganizeSettings.Folder.Datepattern;
+			UpdateExampleFolder(AppForms.oWizard.localOrganizeSettings.Folder);
 
 
 		}
@@ -536,10 +536,10 @@ namespace PhotoOrganizer.UserControls.Wizard
 				switch ((cEnums.ShootingDatePattern)cb_subfolderDatePatern.SelectedIndex)
 				{
 					case cEnums.ShootingDatePattern.ShootingDay:
-						Functions.localOrganizeSettings.Folder.Datepattern = (int)cEnums.ShootingDatePattern.ShootingDay;
+						AppForms.oWizard.localOrganizeSettings.Folder.Datepattern = (int)cEnums.ShootingDatePattern.ShootingDay;
 						break;
 					case cEnums.ShootingDatePattern.ProcessingDay:
-						Functions.localOrganizeSettings.Folder.Datepattern = (int)cEnums.ShootingDatePattern.ProcessingDay;
+						AppForms.oWizard.localOrganizeSettings.Folder.Datepattern = (int)cEnums.ShootingDatePattern.ProcessingDay;
 						break;
 
 				}
@@ -550,7 +550,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 			{
 				cGlobalSettings.oLogger.WriteLogException("ucWizardOrganizeSettings_cb_subfolderDatePatern_SelectedValueChanged() ", ex, false);
 			}
-			UpdateExampleFolder(Functions.localOrganizeSettings.Folder);
+			UpdateExampleFolder(AppForms.oWizard.localOrganizeSettings.Folder);
 		}
 
 		private void btnAdvancedFilenameSettings_Click(object sender, EventArgs e)
@@ -558,8 +558,8 @@ namespace PhotoOrganizer.UserControls.Wizard
 			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.OrganizeSettings)
 				return;
 
-			Functions.oWizCustomFile = new frmWizardCustomFile();
-			Functions.oWizCustomFile.ShowDialog(this);
+			AppForms.oWizard.oWizCustomFile = new frmWizardCustomFile();
+			AppForms.oWizard.oWizCustomFile.ShowDialog(this);
 		}
 
 		#region cb_FileName_SelectedIndexChanged()
@@ -586,54 +586,54 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 					// For the original name, the fixed arguments 4, 1 and ".jpg" are passed
 					// instead of the box values, and the sample label is hidden anyway.
-					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, Functions.localOrganizeSettings, 4, 1, ".jpg");
+					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, AppForms.oWizard.localOrganizeSettings, 4, 1, ".jpg");
 					this.label11.Visible = this.lblFileNameNote.Visible = this.lblCustomFileName.Visible = false;
 
-					Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.UseOriginalName;
+					AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.UseOriginalName;
 					break;
 				case cEnums.FileNameType.FolderName_Original:
 					this.txtStart.Enabled = this.txtDigit.Enabled = this.txtExtraFileName.Enabled = true;
 					this.cb_FileDateFormat.Enabled = this.cb_FileDatePattern.Enabled = this.cb_FileDelimiter.Enabled = false;
 
-					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, Functions.localOrganizeSettings, digit, start, strFilePrefix);
+					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
 					this.label11.Visible = this.lblFileNameNote.Visible = this.lblCustomFileName.Visible = true;
 
 
-					Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.FolderName_Original;
+					AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.FolderName_Original;
 					break;
 				case cEnums.FileNameType.YYYYMMDD_Original:
 					this.cb_FileDateFormat.Enabled = this.cb_FileDatePattern.Enabled = this.cb_FileDelimiter.Enabled = true;
 					this.txtExtraFileName.Enabled = false;
 					this.txtStart.Enabled = this.txtDigit.Enabled = true;
-					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, Functions.localOrganizeSettings, digit, start, strFilePrefix);
+					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
 					this.label11.Visible = this.lblFileNameNote.Visible = this.lblCustomFileName.Visible = true;
 
-					Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.YYYYMMDD_Original;
+					AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.YYYYMMDD_Original;
 					break;
 				case cEnums.FileNameType.YYYYMMDD_Original_Counter:
 					this.cb_FileDateFormat.Enabled = this.cb_FileDatePattern.Enabled = this.cb_FileDelimiter.Enabled = true;
 					this.txtStart.Enabled = this.txtDigit.Enabled = this.txtExtraFileName.Enabled = true;
-					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, Functions.localOrganizeSettings, digit, start, strFilePrefix);
+					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
 					this.label11.Visible = this.lblFileNameNote.Visible = this.lblCustomFileName.Visible = true;
 
-					Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.YYYYMMDD_Original_Counter;
+					AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.YYYYMMDD_Original_Counter;
 					break;
 				case cEnums.FileNameType.YYYYMMDD_Counter:
 					this.cb_FileDateFormat.Enabled = this.cb_FileDatePattern.Enabled = this.cb_FileDelimiter.Enabled = true;
 					this.txtStart.Enabled = this.txtDigit.Enabled = this.txtExtraFileName.Enabled = true;
-					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, Functions.localOrganizeSettings, digit, start, strFilePrefix);
+					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
 					this.label11.Visible = this.lblFileNameNote.Visible = this.lblCustomFileName.Visible = true;
 
-					Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.YYYYMMDD_Counter;
+					AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.YYYYMMDD_Counter;
 					break;
 				case cEnums.FileNameType.Counter:
 					this.cb_FileDateFormat.Enabled = this.cb_FileDatePattern.Enabled = this.cb_FileDelimiter.Enabled = false;
 					this.txtStart.Enabled = this.txtDigit.Enabled = true;
 					this.txtExtraFileName.Enabled = false;
-					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, Functions.localOrganizeSettings, digit, start, strFilePrefix);
+					this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName(shootingFileNameFormat, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
 					this.label11.Visible = this.lblFileNameNote.Visible = this.lblCustomFileName.Visible = true;
 
-					Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.Counter;
+					AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.Counter;
 					break;
 				// The first custom position shows the first non-empty custom file slot, in the
 				// same way as the folder list. The counter boxes are enabled only when the chosen
@@ -645,24 +645,24 @@ namespace PhotoOrganizer.UserControls.Wizard
 					bool containImageDate2 = false;
 					if (cGlobal.CustomFileString1 != "")
 					{
-						Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn1;
-						mystring3 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn1, Functions.localOrganizeSettings, digit, start, strFilePrefix);
-						containImageNumber2 = cSettingFunctions.FileContainImageNumber(Functions.localOrganizeSettings.CustomFile1);
-						containImageDate2 = cSettingFunctions.FileContainImageDate(Functions.localOrganizeSettings.CustomFile1);
+						AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn1;
+						mystring3 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn1, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
+						containImageNumber2 = cSettingFunctions.FileContainImageNumber(AppForms.oWizard.localOrganizeSettings.CustomFile1);
+						containImageDate2 = cSettingFunctions.FileContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFile1);
 					}
 					else if (cGlobal.CustomFileString2 != "")
 					{
-						Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn2;
-						mystring3 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn2, Functions.localOrganizeSettings, digit, start, strFilePrefix);
-						containImageNumber2 = cSettingFunctions.FileContainImageNumber(Functions.localOrganizeSettings.CustomFile2);
-						containImageDate2 = cSettingFunctions.FileContainImageDate(Functions.localOrganizeSettings.CustomFile2);
+						AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn2;
+						mystring3 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn2, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
+						containImageNumber2 = cSettingFunctions.FileContainImageNumber(AppForms.oWizard.localOrganizeSettings.CustomFile2);
+						containImageDate2 = cSettingFunctions.FileContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFile2);
 					}
 					else
 					{
-						Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn3;
-						mystring3 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn3, Functions.localOrganizeSettings, digit, start, strFilePrefix);
-						containImageNumber2 = cSettingFunctions.FileContainImageNumber(Functions.localOrganizeSettings.CustomFile3);
-						containImageDate2 = cSettingFunctions.FileContainImageDate(Functions.localOrganizeSettings.CustomFile3);
+						AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn3;
+						mystring3 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn3, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
+						containImageNumber2 = cSettingFunctions.FileContainImageNumber(AppForms.oWizard.localOrganizeSettings.CustomFile3);
+						containImageDate2 = cSettingFunctions.FileContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFile3);
 					}
 
 					this.txtExtraFileName.Enabled = false;
@@ -682,17 +682,17 @@ namespace PhotoOrganizer.UserControls.Wizard
 					// both occupy the first two custom positions. Otherwise it is slot 3.
 					if (cGlobal.CustomFileString2 != "" && cGlobal.CustomFileString1 != "")
 					{
-						Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn2;
-						mystring32 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn2, Functions.localOrganizeSettings, digit, start, strFilePrefix);
-						containImageNumber22 = cSettingFunctions.FileContainImageNumber(Functions.localOrganizeSettings.CustomFile2);
-						containImageDate22 = cSettingFunctions.FileContainImageDate(Functions.localOrganizeSettings.CustomFile2);
+						AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn2;
+						mystring32 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn2, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
+						containImageNumber22 = cSettingFunctions.FileContainImageNumber(AppForms.oWizard.localOrganizeSettings.CustomFile2);
+						containImageDate22 = cSettingFunctions.FileContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFile2);
 					}
 					else
 					{
-						Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn3;
-						mystring32 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn3, Functions.localOrganizeSettings, digit, start, strFilePrefix);
-						containImageNumber22 = cSettingFunctions.FileContainImageNumber(Functions.localOrganizeSettings.CustomFile3);
-						containImageDate22 = cSettingFunctions.FileContainImageDate(Functions.localOrganizeSettings.CustomFile3);
+						AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn3;
+						mystring32 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn3, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
+						containImageNumber22 = cSettingFunctions.FileContainImageNumber(AppForms.oWizard.localOrganizeSettings.CustomFile3);
+						containImageDate22 = cSettingFunctions.FileContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFile3);
 					}
 
 					this.txtExtraFileName.Enabled = false;
@@ -708,10 +708,10 @@ namespace PhotoOrganizer.UserControls.Wizard
 					bool containImageNumber23 = false;
 					bool containImageDate23 = false;
 
-					Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn3;
-					mystring33 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn3, Functions.localOrganizeSettings, digit, start, strFilePrefix);
-					containImageNumber23 = cSettingFunctions.FileContainImageNumber(Functions.localOrganizeSettings.CustomFile3);
-					containImageDate23 = cSettingFunctions.FileContainImageDate(Functions.localOrganizeSettings.CustomFile3);
+					AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.MyOwn3;
+					mystring33 = cSettingFunctions.GetSampleImageName(cEnums.FileNameType.MyOwn3, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
+					containImageNumber23 = cSettingFunctions.FileContainImageNumber(AppForms.oWizard.localOrganizeSettings.CustomFile3);
+					containImageDate23 = cSettingFunctions.FileContainImageDate(AppForms.oWizard.localOrganizeSettings.CustomFile3);
 
 					this.txtExtraFileName.Enabled = false;
 					this.txtStart.Enabled = this.txtDigit.Enabled = containImageNumber23;
@@ -756,8 +756,8 @@ namespace PhotoOrganizer.UserControls.Wizard
 					}
 				}
 
-				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex, Functions.localOrganizeSettings, digit, start, strFilePrefix);
-				Functions.localOrganizeSettings.FileName.FilePrefix = strFilePrefix;
+				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
+				AppForms.oWizard.localOrganizeSettings.FileName.FilePrefix = strFilePrefix;
 
 			}
 			catch (Exception ex)
@@ -784,7 +784,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 			try
 			{
 				int digit = System.Convert.ToInt32(txtDigit.Text);
-				Functions.localOrganizeSettings.FileName.Digit = digit;
+				AppForms.oWizard.localOrganizeSettings.FileName.Digit = digit;
 
 				// When the current start has more characters than the new digit count allows, it
 				// is replaced by the largest value that fits. Example: digit 3 with start "12345"
@@ -796,13 +796,13 @@ namespace PhotoOrganizer.UserControls.Wizard
 					{
 						txtStart.Text = string.Format("{0}{1}", txtStart.Text, "9");
 					}
-					Functions.localOrganizeSettings.FileName.Start = System.Convert.ToInt32(txtStart.Text);
+					AppForms.oWizard.localOrganizeSettings.FileName.Start = System.Convert.ToInt32(txtStart.Text);
 				}
 
 				// MaxLength is updated after the clamp, because MaxLength limits only typing and
 				// not text that is already in the box.
 				txtStart.MaxLength = digit;
-				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex, Functions.localOrganizeSettings, digit, Functions.localOrganizeSettings.FileName.Start, Functions.localOrganizeSettings.FileName.FilePrefix);
+				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex, AppForms.oWizard.localOrganizeSettings, digit, AppForms.oWizard.localOrganizeSettings.FileName.Start, AppForms.oWizard.localOrganizeSettings.FileName.FilePrefix);
 				// GetSampleImageName may or may not return an extension, so ".jpg" is added only
 				// when it is missing. The other sample handlers do the same.
 				if (!this.lblCustomFileName.Text.EndsWith(".jpg"))
@@ -840,7 +840,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 			try
 			{
 				int digit = System.Convert.ToInt32(txtDigit.Text);
-				Functions.localOrganizeSettings.FileName.Digit = digit;
+				AppForms.oWizard.localOrganizeSettings.FileName.Digit = digit;
 
 				if (txtStart.TextLength > digit)
 				{
@@ -853,11 +853,11 @@ namespace PhotoOrganizer.UserControls.Wizard
 					}
 					txtStart.Text = "";
 					txtStart.Text = nines;
-					Functions.localOrganizeSettings.FileName.Start = System.Convert.ToInt32(txtStart.Text);
+					AppForms.oWizard.localOrganizeSettings.FileName.Start = System.Convert.ToInt32(txtStart.Text);
 				}
 
 				txtStart.MaxLength = digit;
-				cOrganizeSettings settings = Functions.localOrganizeSettings;
+				cOrganizeSettings settings = AppForms.oWizard.localOrganizeSettings;
 				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)settings.FileName.FileNameType.EnumIndex, settings, digit, settings.FileName.Start, settings.FileName.FilePrefix);
 				if (!this.lblCustomFileName.Text.EndsWith(".jpg"))
 				{
@@ -886,14 +886,14 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 				int digit = System.Convert.ToInt32(txtDigit.Text);
 				string strFilePrefix = txtExtraFileName.Text.Trim();
-				int myStart = Functions.localOrganizeSettings.FileName.Start;
+				int myStart = AppForms.oWizard.localOrganizeSettings.FileName.Start;
 				if (!int.TryParse(txtStart.Text, out myStart))
 				{
 					txtStart.Text = myStart + "";
 				}
-				Functions.localOrganizeSettings.FileName.Start = myStart;
+				AppForms.oWizard.localOrganizeSettings.FileName.Start = myStart;
 
-				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex, Functions.localOrganizeSettings, digit, myStart, strFilePrefix);
+				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex, AppForms.oWizard.localOrganizeSettings, digit, myStart, strFilePrefix);
 				if (!this.lblCustomFileName.Text.EndsWith(".jpg"))
 				{
 					this.lblCustomFileName.Text = this.lblCustomFileName.Text + ".jpg";
@@ -922,14 +922,14 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 				int digit = System.Convert.ToInt32(txtDigit.Text);
 				string prefix = txtExtraFileName.Text.Trim();
-				int startValue = Functions.localOrganizeSettings.FileName.Start;
+				int startValue = AppForms.oWizard.localOrganizeSettings.FileName.Start;
 				if (!int.TryParse(txtStart.Text, out startValue))
 				{
 					txtStart.Text = startValue + "";
 				}
-				Functions.localOrganizeSettings.FileName.Start = startValue;
+				AppForms.oWizard.localOrganizeSettings.FileName.Start = startValue;
 
-				string sample = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex, Functions.localOrganizeSettings, digit, startValue, prefix);
+				string sample = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex, AppForms.oWizard.localOrganizeSettings, digit, startValue, prefix);
 				this.lblCustomFileName.Text = sample;
 				if (!sample.EndsWith(".jpg"))
 				{
@@ -957,9 +957,9 @@ namespace PhotoOrganizer.UserControls.Wizard
 				int digit = System.Convert.ToInt32(txtDigit.Text);
 				int start = System.Convert.ToInt32(txtStart.Text);
 				string strFilePrefix = txtExtraFileName.Text;
-				Functions.localOrganizeSettings.FileName.FileDelimiter = cb_FileDelimiter.SelectedIndex;
+				AppForms.oWizard.localOrganizeSettings.FileName.FileDelimiter = cb_FileDelimiter.SelectedIndex;
 
-				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex, Functions.localOrganizeSettings, digit, start, strFilePrefix);
+				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
 
 				if (!this.lblCustomFileName.Text.ToString().EndsWith(".jpg"))
 				{
@@ -986,7 +986,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 			try
 			{
-				Functions.localOrganizeSettings.FileName.FileDateFormat = cb_FileDateFormat.SelectedIndex;
+				AppForms.oWizard.localOrganizeSettings.FileName.FileDateFormat = cb_FileDateFormat.SelectedIndex;
 				switch ((cEnums.ShootingDateFormat)cb_FileDateFormat.SelectedIndex)
 				{
 					case cEnums.ShootingDateFormat.YYYYMMDD:
@@ -1006,13 +1006,13 @@ namespace PhotoOrganizer.UserControls.Wizard
 						break;
 				}
 
-				cb_FileDatePattern.SelectedIndex = Functions.localOrganizeSettings.FileName.FileDatePattern;
+				cb_FileDatePattern.SelectedIndex = AppForms.oWizard.localOrganizeSettings.FileName.FileDatePattern;
 
 				int digit = System.Convert.ToInt32(txtDigit.Text);
 				int start = System.Convert.ToInt32(txtStart.Text);
 				string strFilePrefix = txtExtraFileName.Text;
 
-				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex, Functions.localOrganizeSettings, digit, start, strFilePrefix);
+				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
 
 				if (!this.lblCustomFileName.Text.ToString().EndsWith(".jpg"))
 				{
@@ -1038,10 +1038,10 @@ namespace PhotoOrganizer.UserControls.Wizard
 				switch ((cEnums.ShootingDatePattern)cb_FileDatePattern.SelectedIndex)
 				{
 					case cEnums.ShootingDatePattern.ShootingDay:
-						Functions.localOrganizeSettings.FileName.FileDatePattern = (int)cEnums.ShootingDatePattern.ShootingDay;
+						AppForms.oWizard.localOrganizeSettings.FileName.FileDatePattern = (int)cEnums.ShootingDatePattern.ShootingDay;
 						break;
 					case cEnums.ShootingDatePattern.ProcessingDay:
-						Functions.localOrganizeSettings.FileName.FileDatePattern = (int)cEnums.ShootingDatePattern.ProcessingDay;
+						AppForms.oWizard.localOrganizeSettings.FileName.FileDatePattern = (int)cEnums.ShootingDatePattern.ProcessingDay;
 						break;
 
 				}
@@ -1049,7 +1049,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 				int start = System.Convert.ToInt32(txtStart.Text);
 				string strFilePrefix = txtExtraFileName.Text;
 
-				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)Functions.localOrganizeSettings.FileName.FileNameType.EnumIndex, Functions.localOrganizeSettings, digit, start, strFilePrefix);
+				this.lblCustomFileName.Text = cSettingFunctions.GetSampleImageName((cEnums.FileNameType)AppForms.oWizard.localOrganizeSettings.FileName.FileNameType.EnumIndex, AppForms.oWizard.localOrganizeSettings, digit, start, strFilePrefix);
 
 				if (!this.lblCustomFileName.Text.ToString().EndsWith(".jpg"))
 				{
@@ -1083,12 +1083,12 @@ namespace PhotoOrganizer.UserControls.Wizard
 				switch ((cEnums.SubFolderFormat)folder.SubFolder.EnumIndex)
 				{
 					case cEnums.SubFolderFormat.YYYYMMDD:
-						treenode.Nodes[0].Nodes.Add(DateTime.Now.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)Functions.localOrganizeSettings.Folder.Dateformat, (cEnums.ShootingDateDelimiter)Functions.localOrganizeSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)Functions.localOrganizeSettings.Folder.Datepattern)));
+						treenode.Nodes[0].Nodes.Add(DateTime.Now.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)AppForms.oWizard.localOrganizeSettings.Folder.Dateformat, (cEnums.ShootingDateDelimiter)AppForms.oWizard.localOrganizeSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)AppForms.oWizard.localOrganizeSettings.Folder.Datepattern)));
 						treenode.ExpandAll();
 						break;
 					case cEnums.SubFolderFormat.YYYYMM:
 						treenode.Nodes[0].Nodes.Add(DateTime.Now.Date.Year.ToString());
-						treenode.Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)Functions.localOrganizeSettings.Folder.Dateformat, (cEnums.ShootingDateDelimiter)Functions.localOrganizeSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)Functions.localOrganizeSettings.Folder.Datepattern)));
+						treenode.Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)AppForms.oWizard.localOrganizeSettings.Folder.Dateformat, (cEnums.ShootingDateDelimiter)AppForms.oWizard.localOrganizeSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)AppForms.oWizard.localOrganizeSettings.Folder.Datepattern)));
 						treenode.ExpandAll();
 						break;
 					case cEnums.SubFolderFormat.YYYY:
@@ -1096,47 +1096,47 @@ namespace PhotoOrganizer.UserControls.Wizard
 						// The middle level comes from the format string passed to
 						// DateTime.ToString, which formats the current date.
 						treenode.Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.ToString("ZgxF9EaenyYc"));
-						treenode.Nodes[0].Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)Functions.localOrganizeSettings.Folder.Dateformat, (cEnums.ShootingDateDelimiter)Functions.localOrganizeSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)Functions.localOrganizeSettings.Folder.Datepattern)));
+						treenode.Nodes[0].Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)AppForms.oWizard.localOrganizeSettings.Folder.Dateformat, (cEnums.ShootingDateDelimiter)AppForms.oWizard.localOrganizeSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)AppForms.oWizard.localOrganizeSettings.Folder.Datepattern)));
 						treenode.ExpandAll();
 						break;
 					case cEnums.SubFolderFormat.YYYYMM_HH:
 						treenode.Nodes[0].Nodes.Add("Images");
-						treenode.Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)Functions.localOrganizeSettings.Folder.Dateformat, (cEnums.ShootingDateDelimiter)Functions.localOrganizeSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)Functions.localOrganizeSettings.Folder.Datepattern)));
+						treenode.Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)AppForms.oWizard.localOrganizeSettings.Folder.Dateformat, (cEnums.ShootingDateDelimiter)AppForms.oWizard.localOrganizeSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)AppForms.oWizard.localOrganizeSettings.Folder.Datepattern)));
 						treenode.ExpandAll();
 						break;
 					case cEnums.SubFolderFormat.YYYY_MM_HH:
 						treenode.Nodes[0].Nodes.Add("Images");
 						treenode.Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.Year.ToString());
 						treenode.Nodes[0].Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.ToString("ZgxF9EaenyYc"));
-						treenode.Nodes[0].Nodes[0].Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)Functions.localOrganizeSettings.Folder.Dateformat, (cEnums.ShootingDateDelimiter)Functions.localOrganizeSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)Functions.localOrganizeSettings.Folder.Datepattern)));
+						treenode.Nodes[0].Nodes[0].Nodes[0].Nodes[0].Nodes.Add(DateTime.Now.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)AppForms.oWizard.localOrganizeSettings.Folder.Dateformat, (cEnums.ShootingDateDelimiter)AppForms.oWizard.localOrganizeSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)AppForms.oWizard.localOrganizeSettings.Folder.Datepattern)));
 						treenode.ExpandAll();
 						break;
 					case cEnums.SubFolderFormat.MY_OWN1:
 						if (!string.IsNullOrEmpty(cGlobal.CustomFolderString1))
 						{
-							customFolder = cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder1, Functions.localOrganizeSettings);
+							customFolder = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder1, AppForms.oWizard.localOrganizeSettings);
 						}
 						else if (!string.IsNullOrEmpty(cGlobal.CustomFolderString2))
 						{
-							customFolder = cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder2, Functions.localOrganizeSettings);
+							customFolder = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
 						}
 						else
 						{
-							customFolder = cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder3, Functions.localOrganizeSettings);
+							customFolder = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
 						}
 						break;
 					case cEnums.SubFolderFormat.MY_OWN2:
 						if (!string.IsNullOrEmpty(cGlobal.CustomFolderString2))
 						{
-							customFolder = cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder2, Functions.localOrganizeSettings);
+							customFolder = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
 						}
 						else
 						{
-							customFolder = cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder3, Functions.localOrganizeSettings);
+							customFolder = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
 						}
 						break;
 					case cEnums.SubFolderFormat.MY_OWN3:
-						customFolder = cSettingFunctions.GetCustomFolderSampleString(Functions.localOrganizeSettings.CustomFolder3, Functions.localOrganizeSettings);
+						customFolder = cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder3, AppForms.oWizard.localOrganizeSettings);
 						break;
 				}
 
@@ -1172,7 +1172,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 				// destination only if that child was removed.
 				if (treenode.Nodes.Count == 0)
 				{
-					treenode.Nodes.Add(Functions.localOrganizeSettings.Folder.Destination);
+					treenode.Nodes.Add(AppForms.oWizard.localOrganizeSettings.Folder.Destination);
 				}
 
 				treenode.ImageIndex = 0;
@@ -1252,7 +1252,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 						this.tv_example.Nodes[0].Text = textboxDestPath.Text.Trim();
 					}
 
-					Functions.localOrganizeSettings.Folder.Destination = textboxDestPath.Text.Trim();
+					AppForms.oWizard.localOrganizeSettings.Folder.Destination = textboxDestPath.Text.Trim();
 				}
 				else
 				{
