@@ -1016,7 +1016,7 @@ namespace PhotoOrganizer
         /// </summary>
         private stConfirmRenameOrganize u_RenameOrganize(object sender, stConfirmRenameOrganize Progress)
         {
-            frmPOCustomMessage message = new frmPOCustomMessage();
+            PhotoOrganizer.Forms.frmCustomMessageBox message = new PhotoOrganizer.Forms.frmCustomMessageBox();
             oRenameOrganize = Progress;
             message.MessageBoxTag = 0;
             message.Owner = this;
@@ -1025,7 +1025,7 @@ namespace PhotoOrganizer
                 try
                 {
                     AppForms.oOptions.Progress_Show_Trans2(this, this);
-                    message.lblMessage.Text = string.Format(AppResources.LoadString("CONFIRM_RENAME"), AppForms.oWizard.oRenameOrganize.sNewFileName, Path.GetFileName(AppForms.oWizard.oRenameOrganize.sCurrentFileName));
+                    message.lbl_message.Text = string.Format(AppResources.LoadString("CONFIRM_RENAME"), AppForms.oWizard.oRenameOrganize.sNewFileName, Path.GetFileName(AppForms.oWizard.oRenameOrganize.sCurrentFileName));
                     message.ShowDialog(this);
                     AppForms.oOptions.Progress_Close_trans2();
                 }

@@ -1452,7 +1452,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                   Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.oResult.imageListView1.AutoMarkImageList.Add(e.Item.FileName, expropertyitemId);
                   if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
                   { PhotoOrganizer.SelectionAssistant.MarkUnmarkFileOfName(1, expropertyitemId); }
-                  vJEUmhgHlcADL4a6sto.HsBatFga4smqhq19QIl.updateMarkStatus((from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == expropertyitemId select p.Key).FirstOrDefault(), e.Item.Checked);
+                  PhotoOrganizerHelpers.HashTableFunctions.updateMarkStatus((from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == expropertyitemId select p.Key).FirstOrDefault(), e.Item.Checked);
                }
             }
             else
@@ -1462,7 +1462,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                   Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.oResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
                   if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
                   { PhotoOrganizer.SelectionAssistant.MarkUnmarkFileOfName(0, expropertyitemId); }
-                  vJEUmhgHlcADL4a6sto.HsBatFga4smqhq19QIl.updateMarkStatus((from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == expropertyitemId select p.Key).FirstOrDefault(), e.Item.Checked);
+                  PhotoOrganizerHelpers.HashTableFunctions.updateMarkStatus((from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == expropertyitemId select p.Key).FirstOrDefault(), e.Item.Checked);
                }
             }
             // In the duplicates view without checkboxes, a multi-selection collapses to the item
@@ -1503,18 +1503,18 @@ namespace XbdRg9JWXKgEkdDeQ41
             int exifValue = Convert.ToInt32(e.Item.Tag);
             // When every item is selected, a click is accepted only for the hovered item or for a
             // file that is already in AutoMarkList. Any other click is ignored.
-            if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.Items.Count == Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.SelectedItems.Count())
+            if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.Items.Count == PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.SelectedItems.Count())
             {
-               if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.HoveredItem != null)
+               if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.HoveredItem != null)
                {
-                  int hoveredExifId = (int)Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.HoveredItem.Tag;
+                  int hoveredExifId = (int)PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.HoveredItem.Tag;
                   if (exifValue == hoveredExifId || Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.AutoMarkList.ContainsKey(e.Item.FileName)) { }
                   else { return; }
                }
                else { return; }
             }
-            if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList == null)
-            { Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList = new Dictionary<string, int>(); }
+            if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList == null)
+            { PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList = new Dictionary<string, int>(); }
 
             // During a bulk mark or unmark, the keep-one rule is skipped. When the rule applies
             // and every item in the group is now checked, the item is unchecked again, removed
@@ -1524,9 +1524,9 @@ namespace XbdRg9JWXKgEkdDeQ41
                checkedItems = ((ImageListView)sender).Items.Where(p => p.group == e.Item.group);
                if (checkedItems.Count() == checkedItems.Where(p => p.Checked == true).Count())
                {
-                  if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList != null)
+                  if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList != null)
                   {
-                     Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
+                     PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
                   }
                   e.Item.Checked = false;
                   Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-157305410 ^ -157338606)), "");
@@ -1535,30 +1535,30 @@ namespace XbdRg9JWXKgEkdDeQ41
             }
             if (e.Item.Checked)
             {
-               if (!Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
+               if (!PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
                {
-                  Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList.Add(e.Item.FileName, exifValue);
-                  if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.CurrentView == PhotoOrganizerView.eDuplicatePhotos)
+                  PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList.Add(e.Item.FileName, exifValue);
+                  if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.CurrentView == PhotoOrganizerView.eDuplicatePhotos)
                   { PhotoOrganizer.SelectionAssistant.MarkUnmarkFileOfName(1, exifValue); }
-                  vJEUmhgHlcADL4a6sto.HsBatFga4smqhq19QIl.updateMarkStatus(exifValue, e.Item.Checked);
+                  PhotoOrganizerHelpers.HashTableFunctions.updateMarkStatus(exifValue, e.Item.Checked);
                }
             }
             else
             {
-               if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
+               if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
                {
-                  Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
-                  if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.CurrentView == PhotoOrganizerView.eDuplicatePhotos)
+                  PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
+                  if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.CurrentView == PhotoOrganizerView.eDuplicatePhotos)
                   { PhotoOrganizer.SelectionAssistant.MarkUnmarkFileOfName(0, exifValue); }
-                  vJEUmhgHlcADL4a6sto.HsBatFga4smqhq19QIl.updateMarkStatus(exifValue, e.Item.Checked);
+                  PhotoOrganizerHelpers.HashTableFunctions.updateMarkStatus(exifValue, e.Item.Checked);
                }
             }
-            Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.ucWizBorder.ucWizFooter.ShowFooterButton();
+            PhotoOrganizer.AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
             // The ShowCheckBoxes check reads the main result grid, not the wizard grid.
-            if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.SelectedItems.Count > 1 && !Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.oResult.imageListView1.ShowCheckBoxes && Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
+            if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.SelectedItems.Count > 1 && !Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.oResult.imageListView1.ShowCheckBoxes && PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
             {
-               Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.ClearSelection();
-               Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.Items[e.Item.Index].Selected = true;
+               PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.ClearSelection();
+               PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.Items[e.Item.Index].Selected = true;
             }
             // The label uses the main result grid's AutoMarkImageList count, not the wizard's.
             Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.oResult.ucAddPhotosToAlbum1.lblSelectedPhotos.Text = string.Format(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(1532969012 - -1470783657) ^ -1291247125)), Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.oResult.imageListView1.AutoMarkImageList.Count.ToString(), PhotoOrganizer.cGlobal.TempSelectedAlbum.AlbumName);

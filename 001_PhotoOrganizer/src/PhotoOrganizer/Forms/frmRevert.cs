@@ -346,6 +346,7 @@ namespace PhotoOrganizer.Forms
                 oArgRevertAlternatePath = new stRevertAlternatePath();
             }
             oArgRevertAlternatePath = e;
+            frmPORevertBrowse.oRevertAlternatePath = e;
             ControlExtensions.UIThread(Globals.oHomePage.ofrmRevert, delegate
             {
                 try

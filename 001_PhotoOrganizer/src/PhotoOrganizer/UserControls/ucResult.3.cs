@@ -302,7 +302,7 @@ namespace PhotoOrganizer.UserControls
 							// The header is looked up by name among the host's direct children; it
 							// is created only if it is not already there, so repeated calls never
 							// add a second copy.
-							Control[] oTempControl = Mv9EHuJuST.Controls.Find(oDuplicateHeader.Name, false);
+							Control[] oTempControl = pnlNoResult.Controls.Find(oDuplicateHeader.Name, false);
 							if (oTempControl.Count() > 0)
 							{
 								oTempControl[0].Visible = true;
@@ -316,7 +316,7 @@ namespace PhotoOrganizer.UserControls
 									oDuplicateHeader.Name = "oDuplicateHeader";
 									oDuplicateHeader.Dock = DockStyle.Fill;
 								}
-								Mv9EHuJuST.Controls.Add(oDuplicateHeader);
+								pnlNoResult.Controls.Add(oDuplicateHeader);
 								oDuplicateHeader.Visible = true;
 								ctlFocus = oDuplicateHeader;
 							}
@@ -337,7 +337,7 @@ namespace PhotoOrganizer.UserControls
 							break;
 						default:
 							// Unlike the duplicate header, this search includes nested controls.
-							Control[] oMainControl = Mv9EHuJuST.Controls.Find(oResultHeader.Name, true);
+							Control[] oMainControl = pnlNoResult.Controls.Find(oResultHeader.Name, true);
 
 							if (oMainControl.Count() > 0)
 							{
@@ -362,7 +362,7 @@ namespace PhotoOrganizer.UserControls
 									oResultHeader.Name = "oResultHeader";
 									oResultHeader.Dock = DockStyle.Fill;
 								}
-								Mv9EHuJuST.Controls.Add(oResultHeader);
+								pnlNoResult.Controls.Add(oResultHeader);
 								oResultHeader.Visible = true;
 								ctlFocus = oResultHeader;
 							}
@@ -373,7 +373,7 @@ namespace PhotoOrganizer.UserControls
 
 					// Every other header in the host is hidden, leaving only the one chosen above
 					// visible.
-					foreach (Control ctl in Mv9EHuJuST.Controls)
+					foreach (Control ctl in pnlNoResult.Controls)
 					{
 						if (ctl.Name != ctlFocus.Name)
 						{
@@ -526,9 +526,9 @@ namespace PhotoOrganizer.UserControls
 							FileNamesWitouExif.Add(i + count);
 
 							// Files without exif are collected and looked up in batches, one
-							// database query per Vi5Ee5K1IO-th key instead of one per file; the
+							// database query per iExifBatchSize-th key instead of one per file; the
 							// remainder is flushed after the loop.
-							if ((i + count) % Vi5Ee5K1IO == 0)
+							if ((i + count) % iExifBatchSize == 0)
 							{
 								SqlUpdateFileExifThis(FileNamesWitouExif);
 								FileNamesWitouExif = new List<int>();

@@ -87,7 +87,7 @@ namespace PhotoOrganizer.UserControls
                 }
                 if (cGlobal.ImageItemsList != null && cGlobal.ImageItemsList.Count > 0)
                 {
-                    Mv9EHuJuST.Visible = true;
+                    pnlNoResult.Visible = true;
                     if (ucAddPhotosToAlbum1.Visible)
                     {
                         BackupWizard.Instance.oResult.ucAddPhotosToAlbum1.LockImages();
@@ -279,7 +279,7 @@ namespace PhotoOrganizer.UserControls
 
         /// <summary>
         /// Switches the panel to its empty state: both lists are hidden and sent to the back, and
-        /// XiAELJVogJ shows a message. Mv9EHuJuST is shown only when the caller asks for it.
+        /// lblNoResult shows a message. pnlNoResult is shown only when the caller asks for it.
         /// </summary>
         public void ofrmHelp_noPhotos_Event(bool showHeader = false)
         {
@@ -291,16 +291,16 @@ namespace PhotoOrganizer.UserControls
                 ResultObjectListView.SendToBack();
                 ResultObjectListView.Visible = false;
             }
-            Mv9EHuJuST.Visible = showHeader;
-            XiAELJVogJ.Visible = true;
+            pnlNoResult.Visible = showHeader;
+            lblNoResult.Visible = true;
             // Details gets a different text resource from all the other views.
             if (imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.Details)
             {
-                XiAELJVogJ.Text = cResourceManager.LoadString("ImportPhotoPathsFrmIndexNoPhotos");
+                lblNoResult.Text = cResourceManager.LoadString("ImportPhotoPathsFrmIndexNoPhotos");
             }
             else
             {
-                XiAELJVogJ.Text = cResourceManager.LoadString("ucResultNoPhotos");
+                lblNoResult.Text = cResourceManager.LoadString("ucResultNoPhotos");
             }
             switch (imageListView1.CurrentView)
             {

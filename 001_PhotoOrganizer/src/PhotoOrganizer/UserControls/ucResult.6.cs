@@ -48,7 +48,7 @@ namespace PhotoOrganizer.UserControls
 
                 if (record == null)
                 {
-                    pfGEMr54Hw.Opening += Make_imageContextMenu_Opening;
+                    cmsResult.Opening += Make_imageContextMenu_Opening;
                     return;
                 }
                 else
@@ -56,9 +56,9 @@ namespace PhotoOrganizer.UserControls
                     // The menu is rebuilt on every right click, so labels such as the file name,
                     // extension and group number always match the clicked record.
                     SetSelectionAssistantContextMenu(record);
-                    pfGEMr54Hw.Opening += Clear_imageContextMenu_Opening;
+                    cmsResult.Opening += Clear_imageContextMenu_Opening;
                 }
-                pfGEMr54Hw.Show(imageListView1, e.Location);
+                cmsResult.Show(imageListView1, e.Location);
             }
         }
 
@@ -66,10 +66,10 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                pfGEMr54Hw.Items.Clear();
+                cmsResult.Items.Clear();
                 // The clicked record is parked on the menu's Tag. Every click handler below reads
                 // it back from there, because they run after this method has returned.
-                pfGEMr54Hw.Tag = record;
+                cmsResult.Tag = record;
                 var markExtension = new ToolStripMenuItem(cResourceManager.LoadString("MarkExtension"));
                 var markAll = new ToolStripMenuItem(cResourceManager.LoadString("MarkAll"));
                 markAll.Click += btnMarkAll_Click;
@@ -159,7 +159,7 @@ namespace PhotoOrganizer.UserControls
                 // mark-all-duplicates item, so the user only acts on what the filter shows.
                 if (!String.IsNullOrEmpty(ResultObjectListView.queryFilters))
                 {
-                    pfGEMr54Hw.Items.AddRange(new ToolStripItem[] { markExtension, tssep1, unmarkExtension, markFolder, tsep, ctmMarkFolder, 
+                    cmsResult.Items.AddRange(new ToolStripItem[] { markExtension, tssep1, unmarkExtension, markFolder, tsep, ctmMarkFolder, 
                     ctmMarkFilesHigherResolution, ctmUnMarkAllDuplicates, tssep4, ctmOtherCopies, ctmMarkFilesCaseMatchFolder, 
                     tssep7, ctmOpenOriginal, ctmMarkFilteredDuplicates, tssep5, ctmDeleteImages, ctmMergeDuplicate, 
                     tssep8, openFile, ctmOpenFolder, ctmOpenWindow }
@@ -167,7 +167,7 @@ namespace PhotoOrganizer.UserControls
                 }
                 else
                 {
-                    pfGEMr54Hw.Items.AddRange(new ToolStripItem[] { markExtension, tssep1, unmarkExtension, markFolder, tsep, ctmMarkFolder, 
+                    cmsResult.Items.AddRange(new ToolStripItem[] { markExtension, tssep1, unmarkExtension, markFolder, tsep, ctmMarkFolder, 
                     ctmMarkFilesHigherResolution, ctmUnMarkAllDuplicates, tssep4, ctmOtherCopies, ctmMarkFilesCaseMatchFolder, 
                     tssep7, ctmOpenOriginal, ctmMarkAllDuplicates, tssep5, ctmDeleteImages, ctmMergeDuplicate, 
                     tssep8, openFile, ctmOpenFolder, ctmOpenWindow }
@@ -205,7 +205,7 @@ namespace PhotoOrganizer.UserControls
             {
                 AutoMarkLock.EnterWriteLock();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                cImageFileInfo fileinfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //unmark file extension
                 SelectionAssistant.MarkUnmarkOfSelectedExtension(1, Path.GetExtension(fileinfo.fileItem.FullPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 cGlobal.ProtectedFolderIds.Distinct();
@@ -241,7 +241,7 @@ namespace PhotoOrganizer.UserControls
                 AutoMarkLock.EnterWriteLock();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 Thread.Sleep(1000);
-                cImageFileInfo fileinfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //unmark selected terms; pass criteria as the string path to selected folder
                 SelectionAssistant.MarkUnmarkFilesOfSelectedFolder(1, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 cGlobal.ProtectedFolderIds.Distinct();
@@ -269,7 +269,7 @@ namespace PhotoOrganizer.UserControls
             {
                 AutoMarkLock.EnterWriteLock();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                cImageFileInfo fileinfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //unmark selected terms; pass criteria as the string path to selected folder tree
                 SelectionAssistant.MarkUnmarkFilesOfSelectedFolderTree(1, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 cGlobal.ProtectedFolderIds.Distinct();
@@ -297,7 +297,7 @@ namespace PhotoOrganizer.UserControls
             {
                 AutoMarkLock.EnterWriteLock();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                cImageFileInfo fileinfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //unmark selected terms
                 SelectionAssistant.MarkUnmarkFilesThatDuplicateThisFolderElseWhere(1, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 cGlobal.ProtectedFolderIds.Distinct();
@@ -328,7 +328,7 @@ namespace PhotoOrganizer.UserControls
             {
                 AutoMarkLock.EnterWriteLock();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                cImageFileInfo fileinfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //mark this file
                 if (cGlobal.listImageFileInfo[fileinfo.key].isMark)
                     return;
@@ -358,7 +358,7 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         void ctmMarkExtensionOfSelFolder_Click(object sender, EventArgs e)
         {
-            cImageFileInfo fileinfo = pfGEMr54Hw.Tag as cImageFileInfo;
+            cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
             try
             {
                 AutoMarkLock.EnterWriteLock();
@@ -387,7 +387,7 @@ namespace PhotoOrganizer.UserControls
             {
                 AutoMarkLock.EnterWriteLock();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                cImageFileInfo fileinfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
 
                 //mark selected terms
                 SelectionAssistant.MarkUnmarkFilesOfSelectedFolder(0, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
@@ -410,7 +410,7 @@ namespace PhotoOrganizer.UserControls
             {
                 AutoMarkLock.EnterWriteLock();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                cImageFileInfo fileinfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
 
                 //mark selected terms
                 SelectionAssistant.MarkUnmarkFilesOfSelectedFolderTree(0, FileFunctions.AddBackSlash(fileinfo.folderPath),
@@ -434,7 +434,7 @@ namespace PhotoOrganizer.UserControls
             {
                 AutoMarkLock.EnterWriteLock();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                cImageFileInfo fileinfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //mark selected terms
                 SelectionAssistant.MarkUnmarkFilesThatDuplicateThisFolderElseWhere(0, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 RefreshImageListView(true);
@@ -459,7 +459,7 @@ namespace PhotoOrganizer.UserControls
             {
                 AutoMarkLock.EnterWriteLock();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                cImageFileInfo singlefileinfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo singlefileinfo = cmsResult.Tag as cImageFileInfo;
 
                 //unmark this file
                 if (!cGlobal.listImageFileInfo[singlefileinfo.key].isMark)

@@ -75,7 +75,7 @@ namespace PhotoOrganizer.UserControls
 
                 // Tag is cast without a type check, so a null or non-cImageFileInfo tag throws
                 // here and is only logged by the catch below.
-                cImageFileInfo item = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo item = cmsResult.Tag as cImageFileInfo;
                 // Filter text has the form "column = group"; for example group 7 gives
                 // "DuplicatesGroup = 7" when the enum prints its own name.
                 ResultObjectListView.queryFilters = string.Format("{0} = {1}", SqliteEnums.DupImageFileLogColumnsName.DuplicatesGroup, item.groupNumber);
@@ -118,11 +118,11 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (pfGEMr54Hw.Tag ==null || !(pfGEMr54Hw.Tag is cImageFileInfo))
+                if (cmsResult.Tag ==null || !(cmsResult.Tag is cImageFileInfo))
                     {
                         return;
                     }
-                cImageFileInfo image = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo image = cmsResult.Tag as cImageFileInfo;
 
                 if (System.IO.File.Exists(image.fileItem.FullPath))
                 {
@@ -138,11 +138,11 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (pfGEMr54Hw.Tag == null || !(pfGEMr54Hw.Tag is cImageFileInfo))
+                if (cmsResult.Tag == null || !(cmsResult.Tag is cImageFileInfo))
                 {
                     return;
                 }
-                cImageFileInfo image = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo image = cmsResult.Tag as cImageFileInfo;
                 string direct = Path.GetDirectoryName(image.fileItem.FullPath);
 
                 if (File.Exists(image.fileItem.FullPath))
@@ -185,11 +185,11 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (pfGEMr54Hw.Tag == null || !(pfGEMr54Hw.Tag is cImageFileInfo))
+                if (cmsResult.Tag == null || !(cmsResult.Tag is cImageFileInfo))
                 {
                     return;
                 }
-                cImageFileInfo image = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo image = cmsResult.Tag as cImageFileInfo;
                 if (File.Exists(image.fileItem.FullPath))
                 {
                     AppFunctions.ShowFileProperties(image.fileItem.FullPath);
@@ -206,12 +206,12 @@ namespace PhotoOrganizer.UserControls
             List<int> selectedIndexes = null;
             try
             {
-                if (pfGEMr54Hw.Tag == null || !(pfGEMr54Hw.Tag is cImageFileInfo))
+                if (cmsResult.Tag == null || !(cmsResult.Tag is cImageFileInfo))
                 {
                     return;
                 }
                 
-                cImageFileInfo thumbnailInfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo thumbnailInfo = cmsResult.Tag as cImageFileInfo;
                 if (thumbnailInfo.isLocked)
                 {
                     thumbnailInfo.isLocked = false;
@@ -290,12 +290,12 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (pfGEMr54Hw.Tag == null || !(pfGEMr54Hw.Tag is cImageFileInfo))
+                if (cmsResult.Tag == null || !(cmsResult.Tag is cImageFileInfo))
                 {
                     return;
                 }
 
-                cImageFileInfo thumbnailInfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo thumbnailInfo = cmsResult.Tag as cImageFileInfo;
                 // GetDirectoryName is applied to folderPath, so the parent of that path is
                 // protected; it is lower-cased with a trailing backslash so the comparison ignores
                 // case and separators.
@@ -314,11 +314,11 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (this.pfGEMr54Hw.Tag == null || !(this.pfGEMr54Hw.Tag is cImageFileInfo))
+                if (this.cmsResult.Tag == null || !(this.cmsResult.Tag is cImageFileInfo))
                 {
                     return;
                 }
-                cImageFileInfo image = this.pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo image = this.cmsResult.Tag as cImageFileInfo;
                 // Rotation runs on its own thread; the lambda holds the item captured here even if
                 // the panel Tag changes later.
                 new Thread(() =>
@@ -606,19 +606,19 @@ namespace PhotoOrganizer.UserControls
                         // If the menu would run past the bottom of the list, it moves up so its
                         // bottom sits 5 pixels above the list bottom; for example a bottom 30
                         // pixels past the edge moves it up by 35.
-                        if ((location.Y + J9kE2pRwNo.Height) > (imageListView1.Height + imageListView1.Location.Y))
+                        if ((location.Y + oOptionsImages.Height) > (imageListView1.Height + imageListView1.Location.Y))
                         {
-                            location.Y = location.Y - (location.Y + J9kE2pRwNo.Height - (imageListView1.Height + imageListView1.Location.Y + 5));
+                            location.Y = location.Y - (location.Y + oOptionsImages.Height - (imageListView1.Height + imageListView1.Location.Y + 5));
                         }
-                        if ((location.X + J9kE2pRwNo.Width) > (GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width))
+                        if ((location.X + oOptionsImages.Width) > (GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width))
                         {
-                            location.X = location.X - (location.X + J9kE2pRwNo.Width - (GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width + 5));
+                            location.X = location.X - (location.X + oOptionsImages.Width - (GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width + 5));
                         }
 
-                        J9kE2pRwNo.Owner = GlobalObjects.MainForm;
-                        J9kE2pRwNo.Location = location;
-                        J9kE2pRwNo.Show(GlobalObjects.MainForm);
-                        J9kE2pRwNo.Activate();
+                        oOptionsImages.Owner = GlobalObjects.MainForm;
+                        oOptionsImages.Location = location;
+                        oOptionsImages.Show(GlobalObjects.MainForm);
+                        oOptionsImages.Activate();
                         break;
                     }
                 case PhotoOrganizerView.Details:     //grouping photo
@@ -629,22 +629,22 @@ namespace PhotoOrganizer.UserControls
                         // Unlike the duplicate view, this position adds the main form location, so
                         // it is in screen coordinates.
                         Point location = new Point(GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
-                        if ((location.Y + amgE3quIQf.Height) > (GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y))
+                        if ((location.Y + oOptionsMenu.Height) > (GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y))
                         {
-                            location.Y = location.Y - ((amgE3quIQf.Height) - (GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y - (location.Y)));
+                            location.Y = location.Y - ((oOptionsMenu.Height) - (GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y - (location.Y)));
                         }
-                        if ((location.X + amgE3quIQf.Width) > (GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width))
+                        if ((location.X + oOptionsMenu.Width) > (GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width))
                         {
-                            location.X = location.X - (amgE3quIQf.Width - (GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width - (location.X)));
+                            location.X = location.X - (oOptionsMenu.Width - (GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width - (location.X)));
                         }
 
                         // A new options menu is built for each click, after the position check, so
                         // that check used the size of the previous menu.
-                        amgE3quIQf = new frmOptionsMenu(e.Item);
-                        amgE3quIQf.Owner = GlobalObjects.MainForm;
-                        amgE3quIQf.Location = location;
-                        amgE3quIQf.Show(GlobalObjects.MainForm);
-                        amgE3quIQf.Activate();
+                        oOptionsMenu = new frmOptionsMenu(e.Item);
+                        oOptionsMenu.Owner = GlobalObjects.MainForm;
+                        oOptionsMenu.Location = location;
+                        oOptionsMenu.Show(GlobalObjects.MainForm);
+                        oOptionsMenu.Activate();
                         break;
                     }
             }

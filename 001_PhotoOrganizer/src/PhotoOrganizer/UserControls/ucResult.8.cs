@@ -5,6 +5,7 @@ using PhotoOrganizer.UserControls;
 using PhotoOrganizerControl;
 using PhotoOrganizerCore;
 using PhotoOrganizer.ClassDictionary;
+using PhotoOrganizer.DataSources;
 using PhotoOrganizer.Classes;
 using PhotoOrganizerInfo;
 using QuareRel.Engine;
@@ -131,7 +132,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     // A source over an empty list empties the virtual list; it runs only when the
                     // list already shows items, and any exception is swallowed.
-                    this.ResultObjectListView.ObjectListView1.VirtualListDataSource = new MyVirtualListDataSource(this.ResultObjectListView.ObjectListView1, new List<ClassDictionary.cImageFileInfo>());
+                    this.ResultObjectListView.ObjectListView1.VirtualListDataSource = new ImageFileVirtualListDataSource(this.ResultObjectListView.ObjectListView1, new List<cImageFileInfo>());
                 }
                 catch (Exception)
                 {

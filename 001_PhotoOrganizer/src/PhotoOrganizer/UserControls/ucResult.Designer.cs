@@ -28,55 +28,55 @@ namespace PhotoOrganizer.UserControls
                     {
                         MakeOptionsMenu(item);
                         Point alignPoint = new Point(GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
-                        if ((alignPoint.Y + this.amgE3quIQf.Height) > ((GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y))
+                        if ((alignPoint.Y + this.oOptionsMenu.Height) > ((GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y))
                         {
-                            alignPoint.Y = (alignPoint.Y - (this.amgE3quIQf.Height - (((GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y) - alignPoint.Y)));
+                            alignPoint.Y = (alignPoint.Y - (this.oOptionsMenu.Height - (((GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y) - alignPoint.Y)));
                         }
-                        if ((alignPoint.X + this.amgE3quIQf.Width) > ((GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width) + this.imageListView1.Width))
+                        if ((alignPoint.X + this.oOptionsMenu.Width) > ((GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width) + this.imageListView1.Width))
                         {
-                            alignPoint.X = alignPoint.X - ((this.amgE3quIQf.Width - ((GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width) + (this.imageListView1.Width - alignPoint.X))));
+                            alignPoint.X = alignPoint.X - ((this.oOptionsMenu.Width - ((GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width) + (this.imageListView1.Width - alignPoint.X))));
                         }
-                        if (this.amgE3quIQf.IsDisposed) this.amgE3quIQf = new PhotoOrganizer.Forms.frmOptionsMenu(item);
-                        this.amgE3quIQf.Owner = GlobalClass.oPersons.mainForm;
-                        this.amgE3quIQf.Location = alignPoint;
-                        this.amgE3quIQf.Show(GlobalClass.oPersons.mainForm);
-                        this.amgE3quIQf.Activate();
+                        if (this.oOptionsMenu.IsDisposed) this.oOptionsMenu = new PhotoOrganizer.Forms.frmOptionsMenu(item);
+                        this.oOptionsMenu.Owner = GlobalClass.oPersons.mainForm;
+                        this.oOptionsMenu.Location = alignPoint;
+                        this.oOptionsMenu.Show(GlobalClass.oPersons.mainForm);
+                        this.oOptionsMenu.Activate();
                         break;
                     }
                 case PhotoOrganizerView.Albums:
                     {
                         MakeOptionsMenu(item);
                         Point alignPoint = new Point(GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
-                        if ((alignPoint.Y + this.k3JE7V6dVR.Height) > (this.imageListView1.Height + this.imageListView1.Location.Y))
+                        if ((alignPoint.Y + this.oOptionsAlbum.Height) > (this.imageListView1.Height + this.imageListView1.Location.Y))
                         {
-                            alignPoint.Y = alignPoint.Y - ((alignPoint.Y + this.k3JE7V6dVR.Height) - (this.imageListView1.Height + this.imageListView1.Location.Y + 5));
+                            alignPoint.Y = alignPoint.Y - ((alignPoint.Y + this.oOptionsAlbum.Height) - (this.imageListView1.Height + this.imageListView1.Location.Y + 5));
                         }
-                        if ((alignPoint.X + this.k3JE7V6dVR.Width) > (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width))
+                        if ((alignPoint.X + this.oOptionsAlbum.Width) > (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width))
                         {
-                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.k3JE7V6dVR.Width) - (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
+                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.oOptionsAlbum.Width) - (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
                         }
-                        this.k3JE7V6dVR.Owner = GlobalClass.oPersons.mainForm;
-                        this.k3JE7V6dVR.Location = alignPoint;
-                        this.k3JE7V6dVR.Show(GlobalClass.oPersons.mainForm);
-                        this.k3JE7V6dVR.Activate();
+                        this.oOptionsAlbum.Owner = GlobalClass.oPersons.mainForm;
+                        this.oOptionsAlbum.Location = alignPoint;
+                        this.oOptionsAlbum.Show(GlobalClass.oPersons.mainForm);
+                        this.oOptionsAlbum.Activate();
                         break;
                     }
                 case PhotoOrganizerView.AlbumImages:
                     {
                         MakeOptionsMenu(item);
                         Point alignPoint = new Point(GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
-                        if ((alignPoint.Y + this.J9kE2pRwNo.Height) > (this.imageListView1.Height + this.imageListView1.Location.Y))
+                        if ((alignPoint.Y + this.oOptionsImages.Height) > (this.imageListView1.Height + this.imageListView1.Location.Y))
                         {
-                            alignPoint.Y = alignPoint.Y - ((alignPoint.Y + this.J9kE2pRwNo.Height) - (this.imageListView1.Height + this.imageListView1.Location.Y + 5));
+                            alignPoint.Y = alignPoint.Y - ((alignPoint.Y + this.oOptionsImages.Height) - (this.imageListView1.Height + this.imageListView1.Location.Y + 5));
                         }
-                        if ((alignPoint.X + this.J9kE2pRwNo.Width) > (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width))
+                        if ((alignPoint.X + this.oOptionsImages.Width) > (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width))
                         {
-                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.J9kE2pRwNo.Width) - (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
+                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.oOptionsImages.Width) - (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
                         }
-                        this.J9kE2pRwNo.Owner = GlobalClass.oPersons.mainForm;
-                        this.J9kE2pRwNo.Location = alignPoint;
-                        this.J9kE2pRwNo.Show(GlobalClass.oPersons.mainForm);
-                        this.J9kE2pRwNo.Activate();
+                        this.oOptionsImages.Owner = GlobalClass.oPersons.mainForm;
+                        this.oOptionsImages.Location = alignPoint;
+                        this.oOptionsImages.Show(GlobalClass.oPersons.mainForm);
+                        this.oOptionsImages.Activate();
                         break;
                     }
             }
@@ -87,16 +87,16 @@ namespace PhotoOrganizer.UserControls
             {
                 case PhotoOrganizerView.Place:
                 case PhotoOrganizerView.Places:
-                    if (this.amgE3quIQf != null && this.amgE3quIQf.Visible) this.amgE3quIQf.Close();
-                    this.amgE3quIQf = new Forms.frmOptionsMenu(b);
+                    if (this.oOptionsMenu != null && this.oOptionsMenu.Visible) this.oOptionsMenu.Close();
+                    this.oOptionsMenu = new Forms.frmOptionsMenu(b);
                     break;
                 case PhotoOrganizerView.AlbumImages:
-                    if (this.J9kE2pRwNo != null && this.J9kE2pRwNo.Visible) this.J9kE2pRwNo.Close();
-                    this.J9kE2pRwNo = new Forms.frmOptionsAlbumImages(b);
+                    if (this.oOptionsImages != null && this.oOptionsImages.Visible) this.oOptionsImages.Close();
+                    this.oOptionsImages = new Forms.frmOptionsAlbumImages(b);
                     break;
                 case PhotoOrganizerView.Albums:
-                    if (this.k3JE7V6dVR != null && this.k3JE7V6dVR.Visible) this.k3JE7V6dVR.Close();
-                    this.k3JE7V6dVR = new Forms.frmOptionsAlbum(b);
+                    if (this.oOptionsAlbum != null && this.oOptionsAlbum.Visible) this.oOptionsAlbum.Close();
+                    this.oOptionsAlbum = new Forms.frmOptionsAlbum(b);
                     break;
             }
         }
@@ -169,52 +169,52 @@ namespace PhotoOrganizer.UserControls
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (gEfEWGs7hT != null))
+            if (disposing && (components != null))
             {
-                gEfEWGs7hT.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
 
         private void InitializeComponent()
         {
-            this.gEfEWGs7hT = new System.ComponentModel.Container();
-            this.k7hEIG8shy = new System.Windows.Forms.ContextMenuStrip(this.gEfEWGs7hT);
-            this.zKPEcKccFi = new System.Windows.Forms.ContextMenuStrip(this.gEfEWGs7hT);
-            this.lAHEaoFMAb = new System.Windows.Forms.ContextMenuStrip(this.gEfEWGs7hT);
-            this.Mv9EHuJuST = new System.Windows.Forms.Panel();
+            this.components = new System.ComponentModel.Container();
+            this.cmsGroupHeader = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.cmsAlbum = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.cmsMoments = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.pnlNoResult = new System.Windows.Forms.Panel();
             this.oResultHeader = new PhotoOrganizer.UserControls.ucResultHeader();
-            this.pfGEMr54Hw = new System.Windows.Forms.ContextMenuStrip(this.gEfEWGs7hT);
+            this.cmsResult = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.imageListView1 = new Manina.Windows.Forms.ImageListView();
-            this.XiAELJVogJ = new System.Windows.Forms.Label();
+            this.lblNoResult = new System.Windows.Forms.Label();
             this.ucAddPhotosToAlbum1 = new PhotoOrganizer.UserControls.ucAddPhotosToAlbum();
             this.btnNoResultStartOrganize = new System.Windows.Forms.Button();
-            this.Mv9EHuJuST.SuspendLayout();
+            this.pnlNoResult.SuspendLayout();
             this.SuspendLayout();
             // 
             // contextMenuStrip1
             // 
-            this.k7hEIG8shy.Name = "contextMenuStrip1";
-            this.k7hEIG8shy.Size = new System.Drawing.Size(61, 4);
+            this.cmsGroupHeader.Name = "contextMenuStrip1";
+            this.cmsGroupHeader.Size = new System.Drawing.Size(61, 4);
             // 
             // contextMenuStrip2
             // 
-            this.zKPEcKccFi.Name = "contextMenuStrip2";
-            this.zKPEcKccFi.Size = new System.Drawing.Size(61, 4);
+            this.cmsAlbum.Name = "contextMenuStrip2";
+            this.cmsAlbum.Size = new System.Drawing.Size(61, 4);
             // 
             // contextMenuStrip3
             // 
-            this.lAHEaoFMAb.Name = "contextMenuStrip3";
-            this.lAHEaoFMAb.Size = new System.Drawing.Size(61, 4);
+            this.cmsMoments.Name = "contextMenuStrip3";
+            this.cmsMoments.Size = new System.Drawing.Size(61, 4);
             // 
             // panelOptionPrin
             // 
-            this.Mv9EHuJuST.Controls.Add(this.oResultHeader);
-            this.Mv9EHuJuST.Dock = System.Windows.Forms.DockStyle.Top;
-            this.Mv9EHuJuST.Location = new System.Drawing.Point(0, 0);
-            this.Mv9EHuJuST.Name = "panelOptionPrin";
-            this.Mv9EHuJuST.Size = new System.Drawing.Size(887, 50);
-            this.Mv9EHuJuST.TabIndex = 10;
+            this.pnlNoResult.Controls.Add(this.oResultHeader);
+            this.pnlNoResult.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlNoResult.Location = new System.Drawing.Point(0, 0);
+            this.pnlNoResult.Name = "panelOptionPrin";
+            this.pnlNoResult.Size = new System.Drawing.Size(887, 50);
+            this.pnlNoResult.TabIndex = 10;
             // 
             // oResultHeader
             // 
@@ -229,8 +229,8 @@ namespace PhotoOrganizer.UserControls
             // 
             // contextMenuStrip4
             // 
-            this.pfGEMr54Hw.Name = "contextMenuStrip4";
-            this.pfGEMr54Hw.Size = new System.Drawing.Size(61, 4);
+            this.cmsResult.Name = "contextMenuStrip4";
+            this.cmsResult.Size = new System.Drawing.Size(61, 4);
             // 
             // imageListView1
             // 
@@ -272,17 +272,17 @@ namespace PhotoOrganizer.UserControls
             // 
             // lblNoResultMsg
             // 
-            this.XiAELJVogJ.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.XiAELJVogJ.BackColor = System.Drawing.Color.DimGray;
-            this.XiAELJVogJ.Font = new System.Drawing.Font("Segoe UI", 20F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
-            this.XiAELJVogJ.ForeColor = System.Drawing.Color.White;
-            this.XiAELJVogJ.Location = new System.Drawing.Point(3, 294);
-            this.XiAELJVogJ.Name = "lblNoResultMsg";
-            this.XiAELJVogJ.Size = new System.Drawing.Size(881, 43);
-            this.XiAELJVogJ.TabIndex = 14;
-            this.XiAELJVogJ.Text = "label1";
-            this.XiAELJVogJ.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-            this.XiAELJVogJ.Visible = false;
+            this.lblNoResult.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblNoResult.BackColor = System.Drawing.Color.DimGray;
+            this.lblNoResult.Font = new System.Drawing.Font("Segoe UI", 20F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.lblNoResult.ForeColor = System.Drawing.Color.White;
+            this.lblNoResult.Location = new System.Drawing.Point(3, 294);
+            this.lblNoResult.Name = "lblNoResultMsg";
+            this.lblNoResult.Size = new System.Drawing.Size(881, 43);
+            this.lblNoResult.TabIndex = 14;
+            this.lblNoResult.Text = "label1";
+            this.lblNoResult.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.lblNoResult.Visible = false;
             // 
             // ucAddPhotosToAlbum1
             // 
@@ -318,14 +318,14 @@ namespace PhotoOrganizer.UserControls
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.DimGray;
             this.Controls.Add(this.btnNoResultStartOrganize);
-            this.Controls.Add(this.XiAELJVogJ);
+            this.Controls.Add(this.lblNoResult);
             this.Controls.Add(this.imageListView1);
             this.Controls.Add(this.ucAddPhotosToAlbum1);
-            this.Controls.Add(this.Mv9EHuJuST);
+            this.Controls.Add(this.pnlNoResult);
             this.Margin = new System.Windows.Forms.Padding(0);
             this.Name = "ucResult";
             this.Size = new System.Drawing.Size(887, 651);
-            this.Mv9EHuJuST.ResumeLayout(false);
+            this.pnlNoResult.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }

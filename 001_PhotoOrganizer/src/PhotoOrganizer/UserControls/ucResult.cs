@@ -30,6 +30,11 @@ namespace PhotoOrganizer.UserControls
         frmOptionsAlbumImages oOptionsImages;
         frmOptionsAlbum oOptionsAlbum;
 
+        /// <summary>
+        /// Files without exif are looked up in the database in batches of this many keys.
+        /// </summary>
+        const int iExifBatchSize = 100;
+
         public string ScrollToItem = "";
         int iViewModeDateHeaderSpace = 50;
 
@@ -59,6 +64,18 @@ namespace PhotoOrganizer.UserControls
 
             InitializeComponent();
             InitImageListViewAppearance();
+
+            // The duplicate header and the duplicate table are used by the result views but made
+            // by no designer: they are made here, the table hidden behind the photo grid.
+            oDuplicateHeader = new ucResultDuplicateHeader();
+            oDuplicateHeader.Name = "oDuplicateHeader";
+            oDuplicateHeader.Dock = DockStyle.Fill;
+            ResultObjectListView = new ucResultObjectViewList();
+            ResultObjectListView.Name = "ResultObjectListView";
+            ResultObjectListView.Dock = DockStyle.Fill;
+            ResultObjectListView.Visible = false;
+            this.Controls.Add(ResultObjectListView);
+            ResultObjectListView.SendToBack();
 
             Init();
 

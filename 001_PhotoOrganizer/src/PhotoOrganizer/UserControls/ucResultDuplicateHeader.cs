@@ -207,12 +207,12 @@ namespace PhotoOrganizer.UserControls
 				{
 					cGlobal.Instance.ParentFormInstance.AutoMarkPreferences = new List<string>();
 				}
-				SelectionAssistant.Instance.markDuplicates();
+				PhotoOrganizerHelpers.HashTableFunctions.markDuplicates();
 				cGlobal.Instance.ParentFormInstance.oWizardResult.imageListView1.Refresh();
 			}
 			else
 			{
-				SelectionAssistant.Instance.unMarkAll();
+				PhotoOrganizerHelpers.HashTableFunctions.unMarkAll();
 				cGlobal.Instance.ParentFormInstance.oWizardResult.imageListView1.Refresh();
 			}
 			try
@@ -326,7 +326,7 @@ namespace PhotoOrganizer.UserControls
 			{
 				if (calcDuplicateCount)
 				{
-					SelectionAssistant.Instance.updatePhotosCount();
+					PhotoOrganizerHelpers.HashTableFunctions.updatePhotosCount();
 				}
 				cGlobal.oRegSettings.SetTotalFileMarked(cGlobal.TotalDuplicateMarkPhotos);
 				this.UIThread(delegate

@@ -3,6 +3,7 @@ using Manina.Windows.Forms;
 using TalreLinUI.Properties;
 using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
+using PhotoOrganizer.DataSources;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
@@ -1333,7 +1334,7 @@ namespace PhotoOrganizer.UserControls
                         }
                         // The row list is wrapped in a new virtual data source on each bind, and
                         // the previous one is replaced.
-                        ObjectListView1.VirtualListDataSource = new objResult(ObjectListView1, resultItems);
+                        ObjectListView1.VirtualListDataSource = new ImageFileVirtualListDataSource(ObjectListView1, resultItems);
                         if (((ObjectListView)ObjectListView1).Items.Count > 1)
                         {
                             ((ObjectListView)ObjectListView1).SelectedObjects.Clear();
@@ -1402,7 +1403,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     try
                     {
-                        ObjectListView1.VirtualListDataSource = new objResult(ObjectListView1, new List<cImageFileInfo>());
+                        ObjectListView1.VirtualListDataSource = new ImageFileVirtualListDataSource(ObjectListView1, new List<cImageFileInfo>());
                     }
                     catch (Exception)
                     {

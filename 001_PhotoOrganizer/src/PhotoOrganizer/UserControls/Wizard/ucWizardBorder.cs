@@ -22,7 +22,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void setLabelText()
         {
-            lbl_titleText.Text = Engine.cResourceManager.LoadString("mc_title");
+            lbl_titleText.Text = QuareRel.Engine.cResourceManager.LoadString("mc_title");
             lbl_titleText.Font = cGlobal.gfntSegoeUI24;
         }
 
