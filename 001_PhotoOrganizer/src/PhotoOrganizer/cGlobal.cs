@@ -1805,10 +1805,10 @@ namespace PhotoOrganizer
                         switch (osVersion.Minor)
                         {
                             case 1:
-                                systemOS = eOS.WindowsXP;
+                                systemOS = eOS.XP;
                                 break;
                             case 2:
-                                systemOS = eOS.Windows2003;
+                                systemOS = eOS.XP64;
                                 break;
                         }
                         break;
@@ -1816,16 +1816,16 @@ namespace PhotoOrganizer
                         switch (osVersion.Minor)
                         {
                             case 0:
-                                systemOS = eOS.WindowsVista;
+                                systemOS = eOS.Vista;
                                 break;
                             case 1:
-                                systemOS = eOS.Windows7;
+                                systemOS = eOS.Win7;
                                 break;
                             case 2:
-                                systemOS = eOS.Windows8;
+                                systemOS = eOS.Win8;
                                 break;
                             case 3:
-                                systemOS = eOS.Windows81;
+                                systemOS = eOS.Win8;
                                 break;
                         }
                         break;
@@ -1953,7 +1953,7 @@ namespace PhotoOrganizer
         /// <summary>
         /// Get current operating system
         /// </summary>
-        public static eOS systemOS = eOS.None;
+        public static eOS systemOS = eOS.other;
 
         public static bool TrialRemovePhotos = false;
         #endregion

@@ -1258,7 +1258,7 @@ namespace PhotoOrganizer
                                                 AppForms.oOptions.UIThread(() => {
                                                     try
                                                     {
-                                                        MessageBoxEx.Show((IWin32Window)null, string.Format(AppResources.LoadString("SCAN_CANCELLED_TARGET_FOLDER_LITTLE_SPACE"), Utility.FormatSize(targetDrivePhotoSize), Utility.FormatSize(drive.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                                        MessageBoxEx.Show((IWin32Window)null, string.Format(AppResources.LoadString("SCAN_CANCELLED_TARGET_FOLDER_LITTLE_SPACE"), QuareRel.JSONHelper.ToFileSize(targetDrivePhotoSize), QuareRel.JSONHelper.ToFileSize(drive.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                     }
                                                     catch (Exception ex)
                                                     {

@@ -1154,7 +1154,7 @@ namespace PhotoOrganizer
             // and Cancel leaves the dialog open with nothing saved.
             if (FileFunctions.RemoveEndBackSlashIfIsFirstChar(tabctrl_folder.SelectedTab.Controls[0].Text).Length > 120)
             {
-                if (MessageBoxEx.Show(GeneralQueries.uc_wScreen, QuareRel.Engine.cResourceManager.LoadString("128_Chanracter_ShortCoutMsg"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Cancel)
+                if (MessageBoxEx.Show(AppForms.oWizard, QuareRel.Engine.cResourceManager.LoadString("128_Chanracter_ShortCoutMsg"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Cancel)
                     return;
             }
 
@@ -1238,7 +1238,7 @@ namespace PhotoOrganizer
                 AppForms.oWizard.oWizardOrganizeSettings.cb_subfolderFormat.SelectedIndex = selectedIndex;
             #endregion
             
-            // The dialog is closed through the shared instance on GeneralQueries, not through
+            // The dialog is closed through the shared instance on AppForms.oWizard, not through
             // this. FormClosing still runs, but by then cGlobal holds the saved patterns, so
             // cloning them back keeps the saved values.
             AppForms.oWizard.oWizCustomFolder.Close();

@@ -634,7 +634,7 @@ namespace PhotoOrganizer.Forms
                             {
                                 try
                                 {
-                                    MessageBoxEx.Show((IWin32Window)null, String.Format(cResourceManager.LoadString("strRevertNoEnoughSpace"), driveInfo.Name, Utility.FormatSize(listDriveSpaceRequired[driveInfo.Name.ToLower()]), Utility.FormatSize(driveInfo.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    MessageBoxEx.Show((IWin32Window)null, String.Format(cResourceManager.LoadString("strRevertNoEnoughSpace"), driveInfo.Name, QuareRel.JSONHelper.ToFileSize(listDriveSpaceRequired[driveInfo.Name.ToLower()]), QuareRel.JSONHelper.ToFileSize(driveInfo.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
                                 catch (Exception ex)
                                 {
