@@ -380,34 +380,30 @@ namespace Manina.Windows.Forms
                 return;
             if (!mThumbs.Images.ContainsKey(key))
             {
-                Image thumb = MakeThumbnail(key, mThumbs.ImageSize);
+                Image thumb = MakeThumbnail(key, mThumbs.ImageSize, AutoRotateThumbnails);
                 mThumbs.Images.Add(key, thumb);
                 item.ThumbnailImage = thumb;
             }
             item.Lvi.ImageKey = key;
         }
 
-        private static Image MakeThumbnail(string path, Size size)
+        /// <summary>The file's thumbnail centred on a tile of the given size (a framed blank tile when the file is no image).</summary>
+        private static Image MakeThumbnail(string path, Size size, bool autoRotate)
         {
             Bitmap tile = new Bitmap(size.Width, size.Height);
             using (Graphics g = Graphics.FromImage(tile))
             {
                 g.Clear(Color.Transparent);
-                try
-                {
-                    using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                    using (Image img = Image.FromStream(fs, false, false))
-                    {
-                        float scale = Math.Min((float)size.Width / img.Width, (float)size.Height / img.Height);
-                        int w = Math.Max(1, (int)(img.Width * scale));
-                        int h = Math.Max(1, (int)(img.Height * scale));
-                        g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                        g.DrawImage(img, (size.Width - w) / 2, (size.Height - h) / 2, w, h);
-                    }
-                }
-                catch (Exception)
+                Image img = ThumbnailExtractor.ExtractThumbnailOrDefault(path, size, UseEmbeddedThumbnails.Auto,
+                    autoRotate ? ThumbnailExtractor.GetRotation(path) : RotateFlipType.RotateNoneFlipNone);
+                if (img == null)
                 {
                     g.DrawRectangle(Pens.Gray, 0, 0, size.Width - 1, size.Height - 1);
+                }
+                else
+                {
+                    using (img)
+                        g.DrawImage(img, (size.Width - img.Width) / 2, (size.Height - img.Height) / 2, img.Width, img.Height);
                 }
             }
             return tile;

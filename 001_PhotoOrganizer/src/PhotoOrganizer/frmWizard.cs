@@ -8,8 +8,6 @@ using QuareRel.Engine;
 using System.IO;
 using AppResources = QuareRel.Engine.cResourceManager;
 using PhotoOrganizer.Organize;
-using PhotoOrganizer.Exif;
-using PhotoOrganizer.UserControls.UpdatedTreeView;
 using System.Drawing;
 using System.Threading;
 using System.Linq;
@@ -17,7 +15,6 @@ using System.Xml.Linq;
 using PhotoOrganizer.UserControls;
 using PhotoOrganizer.UserControls.Wizard;
 using System.Drawing.Imaging;
-using PhotoOrganizer.ImageListView;
 using PhotoOrganizer.Sqlite;
 using System.Collections.Concurrent;
 using Manina.Windows.Forms;
@@ -325,7 +322,7 @@ namespace PhotoOrganizer
                         }finally
                         {
                             // Settings are saved again even if the upload or close step throws.
-                            XmlFunctions.csXmlOperations.UpdateSettingsInXML(cGlobal.oOrganizeSettings);
+                            csXmlOperations.UpdateSettingsInXML(cGlobal.oOrganizeSettings);
                         }
                         break;
                 }

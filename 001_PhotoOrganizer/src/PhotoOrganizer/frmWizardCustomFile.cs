@@ -1238,7 +1238,7 @@ namespace PhotoOrganizer
             // straight on.
             if (tabCtrl_file.SelectedTab.Controls[0].Text.Length > 120)
             {
-                if (MessageBoxEx.Show((IWin32Window)AppRoot.AppContext.MainForm, cResourceManager.LoadString(ResourceStringResolver.Resolve(832948807 - 275483617 ^ 557514128)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
+                if (MessageBoxEx.Show((IWin32Window)AppForms.oWizard, cResourceManager.LoadString(ResourceStringResolver.Resolve(832948807 - 275483617 ^ 557514128)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
                 {
                     return;
                 }

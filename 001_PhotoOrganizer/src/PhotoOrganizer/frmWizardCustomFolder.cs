@@ -6,7 +6,6 @@ using System.IO;
 using System.Data;
 
 using PhotoOrganizer.ClassDictionary;
-using PhotoOrganizer.Common;
 using PhotoOrganizerCore;
 
 namespace PhotoOrganizer

@@ -651,10 +651,10 @@ namespace PhotoOrganizerHelpers
 
         internal static void AddFilesFoldersAddedInCurrentInstance(IEnumerable<string> sNewScanFolderInCurrentInstance)
         {
-            if (PhotoOrganizer.AppMain.myAppMain.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance == null)
-                PhotoOrganizer.AppMain.myAppMain.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance = new List<string>();
+            if (PhotoOrganizer.AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance == null)
+                PhotoOrganizer.AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance = new List<string>();
 
-            PhotoOrganizer.AppMain.myAppMain.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance.AddRange(sNewScanFolderInCurrentInstance);
+            PhotoOrganizer.AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance.AddRange(sNewScanFolderInCurrentInstance);
         }
 
         internal static bool JointScanNReScanFoldersCheck(string sVirtualRootId, IEnumerable<string> foldersFromCase)

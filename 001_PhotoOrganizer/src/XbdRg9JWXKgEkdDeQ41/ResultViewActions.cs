@@ -773,7 +773,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                         // and sidecar entry are left as they were.
                         continue;
                      }
-                     IsOperationCompleted = Recycle.DeleteFileOperation(item.FileName);
+                     IsOperationCompleted = PhotoOrganizer.Recycle.DeleteFileOperation(item.FileName);
                   }
 
                   if (IsOperationCompleted == PhotoOrganizer.eFuncRetVal.RETURN_SUCCESS)

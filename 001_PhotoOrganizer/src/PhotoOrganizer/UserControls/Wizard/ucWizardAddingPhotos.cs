@@ -257,7 +257,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             this.tButtonFlash = new System.Windows.Forms.Timer(this.components);
             this.lblObjectScanned = new System.Windows.Forms.DataGridViewImageColumn();
             this.ScanningInfoColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.ScanningInfoTextImageColumn = new PhotoOrganizer.UserControls.TextAndImageColumn();
+            this.ScanningInfoTextImageColumn = new PhotoOrganizer.TextAndImageColumn();
             this.splitContainer1.SuspendLayout();
             this.panel1.SuspendLayout();
             this.grpDetails.SuspendLayout();

@@ -34,6 +34,14 @@ namespace PhotoOrganizer.UserControls.Wizard
 			textBoxExcludeFileName.ShortcutsEnabled = false;
 		}
 
+		/// <summary>
+		/// The minimum-size box takes values up to MaxFileSize (in the unit chosen beside it).
+		/// </summary>
+		private void SetControlProperties()
+		{
+			numericUpDownMinFileSize.Maximum = MaxFileSize;
+		}
+
 		private void SetLabelsText()
 		{
 			labelMinFileSize.Text = QuareRel.Engine.cResourceManager.LoadString("ExcludeFilesGreaterThanSize");

@@ -494,7 +494,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         this.AppendDirRecordsToList(directoryPaths, true);
 
                     if (filePaths != null && filePaths.Count > 0)
-                        cFileRecords.Current.AppendFileRecordsToList(filePaths);
+                        this.AppendFileRecordsToList(filePaths);
                 }
                 catch (Exception ex)
                 {
@@ -691,6 +691,22 @@ namespace PhotoOrganizer.UserControls.Wizard
             }
         }
         /// <summary>
+        /// Files ticked again come back into the result: as when a file is unticked, the
+        /// date-taken tree is rebuilt, once for the batch, if any of the files still exists.
+        /// </summary>
+        public void AppendFileRecordsToList(IEnumerable<string> FilePaths)
+        {
+            try
+            {
+                if (FilePaths != null && FilePaths.Any(p => System.IO.File.Exists(p)))
+                    AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+            }
+            catch (Exception ex)
+            {
+                cGlobalSettings.oLogger.WriteLogException("AppendFileRecordsToList", ex);
+            }
+        }
+        /// <summary>
         /// Removal uses an exact string match. A path that differs in case or trailing backslash
         /// from the tracked entry stays in the list.
         /// </summary>
@@ -706,7 +722,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                 // The date-taken tree is rebuilt after every removal, even when nothing was
                 // tracked.
-                cUIGlobal.Wiz_OptionsFrm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
             }
             catch (Exception ex)
             {
@@ -796,7 +812,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                 if (isChecked == false)
                 {
                     //stop scan all the child node, remove the root node.
-                    cUIGlobal.Wiz_OptionsFrm.oOptionsTree.removeFolderNode(SelectedPath);
+                    AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
                     // Without braces this nested if/else binds as one statement under the outer
                     // if, so both branches run only when the call does not come from the context
                     // menu.
@@ -804,7 +820,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.RemoveDirRecordsFromList(new List<String>() { SelectedPath });
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            cUIGlobal.Wiz_OptionsFrm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
 
                 }
                 else if (isChecked == true)
@@ -814,7 +830,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.AppendDirRecordsToList(new List<String>() { SelectedPath }, true);
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            cFileRecords.Current.AppendFileRecordsToList(new List<String>() { SelectedPath });
+                            this.AppendFileRecordsToList(new List<String>() { SelectedPath });
 
                         //clear the list
                         cGlobal.listDefaultExcludePaths.Clear();
@@ -883,12 +899,12 @@ namespace PhotoOrganizer.UserControls.Wizard
                 if (isChecked == false)
                 {
                     //stop scan all the child node, remove the root node.
-                    cUIGlobal.Wiz_OptionsFrm.oOptionsTree.removeFolderNode(SelectedPath);
+                    AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
                     if (!CalledfromContextMenu)
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.RemoveDirRecordsFromList(new List<String>() { SelectedPath });
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            cUIGlobal.Wiz_OptionsFrm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
 
                 }
                 else if (isChecked == true)
@@ -898,7 +914,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.AppendDirRecordsToList(new List<String>() { SelectedPath }, true);
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            cFileRecords.Current.AppendFileRecordsToList(new List<String>() { SelectedPath });
+                            this.AppendFileRecordsToList(new List<String>() { SelectedPath });
 
                         //clear the list
                         cGlobal.listDefaultExcludePaths.Clear();
@@ -942,14 +958,14 @@ namespace PhotoOrganizer.UserControls.Wizard
         private void dataGridViewFileFolderList_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
 
-            cUIGlobal.Wiz_OptionsFrm.showImportOrganizeButton();
+            AppForms.oOptions.showImportOrganizeButton();
             AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
 
         void dataGridViewFileFolderList_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            cUIGlobal.Wiz_OptionsFrm.showImportOrganizeButton();
+            AppForms.oOptions.showImportOrganizeButton();
             AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
@@ -1000,7 +1016,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                     csXmlOperations.removeXmlElement(SelectedPath);
                     dataGridViewFileFolderList.Rows.RemoveAt(e.RowIndex);
                     if (pathType == cEnums.ePathType.DIR_PATH)
-                        cUIGlobal.Wiz_OptionsFrm.oOptionsTree.removeFolderNode(SelectedPath);
+                        AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
 
                     if (!CalledfromContextMenu)
                     {
@@ -1019,7 +1035,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                     bool isChecked = (bool)dataRow.Cells[e.ColumnIndex].Value;
 
                     CheckUncheckedScanPath(dataRow, !isChecked, CalledfromContextMenu);
-                    cUIGlobal.Wiz_OptionsFrm.showImportOrganizeButton();
+                    AppForms.oOptions.showImportOrganizeButton();
                     AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
                 }
             }

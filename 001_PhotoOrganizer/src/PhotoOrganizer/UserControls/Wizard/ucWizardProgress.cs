@@ -1,4 +1,3 @@
-using PhotoOrganizerCore.Model;
 using System.Drawing;
 using System.Windows.Forms;
 
