@@ -651,10 +651,10 @@ namespace PhotoOrganizerHelpers
 
         internal static void AddFilesFoldersAddedInCurrentInstance(IEnumerable<string> sNewScanFolderInCurrentInstance)
         {
-            if (PhotoOrganizer.AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance == null)
-                PhotoOrganizer.AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance = new List<string>();
+            if (AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance == null)
+                AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance = new List<string>();
 
-            PhotoOrganizer.AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance.AddRange(sNewScanFolderInCurrentInstance);
+            AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance.AddRange(sNewScanFolderInCurrentInstance);
         }
 
         internal static bool JointScanNReScanFoldersCheck(string sVirtualRootId, IEnumerable<string> foldersFromCase)

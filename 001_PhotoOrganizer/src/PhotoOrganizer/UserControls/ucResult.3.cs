@@ -23,7 +23,7 @@ namespace PhotoOrganizer.UserControls
 	{
 	    private void ShowScanProgress(string currentText)
 		{
-			cGlobal.oWizardUI.ucWizBorder.ucWizFooter.ShowFooterButton();
+			AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
 		}
 
 		/// <summary>
@@ -330,7 +330,7 @@ namespace PhotoOrganizer.UserControls
 							}
 							else
 							{
-								cGlobal.oWizardUI.oWizardResult.oDuplicateHeader.showCurrentDuplicateCount(true);
+								AppForms.oWizard.oWizardResult.oDuplicateHeader.showCurrentDuplicateCount(true);
 							}
 							break;
 						case ProgressType.Clean:

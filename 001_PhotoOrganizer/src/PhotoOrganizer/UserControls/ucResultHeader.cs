@@ -616,7 +616,7 @@ namespace PhotoOrganizer.UserControls
                     // restore.
                     if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.None)
                     {
-                        Program.oWizard.oWizardResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
+                        AppForms.oWizard.oWizardResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
                     }
                     else
                     {

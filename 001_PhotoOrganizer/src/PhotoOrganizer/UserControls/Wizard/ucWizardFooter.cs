@@ -243,12 +243,12 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void btnViewOrganizeLog_Click(object sender, EventArgs e)
         {
-            AppForms.oOptions.ViewOrganizeLog();
+            frmMainForm.oClientMainForm.ViewOrganizeLog();
         }
 
         private void btnViewRevertLog_Click(object sender, EventArgs e)
         {
-            AppForms.oOptions.ViewRevertLog();
+            frmMainForm.oClientMainForm.ViewRevertLog();
         }
 
         protected override void Dispose(bool disposing)

@@ -699,7 +699,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             try
             {
                 if (FilePaths != null && FilePaths.Any(p => System.IO.File.Exists(p)))
-                    AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                    frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
             }
             catch (Exception ex)
             {
@@ -722,7 +722,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                 // The date-taken tree is rebuilt after every removal, even when nothing was
                 // tracked.
-                AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
             }
             catch (Exception ex)
             {
@@ -812,7 +812,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                 if (isChecked == false)
                 {
                     //stop scan all the child node, remove the root node.
-                    AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
+                    frmMainForm.oClientMainForm.oOptionsTree.removeFolderNode(SelectedPath);
                     // Without braces this nested if/else binds as one statement under the outer
                     // if, so both branches run only when the call does not come from the context
                     // menu.
@@ -820,7 +820,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.RemoveDirRecordsFromList(new List<String>() { SelectedPath });
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
 
                 }
                 else if (isChecked == true)
@@ -899,12 +899,12 @@ namespace PhotoOrganizer.UserControls.Wizard
                 if (isChecked == false)
                 {
                     //stop scan all the child node, remove the root node.
-                    AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
+                    frmMainForm.oClientMainForm.oOptionsTree.removeFolderNode(SelectedPath);
                     if (!CalledfromContextMenu)
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.RemoveDirRecordsFromList(new List<String>() { SelectedPath });
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
 
                 }
                 else if (isChecked == true)
@@ -958,14 +958,14 @@ namespace PhotoOrganizer.UserControls.Wizard
         private void dataGridViewFileFolderList_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
 
-            AppForms.oOptions.showImportOrganizeButton();
+            frmMainForm.oClientMainForm.showImportOrganizeButton();
             AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
 
         void dataGridViewFileFolderList_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            AppForms.oOptions.showImportOrganizeButton();
+            frmMainForm.oClientMainForm.showImportOrganizeButton();
             AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
@@ -1016,7 +1016,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                     csXmlOperations.removeXmlElement(SelectedPath);
                     dataGridViewFileFolderList.Rows.RemoveAt(e.RowIndex);
                     if (pathType == cEnums.ePathType.DIR_PATH)
-                        AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
+                        frmMainForm.oClientMainForm.oOptionsTree.removeFolderNode(SelectedPath);
 
                     if (!CalledfromContextMenu)
                     {
@@ -1035,7 +1035,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                     bool isChecked = (bool)dataRow.Cells[e.ColumnIndex].Value;
 
                     CheckUncheckedScanPath(dataRow, !isChecked, CalledfromContextMenu);
-                    AppForms.oOptions.showImportOrganizeButton();
+                    frmMainForm.oClientMainForm.showImportOrganizeButton();
                     AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
                 }
             }
