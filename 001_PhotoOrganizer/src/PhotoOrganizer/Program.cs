@@ -4,16 +4,29 @@ using System.Windows.Forms;
 namespace PhotoOrganizer
 {
     /// <summary>
-    /// The program's start. It runs the start sequence as far as the build reaches:
-    /// the steps whose classes are still left out of the build join it as they land.
+    /// The program's start. Main runs the start sequence (Program.Start.cs) and then the main
+    /// window until it closes.
     /// </summary>
-    public static class Program
+    public static partial class Program
     {
         [STAThread]
         static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+
+            Form oMainForm = null;
+            StartSequence(args, ref oMainForm);
+            if (oMainForm != null)
+            {
+                Application.Run(oMainForm);
+            }
         }
+
+        /// <summary>
+        /// Steps 1 to 7 of the start; Program.Start.cs holds them, and while the classes they use
+        /// are not all in the build that file is left out and Main ends after the visual styles.
+        /// </summary>
+        static partial void StartSequence(string[] args, ref Form oMainForm);
     }
 }

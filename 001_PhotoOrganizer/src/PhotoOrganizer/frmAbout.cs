@@ -79,7 +79,7 @@ namespace PhotoOrganizer {
         {
             // The caller reads this shared return code. Closing reports BACK.
             cGlobal.frmNagReturnCode = cClientEnum.FORM_RETURN_CODES.BACK;
-            Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.Progress_Close(this);
+            frmMainForm.oClientMainForm.Progress_Close(this);
         }
         private void lblProductName_Click(object b, EventArgs e)
         {

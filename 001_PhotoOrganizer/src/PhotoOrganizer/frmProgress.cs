@@ -114,19 +114,19 @@ namespace PhotoOrganizer
             ucMainBorder1.btn_minimized.Click += Minimize_Click;
             // Both completion messages are cleared before any job starts, so text from an earlier
             // run is not carried into this one.
-            clsUI_Helper.oResult.objScanPhotos.scanCompleteMessage1 =
-                clsUI_Helper.oResult.objScanPhotos.scanCompleteMessage2 = "";
-            // The type is read from the shared clsUI_Helper.fProgress instance, not from this
+            frmMainForm.oClientMainForm.oResult.objScanPhotos.scanCompleteMessage1 =
+                frmMainForm.oClientMainForm.oResult.objScanPhotos.scanCompleteMessage2 = "";
+            // The type is read from the shared frmMainForm.oClientMainForm.fProgress instance, not from this
             // form's own field, so whatever a caller set on this instance before showing it is
             // replaced here.
-            progressType = clsUI_Helper.fProgress.progressType;
+            progressType = frmMainForm.oClientMainForm.fProgress.progressType;
             // Organize mode wins over every progress type, and the return skips the switch so only
             // one job is started.
             if (isOrganize)
             {
                 LoadStringsForProgress(cResourceManager.LoadString("SI_DPLOADORGANIZEIMGS"),
                        cResourceManager.LoadString("SI_DPLOADORGANIZECANCEL"));
-                clsUI_Helper.oResult.objScanPhotos.LoadAllImagesForOrganize();
+                frmMainForm.oClientMainForm.oResult.objScanPhotos.LoadAllImagesForOrganize();
                 return;
             }
             switch (progressType)
@@ -137,24 +137,24 @@ namespace PhotoOrganizer
                 case ProgressType.Moments:
                     LoadStringsForProgress(cResourceManager.LoadString("SI_DPLOADSCANIMGS"),
                         cResourceManager.LoadString("SI_DPLOADSCANCANCEL"));
-                    clsUI_Helper.oResult.objScanPhotos.LoadAllScanImagesFormGivenScanPath();
+                    frmMainForm.oClientMainForm.oResult.objScanPhotos.LoadAllScanImagesFormGivenScanPath();
                     break;
 
                 case ProgressType.ScanDuplicates:
                     LoadStringsForProgress(cResourceManager.LoadString("SI_DPLOADDUPLICATEIMGS"),
                          cResourceManager.LoadString("SI_DPLOADDUPLICATECANCEL"));
-                    clsUI_Helper.oResult.objScanPhotos.startCompare();
+                    frmMainForm.oClientMainForm.oResult.objScanPhotos.startCompare();
                     break;
 
                 case ProgressType.Clean:
                     LoadStringsForClean();
-                    clsUI_Helper.oResult.startDeleting(RemoveFromPhotoListOnly);
+                    frmMainForm.oClientMainForm.oResult.startDeleting(RemoveFromPhotoListOnly);
                     break;
 
                 // Last records keeps whatever strings were set earlier, since no LoadStrings call
                 // is made for it.
                 case ProgressType.LastRecords:
-                    clsUI_Helper.oResult.objScanPhotos.LoadLastScanResult();
+                    frmMainForm.oClientMainForm.oResult.objScanPhotos.LoadLastScanResult();
                     break;
             }
         }
@@ -182,7 +182,7 @@ namespace PhotoOrganizer
         private void Minimize_Click(object b, EventArgs e)
         {
             // Minimize hides the whole app to the tray instead of minimizing just this dialog.
-            clsUI_Helper.oResult.MinimizeAppToTray(true);
+            frmMainForm.oClientMainForm.MinimizeAppToTray(true);
         }
         private void ExitButton_Click(object b, EventArgs e)
         {
@@ -193,19 +193,19 @@ namespace PhotoOrganizer
         {
             // A width under 5 is treated as the main window having been collapsed or hidden; it is
             // shown again before this dialog works on top of it.
-            if (clsUI_Helper.oResult.Size.Width < 5)
+            if (frmMainForm.oClientMainForm.Size.Width < 5)
             {
-                clsUI_Helper.oResult.ShowInTaskbar = true;
-                clsUI_Helper.oResult.Show();
-                if (clsUI_Helper.oResult.bIsMaximized)
+                frmMainForm.oClientMainForm.ShowInTaskbar = true;
+                frmMainForm.oClientMainForm.Show();
+                if (frmMainForm.oClientMainForm.bIsMaximized)
                 {
-                    clsUI_Helper.oResult.mainBorder.MaxmizeWindow();
+                    frmMainForm.oClientMainForm.mainBorder.MaxmizeWindow();
                 }
                 else
                 {
                     // When the main window was not maximized it comes back at a fixed 950 by 650.
-                    clsUI_Helper.oResult.Size = new Size(950, 650);
-                    clsUI_Helper.oResult.StartPosition = FormStartPosition.CenterScreen;
+                    frmMainForm.oClientMainForm.Size = new Size(950, 650);
+                    frmMainForm.oClientMainForm.StartPosition = FormStartPosition.CenterScreen;
                 }
             }
         }

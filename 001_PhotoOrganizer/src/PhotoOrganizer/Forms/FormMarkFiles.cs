@@ -100,13 +100,13 @@ namespace PhotoOrganizer.Forms
             // The return code is set before closing, so the caller can read it after
             // Progress_Close.
             cGlobal.frmNagReturnCode = cClientEnum.FORM_RETURN_CODES.DISPLAY_SETTINGS;
-            MainForm.StaticRef.Progress_Close(MainForm.StaticRef.oFormMarkFiles);
+            frmMainForm.oClientMainForm.Progress_Close(frmMainForm.oClientMainForm.oFormMarkFiles);
         }
 
         private void btnResetSettings_Click(object sender, EventArgs e)
         {
             cGlobal.frmNagReturnCode = cClientEnum.FORM_RETURN_CODES.RESET_SETTINGS;
-            MainForm.StaticRef.Progress_Close(MainForm.StaticRef.oFormMarkFiles);
+            frmMainForm.oClientMainForm.Progress_Close(frmMainForm.oClientMainForm.oFormMarkFiles);
         }
 
         private void tbProtectedFolders_ButtonClick(Object sender, EventArgs e)
@@ -183,11 +183,11 @@ namespace PhotoOrganizer.Forms
             {
                 // The check matters because Progress_Close is given the form instance held by
                 // MainForm, which may already be null.
-                if (MainForm.StaticRef.oFormMarkFiles != null)
+                if (frmMainForm.oClientMainForm.oFormMarkFiles != null)
                 {
-                    MainForm.StaticRef.Progress_Close(MainForm.StaticRef.oFormMarkFiles);
+                    frmMainForm.oClientMainForm.Progress_Close(frmMainForm.oClientMainForm.oFormMarkFiles);
                 }
-                MainForm.StaticRef.Activate();
+                frmMainForm.oClientMainForm.Activate();
             });
         }
         
@@ -550,13 +550,13 @@ namespace PhotoOrganizer.Forms
         {
             try
             {
-                if (MainForm.StaticRef.AutoMarkPreferences == null)
-                    MainForm.StaticRef.AutoMarkPreferences = new List<string>();
-                MainForm.StaticRef.AutoMarkPreferences.Clear();
+                if (frmMainForm.oClientMainForm.AutoMarkPreferences == null)
+                    frmMainForm.oClientMainForm.AutoMarkPreferences = new List<string>();
+                frmMainForm.oClientMainForm.AutoMarkPreferences.Clear();
 
                 // All is used only to walk the list, because the lambda always returns true. The
                 // result is the keys of the checked rules, in priority order.
-                cGlobal.listPriority.OrderBy(p => p.Value.priority).All(p => { if (p.Value.isChecked) MainForm.StaticRef.AutoMarkPreferences.Add(p.Key.ToString()); return true; });
+                cGlobal.listPriority.OrderBy(p => p.Value.priority).All(p => { if (p.Value.isChecked) frmMainForm.oClientMainForm.AutoMarkPreferences.Add(p.Key.ToString()); return true; });
             }
             catch (Exception ex)
             {

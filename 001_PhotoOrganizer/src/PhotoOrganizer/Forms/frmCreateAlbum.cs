@@ -87,7 +87,7 @@ namespace PhotoOrganizer.Forms
             selectedAlbum = null;
             AlbumName = string.Empty;
             // Reloads the albums first so the list bound below reflects the current store.
-            frmOrganizer.instance.LoadAllAlbums();
+            frmMainForm.oClientMainForm.LoadAllAlbums();
 
             cAlbum albumAllPhoto = cGlobal.getAlbumvalue();
 
@@ -155,16 +155,16 @@ namespace PhotoOrganizer.Forms
         {
             try
             {
-                frmOrganizer.instance.oResult.imageListView1.ShowCheckBoxes = false;
+                frmMainForm.oClientMainForm.oResult.imageListView1.ShowCheckBoxes = false;
                 selectedAlbum = null;
                 // Close runs before the main window is reset. The later lines still reach
-                // frmOrganizer.instance, which does not depend on this form staying open.
+                // frmMainForm.oClientMainForm, which does not depend on this form staying open.
                 this.Close();
-                frmOrganizer.instance.oOptionsTree.CreateAlbumIconClicked = false;
+                frmMainForm.oClientMainForm.oOptionsTree.CreateAlbumIconClicked = false;
                 // Returns the main view to tree node 4, which the dialog description gives as the
                 // albums node.
-                frmOrganizer.instance.oOptionsTree.SelectTreeNode(4);
-                frmOrganizer.instance.Activate();
+                frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(4);
+                frmMainForm.oClientMainForm.Activate();
             }
             catch (Exception ex)
             {
@@ -270,12 +270,12 @@ namespace PhotoOrganizer.Forms
         {
             // Same steps as btnCancel_Click, but without the try/catch, so an exception here is
             // not logged.
-            frmOrganizer.instance.oResult.imageListView1.ShowCheckBoxes = false;
+            frmMainForm.oClientMainForm.oResult.imageListView1.ShowCheckBoxes = false;
             selectedAlbum = null;
             this.Close();
-            frmOrganizer.instance.oOptionsTree.CreateAlbumIconClicked = false;
-            frmOrganizer.instance.oOptionsTree.SelectTreeNode(4);
-            frmOrganizer.instance.Activate();
+            frmMainForm.oClientMainForm.oOptionsTree.CreateAlbumIconClicked = false;
+            frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(4);
+            frmMainForm.oClientMainForm.Activate();
         }
 
         /// <summary>

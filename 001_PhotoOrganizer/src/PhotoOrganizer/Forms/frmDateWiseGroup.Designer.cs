@@ -94,7 +94,7 @@ namespace PhotoOrganizer.Forms
                 this.Hide();
                 Application.DoEvents();
                 Thread.Sleep(500);
-                cGlobal.oFormResultsInstance.UIThread(() => cGlobal.oFormResultsInstance.BringToFront());
+                frmMainForm.oClientMainForm.UIThread(() => frmMainForm.oClientMainForm.BringToFront());
             }
             catch (Exception ee)
             {
@@ -201,13 +201,13 @@ namespace PhotoOrganizer.Forms
                 else
                     CalendarDateTime = new DateTime(btnManageDates.dateTime.Year, btnManageDates.dateTime.Month, Convert.ToInt32(btn.Text));
 
-                if (cGlobal.oFormResultsInstance.oResult.imageListView1.CurrentView == PhotoOrganizerView.Details)
+                if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.Details)
                 {
                     FirstFilteredImageItem = cGlobal.ImageItemsList.Where(p => (p.DateTaken.Date == CalendarDateTime.Date)
                             || (p.DateModified.Date == CalendarDateTime.Date)).FirstOrDefault();
                     if (FirstFilteredImageItem != null)
                     {
-                        cGlobal.oFormResultsInstance.oResult.imageListView1.ScrollToItem(FirstFilteredImageItem.FileName);
+                        frmMainForm.oClientMainForm.oResult.imageListView1.ScrollToItem(FirstFilteredImageItem.FileName);
                     }
                     else
                     {
@@ -217,19 +217,19 @@ namespace PhotoOrganizer.Forms
 
                         if (FirstKeyPair.Value != null)
                         {
-                            cGlobal.oFormResultsInstance.oResult.imageListView1.ScrollToItem(PathEx.Combine(FirstKeyPair.Value.folderPath,
+                            frmMainForm.oClientMainForm.oResult.imageListView1.ScrollToItem(PathEx.Combine(FirstKeyPair.Value.folderPath,
                                 FirstKeyPair.Value.FileName));
                         }
                     }
                 }
                 else
                 {
-                    cGlobal.oFormResultsInstance.oOptionsTree.SelectDateTakenNode(CalendarDateTime, 
+                    frmMainForm.oClientMainForm.oOptionsTree.SelectDateTakenNode(CalendarDateTime, 
                         csDateTakenNodeInfo.eDatePartType.day);
                 }
                 this.Hide();
-                cGlobal.oFormResultsInstance.UIThread(() =>
-                    cGlobal.oFormResultsInstance.oResult.imageListView1.Focus());
+                frmMainForm.oClientMainForm.UIThread(() =>
+                    frmMainForm.oClientMainForm.oResult.imageListView1.Focus());
             }
             catch (Exception ee)
             {
@@ -257,9 +257,9 @@ namespace PhotoOrganizer.Forms
 
                     if (_controls != null && _controls.Count > 0)
                     {
-                        if (TotalTabsHeight > cGlobal.oFormResultsInstance.oResult.Height)
+                        if (TotalTabsHeight > frmMainForm.oClientMainForm.oResult.Height)
                         {
-                            TotalTabsHeight = cGlobal.oFormResultsInstance.oResult.Height;
+                            TotalTabsHeight = frmMainForm.oClientMainForm.oResult.Height;
                             flowLayoutPanel1.AutoScroll = true;
                         }
 

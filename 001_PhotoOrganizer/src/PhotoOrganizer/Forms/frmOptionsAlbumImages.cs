@@ -144,13 +144,13 @@ namespace PhotoOrganizer.Forms
         {
             // Passes null sender and args, so the album manager acts on its own current selection
             // rather than on the stored item.
-            frmAlbumManager.Instance.PreviewImage(null, null);
+            frmMainForm.oClientMainForm.PreviewImage(null, null);
             this.Close();
         }
 
         private void btnDelete_Click(object b, EventArgs e)
         {
-            frmAlbumManager.Instance.DeleteImages(null, null);
+            frmMainForm.oClientMainForm.DeleteImages(null, null);
             this.Close();
         }
 
@@ -166,7 +166,7 @@ namespace PhotoOrganizer.Forms
 
         private void btnOpen_Click(object b, EventArgs e)
         {
-            frmAlbumManager.Instance.OpenImage(null, null);
+            frmMainForm.oClientMainForm.OpenImage(null, null);
             this.Close();
         }
 
@@ -177,25 +177,25 @@ namespace PhotoOrganizer.Forms
 
         private void btnProperties_Click(object b, EventArgs e)
         {
-            frmAlbumManager.Instance.ShowImageProperties(null, null);
+            frmMainForm.oClientMainForm.ShowImageProperties(null, null);
             this.Close();
         }
 
         private void btnMakeKeyPhoto_Click(object b, EventArgs e)
         {
-            frmAlbumManager.Instance.SetAsKeyPhoto(null, null);
+            frmMainForm.oClientMainForm.SetAsKeyPhoto(null, null);
             this.Close();
         }
 
         private void btnShowInMoments_Click(object b, EventArgs e)
         {
-            frmAlbumManager.Instance.mnuShowInMoment_Click(null, null);
+            frmMainForm.oClientMainForm.mnuShowInMoment_Click(null, null);
             this.Close();
         }
 
         private void btnRemoveFromAlbum_Click(object b, EventArgs e)
         {
-            frmAlbumManager.Instance.RemoveFromAlbum(null, null);
+            frmMainForm.oClientMainForm.RemoveFromAlbum(null, null);
             this.Close();
         }
 
@@ -205,7 +205,7 @@ namespace PhotoOrganizer.Forms
         /// </summary>
         private void frmOptionsAlbumImages_Load(object b, EventArgs e)
         {
-            if (frmMain.Instance.AlbumView.oResult.imageListView1.SelectedItems.Count() > 1)
+            if (frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count() > 1)
             {
                 btnPreview.Enabled = false;
                 btnProperties.Enabled = false;

@@ -171,9 +171,9 @@ namespace PhotoOrganizer.Forms
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     RevertDone();
-                    ControlExtensions.UIThread(Globals.oHomePage, delegate
+                    ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
                     {
-                        Globals.oHomePage.BringToFront();
+                        frmMainForm.oClientMainForm.BringToFront();
                         this.Close();
                     });
                 });
@@ -201,14 +201,14 @@ namespace PhotoOrganizer.Forms
                     // the two stay consistent.
                     if (cGlobal.listImageFileInfo.Count <= 0)
                     {
-                        Globals.oHomePage.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
-                        Globals.oHomePage.oOptionsTree.InitLoad(false);
+                        frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
+                        frmMainForm.oClientMainForm.oOptionsTree.InitLoad(false);
 
                         cGlobal.listImageFileInfo.Clear();
                         cGlobal.MediaFilePathToFileId.Clear();
                         this.Visible = false;
 
-                        Globals.oHomePage.oFooter.ResetFooter();
+                        frmMainForm.oClientMainForm.oFooter.ResetFooter();
                     }
                     else
                     {
@@ -216,12 +216,12 @@ namespace PhotoOrganizer.Forms
                         cGlobal.listImageFileInfo.Clear();
                         cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false, 0);
 
-                        ControlExtensions.UIThread(Globals.oHomePage, delegate
+                        ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
                         {
-                            Globals.oHomePage.oOptionsTree.InitLoad(true);
-                            Globals.oHomePage.oOptionsTree.CreateDateTakenTreeNodes(true);
-                            Globals.oHomePage.oOptionsTree.CreateFolderNodes(true);
-                            Globals.oHomePage.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
+                            frmMainForm.oClientMainForm.oOptionsTree.InitLoad(true);
+                            frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            frmMainForm.oClientMainForm.oOptionsTree.CreateFolderNodes(true);
+                            frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
                             this.Visible = false;
                         });
                     }
@@ -244,9 +244,9 @@ namespace PhotoOrganizer.Forms
                         list = null;
                     }
 
-                    ControlExtensions.UIThread(Globals.oHomePage, delegate
+                    ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
                     {
-                        Globals.oHomePage.BringToFront();
+                        frmMainForm.oClientMainForm.BringToFront();
                     });
                 }
             }
@@ -338,7 +338,7 @@ namespace PhotoOrganizer.Forms
         public stRevertAlternatePath organize_evtRevertAlternatePath(object sender, stRevertAlternatePath e)
         {
             frmPORevertBrowse frmPORevertBrowse = new frmPORevertBrowse();
-            frmPORevertBrowse.Owner = Globals.oHomePage;
+            frmPORevertBrowse.Owner = frmMainForm.oClientMainForm;
             frmPORevertBrowse.StartPosition = FormStartPosition.CenterScreen;
             frmPORevertBrowse.lblMessage.Text = String.Format(cResourceManager.LoadString("strNoOtherDrivePathToLookForRevert"), e.sSourceDrive);
             if (oArgRevertAlternatePath == null)
@@ -346,11 +346,11 @@ namespace PhotoOrganizer.Forms
                 oArgRevertAlternatePath = new stRevertAlternatePath();
             }
             oArgRevertAlternatePath = e;
-            ControlExtensions.UIThread(Globals.oHomePage.ofrmRevert, delegate
+            ControlExtensions.UIThread(frmMainForm.oClientMainForm.ofrmRevert, delegate
             {
                 try
                 {
-                    frmPORevertBrowse.ShowDialog(Globals.oHomePage);
+                    frmPORevertBrowse.ShowDialog(frmMainForm.oClientMainForm);
                 }
                 catch (Exception ex)
                 {
@@ -390,15 +390,15 @@ namespace PhotoOrganizer.Forms
                         dgv_sourcepath.Rows.Clear();
                         lstSelectedPaths.Clear();
                         FillRevertPathList();
-                        ControlExtensions.UIThread(Globals.oHomePage.oOptionsTree, delegate
+                        ControlExtensions.UIThread(frmMainForm.oClientMainForm.oOptionsTree, delegate
                         {
                             try
                             {
-                                Globals.oHomePage.Show();
-                                Globals.oHomePage.oOptionsTree.InitLoad(true);
-                                Globals.oHomePage.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
-                                Globals.oHomePage.oOptionsTree.CreateFolderNodes(true);
-                                Globals.oHomePage.oOptionsTree.CreateDateTakenTreeNodes(true);
+                                frmMainForm.oClientMainForm.Show();
+                                frmMainForm.oClientMainForm.oOptionsTree.InitLoad(true);
+                                frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
+                                frmMainForm.oClientMainForm.oOptionsTree.CreateFolderNodes(true);
+                                frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
                                 Application.DoEvents();
                             }
                             catch (Exception ex)
@@ -494,7 +494,7 @@ namespace PhotoOrganizer.Forms
                 {
                     foreach (DestinationPaths destinationPaths in folders.DestinationPaths)
                     {
-                        listString = Globals.oHomePage.oOptionsTree.GetSubFoldersWithImages(destinationPaths);
+                        listString = frmMainForm.oClientMainForm.oOptionsTree.GetSubFoldersWithImages(destinationPaths);
                         if (Directory.Exists(destinationPaths.DestinationPath) && listString != null)
                         {
                             addPathToDataGrid(destinationPaths.IsRevertSelected,
@@ -569,7 +569,7 @@ namespace PhotoOrganizer.Forms
             {
                 // The progress view starts the clock, so the Forms timer is created on the UI
                 // thread and its Tick also runs there.
-                ControlExtensions.UIThread(Globals.oHomePage, delegate
+                ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
                 {
                     try
                     {
@@ -676,15 +676,15 @@ namespace PhotoOrganizer.Forms
                 if (cGlobal.listAlbums != null && revertFailedCount > 0)
                 {
                     cGlobal.listAlbums.Clear();
-                    Globals.oHomePage.LoadAllAlbums();
+                    frmMainForm.oClientMainForm.LoadAllAlbums();
                 }
 
-                ControlExtensions.UIThread(Globals.oHomePage, delegate
+                ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
                 {
                     try
                     {
                         // The failed count shown is always passed as 0 here.
-                        Globals.oHomePage.ofrmRevert.LoadRevertCompleteWindow(listRevert.Count, photosRevertedCount, 0);
+                        frmMainForm.oClientMainForm.ofrmRevert.LoadRevertCompleteWindow(listRevert.Count, photosRevertedCount, 0);
                     }
                     catch (Exception ex)
                     {

@@ -77,7 +77,7 @@ namespace PhotoOrganizer.UserControls
 				{
 					if (cGlobal.listAlbums.Count == 0)
 					{
-						cGlobal.oClientUI.LoadAllAlbums();
+						frmMainForm.oClientMainForm.LoadAllAlbums();
 					}
 
 					if (cGlobal.sqliteLogger == null)
@@ -294,7 +294,7 @@ namespace PhotoOrganizer.UserControls
 			{
 				try
 				{
-					ProgressType progressType = cGlobal.oClientUI.progressType;
+					ProgressType progressType = frmMainForm.oClientMainForm.progressType;
 					Control ctlFocus = null;
 					switch (progressType)
 					{
@@ -326,7 +326,7 @@ namespace PhotoOrganizer.UserControls
 							// active, the main client or the wizard.
 							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.None)
 							{
-								cGlobal.oClientUI.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
+								frmMainForm.oClientMainForm.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
 							}
 							else
 							{
@@ -400,7 +400,7 @@ namespace PhotoOrganizer.UserControls
 					{
 						Cursor.Current = Cursors.WaitCursor;
 						Init();
-						cGlobal.oClientUI.LoadPhotosForView(cGlobal.oClientUI.progressType);
+						frmMainForm.oClientMainForm.LoadPhotosForView(frmMainForm.oClientMainForm.progressType);
 					}
 					finally
 					{
@@ -418,12 +418,12 @@ namespace PhotoOrganizer.UserControls
 			{
 				// Handlers are added on each call; calling this again on the same worker adds them
 				// once more, so each run raises them once per call made so far.
-				cGlobal.oClientUI.oBgLazyLoading.DoWork += new DoWorkEventHandler(Worker_DoWorkLazyLoading);
-				cGlobal.oClientUI.oBgLazyLoading.RunWorkerCompleted += Worker_RunWorkerCompletedLazyLoading;
+				frmMainForm.oClientMainForm.oBgLazyLoading.DoWork += new DoWorkEventHandler(Worker_DoWorkLazyLoading);
+				frmMainForm.oClientMainForm.oBgLazyLoading.RunWorkerCompleted += Worker_RunWorkerCompletedLazyLoading;
 
-				cGlobal.oClientUI.oOptionsTree.SelectTreeNode(8);
+				frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(8);
 
-				cGlobal.oClientUI.oBgLazyLoading.RunWorkerAsync();
+				frmMainForm.oClientMainForm.oBgLazyLoading.RunWorkerAsync();
 			}
 
 			/// <summary>
@@ -441,14 +441,14 @@ namespace PhotoOrganizer.UserControls
 				int count = cGlobal.listImageFileInfo.Count;
 
 				List<FileInfo> filePathOfImageFiles = new List<FileInfo>();
-				if (cGlobal.oClientUI.oCustomProgress == null)
+				if (frmMainForm.oClientMainForm.oCustomProgress == null)
 				{
-					cGlobal.oClientUI.oCustomProgress = new ucCustomProgress();
+					frmMainForm.oClientMainForm.oCustomProgress = new ucCustomProgress();
 				}
 
 
-				ControlExtensions.UIThread(cGlobal.oClientUI.oResultBar, delegate{
-					cGlobal.oClientUI.oResultBar.RaiseScanDuplicateEvent();
+				ControlExtensions.UIThread(frmMainForm.oClientMainForm.oResultBar, delegate{
+					frmMainForm.oClientMainForm.oResultBar.RaiseScanDuplicateEvent();
 				});
 
 				eFuncRetVal eRes = cGlobal.sqliteLogger.FillTempTableWithScannedPath(filePathOfImageFiles.Select(x => x.FullName));
@@ -463,16 +463,16 @@ namespace PhotoOrganizer.UserControls
 
 				try
 				{
-					ControlExtensions.UIThread(cGlobal.oClientUI, delegate
+					ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
 					{
-						cGlobal.oClientUI.oMainPanel.Controls.Clear();
-						cGlobal.oClientUI.oMainPanel.Controls.Add(cGlobal.oClientUI.oCustomProgress);
+						frmMainForm.oClientMainForm.oMainPanel.Controls.Clear();
+						frmMainForm.oClientMainForm.oMainPanel.Controls.Add(frmMainForm.oClientMainForm.oCustomProgress);
 					});
 
 					// The progress bar width in pixels sets the threshold: with more files than
 					// pixels, SqlLimit is files per pixel, e.g. 5000 files on a 500 px bar gives
 					// 10.
-					int fromCount = cGlobal.oClientUI.oCustomProgress.pbLazyAndExport.Width;
+					int fromCount = frmMainForm.oClientMainForm.oCustomProgress.pbLazyAndExport.Width;
 					int SqlLimit = 0;
 
 					if (fromCount < filePathOfImageFiles.Count)
@@ -508,11 +508,11 @@ namespace PhotoOrganizer.UserControls
 							{
 								SqlUpdateFileExifThis(FileNamesWitouExif);
 							}
-							ControlExtensions.UIThread(cGlobal.oClientUI.oResultBar, delegate
+							ControlExtensions.UIThread(frmMainForm.oClientMainForm.oResultBar, delegate
 							{
-								cGlobal.oClientUI.oResultBar.RaiseStaticContolEvent();
+								frmMainForm.oClientMainForm.oResultBar.RaiseStaticContolEvent();
 							});
-							cGlobal.oClientUI.oCustomProgress = null;
+							frmMainForm.oClientMainForm.oCustomProgress = null;
 							cGlobal.LazyLoadingAbortNow = false;
 							return;
 						}
@@ -560,16 +560,16 @@ namespace PhotoOrganizer.UserControls
 
 						if (datesNode == null)
 						{
-							cGlobal.oClientUI.oOptionsTree.treeView.SuspendLayout();
-							cGlobal.oClientUI.oOptionsTree.CreateDateTakenTreeNode(capTime);
-							cGlobal.oClientUI.oOptionsTree.treeView.ResumeLayout();
+							frmMainForm.oClientMainForm.oOptionsTree.treeView.SuspendLayout();
+							frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNode(capTime);
+							frmMainForm.oClientMainForm.oOptionsTree.treeView.ResumeLayout();
 						}
 
 						ShowLoadedImage(count + i);
 
 						// i is captured by the delegate; if UIThread runs it later rather than at
 						// once, the value shown can be a later index than this file's.
-						ControlExtensions.UIThread(cGlobal.oClientUI, delegate { cGlobal.oClientUI.SetProgressBarForDownloadLibrary((i + 1), filePathOfImageFiles.Count); });
+						ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate { frmMainForm.oClientMainForm.SetProgressBarForDownloadLibrary((i + 1), filePathOfImageFiles.Count); });
 					}
 					if (FileNamesWitouExif.Count > 0)
 					{
@@ -593,11 +593,11 @@ namespace PhotoOrganizer.UserControls
 					}
 					// Runs on every exit path, including the abort return, so the result bar
 					// always goes back to idle and the progress control is released.
-					ControlExtensions.UIThread(cGlobal.oClientUI.oResultBar, delegate
+					ControlExtensions.UIThread(frmMainForm.oClientMainForm.oResultBar, delegate
 						{
-							cGlobal.oClientUI.oResultBar.IdleControlEvent();
+							frmMainForm.oClientMainForm.oResultBar.IdleControlEvent();
 						});
-					cGlobal.oClientUI.oCustomProgress = null;
+					frmMainForm.oClientMainForm.oCustomProgress = null;
 				}
 			}
 

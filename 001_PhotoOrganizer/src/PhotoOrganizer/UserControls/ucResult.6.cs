@@ -18,7 +18,7 @@ namespace PhotoOrganizer.UserControls
             {
                 // The body is marshalled onto the main form's UI thread. Any failure is logged
                 // instead of propagating to the caller.
-                ControlExtensions.UIThread(Program.MainForm, delegate
+                ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
                 {
                 });
             }
@@ -186,12 +186,12 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         private void btnMarkAll_Click(object sender, EventArgs e)
         {
-            Program.MainForm.oResult.oDuplicateHeader.btn_autoMark_Click(imageListView1, null);
+            frmMainForm.oClientMainForm.oResult.oDuplicateHeader.btn_autoMark_Click(imageListView1, null);
         }
 
         private void btnUnMarkAll_Click(object sender, EventArgs e)
         {
-            Program.MainForm.ShowSelectionAssistant(2);
+            frmMainForm.oClientMainForm.ShowSelectionAssistant(2);
         }
 
         /// <summary>
@@ -468,9 +468,9 @@ namespace PhotoOrganizer.UserControls
                 // The auto-mark list is keyed by full path. The entry is dropped so a later
                 // auto-mark pass does not mark this file again. The null check covers the case
                 // where no auto-mark has run yet.
-                if (Program.MainForm.oResult.imageListView1.AutoMarkImageList != null)
-                    if (Program.MainForm.oResult.imageListView1.AutoMarkImageList.ContainsKey(singlefileinfo.fileItem.FullPath))
-                        Program.MainForm.oResult.imageListView1.AutoMarkImageList.Remove(singlefileinfo.fileItem.FullPath);
+                if (frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList != null)
+                    if (frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.ContainsKey(singlefileinfo.fileItem.FullPath))
+                        frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Remove(singlefileinfo.fileItem.FullPath);
                 RefreshImageListView(true);
             }
             catch (Exception ex)
@@ -488,7 +488,7 @@ namespace PhotoOrganizer.UserControls
         {
             // Unmarking every duplicate is delegated to the duplicate header's button, so both
             // entry points share one path.
-            Program.MainForm.oResult.oDuplicateHeader.btn_unMarkAll_Click(this, null);
+            frmMainForm.oClientMainForm.oResult.oDuplicateHeader.btn_unMarkAll_Click(this, null);
         }
 
 

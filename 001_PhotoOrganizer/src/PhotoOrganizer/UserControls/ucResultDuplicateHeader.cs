@@ -89,11 +89,11 @@ namespace PhotoOrganizer.UserControls
 		{
 			if (e == null)
 			{
-				cGlobal.Instance.ParentFormInstance.ShowSelectionAssistant(0);
+				frmMainForm.oClientMainForm.ShowSelectionAssistant(0);
 			}
 			else
 			{
-				cGlobal.Instance.ParentFormInstance.ShowSelectionAssistant(2);
+				frmMainForm.oClientMainForm.ShowSelectionAssistant(2);
 			}
 		}
 
@@ -109,9 +109,9 @@ namespace PhotoOrganizer.UserControls
 			// ContinueProcess on; otherwise the message box's own earlier answer decides.
 			if (cGlobal.frmNagReturnCode == cClientEnum.FORM_RETURN_CODES.CONTINUE || cGlobal.bNotShowAutoMarkConfirmation)
 			{
-				cGlobal.Instance.ParentFormInstance.oMessageBox.ContinueProcess = true;
+				frmMainForm.oClientMainForm.oMessageBox.ContinueProcess = true;
 			}
-			if (cGlobal.Instance.ParentFormInstance.oMessageBox.ContinueProcess)
+			if (frmMainForm.oClientMainForm.oMessageBox.ContinueProcess)
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				try
@@ -125,20 +125,20 @@ namespace PhotoOrganizer.UserControls
 					SelectionAssistant.UpdateDBFromList(false);
 					// A count filtered by an active query and group is read back from the DB;
 					// otherwise the unfiltered in-memory count is recomputed.
-					if (!string.IsNullOrEmpty(cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.queryFilters) && cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
+					if (!string.IsNullOrEmpty(frmMainForm.oClientMainForm.oResult.ResultObjectListView.queryFilters) && frmMainForm.oClientMainForm.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
 					{
-						SelectionAssistant.UpdateAndShowDuplicateCountFromDB(cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
+						SelectionAssistant.UpdateAndShowDuplicateCountFromDB(frmMainForm.oClientMainForm.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
 					}
 					else
 					{
-						cGlobal.Instance.ParentFormInstance.ucResult_showCurrentDuplicateCount(true);
+						frmMainForm.oClientMainForm.ucResult_showCurrentDuplicateCount(true);
 					}
 					// The flags are reset only when something got marked; with zero marked,
 					// isMarkUnMarkClicked and ContinueProcess stay set as they were.
 					if (cGlobal.TotalDuplicateMarkPhotos > 0L)
 					{
 						cGlobal.isMarkUnMarkClicked = false;
-						cGlobal.Instance.ParentFormInstance.oMessageBox.ContinueProcess = false;
+						frmMainForm.oClientMainForm.oMessageBox.ContinueProcess = false;
 					}
 				}
 				catch (Exception ex)
@@ -170,21 +170,21 @@ namespace PhotoOrganizer.UserControls
 				this.markPhotos(bMarkDuplicates: false);
 				// The in-memory unmark runs first, then the DB is cleared, limited to the filtered
 				// group when DuplicateGroupFileIDFiltered is set.
-				SelectionAssistant.MarkUnmarkALL(0, cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
-				if (!string.IsNullOrEmpty(cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.queryFilters) && cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
+				SelectionAssistant.MarkUnmarkALL(0, frmMainForm.oClientMainForm.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
+				if (!string.IsNullOrEmpty(frmMainForm.oClientMainForm.oResult.ResultObjectListView.queryFilters) && frmMainForm.oClientMainForm.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
 				{
-					SelectionAssistant.UpdateAndShowDuplicateCountFromDB(cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
+					SelectionAssistant.UpdateAndShowDuplicateCountFromDB(frmMainForm.oClientMainForm.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
 				}
 				else
 				{
-					cGlobal.Instance.ParentFormInstance.ucResult_showCurrentDuplicateCount(true);
+					frmMainForm.oClientMainForm.ucResult_showCurrentDuplicateCount(true);
 				}
 				cGlobal.isMarkUnMarkClicked = false;
 				// AutoMarkList is cleared only after a successful unmark, and a null list is left
 				// as is.
-				if (cGlobal.Instance.ParentFormInstance.AutoMarkList != null)
+				if (frmMainForm.oClientMainForm.AutoMarkList != null)
 				{
-					cGlobal.Instance.ParentFormInstance.AutoMarkList.Clear();
+					frmMainForm.oClientMainForm.AutoMarkList.Clear();
 				}
 			}
 			catch (Exception ex)
@@ -203,33 +203,33 @@ namespace PhotoOrganizer.UserControls
 			{
 				// An empty preference list is created so markDuplicates always sees a non-null
 				// list.
-				if (cGlobal.Instance.ParentFormInstance.AutoMarkPreferences == null)
+				if (frmMainForm.oClientMainForm.AutoMarkPreferences == null)
 				{
-					cGlobal.Instance.ParentFormInstance.AutoMarkPreferences = new List<string>();
+					frmMainForm.oClientMainForm.AutoMarkPreferences = new List<string>();
 				}
 				SelectionAssistant.Instance.markDuplicates();
-				cGlobal.Instance.ParentFormInstance.oWizardResult.imageListView1.Refresh();
+				AppForms.oWizard.oWizardResult.imageListView1.Refresh();
 			}
 			else
 			{
 				SelectionAssistant.Instance.unMarkAll();
-				cGlobal.Instance.ParentFormInstance.oWizardResult.imageListView1.Refresh();
+				AppForms.oWizard.oWizardResult.imageListView1.Refresh();
 			}
 			try
 			{
 				this.UIThread(delegate
 				{
-					cGlobal.Instance.ParentFormInstance.oResult.imageListView1.Refresh();
-					cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.ObjectListView1.SuspendLayout();
+					frmMainForm.oClientMainForm.oResult.imageListView1.Refresh();
+					frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SuspendLayout();
 					// Only photos with groupNumber above 0 are pushed to the table, in group
 					// order; layout is suspended so the batch update redraws once.
-					cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.ObjectListView1.UpdateObjects((from p in cGlobal.listImageFileInfo
+					frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.UpdateObjects((from p in cGlobal.listImageFileInfo
 						where p.Value.groupNumber > 0
 						select p.Value into p
 						orderby p.groupNumber
 						select p).ToList());
-					cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.ObjectListView1.ResumeLayout();
-					cGlobal.Instance.ParentFormInstance.oResult.imageListView1.Focus();
+					frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.ResumeLayout();
+					frmMainForm.oClientMainForm.oResult.imageListView1.Focus();
 				});
 			}
 			catch (Exception ex)
@@ -308,7 +308,7 @@ namespace PhotoOrganizer.UserControls
 					break;
 				}
 				// Rebuilds the result groups for the newly chosen view.
-				cGlobal.Instance.ParentFormInstance.oResult.objScanPhotos_onGroupCreated(0.99f, false);
+				frmMainForm.oClientMainForm.oResult.objScanPhotos_onGroupCreated(0.99f, false);
 			}
 			catch (Exception ex)
 			{

@@ -303,7 +303,7 @@ namespace PhotoOrganizer.UserControls
             }
             else
             {
-                Program.oMoreOption.oOptionsTree.ReSelectTreeNode();
+                frmMainForm.oClientMainForm.oOptionsTree.ReSelectTreeNode();
             }
         }
 
@@ -620,31 +620,31 @@ namespace PhotoOrganizer.UserControls
                     }
                     else
                     {
-                        if (Program.oMoreOption.oResult.imageListView1.SelectedItems != null && Program.oMoreOption.oResult.imageListView1.SelectedItems.Count > 0)
+                        if (frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems != null && frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
                         {
-                            scrollToView = Program.oMoreOption.oResult.imageListView1.SelectedItems[0].FileName;
+                            scrollToView = frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[0].FileName;
                         }
-                        else if (Program.oMoreOption.oResult.imageListView1.VisibleItems.Count() > 0 && Program.oMoreOption.oResult.imageListView1.VisibleItems[0].ImageItem != null)
+                        else if (frmMainForm.oClientMainForm.oResult.imageListView1.VisibleItems.Count() > 0 && frmMainForm.oClientMainForm.oResult.imageListView1.VisibleItems[0].ImageItem != null)
                         {
-                            scrollToView = Program.oMoreOption.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
+                            scrollToView = frmMainForm.oClientMainForm.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
                             // The first visible item was only used as an anchor. Its selection is
                             // cleared after scrolling so the switch does not appear to select a
                             // photo.
                             onlyFirstRowSelected = true;
                         }
 
-                        Program.oMoreOption.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
+                        frmMainForm.oClientMainForm.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
                         if (!string.IsNullOrEmpty(scrollToView))
                         {
                             // The scroll is posted to the result control's UI thread so that it
                             // runs after the view rebuild.
-                            Program.oMoreOption.oResult.UIThread((Action)delegate()
+                            frmMainForm.oClientMainForm.oResult.UIThread((Action)delegate()
                             {
-                                Program.oMoreOption.oResult.imageListView1.ScrollToItem(scrollToView);
+                                frmMainForm.oClientMainForm.oResult.imageListView1.ScrollToItem(scrollToView);
 
                                 if (onlyFirstRowSelected)
                                 {
-                                    Program.oMoreOption.oResult.imageListView1.SelectedItems.Clear();
+                                    frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Clear();
                                     onlyFirstRowSelected = false;
                                 }
 
@@ -682,28 +682,28 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (Program.oMoreOption.oDateWiseGroup == null || Program.oMoreOption.oDateWiseGroup.IsDisposed)
+                if (frmMainForm.oClientMainForm.oDateWiseGroup == null || frmMainForm.oClientMainForm.oDateWiseGroup.IsDisposed)
                 {
-                    Program.oMoreOption.oDateWiseGroup = new frmDateWiseGroup();
+                    frmMainForm.oClientMainForm.oDateWiseGroup = new frmDateWiseGroup();
                 }
                 else
                 {
-                    if (Program.oMoreOption.oDateWiseGroup.Visible == true)
+                    if (frmMainForm.oClientMainForm.oDateWiseGroup.Visible == true)
                     {
                         return;
                     }
 
-                    Program.oMoreOption.Activate();
-                    if (Program.oMoreOption.oDateWiseGroup.bNeedUpdateDateGroup == true)
+                    frmMainForm.oClientMainForm.Activate();
+                    if (frmMainForm.oClientMainForm.oDateWiseGroup.bNeedUpdateDateGroup == true)
                     {
-                        Program.oMoreOption.oDateWiseGroup.LoadDateGroups();
+                        frmMainForm.oClientMainForm.oDateWiseGroup.LoadDateGroups();
                     }
                 }
 
-                Program.oMoreOption.oDateWiseGroup.StartPosition = FormStartPosition.Manual;
+                frmMainForm.oClientMainForm.oDateWiseGroup.StartPosition = FormStartPosition.Manual;
                 // Places the form left of the button using the same offset as the menus.
-                Program.oMoreOption.oDateWiseGroup.Location = btnDateGroup.PointToScreen(new Point(btnDateGroup.Top + 10 - Program.oMoreOption.oDateWiseGroup.Width, btnDateGroup.Bottom - 10));
-                Program.oMoreOption.oDateWiseGroup.Show(Program.oMoreOption);
+                frmMainForm.oClientMainForm.oDateWiseGroup.Location = btnDateGroup.PointToScreen(new Point(btnDateGroup.Top + 10 - frmMainForm.oClientMainForm.oDateWiseGroup.Width, btnDateGroup.Bottom - 10));
+                frmMainForm.oClientMainForm.oDateWiseGroup.Show(frmMainForm.oClientMainForm);
             }
             catch (Exception ex)
             {
@@ -719,14 +719,14 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (Program.oMoreOption.fSocialSharing == null || Program.oMoreOption.fSocialSharing.IsDisposed)
+                if (frmMainForm.oClientMainForm.fSocialSharing == null || frmMainForm.oClientMainForm.fSocialSharing.IsDisposed)
                 {
-                    Program.oMoreOption.fSocialSharing = new frmSocialSharing();
+                    frmMainForm.oClientMainForm.fSocialSharing = new frmSocialSharing();
                 }
 
-                Program.oMoreOption.fSocialSharing.StartPosition = FormStartPosition.Manual;
-                Program.oMoreOption.fSocialSharing.Location = btnShare.PointToScreen(new Point(btnShare.Top + 10 - Program.oMoreOption.fSocialSharing.Width, btnShare.Bottom - 10));
-                Program.oMoreOption.fSocialSharing.Show(Program.oMoreOption);
+                frmMainForm.oClientMainForm.fSocialSharing.StartPosition = FormStartPosition.Manual;
+                frmMainForm.oClientMainForm.fSocialSharing.Location = btnShare.PointToScreen(new Point(btnShare.Top + 10 - frmMainForm.oClientMainForm.fSocialSharing.Width, btnShare.Bottom - 10));
+                frmMainForm.oClientMainForm.fSocialSharing.Show(frmMainForm.oClientMainForm);
             }
             catch (Exception)
             {
@@ -816,7 +816,7 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (Program.oMoreOption.oResult.imageListView1 != null)
+                if (frmMainForm.oClientMainForm.oResult.imageListView1 != null)
                 {
                     cGlobal.SearchResultItemList = new List<ImageListViewItem>();
                     if (doSearch)
@@ -831,7 +831,7 @@ namespace PhotoOrganizer.UserControls
                         if (string.IsNullOrEmpty(SearchString))
                         {
                             filterItems = false;
-                            Program.oMoreOption.oOptionsTree.ReSelectTreeNode();
+                            frmMainForm.oClientMainForm.oOptionsTree.ReSelectTreeNode();
                             return;
                         }
 
@@ -849,7 +849,7 @@ namespace PhotoOrganizer.UserControls
 
                         // Album view matches a plain, case-sensitive substring of the album name;
                         // the regex is not used there.
-                        if (Program.oMoreOption.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumThumbnails)
+                        if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumThumbnails)
                             filterList = cGlobal.ImageItemsList.Where(x => x.AlbumName.Contains(SearchString));
                         else
                             filterList = cGlobal.ImageItemsList.Where((imageItem) =>
@@ -888,50 +888,50 @@ namespace PhotoOrganizer.UserControls
 
                         // Albums and favourites are converted with a false flag; all other nodes
                         // use true.
-                        if (Program.oMoreOption.oOptionsTree.IsAlbumOrFavImages())
+                        if (frmMainForm.oClientMainForm.oOptionsTree.IsAlbumOrFavImages())
                         {
-                            cGlobal.SortItemsInfoList = Program.oMoreOption.oResult.ConvertImageListItemToImageInfoList(filterList, false);
+                            cGlobal.SortItemsInfoList = frmMainForm.oClientMainForm.oResult.ConvertImageListItemToImageInfoList(filterList, false);
                         }
                         else
                         {
-                            cGlobal.SortItemsInfoList = Program.oMoreOption.oResult.ConvertImageListItemToImageInfoList(filterList, true);
+                            cGlobal.SortItemsInfoList = frmMainForm.oClientMainForm.oResult.ConvertImageListItemToImageInfoList(filterList, true);
                         }
                     }
 
                     // Everything from here on changes controls, so it is marshalled to the list
                     // view's UI thread.
-                    Program.oMoreOption.oResult.imageListView1.UIThread((Action)delegate()
+                    frmMainForm.oClientMainForm.oResult.imageListView1.UIThread((Action)delegate()
                     {
-                        Program.oMoreOption.oResult.imageListView1.Items.Clear();
+                        frmMainForm.oClientMainForm.oResult.imageListView1.Items.Clear();
 
                         if (cGlobal.SortItemsInfoList != null && cGlobal.SortItemsInfoList.Count() > 0)
                         {
                             //sort items based on filter selected
-                            cGlobal.SortItemsInfoList = Program.oMoreOption.oResult.SortGroupOfImageList(cGlobal.SortItemsInfoList);
+                            cGlobal.SortItemsInfoList = frmMainForm.oClientMainForm.oResult.SortGroupOfImageList(cGlobal.SortItemsInfoList);
 
                             //make list in to image list item
-                            cGlobal.SearchResultItemList = Program.oMoreOption.oResult.ConvertImageInfoListToImageListItem(cGlobal.SortItemsInfoList);
+                            cGlobal.SearchResultItemList = frmMainForm.oClientMainForm.oResult.ConvertImageInfoListToImageListItem(cGlobal.SortItemsInfoList);
 
                             // Layout is suspended during the bulk add, but resumed only for the
                             // thumbnail view.
-                            Program.oMoreOption.oResult.imageListView1.SuspendLayout();
-                            Program.oMoreOption.oResult.imageListView1.Items.AddRange(cGlobal.SearchResultItemList.ToArray());
-                            Program.oMoreOption.oResult.imageListView1.Refresh();
-                            if (Program.oMoreOption.oResult == null)
+                            frmMainForm.oClientMainForm.oResult.imageListView1.SuspendLayout();
+                            frmMainForm.oClientMainForm.oResult.imageListView1.Items.AddRange(cGlobal.SearchResultItemList.ToArray());
+                            frmMainForm.oClientMainForm.oResult.imageListView1.Refresh();
+                            if (frmMainForm.oClientMainForm.oResult == null)
                             {
-                                Program.oMoreOption.oResult = new ucResult();
+                                frmMainForm.oClientMainForm.oResult = new ucResult();
                             }
 
-                            Program.oMoreOption.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
+                            frmMainForm.oClientMainForm.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
                             if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.ucResultThumb)
                             {
-                                Program.oMoreOption.oResult.imageListView1.ResumeLayout();
+                                frmMainForm.oClientMainForm.oResult.imageListView1.ResumeLayout();
                             }
                         }
                         else
                         {
                             // No matches shows the no-photos state instead of an empty list.
-                            Program.oMoreOption.oResult.ofrmHelp_noPhotos_Event(true);
+                            frmMainForm.oClientMainForm.oResult.ofrmHelp_noPhotos_Event(true);
                         }
                         txtSearch.Focus();
 
@@ -939,7 +939,7 @@ namespace PhotoOrganizer.UserControls
                         if (cGlobal.oTreeNode != null && cGlobal.oTreeNode.ImageIndex >= 0)
                         {
                             PhotoOrganizer.cClientEnum.eOptionsTreeImagesIndex imgIndex = (cClientEnum.eOptionsTreeImagesIndex)Enum.ToObject(typeof(cClientEnum.eOptionsTreeImagesIndex), cGlobal.oTreeNode.ImageIndex);
-                            imgViewIcon = Program.oMoreOption.oOptionsTree.GetImageFromIndex(imgIndex, true);
+                            imgViewIcon = frmMainForm.oClientMainForm.oOptionsTree.GetImageFromIndex(imgIndex, true);
                         }
                         
                         // The box may have been cleared while the search ran; filtering is then
@@ -949,7 +949,7 @@ namespace PhotoOrganizer.UserControls
                             filterItems = false;
                         }
                         else
-                            Program.oMoreOption.oResult.oResultHeader.SetResultHeaderText(QuareRel.Engine.cResourceManager.LoadString("Exceptions_Mi_Result"),imgViewIcon, false);
+                            frmMainForm.oClientMainForm.oResult.oResultHeader.SetResultHeaderText(QuareRel.Engine.cResourceManager.LoadString("Exceptions_Mi_Result"),imgViewIcon, false);
                     }
                     );
                 }
@@ -1047,7 +1047,7 @@ namespace PhotoOrganizer.UserControls
 
                 // The full title is shown as a tooltip only in Details view, and only when it was
                 // cut off.
-                if (Program.oMoreOption.oResult.imageListView1.CurrentView == PhotoOrganizerView.Details && size.Width > rect.Width)
+                if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.Details && size.Width > rect.Width)
                 {
                     toolTipHeader.SetToolTip(pnlHeader, headerText);
                 }
@@ -1096,7 +1096,7 @@ namespace PhotoOrganizer.UserControls
                 return;
             }
 
-            switch (Program.oMoreOption.oResult.imageListView1.CurrentView)
+            switch (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView)
             {
                 case PhotoOrganizerView.Thumbnails:
                 case PhotoOrganizerView.FaceThumbnails:
@@ -1123,7 +1123,7 @@ namespace PhotoOrganizer.UserControls
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            Program.oMoreOption.ShowExportDialog(true);
+            frmMainForm.oClientMainForm.ShowExportDialog(true);
         }
 
         protected override void Dispose(bool disposing)

@@ -31,12 +31,12 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
         private void frmSettings_Load(object sender, EventArgs e)
         {
-            if (Program.MainForm.oSetting == null)
+            if (PhotoOrganizer.frmMainForm.oClientMainForm.oSetting == null)
             {
-                Program.MainForm.oSetting = new UserControls.ucSetting();
+                PhotoOrganizer.frmMainForm.oClientMainForm.oSetting = new UserControls.ucSetting();
             }
-            Program.MainForm.oSetting.Dock = DockStyle.Fill;
-            pnlContainer.Controls.Add(Program.MainForm.oSetting);
+            PhotoOrganizer.frmMainForm.oClientMainForm.oSetting.Dock = DockStyle.Fill;
+            pnlContainer.Controls.Add(PhotoOrganizer.frmMainForm.oClientMainForm.oSetting);
         }
     }
 }

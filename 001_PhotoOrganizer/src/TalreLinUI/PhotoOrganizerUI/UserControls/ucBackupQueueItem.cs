@@ -42,7 +42,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
             {
                 // Rows are keyed by Name, which holds the queue id as a numeric string; the lookup
                 // guards against a row already gone from the open queue window.
-                if (frmBase.oFrm.ofrmBackupQueue.flowLayoutPanel1.Controls.Count > 0 && frmBase.oFrm.ofrmBackupQueue.flowLayoutPanel1.Controls[this.Name] != null)
+                if (PhotoOrganizer.frmMainForm.oClientMainForm.ofrmBackupQueue.flowLayoutPanel1.Controls.Count > 0 && PhotoOrganizer.frmMainForm.oClientMainForm.ofrmBackupQueue.flowLayoutPanel1.Controls[this.Name] != null)
                 {
                     // Name must parse as an integer or Convert throws, which the catch below only
                     // logs.
@@ -68,22 +68,22 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
 
                     // The window is closed and reopened so its rows are rebuilt from the reloaded
                     // queue.
-                    frmBase.oFrm.ofrmBackupQueue.Close();
+                    PhotoOrganizer.frmMainForm.oClientMainForm.ofrmBackupQueue.Close();
 
                     // X follows the footer button; Y is measured up from the bottom of mainBorder
                     // so the window sits just above that button.
-                    var location = new Point(frmBase.oFrm.oFooter.pnl_left_backupQueue.Location.X + frmBase.oFrm.oFooter.btnShowBackupQueue.Location.X,
-                        frmBase.oFrm.mainBorder.Height - frmBase.oFrm.oFooter.btnShowBackupQueue.Location.Y - frmBase.oFrm.oFooter.btnShowBackupQueue.Height);
+                    var location = new Point(PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.pnl_left_backupQueue.Location.X + PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.btnShowBackupQueue.Location.X,
+                        PhotoOrganizer.frmMainForm.oClientMainForm.mainBorder.Height - PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.btnShowBackupQueue.Location.Y - PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.btnShowBackupQueue.Height);
                     
                         // The first argument depends on whether the backup progress control is
                         // currently shown in the footer.
-                        if (frmBase.oFrm.oFooter.pnl_bk_left_progress.Controls.Contains(frmBase.oFrm.oFooter.oBackupProgress))
+                        if (PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.pnl_bk_left_progress.Controls.Contains(PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.oBackupProgress))
                         {
-                            frmBase.oFrm.oFooter.OpenHideBackupQueue(false, location);
+                            PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.OpenHideBackupQueue(false, location);
                         }
                         else
                         {
-                            frmBase.oFrm.oFooter.OpenHideBackupQueue(true, location);
+                            PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.OpenHideBackupQueue(true, location);
                         }
 
                 }

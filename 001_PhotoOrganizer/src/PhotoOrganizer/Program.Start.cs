@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using PhotoOrganizer.Sqlite;
+using QuareRel.Engine;
+
+namespace PhotoOrganizer
+{
+    public static partial class Program
+    {
+        /// <summary>
+        /// Switches that run the program without its windows in front: the silent and the
+        /// scheduled scan.
+        /// </summary>
+        private static readonly string[] SilentSwitches = { cGlobal.ASP_CMD_PARAMS_SILENT_SCAN, cGlobal.ASP_CMD_PARAMS_ASO_SCAN_QUICK };
+
+        static partial void StartSequence(string[] args, ref Form oMainForm)
+        {
+            oMainForm = Start(args);
+        }
+
+        /// <summary>
+        /// The start sequence up to Application.Run: the command line, the global values, the
+        /// language strings, the splash screen, the settings, the media database with the photos
+        /// already organized, and the main window, which it returns.
+        /// </summary>
+        public static frmMainForm Start(string[] args)
+        {
+            // 1. The command line: switches are kept without their leading '/' or '-', in lower case.
+            cGlobal.CURRENT_PARAM_LIST = (args ?? new string[0]).Select(x => x.Trim().TrimStart('/', '-').ToLower()).Where(x => x.Length > 0).ToList();
+            cGlobal.m_bSilentApp = cGlobal.CURRENT_PARAM_LIST.Intersect(SilentSwitches).Any();
+
+            // 2. Paths, loggers and fonts, then the values of this machine.
+            cGlobal.InitAll();
+            cGlobal.loadAppValues();
+
+            // 3. The language strings, before any form is built: the form constructors load them.
+            cGlobal.LoadStringsFromINI();
+
+            // 4. The splash screen runs its own message loop, so it gets its own STA thread.
+            if (!cGlobal.m_bSilentApp)
+            {
+                Thread splashThread = new Thread(TalreLinUI.SplashScreen.ShowSplashScreen);
+                splashThread.SetApartmentState(ApartmentState.STA);
+                splashThread.IsBackground = true;
+                splashThread.Start();
+            }
+            TalreLinUI.SplashScreen.UdpateStatusText(cResourceManager.LoadString("PLEASE_WAIT_TEXT"));
+
+            // 5. The organize settings and the scan folders.
+            cGlobal.LoadSettings();
+
+            // 6. The media database, and the photos already organized with their destinations.
+            cGlobal.sqliteLogger = new cSqliteLogger();
+            PhotoOrganizerCore.cGlobalSettings.sqliteLogger = cGlobal.sqliteLogger;
+            cGlobal.sqliteLogger.InitDB();
+            cGlobal.listImageFileInfo = new ConcurrentDictionary<int, cImageFileInfo>();
+            cGlobal.MediaFilePathToFileId = new ConcurrentDictionary<string, int>();
+            cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false);
+            cGlobal.sqliteLogger.GetDestinationPathFromDB(ref cGlobal.listOrganizedPath);
+
+            // 7. The main window; Main runs it once the splash screen is gone.
+            frmMainForm oMainForm = new frmMainForm();
+            if (cGlobal.m_bSilentApp)
+            {
+                oMainForm.Shown += (s, e) => oMainForm.MinimizeAppToTray(true);
+            }
+            TalreLinUI.SplashScreen.CloseSplashScreen();
+            return oMainForm;
+        }
+    }
+}
