@@ -1,0 +1,108 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PhotoOrganizer.Sqlite;
+using PhotoOrganizerCore;
+using Xunit;
+
+namespace PhotoOrganizer.Tests.MainWindow
+{
+    // The main window, started through the program's own start sequence, lists in its tree the
+    // moments (year, month, day) of the photos the media database holds as organized.
+    public class MainWindowTests : IDisposable
+    {
+        private readonly string sRoot = Path.Combine(Path.GetTempPath(), "MainWindowTests_" + Guid.NewGuid().ToString("N"));
+        private frmMainForm oMainForm;
+
+        [Fact]
+        public void Start_TreeListsTheMomentsOfTheOrganizedPhotos()
+        {
+            cGlobalSettings._G_APP_USER_DATA = sRoot;
+            DateTime dtTaken = new DateTime(2019, 3, 14, 9, 30, 0);
+            DateTime dtWritten = new DateTime(2021, 7, 2, 10, 0, 0);
+            // One photo with a date taken, one without: that one stands under its file's date.
+            string sPhoto1 = WritePhoto(Path.Combine(sRoot, "Organized Photos", "2019", "IMG_0001.jpg"), new DateTime(2020, 1, 1));
+            string sPhoto2 = WritePhoto(Path.Combine(sRoot, "Organized Photos", "2021", "IMG_0002.jpg"), dtWritten);
+
+            cGlobal.InitAll();
+            Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
+            cSqliteLogger oLogger = new cSqliteLogger();
+            oLogger.InitDB();
+            oLogger.osqlDBWriter.CloseDbConnection();
+            oLogger.oDbfRevert.CloseDbConnection();
+            using (SQLiteConnection oConnection = new SQLiteConnection("Data Source=" + cGlobalSettings.GetPhotosDBPath()))
+            {
+                oConnection.Open();
+                AddOrganizedPhoto(oConnection, 1, sPhoto1, dtTaken);
+                AddOrganizedPhoto(oConnection, 2, sPhoto2, null);
+            }
+
+            oMainForm = Program.Start(new string[0]);
+            oMainForm.Show();
+            Application.DoEvents();
+
+            TreeNode momentsNode = oMainForm.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Single(p => ((cOptionsTree)p.Tag).NodeId == 8);
+            Assert.Equal(new[] { "2021", "2019" }, momentsNode.Nodes.Cast<TreeNode>().Select(p => p.Text));
+            TreeNode monthNode = momentsNode.Nodes[1].Nodes.Cast<TreeNode>().Single();
+            Assert.Equal(dtTaken.ToString("MMMM"), monthNode.Text);
+            Assert.Equal(new[] { "14" }, monthNode.Nodes.Cast<TreeNode>().Select(p => p.Text));
+            Assert.Equal(new[] { "2" }, momentsNode.Nodes[0].Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Select(p => p.Text));
+        }
+
+        private static string WritePhoto(string sPath, DateTime dtLastWrite)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(sPath));
+            File.WriteAllBytes(sPath, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            File.SetLastWriteTime(sPath, dtLastWrite);
+            return sPath;
+        }
+
+        private static long Seconds(DateTime dt)
+        {
+            return (long)(dt - new DateTime(1970, 1, 1)).TotalSeconds;
+        }
+
+        // One ExifInfo row and its OrganizeHistory row, as an organize run leaves them.
+        private static void AddOrganizedPhoto(SQLiteConnection oConnection, int iId, string sPath, DateTime? dtTaken)
+        {
+            FileInfo oFile = new FileInfo(sPath);
+            using (SQLiteCommand oCommand = oConnection.CreateCommand())
+            {
+                oCommand.CommandText = "INSERT INTO ExifInfo (Id, FilePath, CaptureDate, CreationTime, LastWriteTime, FileSize, GpsLatitude, GpsLongitude, PixelWidth, PixelHeight, DpiWidth, DpiHeight, Orientation, CameraModel, CameraMaker, ISO, CRC) " +
+                                       "VALUES (@id, @path, @taken, @written, @written, @size, 0.0, 0.0, 1, 1, 72, 72, '1', '', '', '', 0)";
+                oCommand.Parameters.AddWithValue("@id", iId);
+                oCommand.Parameters.AddWithValue("@path", sPath);
+                oCommand.Parameters.AddWithValue("@taken", dtTaken.HasValue ? Seconds(dtTaken.Value) : 0);
+                oCommand.Parameters.AddWithValue("@written", Seconds(oFile.LastWriteTime));
+                oCommand.Parameters.AddWithValue("@size", oFile.Length);
+                oCommand.ExecuteNonQuery();
+            }
+            using (SQLiteCommand oCommand = oConnection.CreateCommand())
+            {
+                oCommand.CommandText = "INSERT INTO OrganizeHistory (ScanId, FileExifId, SourceFile, DestinationFile, IsDuplicate, Deleted, ExcludeOrganize, IsQueuedForBackUp, IsBackedUp, IsExcludedFromBack, BackupPriority, IsAlreadyOrganized, OrganizeTime, FileSize, CameraModel, CameraMaker, ISO, CaptureDate) " +
+                                       "VALUES (1, @id, @source, @path, 0, 0, 0, 0, 0, 0, 0, '0', '', @size, '', '', '', @taken)";
+                oCommand.Parameters.AddWithValue("@id", iId);
+                oCommand.Parameters.AddWithValue("@source", Path.Combine(Path.GetTempPath(), Path.GetFileName(sPath)));
+                oCommand.Parameters.AddWithValue("@path", sPath);
+                oCommand.Parameters.AddWithValue("@size", oFile.Length);
+                oCommand.Parameters.AddWithValue("@taken", dtTaken.HasValue ? Seconds(dtTaken.Value) : 0);
+                oCommand.ExecuteNonQuery();
+            }
+        }
+
+        public void Dispose()
+        {
+            if (oMainForm != null)
+            {
+                oMainForm.Close();
+            }
+            if (cGlobal.sqliteLogger != null && cGlobal.sqliteLogger.osqlDBWriter != null)
+            {
+                cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
+            }
+            try { Directory.Delete(sRoot, true); } catch (IOException) { }
+        }
+    }
+}
