@@ -96,6 +96,8 @@ namespace PhotoOrganizer
 
             ignoreRules = cGlobal.ignoreRules ?? new IgnoreRules();
             Text = cGlobal.GetProductName();
+            notifyIcon.Icon = Icon;
+            notifyIcon.Text = Text;
 
             mainBorder.btn_close.Click += (s, e) => Close();
             mainBorder.GetBtn_Minimize.Click += (s, e) => WindowState = FormWindowState.Minimized;
@@ -111,7 +113,7 @@ namespace PhotoOrganizer
         private void frmMainForm_Load(object sender, EventArgs e)
         {
             mainBorder.BaseHandle = Handle;
-            oOptionsTree.InitLoad(false);
+            oOptionsTree.InitLoad(true);
             oOptionsTree.CreateDateTakenTreeNodes(true);
             oOptionsTree.CreateFolderNodes(true);
             LoadAllAlbums();
