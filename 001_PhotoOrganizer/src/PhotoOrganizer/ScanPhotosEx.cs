@@ -111,7 +111,7 @@ namespace PhotoOrganizer
                 {
                     if (cGlobal.listImageFileInfo == null || cGlobal.listImageFileInfo.Count <= 0)
                     {
-                        frmMainForm.oClientMainForm.showMessage(string.Empty, cResourceManager.LoadString("NoNewImageIdentifiedForDuplicateCheck"));
+                        AppForms.oOptions.showMessage(string.Empty, cResourceManager.LoadString("NoNewImageIdentifiedForDuplicateCheck"));
                         return;
                     }
                 }
@@ -176,10 +176,10 @@ namespace PhotoOrganizer
                     }
                 }
 
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.DuplicateDetail 
+                if (AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.DuplicateDetail 
                     || cGlobal.CurrentWizardView == cClientEnum.eWizardView.ReviewAddedImagesWindow)
                 {
-                    frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                    AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
                 }
 
                 // Only groups with more than one member count as duplicates; single-member groups
@@ -193,9 +193,9 @@ namespace PhotoOrganizer
                     totalDuplicatePhotos = cGlobal.arrAllFilesGrouping.Where(x => x.childrenKey.Count > 1).Sum(x => x.childrenKey.Count);
                     cGlobalSettings.oLogger.WriteLogVerbose("cGlobal.arrAllFilesGrouping.Count {0} totalDuplicatePhotos {1} Count {2} matchingLevel {3}", cGlobal.listImageFileInfo.Count, totalDuplicatePhotos, count, 0.85);
 
-                    if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.DuplicateDetail && cGlobal.CurrentWizardView == cClientEnum.eWizardView.ReviewResultWindow)
+                    if (AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.DuplicateDetail && cGlobal.CurrentWizardView == cClientEnum.eWizardView.ReviewResultWindow)
                     {
-                        frmMainForm.oClientMainForm.oOptionsTree.LoadDupliacteResult(true);
+                        AppForms.oOptions.oOptionsTree.LoadDupliacteResult(true);
                     }
 
                     onGroupCreated(matchingLevel, false);                        
@@ -203,14 +203,14 @@ namespace PhotoOrganizer
                 }
                 else
                 {
-                    if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.DuplicatesTreeView)
+                    if (AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.DuplicatesTreeView)
                     {
                         onGroupCreated(matchingLevel, false);
                     }
                     else
                     {
                         // With no duplicates and no tree view open, the UI goes to tree node 8.
-                        frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(8);
+                        AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
                     }
                     showResult = false;
 
@@ -267,11 +267,11 @@ namespace PhotoOrganizer
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                frmMainForm.oClientMainForm.UseWaitCursor = true;
+                AppForms.oOptions.UseWaitCursor = true;
                 try
                 {
                     onGroupCreated(float.Parse(EnumUtils.stringValueOfDescAttr((cEnums.eMatchingLevel)cGlobal.matchingLevel)),false);
-                    frmMainForm.oClientMainForm.oOptionsTree.AfterSelectUpdates();
+                    AppForms.oOptions.oOptionsTree.AfterSelectUpdates();
                 }
                 catch (Exception ex)
                 {
@@ -280,7 +280,7 @@ namespace PhotoOrganizer
                 finally
                 {
                     Cursor.Current = Cursors.Default;
-                    frmMainForm.oClientMainForm.UseWaitCursor = false;
+                    AppForms.oOptions.UseWaitCursor = false;
                 }
             }
             catch (Exception ex)
@@ -291,12 +291,12 @@ namespace PhotoOrganizer
 
         public void LoadAllScanImagesFormGivenScanPath()
         {
-            frmMainForm.oClientMainForm.UseWaitCursor = true;
+            AppForms.oOptions.UseWaitCursor = true;
             Cursor.Current = Cursors.WaitCursor;
             try
             {
                 LoadFromBrowseFolder();
-                frmMainForm.oClientMainForm.oOptionsTree.AfterSelectUpdates();
+                AppForms.oOptions.oOptionsTree.AfterSelectUpdates();
                 return;
             }
             catch (Exception ex)
@@ -307,7 +307,7 @@ namespace PhotoOrganizer
             finally
             {
                 Cursor.Current = Cursors.Default;
-                frmMainForm.oClientMainForm.UseWaitCursor = false;
+                AppForms.oOptions.UseWaitCursor = false;
             }
         }
 
@@ -327,7 +327,7 @@ namespace PhotoOrganizer
                     cGlobal.listImageFileInfo = new ConcurrentDictionary<int, cImageFileInfo>();
                     cGlobal.MediaFilePathToFileId = new ConcurrentDictionary<string, int>();
                     cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false, 0);
-                    frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                    AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
                     if (cGlobal.abortNow || result == eFuncRetVal.ThreadQueued)
                     {
                         cGlobalSettings.oLogger.WriteLogVerbose("User Cancelled Scanning Process .. ", false, true);
@@ -340,7 +340,7 @@ namespace PhotoOrganizer
                 }
                 // The logger may be null here only on the scan path; in the branch above, it is
                 // used without a null check.
-                if (frmMainForm.oClientMainForm.progressType == ProgressType.Scan)
+                if (AppForms.oOptions.progressType == ProgressType.Scan)
                 {
                     if (cGlobal.sqliteLogger == null)
                     {
@@ -410,7 +410,7 @@ namespace PhotoOrganizer
                     cGlobal.CurrentWizardView = cClientEnum.eWizardView.OrganizedResultWindow;
                     // The organized window is loaded through UIThread because this method runs on
                     // a worker thread.
-                    frmMainForm.oClientMainForm.UIThread(() => cLocalStorage.oOrganizer.LoadOrganizedWindow(0, 0, 0, 0, cClientEnum.ORGANIZE_FINAL_STATUS.COMPLETED));
+                    AppForms.oOptions.UIThread(() => cLocalStorage.oOrganizer.LoadOrganizedWindow(0, 0, 0, 0, cClientEnum.ORGANIZE_FINAL_STATUS.COMPLETED));
                 }
                 catch (Exception ex)
                 {
@@ -453,13 +453,13 @@ namespace PhotoOrganizer
                 {
                     case eFuncRetVal.AccessDenied:
                     case eFuncRetVal.PathNotFound:
-                        frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString("OrganizeError_" + result), "");
+                        AppForms.oOptions.showMessage(cResourceManager.LoadString("OrganizeError_" + result), "");
                         break;
                     case eFuncRetVal.DiskSpaceLow:
-                        frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString("OrganizeWarning_" + result), "");
+                        AppForms.oOptions.showMessage(cResourceManager.LoadString("OrganizeWarning_" + result), "");
                         break;
                     case eFuncRetVal.Failed:
-                        frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString("OrganizeFailed_" + result), "");
+                        AppForms.oOptions.showMessage(cResourceManager.LoadString("OrganizeFailed_" + result), "");
                         break;
                 }
             }
@@ -574,7 +574,7 @@ namespace PhotoOrganizer
                     cGlobal.previousItemsList = new List<int>();
                     cGlobal.previousItemsList.AddRange(cGlobal.currentItemsList.ToList<int>());
 
-                    frmMainForm.oClientMainForm.ucResult_showCurrentDuplicateCount(true);
+                    AppForms.oOptions.ucResult_showCurrentDuplicateCount(true);
 
                 }
                 else
@@ -597,11 +597,11 @@ namespace PhotoOrganizer
                 {
                     if (cGlobal.isSimilarMatchChecked)
                     {
-                        frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString("NotMatchPhotosMessage"), cResourceManager.LoadString("NotMatchDuplicateFilesMessage"));
+                        AppForms.oOptions.showMessage(cResourceManager.LoadString("NotMatchPhotosMessage"), cResourceManager.LoadString("NotMatchDuplicateFilesMessage"));
                     }
                     else
                     {
-                        frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString("NoDuplicatPhotosFound"),cResourceManager.LoadString("NotMatchDuplicateFilesMessage"));
+                        AppForms.oOptions.showMessage(cResourceManager.LoadString("NoDuplicatPhotosFound"),cResourceManager.LoadString("NotMatchDuplicateFilesMessage"));
                     }
                 }
                 return;

@@ -778,7 +778,7 @@ namespace PhotoOrganizer
             {
                 // Being in finally, this runs on every path: after the renewal redirect, after
                 // opening the browser, after the message box, and when an exception escapes.
-                frmMainForm.oClientMainForm.FireEventTrackingPixelInThread("", new object[] { string.Concat("", utm_btn_click_type), string.IsNullOrEmpty(btnId) ? "" : "" + btnId });
+                AppForms.oOptions.FireEventTrackingPixelInThread("", new object[] { string.Concat("", utm_btn_click_type), string.IsNullOrEmpty(btnId) ? "" : "" + btnId });
             }
         }
 
@@ -1631,8 +1631,8 @@ namespace PhotoOrganizer
 
                 // Backup and restore are stopped before their queue and data files are discarded
                 // below.
-                frmMainForm.oClientMainForm.oFooter.StopBackup();
-                frmMainForm.oClientMainForm.oFooter.StopRestore();
+                AppForms.oOptions.oFooter.StopBackup();
+                AppForms.oOptions.oFooter.StopRestore();
 
                 if (QuareRel.Engine.Settings.cGlobalSettings.BackupQueueData != null)
                 {
@@ -1646,7 +1646,7 @@ namespace PhotoOrganizer
                     QuareRel.Engine.Settings.cGlobalSettings.BackupQueueData = null;
                 }
 
-                frmMainForm.oClientMainForm.oFooter.ResetFooter();
+                AppForms.oOptions.oFooter.ResetFooter();
 
                 listOptionsTree.Clear();
 
@@ -1667,17 +1667,17 @@ namespace PhotoOrganizer
                 // The tree, result view and message box are touched through UIThread because
                 // ClearCache may run off the UI thread. Errors inside are logged separately and do
                 // not reach the outer catch.
-                frmMainForm.oClientMainForm.UIThread(delegate
+                AppForms.oOptions.UIThread(delegate
                 {
                     try
                     {
-                        frmMainForm.oClientMainForm.oOptionsTree.InitLoad(false);
-                        frmMainForm.oClientMainForm.oResult.imageListView1.Items.Clear();
-                        frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(Convert.ToInt32(cClientEnum.eOptionsTree.COPY_ORGANIZE_PATHS));
-                        frmMainForm.oClientMainForm.oResultBar.ShowResultBarPanel();
+                        AppForms.oOptions.oOptionsTree.InitLoad(false);
+                        AppForms.oOptions.oResult.imageListView1.Items.Clear();
+                        AppForms.oOptions.oOptionsTree.SelectTreeNode(Convert.ToInt32(cClientEnum.eOptionsTree.COPY_ORGANIZE_PATHS));
+                        AppForms.oOptions.oResultBar.ShowResultBarPanel();
                         // The user is asked to restart, since cached state is only partly rebuilt
                         // here.
-                        MessageBoxEx.Show(frmMainForm.oClientMainForm, cResourceManager.LoadString("RESTART_APP"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBoxEx.Show(AppForms.oOptions, cResourceManager.LoadString("RESTART_APP"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (Exception ex)
                     {

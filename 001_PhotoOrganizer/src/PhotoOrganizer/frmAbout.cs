@@ -79,7 +79,7 @@ namespace PhotoOrganizer {
         {
             // The caller reads this shared return code. Closing reports BACK.
             cGlobal.frmNagReturnCode = cClientEnum.FORM_RETURN_CODES.BACK;
-            frmMainForm.oClientMainForm.Progress_Close(this);
+            AppForms.oOptions.Progress_Close(this);
         }
         private void lblProductName_Click(object b, EventArgs e)
         {

@@ -27,11 +27,6 @@ namespace PhotoOrganizer
     {
         #region Variables
 
-        /// <summary>
-        /// The one main window; the other files reach it through this field.
-        /// </summary>
-        public static frmMainForm oClientMainForm;
-
         #region Child windows
 
         public frmWait                  oWait;
@@ -91,7 +86,9 @@ namespace PhotoOrganizer
 
         public frmMainForm()
         {
-            oClientMainForm = this;
+            // The other files reach the main window as AppForms.oOptions, so it registers itself
+            // before any child control is built.
+            AppForms.oOptions = this;
             InitializeComponent();
 
             ignoreRules = cGlobal.ignoreRules ?? new IgnoreRules();
@@ -123,7 +120,7 @@ namespace PhotoOrganizer
         private void frmMainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             notifyIcon.Visible = false;
-            oClientMainForm = null;
+            AppForms.oOptions = null;
         }
 
         private void notifyIcon_DoubleClick(object sender, EventArgs e)
@@ -567,5 +564,14 @@ namespace PhotoOrganizer
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// The main window registers itself here when it is built (frmMainForm's constructor); every
+    /// file reaches the running main window through oOptions.
+    /// </summary>
+    public static partial class AppForms
+    {
+        public static frmMainForm oOptions;
     }
 }

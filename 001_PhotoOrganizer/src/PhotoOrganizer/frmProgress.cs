@@ -114,19 +114,19 @@ namespace PhotoOrganizer
             ucMainBorder1.btn_minimized.Click += Minimize_Click;
             // Both completion messages are cleared before any job starts, so text from an earlier
             // run is not carried into this one.
-            frmMainForm.oClientMainForm.oResult.objScanPhotos.scanCompleteMessage1 =
-                frmMainForm.oClientMainForm.oResult.objScanPhotos.scanCompleteMessage2 = "";
-            // The type is read from the shared frmMainForm.oClientMainForm.fProgress instance, not from this
+            AppForms.oOptions.oResult.objScanPhotos.scanCompleteMessage1 =
+                AppForms.oOptions.oResult.objScanPhotos.scanCompleteMessage2 = "";
+            // The type is read from the shared AppForms.oOptions.fProgress instance, not from this
             // form's own field, so whatever a caller set on this instance before showing it is
             // replaced here.
-            progressType = frmMainForm.oClientMainForm.fProgress.progressType;
+            progressType = AppForms.oOptions.fProgress.progressType;
             // Organize mode wins over every progress type, and the return skips the switch so only
             // one job is started.
             if (isOrganize)
             {
                 LoadStringsForProgress(cResourceManager.LoadString("SI_DPLOADORGANIZEIMGS"),
                        cResourceManager.LoadString("SI_DPLOADORGANIZECANCEL"));
-                frmMainForm.oClientMainForm.oResult.objScanPhotos.LoadAllImagesForOrganize();
+                AppForms.oOptions.oResult.objScanPhotos.LoadAllImagesForOrganize();
                 return;
             }
             switch (progressType)
@@ -137,24 +137,24 @@ namespace PhotoOrganizer
                 case ProgressType.Moments:
                     LoadStringsForProgress(cResourceManager.LoadString("SI_DPLOADSCANIMGS"),
                         cResourceManager.LoadString("SI_DPLOADSCANCANCEL"));
-                    frmMainForm.oClientMainForm.oResult.objScanPhotos.LoadAllScanImagesFormGivenScanPath();
+                    AppForms.oOptions.oResult.objScanPhotos.LoadAllScanImagesFormGivenScanPath();
                     break;
 
                 case ProgressType.ScanDuplicates:
                     LoadStringsForProgress(cResourceManager.LoadString("SI_DPLOADDUPLICATEIMGS"),
                          cResourceManager.LoadString("SI_DPLOADDUPLICATECANCEL"));
-                    frmMainForm.oClientMainForm.oResult.objScanPhotos.startCompare();
+                    AppForms.oOptions.oResult.objScanPhotos.startCompare();
                     break;
 
                 case ProgressType.Clean:
                     LoadStringsForClean();
-                    frmMainForm.oClientMainForm.oResult.startDeleting(RemoveFromPhotoListOnly);
+                    AppForms.oOptions.oResult.startDeleting(RemoveFromPhotoListOnly);
                     break;
 
                 // Last records keeps whatever strings were set earlier, since no LoadStrings call
                 // is made for it.
                 case ProgressType.LastRecords:
-                    frmMainForm.oClientMainForm.oResult.objScanPhotos.LoadLastScanResult();
+                    AppForms.oOptions.oResult.objScanPhotos.LoadLastScanResult();
                     break;
             }
         }
@@ -182,7 +182,7 @@ namespace PhotoOrganizer
         private void Minimize_Click(object b, EventArgs e)
         {
             // Minimize hides the whole app to the tray instead of minimizing just this dialog.
-            frmMainForm.oClientMainForm.MinimizeAppToTray(true);
+            AppForms.oOptions.MinimizeAppToTray(true);
         }
         private void ExitButton_Click(object b, EventArgs e)
         {
@@ -193,19 +193,19 @@ namespace PhotoOrganizer
         {
             // A width under 5 is treated as the main window having been collapsed or hidden; it is
             // shown again before this dialog works on top of it.
-            if (frmMainForm.oClientMainForm.Size.Width < 5)
+            if (AppForms.oOptions.Size.Width < 5)
             {
-                frmMainForm.oClientMainForm.ShowInTaskbar = true;
-                frmMainForm.oClientMainForm.Show();
-                if (frmMainForm.oClientMainForm.bIsMaximized)
+                AppForms.oOptions.ShowInTaskbar = true;
+                AppForms.oOptions.Show();
+                if (AppForms.oOptions.bIsMaximized)
                 {
-                    frmMainForm.oClientMainForm.mainBorder.MaxmizeWindow();
+                    AppForms.oOptions.mainBorder.MaxmizeWindow();
                 }
                 else
                 {
                     // When the main window was not maximized it comes back at a fixed 950 by 650.
-                    frmMainForm.oClientMainForm.Size = new Size(950, 650);
-                    frmMainForm.oClientMainForm.StartPosition = FormStartPosition.CenterScreen;
+                    AppForms.oOptions.Size = new Size(950, 650);
+                    AppForms.oOptions.StartPosition = FormStartPosition.CenterScreen;
                 }
             }
         }

@@ -122,7 +122,7 @@ namespace PhotoOrganizer
         {
             // Hands the form handle to the border control only when the main options window is
             // fully transparent.
-            if (frmMainForm.oClientMainForm.Opacity == 0)
+            if (AppForms.oOptions.Opacity == 0)
             {
                 ucWizBorder.BaseHandle = this.Handle;
             }
@@ -263,7 +263,7 @@ namespace PhotoOrganizer
                         totalLength += localOrganizeSettings.Folder.Destination.Length + oWizardOrganizeSettings.lblCustomFileName.Text.Length;
                         if(  totalLength > 240 )
                            {
-                           MessageBoxEx.Show(frmMainForm.oClientMainForm, AppResources.LoadString("ORGANIZED_FOLDE_EXCEED_MAX_PATH_LIMIT"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                           MessageBoxEx.Show(AppForms.oOptions, AppResources.LoadString("ORGANIZED_FOLDE_EXCEED_MAX_PATH_LIMIT"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                            }
                         cGlobal.CurrentWizardView = eWizardView.eViewOrganizeMoveSettings;
                         LoadOrganizeMoveSettingsWindow();
@@ -504,17 +504,17 @@ namespace PhotoOrganizer
                 // dictionaries and rebuilds the trees. Otherwise nothing changes.
                 if ((cGlobal.listImageFileInfo == null || cGlobal.listImageFileInfo.Count <= 0) && TotalOrganizedPhotos <= 0 && !bPhotoRenamed)
                 {
-                    frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(8);
-                    if (frmMainForm.oClientMainForm.WindowState == FormWindowState.Normal && frmMainForm.oClientMainForm.Height != Screen.PrimaryScreen.WorkingArea.Height)
+                    AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
+                    if (AppForms.oOptions.WindowState == FormWindowState.Normal && AppForms.oOptions.Height != Screen.PrimaryScreen.WorkingArea.Height)
                     {
-                        frmMainForm.oClientMainForm.btnMaximize_Click(this, null);
+                        AppForms.oOptions.btnMaximize_Click(this, null);
                     }
                 }
                 else if (TotalOrganizedPhotos > 0 || bPhotoRenamed)
                 {
-                    if (frmMainForm.oClientMainForm.oDateWiseGroup != null)
+                    if (AppForms.oOptions.oDateWiseGroup != null)
                     {
-                        frmMainForm.oClientMainForm.oDateWiseGroup.bNeedUpdateDateGroup = true;
+                        AppForms.oOptions.oDateWiseGroup.bNeedUpdateDateGroup = true;
                     }
                     if (cGlobal.listImageFileInfo == null)
                     {
@@ -525,18 +525,18 @@ namespace PhotoOrganizer
                     }
                     cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo,ref cGlobal.MediaFilePathToFileId, false,iResultLogId);
                     cGlobal.sqliteLogger.GetDestinationPathFromDB(ref cGlobal.listOrganizedPath);
-                    frmMainForm.oClientMainForm.oOptionsTree.UIThread(() =>
+                    AppForms.oOptions.oOptionsTree.UIThread(() =>
                     {
-                        if(frmMainForm.oClientMainForm.WindowState == FormWindowState.Normal && frmMainForm.oClientMainForm.Height != Screen.PrimaryScreen.WorkingArea.Height)
+                        if(AppForms.oOptions.WindowState == FormWindowState.Normal && AppForms.oOptions.Height != Screen.PrimaryScreen.WorkingArea.Height)
                         {
-                            frmMainForm.oClientMainForm.btnMaximize_Click(this, null);
+                            AppForms.oOptions.btnMaximize_Click(this, null);
                         }
 
                         //Navigate to History Tree node
-                        frmMainForm.oClientMainForm.oOptionsTree.InitLoad(true);
-                        frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
-                        frmMainForm.oClientMainForm.oOptionsTree.CreateFolderNodes(true);
-                        frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(8);
+                        AppForms.oOptions.oOptionsTree.InitLoad(true);
+                        AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                        AppForms.oOptions.oOptionsTree.CreateFolderNodes(true);
+                        AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
                     });
 
 
@@ -547,12 +547,12 @@ namespace PhotoOrganizer
                     if (cGlobal.listAlbums != null)
                     {
                         cGlobal.listAlbums.Clear();
-                        frmMainForm.oClientMainForm.LoadAllAlbums();
+                        AppForms.oOptions.LoadAllAlbums();
                     }
                 }
                 else if(cGlobal.CurrentWizardView == eWizardView.eVieworganizedResult)
                 {
-                    frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(8);
+                    AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
                 }
             }
             catch (Exception ex)
@@ -793,9 +793,9 @@ namespace PhotoOrganizer
             try
             {
 
-                if (frmMainForm.oClientMainForm.minimizedToTray)
+                if (AppForms.oOptions.minimizedToTray)
                     {
-                    frmMainForm.oClientMainForm.LaunchAndRefresh();
+                    AppForms.oOptions.LaunchAndRefresh();
                     }
                 // Replaces the control instance, so the summary labels set below go to a new
                 // control that has not been added to a panel here.
@@ -1025,10 +1025,10 @@ namespace PhotoOrganizer
             {
                 try
                 {
-                    frmMainForm.oClientMainForm.Progress_Show_Trans2(this, this);
+                    AppForms.oOptions.Progress_Show_Trans2(this, this);
                     message.lblMessage.Text = string.Format(AppResources.LoadString("CONFIRM_RENAME"), AppForms.oWizard.oRenameOrganize.sNewFileName, Path.GetFileName(AppForms.oWizard.oRenameOrganize.sCurrentFileName));
                     message.ShowDialog(this);
-                    frmMainForm.oClientMainForm.Progress_Close_trans2();
+                    AppForms.oOptions.Progress_Close_trans2();
                 }
                 catch (Exception ex)
                 {
@@ -1153,7 +1153,7 @@ namespace PhotoOrganizer
                                 IgnoreRules.FilesExclusionCustomRules.Clear();
                             }
                         }
-                        frmMainForm.oClientMainForm.ignoreRules.GenerateRegEx();
+                        AppForms.oOptions.ignoreRules.GenerateRegEx();
 
                         Scan Scan               = new Scan();
                         Scan.evtScanProgress    += u_evtScanProgress;
@@ -1267,7 +1267,7 @@ namespace PhotoOrganizer
                                             if (drive.IsReady && drive.Name == System.IO.Path.GetPathRoot(cGlobal.oOrganizeSettings.Folder.Destination)
                                                                    && drive.TotalFreeSpace < targetDrivePhotoSize)
                                             {
-                                                frmMainForm.oClientMainForm.UIThread(() => {
+                                                AppForms.oOptions.UIThread(() => {
                                                     try
                                                     {
                                                         MessageBoxEx.Show((IWin32Window)null, string.Format(AppResources.LoadString("SCAN_CANCELLED_TARGET_FOLDER_LITTLE_SPACE"), Utility.FormatSize(targetDrivePhotoSize), Utility.FormatSize(drive.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1393,7 +1393,7 @@ namespace PhotoOrganizer
 
         private void btnMinimize_Click(object b, EventArgs e)
         {
-            frmMainForm.oClientMainForm.MinimizeAppToTray(true);
+            AppForms.oOptions.MinimizeAppToTray(true);
         }
 
         /// <summary>
@@ -1623,7 +1623,7 @@ namespace PhotoOrganizer
 
         private void ShowWaitOnMainForm()
         {
-            frmMainForm.oClientMainForm.UIThread(ShowWaitDialog);
+            AppForms.oOptions.UIThread(ShowWaitDialog);
         }
 
         /// <summary>
@@ -1633,11 +1633,11 @@ namespace PhotoOrganizer
         {
             try
             {
-                frmMainForm.oClientMainForm.oWait = new frmWait(AppResources.LoadString("PLEASE_WAIT_TEXT"));
-                frmMainForm.oClientMainForm.oWait.StartPosition = FormStartPosition.CenterParent;
-                frmMainForm.oClientMainForm.Progress_Show_Trans2(this, this);
-                frmMainForm.oClientMainForm.oWait.ShowDialog(this);
-                frmMainForm.oClientMainForm.Progress_Close_trans2();
+                AppForms.oOptions.oWait = new frmWait(AppResources.LoadString("PLEASE_WAIT_TEXT"));
+                AppForms.oOptions.oWait.StartPosition = FormStartPosition.CenterParent;
+                AppForms.oOptions.Progress_Show_Trans2(this, this);
+                AppForms.oOptions.oWait.ShowDialog(this);
+                AppForms.oOptions.Progress_Close_trans2();
             }
             catch (Exception ex)
             {
@@ -1653,9 +1653,9 @@ namespace PhotoOrganizer
         {
             try
             {
-                if (frmMainForm.oClientMainForm.oWait != null && frmMainForm.oClientMainForm.oWait.Visible)
+                if (AppForms.oOptions.oWait != null && AppForms.oOptions.oWait.Visible)
                 {
-                    frmMainForm.oClientMainForm.oWait.Close();
+                    AppForms.oOptions.oWait.Close();
                 }
                 Close();
             }

@@ -164,8 +164,8 @@ namespace PhotoOrganizerHelpers
 
                 // Both auto-mark lists are replaced on every run, so marks from an earlier run are
                 // not carried over.
-                PhotoOrganizer.frmMainForm.oClientMainForm.AutoMarkList = new Dictionary<string, int>();
-                PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList = new Dictionary<string, int>();
+                PhotoOrganizer.AppForms.oOptions.AutoMarkList = new Dictionary<string, int>();
+                PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList = new Dictionary<string, int>();
 
                 System.Collections.Generic.IEnumerable<cDuplicatesGroup> arrDuplicatesGroup = cGlobal.arrAllFilesGrouping.Where(p => p.childrenKey.Count > 1);
 
@@ -184,9 +184,9 @@ namespace PhotoOrganizerHelpers
                 // The auto-mark list is handed to the image view only when duplicates are not
                 // shown in list form and at least one entry was collected. Otherwise the view
                 // keeps the empty list set above.
-                if (!cGlobal.bShowDuplicatesInListForm && PhotoOrganizer.frmMainForm.oClientMainForm.AutoMarkList.Count > 0)
+                if (!cGlobal.bShowDuplicatesInListForm && PhotoOrganizer.AppForms.oOptions.AutoMarkList.Count > 0)
                 {
-                    PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList = PhotoOrganizer.frmMainForm.oClientMainForm.AutoMarkList;
+                    PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList = PhotoOrganizer.AppForms.oOptions.AutoMarkList;
                 }
             }
             catch (Exception ex)
@@ -237,21 +237,21 @@ namespace PhotoOrganizerHelpers
 
                 // The auto-mark lists are kept while the add-to-album panel is visible. Only the
                 // per-photo isMark flags are cleared in that case.
-                if (PhotoOrganizer.frmMainForm.oClientMainForm.AutoMarkList != null && PhotoOrganizer.frmMainForm.oClientMainForm.AutoMarkList.Count > 0
-                    && PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.Visible == false)
+                if (PhotoOrganizer.AppForms.oOptions.AutoMarkList != null && PhotoOrganizer.AppForms.oOptions.AutoMarkList.Count > 0
+                    && PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible == false)
 
-                    PhotoOrganizer.frmMainForm.oClientMainForm.AutoMarkList.Clear();
+                    PhotoOrganizer.AppForms.oOptions.AutoMarkList.Clear();
 
-                if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList != null && PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Count > 0
-                    && PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.Visible == false)
+                if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList != null && PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count > 0
+                    && PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible == false)
 
-                    PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Clear();
+                    PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Clear();
 
                 // The button text is updated through UIThread because this method may run on a
                 // worker thread.
-                PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.UIThread(() =>
+                PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.UIThread(() =>
                     {
-                        PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.SetAddOrContinueButtonText();
+                        PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.SetAddOrContinueButtonText();
                     });
             }
             catch (Exception ex)
@@ -651,10 +651,10 @@ namespace PhotoOrganizerHelpers
 
         internal static void AddFilesFoldersAddedInCurrentInstance(IEnumerable<string> sNewScanFolderInCurrentInstance)
         {
-            if (AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance == null)
-                AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance = new List<string>();
+            if (PhotoOrganizer.AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance == null)
+                PhotoOrganizer.AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance = new List<string>();
 
-            AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance.AddRange(sNewScanFolderInCurrentInstance);
+            PhotoOrganizer.AppForms.oWizard.oWizardHome.ScanFoldersAddedInCurrentInstance.AddRange(sNewScanFolderInCurrentInstance);
         }
 
         internal static bool JointScanNReScanFoldersCheck(string sVirtualRootId, IEnumerable<string> foldersFromCase)
@@ -744,7 +744,7 @@ namespace PhotoOrganizerHelpers
 
                 // While filtering is active, only the search results are re-enabled. Otherwise the
                 // full image list is.
-                if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.oResultHeader.filterItems && PhotoOrganizer.cGlobal.SearchResultItemList != null)
+                if (AppForms.oOptions.oResult.oResultHeader.filterItems && PhotoOrganizer.cGlobal.SearchResultItemList != null)
                     arrFilteredList = PhotoOrganizer.cGlobal.SearchResultItemList.Where(p => !p.Enabled).Select(p => p);
                 else
                     arrFilteredList = PhotoOrganizer.cGlobal.ImageItemsList.Where(p => !p.Enabled).Select(p => p);

@@ -79,7 +79,7 @@ namespace XbdRg9JWXKgEkdDeQ41
          {
             if (!File.Exists(filePath))
             {
-               PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-2127877400 ^ -2127864584)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(1395014491 ^ 1395019009)));
+               PhotoOrganizer.AppForms.oOptions.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-2127877400 ^ -2127864584)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(1395014491 ^ 1395019009)));
                return;
             }
             Process.Start(filePath);
@@ -98,7 +98,7 @@ namespace XbdRg9JWXKgEkdDeQ41
          {
             // SingleOrDefault throws if more than one top-level node has NodeId 4. The catch below
             // logs that case.
-            node = (from TreeNode p in PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeId == 4 select p).SingleOrDefault();
+            node = (from TreeNode p in PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeId == 4 select p).SingleOrDefault();
             // The tree may not be built yet. In that case there is nothing to select.
             if (node == null)
             { return; }
@@ -106,7 +106,7 @@ namespace XbdRg9JWXKgEkdDeQ41
             {
                if (string.Compare(node2.Text, albumName, true) == 0)
                {
-                  PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.treeView.SelectedNode = node2;
+                  PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.SelectedNode = node2;
                   break;
                }
             }
@@ -125,45 +125,45 @@ namespace XbdRg9JWXKgEkdDeQ41
          if (e.Buttons == MouseButtons.Right)
          {
             // A right click on empty space clears the context menu so that no stale menu appears.
-            if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem != null)
+            if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem != null)
             {
-               PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(delegate
+               PhotoOrganizer.AppForms.oOptions.UIThread(delegate
                {
                   try
                   {
                      // The missing-file check does not apply in the albums view, because album
                      // items are not files on disk.
-                     if (!File.Exists(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.FileName) && (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.ePhotoAlbums))
+                     if (!File.Exists(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.FileName) && (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.ePhotoAlbums))
                      {
                         // When the file has gone from disk, the user can choose to reload the
                         // current tree node. The menu is not shown either way.
-                        if (MessageBoxEx.Show(PhotoOrganizer.frmMainForm.oClientMainForm, cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(282863859 ^ 281712003)), PhotoOrganizer.cGlobal.GetProductName(), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == System.Windows.Forms.DialogResult.Yes)
-                        { PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.ReSelectTreeNode(); }
+                        if (MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(282863859 ^ 281712003)), PhotoOrganizer.cGlobal.GetProductName(), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == System.Windows.Forms.DialogResult.Yes)
+                        { PhotoOrganizer.AppForms.oOptions.oOptionsTree.ReSelectTreeNode(); }
                         return;
                      }
                      // Selects the right-clicked item so that the menu handlers, which read
                      // SelectedItems first, act on it.
-                     PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.Selected = true;
-                     GetContextMenu(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView).Show(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1, e.Location);
+                     PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.Selected = true;
+                     GetContextMenu(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView).Show(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1, e.Location);
                   }
                   catch (Exception exception5) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(-(-1230557808)) ^ 1229877224), exception5, false); }
                });
             }
-            else { PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.ContextMenu = null; }
+            else { PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.ContextMenu = null; }
             return;
          }
-         else if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eMomentsByYear && PhotoOrganizer.frmMainForm.oClientMainForm.oResult.bMomentsLoaded)
+         else if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eMomentsByYear && PhotoOrganizer.AppForms.oOptions.oResult.bMomentsLoaded)
          {
-            PhotoOrganizer.frmMainForm.oClientMainForm.oResult.bMomentsLoaded = false;
+            PhotoOrganizer.AppForms.oOptions.oResult.bMomentsLoaded = false;
             var selectedfile = e.Item.FileName;
-            PhotoOrganizer.frmMainForm.oClientMainForm.oResult.SelectMomentTypeView(Manina.Windows.Forms.PhotoOrganizerView.eMomentsByMonth, selectedfile);
+            PhotoOrganizer.AppForms.oOptions.oResult.SelectMomentTypeView(Manina.Windows.Forms.PhotoOrganizerView.eMomentsByMonth, selectedfile);
             return;
          }
-         else if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eMomentsByMonth && PhotoOrganizer.frmMainForm.oClientMainForm.oResult.bMomentsLoaded)
+         else if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eMomentsByMonth && PhotoOrganizer.AppForms.oOptions.oResult.bMomentsLoaded)
          {
-            PhotoOrganizer.frmMainForm.oClientMainForm.oResult.bMomentsLoaded = false;
+            PhotoOrganizer.AppForms.oOptions.oResult.bMomentsLoaded = false;
             var selectedfile = e.Item.FileName;
-            PhotoOrganizer.frmMainForm.oClientMainForm.oResult.SelectMomentTypeView(Manina.Windows.Forms.PhotoOrganizerView.eMomentsByDay, selectedfile);
+            PhotoOrganizer.AppForms.oOptions.oResult.SelectMomentTypeView(Manina.Windows.Forms.PhotoOrganizerView.eMomentsByDay, selectedfile);
             return;
          }
       }
@@ -216,7 +216,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                         properties});
                   // Show, open and properties work on a single photo, so they are disabled when
                   // more than one item is selected.
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 1)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 1)
                   {
                      show.Enabled = false;
                      open.Enabled = false;
@@ -224,7 +224,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                   }
                   // The add-to-album panel also relies on the selection. Deleting during that flow
                   // is blocked.
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.Visible)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible)
                   { delete.Enabled = false; }
                   break;
                }
@@ -238,12 +238,12 @@ namespace XbdRg9JWXKgEkdDeQ41
                   mnuOpenPhotoAlbum.Click += mnuOpenPhotoAlbum_Click;
                   mnuDeleteAlbum.Click += mnuDeleteAlbum_Click;
                   mnuRenameAlbum.Click += mnuRenameAlbum_Click;
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 1)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 1)
                   {
                      mnuOpenPhotoAlbum.Enabled = false;
                      mnuRenameAlbum.Enabled = false;
                   }
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.Visible)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible)
                   { mnuDeleteAlbum.Enabled = false; }
                   menuStrip.Items.AddRange(new ToolStripItem[] {
                               mnuOpenPhotoAlbum,
@@ -270,7 +270,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                         removeFromAlbum,
                         mnuSeperator4,
                         properties});
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 1)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 1)
                   {
                      show.Enabled = false;
                      open.Enabled = false;
@@ -278,7 +278,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                      properties.Enabled = false;
                      setAsAlbumCover.Enabled = false;
                   }
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.Visible)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible)
                   {
                      delete.Enabled = false;
                      removeFromAlbum.Enabled = false;
@@ -300,14 +300,14 @@ namespace XbdRg9JWXKgEkdDeQ41
                         removeFromFavourites,
                         mnuSeperator3,
                         properties});
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 1)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 1)
                   {
                      show.Enabled = false;
                      open.Enabled = false;
                      showInMoment.Enabled = false;
                      properties.Enabled = false;
                   }
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.Visible)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible)
                   { removeFromFavourites.Enabled = false; }
                   break;
                }
@@ -321,7 +321,7 @@ namespace XbdRg9JWXKgEkdDeQ41
       /// </summary>
       public static void mnuOpenPhotoAlbum_Click(object sender, System.EventArgs e)
       {
-         if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.ePhotoAlbums)
+         if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.ePhotoAlbums)
          {
             int imgKey = -1;
             string albumName = "";
@@ -329,7 +329,7 @@ namespace XbdRg9JWXKgEkdDeQ41
             {
                case PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eResult:
                   {
-                     PhotoOrganizer.cImageFileInfo MyImageFileInfo = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedItem.RowObject;
+                     PhotoOrganizer.cImageFileInfo MyImageFileInfo = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedItem.RowObject;
                      // itemtype 0 marks the rows that are used as album entries. Any other row is
                      // ignored.
                      if (MyImageFileInfo.itemtype == 0)
@@ -343,17 +343,17 @@ namespace XbdRg9JWXKgEkdDeQ41
                   {
                      // The selection is read first. The hovered item is the fallback for a right
                      // click that did not select anything.
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                      {
-                        imgKey = (int)PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[0].Tag;
-                        albumName = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[0].AlbumName;
+                        imgKey = (int)PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[0].Tag;
+                        albumName = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[0].AlbumName;
                      }
                      else
                      {
-                        if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem != null)
+                        if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem != null)
                         {
-                           imgKey = (int)PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.Tag;
-                           albumName = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.AlbumName;
+                           imgKey = (int)PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.Tag;
+                           albumName = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.AlbumName;
                         }
                      }
                      break;
@@ -379,36 +379,36 @@ namespace XbdRg9JWXKgEkdDeQ41
             albumList = new Dictionary<int, string>();
             if (PhotoOrganizer.cGlobal.CurrentView == PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eSearchResult)
             {
-               if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
+               if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                {
                   // Cancel aborts before anything is removed. The message text depends on whether
                   // one album or several are selected.
-                  if (MessageBoxEx.Show(PhotoOrganizer.frmMainForm.oClientMainForm, PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count == 1 ? cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(356309831 ^ 356296567)) : cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(356309831 ^ 356294829)), PhotoOrganizer.cGlobal.GetProductName(), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == System.Windows.Forms.DialogResult.Cancel)
+                  if (MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count == 1 ? cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(356309831 ^ 356296567)) : cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(356309831 ^ 356294829)), PhotoOrganizer.cGlobal.GetProductName(), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == System.Windows.Forms.DialogResult.Cancel)
                   { return; }
                   // Items are removed from imageListView1.Items while SelectedItems is being
                   // enumerated. This relies on SelectedItems tolerating that change during the
                   // loop.
-                  foreach (Manina.Windows.Forms.ImageListViewItem item2 in PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems)
+                  foreach (Manina.Windows.Forms.ImageListViewItem item2 in PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems)
                   {
                      // Dictionary.Add throws on a duplicate album id. The catch below would then
                      // skip every deletion that follows.
                      albumList.Add((int)item2.Tag, item2.AlbumName);
-                     PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(delegate
+                     PhotoOrganizer.AppForms.oOptions.UIThread(delegate
                      {
-                        PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.Items.Remove(item2);
+                        PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Items.Remove(item2);
                      });
                      PhotoOrganizer.cGlobal.ImageItemsList.Remove(item2);
                      // When the last tile goes, the grid switches to its no-photos state.
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.Items.Count() == 0)
-                     { PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ofrmHelp_noPhotos_Event(false); }
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Items.Count() == 0)
+                     { PhotoOrganizer.AppForms.oOptions.oResult.ofrmHelp_noPhotos_Event(false); }
                   }
                }
                else
                {
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem != null)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem != null)
                   {
-                     albumList.Add((int)PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.Tag, PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.AlbumName);
-                     PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(() => PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.Items.Remove(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem));
+                     albumList.Add((int)PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.Tag, PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.AlbumName);
+                     PhotoOrganizer.AppForms.oOptions.UIThread(() => PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Items.Remove(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem));
                   }
                }
             }
@@ -416,7 +416,7 @@ namespace XbdRg9JWXKgEkdDeQ41
             {
                DeleteAlbum(kvp.Key, kvp.Value);
             }
-            PhotoOrganizer.frmMainForm.oClientMainForm.oResultBar.ShowResultBarPanel();
+            PhotoOrganizer.AppForms.oOptions.oResultBar.ShowResultBarPanel();
          }
          catch (Exception exception8) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(1032561491 << 5 ^ -1317792236), exception8, false); }
          finally
@@ -444,7 +444,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                PhotoOrganizer.cGlobal.listAlbums.Remove((from x in PhotoOrganizer.cGlobal.listAlbums where (x.AlbumId == aid) select x).ToList()[0]);
                // The albums parent is found as the primary node whose ParentNode is 0.
                // SelectedAlbumNode finds it by NodeId 4 instead.
-               TreeNode coreTreeNode = (from TreeNode p in PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeType == PhotoOrganizer.cEnums.eNodeType.ePrimaryTreeNode && ((PhotoOrganizer.cOptionsTree)p.Tag).ParentNode == 0 select p).SingleOrDefault();
+               TreeNode coreTreeNode = (from TreeNode p in PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeType == PhotoOrganizer.cEnums.eNodeType.ePrimaryTreeNode && ((PhotoOrganizer.cOptionsTree)p.Tag).ParentNode == 0 select p).SingleOrDefault();
                foreach (TreeNode node in coreTreeNode.Nodes)
                {
                   // This index is reset for each node, but it only matters for the node that
@@ -490,11 +490,11 @@ namespace XbdRg9JWXKgEkdDeQ41
          {
             // SelectedItems[0] throws when nothing is selected. The menu enables rename only for a
             // single selection.
-            BeginAlbumRename(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[0]);
+            BeginAlbumRename(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[0]);
          }
          else if (PhotoOrganizer.cGlobal.CurrentView == PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eResult)
          {
-            PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.EditModel(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedItem.RowObject);
+            PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.EditModel(PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedItem.RowObject);
          }
       }
       /// <summary>
@@ -503,7 +503,7 @@ namespace XbdRg9JWXKgEkdDeQ41
       /// </summary>
       public static void BeginAlbumRename(ImageListViewItem item)
       {
-         using (Graphics graphics = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CreateGraphics())
+         using (Graphics graphics = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CreateGraphics())
          {
             renameTextBox.Text = item.AlbumName;
             renameTextBox.TextAlign = HorizontalAlignment.Center;
@@ -518,12 +518,12 @@ namespace XbdRg9JWXKgEkdDeQ41
             // a box of 100 and boundLocationX of 40, X = (120-100)/2+40 = 50. Y is just below the
             // image.
             renameTextBox.Location = new Point(((item.ImagePos.Width - renameTextBox.Width) / 2) + item.boundLocationX, item.boundLocationY + item.ImagePos.Height);
-            renameTextBox.Font = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.ImageNameFont;
+            renameTextBox.Font = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.ImageNameFont;
             renamingItem = item;
             // The handler is detached again in RenameTextBox_Leave. Without that, each rename
             // would add another handler to the shared box.
             renameTextBox.Leave += new EventHandler(RenameTextBox_Leave);
-            PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.Controls.Add(renameTextBox);
+            PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Controls.Add(renameTextBox);
             renameTextBox.BringToFront();
             renameTextBox.Focus();
          }
@@ -552,9 +552,9 @@ namespace XbdRg9JWXKgEkdDeQ41
                   PhotoOrganizer.cGlobal.listAlbums[inx].AlbumName = renamingItem.AlbumName;
                }
                PhotoOrganizer.cGlobal.sqliteLogger.UpdateAlbumNameForAlbum(renamingItem.AlbumName, (int)renamingItem.Tag);
-               PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.ModifyAlbumNodeName(renamingItem.AlbumName, (int)renamingItem.Tag);
+               PhotoOrganizer.AppForms.oOptions.oOptionsTree.ModifyAlbumNodeName(renamingItem.AlbumName, (int)renamingItem.Tag);
             }
-            PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.Controls.Remove(sender);
+            PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Controls.Remove(sender);
             sender.Leave -= new EventHandler(RenameTextBox_Leave);
          }
       }
@@ -572,21 +572,21 @@ namespace XbdRg9JWXKgEkdDeQ41
             // When no album has that name, listalbum[0] throws further down and the catch logs it.
             // Nothing is written.
             listalbum = (from item in PhotoOrganizer.cGlobal.listAlbums where item.AlbumName == PhotoOrganizer.cGlobal.oTreeNode.NodeText select item).ToList();
-            if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
+            if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
             {
-               imgPath = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[0].FileName;
+               imgPath = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[0].FileName;
                PhotoOrganizer.cGlobal.sqliteLogger.UpdateAlbumCoverIdForAlbum(imgPath, listalbum[0].AlbumId);
             }
-            else if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem != null)
+            else if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem != null)
             {
-               imgPath = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.FileName;
+               imgPath = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.FileName;
                PhotoOrganizer.cGlobal.sqliteLogger.UpdateAlbumCoverIdForAlbum(imgPath, listalbum[0].AlbumId);
             }
             // When neither a selection nor a hover exists, imgPath stays empty. That empty path is
             // still assigned in memory, while the database is not updated.
             listalbum[0].AlbumCoverPath = imgPath;
             PhotoOrganizer.cGlobal.TempSelectedAlbum.AlbumCoverPath = imgPath;
-            PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.AfterSelectUpdates();
+            PhotoOrganizer.AppForms.oOptions.oOptionsTree.AfterSelectUpdates();
          }
          catch (Exception exception5) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1254316244 ^ -1254303186), exception5, false); }
          finally
@@ -602,9 +602,9 @@ namespace XbdRg9JWXKgEkdDeQ41
       /// </summary>
       public static void mnuRemoveFromFavourites_Click(object sender, EventArgs e)
       {
-         var arg = new Manina.Windows.Forms.ItemEventfavouriteArgs(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[0]);
+         var arg = new Manina.Windows.Forms.ItemEventfavouriteArgs(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[0]);
          arg.Item.favourite = false;
-         PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1_ItemfavouriteIconClick(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1, arg);
+         PhotoOrganizer.AppForms.oOptions.oResult.imageListView1_ItemfavouriteIconClick(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1, arg);
       }
 
       public static void mnuRemoveFromAlbum_Click(object sender, EventArgs e)
@@ -619,8 +619,8 @@ namespace XbdRg9JWXKgEkdDeQ41
       {
          if (PhotoOrganizer.cGlobal.oOrganizeSettings.IsConfirmDelete)
          {
-            PhotoOrganizer.frmMainForm.oClientMainForm.showOKCancelConfirmMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-490498673 ^ -490477349)), PhotoOrganizer.cClientEnum.MessageBoxType.eConfirmMove);
-            if (PhotoOrganizer.frmMainForm.oClientMainForm.oMessageBox.ContinueProcess)
+            PhotoOrganizer.AppForms.oOptions.showOKCancelConfirmMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-490498673 ^ -490477349)), PhotoOrganizer.cClientEnum.MessageBoxType.eConfirmMove);
+            if (PhotoOrganizer.AppForms.oOptions.oMessageBox.ContinueProcess)
             { DeleteSelectedPhotos(false); }
          }
          else
@@ -642,14 +642,14 @@ namespace XbdRg9JWXKgEkdDeQ41
             {
                case PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eResult:
                   {
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
                      {
-                        for (int i = 0; i < PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
+                        for (int i = 0; i < PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
                         {
                            imageInfoItem = new PhotoOrganizer.cImageFileInfo();
                            // The object created on the line above is replaced at once. Only the
                            // key of the cast selected object is kept.
-                           imageInfoItem = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
+                           imageInfoItem = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
                            selectedImages.Add(imageInfoItem.key);
                         }
                      }
@@ -657,20 +657,20 @@ namespace XbdRg9JWXKgEkdDeQ41
                   }
                case PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eSearchResult:
                   {
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                      {
                         // Past index 12 the grid has probably scrolled. The first visible item is
                         // remembered so the view can be restored after the reload. If no item is
                         // visible, the item just before the selection is used.
-                        if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[0].Index > 12)
+                        if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[0].Index > 12)
                         {
-                           if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.VisibleItems != null && PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.VisibleItems.Count() > 0 && PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.VisibleItems[0].ImageItem != null)
-                           { ScrollToFileName = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.VisibleItems[0].ImageItem.FileName; }
+                           if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.VisibleItems != null && PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.VisibleItems.Count() > 0 && PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.VisibleItems[0].ImageItem != null)
+                           { ScrollToFileName = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.VisibleItems[0].ImageItem.FileName; }
                            else
-                           { ScrollToFileName = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.Items[PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[0].Index - 1].FileName; }
+                           { ScrollToFileName = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Items[PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[0].Index - 1].FileName; }
                         }
                         mediafiles = new List<string>();
-                        foreach (Manina.Windows.Forms.ImageListViewItem item2 in PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems)
+                        foreach (Manina.Windows.Forms.ImageListViewItem item2 in PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems)
                         {
                            selectedImages.Add(Convert.ToInt32(item2.Tag));
                            mediafiles.Add(item2.FileName);
@@ -681,10 +681,10 @@ namespace XbdRg9JWXKgEkdDeQ41
                      {
                         // A hovered item with no selection adds only its path. selectedImages
                         // stays empty in that case.
-                        if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem != null)
+                        if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem != null)
                         {
                            mediafiles = new List<string>();
-                           var mediaFile = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.FileName;
+                           var mediaFile = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.FileName;
                            mediafiles.Add(mediaFile);
                         }
                      }
@@ -694,9 +694,9 @@ namespace XbdRg9JWXKgEkdDeQ41
 
             // The progress form owns the operation. It is stored on the main form so that the
             // worker loops can report progress to it.
-            PhotoOrganizer.frmMainForm.oClientMainForm.oDeleteProgress = new frmPODeleteProgress(selectedImages, removeFromAlbumOnly, mediafiles);
-            PhotoOrganizer.frmMainForm.oClientMainForm.oDeleteProgress.Owner = PhotoOrganizer.frmMainForm.oClientMainForm;
-            PhotoOrganizer.frmMainForm.oClientMainForm.Progress_Show(PhotoOrganizer.frmMainForm.oClientMainForm.oDeleteProgress, true, true, true);
+            PhotoOrganizer.AppForms.oOptions.oDeleteProgress = new frmPODeleteProgress(selectedImages, removeFromAlbumOnly, mediafiles);
+            PhotoOrganizer.AppForms.oOptions.oDeleteProgress.Owner = PhotoOrganizer.AppForms.oOptions;
+            PhotoOrganizer.AppForms.oOptions.Progress_Show(PhotoOrganizer.AppForms.oOptions.oDeleteProgress, true, true, true);
          }
          catch (Exception exception2) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1891605427 ^ -1468979519 ^ 657538840), exception2, false); }
       }
@@ -724,11 +724,11 @@ namespace XbdRg9JWXKgEkdDeQ41
             { chunk = 1; }
             else
             { chunk = 9; }
-            PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(delegate
+            PhotoOrganizer.AppForms.oOptions.UIThread(delegate
             {
                // The selection is cleared first so that selection handlers do not run on items
                // that are being deleted.
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Clear();
+               PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Clear();
             });
             foreach (int exifId in selectedImages)
             {
@@ -748,7 +748,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                // In the all-photos and album-photos views the incoming id is a FileExifId and must
                // be mapped to its listImageFileInfo key. In other views it already is that key.
                // When nothing matches, FirstOrDefault gives key 0.
-               if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAllPhotos || PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAlbumPhotos)
+               if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAllPhotos || PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAlbumPhotos)
                { fileKey = (from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == exifId select p).FirstOrDefault().Key; }
                else
                { fileKey = exifId; }
@@ -830,9 +830,9 @@ namespace XbdRg9JWXKgEkdDeQ41
                {
                   if (runningCount % 1000 == 0)
                   { GC.Collect(); }
-                  PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(delegate
+                  PhotoOrganizer.AppForms.oOptions.UIThread(delegate
                   {
-                     PhotoOrganizer.frmMainForm.oClientMainForm.oDeleteProgress.UpdateDeleteProgress(runningCount, selectedImages.Count);
+                     PhotoOrganizer.AppForms.oOptions.oDeleteProgress.UpdateDeleteProgress(runningCount, selectedImages.Count);
                   });
                }
             }
@@ -858,9 +858,9 @@ namespace XbdRg9JWXKgEkdDeQ41
 
          try
          {
-            PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(delegate
+            PhotoOrganizer.AppForms.oOptions.UIThread(delegate
             {
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Clear();
+               PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Clear();
             });
             if (IsBackGround == false)
             {
@@ -909,15 +909,15 @@ namespace XbdRg9JWXKgEkdDeQ41
                         {
                            item = (from x in PhotoOrganizer.cGlobal.ImageItemsList where x.FileName == file select x).FirstOrDefault();
                            if (item != null)
-                           { PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(delegate { }); }
+                           { PhotoOrganizer.AppForms.oOptions.UIThread(delegate { }); }
                         }
                         // Progress is reported every 9 files, counted within each album, and only
                         // when the last lookup found a grid item.
                         if ((++runningCount) % 9 == 0 && item != null)
                         {
-                           PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(delegate
+                           PhotoOrganizer.AppForms.oOptions.UIThread(delegate
                            {
-                              PhotoOrganizer.frmMainForm.oClientMainForm.oDeleteProgress.UpdateDeleteProgress(runningCount, fileName.Count());
+                              PhotoOrganizer.AppForms.oOptions.oDeleteProgress.UpdateDeleteProgress(runningCount, fileName.Count());
                            });
                         }
                      }
@@ -929,11 +929,11 @@ namespace XbdRg9JWXKgEkdDeQ41
                   // name, ignoring case, under NodeId 4.
                   if (String.IsNullOrEmpty(album.AlbumCoverPath))
                   {
-                     PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(delegate
+                     PhotoOrganizer.AppForms.oOptions.UIThread(delegate
                      {
                         try
                         {
-                           TreeNode albumsNode = (from TreeNode p in PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeId == 4 select p).SingleOrDefault();
+                           TreeNode albumsNode = (from TreeNode p in PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeId == 4 select p).SingleOrDefault();
                            foreach (TreeNode node in albumsNode.Nodes)
                            {
                               if (string.Compare(node.Text, album.AlbumName, StringComparison.CurrentCultureIgnoreCase) == 0)
@@ -948,11 +948,11 @@ namespace XbdRg9JWXKgEkdDeQ41
                   }
                   // The open tree node and TempSelectedAlbum must match the new cover. Otherwise
                   // the album header keeps showing a removed image.
-                  PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(delegate
+                  PhotoOrganizer.AppForms.oOptions.UIThread(delegate
                   {
                      try
                      {
-                        PhotoOrganizer.cOptionsTree selectedNode = (PhotoOrganizer.cOptionsTree)PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.treeView.SelectedNode.Tag;
+                        PhotoOrganizer.cOptionsTree selectedNode = (PhotoOrganizer.cOptionsTree)PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.SelectedNode.Tag;
                         if (selectedNode.NodeType == PhotoOrganizer.cEnums.eNodeType.ePrimaryTreeNode)
                         {
                            selectedNode.AlbumCoverPath = album.AlbumCoverPath;
@@ -979,8 +979,8 @@ namespace XbdRg9JWXKgEkdDeQ41
             // IsBackGround false handle that themselves.
             if (IsBackGround)
             {
-               PhotoOrganizer.frmMainForm.oClientMainForm.Progress_Close(PhotoOrganizer.frmMainForm.oClientMainForm.oDeleteProgress);
-               PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.ReSelectTreeNode();
+               PhotoOrganizer.AppForms.oOptions.Progress_Close(PhotoOrganizer.AppForms.oOptions.oDeleteProgress);
+               PhotoOrganizer.AppForms.oOptions.oOptionsTree.ReSelectTreeNode();
             }
          }
          return funcRetVal;
@@ -1017,10 +1017,10 @@ namespace XbdRg9JWXKgEkdDeQ41
                   {
                      try
                      {
-                        PhotoOrganizer.cImageFileInfo MyImageFileInfo = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedItem.RowObject;
-                        node = (from TreeNode p in PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeId == 8 select p).SingleOrDefault();
+                        PhotoOrganizer.cImageFileInfo MyImageFileInfo = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedItem.RowObject;
+                        node = (from TreeNode p in PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeId == 8 select p).SingleOrDefault();
                         if (((PhotoOrganizer.cOptionsTree)node.Tag).NodeText == cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-1875291323 ^ 1875300984)))
-                        { PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.treeView.SelectedNode = node; }
+                        { PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.SelectedNode = node; }
                         if (MyImageFileInfo != null)
                         {
                            SelectResultListItem(MyImageFileInfo.fileItem.FullPath);
@@ -1033,29 +1033,29 @@ namespace XbdRg9JWXKgEkdDeQ41
                   {
                      string imageFilePath = "";
 
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                      {
                         try
                         {
-                           imageFilePath = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[0].FileName;
+                           imageFilePath = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[0].FileName;
                         }
                         catch (Exception ex) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(638799882 >> 1 ^ 319411857), ex, false); }
                      }
                      else
                      {
-                        if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem != null)
+                        if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem != null)
                         {
                            try
-                           { imageFilePath = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.FileName; }
+                           { imageFilePath = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.FileName; }
                            catch (Exception ex) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1620982225 >> 3 ^ -202619311), ex, false); }
                         }
                      }
                      if (imageFilePath != "")
                      {
-                        node = (from TreeNode p in PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeId == 8 select p).SingleOrDefault();
+                        node = (from TreeNode p in PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeId == 8 select p).SingleOrDefault();
                         if (((PhotoOrganizer.cOptionsTree)node.Tag).NodeText == cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-181218452 ^ -181228114)))
-                        { PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.treeView.SelectedNode = node; }
-                        PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ScrollToItem = imageFilePath;
+                        { PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.SelectedNode = node; }
+                        PhotoOrganizer.AppForms.oOptions.oResult.ScrollToItem = imageFilePath;
                      }
                      break;
                   }
@@ -1074,16 +1074,16 @@ namespace XbdRg9JWXKgEkdDeQ41
       /// </summary>
       public static void SelectResultListItem(string hoverFilePath)
       {
-         var _ResultListView = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1;
-         for (int i = 0; i < PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.Items.Count; i++)
+         var _ResultListView = PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1;
+         for (int i = 0; i < PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.Items.Count; i++)
          {
             var item = (PhotoOrganizer.cImageFileInfo)((BrightIdeasSoftware.OLVListItem)_ResultListView.Items[i]).RowObject;
             if (item.itemtype == 0 && item.fileItem.FullPath == hoverFilePath)
             {
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.Refresh();
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedIndices.Clear();
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.EnsureVisible(i);
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedIndices.Add(i);
+               PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.Refresh();
+               PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedIndices.Clear();
+               PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.EnsureVisible(i);
+               PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedIndices.Add(i);
                break;
             }
          }
@@ -1098,13 +1098,13 @@ namespace XbdRg9JWXKgEkdDeQ41
             {
                case PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eResult:
                   {
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
                      {
-                        for (int i = 0; i < PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
+                        for (int i = 0; i < PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
                         {
                            MyImageFileInfo = new PhotoOrganizer.cImageFileInfo();
 
-                           MyImageFileInfo = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
+                           MyImageFileInfo = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
                            if (File.Exists(MyImageFileInfo.fileItem.FullPath))
                            {
                               string command = MyImageFileInfo.fileItem.FullPath;
@@ -1120,13 +1120,13 @@ namespace XbdRg9JWXKgEkdDeQ41
                   }
                case PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eSearchResult:
                   {
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                      {
-                        for (int i = 0; i < PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count; i++)
+                        for (int i = 0; i < PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count; i++)
                         {
-                           if (File.Exists(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[i].FileName))
+                           if (File.Exists(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[i].FileName))
                            {
-                              string command = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[i].FileName;
+                              string command = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[i].FileName;
                               string parameters = string.Format(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(1388418382 << 1 ^ -1518119830), command);
                               Process.Start(new ProcessStartInfo(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(356309831 ^ 356295761), parameters));
                            }
@@ -1134,16 +1134,16 @@ namespace XbdRg9JWXKgEkdDeQ41
                      }
                      else
                      {
-                        if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem != null)
+                        if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem != null)
                         {
                            // With no selection but a hovered item, this branch sets the hovered
                            // item's checked state from the menu item's text instead of opening
                            // anything.
                            if (item.Text == cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(384108375 ^ 384137317)))
                            {
-                              PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.Checked = false;
+                              PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.Checked = false;
                            }
-                           else { PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.Checked = true; }
+                           else { PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.Checked = true; }
                         }
                      }
                      break;
@@ -1170,14 +1170,14 @@ namespace XbdRg9JWXKgEkdDeQ41
          {
             case PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eResult:
                {
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
                   {
-                     for (int i = 0; i < PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
+                     for (int i = 0; i < PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
                      {
-                        PhotoOrganizer.cImageFileInfo MyImageFileInfo = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
+                        PhotoOrganizer.cImageFileInfo MyImageFileInfo = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
                         if (!File.Exists(MyImageFileInfo.fileItem.FullPath))
                         {
-                           PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1956690436 ^ -1956695060)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(638799882 >> 1 ^ 319413855)));
+                           PhotoOrganizer.AppForms.oOptions.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1956690436 ^ -1956695060)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(638799882 >> 1 ^ 319413855)));
                            return;
                         }
                         OpenFile(MyImageFileInfo.fileItem.FullPath);
@@ -1187,34 +1187,34 @@ namespace XbdRg9JWXKgEkdDeQ41
                }
             case PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eSearchResult:
                {
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                   {
-                     for (int i = 0; i < PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count; i++)
+                     for (int i = 0; i < PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count; i++)
                      {
                         try
                         {
-                           if (!File.Exists(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[i].FileName))
+                           if (!File.Exists(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[i].FileName))
                            {
-                              PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(282863859 ^ 282877667)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-780905049 ^ -780917763)));
+                              PhotoOrganizer.AppForms.oOptions.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(282863859 ^ 282877667)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-780905049 ^ -780917763)));
                               return;
                            }
-                           OpenFile(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[i].FileName);
+                           OpenFile(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[i].FileName);
                         }
                         catch (Exception exception9) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1466048132 ^ -1466065218), exception9, false); }
                      }
                   }
                   else
                   {
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem != null)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem != null)
                      {
                         try
                         {
-                           if (!File.Exists(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.FileName))
+                           if (!File.Exists(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.FileName))
                            {
-                              PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-1277554614 ^ 1277532581)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1405754910 ^ -1405773896)));
+                              PhotoOrganizer.AppForms.oOptions.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-1277554614 ^ 1277532581)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1405754910 ^ -1405773896)));
                               return;
                            }
-                           OpenFile(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.FileName);
+                           OpenFile(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.FileName);
                         }
                         catch (Exception ex) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(1394198553 ^ 1394194429), ex, false); }
                      }
@@ -1244,15 +1244,15 @@ namespace XbdRg9JWXKgEkdDeQ41
             {
                case PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eResult:
                   {
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
                      {
-                        for (int i = 0; i < PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
+                        for (int i = 0; i < PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
                         {
                            MyImageFileInfo = new PhotoOrganizer.cImageFileInfo();
-                           MyImageFileInfo = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
+                           MyImageFileInfo = (PhotoOrganizer.cImageFileInfo)PhotoOrganizer.AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
                            if (!File.Exists(MyImageFileInfo.fileItem.FullPath))
                            {
-                              PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(-(1214220368)) ^ -1214250592)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1672189127 ^ -1672209053)));
+                              PhotoOrganizer.AppForms.oOptions.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(-(1214220368)) ^ -1214250592)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1672189127 ^ -1672209053)));
                               return;
                            }
                            PhotoOrganizer.AppFunctions.ShowFileProperties(MyImageFileInfo.fileItem.FullPath);
@@ -1262,30 +1262,30 @@ namespace XbdRg9JWXKgEkdDeQ41
                   }
                case PhotoOrganizer.cClientEnum.eOpenHelpMenuItem.eSearchResult:
                   {
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                      {
-                        for (int i = 0; i < PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count; i++)
+                        for (int i = 0; i < PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count; i++)
                         {
-                           if (!File.Exists(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[i].FileName))
+                           if (!File.Exists(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[i].FileName))
                            {
-                              PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1254316244 ^ -1254305476)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(1192910219 + 517613405) ^ 1710551730)));
+                              PhotoOrganizer.AppForms.oOptions.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1254316244 ^ -1254305476)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(1192910219 + 517613405) ^ 1710551730)));
                               return;
                            }
-                           PhotoOrganizer.AppFunctions.ShowFileProperties(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[i].FileName);
+                           PhotoOrganizer.AppFunctions.ShowFileProperties(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[i].FileName);
                         }
                      }
                      else
                      {
-                        if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem != null)
+                        if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem != null)
                         {
                            try
                            {
-                              if (!File.Exists(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.FileName))
+                              if (!File.Exists(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.FileName))
                               {
-                                 PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(-2126650989 + 689705805) ^ -1436974352)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-960266824 ^ -960295966)));
+                                 PhotoOrganizer.AppForms.oOptions.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(-2126650989 + 689705805) ^ -1436974352)), cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-960266824 ^ -960295966)));
                                  return;
                               }
-                              PhotoOrganizer.AppFunctions.ShowFileProperties(PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.HoveredItem.FileName);
+                              PhotoOrganizer.AppFunctions.ShowFileProperties(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.HoveredItem.FileName);
                            }
                            catch (Exception ex) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1620982225 >> 3 ^ -202590003), ex, false); }
                         }
@@ -1319,16 +1319,16 @@ namespace XbdRg9JWXKgEkdDeQ41
                FileExifId = new Dictionary<string, int>();
                if (!e.Item.Selected)
                {
-                  PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.ClearSelection();
+                  PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.ClearSelection();
                   e.Item.Selected = true;
                }
 
                // In album and favourite views, and when listImageFileInfo is null, the grid's Tag
                // and FileName are used directly. Otherwise paths and exif ids come from
                // listImageFileInfo.
-               if (PhotoOrganizer.cGlobal.listImageFileInfo == null || PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.IsAlbumOrFavImages())
+               if (PhotoOrganizer.cGlobal.listImageFileInfo == null || PhotoOrganizer.AppForms.oOptions.oOptionsTree.IsAlbumOrFavImages())
                {
-                  foreach (Manina.Windows.Forms.ImageListViewItem item in PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems)
+                  foreach (Manina.Windows.Forms.ImageListViewItem item in PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems)
                   {
                      var exifValue = Convert.ToInt32(item.Tag);
                      if (isFavEnable)
@@ -1356,7 +1356,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                {
                   if (exifList == null)
                   { exifList = new List<int>(); }
-                  foreach (Manina.Windows.Forms.ImageListViewItem item in PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems)
+                  foreach (Manina.Windows.Forms.ImageListViewItem item in PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems)
                   {
                      if (isFavEnable)
                      { item.favourite = true; }
@@ -1372,13 +1372,13 @@ namespace XbdRg9JWXKgEkdDeQ41
                      // In the all-photos view Tag is a FileExifId that has to be mapped back to
                      // its listImageFileInfo key. In other views Tag is the key, and the exif id
                      // is looked up from it.
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAllPhotos)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAllPhotos)
                      { exifId = exifitem; }
                      else
                      {
                         exifId = PhotoOrganizer.cGlobal.listImageFileInfo[exifitem].exifInfo.FileExifId;
                      }
-                     if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAllPhotos)
+                     if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAllPhotos)
                      {
                         id = (from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == exifId select p.Key).FirstOrDefault();
                      }
@@ -1440,53 +1440,53 @@ namespace XbdRg9JWXKgEkdDeQ41
          try
          {
             var expropertyitemId = e.Item.exifId;
-            if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList == null)
-            { PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList = new Dictionary<string, int>(); }
+            if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList == null)
+            { PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList = new Dictionary<string, int>(); }
 
             if (e.Item.Checked)
             {
                // The contains-key guards make a repeated check or uncheck a no-op, so the mark
                // helpers run once per state change.
-               if (!PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
+               if (!PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
                {
-                  PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Add(e.Item.FileName, expropertyitemId);
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
+                  PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Add(e.Item.FileName, expropertyitemId);
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
                   { PhotoOrganizer.SelectionAssistant.MarkUnmarkFileOfName(1, expropertyitemId); }
                   vJEUmhgHlcADL4a6sto.HsBatFga4smqhq19QIl.updateMarkStatus((from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == expropertyitemId select p.Key).FirstOrDefault(), e.Item.Checked);
                }
             }
             else
             {
-               if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
+               if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
                {
-                  PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
-                  if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
+                  PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
+                  if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
                   { PhotoOrganizer.SelectionAssistant.MarkUnmarkFileOfName(0, expropertyitemId); }
                   vJEUmhgHlcADL4a6sto.HsBatFga4smqhq19QIl.updateMarkStatus((from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == expropertyitemId select p.Key).FirstOrDefault(), e.Item.Checked);
                }
             }
             // In the duplicates view without checkboxes, a multi-selection collapses to the item
             // that was clicked, and the duplicate count is refreshed.
-            if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 1 && !PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.ShowCheckBoxes && PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
+            if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 1 && !PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.ShowCheckBoxes && PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
             {
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.ClearSelection();
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.Items[e.Item.Index].Selected = true;
-               PhotoOrganizer.frmMainForm.oClientMainForm.ucResult_showCurrentDuplicateCount(true);
+               PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.ClearSelection();
+               PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Items[e.Item.Index].Selected = true;
+               PhotoOrganizer.AppForms.oOptions.ucResult_showCurrentDuplicateCount(true);
             }
             // The label text has three forms: none marked, exactly one marked, and many marked.
             // The count is inserted into the one-marked and many-marked forms, with the album name
             // in each.
-            if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Count == 0)
+            if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count == 0)
             {
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.lblSelectedPhotos.Text = string.Format(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(2115096842 << 5 ^ -1036344934)), PhotoOrganizer.cGlobal.TempSelectedAlbum.AlbumName);
+               PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.lblSelectedPhotos.Text = string.Format(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(2115096842 << 5 ^ -1036344934)), PhotoOrganizer.cGlobal.TempSelectedAlbum.AlbumName);
             }
-            else if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Count == 1)
+            else if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count == 1)
             {
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.lblSelectedPhotos.Text = string.Format(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-1493117111 ^ 1493150140)), PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Count.ToString(), PhotoOrganizer.cGlobal.TempSelectedAlbum.AlbumName);
+               PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.lblSelectedPhotos.Text = string.Format(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-1493117111 ^ 1493150140)), PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count.ToString(), PhotoOrganizer.cGlobal.TempSelectedAlbum.AlbumName);
             }
             else
             {
-               PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.lblSelectedPhotos.Text = string.Format(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(832948807 - 275483617) ^ 557498192)), PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Count.ToString(), PhotoOrganizer.cGlobal.TempSelectedAlbum.AlbumName);
+               PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.lblSelectedPhotos.Text = string.Format(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(832948807 - 275483617) ^ 557498192)), PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count.ToString(), PhotoOrganizer.cGlobal.TempSelectedAlbum.AlbumName);
             }
          }
          catch (Exception exception4) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-1946759659 << 1 ^ 401415502), exception4, false); }
@@ -1503,18 +1503,18 @@ namespace XbdRg9JWXKgEkdDeQ41
             int exifValue = Convert.ToInt32(e.Item.Tag);
             // When every item is selected, a click is accepted only for the hovered item or for a
             // file that is already in AutoMarkList. Any other click is ignored.
-            if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.Items.Count == Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.SelectedItems.Count())
+            if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.Items.Count == PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.SelectedItems.Count())
             {
-               if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.HoveredItem != null)
+               if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.HoveredItem != null)
                {
-                  int hoveredExifId = (int)Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.HoveredItem.Tag;
-                  if (exifValue == hoveredExifId || PhotoOrganizer.frmMainForm.oClientMainForm.AutoMarkList.ContainsKey(e.Item.FileName)) { }
+                  int hoveredExifId = (int)PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.HoveredItem.Tag;
+                  if (exifValue == hoveredExifId || PhotoOrganizer.AppForms.oOptions.AutoMarkList.ContainsKey(e.Item.FileName)) { }
                   else { return; }
                }
                else { return; }
             }
-            if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList == null)
-            { Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList = new Dictionary<string, int>(); }
+            if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList == null)
+            { PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList = new Dictionary<string, int>(); }
 
             // During a bulk mark or unmark, the keep-one rule is skipped. When the rule applies
             // and every item in the group is now checked, the item is unchecked again, removed
@@ -1524,44 +1524,44 @@ namespace XbdRg9JWXKgEkdDeQ41
                checkedItems = ((ImageListView)sender).Items.Where(p => p.group == e.Item.group);
                if (checkedItems.Count() == checkedItems.Where(p => p.Checked == true).Count())
                {
-                  if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList != null)
+                  if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList != null)
                   {
-                     Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
+                     PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
                   }
                   e.Item.Checked = false;
-                  PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-157305410 ^ -157338606)), "");
+                  PhotoOrganizer.AppForms.oOptions.showMessage(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-157305410 ^ -157338606)), "");
                   return;
                }
             }
             if (e.Item.Checked)
             {
-               if (!Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
+               if (!PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
                {
-                  Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList.Add(e.Item.FileName, exifValue);
-                  if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.CurrentView == PhotoOrganizerView.eDuplicatePhotos)
+                  PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList.Add(e.Item.FileName, exifValue);
+                  if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.CurrentView == PhotoOrganizerView.eDuplicatePhotos)
                   { PhotoOrganizer.SelectionAssistant.MarkUnmarkFileOfName(1, exifValue); }
                   vJEUmhgHlcADL4a6sto.HsBatFga4smqhq19QIl.updateMarkStatus(exifValue, e.Item.Checked);
                }
             }
             else
             {
-               if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
+               if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList.ContainsKey(e.Item.FileName))
                {
-                  Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
-                  if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.CurrentView == PhotoOrganizerView.eDuplicatePhotos)
+                  PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
+                  if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.CurrentView == PhotoOrganizerView.eDuplicatePhotos)
                   { PhotoOrganizer.SelectionAssistant.MarkUnmarkFileOfName(0, exifValue); }
                   vJEUmhgHlcADL4a6sto.HsBatFga4smqhq19QIl.updateMarkStatus(exifValue, e.Item.Checked);
                }
             }
-            Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.ucWizBorder.ucWizFooter.ShowFooterButton();
+            PhotoOrganizer.AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
             // The ShowCheckBoxes check reads the main result grid, not the wizard grid.
-            if (Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.SelectedItems.Count > 1 && !PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.ShowCheckBoxes && Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
+            if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.SelectedItems.Count > 1 && !PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.ShowCheckBoxes && PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
             {
-               Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.ClearSelection();
-               Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.ehY9DPPZbq.oWizardResult.imageListView1.Items[e.Item.Index].Selected = true;
+               PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.ClearSelection();
+               PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.Items[e.Item.Index].Selected = true;
             }
             // The label uses the main result grid's AutoMarkImageList count, not the wizard's.
-            PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.lblSelectedPhotos.Text = string.Format(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(1532969012 - -1470783657) ^ -1291247125)), PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Count.ToString(), PhotoOrganizer.cGlobal.TempSelectedAlbum.AlbumName);
+            PhotoOrganizer.AppForms.oOptions.oResult.ucAddPhotosToAlbum1.lblSelectedPhotos.Text = string.Format(cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(1532969012 - -1470783657) ^ -1291247125)), PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count.ToString(), PhotoOrganizer.cGlobal.TempSelectedAlbum.AlbumName);
          }
          catch (Exception exception6) { PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(1107147130 << 1 ^ -2080640112), exception6, false); }
       }

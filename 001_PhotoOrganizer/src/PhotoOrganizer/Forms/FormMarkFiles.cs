@@ -100,13 +100,13 @@ namespace PhotoOrganizer.Forms
             // The return code is set before closing, so the caller can read it after
             // Progress_Close.
             cGlobal.frmNagReturnCode = cClientEnum.FORM_RETURN_CODES.DISPLAY_SETTINGS;
-            frmMainForm.oClientMainForm.Progress_Close(frmMainForm.oClientMainForm.oFormMarkFiles);
+            AppForms.oOptions.Progress_Close(AppForms.oOptions.oFormMarkFiles);
         }
 
         private void btnResetSettings_Click(object sender, EventArgs e)
         {
             cGlobal.frmNagReturnCode = cClientEnum.FORM_RETURN_CODES.RESET_SETTINGS;
-            frmMainForm.oClientMainForm.Progress_Close(frmMainForm.oClientMainForm.oFormMarkFiles);
+            AppForms.oOptions.Progress_Close(AppForms.oOptions.oFormMarkFiles);
         }
 
         private void tbProtectedFolders_ButtonClick(Object sender, EventArgs e)
@@ -183,11 +183,11 @@ namespace PhotoOrganizer.Forms
             {
                 // The check matters because Progress_Close is given the form instance held by
                 // MainForm, which may already be null.
-                if (frmMainForm.oClientMainForm.oFormMarkFiles != null)
+                if (AppForms.oOptions.oFormMarkFiles != null)
                 {
-                    frmMainForm.oClientMainForm.Progress_Close(frmMainForm.oClientMainForm.oFormMarkFiles);
+                    AppForms.oOptions.Progress_Close(AppForms.oOptions.oFormMarkFiles);
                 }
-                frmMainForm.oClientMainForm.Activate();
+                AppForms.oOptions.Activate();
             });
         }
         
@@ -550,13 +550,13 @@ namespace PhotoOrganizer.Forms
         {
             try
             {
-                if (frmMainForm.oClientMainForm.AutoMarkPreferences == null)
-                    frmMainForm.oClientMainForm.AutoMarkPreferences = new List<string>();
-                frmMainForm.oClientMainForm.AutoMarkPreferences.Clear();
+                if (AppForms.oOptions.AutoMarkPreferences == null)
+                    AppForms.oOptions.AutoMarkPreferences = new List<string>();
+                AppForms.oOptions.AutoMarkPreferences.Clear();
 
                 // All is used only to walk the list, because the lambda always returns true. The
                 // result is the keys of the checked rules, in priority order.
-                cGlobal.listPriority.OrderBy(p => p.Value.priority).All(p => { if (p.Value.isChecked) frmMainForm.oClientMainForm.AutoMarkPreferences.Add(p.Key.ToString()); return true; });
+                cGlobal.listPriority.OrderBy(p => p.Value.priority).All(p => { if (p.Value.isChecked) AppForms.oOptions.AutoMarkPreferences.Add(p.Key.ToString()); return true; });
             }
             catch (Exception ex)
             {

@@ -66,7 +66,7 @@ namespace PhotoOrganizer.Forms
                 // Clears the main window's reference so a later request opens a new pop-up instead
                 // of touching this disposed one. A failure is only logged so closing still
                 // completes.
-                frmMainForm.oClientMainForm.ofrmBackupQueue = null;
+                AppForms.oOptions.ofrmBackupQueue = null;
             }
 
             catch (Exception Ex)

@@ -87,7 +87,7 @@ namespace PhotoOrganizer.Forms
             selectedAlbum = null;
             AlbumName = string.Empty;
             // Reloads the albums first so the list bound below reflects the current store.
-            frmMainForm.oClientMainForm.LoadAllAlbums();
+            AppForms.oOptions.LoadAllAlbums();
 
             cAlbum albumAllPhoto = cGlobal.getAlbumvalue();
 
@@ -155,16 +155,16 @@ namespace PhotoOrganizer.Forms
         {
             try
             {
-                frmMainForm.oClientMainForm.oResult.imageListView1.ShowCheckBoxes = false;
+                AppForms.oOptions.oResult.imageListView1.ShowCheckBoxes = false;
                 selectedAlbum = null;
                 // Close runs before the main window is reset. The later lines still reach
-                // frmMainForm.oClientMainForm, which does not depend on this form staying open.
+                // AppForms.oOptions, which does not depend on this form staying open.
                 this.Close();
-                frmMainForm.oClientMainForm.oOptionsTree.CreateAlbumIconClicked = false;
+                AppForms.oOptions.oOptionsTree.CreateAlbumIconClicked = false;
                 // Returns the main view to tree node 4, which the dialog description gives as the
                 // albums node.
-                frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(4);
-                frmMainForm.oClientMainForm.Activate();
+                AppForms.oOptions.oOptionsTree.SelectTreeNode(4);
+                AppForms.oOptions.Activate();
             }
             catch (Exception ex)
             {
@@ -270,12 +270,12 @@ namespace PhotoOrganizer.Forms
         {
             // Same steps as btnCancel_Click, but without the try/catch, so an exception here is
             // not logged.
-            frmMainForm.oClientMainForm.oResult.imageListView1.ShowCheckBoxes = false;
+            AppForms.oOptions.oResult.imageListView1.ShowCheckBoxes = false;
             selectedAlbum = null;
             this.Close();
-            frmMainForm.oClientMainForm.oOptionsTree.CreateAlbumIconClicked = false;
-            frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(4);
-            frmMainForm.oClientMainForm.Activate();
+            AppForms.oOptions.oOptionsTree.CreateAlbumIconClicked = false;
+            AppForms.oOptions.oOptionsTree.SelectTreeNode(4);
+            AppForms.oOptions.Activate();
         }
 
         /// <summary>

@@ -94,7 +94,7 @@ namespace PhotoOrganizer.Forms
                 this.Hide();
                 Application.DoEvents();
                 Thread.Sleep(500);
-                frmMainForm.oClientMainForm.UIThread(() => frmMainForm.oClientMainForm.BringToFront());
+                AppForms.oOptions.UIThread(() => AppForms.oOptions.BringToFront());
             }
             catch (Exception ee)
             {
@@ -201,13 +201,13 @@ namespace PhotoOrganizer.Forms
                 else
                     CalendarDateTime = new DateTime(btnManageDates.dateTime.Year, btnManageDates.dateTime.Month, Convert.ToInt32(btn.Text));
 
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.Details)
+                if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.Details)
                 {
                     FirstFilteredImageItem = cGlobal.ImageItemsList.Where(p => (p.DateTaken.Date == CalendarDateTime.Date)
                             || (p.DateModified.Date == CalendarDateTime.Date)).FirstOrDefault();
                     if (FirstFilteredImageItem != null)
                     {
-                        frmMainForm.oClientMainForm.oResult.imageListView1.ScrollToItem(FirstFilteredImageItem.FileName);
+                        AppForms.oOptions.oResult.imageListView1.ScrollToItem(FirstFilteredImageItem.FileName);
                     }
                     else
                     {
@@ -217,19 +217,19 @@ namespace PhotoOrganizer.Forms
 
                         if (FirstKeyPair.Value != null)
                         {
-                            frmMainForm.oClientMainForm.oResult.imageListView1.ScrollToItem(PathEx.Combine(FirstKeyPair.Value.folderPath,
+                            AppForms.oOptions.oResult.imageListView1.ScrollToItem(PathEx.Combine(FirstKeyPair.Value.folderPath,
                                 FirstKeyPair.Value.FileName));
                         }
                     }
                 }
                 else
                 {
-                    frmMainForm.oClientMainForm.oOptionsTree.SelectDateTakenNode(CalendarDateTime, 
+                    AppForms.oOptions.oOptionsTree.SelectDateTakenNode(CalendarDateTime, 
                         csDateTakenNodeInfo.eDatePartType.day);
                 }
                 this.Hide();
-                frmMainForm.oClientMainForm.UIThread(() =>
-                    frmMainForm.oClientMainForm.oResult.imageListView1.Focus());
+                AppForms.oOptions.UIThread(() =>
+                    AppForms.oOptions.oResult.imageListView1.Focus());
             }
             catch (Exception ee)
             {
@@ -257,9 +257,9 @@ namespace PhotoOrganizer.Forms
 
                     if (_controls != null && _controls.Count > 0)
                     {
-                        if (TotalTabsHeight > frmMainForm.oClientMainForm.oResult.Height)
+                        if (TotalTabsHeight > AppForms.oOptions.oResult.Height)
                         {
-                            TotalTabsHeight = frmMainForm.oClientMainForm.oResult.Height;
+                            TotalTabsHeight = AppForms.oOptions.oResult.Height;
                             flowLayoutPanel1.AutoScroll = true;
                         }
 

@@ -88,13 +88,13 @@ namespace PhotoOrganizer.Forms
         {
             // The main form acts on its own selection, not on the item passed in. The menu closes
             // after every action.
-            frmMainForm.oClientMainForm.mnuRenameAlbum_Click(null, null);
+            AppForms.oOptions.mnuRenameAlbum_Click(null, null);
             Close();
         }
 
         private void btnOpen_Click(object b, EventArgs e)
         {
-            frmMainForm.oClientMainForm.mnuOpenAlbum_Click(null, null);
+            AppForms.oOptions.mnuOpenAlbum_Click(null, null);
             Close();
         }
 		
@@ -105,7 +105,7 @@ namespace PhotoOrganizer.Forms
 
         private void btnDelete_Click(object b, EventArgs e)
         {
-            frmMainForm.oClientMainForm.mnuDeleteAlbum_Click(null, null);
+            AppForms.oOptions.mnuDeleteAlbum_Click(null, null);
             Close();
         }
 
@@ -113,7 +113,7 @@ namespace PhotoOrganizer.Forms
         {
             // Open and rename act on a single album, so they are disabled when more than one is
             // selected. Delete stays enabled.
-            if (frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count() > 1)
+            if (AppForms.oOptions.oResult.imageListView1.SelectedItems.Count() > 1)
             {
                 btnOpen.Enabled = false;
                 btnRename.Enabled = false;

@@ -144,13 +144,13 @@ namespace PhotoOrganizer.Forms
         {
             // Passes null sender and args, so the album manager acts on its own current selection
             // rather than on the stored item.
-            frmMainForm.oClientMainForm.PreviewImage(null, null);
+            AppForms.oOptions.PreviewImage(null, null);
             this.Close();
         }
 
         private void btnDelete_Click(object b, EventArgs e)
         {
-            frmMainForm.oClientMainForm.DeleteImages(null, null);
+            AppForms.oOptions.DeleteImages(null, null);
             this.Close();
         }
 
@@ -166,7 +166,7 @@ namespace PhotoOrganizer.Forms
 
         private void btnOpen_Click(object b, EventArgs e)
         {
-            frmMainForm.oClientMainForm.OpenImage(null, null);
+            AppForms.oOptions.OpenImage(null, null);
             this.Close();
         }
 
@@ -177,25 +177,25 @@ namespace PhotoOrganizer.Forms
 
         private void btnProperties_Click(object b, EventArgs e)
         {
-            frmMainForm.oClientMainForm.ShowImageProperties(null, null);
+            AppForms.oOptions.ShowImageProperties(null, null);
             this.Close();
         }
 
         private void btnMakeKeyPhoto_Click(object b, EventArgs e)
         {
-            frmMainForm.oClientMainForm.SetAsKeyPhoto(null, null);
+            AppForms.oOptions.SetAsKeyPhoto(null, null);
             this.Close();
         }
 
         private void btnShowInMoments_Click(object b, EventArgs e)
         {
-            frmMainForm.oClientMainForm.mnuShowInMoment_Click(null, null);
+            AppForms.oOptions.mnuShowInMoment_Click(null, null);
             this.Close();
         }
 
         private void btnRemoveFromAlbum_Click(object b, EventArgs e)
         {
-            frmMainForm.oClientMainForm.RemoveFromAlbum(null, null);
+            AppForms.oOptions.RemoveFromAlbum(null, null);
             this.Close();
         }
 
@@ -205,7 +205,7 @@ namespace PhotoOrganizer.Forms
         /// </summary>
         private void frmOptionsAlbumImages_Load(object b, EventArgs e)
         {
-            if (frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count() > 1)
+            if (AppForms.oOptions.oResult.imageListView1.SelectedItems.Count() > 1)
             {
                 btnPreview.Enabled = false;
                 btnProperties.Enabled = false;

@@ -95,7 +95,7 @@ namespace PhotoOrganizer.Forms
 					
 					// Closing is posted through the main form rather than done inside WndProc,
 					// which is still handling the capture message.
-					frmMainForm.oClientMainForm.UIThread(action);
+					AppForms.oOptions.UIThread(action);
 				}
 				else
 				{
@@ -191,7 +191,7 @@ namespace PhotoOrganizer.Forms
 		private void frmOptionsMenu_Load(object b, EventArgs e)
 		{
 			// With more than one picture selected, only opening the folder stays enabled.
-			if (frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count<ImageListViewItem>() > 1)
+			if (AppForms.oOptions.oResult.imageListView1.SelectedItems.Count<ImageListViewItem>() > 1)
 			{
 				this.btnFitImage.Enabled = false;
 				this.btnProperties.Enabled = false;

@@ -171,9 +171,9 @@ namespace PhotoOrganizer.Forms
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     RevertDone();
-                    ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
+                    ControlExtensions.UIThread(AppForms.oOptions, delegate
                     {
-                        frmMainForm.oClientMainForm.BringToFront();
+                        AppForms.oOptions.BringToFront();
                         this.Close();
                     });
                 });
@@ -201,14 +201,14 @@ namespace PhotoOrganizer.Forms
                     // the two stay consistent.
                     if (cGlobal.listImageFileInfo.Count <= 0)
                     {
-                        frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
-                        frmMainForm.oClientMainForm.oOptionsTree.InitLoad(false);
+                        AppForms.oOptions.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
+                        AppForms.oOptions.oOptionsTree.InitLoad(false);
 
                         cGlobal.listImageFileInfo.Clear();
                         cGlobal.MediaFilePathToFileId.Clear();
                         this.Visible = false;
 
-                        frmMainForm.oClientMainForm.oFooter.ResetFooter();
+                        AppForms.oOptions.oFooter.ResetFooter();
                     }
                     else
                     {
@@ -216,12 +216,12 @@ namespace PhotoOrganizer.Forms
                         cGlobal.listImageFileInfo.Clear();
                         cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false, 0);
 
-                        ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
+                        ControlExtensions.UIThread(AppForms.oOptions, delegate
                         {
-                            frmMainForm.oClientMainForm.oOptionsTree.InitLoad(true);
-                            frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
-                            frmMainForm.oClientMainForm.oOptionsTree.CreateFolderNodes(true);
-                            frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
+                            AppForms.oOptions.oOptionsTree.InitLoad(true);
+                            AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            AppForms.oOptions.oOptionsTree.CreateFolderNodes(true);
+                            AppForms.oOptions.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
                             this.Visible = false;
                         });
                     }
@@ -244,9 +244,9 @@ namespace PhotoOrganizer.Forms
                         list = null;
                     }
 
-                    ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
+                    ControlExtensions.UIThread(AppForms.oOptions, delegate
                     {
-                        frmMainForm.oClientMainForm.BringToFront();
+                        AppForms.oOptions.BringToFront();
                     });
                 }
             }
@@ -338,7 +338,7 @@ namespace PhotoOrganizer.Forms
         public stRevertAlternatePath organize_evtRevertAlternatePath(object sender, stRevertAlternatePath e)
         {
             frmPORevertBrowse frmPORevertBrowse = new frmPORevertBrowse();
-            frmPORevertBrowse.Owner = frmMainForm.oClientMainForm;
+            frmPORevertBrowse.Owner = AppForms.oOptions;
             frmPORevertBrowse.StartPosition = FormStartPosition.CenterScreen;
             frmPORevertBrowse.lblMessage.Text = String.Format(cResourceManager.LoadString("strNoOtherDrivePathToLookForRevert"), e.sSourceDrive);
             if (oArgRevertAlternatePath == null)
@@ -346,11 +346,11 @@ namespace PhotoOrganizer.Forms
                 oArgRevertAlternatePath = new stRevertAlternatePath();
             }
             oArgRevertAlternatePath = e;
-            ControlExtensions.UIThread(frmMainForm.oClientMainForm.ofrmRevert, delegate
+            ControlExtensions.UIThread(AppForms.oOptions.ofrmRevert, delegate
             {
                 try
                 {
-                    frmPORevertBrowse.ShowDialog(frmMainForm.oClientMainForm);
+                    frmPORevertBrowse.ShowDialog(AppForms.oOptions);
                 }
                 catch (Exception ex)
                 {
@@ -390,15 +390,15 @@ namespace PhotoOrganizer.Forms
                         dgv_sourcepath.Rows.Clear();
                         lstSelectedPaths.Clear();
                         FillRevertPathList();
-                        ControlExtensions.UIThread(frmMainForm.oClientMainForm.oOptionsTree, delegate
+                        ControlExtensions.UIThread(AppForms.oOptions.oOptionsTree, delegate
                         {
                             try
                             {
-                                frmMainForm.oClientMainForm.Show();
-                                frmMainForm.oClientMainForm.oOptionsTree.InitLoad(true);
-                                frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
-                                frmMainForm.oClientMainForm.oOptionsTree.CreateFolderNodes(true);
-                                frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                                AppForms.oOptions.Show();
+                                AppForms.oOptions.oOptionsTree.InitLoad(true);
+                                AppForms.oOptions.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
+                                AppForms.oOptions.oOptionsTree.CreateFolderNodes(true);
+                                AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
                                 Application.DoEvents();
                             }
                             catch (Exception ex)
@@ -494,7 +494,7 @@ namespace PhotoOrganizer.Forms
                 {
                     foreach (DestinationPaths destinationPaths in folders.DestinationPaths)
                     {
-                        listString = frmMainForm.oClientMainForm.oOptionsTree.GetSubFoldersWithImages(destinationPaths);
+                        listString = AppForms.oOptions.oOptionsTree.GetSubFoldersWithImages(destinationPaths);
                         if (Directory.Exists(destinationPaths.DestinationPath) && listString != null)
                         {
                             addPathToDataGrid(destinationPaths.IsRevertSelected,
@@ -569,7 +569,7 @@ namespace PhotoOrganizer.Forms
             {
                 // The progress view starts the clock, so the Forms timer is created on the UI
                 // thread and its Tick also runs there.
-                ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
+                ControlExtensions.UIThread(AppForms.oOptions, delegate
                 {
                     try
                     {
@@ -676,15 +676,15 @@ namespace PhotoOrganizer.Forms
                 if (cGlobal.listAlbums != null && revertFailedCount > 0)
                 {
                     cGlobal.listAlbums.Clear();
-                    frmMainForm.oClientMainForm.LoadAllAlbums();
+                    AppForms.oOptions.LoadAllAlbums();
                 }
 
-                ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
+                ControlExtensions.UIThread(AppForms.oOptions, delegate
                 {
                     try
                     {
                         // The failed count shown is always passed as 0 here.
-                        frmMainForm.oClientMainForm.ofrmRevert.LoadRevertCompleteWindow(listRevert.Count, photosRevertedCount, 0);
+                        AppForms.oOptions.ofrmRevert.LoadRevertCompleteWindow(listRevert.Count, photosRevertedCount, 0);
                     }
                     catch (Exception ex)
                     {

@@ -264,20 +264,20 @@ namespace PhotoOrganizer.PhotoOrganizerUserControls
             // The flag is set before the size changes on purpose. The resize that follows raises
             // ucMainBorder_Resize, whose maximize branch needs the flag to be false, so the
             // thumbnail growth is not applied twice.
-            frmMainForm.oClientMainForm.bIsMaximized = true;
-            frmMainForm.oClientMainForm.Height = Screen.PrimaryScreen.WorkingArea.Height;
-            frmMainForm.oClientMainForm.Width = Screen.PrimaryScreen.WorkingArea.Width;
-            frmMainForm.oClientMainForm.Location = Screen.PrimaryScreen.WorkingArea.Location;
+            AppForms.oOptions.bIsMaximized = true;
+            AppForms.oOptions.Height = Screen.PrimaryScreen.WorkingArea.Height;
+            AppForms.oOptions.Width = Screen.PrimaryScreen.WorkingArea.Width;
+            AppForms.oOptions.Location = Screen.PrimaryScreen.WorkingArea.Location;
             if (cGlobal.thumbnailViewSelected != cClientEnum.eOpenThumbnailMenuItem.eOpenFileFolderTree)
             {
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Thumbnails && frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Gallery)
+                if (AppForms.oOptions.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Thumbnails && AppForms.oOptions.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Gallery)
                 {
-                    var thumbnailSize = frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize;
+                    var thumbnailSize = AppForms.oOptions.oResult.imageListView1.ThumbnailSize;
                     // Growth here must stay symmetric with the shrink on restore, so a maximize
                     // and restore cycle returns to the starting size. For example, with
                     // SizeDiffMaxMin of 20, 100x100 becomes 120x120 and then 100x100 again. It is
                     // skipped in the folder tree and in the Thumbnails and Gallery views.
-                    frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize = new System.Drawing.Size(thumbnailSize.Width + cGlobal.SizeDiffMaxMin, thumbnailSize.Height + cGlobal.SizeDiffMaxMin);
+                    AppForms.oOptions.oResult.imageListView1.ThumbnailSize = new System.Drawing.Size(thumbnailSize.Width + cGlobal.SizeDiffMaxMin, thumbnailSize.Height + cGlobal.SizeDiffMaxMin);
                 }
             }
 
@@ -286,12 +286,12 @@ namespace PhotoOrganizer.PhotoOrganizerUserControls
             btnMaximize.NormalIcon = TalreLinUI.Properties.Resources.restore_down;
             // The path label takes the width gained over the default window. For example, a form
             // 1920 wide with a default width of 1107 gives 813.
-            frmMainForm.oClientMainForm.oResultBar.lbl_selectedImagePath.Width = (frmMainForm.oClientMainForm.Width - cGlobal.DefaultWindowSize.Width);
-            frmMainForm.oClientMainForm.oResultBar.ResetPathLabelSize(frmMainForm.oClientMainForm.bIsMaximized);
-            if (frmMainForm.oClientMainForm.oDateWiseGroup != null)
+            AppForms.oOptions.oResultBar.lbl_selectedImagePath.Width = (AppForms.oOptions.Width - cGlobal.DefaultWindowSize.Width);
+            AppForms.oOptions.oResultBar.ResetPathLabelSize(AppForms.oOptions.bIsMaximized);
+            if (AppForms.oOptions.oDateWiseGroup != null)
             {
                 //Need to update the date group
-                frmMainForm.oClientMainForm.oDateWiseGroup.bNeedUpdateDateGroup = true;
+                AppForms.oOptions.oDateWiseGroup.bNeedUpdateDateGroup = true;
             }
         }
 
@@ -300,52 +300,52 @@ namespace PhotoOrganizer.PhotoOrganizerUserControls
             // The flag is cleared before the form is resized. The restore branch in
             // ucMainBorder_Resize needs the flag to be true, so it skips this change instead of
             // shrinking thumbnails a second time.
-            frmMainForm.oClientMainForm.bIsMaximized = false;
+            AppForms.oOptions.bIsMaximized = false;
             var screen = Screen.FromControl(this);
             var rect = screen.WorkingArea;
-            frmMainForm.oClientMainForm.Width = cGlobal.DefaultWindowSize.Width;
-            frmMainForm.oClientMainForm.Height = cGlobal.DefaultWindowSize.Height;
-            frmMainForm.oClientMainForm.WindowState = FormWindowState.Normal;
+            AppForms.oOptions.Width = cGlobal.DefaultWindowSize.Width;
+            AppForms.oOptions.Height = cGlobal.DefaultWindowSize.Height;
+            AppForms.oOptions.WindowState = FormWindowState.Normal;
             // This centers on the screen that holds this control. Math.Max keeps the top-left
             // corner inside the working area when the control is larger than it. Example: rect.X
             // 0, rect.Width 1000, Width 1200 gives (1000 - 1200) / 2 = -100, which is clamped to
             // 0.
-            frmMainForm.oClientMainForm.Location = new Point()
+            AppForms.oOptions.Location = new Point()
             {
                 X = Math.Max(rect.X, rect.X + (rect.Width - this.Width) / 2),
                 Y = Math.Max(rect.Y, rect.Y + (rect.Height - this.Height) / 2)
             };
             if (cGlobal.thumbnailViewSelected != cClientEnum.eOpenThumbnailMenuItem.eOpenFileFolderTree)
             {
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Thumbnails && frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Gallery)
+                if (AppForms.oOptions.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Thumbnails && AppForms.oOptions.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Gallery)
                 {
-                    var thumbnailSize = frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize;
+                    var thumbnailSize = AppForms.oOptions.oResult.imageListView1.ThumbnailSize;
                     // This undoes the growth applied on maximize, under the same view conditions.
                     // If the view changed while maximized, the two steps no longer pair up.
-                    frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize = new System.Drawing.Size(thumbnailSize.Width - cGlobal.SizeDiffMaxMin, thumbnailSize.Height - cGlobal.SizeDiffMaxMin);
+                    AppForms.oOptions.oResult.imageListView1.ThumbnailSize = new System.Drawing.Size(thumbnailSize.Width - cGlobal.SizeDiffMaxMin, thumbnailSize.Height - cGlobal.SizeDiffMaxMin);
                 }
                 else
                 {
-                    frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize = new Size(frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize.Width, frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize.Height);
+                    AppForms.oOptions.oResult.imageListView1.ThumbnailSize = new Size(AppForms.oOptions.oResult.imageListView1.ThumbnailSize.Width, AppForms.oOptions.oResult.imageListView1.ThumbnailSize.Height);
                 }
             }
             btnMaximize.DownIcon = TalreLinUI.Properties.Resources.maximize_down;
             btnMaximize.HoverIcon = TalreLinUI.Properties.Resources.maximize_hover;
             btnMaximize.NormalIcon = TalreLinUI.Properties.Resources.maximize;
             // This is a fixed width for the restored window: 500 - 198 = 302.
-            frmMainForm.oClientMainForm.oResultBar.lbl_selectedImagePath.Width = 500 - 198;
-            frmMainForm.oClientMainForm.oResultBar.ResetPathLabelSize(frmMainForm.oClientMainForm.bIsMaximized);
+            AppForms.oOptions.oResultBar.lbl_selectedImagePath.Width = 500 - 198;
+            AppForms.oOptions.oResultBar.ResetPathLabelSize(AppForms.oOptions.bIsMaximized);
             
-            if (frmMainForm.oClientMainForm.oDateWiseGroup != null)
+            if (AppForms.oOptions.oDateWiseGroup != null)
             {
                 //Need to update the date group
-                frmMainForm.oClientMainForm.oDateWiseGroup.bNeedUpdateDateGroup = true;
+                AppForms.oOptions.oDateWiseGroup.bNeedUpdateDateGroup = true;
             }
             // A splitter set wider than the restored window would push the second panel out of
             // view, so it goes back to Panel1MinSize.
-            if (frmMainForm.oClientMainForm.splitContainer.SplitterDistance > cGlobal.DefaultWindowSize.Width)
+            if (AppForms.oOptions.splitContainer.SplitterDistance > cGlobal.DefaultWindowSize.Width)
             {
-                frmMainForm.oClientMainForm.splitContainer.SplitterDistance = frmMainForm.oClientMainForm.splitContainer.Panel1MinSize;
+                AppForms.oOptions.splitContainer.SplitterDistance = AppForms.oOptions.splitContainer.Panel1MinSize;
             }
         }
 
@@ -366,58 +366,58 @@ namespace PhotoOrganizer.PhotoOrganizerUserControls
             // Maximize is detected only by an exact match with the primary screen working area,
             // and only while the flag is false. The flag keeps repeated Resize events at that size
             // from adding SizeDiffMaxMin again.
-            if (this.Width == Screen.PrimaryScreen.WorkingArea.Width && this.Height == Screen.PrimaryScreen.WorkingArea.Height && !frmMainForm.oClientMainForm.bIsMaximized)
+            if (this.Width == Screen.PrimaryScreen.WorkingArea.Width && this.Height == Screen.PrimaryScreen.WorkingArea.Height && !AppForms.oOptions.bIsMaximized)
             {
-                frmMainForm.oClientMainForm.bIsMaximized = true;
+                AppForms.oOptions.bIsMaximized = true;
                
                 if (cGlobal.thumbnailViewSelected != cClientEnum.eOpenThumbnailMenuItem.eOpenFileFolderTree)
                 {
-                    if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Thumbnails && frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Gallery)
+                    if (AppForms.oOptions.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Thumbnails && AppForms.oOptions.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Gallery)
                     {
-                        var thumbnailSize = frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize;
-                        frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize = new System.Drawing.Size(thumbnailSize.Width + cGlobal.SizeDiffMaxMin, thumbnailSize.Height + cGlobal.SizeDiffMaxMin);
+                        var thumbnailSize = AppForms.oOptions.oResult.imageListView1.ThumbnailSize;
+                        AppForms.oOptions.oResult.imageListView1.ThumbnailSize = new System.Drawing.Size(thumbnailSize.Width + cGlobal.SizeDiffMaxMin, thumbnailSize.Height + cGlobal.SizeDiffMaxMin);
                     }
                 }
                 btnMaximize.DownIcon = TalreLinUI.Properties.Resources.restore_down_down;
                 btnMaximize.HoverIcon = TalreLinUI.Properties.Resources.restore_down_hover;
                 btnMaximize.NormalIcon = TalreLinUI.Properties.Resources.restore_down;
-                frmMainForm.oClientMainForm.oResultBar.lbl_selectedImagePath.Width = (frmMainForm.oClientMainForm.Width - cGlobal.DefaultWindowSize.Width);
-                frmMainForm.oClientMainForm.oResultBar.ResetPathLabelSize(frmMainForm.oClientMainForm.bIsMaximized);
-                if (frmMainForm.oClientMainForm.oDateWiseGroup != null)
+                AppForms.oOptions.oResultBar.lbl_selectedImagePath.Width = (AppForms.oOptions.Width - cGlobal.DefaultWindowSize.Width);
+                AppForms.oOptions.oResultBar.ResetPathLabelSize(AppForms.oOptions.bIsMaximized);
+                if (AppForms.oOptions.oDateWiseGroup != null)
                 {
                     //Need to update the date group
-                    frmMainForm.oClientMainForm.oDateWiseGroup.bNeedUpdateDateGroup = true;
+                    AppForms.oOptions.oDateWiseGroup.bNeedUpdateDateGroup = true;
                 }
             }
-            else if (this.Width == cGlobal.DefaultWindowSize.Width && this.Height == cGlobal.DefaultWindowSize.Height && frmMainForm.oClientMainForm.bIsMaximized)
+            else if (this.Width == cGlobal.DefaultWindowSize.Width && this.Height == cGlobal.DefaultWindowSize.Height && AppForms.oOptions.bIsMaximized)
             {
-                frmMainForm.oClientMainForm.bIsMaximized = false;
+                AppForms.oOptions.bIsMaximized = false;
                 if (cGlobal.thumbnailViewSelected != cClientEnum.eOpenThumbnailMenuItem.eOpenFileFolderTree)
                 {
-                    if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Thumbnails && frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Gallery)
+                    if (AppForms.oOptions.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Thumbnails && AppForms.oOptions.oResult.imageListView1.CurrentView != Manina.Windows.Forms.PhotoOrganizerView.Gallery)
                     {
-                        Size thumbnailSize = frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize;
-                        frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize = new System.Drawing.Size(thumbnailSize.Width - cGlobal.SizeDiffMaxMin, thumbnailSize.Height - cGlobal.SizeDiffMaxMin);
+                        Size thumbnailSize = AppForms.oOptions.oResult.imageListView1.ThumbnailSize;
+                        AppForms.oOptions.oResult.imageListView1.ThumbnailSize = new System.Drawing.Size(thumbnailSize.Width - cGlobal.SizeDiffMaxMin, thumbnailSize.Height - cGlobal.SizeDiffMaxMin);
                     }
                     else
                     {
-                        frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize = new Size(frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize.Width, frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize.Height);
+                        AppForms.oOptions.oResult.imageListView1.ThumbnailSize = new Size(AppForms.oOptions.oResult.imageListView1.ThumbnailSize.Width, AppForms.oOptions.oResult.imageListView1.ThumbnailSize.Height);
                     }
                 }
                 btnMaximize.DownIcon = TalreLinUI.Properties.Resources.maximize_down;
                 btnMaximize.HoverIcon = TalreLinUI.Properties.Resources.maximize_hover;
                 btnMaximize.NormalIcon = TalreLinUI.Properties.Resources.maximize;
-                frmMainForm.oClientMainForm.oResultBar.lbl_selectedImagePath.Width = 500 - 198;
-                frmMainForm.oClientMainForm.oResultBar.ResetPathLabelSize(frmMainForm.oClientMainForm.bIsMaximized);
+                AppForms.oOptions.oResultBar.lbl_selectedImagePath.Width = 500 - 198;
+                AppForms.oOptions.oResultBar.ResetPathLabelSize(AppForms.oOptions.bIsMaximized);
                 
-                if (frmMainForm.oClientMainForm.oDateWiseGroup != null)
+                if (AppForms.oOptions.oDateWiseGroup != null)
                 {
                     //Need to update the date group
-                    frmMainForm.oClientMainForm.oDateWiseGroup.bNeedUpdateDateGroup = true;
+                    AppForms.oOptions.oDateWiseGroup.bNeedUpdateDateGroup = true;
                 }
-                if (frmMainForm.oClientMainForm.splitContainer.SplitterDistance > cGlobal.DefaultWindowSize.Width)
+                if (AppForms.oOptions.splitContainer.SplitterDistance > cGlobal.DefaultWindowSize.Width)
                 {
-                    frmMainForm.oClientMainForm.splitContainer.SplitterDistance = frmMainForm.oClientMainForm.splitContainer.Panel1MinSize;
+                    AppForms.oOptions.splitContainer.SplitterDistance = AppForms.oOptions.splitContainer.Panel1MinSize;
                 }
             }
         }

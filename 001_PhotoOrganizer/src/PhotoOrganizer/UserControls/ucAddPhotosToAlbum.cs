@@ -53,9 +53,9 @@ namespace PhotoOrganizer.UserControls
             {
                 try
                 {
-                    if (frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList != null && frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Count > 0)
+                    if (AppForms.oOptions.oResult.imageListView1.AutoMarkImageList != null && AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count > 0)
                     {
-                        frmMainForm.oClientMainForm.Progress_Show(frmMainForm.oClientMainForm.oWait, true, true, true);
+                        AppForms.oOptions.Progress_Show(AppForms.oOptions.oWait, true, true, true);
                     }
                 }
                 catch (Exception ex)
@@ -81,7 +81,7 @@ namespace PhotoOrganizer.UserControls
 
             // This only creates the wait form if none exists yet. The Post above is queued before
             // this line runs, so on the first click the Post can still see oWait as null.
-            if (frmMainForm.oClientMainForm.oWait == null) { frmMainForm.oClientMainForm.oWait = new frmWait(QuareRel.Engine.cResourceManager.LoadString("lblWaitNoteImageLoad")); }
+            if (AppForms.oOptions.oWait == null) { AppForms.oOptions.oWait = new frmWait(QuareRel.Engine.cResourceManager.LoadString("lblWaitNoteImageLoad")); }
 
         }
 
@@ -89,15 +89,15 @@ namespace PhotoOrganizer.UserControls
         {
             this.UIThread(() =>
             {
-                frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.Visible = false;
-                frmMainForm.oClientMainForm.oOptionsTree.CreateAlbumIconClicked = false;
+                AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible = false;
+                AppForms.oOptions.oOptionsTree.CreateAlbumIconClicked = false;
             });
             PhotoOrganizerHelpers.HashTableFunctions.unMarkAll();
-            frmMainForm.oClientMainForm.oResult.UIThread(() =>
+            AppForms.oOptions.oResult.UIThread(() =>
             {
                 ResetImageListViewSelection();
-                frmMainForm.oClientMainForm.Activate();
-                frmMainForm.oClientMainForm.oResultBar.ShowResultBarPanel();
+                AppForms.oOptions.Activate();
+                AppForms.oOptions.oResultBar.ShowResultBarPanel();
             });
         }
 
@@ -111,15 +111,15 @@ namespace PhotoOrganizer.UserControls
                 if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.FoldersViewItem)
                 {
                     selectedImagesKeys = new List<string>();
-                    selectedCount = frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count;
-                    foreach (ImageListViewItem item in frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems)
+                    selectedCount = AppForms.oOptions.oResult.imageListView1.SelectedItems.Count;
+                    foreach (ImageListViewItem item in AppForms.oOptions.oResult.imageListView1.SelectedItems)
                     {
                         selectedImagesKeys.Add(item.FileName);
                     }
                 }
                 else if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.SearchViewItem)
                 {
-                    selectedCount = frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count;
+                    selectedCount = AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count;
                 }
 
                 Task.Factory.StartNew(() =>
@@ -207,11 +207,11 @@ namespace PhotoOrganizer.UserControls
                             {
                                 try
                                 {
-                                    frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(8);
-                                    frmMainForm.oClientMainForm.oResult.showAddPhotosBar();
-                                    if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.VerticalStrip)
+                                    AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
+                                    AppForms.oOptions.oResult.showAddPhotosBar();
+                                    if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.VerticalStrip)
                                     {
-                                        frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(8);
+                                        AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
                                     }
                                 }
                                 catch (Exception ex)
@@ -229,7 +229,7 @@ namespace PhotoOrganizer.UserControls
                     {
                         // This runs on success and on failure, so the main form always gets focus
                         // back after the task ends.
-                        this.UIThread(() => { frmMainForm.oClientMainForm.Activate(); });
+                        this.UIThread(() => { AppForms.oOptions.Activate(); });
                         if (selectedImagesKeys != null)
                         {
                             // The list is built on the UI thread and also used by the task.
@@ -279,11 +279,11 @@ namespace PhotoOrganizer.UserControls
                         switch (cGlobal.CurrentView)
                         {
                             case cClientEnum.eOpenHelpMenuItem.SearchViewItem:
-                                if (frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
+                                if (AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
                                 {
-                                    for (int i = 0; i < frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
+                                    for (int i = 0; i < AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
                                     {
-                                        var item = (cImageFileInfo)frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
+                                        var item = (cImageFileInfo)AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
                                     }
                                 }
                                 break;
@@ -296,9 +296,9 @@ namespace PhotoOrganizer.UserControls
                 }
                 else
                 {
-                    if (frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList != null && frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Count > 0)
+                    if (AppForms.oOptions.oResult.imageListView1.AutoMarkImageList != null && AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count > 0)
                     {
-                        selectedImagesKeys.AddRange(frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Keys.ToList());
+                        selectedImagesKeys.AddRange(AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Keys.ToList());
                     }
                 }
 
@@ -316,7 +316,7 @@ namespace PhotoOrganizer.UserControls
                     // still runs afterwards with id 0.
                     if (tempSelectedAlbum.AlbumName == String.Empty)
                     {
-                        frmMainForm.oClientMainForm.showMessage(string.Empty, QuareRel.Engine.cResourceManager.LoadString("msgInvalidAlbumName"));
+                        AppForms.oOptions.showMessage(string.Empty, QuareRel.Engine.cResourceManager.LoadString("msgInvalidAlbumName"));
                     }
                     else
                     {
@@ -331,7 +331,7 @@ namespace PhotoOrganizer.UserControls
                         if (tempSelectedAlbum.AlbumId > 0)
                         {
                             cGlobal.listAlbums.Add(tempSelectedAlbum);
-                            frmMainForm.oClientMainForm.oOptionsTree.CreateAlbumTreeNodes(tempSelectedAlbum);
+                            AppForms.oOptions.oOptionsTree.CreateAlbumTreeNodes(tempSelectedAlbum);
                         }
                     }
                 }
@@ -352,13 +352,13 @@ namespace PhotoOrganizer.UserControls
                 // In that case nothing is saved.
                 UpdateAlbumImagesForAlbum(selectedFileExifIds, tempSelectedAlbum);
 
-                frmMainForm.oClientMainForm.UIThread(() =>
+                AppForms.oOptions.UIThread(() =>
                 {
                     try
                     {
                         // Node id 4 is the album parent in the tree. The album's child node is
                         // matched by its text, so this relies on album names being unique.
-                        var treeview = frmMainForm.oClientMainForm.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Where(p => ((cOptionsTree)p.Tag).NodeId == 4).SingleOrDefault();
+                        var treeview = AppForms.oOptions.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Where(p => ((cOptionsTree)p.Tag).NodeId == 4).SingleOrDefault();
 
                         foreach (TreeNode subNode in treeview.Nodes)
                         {
@@ -367,14 +367,14 @@ namespace PhotoOrganizer.UserControls
                             {
                                 if (string.IsNullOrEmpty(tag.AlbumCoverPath) && !string.IsNullOrEmpty(tempSelectedAlbum.AlbumCoverPath)) { tag.AlbumCoverPath = tempSelectedAlbum.AlbumCoverPath; }
 
-                                frmMainForm.oClientMainForm.oOptionsTree.CreateAlbumIconClicked = false;
+                                AppForms.oOptions.oOptionsTree.CreateAlbumIconClicked = false;
                                 // allowExpandCollapse is switched on only around Expand, so this
                                 // one expand done in code is let through.
                                 if (!subNode.Parent.IsExpanded)
                                 {
-                                    frmMainForm.oClientMainForm.oOptionsTree.allowExpandCollapse = true;
+                                    AppForms.oOptions.oOptionsTree.allowExpandCollapse = true;
                                     subNode.Parent.Expand();
-                                    frmMainForm.oClientMainForm.oOptionsTree.allowExpandCollapse = false;
+                                    AppForms.oOptions.oOptionsTree.allowExpandCollapse = false;
                                 }
 
                                 // Cancel runs on a separate thread because btnCancel_Click
@@ -382,12 +382,12 @@ namespace PhotoOrganizer.UserControls
                                 // unmarks the images while the tree selection continues below.
                                 new Thread(new ThreadStart(() => btnCancel_Click(this, null))) { Name = "ucAddPhotosToAlbum.Albumthread" }.Start();
 
-                                frmMainForm.oClientMainForm.oOptionsTree.treeView.SelectedNode = subNode;
+                                AppForms.oOptions.oOptionsTree.treeView.SelectedNode = subNode;
                                 cGlobal.TempSelectedAlbum.AlbumCoverPath = tag.AlbumCoverPath;
 
                                 // This is called after the node is selected and the cover path is
                                 // synced, so the selection updates see the new album state.
-                                frmMainForm.oClientMainForm.oOptionsTree.AfterSelectUpdates();
+                                AppForms.oOptions.oOptionsTree.AfterSelectUpdates();
                                 break;
                             }
                         }
@@ -435,12 +435,12 @@ namespace PhotoOrganizer.UserControls
 
             try
             {
-                frmMainForm.oClientMainForm.AutoMarkList.Clear();
+                AppForms.oOptions.AutoMarkList.Clear();
                 if (cGlobal.TempSelectedAlbum.AlbumId == 0) return;
 
                 // When a filter is active and search results exist, the filtered search list is
                 // used instead of the full image list.
-                if (frmMainForm.oClientMainForm.oResult.oResultHeader.filterItems && cGlobal.SearchResultItemList != null)
+                if (AppForms.oOptions.oResult.oResultHeader.filterItems && cGlobal.SearchResultItemList != null)
                 {
                     gridViewItem = cGlobal.SearchResultItemList;
                 }
@@ -455,16 +455,16 @@ namespace PhotoOrganizer.UserControls
 
                     if (cGlobal.TempSelectedAlbum.AlbumImages != null)
                     {
-                        frmMainForm.oClientMainForm.oResult.imageListView1.UIThread(() =>
+                        AppForms.oOptions.oResult.imageListView1.UIThread(() =>
                         {
                             try
                             {
                                 // Layout is suspended here and resumed at the end of the try. If
                                 // something throws in between, ResumeLayout is not reached.
-                                frmMainForm.oClientMainForm.oResult.imageListView1.SuspendLayout();
+                                AppForms.oOptions.oResult.imageListView1.SuspendLayout();
                                 if (cGlobal.TempSelectedAlbum.AlbumImages.Count() > 0)
                                 {
-                                    if (frmMainForm.oClientMainForm.oOptionsTree.IsAlbumOrFavImages())
+                                    if (AppForms.oOptions.oOptionsTree.IsAlbumOrFavImages())
                                     {
                                         foreach (var item in gridViewItem)
                                         {
@@ -513,7 +513,7 @@ namespace PhotoOrganizer.UserControls
                                     }
                                 }
 
-                                frmMainForm.oClientMainForm.oResult.imageListView1.ResumeLayout();
+                                AppForms.oOptions.oResult.imageListView1.ResumeLayout();
                             }
                             catch (Exception ex)
                             {
@@ -574,9 +574,9 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         public void ResetImageListViewSelection()
         {
-            frmMainForm.oClientMainForm.oResult.imageListView1.UncheckAll();
-            frmMainForm.oClientMainForm.oResult.imageListView1.ShowCheckBoxes = false;
-            frmMainForm.oClientMainForm.AutoMarkList.Clear();
+            AppForms.oOptions.oResult.imageListView1.UncheckAll();
+            AppForms.oOptions.oResult.imageListView1.ShowCheckBoxes = false;
+            AppForms.oOptions.AutoMarkList.Clear();
         }
 
         /// <summary>
@@ -587,7 +587,7 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList != null && frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Count > 0)
+                if (AppForms.oOptions.oResult.imageListView1.AutoMarkImageList != null && AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count > 0)
                 {
                     this.btnAddPhotosToAlbum.Text = QuareRel.Engine.cResourceManager.LoadString("btnAddContinueToAddImage");
                 }

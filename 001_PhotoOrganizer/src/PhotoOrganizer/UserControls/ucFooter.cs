@@ -103,7 +103,7 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         public void OpenHideBackupQueue(bool bIdle, Point location)
         {
-            frmMainForm oMainForm = frmMainForm.oClientMainForm;
+            frmMainForm oMainForm = AppForms.oOptions;
             if (oMainForm.ofrmBackupQueue != null && !oMainForm.ofrmBackupQueue.IsDisposed)
             {
                 oMainForm.ofrmBackupQueue.Close();
@@ -127,7 +127,7 @@ namespace PhotoOrganizer.UserControls
 
         private void btnShowBackupQueue_Click(object sender, EventArgs e)
         {
-            frmMainForm oMainForm = frmMainForm.oClientMainForm;
+            frmMainForm oMainForm = AppForms.oOptions;
             if (oMainForm.ofrmBackupQueue != null && !oMainForm.ofrmBackupQueue.IsDisposed && oMainForm.ofrmBackupQueue.Visible)
             {
                 oMainForm.ofrmBackupQueue.Close();

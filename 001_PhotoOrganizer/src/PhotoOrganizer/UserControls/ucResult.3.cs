@@ -77,7 +77,7 @@ namespace PhotoOrganizer.UserControls
 				{
 					if (cGlobal.listAlbums.Count == 0)
 					{
-						frmMainForm.oClientMainForm.LoadAllAlbums();
+						AppForms.oOptions.LoadAllAlbums();
 					}
 
 					if (cGlobal.sqliteLogger == null)
@@ -294,7 +294,7 @@ namespace PhotoOrganizer.UserControls
 			{
 				try
 				{
-					ProgressType progressType = frmMainForm.oClientMainForm.progressType;
+					ProgressType progressType = AppForms.oOptions.progressType;
 					Control ctlFocus = null;
 					switch (progressType)
 					{
@@ -326,7 +326,7 @@ namespace PhotoOrganizer.UserControls
 							// active, the main client or the wizard.
 							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.None)
 							{
-								frmMainForm.oClientMainForm.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
+								AppForms.oOptions.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
 							}
 							else
 							{
@@ -400,7 +400,7 @@ namespace PhotoOrganizer.UserControls
 					{
 						Cursor.Current = Cursors.WaitCursor;
 						Init();
-						frmMainForm.oClientMainForm.LoadPhotosForView(frmMainForm.oClientMainForm.progressType);
+						AppForms.oOptions.LoadPhotosForView(AppForms.oOptions.progressType);
 					}
 					finally
 					{
@@ -418,12 +418,12 @@ namespace PhotoOrganizer.UserControls
 			{
 				// Handlers are added on each call; calling this again on the same worker adds them
 				// once more, so each run raises them once per call made so far.
-				frmMainForm.oClientMainForm.oBgLazyLoading.DoWork += new DoWorkEventHandler(Worker_DoWorkLazyLoading);
-				frmMainForm.oClientMainForm.oBgLazyLoading.RunWorkerCompleted += Worker_RunWorkerCompletedLazyLoading;
+				AppForms.oOptions.oBgLazyLoading.DoWork += new DoWorkEventHandler(Worker_DoWorkLazyLoading);
+				AppForms.oOptions.oBgLazyLoading.RunWorkerCompleted += Worker_RunWorkerCompletedLazyLoading;
 
-				frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(8);
+				AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
 
-				frmMainForm.oClientMainForm.oBgLazyLoading.RunWorkerAsync();
+				AppForms.oOptions.oBgLazyLoading.RunWorkerAsync();
 			}
 
 			/// <summary>
@@ -441,14 +441,14 @@ namespace PhotoOrganizer.UserControls
 				int count = cGlobal.listImageFileInfo.Count;
 
 				List<FileInfo> filePathOfImageFiles = new List<FileInfo>();
-				if (frmMainForm.oClientMainForm.oCustomProgress == null)
+				if (AppForms.oOptions.oCustomProgress == null)
 				{
-					frmMainForm.oClientMainForm.oCustomProgress = new ucCustomProgress();
+					AppForms.oOptions.oCustomProgress = new ucCustomProgress();
 				}
 
 
-				ControlExtensions.UIThread(frmMainForm.oClientMainForm.oResultBar, delegate{
-					frmMainForm.oClientMainForm.oResultBar.RaiseScanDuplicateEvent();
+				ControlExtensions.UIThread(AppForms.oOptions.oResultBar, delegate{
+					AppForms.oOptions.oResultBar.RaiseScanDuplicateEvent();
 				});
 
 				eFuncRetVal eRes = cGlobal.sqliteLogger.FillTempTableWithScannedPath(filePathOfImageFiles.Select(x => x.FullName));
@@ -463,16 +463,16 @@ namespace PhotoOrganizer.UserControls
 
 				try
 				{
-					ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
+					ControlExtensions.UIThread(AppForms.oOptions, delegate
 					{
-						frmMainForm.oClientMainForm.oMainPanel.Controls.Clear();
-						frmMainForm.oClientMainForm.oMainPanel.Controls.Add(frmMainForm.oClientMainForm.oCustomProgress);
+						AppForms.oOptions.oMainPanel.Controls.Clear();
+						AppForms.oOptions.oMainPanel.Controls.Add(AppForms.oOptions.oCustomProgress);
 					});
 
 					// The progress bar width in pixels sets the threshold: with more files than
 					// pixels, SqlLimit is files per pixel, e.g. 5000 files on a 500 px bar gives
 					// 10.
-					int fromCount = frmMainForm.oClientMainForm.oCustomProgress.pbLazyAndExport.Width;
+					int fromCount = AppForms.oOptions.oCustomProgress.pbLazyAndExport.Width;
 					int SqlLimit = 0;
 
 					if (fromCount < filePathOfImageFiles.Count)
@@ -508,11 +508,11 @@ namespace PhotoOrganizer.UserControls
 							{
 								SqlUpdateFileExifThis(FileNamesWitouExif);
 							}
-							ControlExtensions.UIThread(frmMainForm.oClientMainForm.oResultBar, delegate
+							ControlExtensions.UIThread(AppForms.oOptions.oResultBar, delegate
 							{
-								frmMainForm.oClientMainForm.oResultBar.RaiseStaticContolEvent();
+								AppForms.oOptions.oResultBar.RaiseStaticContolEvent();
 							});
-							frmMainForm.oClientMainForm.oCustomProgress = null;
+							AppForms.oOptions.oCustomProgress = null;
 							cGlobal.LazyLoadingAbortNow = false;
 							return;
 						}
@@ -560,16 +560,16 @@ namespace PhotoOrganizer.UserControls
 
 						if (datesNode == null)
 						{
-							frmMainForm.oClientMainForm.oOptionsTree.treeView.SuspendLayout();
-							frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNode(capTime);
-							frmMainForm.oClientMainForm.oOptionsTree.treeView.ResumeLayout();
+							AppForms.oOptions.oOptionsTree.treeView.SuspendLayout();
+							AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNode(capTime);
+							AppForms.oOptions.oOptionsTree.treeView.ResumeLayout();
 						}
 
 						ShowLoadedImage(count + i);
 
 						// i is captured by the delegate; if UIThread runs it later rather than at
 						// once, the value shown can be a later index than this file's.
-						ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate { frmMainForm.oClientMainForm.SetProgressBarForDownloadLibrary((i + 1), filePathOfImageFiles.Count); });
+						ControlExtensions.UIThread(AppForms.oOptions, delegate { AppForms.oOptions.SetProgressBarForDownloadLibrary((i + 1), filePathOfImageFiles.Count); });
 					}
 					if (FileNamesWitouExif.Count > 0)
 					{
@@ -593,11 +593,11 @@ namespace PhotoOrganizer.UserControls
 					}
 					// Runs on every exit path, including the abort return, so the result bar
 					// always goes back to idle and the progress control is released.
-					ControlExtensions.UIThread(frmMainForm.oClientMainForm.oResultBar, delegate
+					ControlExtensions.UIThread(AppForms.oOptions.oResultBar, delegate
 						{
-							frmMainForm.oClientMainForm.oResultBar.IdleControlEvent();
+							AppForms.oOptions.oResultBar.IdleControlEvent();
 						});
-					frmMainForm.oClientMainForm.oCustomProgress = null;
+					AppForms.oOptions.oCustomProgress = null;
 				}
 			}
 

@@ -23,7 +23,7 @@ namespace PhotoOrganizer.UserControls
     #region Methods
     private void AddSortedItemToImageList(int Id)
     {
-      var listView = frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView;
+      var listView = AppForms.oOptions.oResult.imageListView1.CurrentView;
       switch (listView)
       {
         case PhotoOrganizerView.VIEW_DETAILS:
@@ -86,7 +86,7 @@ namespace PhotoOrganizer.UserControls
 
               });
             }
-            else if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.VIEW_THUMBNAILS)
+            else if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.VIEW_THUMBNAILS)
             {
               // to get the index of the last item in the list
               // to capture the date to check in the list of dates
@@ -193,7 +193,7 @@ namespace PhotoOrganizer.UserControls
             });
             // The folder path is lower-cased before it is looked up in the group keys.
             string currentItemImageFolder = System.IO.Path.GetDirectoryName(cGlobal.listImageFileInfo[Id].fileItem.FullPath).ToLower();
-            TreeNode location_treenode = frmMainForm.oClientMainForm.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Where(l => l.Text == cResourceManager.LoadString("loc")).SingleOrDefault();
+            TreeNode location_treenode = AppForms.oOptions.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Where(l => l.Text == cResourceManager.LoadString("loc")).SingleOrDefault();
             if (currentItemImageFolder.Contains(winformLanguageName) || locationTreeNodeIndex == location_treenode.Index)
             {
               var Item = ConvertImageFileInfoIntoListViewItem(Id);
@@ -347,7 +347,7 @@ namespace PhotoOrganizer.UserControls
         // The group header text depends on the current view. Thumbnails and tiles group by day,
         // gallery by month, timeline by year, and folders by directory. The details view has no
         // header.
-        switch (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView)
+        switch (AppForms.oOptions.oResult.imageListView1.CurrentView)
         {
           case PhotoOrganizerView.VIEW_THUMBNAILS:
           case PhotoOrganizerView.VIEW_TILES:
@@ -402,7 +402,7 @@ namespace PhotoOrganizer.UserControls
             if (cGlobal.ImageItemsList != null && cGlobal.ImageItemsList.Count > 0)
               cGlobal.ImageItemsList.Clear();
 
-            frmMainForm.oClientMainForm.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
+            AppForms.oOptions.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
             return;
           }
 
@@ -532,7 +532,7 @@ namespace PhotoOrganizer.UserControls
           // This runs even after an exception, so the progress bar always finishes at 100% and the
           // options tree is updated.
           this.UpdateProgressStatus(sTitle: "", sCaption: "", completeProcess: true, howmuchworkcompleted: 100);
-          frmMainForm.oClientMainForm.oOptionsTree.AfterSelectUpdates();
+          AppForms.oOptions.oOptionsTree.AfterSelectUpdates();
         }
       }
       catch (Exception Ex)
@@ -577,7 +577,7 @@ namespace PhotoOrganizer.UserControls
 
         list = this.ConvertImageInfoListToImageListItem(sortedList);
 
-        frmMainForm.oClientMainForm.oResult.AddSortedItemsToImageList(cGlobal.SortViewSelected, list, true, true);
+        AppForms.oOptions.oResult.AddSortedItemsToImageList(cGlobal.SortViewSelected, list, true, true);
       }
       catch (Exception Ex)
       {

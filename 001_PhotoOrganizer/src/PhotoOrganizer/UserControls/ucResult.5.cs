@@ -90,11 +90,11 @@ namespace PhotoOrganizer.UserControls
                     Mv9EHuJuST.Visible = true;
                     if (ucAddPhotosToAlbum1.Visible)
                     {
-                        frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.LockImages();
+                        AppForms.oOptions.oResult.ucAddPhotosToAlbum1.LockImages();
                     }
                     if (eFromNo == cClientEnum.eOpenHelpMenuItem.CloseMe_Views)
                     {
-                        frmMainForm.oClientMainForm.LoadControl(frmMainForm.oClientMainForm.oResult);
+                        AppForms.oOptions.LoadControl(AppForms.oOptions.oResult);
                         // The default size is square and comes from the description attribute of
                         // the selected menu item. Convert.ToInt16 throws if that text is not a
                         // number that fits in a short; the catch below only logs it. Details,
@@ -124,7 +124,7 @@ namespace PhotoOrganizer.UserControls
                                         {
                                             int icurSizewidth = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuThumb_ListMediumWidth.stringValueOfDescAttr());
                                             int icurSizeheight = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuThumb_ListMediumHeight.stringValueOfDescAttr());
-                                            if (frmMainForm.oClientMainForm.bIsMaximized)
+                                            if (AppForms.oOptions.bIsMaximized)
                                             {
                                                 currentViewSize = new Size(icurSizewidth, icurSizeheight);
                                             }
@@ -138,7 +138,7 @@ namespace PhotoOrganizer.UserControls
                                         {
                                             int icurSizewidth = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuThumb_ListLargeWidth.stringValueOfDescAttr());
                                             int icurSizeheight = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuThumb_ListLargeHeight.stringValueOfDescAttr());
-                                            if (frmMainForm.oClientMainForm.bIsMaximized)
+                                            if (AppForms.oOptions.bIsMaximized)
                                             {
                                                 currentViewSize = new Size(icurSizewidth, icurSizeheight);
                                             }
@@ -152,7 +152,7 @@ namespace PhotoOrganizer.UserControls
                                         {
                                             int icurSizewidth = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuThumb_ListXLargeWidth.stringValueOfDescAttr());
                                             int icurSizeheight = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuThumb_ListXLargeHeight.stringValueOfDescAttr());
-                                            if (frmMainForm.oClientMainForm.bIsMaximized)
+                                            if (AppForms.oOptions.bIsMaximized)
                                             {
                                                 currentViewSize = new Size(icurSizewidth, icurSizeheight);
                                             }
@@ -197,7 +197,7 @@ namespace PhotoOrganizer.UserControls
                                             {
                                                 int icurSizewidth = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuGalleryModeMediumWidth.stringValueOfDescAttr());
                                                 int icurSizeheight = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuGalleryModeMediumHeight.stringValueOfDescAttr());
-                                                if (frmMainForm.oClientMainForm.bIsMaximized)
+                                                if (AppForms.oOptions.bIsMaximized)
                                                 {
                                                     currentViewSize = new Size(icurSizewidth, icurSizeheight);
                                                 }
@@ -211,7 +211,7 @@ namespace PhotoOrganizer.UserControls
                                             {
                                                 int icurSizewidth = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuGalleryModeLargeWidth.stringValueOfDescAttr());
                                                 int icurSizeheight = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuGalleryModeLargeHeight.stringValueOfDescAttr());
-                                                if (frmMainForm.oClientMainForm.bIsMaximized)
+                                                if (AppForms.oOptions.bIsMaximized)
                                                 {
                                                     currentViewSize = new Size(icurSizewidth, icurSizeheight);
                                                 }
@@ -226,7 +226,7 @@ namespace PhotoOrganizer.UserControls
                                                 int icurSizewidth = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuGalleryModeXLargeWidth.stringValueOfDescAttr());
                                                 int icurSizeheight = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuGalleryModeXLargeHeight.stringValueOfDescAttr());
 
-                                                if (frmMainForm.oClientMainForm.bIsMaximized)
+                                                if (AppForms.oOptions.bIsMaximized)
                                                 {
                                                     currentViewSize = new Size(icurSizewidth, icurSizeheight);
                                                 }
@@ -243,22 +243,22 @@ namespace PhotoOrganizer.UserControls
                         // The size change and the show are grouped between SuspendLayout and
                         // ResumeLayout, so the list is laid out once rather than after each
                         // change.
-                        frmMainForm.oClientMainForm.oResult.imageListView1.SuspendLayout();
+                        AppForms.oOptions.oResult.imageListView1.SuspendLayout();
                         // With XSmall selected, the thumbnail size the list already has is kept,
                         // because no size is computed for it above.
                         if (cGlobal.thumbnailViewSelected != cClientEnum.eOpenThumbnailMenuItem.mnuThumb_XSmall)
                         {
-                            frmMainForm.oClientMainForm.oResult.imageListView1.ThumbnailSize = currentViewSize;
+                            AppForms.oOptions.oResult.imageListView1.ThumbnailSize = currentViewSize;
                         }
                         imageListView1.Visible = true;
                         imageListView1.BringToFront();
-                        frmMainForm.oClientMainForm.oResult.imageListView1.ResumeLayout();
+                        AppForms.oOptions.oResult.imageListView1.ResumeLayout();
 
                         // The header menu and the result bar are updated only after the list is
                         // visible again, so they reflect the view that was just shown.
-                        frmMainForm.oClientMainForm.oResult.oResultHeader.ShowHideDateGroupMenu();
-                        frmMainForm.oClientMainForm.oResultBar.ShowResultBarPanel();
-                        frmMainForm.oClientMainForm.oResult.imageListView1.Focus();
+                        AppForms.oOptions.oResult.oResultHeader.ShowHideDateGroupMenu();
+                        AppForms.oOptions.oResultBar.ShowResultBarPanel();
+                        AppForms.oOptions.oResult.imageListView1.Focus();
                     }
                 }
                 else
@@ -266,7 +266,7 @@ namespace PhotoOrganizer.UserControls
                     // No items are loaded, so the empty state is shown. The result bar is still
                     // refreshed so that it matches.
                     ofrmHelp_noPhotos_Event();
-                    frmMainForm.oClientMainForm.oResultBar.ShowResultBarPanel();
+                    AppForms.oOptions.oResultBar.ShowResultBarPanel();
                 }
             }
             catch (Exception exp)
@@ -666,7 +666,7 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         private void imageListView1_MouseDown(object sender, Manina.Windows.Forms.ItemClickEventArgs e)
         {
-            if (frmMainForm.oClientMainForm.progressType == ProgressType.ScanDuplicates)
+            if (AppForms.oOptions.progressType == ProgressType.ScanDuplicates)
             {
                 ucResult_ItemClickScanDuplicates(sender, e);
                 return;
@@ -747,7 +747,7 @@ namespace PhotoOrganizer.UserControls
                     }
                 });
             // Runs after the UIThread call, so the button text reflects the updated marks.
-            frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.SetAddOrContinueButtonText();
+            AppForms.oOptions.oResult.ucAddPhotosToAlbum1.SetAddOrContinueButtonText();
         }
 
         /// <summary>
@@ -769,13 +769,13 @@ namespace PhotoOrganizer.UserControls
                         imageListView1.Items.Remove(item);
                         cGlobal.ImageItemsList.Remove(item);
                     }
-                    frmMainForm.oClientMainForm.oResultBar.ShowResultBarPanel();
+                    AppForms.oOptions.oResultBar.ShowResultBarPanel();
                     if (imageListView1.Items.Count() == 0)
                     {
                         ofrmHelp_noPhotos_Event();
                     }
                 }
-                frmMainForm.oClientMainForm.oResult.imageListView1.Refresh();
+                AppForms.oOptions.oResult.imageListView1.Refresh();
                 // The selection is cleared last, after the removal loop above has read it.
                 imageListView1.SelectedItems.Clear();
             }
@@ -795,7 +795,7 @@ namespace PhotoOrganizer.UserControls
 
         private void imageListView1_SelectionChanged(object sender, EventArgs e)
         {
-            frmMainForm.oClientMainForm.oResultBar.showImageInfo();
+            AppForms.oOptions.oResultBar.showImageInfo();
             // When the selection becomes empty, the focused item is dropped too, so no item still
             // looks current.
             if (imageListView1.SelectedItems.Count == 0 && imageListView1.Items.FocusedItem != null)

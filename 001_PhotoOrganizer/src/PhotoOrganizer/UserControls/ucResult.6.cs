@@ -18,7 +18,7 @@ namespace PhotoOrganizer.UserControls
             {
                 // The body is marshalled onto the main form's UI thread. Any failure is logged
                 // instead of propagating to the caller.
-                ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
+                ControlExtensions.UIThread(AppForms.oOptions, delegate
                 {
                 });
             }
@@ -186,12 +186,12 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         private void btnMarkAll_Click(object sender, EventArgs e)
         {
-            frmMainForm.oClientMainForm.oResult.oDuplicateHeader.btn_autoMark_Click(imageListView1, null);
+            AppForms.oOptions.oResult.oDuplicateHeader.btn_autoMark_Click(imageListView1, null);
         }
 
         private void btnUnMarkAll_Click(object sender, EventArgs e)
         {
-            frmMainForm.oClientMainForm.ShowSelectionAssistant(2);
+            AppForms.oOptions.ShowSelectionAssistant(2);
         }
 
         /// <summary>
@@ -468,9 +468,9 @@ namespace PhotoOrganizer.UserControls
                 // The auto-mark list is keyed by full path. The entry is dropped so a later
                 // auto-mark pass does not mark this file again. The null check covers the case
                 // where no auto-mark has run yet.
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList != null)
-                    if (frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.ContainsKey(singlefileinfo.fileItem.FullPath))
-                        frmMainForm.oClientMainForm.oResult.imageListView1.AutoMarkImageList.Remove(singlefileinfo.fileItem.FullPath);
+                if (AppForms.oOptions.oResult.imageListView1.AutoMarkImageList != null)
+                    if (AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.ContainsKey(singlefileinfo.fileItem.FullPath))
+                        AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Remove(singlefileinfo.fileItem.FullPath);
                 RefreshImageListView(true);
             }
             catch (Exception ex)
@@ -488,7 +488,7 @@ namespace PhotoOrganizer.UserControls
         {
             // Unmarking every duplicate is delegated to the duplicate header's button, so both
             // entry points share one path.
-            frmMainForm.oClientMainForm.oResult.oDuplicateHeader.btn_unMarkAll_Click(this, null);
+            AppForms.oOptions.oResult.oDuplicateHeader.btn_unMarkAll_Click(this, null);
         }
 
 

@@ -215,16 +215,16 @@ namespace PhotoOrganizer.UserControls
                 if (thumbnailInfo.isLocked)
                 {
                     thumbnailInfo.isLocked = false;
-                    if (frmMainForm.oClientMainForm.LockedItems.Contains(thumbnailInfo.key))
-                        frmMainForm.oClientMainForm.LockedItems.Remove(thumbnailInfo.key);
+                    if (AppForms.oOptions.LockedItems.Contains(thumbnailInfo.key))
+                        AppForms.oOptions.LockedItems.Remove(thumbnailInfo.key);
                 }
                 else
                 {
                     thumbnailInfo.isLocked = true;
-                    if (!frmMainForm.oClientMainForm.LockedItems.Contains(thumbnailInfo.key))
-                        frmMainForm.oClientMainForm.LockedItems.Add(thumbnailInfo.key);
+                    if (!AppForms.oOptions.LockedItems.Contains(thumbnailInfo.key))
+                        AppForms.oOptions.LockedItems.Add(thumbnailInfo.key);
                 }
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
+                if (AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                 {
                     selectedIndexes = new List<int>();
                     int i = 0;
@@ -243,9 +243,9 @@ namespace PhotoOrganizer.UserControls
 
                             imageListView1.SelectedItems[i].Enabled = false;
 
-                            if (!frmMainForm.oClientMainForm.LockedItems.Contains(itemId))
+                            if (!AppForms.oOptions.LockedItems.Contains(itemId))
                             {
-                                frmMainForm.oClientMainForm.LockedItems.Add(itemId);
+                                AppForms.oOptions.LockedItems.Add(itemId);
                             }
                         }
                         else
@@ -254,9 +254,9 @@ namespace PhotoOrganizer.UserControls
                             // This re-enables the hovered item, not the selected item at i.
                             imageListView1.HoveredItem.Enabled = true;
 
-                            if (frmMainForm.oClientMainForm.LockedItems.Contains(itemId))
+                            if (AppForms.oOptions.LockedItems.Contains(itemId))
                             {
-                                frmMainForm.oClientMainForm.LockedItems.Remove(itemId);
+                                AppForms.oOptions.LockedItems.Remove(itemId);
                             }
                             // Only the unlock branch advances i, because unlocking leaves the item
                             // selected.
@@ -268,7 +268,7 @@ namespace PhotoOrganizer.UserControls
 
                     // The locked flag becomes 1 or 0 and is passed with the whole LockedItems
                     // list, not only the items changed here.
-                    SelectionAssistant.LockUnLockFiles((thumbnailInfo.isLocked ? 1 : 0), frmMainForm.oClientMainForm.LockedItems);
+                    SelectionAssistant.LockUnLockFiles((thumbnailInfo.isLocked ? 1 : 0), AppForms.oOptions.LockedItems);
 
                     SelectionAssistant.UpdateAndShowDuplicateCountFromDB(this.ResultObjectListView.DuplicateGroupFileIDFiltered);
 
@@ -300,7 +300,7 @@ namespace PhotoOrganizer.UserControls
                 // protected; it is lower-cased with a trailing backslash so the comparison ignores
                 // case and separators.
                 string folderToProtect = FileFunctions.AddBackSlash(Path.GetDirectoryName(thumbnailInfo.folderPath)).ToLower().Trim();
-                frmMainForm.oClientMainForm.oFormMarkFiles.addProtectedFolder(folderToProtect, 1, true);
+                AppForms.oOptions.oFormMarkFiles.addProtectedFolder(folderToProtect, 1, true);
             }
             catch (Exception ex)
             {
@@ -556,12 +556,12 @@ namespace PhotoOrganizer.UserControls
                 // 8 is selected.
                 if (distinctGroup.Where(o => o.childrenKey.Count > 0).Count() > 0)
                 {
-                    frmMainForm.oClientMainForm.progressType = ProgressType.ScanDuplicates;
+                    AppForms.oOptions.progressType = ProgressType.ScanDuplicates;
                     objScanPhotos_onGroupCreated(0.99f, true);
                 }
                 else
                 {
-                    frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(8);
+                    AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
                 }
 
                
@@ -588,7 +588,7 @@ namespace PhotoOrganizer.UserControls
         }
         private void contextMenuStrip1_Closing(object sender, ToolStripDropDownClosingEventArgs e)
         {
-            if (frmMainForm.oClientMainForm.ofrmBackupQueue != null && frmMainForm.oClientMainForm.ofrmBackupQueue.Visible)
+            if (AppForms.oOptions.ofrmBackupQueue != null && AppForms.oOptions.ofrmBackupQueue.Visible)
             {
                 return;
             }
@@ -602,7 +602,7 @@ namespace PhotoOrganizer.UserControls
                 case PhotoOrganizerView.ThumbnailDuplicate:  //Thumbnail Group View
                     {
                         HightLightOption(e.Item);
-                        Point location = new Point(frmMainForm.oClientMainForm.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, frmMainForm.oClientMainForm.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
+                        Point location = new Point(AppForms.oOptions.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, AppForms.oOptions.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
                         // If the menu would run past the bottom of the list, it moves up so its
                         // bottom sits 5 pixels above the list bottom; for example a bottom 30
                         // pixels past the edge moves it up by 35.
@@ -610,14 +610,14 @@ namespace PhotoOrganizer.UserControls
                         {
                             location.Y = location.Y - (location.Y + J9kE2pRwNo.Height - (imageListView1.Height + imageListView1.Location.Y + 5));
                         }
-                        if ((location.X + J9kE2pRwNo.Width) > (frmMainForm.oClientMainForm.splitContainer.Panel1.Width + imageListView1.Width))
+                        if ((location.X + J9kE2pRwNo.Width) > (AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width))
                         {
-                            location.X = location.X - (location.X + J9kE2pRwNo.Width - (frmMainForm.oClientMainForm.splitContainer.Panel1.Width + imageListView1.Width + 5));
+                            location.X = location.X - (location.X + J9kE2pRwNo.Width - (AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width + 5));
                         }
 
-                        J9kE2pRwNo.Owner = frmMainForm.oClientMainForm;
+                        J9kE2pRwNo.Owner = AppForms.oOptions;
                         J9kE2pRwNo.Location = location;
-                        J9kE2pRwNo.Show(frmMainForm.oClientMainForm);
+                        J9kE2pRwNo.Show(AppForms.oOptions);
                         J9kE2pRwNo.Activate();
                         break;
                     }
@@ -628,22 +628,22 @@ namespace PhotoOrganizer.UserControls
                         HightLightOption(e.Item);
                         // Unlike the duplicate view, this position adds the main form location, so
                         // it is in screen coordinates.
-                        Point location = new Point(frmMainForm.oClientMainForm.Location.X + frmMainForm.oClientMainForm.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, frmMainForm.oClientMainForm.Location.Y + frmMainForm.oClientMainForm.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
-                        if ((location.Y + amgE3quIQf.Height) > (frmMainForm.oClientMainForm.Location.Y + frmMainForm.oClientMainForm.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y))
+                        Point location = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
+                        if ((location.Y + amgE3quIQf.Height) > (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y))
                         {
-                            location.Y = location.Y - ((amgE3quIQf.Height) - (frmMainForm.oClientMainForm.Location.Y + frmMainForm.oClientMainForm.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y - (location.Y)));
+                            location.Y = location.Y - ((amgE3quIQf.Height) - (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y - (location.Y)));
                         }
-                        if ((location.X + amgE3quIQf.Width) > (frmMainForm.oClientMainForm.Location.X + frmMainForm.oClientMainForm.splitContainer.Panel1.Width + imageListView1.Width))
+                        if ((location.X + amgE3quIQf.Width) > (AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width))
                         {
-                            location.X = location.X - (amgE3quIQf.Width - (frmMainForm.oClientMainForm.Location.X + frmMainForm.oClientMainForm.splitContainer.Panel1.Width + imageListView1.Width - (location.X)));
+                            location.X = location.X - (amgE3quIQf.Width - (AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width - (location.X)));
                         }
 
                         // A new options menu is built for each click, after the position check, so
                         // that check used the size of the previous menu.
                         amgE3quIQf = new frmOptionsMenu(e.Item);
-                        amgE3quIQf.Owner = frmMainForm.oClientMainForm;
+                        amgE3quIQf.Owner = AppForms.oOptions;
                         amgE3quIQf.Location = location;
-                        amgE3quIQf.Show(frmMainForm.oClientMainForm);
+                        amgE3quIQf.Show(AppForms.oOptions);
                         amgE3quIQf.Activate();
                         break;
                     }

@@ -166,7 +166,7 @@ namespace PhotoOrganizer.UserControls
                 // Always resets the location text to 100 and refreshes the options tree, even
                 // after an error or an early return.
                 UpdateLocationTextBoxText("", "", true, 100);
-                frmMainForm.oClientMainForm.oOptionsTree.AfterSelectUpdates();
+                AppForms.oOptions.oOptionsTree.AfterSelectUpdates();
             }
         }
 
@@ -192,17 +192,17 @@ namespace PhotoOrganizer.UserControls
                 switch (selectedView)
                 {
                     case Manina.Windows.Forms.PhotoOrganizerView.LargeThumbnails:
-                        frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.LargeThumbnails;
+                        AppForms.oOptions.oResult.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.LargeThumbnails;
                         // The matching level is taken from the description text of the enum and
                         // parsed as a float using the current culture.
                         objScanPhotos_onGroupCreated(float.Parse(((cEnums.eMatchingLevel)cGlobal.matchingLevel).stringValueOfDescAttr()), false);
                         break;
                     case Manina.Windows.Forms.PhotoOrganizerView.Details:
-                        frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.Details;
+                        AppForms.oOptions.oResult.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.Details;
                         objScanPhotos_onGroupCreated(float.Parse(((cEnums.eMatchingLevel)cGlobal.matchingLevel).stringValueOfDescAttr()), false);
                         break;
                     case Manina.Windows.Forms.PhotoOrganizerView.Thumbnails:
-                        frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.Thumbnails;
+                        AppForms.oOptions.oResult.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.Thumbnails;
                         objScanPhotos_onGroupCreated(float.Parse(((cEnums.eMatchingLevel)cGlobal.matchingLevel).stringValueOfDescAttr()), false);
                         break;
                 }
@@ -211,7 +211,7 @@ namespace PhotoOrganizer.UserControls
                 // item that cannot be found is logged, and the view stays as it is.
                 if (scrollToItemName != "")
                 {
-                    frmMainForm.oClientMainForm.oResult.UIThread(() =>
+                    AppForms.oOptions.oResult.UIThread(() =>
                     {
                         try
                         {

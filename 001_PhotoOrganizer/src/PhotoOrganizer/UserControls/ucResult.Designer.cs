@@ -27,55 +27,55 @@ namespace PhotoOrganizer.UserControls
                 case PhotoOrganizerView.Places:
                     {
                         MakeOptionsMenu(item);
-                        Point alignPoint = new Point(frmMainForm.oClientMainForm.Location.X + frmMainForm.oClientMainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (frmMainForm.oClientMainForm.Location.Y + frmMainForm.oClientMainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
-                        if ((alignPoint.Y + this.amgE3quIQf.Height) > ((frmMainForm.oClientMainForm.Location.Y + frmMainForm.oClientMainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y))
+                        Point alignPoint = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + MouseDownPoint.X, (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
+                        if ((alignPoint.Y + this.amgE3quIQf.Height) > ((AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y))
                         {
-                            alignPoint.Y = (alignPoint.Y - (this.amgE3quIQf.Height - (((frmMainForm.oClientMainForm.Location.Y + frmMainForm.oClientMainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y) - alignPoint.Y)));
+                            alignPoint.Y = (alignPoint.Y - (this.amgE3quIQf.Height - (((AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y) - alignPoint.Y)));
                         }
-                        if ((alignPoint.X + this.amgE3quIQf.Width) > ((frmMainForm.oClientMainForm.Location.X + frmMainForm.oClientMainForm.splitContainer.Panel1.Width) + this.imageListView1.Width))
+                        if ((alignPoint.X + this.amgE3quIQf.Width) > ((AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width) + this.imageListView1.Width))
                         {
-                            alignPoint.X = alignPoint.X - ((this.amgE3quIQf.Width - ((frmMainForm.oClientMainForm.Location.X + frmMainForm.oClientMainForm.splitContainer.Panel1.Width) + (this.imageListView1.Width - alignPoint.X))));
+                            alignPoint.X = alignPoint.X - ((this.amgE3quIQf.Width - ((AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width) + (this.imageListView1.Width - alignPoint.X))));
                         }
                         if (this.amgE3quIQf.IsDisposed) this.amgE3quIQf = new PhotoOrganizer.Forms.frmOptionsMenu(item);
-                        this.amgE3quIQf.Owner = frmMainForm.oClientMainForm;
+                        this.amgE3quIQf.Owner = AppForms.oOptions;
                         this.amgE3quIQf.Location = alignPoint;
-                        this.amgE3quIQf.Show(frmMainForm.oClientMainForm);
+                        this.amgE3quIQf.Show(AppForms.oOptions);
                         this.amgE3quIQf.Activate();
                         break;
                     }
                 case PhotoOrganizerView.Albums:
                     {
                         MakeOptionsMenu(item);
-                        Point alignPoint = new Point(frmMainForm.oClientMainForm.Location.X + frmMainForm.oClientMainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (frmMainForm.oClientMainForm.Location.Y + frmMainForm.oClientMainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
+                        Point alignPoint = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + MouseDownPoint.X, (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
                         if ((alignPoint.Y + this.k3JE7V6dVR.Height) > (this.imageListView1.Height + this.imageListView1.Location.Y))
                         {
                             alignPoint.Y = alignPoint.Y - ((alignPoint.Y + this.k3JE7V6dVR.Height) - (this.imageListView1.Height + this.imageListView1.Location.Y + 5));
                         }
-                        if ((alignPoint.X + this.k3JE7V6dVR.Width) > (frmMainForm.oClientMainForm.splitContainer.Panel1.Width + this.imageListView1.Width))
+                        if ((alignPoint.X + this.k3JE7V6dVR.Width) > (AppForms.oOptions.splitContainer.Panel1.Width + this.imageListView1.Width))
                         {
-                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.k3JE7V6dVR.Width) - (frmMainForm.oClientMainForm.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
+                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.k3JE7V6dVR.Width) - (AppForms.oOptions.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
                         }
-                        this.k3JE7V6dVR.Owner = frmMainForm.oClientMainForm;
+                        this.k3JE7V6dVR.Owner = AppForms.oOptions;
                         this.k3JE7V6dVR.Location = alignPoint;
-                        this.k3JE7V6dVR.Show(frmMainForm.oClientMainForm);
+                        this.k3JE7V6dVR.Show(AppForms.oOptions);
                         this.k3JE7V6dVR.Activate();
                         break;
                     }
                 case PhotoOrganizerView.AlbumImages:
                     {
                         MakeOptionsMenu(item);
-                        Point alignPoint = new Point(frmMainForm.oClientMainForm.Location.X + frmMainForm.oClientMainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (frmMainForm.oClientMainForm.Location.Y + frmMainForm.oClientMainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
+                        Point alignPoint = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + MouseDownPoint.X, (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
                         if ((alignPoint.Y + this.J9kE2pRwNo.Height) > (this.imageListView1.Height + this.imageListView1.Location.Y))
                         {
                             alignPoint.Y = alignPoint.Y - ((alignPoint.Y + this.J9kE2pRwNo.Height) - (this.imageListView1.Height + this.imageListView1.Location.Y + 5));
                         }
-                        if ((alignPoint.X + this.J9kE2pRwNo.Width) > (frmMainForm.oClientMainForm.splitContainer.Panel1.Width + this.imageListView1.Width))
+                        if ((alignPoint.X + this.J9kE2pRwNo.Width) > (AppForms.oOptions.splitContainer.Panel1.Width + this.imageListView1.Width))
                         {
-                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.J9kE2pRwNo.Width) - (frmMainForm.oClientMainForm.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
+                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.J9kE2pRwNo.Width) - (AppForms.oOptions.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
                         }
-                        this.J9kE2pRwNo.Owner = frmMainForm.oClientMainForm;
+                        this.J9kE2pRwNo.Owner = AppForms.oOptions;
                         this.J9kE2pRwNo.Location = alignPoint;
-                        this.J9kE2pRwNo.Show(frmMainForm.oClientMainForm);
+                        this.J9kE2pRwNo.Show(AppForms.oOptions);
                         this.J9kE2pRwNo.Activate();
                         break;
                     }
@@ -104,9 +104,9 @@ namespace PhotoOrganizer.UserControls
         public void SelectMomentTypeView(PhotoOrganizerView NewView, string sScrollToItem = "")
         {
             cGlobal.CurrentView = cClientEnum.eOpenHelpMenuItem.None;
-            if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.Results && !frmMainForm.oClientMainForm.oResult.oResultHeader.filterItems)
+            if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.Results && !AppForms.oOptions.oResult.oResultHeader.filterItems)
             {
-                frmMainForm.oClientMainForm.oOptionsTree.ReSelectTreeNode();
+                AppForms.oOptions.oOptionsTree.ReSelectTreeNode();
                 return;
             }
             System.Threading.Tasks.Task.Factory.StartNew(delegate
@@ -130,27 +130,27 @@ namespace PhotoOrganizer.UserControls
         private void imageListView1_ExportIconClick(object sender, Manina.Windows.Forms.ItemEventExportArgs e)
         {
             imageListView1.SelectedItems.Clear();
-            if (frmMainForm.oClientMainForm.ofrmExportProgress != null && frmMainForm.oClientMainForm.ofrmExportProgress.Visible == true)
+            if (AppForms.oOptions.ofrmExportProgress != null && AppForms.oOptions.ofrmExportProgress.Visible == true)
             {
                 System.Windows.Forms.MessageBox.Show(cResourceManager.LoadString("Export_Is_Already_In_Prograss"), cResourceManager.LoadString("Enhance"));
                 return;
             }
             #region "When AddPhotoToAlbume is open prevent to export"
-            if (frmMainForm.oClientMainForm.oResult.ucAddPhotosToAlbum1.Visible)
+            if (AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible)
             {
-                frmMainForm.oClientMainForm.showMessage(string.Empty, cResourceManager.LoadString("Export_is_in_progress_While_You_Are_Adding_Photos_To_Albums"));
+                AppForms.oOptions.showMessage(string.Empty, cResourceManager.LoadString("Export_is_in_progress_While_You_Are_Adding_Photos_To_Albums"));
                 return;
             }
             #endregion
             try
             {
-                ControlExtensions.UIThread(frmMainForm.oClientMainForm, delegate
+                ControlExtensions.UIThread(AppForms.oOptions, delegate
                 {
-                    frmMainForm.oClientMainForm.CurrentExportGroup = e.GroupName;
+                    AppForms.oOptions.CurrentExportGroup = e.GroupName;
                 });
-                frmMainForm.oClientMainForm.CurrentExportGroup = e.GroupName;
+                AppForms.oOptions.CurrentExportGroup = e.GroupName;
                 imageListView1.Refresh();
-                frmMainForm.oClientMainForm.ShowExportDialog(false);
+                AppForms.oOptions.ShowExportDialog(false);
             }
             catch (Exception ex)
             {
@@ -159,7 +159,7 @@ namespace PhotoOrganizer.UserControls
         }
         private void btnNoResultStartOrganize_Click(object sender, EventArgs e)
         {
-            frmMainForm.oClientMainForm.oOptionsTree.btnImport_Click(null, null);
+            AppForms.oOptions.oOptionsTree.btnImport_Click(null, null);
         }
         #region Component Designer generated code
 
@@ -339,10 +339,10 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                   ControlExtensions.UIThread(frmMainForm.oClientMainForm.oResult.imageListView1, delegate
+                   ControlExtensions.UIThread(AppForms.oOptions.oResult.imageListView1, delegate
                    {
                     List<string> idqueue = MainForm.oResultManager.oCurrentScrollCache.idQueue;
-                    string SelectedID = frmMainForm.oClientMainForm.oResult.imageListView1.GetMiddleItem();
+                    string SelectedID = AppForms.oOptions.oResult.imageListView1.GetMiddleItem();
                     if(!String.IsNullOrWhiteSpace(SelectedID))
                     {
                         if (idqueue.Contains(SelectedID))

@@ -92,12 +92,12 @@ namespace PhotoOrganizer.UserControls
                     && cGlobal.oResult.imageListView1.VisibleItems.Count > 0
                     && cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem != null)
                 {
-                    frmMainForm.oClientMainForm.g_FileNameForMoment = cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
+                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
 
                 }
                 else if (cGlobal.oResult.imageListView1.SelectedItems.Count > 0)
                 {
-                    frmMainForm.oClientMainForm.g_FileNameForMoment = cGlobal.oResult.imageListView1.SelectedItems[0].FileName;
+                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.SelectedItems[0].FileName;
                 }
                 cGlobal.oResult.bMomentsLoaded = false;
                 cGlobal.oResult.SelectMomentTypeView(PhotoOrganizerView.DateView, "");
@@ -120,11 +120,11 @@ namespace PhotoOrganizer.UserControls
                     && cGlobal.oResult.imageListView1.VisibleItems.Count > 0
                     && cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem != null)
                 {
-                    frmMainForm.oClientMainForm.g_FileNameForMoment = cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
+                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
                 }
                 else if (cGlobal.oResult.imageListView1.SelectedItems.Count > 0)
                 {
-                    frmMainForm.oClientMainForm.g_FileNameForMoment = cGlobal.oResult.imageListView1.SelectedItems[0].FileName;
+                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.SelectedItems[0].FileName;
                 }
                 cGlobal.oResult.bMomentsLoaded = false;
                 cGlobal.oResult.SelectMomentTypeView(PhotoOrganizerView.MonthView, "");
@@ -147,11 +147,11 @@ namespace PhotoOrganizer.UserControls
                     && cGlobal.oResult.imageListView1.VisibleItems.Count > 0
                     && cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem != null)
                 {
-                    frmMainForm.oClientMainForm.g_FileNameForMoment = cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
+                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
                 }
                 else if (cGlobal.oResult.imageListView1.SelectedItems.Count > 0)
                 {
-                    frmMainForm.oClientMainForm.g_FileNameForMoment = cGlobal.oResult.imageListView1.SelectedItems[0].FileName;
+                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.SelectedItems[0].FileName;
                 }
                 cGlobal.oResult.bMomentsLoaded = false;
                 cGlobal.oResult.SelectMomentTypeView(PhotoOrganizerView.YearView, "");
@@ -217,7 +217,7 @@ namespace PhotoOrganizer.UserControls
         private void ucResultBar_Load(object b, EventArgs e)
         {
             // Sizes the path label for the window state that holds when the control first loads.
-            ResetPathLabelSize(frmMainForm.oClientMainForm.bIsMaximized);
+            ResetPathLabelSize(AppForms.oOptions.bIsMaximized);
         }
 
         #region Proptected and Private methods ...

@@ -89,11 +89,11 @@ namespace PhotoOrganizer.UserControls
 		{
 			if (e == null)
 			{
-				frmMainForm.oClientMainForm.ShowSelectionAssistant(0);
+				AppForms.oOptions.ShowSelectionAssistant(0);
 			}
 			else
 			{
-				frmMainForm.oClientMainForm.ShowSelectionAssistant(2);
+				AppForms.oOptions.ShowSelectionAssistant(2);
 			}
 		}
 
@@ -109,9 +109,9 @@ namespace PhotoOrganizer.UserControls
 			// ContinueProcess on; otherwise the message box's own earlier answer decides.
 			if (cGlobal.frmNagReturnCode == cClientEnum.FORM_RETURN_CODES.CONTINUE || cGlobal.bNotShowAutoMarkConfirmation)
 			{
-				frmMainForm.oClientMainForm.oMessageBox.ContinueProcess = true;
+				AppForms.oOptions.oMessageBox.ContinueProcess = true;
 			}
-			if (frmMainForm.oClientMainForm.oMessageBox.ContinueProcess)
+			if (AppForms.oOptions.oMessageBox.ContinueProcess)
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				try
@@ -125,20 +125,20 @@ namespace PhotoOrganizer.UserControls
 					SelectionAssistant.UpdateDBFromList(false);
 					// A count filtered by an active query and group is read back from the DB;
 					// otherwise the unfiltered in-memory count is recomputed.
-					if (!string.IsNullOrEmpty(frmMainForm.oClientMainForm.oResult.ResultObjectListView.queryFilters) && frmMainForm.oClientMainForm.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
+					if (!string.IsNullOrEmpty(AppForms.oOptions.oResult.ResultObjectListView.queryFilters) && AppForms.oOptions.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
 					{
-						SelectionAssistant.UpdateAndShowDuplicateCountFromDB(frmMainForm.oClientMainForm.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
+						SelectionAssistant.UpdateAndShowDuplicateCountFromDB(AppForms.oOptions.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
 					}
 					else
 					{
-						frmMainForm.oClientMainForm.ucResult_showCurrentDuplicateCount(true);
+						AppForms.oOptions.ucResult_showCurrentDuplicateCount(true);
 					}
 					// The flags are reset only when something got marked; with zero marked,
 					// isMarkUnMarkClicked and ContinueProcess stay set as they were.
 					if (cGlobal.TotalDuplicateMarkPhotos > 0L)
 					{
 						cGlobal.isMarkUnMarkClicked = false;
-						frmMainForm.oClientMainForm.oMessageBox.ContinueProcess = false;
+						AppForms.oOptions.oMessageBox.ContinueProcess = false;
 					}
 				}
 				catch (Exception ex)
@@ -170,21 +170,21 @@ namespace PhotoOrganizer.UserControls
 				this.markPhotos(bMarkDuplicates: false);
 				// The in-memory unmark runs first, then the DB is cleared, limited to the filtered
 				// group when DuplicateGroupFileIDFiltered is set.
-				SelectionAssistant.MarkUnmarkALL(0, frmMainForm.oClientMainForm.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
-				if (!string.IsNullOrEmpty(frmMainForm.oClientMainForm.oResult.ResultObjectListView.queryFilters) && frmMainForm.oClientMainForm.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
+				SelectionAssistant.MarkUnmarkALL(0, AppForms.oOptions.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
+				if (!string.IsNullOrEmpty(AppForms.oOptions.oResult.ResultObjectListView.queryFilters) && AppForms.oOptions.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
 				{
-					SelectionAssistant.UpdateAndShowDuplicateCountFromDB(frmMainForm.oClientMainForm.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
+					SelectionAssistant.UpdateAndShowDuplicateCountFromDB(AppForms.oOptions.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
 				}
 				else
 				{
-					frmMainForm.oClientMainForm.ucResult_showCurrentDuplicateCount(true);
+					AppForms.oOptions.ucResult_showCurrentDuplicateCount(true);
 				}
 				cGlobal.isMarkUnMarkClicked = false;
 				// AutoMarkList is cleared only after a successful unmark, and a null list is left
 				// as is.
-				if (frmMainForm.oClientMainForm.AutoMarkList != null)
+				if (AppForms.oOptions.AutoMarkList != null)
 				{
-					frmMainForm.oClientMainForm.AutoMarkList.Clear();
+					AppForms.oOptions.AutoMarkList.Clear();
 				}
 			}
 			catch (Exception ex)
@@ -203,9 +203,9 @@ namespace PhotoOrganizer.UserControls
 			{
 				// An empty preference list is created so markDuplicates always sees a non-null
 				// list.
-				if (frmMainForm.oClientMainForm.AutoMarkPreferences == null)
+				if (AppForms.oOptions.AutoMarkPreferences == null)
 				{
-					frmMainForm.oClientMainForm.AutoMarkPreferences = new List<string>();
+					AppForms.oOptions.AutoMarkPreferences = new List<string>();
 				}
 				SelectionAssistant.Instance.markDuplicates();
 				AppForms.oWizard.oWizardResult.imageListView1.Refresh();
@@ -219,17 +219,17 @@ namespace PhotoOrganizer.UserControls
 			{
 				this.UIThread(delegate
 				{
-					frmMainForm.oClientMainForm.oResult.imageListView1.Refresh();
-					frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.SuspendLayout();
+					AppForms.oOptions.oResult.imageListView1.Refresh();
+					AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SuspendLayout();
 					// Only photos with groupNumber above 0 are pushed to the table, in group
 					// order; layout is suspended so the batch update redraws once.
-					frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.UpdateObjects((from p in cGlobal.listImageFileInfo
+					AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.UpdateObjects((from p in cGlobal.listImageFileInfo
 						where p.Value.groupNumber > 0
 						select p.Value into p
 						orderby p.groupNumber
 						select p).ToList());
-					frmMainForm.oClientMainForm.oResult.ResultObjectListView.ObjectListView1.ResumeLayout();
-					frmMainForm.oClientMainForm.oResult.imageListView1.Focus();
+					AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.ResumeLayout();
+					AppForms.oOptions.oResult.imageListView1.Focus();
 				});
 			}
 			catch (Exception ex)
@@ -308,7 +308,7 @@ namespace PhotoOrganizer.UserControls
 					break;
 				}
 				// Rebuilds the result groups for the newly chosen view.
-				frmMainForm.oClientMainForm.oResult.objScanPhotos_onGroupCreated(0.99f, false);
+				AppForms.oOptions.oResult.objScanPhotos_onGroupCreated(0.99f, false);
 			}
 			catch (Exception ex)
 			{

@@ -303,7 +303,7 @@ namespace PhotoOrganizer.UserControls
             }
             else
             {
-                frmMainForm.oClientMainForm.oOptionsTree.ReSelectTreeNode();
+                AppForms.oOptions.oOptionsTree.ReSelectTreeNode();
             }
         }
 
@@ -620,31 +620,31 @@ namespace PhotoOrganizer.UserControls
                     }
                     else
                     {
-                        if (frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems != null && frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Count > 0)
+                        if (AppForms.oOptions.oResult.imageListView1.SelectedItems != null && AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                         {
-                            scrollToView = frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems[0].FileName;
+                            scrollToView = AppForms.oOptions.oResult.imageListView1.SelectedItems[0].FileName;
                         }
-                        else if (frmMainForm.oClientMainForm.oResult.imageListView1.VisibleItems.Count() > 0 && frmMainForm.oClientMainForm.oResult.imageListView1.VisibleItems[0].ImageItem != null)
+                        else if (AppForms.oOptions.oResult.imageListView1.VisibleItems.Count() > 0 && AppForms.oOptions.oResult.imageListView1.VisibleItems[0].ImageItem != null)
                         {
-                            scrollToView = frmMainForm.oClientMainForm.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
+                            scrollToView = AppForms.oOptions.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
                             // The first visible item was only used as an anchor. Its selection is
                             // cleared after scrolling so the switch does not appear to select a
                             // photo.
                             onlyFirstRowSelected = true;
                         }
 
-                        frmMainForm.oClientMainForm.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
+                        AppForms.oOptions.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
                         if (!string.IsNullOrEmpty(scrollToView))
                         {
                             // The scroll is posted to the result control's UI thread so that it
                             // runs after the view rebuild.
-                            frmMainForm.oClientMainForm.oResult.UIThread((Action)delegate()
+                            AppForms.oOptions.oResult.UIThread((Action)delegate()
                             {
-                                frmMainForm.oClientMainForm.oResult.imageListView1.ScrollToItem(scrollToView);
+                                AppForms.oOptions.oResult.imageListView1.ScrollToItem(scrollToView);
 
                                 if (onlyFirstRowSelected)
                                 {
-                                    frmMainForm.oClientMainForm.oResult.imageListView1.SelectedItems.Clear();
+                                    AppForms.oOptions.oResult.imageListView1.SelectedItems.Clear();
                                     onlyFirstRowSelected = false;
                                 }
 
@@ -682,28 +682,28 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (frmMainForm.oClientMainForm.oDateWiseGroup == null || frmMainForm.oClientMainForm.oDateWiseGroup.IsDisposed)
+                if (AppForms.oOptions.oDateWiseGroup == null || AppForms.oOptions.oDateWiseGroup.IsDisposed)
                 {
-                    frmMainForm.oClientMainForm.oDateWiseGroup = new frmDateWiseGroup();
+                    AppForms.oOptions.oDateWiseGroup = new frmDateWiseGroup();
                 }
                 else
                 {
-                    if (frmMainForm.oClientMainForm.oDateWiseGroup.Visible == true)
+                    if (AppForms.oOptions.oDateWiseGroup.Visible == true)
                     {
                         return;
                     }
 
-                    frmMainForm.oClientMainForm.Activate();
-                    if (frmMainForm.oClientMainForm.oDateWiseGroup.bNeedUpdateDateGroup == true)
+                    AppForms.oOptions.Activate();
+                    if (AppForms.oOptions.oDateWiseGroup.bNeedUpdateDateGroup == true)
                     {
-                        frmMainForm.oClientMainForm.oDateWiseGroup.LoadDateGroups();
+                        AppForms.oOptions.oDateWiseGroup.LoadDateGroups();
                     }
                 }
 
-                frmMainForm.oClientMainForm.oDateWiseGroup.StartPosition = FormStartPosition.Manual;
+                AppForms.oOptions.oDateWiseGroup.StartPosition = FormStartPosition.Manual;
                 // Places the form left of the button using the same offset as the menus.
-                frmMainForm.oClientMainForm.oDateWiseGroup.Location = btnDateGroup.PointToScreen(new Point(btnDateGroup.Top + 10 - frmMainForm.oClientMainForm.oDateWiseGroup.Width, btnDateGroup.Bottom - 10));
-                frmMainForm.oClientMainForm.oDateWiseGroup.Show(frmMainForm.oClientMainForm);
+                AppForms.oOptions.oDateWiseGroup.Location = btnDateGroup.PointToScreen(new Point(btnDateGroup.Top + 10 - AppForms.oOptions.oDateWiseGroup.Width, btnDateGroup.Bottom - 10));
+                AppForms.oOptions.oDateWiseGroup.Show(AppForms.oOptions);
             }
             catch (Exception ex)
             {
@@ -719,14 +719,14 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (frmMainForm.oClientMainForm.fSocialSharing == null || frmMainForm.oClientMainForm.fSocialSharing.IsDisposed)
+                if (AppForms.oOptions.fSocialSharing == null || AppForms.oOptions.fSocialSharing.IsDisposed)
                 {
-                    frmMainForm.oClientMainForm.fSocialSharing = new frmSocialSharing();
+                    AppForms.oOptions.fSocialSharing = new frmSocialSharing();
                 }
 
-                frmMainForm.oClientMainForm.fSocialSharing.StartPosition = FormStartPosition.Manual;
-                frmMainForm.oClientMainForm.fSocialSharing.Location = btnShare.PointToScreen(new Point(btnShare.Top + 10 - frmMainForm.oClientMainForm.fSocialSharing.Width, btnShare.Bottom - 10));
-                frmMainForm.oClientMainForm.fSocialSharing.Show(frmMainForm.oClientMainForm);
+                AppForms.oOptions.fSocialSharing.StartPosition = FormStartPosition.Manual;
+                AppForms.oOptions.fSocialSharing.Location = btnShare.PointToScreen(new Point(btnShare.Top + 10 - AppForms.oOptions.fSocialSharing.Width, btnShare.Bottom - 10));
+                AppForms.oOptions.fSocialSharing.Show(AppForms.oOptions);
             }
             catch (Exception)
             {
@@ -816,7 +816,7 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (frmMainForm.oClientMainForm.oResult.imageListView1 != null)
+                if (AppForms.oOptions.oResult.imageListView1 != null)
                 {
                     cGlobal.SearchResultItemList = new List<ImageListViewItem>();
                     if (doSearch)
@@ -831,7 +831,7 @@ namespace PhotoOrganizer.UserControls
                         if (string.IsNullOrEmpty(SearchString))
                         {
                             filterItems = false;
-                            frmMainForm.oClientMainForm.oOptionsTree.ReSelectTreeNode();
+                            AppForms.oOptions.oOptionsTree.ReSelectTreeNode();
                             return;
                         }
 
@@ -849,7 +849,7 @@ namespace PhotoOrganizer.UserControls
 
                         // Album view matches a plain, case-sensitive substring of the album name;
                         // the regex is not used there.
-                        if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumThumbnails)
+                        if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumThumbnails)
                             filterList = cGlobal.ImageItemsList.Where(x => x.AlbumName.Contains(SearchString));
                         else
                             filterList = cGlobal.ImageItemsList.Where((imageItem) =>
@@ -888,50 +888,50 @@ namespace PhotoOrganizer.UserControls
 
                         // Albums and favourites are converted with a false flag; all other nodes
                         // use true.
-                        if (frmMainForm.oClientMainForm.oOptionsTree.IsAlbumOrFavImages())
+                        if (AppForms.oOptions.oOptionsTree.IsAlbumOrFavImages())
                         {
-                            cGlobal.SortItemsInfoList = frmMainForm.oClientMainForm.oResult.ConvertImageListItemToImageInfoList(filterList, false);
+                            cGlobal.SortItemsInfoList = AppForms.oOptions.oResult.ConvertImageListItemToImageInfoList(filterList, false);
                         }
                         else
                         {
-                            cGlobal.SortItemsInfoList = frmMainForm.oClientMainForm.oResult.ConvertImageListItemToImageInfoList(filterList, true);
+                            cGlobal.SortItemsInfoList = AppForms.oOptions.oResult.ConvertImageListItemToImageInfoList(filterList, true);
                         }
                     }
 
                     // Everything from here on changes controls, so it is marshalled to the list
                     // view's UI thread.
-                    frmMainForm.oClientMainForm.oResult.imageListView1.UIThread((Action)delegate()
+                    AppForms.oOptions.oResult.imageListView1.UIThread((Action)delegate()
                     {
-                        frmMainForm.oClientMainForm.oResult.imageListView1.Items.Clear();
+                        AppForms.oOptions.oResult.imageListView1.Items.Clear();
 
                         if (cGlobal.SortItemsInfoList != null && cGlobal.SortItemsInfoList.Count() > 0)
                         {
                             //sort items based on filter selected
-                            cGlobal.SortItemsInfoList = frmMainForm.oClientMainForm.oResult.SortGroupOfImageList(cGlobal.SortItemsInfoList);
+                            cGlobal.SortItemsInfoList = AppForms.oOptions.oResult.SortGroupOfImageList(cGlobal.SortItemsInfoList);
 
                             //make list in to image list item
-                            cGlobal.SearchResultItemList = frmMainForm.oClientMainForm.oResult.ConvertImageInfoListToImageListItem(cGlobal.SortItemsInfoList);
+                            cGlobal.SearchResultItemList = AppForms.oOptions.oResult.ConvertImageInfoListToImageListItem(cGlobal.SortItemsInfoList);
 
                             // Layout is suspended during the bulk add, but resumed only for the
                             // thumbnail view.
-                            frmMainForm.oClientMainForm.oResult.imageListView1.SuspendLayout();
-                            frmMainForm.oClientMainForm.oResult.imageListView1.Items.AddRange(cGlobal.SearchResultItemList.ToArray());
-                            frmMainForm.oClientMainForm.oResult.imageListView1.Refresh();
-                            if (frmMainForm.oClientMainForm.oResult == null)
+                            AppForms.oOptions.oResult.imageListView1.SuspendLayout();
+                            AppForms.oOptions.oResult.imageListView1.Items.AddRange(cGlobal.SearchResultItemList.ToArray());
+                            AppForms.oOptions.oResult.imageListView1.Refresh();
+                            if (AppForms.oOptions.oResult == null)
                             {
-                                frmMainForm.oClientMainForm.oResult = new ucResult();
+                                AppForms.oOptions.oResult = new ucResult();
                             }
 
-                            frmMainForm.oClientMainForm.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
+                            AppForms.oOptions.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
                             if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.ucResultThumb)
                             {
-                                frmMainForm.oClientMainForm.oResult.imageListView1.ResumeLayout();
+                                AppForms.oOptions.oResult.imageListView1.ResumeLayout();
                             }
                         }
                         else
                         {
                             // No matches shows the no-photos state instead of an empty list.
-                            frmMainForm.oClientMainForm.oResult.ofrmHelp_noPhotos_Event(true);
+                            AppForms.oOptions.oResult.ofrmHelp_noPhotos_Event(true);
                         }
                         txtSearch.Focus();
 
@@ -939,7 +939,7 @@ namespace PhotoOrganizer.UserControls
                         if (cGlobal.oTreeNode != null && cGlobal.oTreeNode.ImageIndex >= 0)
                         {
                             PhotoOrganizer.cClientEnum.eOptionsTreeImagesIndex imgIndex = (cClientEnum.eOptionsTreeImagesIndex)Enum.ToObject(typeof(cClientEnum.eOptionsTreeImagesIndex), cGlobal.oTreeNode.ImageIndex);
-                            imgViewIcon = frmMainForm.oClientMainForm.oOptionsTree.GetImageFromIndex(imgIndex, true);
+                            imgViewIcon = AppForms.oOptions.oOptionsTree.GetImageFromIndex(imgIndex, true);
                         }
                         
                         // The box may have been cleared while the search ran; filtering is then
@@ -949,7 +949,7 @@ namespace PhotoOrganizer.UserControls
                             filterItems = false;
                         }
                         else
-                            frmMainForm.oClientMainForm.oResult.oResultHeader.SetResultHeaderText(QuareRel.Engine.cResourceManager.LoadString("Exceptions_Mi_Result"),imgViewIcon, false);
+                            AppForms.oOptions.oResult.oResultHeader.SetResultHeaderText(QuareRel.Engine.cResourceManager.LoadString("Exceptions_Mi_Result"),imgViewIcon, false);
                     }
                     );
                 }
@@ -1047,7 +1047,7 @@ namespace PhotoOrganizer.UserControls
 
                 // The full title is shown as a tooltip only in Details view, and only when it was
                 // cut off.
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.Details && size.Width > rect.Width)
+                if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.Details && size.Width > rect.Width)
                 {
                     toolTipHeader.SetToolTip(pnlHeader, headerText);
                 }
@@ -1096,7 +1096,7 @@ namespace PhotoOrganizer.UserControls
                 return;
             }
 
-            switch (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView)
+            switch (AppForms.oOptions.oResult.imageListView1.CurrentView)
             {
                 case PhotoOrganizerView.Thumbnails:
                 case PhotoOrganizerView.FaceThumbnails:
@@ -1123,7 +1123,7 @@ namespace PhotoOrganizer.UserControls
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            frmMainForm.oClientMainForm.ShowExportDialog(true);
+            AppForms.oOptions.ShowExportDialog(true);
         }
 
         protected override void Dispose(bool disposing)

@@ -165,7 +165,7 @@ namespace PhotoOrganizer.UserControls
             {
                 return;
             }
-            if (frmMainForm.oClientMainForm.fProgress.progressType == ProgressType.ScanDuplicates)
+            if (AppForms.oOptions.fProgress.progressType == ProgressType.ScanDuplicates)
             {
                 objObjectListView1_CellRightClick(sender, e);
                 return;
@@ -333,25 +333,25 @@ namespace PhotoOrganizer.UserControls
                 {
                     return;
                 }
-                if (frmMainForm.oClientMainForm.LockedItems == null)
+                if (AppForms.oOptions.LockedItems == null)
                 {
-                    frmMainForm.oClientMainForm.LockedItems = new List<int>();
+                    AppForms.oOptions.LockedItems = new List<int>();
                 }
                 cImageFileInfo clickedItem = cmsResult.Tag as cImageFileInfo;
                 if (clickedItem.isLocked)
                 {
                     clickedItem.isLocked = false;
-                    if (frmMainForm.oClientMainForm.LockedItems.Contains(clickedItem.key))
+                    if (AppForms.oOptions.LockedItems.Contains(clickedItem.key))
                     {
-                        frmMainForm.oClientMainForm.LockedItems.Remove(clickedItem.key);
+                        AppForms.oOptions.LockedItems.Remove(clickedItem.key);
                     }
                 }
                 else
                 {
                     clickedItem.isLocked = true;
-                    if (!frmMainForm.oClientMainForm.LockedItems.Contains(clickedItem.key))
+                    if (!AppForms.oOptions.LockedItems.Contains(clickedItem.key))
                     {
-                        frmMainForm.oClientMainForm.LockedItems.Add(clickedItem.key);
+                        AppForms.oOptions.LockedItems.Add(clickedItem.key);
                     }
                 }
                 list = GetListViewSelectedIndicesKeys();
@@ -363,17 +363,17 @@ namespace PhotoOrganizer.UserControls
                         // marked.
                         cGlobal.listImageFileInfo[item].isMark = false;
                         cGlobal.listImageFileInfo[item].isLocked = true;
-                        if (!frmMainForm.oClientMainForm.LockedItems.Contains(item))
+                        if (!AppForms.oOptions.LockedItems.Contains(item))
                         {
-                            frmMainForm.oClientMainForm.LockedItems.Add(item);
+                            AppForms.oOptions.LockedItems.Add(item);
                         }
                     }
                     else
                     {
                         cGlobal.listImageFileInfo[item].isLocked = false;
-                        if (frmMainForm.oClientMainForm.LockedItems.Contains(item))
+                        if (AppForms.oOptions.LockedItems.Contains(item))
                         {
-                            frmMainForm.oClientMainForm.LockedItems.Remove(item);
+                            AppForms.oOptions.LockedItems.Remove(item);
                         }
                     }
                 }
@@ -412,7 +412,7 @@ namespace PhotoOrganizer.UserControls
                     try
                     {
                         SelectionAssistant.MarkSongsDoesNotBelongToThisGroup((List<int>)ids);
-                        frmMainForm.oClientMainForm.oResult.objScanPhotos_onGroupCreated(0.99f, false);
+                        AppForms.oOptions.oResult.objScanPhotos_onGroupCreated(0.99f, false);
                         SelectionAssistant.UpdateDBFromList(true);
                     }
                     catch (Exception ex2)
@@ -462,13 +462,13 @@ namespace PhotoOrganizer.UserControls
 
         private void objSelectionAssistantToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            frmMainForm.oClientMainForm.ShowSelectionAssistant(2);
+            AppForms.oOptions.ShowSelectionAssistant(2);
         }
 
         private void objAutoMarkToolStripMenuItem_Click(object sender, EventArgs e)
         {
             SelectionAssistant.GetProtectedFolderExcludeQuery();
-            frmMainForm.oClientMainForm.oResult.oDuplicateHeader.btn_autoMark_Click(this, null);
+            AppForms.oOptions.oResult.oDuplicateHeader.btn_autoMark_Click(this, null);
         }
 
         /// <summary>
@@ -490,11 +490,11 @@ namespace PhotoOrganizer.UserControls
                 {
                     if (Directory.GetParent(cImageFileInfo.folderPath) == null)
                     {
-                        frmMainForm.oClientMainForm.oFormMarkFiles.addProtectedFolder(cImageFileInfo.folderPath + "\\", 1, true);
+                        AppForms.oOptions.oFormMarkFiles.addProtectedFolder(cImageFileInfo.folderPath + "\\", 1, true);
                         return;
                     }
                     string text = FileFunctions.AddBackSlash(Path.GetDirectoryName(FileFunctions.RemoveEndBackSlash(cImageFileInfo.folderPath))).ToLower().Trim();
-                    frmMainForm.oClientMainForm.oFormMarkFiles.addProtectedFolder(text, 1, true);
+                    AppForms.oOptions.oFormMarkFiles.addProtectedFolder(text, 1, true);
                 }).Start();
             }
             catch (Exception ex)
@@ -513,7 +513,7 @@ namespace PhotoOrganizer.UserControls
             // backslash. If folderPath ends in one, only that backslash is stripped, so
             // "D:\Photos\2019\" gives "d:\photos\2019\".
             string parentFolder = FileFunctions.AddBackSlash(Path.GetDirectoryName((cmsResult.Tag as cImageFileInfo).folderPath)).ToLower().Trim();
-            frmMainForm.oClientMainForm.oFormMarkFiles.addProtectedFolder(parentFolder, 1, true);
+            AppForms.oOptions.oFormMarkFiles.addProtectedFolder(parentFolder, 1, true);
         }
 
         private void objPreviewFileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -669,7 +669,7 @@ namespace PhotoOrganizer.UserControls
 
         public void tsmiUnmarkAll_Click(object sender, EventArgs e)
         {
-            frmMainForm.oClientMainForm.oResult.oDuplicateHeader.btn_unMarkAll_Click(this, null);
+            AppForms.oOptions.oResult.oDuplicateHeader.btn_unMarkAll_Click(this, null);
         }
 
         private void objUnMarkThisFileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1081,7 +1081,7 @@ namespace PhotoOrganizer.UserControls
                     try
                     {
                         DuplicateMarker.CompareGroups((List<int>)ids, firstGroup);
-                        frmMainForm.oClientMainForm.oResult.objScanPhotos_onGroupCreated(0.99f, false);
+                        AppForms.oOptions.oResult.objScanPhotos_onGroupCreated(0.99f, false);
                         SelectionAssistant.UpdateDBFromList(true);
                     }
                     catch (Exception ex2)
@@ -1188,7 +1188,7 @@ namespace PhotoOrganizer.UserControls
                 // their width to zero, and reuses the name and location columns for artist and
                 // album. Both branches must set every column because the same list switches
                 // between views.
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
+                if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
                 {
                     ((ObjectListView)ObjectListView1).Columns[8].Width = 0;
                     ((ObjectListView)ObjectListView1).Columns[9].Width = 0;
@@ -1220,7 +1220,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     List<cImageFileInfo> resultItems = new List<cImageFileInfo>();
                     IEnumerable<ImageListViewItem> items = null;
-                    if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.DuplicateView)
+                    if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.DuplicateView)
                     {
                         // In duplicate view the unfiltered list is ordered by the numeric value of
                         // the group string, so group "10" follows "9" rather than "1". A filter
@@ -1238,7 +1238,7 @@ namespace PhotoOrganizer.UserControls
                             items = cGlobal.ImageItemsList.Where((ImageListViewItem b) => b.group == DuplicateGroupFileIDFiltered.ToString());
                         }
                     }
-                    else if (frmMainForm.oClientMainForm.oResult.oResultHeader.filterItems && cGlobal.SearchResultItemList != null)
+                    else if (AppForms.oOptions.oResult.oResultHeader.filterItems && cGlobal.SearchResultItemList != null)
                     {
                         items = cGlobal.SearchResultItemList;
                     }
@@ -1283,7 +1283,7 @@ namespace PhotoOrganizer.UserControls
                                 // are shown, the row is built fresh from the image item. Otherwise
                                 // the shared cached entry for this key is reused, so the writes to
                                 // it below also change cGlobal.listImageFileInfo.
-                                if (cGlobal.listImageFileInfo == null || frmMainForm.oClientMainForm.oOptionsTree.IsAlbumOrFavImages())
+                                if (cGlobal.listImageFileInfo == null || AppForms.oOptions.oOptionsTree.IsAlbumOrFavImages())
                                 {
                                     fileInfo.groupNumber = ((imageItem.group == string.Empty) ? 0 : Convert.ToInt32(imageItem.group));
                                     fileInfo.key = Convert.ToInt32(imageItem.Tag);
@@ -1427,7 +1427,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     return;
                 }
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
+                if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
                 {
                     ImageHandling.ReadThumbandScaleImage(cImageFileInfo.key, cImageFileInfo.fileItem.FileName);
                 }
@@ -1453,7 +1453,7 @@ namespace PhotoOrganizer.UserControls
                 // The hover outline is drawn only when checkboxes are hidden, outside album view,
                 // and for file rows that are not favourites. It is drawn straight onto the
                 // control, so it lasts only until the row is next repainted.
-                if (frmMainForm.oClientMainForm.oResult.imageListView1.ShowCheckBoxes || frmMainForm.oClientMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
+                if (AppForms.oOptions.oResult.imageListView1.ShowCheckBoxes || AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
                 {
                     return;
                 }
@@ -1516,7 +1516,7 @@ namespace PhotoOrganizer.UserControls
                     cGlobal.listAlbums.Where((cAlbum x) => x.AlbumId == albumID).FirstOrDefault().AlbumName = text3;
                 }
                 cGlobal.sqliteLogger.UpdateAlbumNameForAlbum(text3, albumID);
-                frmMainForm.oClientMainForm.oOptionsTree.ModifyAlbumNodeName(text3, albumID);
+                AppForms.oOptions.oOptionsTree.ModifyAlbumNodeName(text3, albumID);
             }
             catch (Exception ex)
             {

@@ -440,7 +440,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         public void AfterSelectUpdates()
         {
             TreeNode node = treeView.SelectedNode;
-            frmMainForm oMainForm = frmMainForm.oClientMainForm;
+            frmMainForm oMainForm = AppForms.oOptions;
             if (node == null || oMainForm == null || oMainForm.oResult == null)
             {
                 return;
@@ -496,7 +496,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         /// </summary>
         public void LoadDupliacteResult(bool bShowResult)
         {
-            frmMainForm oMainForm = frmMainForm.oClientMainForm;
+            frmMainForm oMainForm = AppForms.oOptions;
             if (!bShowResult || oMainForm == null)
             {
                 return;
@@ -528,7 +528,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         /// </summary>
         public void btnImport_Click(object sender, EventArgs e)
         {
-            frmMainForm oMainForm = frmMainForm.oClientMainForm;
+            frmMainForm oMainForm = AppForms.oOptions;
             if (oMainForm != null)
             {
                 oMainForm.ShowWizard();

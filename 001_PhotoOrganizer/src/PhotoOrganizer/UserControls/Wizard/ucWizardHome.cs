@@ -706,7 +706,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                 // The date-taken tree is rebuilt after every removal, even when nothing was
                 // tracked.
-                frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
             }
             catch (Exception ex)
             {
@@ -796,7 +796,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                 if (isChecked == false)
                 {
                     //stop scan all the child node, remove the root node.
-                    frmMainForm.oClientMainForm.oOptionsTree.removeFolderNode(SelectedPath);
+                    AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
                     // Without braces this nested if/else binds as one statement under the outer
                     // if, so both branches run only when the call does not come from the context
                     // menu.
@@ -804,7 +804,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.RemoveDirRecordsFromList(new List<String>() { SelectedPath });
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
 
                 }
                 else if (isChecked == true)
@@ -883,12 +883,12 @@ namespace PhotoOrganizer.UserControls.Wizard
                 if (isChecked == false)
                 {
                     //stop scan all the child node, remove the root node.
-                    frmMainForm.oClientMainForm.oOptionsTree.removeFolderNode(SelectedPath);
+                    AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
                     if (!CalledfromContextMenu)
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.RemoveDirRecordsFromList(new List<String>() { SelectedPath });
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
 
                 }
                 else if (isChecked == true)
@@ -942,14 +942,14 @@ namespace PhotoOrganizer.UserControls.Wizard
         private void dataGridViewFileFolderList_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
 
-            frmMainForm.oClientMainForm.showImportOrganizeButton();
+            AppForms.oOptions.showImportOrganizeButton();
             cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
 
         void dataGridViewFileFolderList_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            frmMainForm.oClientMainForm.showImportOrganizeButton();
+            AppForms.oOptions.showImportOrganizeButton();
             cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
@@ -1000,7 +1000,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                     csXmlOperations.removeXmlElement(SelectedPath);
                     dataGridViewFileFolderList.Rows.RemoveAt(e.RowIndex);
                     if (pathType == cEnums.ePathType.DIR_PATH)
-                        frmMainForm.oClientMainForm.oOptionsTree.removeFolderNode(SelectedPath);
+                        AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
 
                     if (!CalledfromContextMenu)
                     {
@@ -1019,7 +1019,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                     bool isChecked = (bool)dataRow.Cells[e.ColumnIndex].Value;
 
                     CheckUncheckedScanPath(dataRow, !isChecked, CalledfromContextMenu);
-                    frmMainForm.oClientMainForm.showImportOrganizeButton();
+                    AppForms.oOptions.showImportOrganizeButton();
                     cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
                 }
             }

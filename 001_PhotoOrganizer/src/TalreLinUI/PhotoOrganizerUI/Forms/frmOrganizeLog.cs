@@ -411,7 +411,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
         {
            // Minimizing sends the whole application to the tray instead of minimizing this window
            // alone.
-           PhotoOrganizer.frmMainForm.oClientMainForm.MinimizeAppToTray(true);
+           PhotoOrganizer.AppForms.oOptions.MinimizeAppToTray(true);
         }
 
         private void dgVU_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -471,10 +471,10 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                 {
                     global::PhotoOrganizer.cEnums.ePathType pathType = (global::PhotoOrganizer.cEnums.ePathType)dgVU.Rows[i].Tag;
                     if (pathType == global::PhotoOrganizer.cEnums.ePathType.spd)
-                        MessageBoxEx.Show(PhotoOrganizer.frmMainForm.oClientMainForm, cResourceManager.LoadString("FolderRenamed"),
+                        MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString("FolderRenamed"),
                                                                                                            global::PhotoOrganizer.cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     else if (pathType == global::PhotoOrganizer.cEnums.ePathType.sp)
-                        MessageBoxEx.Show(PhotoOrganizer.frmMainForm.oClientMainForm, cResourceManager.LoadString("FolderDeleted"),
+                        MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString("FolderDeleted"),
                                                                                             global::PhotoOrganizer.cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }

@@ -63,7 +63,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     if (this.selectedkeys != null && this.selectedkeys.Count > 0)
                     {
 
-                        PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(() => { UpdateDeleteProgress(0, this.selectedkeys.Count); });
+                        PhotoOrganizer.AppForms.oOptions.UIThread(() => { UpdateDeleteProgress(0, this.selectedkeys.Count); });
                         if (!removeFromAlbum)
                         {
                             // Only a real delete calls the engine. When removing from an album,
@@ -79,12 +79,12 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 PhotoOrgCommon.SendReverseItemRescan(FilePaths, n64);
                             }
 
-                            PhotoOrganizer.frmMainForm.oClientMainForm.oResultBar.ShowResultBarPanel();
-                            var lstrfd = PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.Items.Count();
+                            PhotoOrganizer.AppForms.oOptions.oResultBar.ShowResultBarPanel();
+                            var lstrfd = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Items.Count();
                             if (lstrfd == 0)
                             {
                                 // If none we show that
-                                PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(() => { PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ofrmHelp_noPhotos_Event(false); });
+                                PhotoOrganizer.AppForms.oOptions.UIThread(() => { PhotoOrganizer.AppForms.oOptions.oResult.ofrmHelp_noPhotos_Event(false); });
                             }
                         }
       
@@ -102,11 +102,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                 {
                     if (!removeFromAlbum)
                     {
-                        PhotoOrganizer.frmMainForm.oClientMainForm.UIThread(() =>
+                        PhotoOrganizer.AppForms.oOptions.UIThread(() =>
                             {
-                                if (PhotoOrganizer.frmMainForm.oClientMainForm.oResult.imageListView1.Items.Count() == 0)
+                                if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Items.Count() == 0)
                                 {
-                                    PhotoOrganizer.frmMainForm.oClientMainForm.oResult.ofrmHelp_noPhotos_Event(false);
+                                    PhotoOrganizer.AppForms.oOptions.oResult.ofrmHelp_noPhotos_Event(false);
                                 }
                                 // The caches are cleared before the reload because
                                 // LoadOrganizedToDictionary fills the same collections by ref.
@@ -119,15 +119,15 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 // current selection is restored.
                                 if (cGlobal.listImageFileInfo.Count <= 0)
                                 {
-                                    PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.InitLoad(true);
-                                    PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
-                                    PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.CreateFolderNodes(true);
-                                    PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.SelectTreeNode(PhotoOrganizerOption.eCriteriaMjrTreeNodeTypePhotos.eAll_Photos_Node);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.InitLoad(true);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.CreateFolderNodes(true);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.SelectTreeNode(PhotoOrganizerOption.eCriteriaMjrTreeNodeTypePhotos.eAll_Photos_Node);
                                 }
                                 else
                                 {
-                                    PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
-                                    PhotoOrganizer.frmMainForm.oClientMainForm.oOptionsTree.ReSelectTreeNode();
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.ReSelectTreeNode();
                                 }
 
 
@@ -135,7 +135,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
                                 // The progress dialog is closed before the result message is
                                 // shown, so the message is not covered by it.
-                                PhotoOrganizer.frmMainForm.oClientMainForm.Progress_Close((object)PhotoOrganizer.frmMainForm.oClientMainForm.oDeleteProgress);
+                                PhotoOrganizer.AppForms.oOptions.Progress_Close((object)PhotoOrganizer.AppForms.oOptions.oDeleteProgress);
                                 if (result == eFuncRetVal.eFuncRetVal_Success)
                                 {
 
@@ -144,11 +144,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                     // requested.
                                     if (n64.Count == 1)
                                     {
-                                        PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PhotoDeletedSucceded"), n64.Count), "");
+                                        PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PhotoDeletedSucceded"), n64.Count), "");
                                     }
                                     else
                                     {
-                                        PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedSucceded"), n64.Count), "");
+                                        PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedSucceded"), n64.Count), "");
                                     }
                                 }
                                 else if (result == eFuncRetVal.eFuncRetVal_PartialSuccess)
@@ -158,24 +158,24 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                     // string is chosen by whether each count is one.
                                     if (n64.Count == 1 && selectedkeys.Count() == 1)
                                     {
-                                        PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialPhotoDeleted"), n64.Count, selectedkeys.Count()), "");
+                                        PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialPhotoDeleted"), n64.Count, selectedkeys.Count()), "");
                                     }
                                     else if (n64.Count != 1 && selectedkeys.Count() != 1)
                                     {
-                                        PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialPhotosDeleted"), n64.Count, selectedkeys.Count()), "");
+                                        PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialPhotosDeleted"), n64.Count, selectedkeys.Count()), "");
                                     }
                                     else if (n64.Count == 1 && selectedkeys.Count() != 1)
                                     {
-                                        PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialMultiPhotoDeleted"), n64.Count, selectedkeys.Count()), "");
+                                        PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialMultiPhotoDeleted"), n64.Count, selectedkeys.Count()), "");
                                     }
                                 }
                                 else if (result == eFuncRetVal.eFuncRetVal_Aborted)
                                 {
-                                    PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedFailed"), "");
+                                    PhotoOrganizer.AppForms.oOptions.showMessage(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedFailed"), "");
                                 }
                                 else
                                 {
-                                    PhotoOrganizer.frmMainForm.oClientMainForm.showMessage(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedFailed"), "");
+                                    PhotoOrganizer.AppForms.oOptions.showMessage(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedFailed"), "");
                                 }
 
                                 // The lists are cleared and released after the messages, because
@@ -215,11 +215,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     // removal does not start already cancelled.
                     InterruptRemoveFromAlbumFromAlbum.bEnableFlag = false;
                     InterruptDeletePhotos.bEnableFlag = false;
-                    if (PhotoOrganizer.frmMainForm.oClientMainForm.oDateWiseGroup != null)
+                    if (PhotoOrganizer.AppForms.oOptions.oDateWiseGroup != null)
                     {
                         // Marks the date grouping as stale so it is rebuilt after photos were
                         // removed.
-                        PhotoOrganizer.frmMainForm.oClientMainForm.oDateWiseGroup.bNeedUpdateDateGroup = true;
+                        PhotoOrganizer.AppForms.oOptions.oDateWiseGroup.bNeedUpdateDateGroup = true;
                     }
 
                 }
@@ -267,7 +267,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
             {
                 InterruptDeletePhotos.bEnableFlag = true;
             }
-            PhotoOrganizer.frmMainForm.oClientMainForm.oResultBar.UpdateItemCountOnResultBar();
+            PhotoOrganizer.AppForms.oOptions.oResultBar.UpdateItemCountOnResultBar();
         }
 
         private void btn_close_Click(object sender, EventArgs e)

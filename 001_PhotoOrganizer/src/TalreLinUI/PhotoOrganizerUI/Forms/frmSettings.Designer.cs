@@ -31,12 +31,12 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
         private void frmSettings_Load(object sender, EventArgs e)
         {
-            if (PhotoOrganizer.frmMainForm.oClientMainForm.oSetting == null)
+            if (PhotoOrganizer.AppForms.oOptions.oSetting == null)
             {
-                PhotoOrganizer.frmMainForm.oClientMainForm.oSetting = new UserControls.ucSetting();
+                PhotoOrganizer.AppForms.oOptions.oSetting = new UserControls.ucSetting();
             }
-            PhotoOrganizer.frmMainForm.oClientMainForm.oSetting.Dock = DockStyle.Fill;
-            pnlContainer.Controls.Add(PhotoOrganizer.frmMainForm.oClientMainForm.oSetting);
+            PhotoOrganizer.AppForms.oOptions.oSetting.Dock = DockStyle.Fill;
+            pnlContainer.Controls.Add(PhotoOrganizer.AppForms.oOptions.oSetting);
         }
     }
 }

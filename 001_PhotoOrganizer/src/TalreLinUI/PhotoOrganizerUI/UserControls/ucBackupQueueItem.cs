@@ -42,7 +42,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
             {
                 // Rows are keyed by Name, which holds the queue id as a numeric string; the lookup
                 // guards against a row already gone from the open queue window.
-                if (PhotoOrganizer.frmMainForm.oClientMainForm.ofrmBackupQueue.flowLayoutPanel1.Controls.Count > 0 && PhotoOrganizer.frmMainForm.oClientMainForm.ofrmBackupQueue.flowLayoutPanel1.Controls[this.Name] != null)
+                if (PhotoOrganizer.AppForms.oOptions.ofrmBackupQueue.flowLayoutPanel1.Controls.Count > 0 && PhotoOrganizer.AppForms.oOptions.ofrmBackupQueue.flowLayoutPanel1.Controls[this.Name] != null)
                 {
                     // Name must parse as an integer or Convert throws, which the catch below only
                     // logs.
@@ -68,22 +68,22 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
 
                     // The window is closed and reopened so its rows are rebuilt from the reloaded
                     // queue.
-                    PhotoOrganizer.frmMainForm.oClientMainForm.ofrmBackupQueue.Close();
+                    PhotoOrganizer.AppForms.oOptions.ofrmBackupQueue.Close();
 
                     // X follows the footer button; Y is measured up from the bottom of mainBorder
                     // so the window sits just above that button.
-                    var location = new Point(PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.pnl_left_backupQueue.Location.X + PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.btnShowBackupQueue.Location.X,
-                        PhotoOrganizer.frmMainForm.oClientMainForm.mainBorder.Height - PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.btnShowBackupQueue.Location.Y - PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.btnShowBackupQueue.Height);
+                    var location = new Point(PhotoOrganizer.AppForms.oOptions.oFooter.pnl_left_backupQueue.Location.X + PhotoOrganizer.AppForms.oOptions.oFooter.btnShowBackupQueue.Location.X,
+                        PhotoOrganizer.AppForms.oOptions.mainBorder.Height - PhotoOrganizer.AppForms.oOptions.oFooter.btnShowBackupQueue.Location.Y - PhotoOrganizer.AppForms.oOptions.oFooter.btnShowBackupQueue.Height);
                     
                         // The first argument depends on whether the backup progress control is
                         // currently shown in the footer.
-                        if (PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.pnl_bk_left_progress.Controls.Contains(PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.oBackupProgress))
+                        if (PhotoOrganizer.AppForms.oOptions.oFooter.pnl_bk_left_progress.Controls.Contains(PhotoOrganizer.AppForms.oOptions.oFooter.oBackupProgress))
                         {
-                            PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.OpenHideBackupQueue(false, location);
+                            PhotoOrganizer.AppForms.oOptions.oFooter.OpenHideBackupQueue(false, location);
                         }
                         else
                         {
-                            PhotoOrganizer.frmMainForm.oClientMainForm.oFooter.OpenHideBackupQueue(true, location);
+                            PhotoOrganizer.AppForms.oOptions.oFooter.OpenHideBackupQueue(true, location);
                         }
 
                 }

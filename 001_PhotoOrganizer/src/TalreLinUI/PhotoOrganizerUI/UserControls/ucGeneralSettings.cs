@@ -68,7 +68,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
         {
             try
             {
-                PhotoOrganizer.frmMainForm.oClientMainForm.ViewOrganizeLog();
+                PhotoOrganizer.AppForms.oOptions.ViewOrganizeLog();
             }
             catch (Exception ex)
             {
@@ -80,7 +80,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
         {
             try
             {
-                PhotoOrganizer.frmMainForm.oClientMainForm.ViewRevertLog();
+                PhotoOrganizer.AppForms.oOptions.ViewRevertLog();
             }
             catch (Exception ex)
             {
@@ -92,7 +92,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
         {
             try
             {
-                if (System.Windows.Forms.MessageBoxEx.Show(PhotoOrganizer.frmMainForm.oClientMainForm, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettingsMsg),
+                if (System.Windows.Forms.MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettingsMsg),
                     cGlobal.GetProductName(), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                 {
                     // If the settings file is already absent nothing is recreated and no
@@ -103,7 +103,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
                         // rebuild replaces cGlobal.oOrganizeSettings through the ref argument.
                         File.Delete(cGlobalSettings.xmlOrganizeSettings);
                         XmlOperations.createSettingsXmLDocument(ref cGlobal.oOrganizeSettings);
-                        System.Windows.Forms.MessageBoxEx.Show(PhotoOrganizer.frmMainForm.oClientMainForm, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettings),
+                        System.Windows.Forms.MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettings),
                             cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
@@ -118,7 +118,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
         private void btnRefresh_Click(object sender, EventArgs e)
         {
             // Unlike the other buttons, exceptions here are not caught and reach the caller.
-            PhotoOrganizer.frmMainForm.oClientMainForm.RefreshOrganizedPhotos();
+            PhotoOrganizer.AppForms.oOptions.RefreshOrganizedPhotos();
         }
     }
 }
