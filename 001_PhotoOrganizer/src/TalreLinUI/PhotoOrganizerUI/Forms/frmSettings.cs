@@ -28,12 +28,12 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
         private void frmSettings_Load(object sender, EventArgs e)
         {
-            if (Program.MainForm.oSetting == null)
+            if (PhotoOrganizer.AppForms.oOptions.oSetting == null)
             {
-                Program.MainForm.oSetting = new TalreLinUI.UserControls.ucSetting();
+                PhotoOrganizer.AppForms.oOptions.oSetting = new TalreLinUI.UserControls.ucSetting();
             }
-            Program.MainForm.oSetting.Dock = DockStyle.Fill;
-            pnlContainer.Controls.Add(Program.MainForm.oSetting);
+            PhotoOrganizer.AppForms.oOptions.oSetting.Dock = DockStyle.Fill;
+            pnlContainer.Controls.Add(PhotoOrganizer.AppForms.oOptions.oSetting);
         }
     }
 }
