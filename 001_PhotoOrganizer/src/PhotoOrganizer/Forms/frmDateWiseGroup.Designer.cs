@@ -95,7 +95,7 @@ namespace PhotoOrganizer.Forms
                 this.Hide();
                 Application.DoEvents();
                 Thread.Sleep(500);
-                cGlobal.oFormResultsInstance.UIThread(() => cGlobal.oFormResultsInstance.BringToFront());
+                AppForms.oOptions.UIThread(() => AppForms.oOptions.BringToFront());
             }
             catch (Exception ee)
             {
@@ -202,13 +202,13 @@ namespace PhotoOrganizer.Forms
                 else
                     CalendarDateTime = new DateTime(btnManageDates.dateTime.Year, btnManageDates.dateTime.Month, Convert.ToInt32(btn.Text));
 
-                if (cGlobal.oFormResultsInstance.oResult.imageListView1.CurrentView == PhotoOrganizerView.Details)
+                if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.Details)
                 {
                     FirstFilteredImageItem = cGlobal.ImageItemsList.Where(p => (p.DateTaken.Date == CalendarDateTime.Date)
                             || (p.DateModified.Date == CalendarDateTime.Date)).FirstOrDefault();
                     if (FirstFilteredImageItem != null)
                     {
-                        cGlobal.oFormResultsInstance.oResult.imageListView1.ScrollToItem(FirstFilteredImageItem.FileName);
+                        AppForms.oOptions.oResult.imageListView1.ScrollToItem(FirstFilteredImageItem.FileName);
                     }
                     else
                     {
@@ -218,19 +218,19 @@ namespace PhotoOrganizer.Forms
 
                         if (FirstKeyPair.Value != null)
                         {
-                            cGlobal.oFormResultsInstance.oResult.imageListView1.ScrollToItem(PathEx.Combine(FirstKeyPair.Value.folderPath,
+                            AppForms.oOptions.oResult.imageListView1.ScrollToItem(PathEx.Combine(FirstKeyPair.Value.folderPath,
                                 FirstKeyPair.Value.FileName));
                         }
                     }
                 }
                 else
                 {
-                    cGlobal.oFormResultsInstance.oOptionsTree.SelectDateTakenNode(CalendarDateTime, 
+                    AppForms.oOptions.oOptionsTree.SelectDateTakenNode(CalendarDateTime, 
                         csDateTakenNodeInfo.eDatePartType.Day);
                 }
                 this.Hide();
-                cGlobal.oFormResultsInstance.UIThread(() =>
-                    cGlobal.oFormResultsInstance.oResult.imageListView1.Focus());
+                AppForms.oOptions.UIThread(() =>
+                    AppForms.oOptions.oResult.imageListView1.Focus());
             }
             catch (Exception ee)
             {
@@ -258,9 +258,9 @@ namespace PhotoOrganizer.Forms
 
                     if (_controls != null && _controls.Count > 0)
                     {
-                        if (TotalTabsHeight > cGlobal.oFormResultsInstance.oResult.Height)
+                        if (TotalTabsHeight > AppForms.oOptions.oResult.Height)
                         {
-                            TotalTabsHeight = cGlobal.oFormResultsInstance.oResult.Height;
+                            TotalTabsHeight = AppForms.oOptions.oResult.Height;
                             flowLayoutPanel1.AutoScroll = true;
                         }
 

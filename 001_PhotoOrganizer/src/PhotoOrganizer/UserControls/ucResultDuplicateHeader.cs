@@ -89,11 +89,11 @@ namespace PhotoOrganizer.UserControls
 		{
 			if (e == null)
 			{
-				cGlobal.Instance.ParentFormInstance.ShowSelectionAssistant(0);
+				AppForms.oOptions.ShowSelectionAssistant(0);
 			}
 			else
 			{
-				cGlobal.Instance.ParentFormInstance.ShowSelectionAssistant(2);
+				AppForms.oOptions.ShowSelectionAssistant(2);
 			}
 		}
 
@@ -109,9 +109,9 @@ namespace PhotoOrganizer.UserControls
 			// ContinueProcess on; otherwise the message box's own earlier answer decides.
 			if (cGlobal.frmNagReturnCode == cClientEnum.FORM_RETURN_CODES.CONTINUE || cGlobal.bNotShowAutoMarkConfirmation)
 			{
-				cGlobal.Instance.ParentFormInstance.oMessageBox.ContinueProcess = true;
+				AppForms.oOptions.oMessageBox.ContinueProcess = true;
 			}
-			if (cGlobal.Instance.ParentFormInstance.oMessageBox.ContinueProcess)
+			if (AppForms.oOptions.oMessageBox.ContinueProcess)
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				try
@@ -125,20 +125,20 @@ namespace PhotoOrganizer.UserControls
 					SelectionAssistant.UpdateDBFromList(false);
 					// A count filtered by an active query and group is read back from the DB;
 					// otherwise the unfiltered in-memory count is recomputed.
-					if (!string.IsNullOrEmpty(cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.queryFilters) && cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
+					if (!string.IsNullOrEmpty(AppForms.oOptions.oResult.ResultObjectListView.queryFilters) && AppForms.oOptions.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
 					{
-						SelectionAssistant.UpdateAndShowDuplicateCountFromDB(cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
+						SelectionAssistant.UpdateAndShowDuplicateCountFromDB(AppForms.oOptions.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
 					}
 					else
 					{
-						cGlobal.Instance.ParentFormInstance.ucResult_showCurrentDuplicateCount(true);
+						AppForms.oOptions.ucResult_showCurrentDuplicateCount(true);
 					}
 					// The flags are reset only when something got marked; with zero marked,
 					// isMarkUnMarkClicked and ContinueProcess stay set as they were.
 					if (cGlobal.TotalDuplicateMarkPhotos > 0L)
 					{
 						cGlobal.isMarkUnMarkClicked = false;
-						cGlobal.Instance.ParentFormInstance.oMessageBox.ContinueProcess = false;
+						AppForms.oOptions.oMessageBox.ContinueProcess = false;
 					}
 				}
 				catch (Exception ex)
@@ -170,21 +170,21 @@ namespace PhotoOrganizer.UserControls
 				this.markPhotos(bMarkDuplicates: false);
 				// The in-memory unmark runs first, then the DB is cleared, limited to the filtered
 				// group when DuplicateGroupFileIDFiltered is set.
-				SelectionAssistant.MarkUnmarkALL(0, cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
-				if (!string.IsNullOrEmpty(cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.queryFilters) && cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
+				SelectionAssistant.MarkUnmarkALL(0, AppForms.oOptions.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
+				if (!string.IsNullOrEmpty(AppForms.oOptions.oResult.ResultObjectListView.queryFilters) && AppForms.oOptions.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered > 0)
 				{
-					SelectionAssistant.UpdateAndShowDuplicateCountFromDB(cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
+					SelectionAssistant.UpdateAndShowDuplicateCountFromDB(AppForms.oOptions.oResult.ResultObjectListView.DuplicateGroupFileIDFiltered);
 				}
 				else
 				{
-					cGlobal.Instance.ParentFormInstance.ucResult_showCurrentDuplicateCount(true);
+					AppForms.oOptions.ucResult_showCurrentDuplicateCount(true);
 				}
 				cGlobal.isMarkUnMarkClicked = false;
 				// AutoMarkList is cleared only after a successful unmark, and a null list is left
 				// as is.
-				if (cGlobal.Instance.ParentFormInstance.AutoMarkList != null)
+				if (AppForms.oOptions.AutoMarkList != null)
 				{
-					cGlobal.Instance.ParentFormInstance.AutoMarkList.Clear();
+					AppForms.oOptions.AutoMarkList.Clear();
 				}
 			}
 			catch (Exception ex)
@@ -203,33 +203,33 @@ namespace PhotoOrganizer.UserControls
 			{
 				// An empty preference list is created so markDuplicates always sees a non-null
 				// list.
-				if (cGlobal.Instance.ParentFormInstance.AutoMarkPreferences == null)
+				if (AppForms.oOptions.AutoMarkPreferences == null)
 				{
-					cGlobal.Instance.ParentFormInstance.AutoMarkPreferences = new List<string>();
+					AppForms.oOptions.AutoMarkPreferences = new List<string>();
 				}
-				SelectionAssistant.Instance.markDuplicates();
-				cGlobal.Instance.ParentFormInstance.oWizardResult.imageListView1.Refresh();
+				PhotoOrganizerHelpers.HashTableFunctions.markDuplicates();
+				AppForms.oWizard.oWizardResult.imageListView1.Refresh();
 			}
 			else
 			{
-				SelectionAssistant.Instance.unMarkAll();
-				cGlobal.Instance.ParentFormInstance.oWizardResult.imageListView1.Refresh();
+				PhotoOrganizerHelpers.HashTableFunctions.unMarkAll();
+				AppForms.oWizard.oWizardResult.imageListView1.Refresh();
 			}
 			try
 			{
 				this.UIThread(delegate
 				{
-					cGlobal.Instance.ParentFormInstance.oResult.imageListView1.Refresh();
-					cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.ObjectListView1.SuspendLayout();
+					AppForms.oOptions.oResult.imageListView1.Refresh();
+					AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SuspendLayout();
 					// Only photos with groupNumber above 0 are pushed to the table, in group
 					// order; layout is suspended so the batch update redraws once.
-					cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.ObjectListView1.UpdateObjects((from p in cGlobal.listImageFileInfo
+					AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.UpdateObjects((from p in cGlobal.listImageFileInfo
 						where p.Value.groupNumber > 0
 						select p.Value into p
 						orderby p.groupNumber
 						select p).ToList());
-					cGlobal.Instance.ParentFormInstance.oResult.ResultObjectListView.ObjectListView1.ResumeLayout();
-					cGlobal.Instance.ParentFormInstance.oResult.imageListView1.Focus();
+					AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.ResumeLayout();
+					AppForms.oOptions.oResult.imageListView1.Focus();
 				});
 			}
 			catch (Exception ex)
@@ -308,7 +308,7 @@ namespace PhotoOrganizer.UserControls
 					break;
 				}
 				// Rebuilds the result groups for the newly chosen view.
-				cGlobal.Instance.ParentFormInstance.oResult.objScanPhotos_onGroupCreated(0.99f, false);
+				AppForms.oOptions.oResult.objScanPhotos_onGroupCreated(0.99f, false);
 			}
 			catch (Exception ex)
 			{
@@ -326,7 +326,7 @@ namespace PhotoOrganizer.UserControls
 			{
 				if (calcDuplicateCount)
 				{
-					SelectionAssistant.Instance.updatePhotosCount();
+					PhotoOrganizerHelpers.HashTableFunctions.updatePhotosCount();
 				}
 				cGlobal.oRegSettings.SetTotalFileMarked(cGlobal.TotalDuplicateMarkPhotos);
 				this.UIThread(delegate
