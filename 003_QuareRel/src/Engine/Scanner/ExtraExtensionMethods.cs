@@ -148,7 +148,7 @@ namespace QuareRel.Engine.Scanner
                 {
                     loopState.Stop();
                 }
-                x.Status = (int)ScanItemStatus.BackedUp; 
+                x.Status = (short)cFileState.eFileState.Backup; 
                 x.IsWatchItem = 0; 
             });
             Settings.cGlobalSettings.oLogger.WriteLogVerbose(@"Set bacup status started started for : " + FileFunctions.AddBackSlash(directoryPlusFileArray.Key), false);
