@@ -173,9 +173,8 @@ namespace QuareRel.Engine.Storage
                     {
                         // The whole-file MD5 and the part size are stored as object metadata on
                         // the initiate request.
-                        Status.m_InitRequest.Metadata.Add(cAmazonUtilities.MD5Header, Status.FileMd5);
-                        Status.m_InitRequest.Metadata.Add(cAmazonUtilities.ActualPartSizeHeader, PART_SIZE.ToString());
-                        Status.m_InitRequest.Headers[cAmazonUtilities.ExpectKey] = cAmazonUtilities.ExpectValue;
+                        Status.m_InitRequest.Metadata.Add(cGlobalSettings.AWS_FILE_HASH_METADATA_NAME, Status.FileMd5);
+                        Status.m_InitRequest.Metadata.Add(cGlobalSettings.AWS_ACTUAL_PART_SIZE_METADATA_NAME, PART_SIZE.ToString());
 
                         // Cancellation and pause are checked before each network step. A pause
                         // blocks this thread on BackupPauseObject until it is signalled.
@@ -455,7 +454,7 @@ namespace QuareRel.Engine.Storage
                                                 }
 
                                                 if (!cWin32APIs.IsInternetConnected() ||
-                                                    !cAccessingURL.IsInternetConnectedUsingHttpWebRequest(cGlobalSettings.HostToVerifyAWSRunningStatus))
+                                                    !oInternet.IsInternetConnectedUsingHttpWebRequest(cGlobalSettings.HostToVerifyAWSRunningStatus))
                                                 {
                                                     if (callbackInternetStatus != null)
                                                     {

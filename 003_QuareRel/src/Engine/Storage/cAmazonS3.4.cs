@@ -155,7 +155,7 @@ namespace QuareRel.Engine.Storage
                                     }
                                     catch (Exception ex1)
                                     {
-                                        Log.WriteLog("" + ex1.Message, false);
+                                        cGlobalSettings.oLogger.WriteLog("" + ex1.Message, false);
                                     }
                                 });
 
@@ -452,7 +452,7 @@ namespace QuareRel.Engine.Storage
                                         cGlobalSettings.BackupPauseObject.WaitOne();
 
                                     /// Check AWS Running Status.
-                                    if (!cWin32APIs.IsInternetConnected() || !this.Nmmvwxjpg1E.IsInternetConnectedUsingHttpWebRequest(cGlobalSettings.HostToVerifyAWSRunningStatus))
+                                    if (!cWin32APIs.IsInternetConnected() || !this.oInternet.IsInternetConnectedUsingHttpWebRequest(cGlobalSettings.HostToVerifyAWSRunningStatus))
                                     {
                                         if (callbackInternetStatus != null)
                                             callbackInternetStatus(false);

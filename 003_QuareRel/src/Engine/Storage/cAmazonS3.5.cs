@@ -16,6 +16,7 @@ using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
 using ScanEngine.Utils;
+using QuareRel.Engine.Utility;
 
 namespace QuareRel.Engine.Storage
 {
@@ -275,7 +276,7 @@ namespace QuareRel.Engine.Storage
                                 // The thread then blocks until the host answers, and the caller is
                                 // told it is back up. Either way, a fixed wait precedes the next
                                 // attempt.
-                                if (!cWin32APIs.IsInternetConnected() || !Nmmvwxjpg1E.IsInternetConnectedUsingHttpWebRequest(cGlobalSettings.HostToVerifyAWSRunningStatus))
+                                if (!cWin32APIs.IsInternetConnected() || !oInternet.IsInternetConnectedUsingHttpWebRequest(cGlobalSettings.HostToVerifyAWSRunningStatus))
                                 {
                                     if (callbackInternetStatus != null)
                                     {
@@ -342,7 +343,7 @@ namespace QuareRel.Engine.Storage
                         // before comparing.
                         sExpectedHash = sExpectedHash.Trim(new char[] { '"' });
 
-                        string sFileHash = oxTvwRP5hKP(sFilePath).ToLower();
+                        string sFileHash = getLocalFileHash(sFilePath).ToLower();
                         eResult = sExpectedHash.ToLower() == sFileHash.ToLower()
                                       ? cEnums.eErrorCodes.SUCCESS
                                       : (string.IsNullOrEmpty(sExpectedHash) ? cEnums.eErrorCodes.AMZ_CORRUPT : cEnums.eErrorCodes.AMZ_DIFF_MD5);

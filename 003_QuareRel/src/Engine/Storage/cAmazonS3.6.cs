@@ -404,7 +404,7 @@ namespace QuareRel.Engine.Storage
                         };
                         // The storage class is converted through its string value into the SDK's
                         // storage class type.
-                        request.StorageClass = S3StorageClass.FindValue(StorageClass.ToValue());
+                        request.StorageClass = S3StorageClass.FindValue(StorageClass.Value);
                         if (MetaDataListToSet != null)
                         {
                             foreach (KeyValuePair<string, string> s in MetaDataListToSet)

@@ -170,8 +170,8 @@ namespace QuareRel.Engine.Storage
                             return cEnums.eErrorCodes.AMZ_OPERATION_STARTED;
                         }
 
-                        m_CurrentOperationStatus = new structOperationStatus(OperationNames.DownloadFile, sKeyName, sFilePath,
-                                                                fileSize, 0, 0, 0, 0, eOperationState.Started, eRunningOperationState.Running, false);
+                        m_CurrentOperationStatus = new structOperationStatus { CurrentOperation = OperationNames.CF_Download,
+                                                                TotalFileSize = fileSize, Status = eOperationState.Started, RunningStatus = eRunningOperationState.Running };
 
                         //Immediately after downloading to local path, open the file
                         //so that no other process can modify the local file
@@ -234,7 +234,7 @@ namespace QuareRel.Engine.Storage
                                 string sDownLoadedFileMD5 = getLocalFileHash(sFilePath);
                                 // The stored checksum may arrive wrapped in double quotes, which
                                 // are trimmed before comparing against the lowercase local hash.
-                                string sOriginalMd5 = response.Metadata[AmazonS3Util.AmzMetaDataMd5].Trim('\"');
+                                string sOriginalMd5 = response.Metadata[cGlobalSettings.AWS_FILE_HASH_METADATA_NAME].Trim('\"');
                                 if (false == sDownLoadedFileMD5.IsEqualTo(sOriginalMd5))
                                 {
                                     // The exception is thrown and caught locally only so the

@@ -14,7 +14,7 @@ namespace QuareRel.Engine.Utility
     /// <summary>
     /// Provides static methods useful for the backup and archive client.
     /// </summary>
-    public static class cUtils
+    public static partial class cUtils
     {
         /// <summary>
         /// Shared mutable list; nothing in this class reads or fills it, so its contents depend
