@@ -292,10 +292,10 @@ namespace QuareRel.Engine.Scanner
                 {
                     // Comma-separated extensions are lowercased, trimmed and de-duplicated, then
                     // joined into one alternation anchored at the end. "PDF, .epub,pdf" gives
-                    // "pdf|.epub$", and the anchor binds only to the last alternative.
+                    // "(?:pdf|.epub)$", so each extension is matched only at the end of the path.
                     string[] splitItems = split.Split(',').Select(x => x.ToLower().Trim()).Distinct().ToArray();
                     string tempRegEx = string.Join("|", splitItems).ToLower();
-                    regEx = new Regex(@"" + tempRegEx + @"$", RegexOptions.Compiled);
+                    regEx = new Regex(@"(?:" + tempRegEx + @")$", RegexOptions.Compiled);
                     split = null;
                     tempRegEx = null;
                 }

@@ -78,7 +78,7 @@ namespace QuareRel.Engine.Utility
                 // Non-reflected, MSB-first update: the top byte of the register selects a table
                 // entry, and the register shifts left by one byte. For example, from crc 0, input
                 // byte 0x01 gives Table[1].
-                for (var i = start; i < size; i++)
+                for (var i = start; i < start + size; i++)
                     crc = Table[(Byte)(crc >> 56) ^ buffer[i]] ^ (crc << 8);
             }
             catch(Exception ex)
