@@ -961,7 +961,7 @@ namespace QuareRel.Engine.Settings
                 {
                     // When the EmailSentStatus row is missing, both email rows are added together,
                     // so one check covers the pair.
-                    if (!this.oSqliteFunc.oDsUpdate.Tables[0].AsEnumerable().Any<DataRow>(row => row.Field<string>("Key") == cEnums.eSettingKey.EmailSentStatus.ToString()))
+                    if (!this.oSqliteFunc.oDsUpdate.Tables[0].Rows.Cast<DataRow>().Any<DataRow>(row => row["Key"] as string == cEnums.eSettingKey.EmailSentStatus.ToString()))
                     {
                         DataRow dr = this.oSqliteFunc.oDsUpdate.Tables[0].NewRow();
                         dr["Key"] = cEnums.eSettingKey.EmailVerified;
@@ -1055,10 +1055,10 @@ namespace QuareRel.Engine.Settings
         /// </summary>
         public void UpdateRecordInDataSet(ref DataSet dsInput, string key, string value)
         {
-            DataRow currentStat = dsInput.Tables[0].AsEnumerable().Where(row => row.Field<string>("Key") == key).FirstOrDefault();
+            DataRow currentStat = dsInput.Tables[0].Rows.Cast<DataRow>().Where(row => row["Key"] as string == key).FirstOrDefault();
             if (currentStat != null)
             {
-                currentStat.SetField<string>("Value", value);
+                currentStat["Value"] = value;
             }
         }
 
