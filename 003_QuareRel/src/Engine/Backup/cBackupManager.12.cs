@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using IPCCommunication;
+using QuareRel.Engine.DataParser;
+using QuareRel.Engine.Scanner;
+using QuareRel.Engine.Settings;
+using QuareRel.RightBackupClient;
+
+namespace QuareRel.Engine.Backup
+{
+    /// <summary>
+    /// The members of cBackupManager that its other pieces use and none of them declares.
+    /// </summary>
+    public partial class cBackupManager
+    {
+        /// <summary>
+        /// Total size of the files this backup is to upload.
+        /// </summary>
+        public long nTotalFileSize
+        {
+            get
+            {
+                return _overallSizeToUpload;
+            }
+            set
+            {
+                _overallSizeToUpload = value;
+            }
+        }
+
+        /// <summary>
+        /// Space the user's backups already take on the server.
+        /// </summary>
+        public long lTotalUploadSize
+        {
+            get
+            {
+                return _overallSizeUploaded;
+            }
+            set
+            {
+                _overallSizeUploaded = value;
+            }
+        }
+
+        private void SendTotalFileSizeProgressToUI(long nFileSize)
+        {
+            SendProgressEventToUI(eProgressType.ProgressPrepare, cEnums.eErrorCodes.SUCCESS, new stCompleteProgress { TotalFileSize = nFileSize, TotalSize = nFileSize });
+        }
+
+        private void SendTotalFileCountProgressToUI(long nFileCount)
+        {
+            SendProgressEventToUI(eProgressType.ProgressPrepare, cEnums.eErrorCodes.SUCCESS, new stCompleteProgress { TotalFiles = nFileCount });
+        }
+
+        /// <summary>
+        /// The file filter of a backup: true for a file that goes on to the upload. A file the user
+        /// took out of the backup is skipped.
+        /// </summary>
+        private bool SkipBackupProcess(cFileItem oFileItem)
+        {
+            return !oFileItem.IsUnSelectedFromBackup();
+        }
+
+        /// <summary>
+        /// The drives whose serialized scan holds files of this smart option: those of the paths
+        /// mapped to it, or, with no mapping, every ready fixed drive.
+        /// </summary>
+        private IEnumerable<string> GetDrivesForPath(Dictionary<string, cClientEnum.eSmartOptions> oPathAndSmartSelectionOptions, cClientEnum.eSmartOptions eSmartOption, cBackupData customBackupData, cClientEnum.SCAN_BACKUP_TYPE scanBackupType)
+        {
+            if (oPathAndSmartSelectionOptions != null && oPathAndSmartSelectionOptions.Count > 0)
+                return oPathAndSmartSelectionOptions.Keys.Select(x => Path.GetPathRoot(x)).Where(x => !string.IsNullOrEmpty(x)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            return DriveInfo.GetDrives().Where(x => x.IsReady && x.DriveType == DriveType.Fixed).Select(x => x.Name).ToList();
+        }
+
+        /// <summary>
+        /// A folder that can no longer be reached leaves the backup list when none of its files was
+        /// ever backed up; its files count as deleted (folder not found) or failed (any other
+        /// error), and the drive's list is marked as changed.
+        /// </summary>
+        private bool IsDirectoryEntryToBeRemoved(KeyValuePair<string, cDirectoryFileItem> directoryPlusFileArray, ref int nDeletedFiles, ref int nFailedFiles, ref bool isDriveDictionaryUpdated)
+        {
+            cEnums.eErrorCodes directoryStatus = FileFunctions.GetDirectoryStatus(FileFunctions.AddBackSlash(directoryPlusFileArray.Key));
+            if (directoryStatus == cEnums.eErrorCodes.SUCCESS)
+                return false;
+            isDriveDictionaryUpdated = true;
+            int nCount = directoryPlusFileArray.Value.fileItems.Count;
+            if (directoryStatus == cEnums.eErrorCodes.CLIENT_DIRECTORYNOTFOUNDEXCEPTION)
+                nDeletedFiles += nCount;
+            else
+                nFailedFiles += nCount;
+            return !directoryPlusFileArray.Value.fileItems.Any(x => x.IsOnceBackedUp());
+        }
+
+        /// <summary>
+        /// A desktop folder scanned while the desktop is not in the smart selection: only its files
+        /// of the selected smart types stay for the filter.
+        /// </summary>
+        private void PrepareDesktopEntryForFiltering(KeyValuePair<string, cDirectoryFileItem> pair, cClientEnum.eSmartOptions SmartOption)
+        {
+            pair.Value.fileItems.RemoveAll(x => !EnumUtils.IsFlagSet(SmartOption, (cClientEnum.eSmartOptions)x.SmartType));
+            PrepareDirectoryItemForFiltering(pair.Value);
+        }
+
+        /// <summary>
+        /// Before the filter of a smart backup each file starts as a fresh (not custom) file.
+        /// </summary>
+        private void PrepareDirectoryItemForFiltering(cDirectoryFileItem directoryItem)
+        {
+            directoryItem.fileItems.ForEach(x => x.CustomType = 0);
+        }
+    }
+}
