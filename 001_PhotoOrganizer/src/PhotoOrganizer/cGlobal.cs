@@ -21,7 +21,7 @@ using Microsoft.Win32;
 using PhotoOrganizerCore;
 using PhotoOrganizer;
 using cGlobalSettings = PhotoOrganizerCore.cGlobalSettings;
-using LanguageIdentifier = QuareRel.Engine.Settings.cClientEnum.LanguageIdentifier;
+using LanguageIdentifier = PhotoOrganizer.cClientEnum.LanguageIdentifier;
 
 namespace PhotoOrganizer
 {
@@ -403,7 +403,7 @@ namespace PhotoOrganizer
         public static string DateNodeYearFormat = "Y{0}";
         public static string DateNodeMonthFormat = "M{0}";
         public static string DateNodeDayFormat = "D{0}";
-        public static string PhotoOrganizerFolder = "Organized Photos";
+        public static string PhotoOrganizerFolder = cGlobalSettings.PhotoOrganizerFolderCore;
 
         public static string CompanyName = "Contoso Software";
 
@@ -598,7 +598,7 @@ namespace PhotoOrganizer
 
         #endregion
 
-        public static cSqliteLogger sqliteLogger = null;
+        public static cSqliteLogger sqliteLogger { get { return cGlobalSettings.sqliteLogger; } set { cGlobalSettings.sqliteLogger = value; } }
         public static SqliteEnums sqliteEnums = null;
 
         public static IgnoreRules ignoreRules = null;
@@ -778,7 +778,7 @@ namespace PhotoOrganizer
             {
                 // Being in finally, this runs on every path: after the renewal redirect, after
                 // opening the browser, after the message box, and when an exception escapes.
-                MainLogicController.mainViewObject.FireEventTrackingPixelInThread("", new object[] { string.Concat("", utm_btn_click_type), string.IsNullOrEmpty(btnId) ? "" : "" + btnId });
+                AppForms.oOptions.FireEventTrackingPixelInThread("", new object[] { string.Concat("", utm_btn_click_type), string.IsNullOrEmpty(btnId) ? "" : "" + btnId });
             }
         }
 
@@ -1535,10 +1535,10 @@ namespace PhotoOrganizer
                     cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.THUMBNAIL_PATH.ToString());
                 }
 
-                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.MediaDatabaseLogType.SCAN_DIRECTORIES.ToString(),
+                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.MediaDatabaseLogType.ImportPaths.ToString(),
                     cGlobalSettings.sqliteLogger.osqlDBWriter))
                 {
-                    cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.SCAN_DIRECTORIES.ToString());
+                    cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ImportPaths.ToString());
                 }
 
                 if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.MediaDatabaseLogType.BACKUP_LOG.ToString(),
@@ -1547,22 +1547,22 @@ namespace PhotoOrganizer
                     cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.BACKUP_LOG.ToString());
                 }
 
-                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.MediaDatabaseLogType.MEDIA_INFO.ToString(),
+                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.MediaDatabaseLogType.ExifInfo.ToString(),
                     cGlobalSettings.sqliteLogger.osqlDBWriter))
                 {
-                    cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.MEDIA_INFO.ToString());
+                    cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ExifInfo.ToString());
                 }
 
                 // The revert log tables live in a separate database, oDbfRevert, not the media
                 // database writer.
-                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.RevertLogDatabaseType.REVERT_LOG.ToString(), cGlobalSettings.sqliteLogger.oDbfRevert))
+                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.RevertLogDatabaseType.RevertLog.ToString(), cGlobalSettings.sqliteLogger.oDbfRevert))
                 {
-                    cGlobalSettings.sqliteLogger.oDbfRevert.DropTable(SqliteEnums.RevertLogDatabaseType.REVERT_LOG.ToString());
+                    cGlobalSettings.sqliteLogger.oDbfRevert.DropTable(SqliteEnums.RevertLogDatabaseType.RevertLog.ToString());
                 }
 
-                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.RevertLogDatabaseType.RUNINFO.ToString(), cGlobalSettings.sqliteLogger.oDbfRevert))
+                if (cGlobalSettings.sqliteLogger.IsTableExists(SqliteEnums.RevertLogDatabaseType.Summary.ToString(), cGlobalSettings.sqliteLogger.oDbfRevert))
                 {
-                    cGlobalSettings.sqliteLogger.oDbfRevert.DropTable(SqliteEnums.RevertLogDatabaseType.RUNINFO.ToString());
+                    cGlobalSettings.sqliteLogger.oDbfRevert.DropTable(SqliteEnums.RevertLogDatabaseType.Summary.ToString());
                 }
 
                 // Database objects are freed only after all drops succeed. If a drop throws, this
@@ -1631,8 +1631,8 @@ namespace PhotoOrganizer
 
                 // Backup and restore are stopped before their queue and data files are discarded
                 // below.
-                MainLogicController.mainViewObject.oFooter.StopBackup();
-                MainLogicController.mainViewObject.oFooter.StopRestore();
+                AppForms.oOptions.oFooter.StopBackup();
+                AppForms.oOptions.oFooter.StopRestore();
 
                 if (QuareRel.Engine.Settings.cGlobalSettings.BackupQueueData != null)
                 {
@@ -1646,7 +1646,7 @@ namespace PhotoOrganizer
                     QuareRel.Engine.Settings.cGlobalSettings.BackupQueueData = null;
                 }
 
-                MainLogicController.mainViewObject.oFooter.ResetFooter();
+                AppForms.oOptions.oFooter.ResetFooter();
 
                 listOptionsTree.Clear();
 
@@ -1667,17 +1667,17 @@ namespace PhotoOrganizer
                 // The tree, result view and message box are touched through UIThread because
                 // ClearCache may run off the UI thread. Errors inside are logged separately and do
                 // not reach the outer catch.
-                MainLogicController.mainViewObject.UIThread(delegate
+                AppForms.oOptions.UIThread(delegate
                 {
                     try
                     {
-                        MainLogicController.mainViewObject.oOptionsTree.InitLoad(false);
-                        MainLogicController.mainViewObject.oResult.imageListView1.Items.Clear();
-                        MainLogicController.mainViewObject.oOptionsTree.SelectTreeNode(Convert.ToInt32(cClientEnum.eOptionsTree.COPY_ORGANIZE_PATHS));
-                        MainLogicController.mainViewObject.oResultBar.ShowResultBarPanel();
+                        AppForms.oOptions.oOptionsTree.InitLoad(false);
+                        AppForms.oOptions.oResult.imageListView1.Items.Clear();
+                        AppForms.oOptions.oOptionsTree.SelectTreeNode(Convert.ToInt32(cClientEnum.eOptionsTree.COPY_ORGANIZE_PATHS));
+                        AppForms.oOptions.oResultBar.ShowResultBarPanel();
                         // The user is asked to restart, since cached state is only partly rebuilt
                         // here.
-                        MessageBoxEx.Show(MainLogicController.mainViewObject, cResourceManager.LoadString("RESTART_APP"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBoxEx.Show(AppForms.oOptions, cResourceManager.LoadString("RESTART_APP"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (Exception ex)
                     {
@@ -1805,10 +1805,10 @@ namespace PhotoOrganizer
                         switch (osVersion.Minor)
                         {
                             case 1:
-                                systemOS = eOS.WindowsXP;
+                                systemOS = eOS.XP;
                                 break;
                             case 2:
-                                systemOS = eOS.Windows2003;
+                                systemOS = eOS.XP64;
                                 break;
                         }
                         break;
@@ -1816,16 +1816,16 @@ namespace PhotoOrganizer
                         switch (osVersion.Minor)
                         {
                             case 0:
-                                systemOS = eOS.WindowsVista;
+                                systemOS = eOS.Vista;
                                 break;
                             case 1:
-                                systemOS = eOS.Windows7;
+                                systemOS = eOS.Win7;
                                 break;
                             case 2:
-                                systemOS = eOS.Windows8;
+                                systemOS = eOS.Win8;
                                 break;
                             case 3:
-                                systemOS = eOS.Windows81;
+                                systemOS = eOS.Win10;
                                 break;
                         }
                         break;
@@ -1953,7 +1953,7 @@ namespace PhotoOrganizer
         /// <summary>
         /// Get current operating system
         /// </summary>
-        public static eOS systemOS = eOS.None;
+        public static eOS systemOS = eOS.other;
 
         public static bool TrialRemovePhotos = false;
         #endregion

@@ -3,14 +3,11 @@ using System.Windows.Forms;
 using PhotoOrganizerCore;
 using System.Collections.Generic;
 using PhotoOrganizer.ClassDictionary;
-using AbtOutlookBar;
 using TalreLinUI.PhotoOrganizerUI.Forms;
 using QuareRel.Engine;
 using System.IO;
 using AppResources = QuareRel.Engine.cResourceManager;
 using PhotoOrganizer.Organize;
-using PhotoOrganizer.Exif;
-using PhotoOrganizer.UserControls.UpdatedTreeView;
 using System.Drawing;
 using System.Threading;
 using System.Linq;
@@ -18,17 +15,16 @@ using System.Xml.Linq;
 using PhotoOrganizer.UserControls;
 using PhotoOrganizer.UserControls.Wizard;
 using System.Drawing.Imaging;
-using PhotoOrganizer.ImageListView;
 using PhotoOrganizer.Sqlite;
 using System.Collections.Concurrent;
 using Manina.Windows.Forms;
 using System.Threading.Tasks;
 using QuareRel;
 using System.Security.Cryptography;
-using static PhotoOrganizerCore.cClientEnum;
+using static PhotoOrganizer.cClientEnum;
 using Microsoft.Win32;
 using System.Diagnostics;
-using static PhotoOrganizerCore.FileFunctions;
+using static PhotoOrganizer.FileFunctions;
 using static PhotoOrganizerCore.XmlFunctions;
 
 namespace PhotoOrganizer
@@ -325,7 +321,7 @@ namespace PhotoOrganizer
                         }finally
                         {
                             // Settings are saved again even if the upload or close step throws.
-                            XmlFunctions.csXmlOperations.UpdateSettingsInXML(cGlobal.oOrganizeSettings);
+                            csXmlOperations.UpdateSettingsInXML(cGlobal.oOrganizeSettings);
                         }
                         break;
                 }
@@ -374,7 +370,7 @@ namespace PhotoOrganizer
                 cBackupDataXML.SaveToXML(backupData, cGlobalSettings.GetScanDirectoriesDetailsFilePath());
                 // The outs write the form fields directly from this worker thread.
                 // BeforeCloseWizard reads them later.
-                StartScanImportPhotos(backupData, (bIsSystemScan) ? cEnums.SCAN_BACKUP_TYPE.AUTO_BACKUP : cEnums.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, out TotalOrganizedPhotos, out iResultLogId);
+                StartScanImportPhotos(backupData, (bIsSystemScan) ? cClientEnum.SCAN_BACKUP_TYPE.AUTO_BACKUP : cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, out TotalOrganizedPhotos, out iResultLogId);
             }
             catch (Exception ex)
             {
@@ -964,7 +960,7 @@ namespace PhotoOrganizer
         {
             try
             {
-                if (e.oProgressType == eScanProgressType.ePhotoFound)
+                if (e.oProgressType == eScanProgressType.eProgressRunning)
                 {
                     if ((ScanRefreshCounter % 125) == 0)
                     {
@@ -972,7 +968,7 @@ namespace PhotoOrganizer
                     }
                     ScanRefreshCounter++;
                 }
-                if (e.oProgressType == eScanProgressType.ePhotoFilteredFromScan)
+                if (e.oProgressType == eScanProgressType.eProgressFilterPhoto)
                 {
                     AppForms.oWizard.UIThread(() => AppForms.oWizard.UpdateScanningProgress(e, ScanRefreshCounter));
                 }
@@ -1016,7 +1012,7 @@ namespace PhotoOrganizer
         /// </summary>
         private stConfirmRenameOrganize u_RenameOrganize(object sender, stConfirmRenameOrganize Progress)
         {
-            frmPOCustomMessage message = new frmPOCustomMessage();
+            PhotoOrganizer.Forms.frmCustomMessageBox message = new PhotoOrganizer.Forms.frmCustomMessageBox();
             oRenameOrganize = Progress;
             message.MessageBoxTag = 0;
             message.Owner = this;
@@ -1025,7 +1021,7 @@ namespace PhotoOrganizer
                 try
                 {
                     AppForms.oOptions.Progress_Show_Trans2(this, this);
-                    message.lblMessage.Text = string.Format(AppResources.LoadString("CONFIRM_RENAME"), AppForms.oWizard.oRenameOrganize.sNewFileName, Path.GetFileName(AppForms.oWizard.oRenameOrganize.sCurrentFileName));
+                    message.lbl_message.Text = string.Format(AppResources.LoadString("CONFIRM_RENAME"), AppForms.oWizard.oRenameOrganize.sNewFileName, Path.GetFileName(AppForms.oWizard.oRenameOrganize.sCurrentFileName));
                     message.ShowDialog(this);
                     AppForms.oOptions.Progress_Close_trans2();
                 }
@@ -1090,7 +1086,7 @@ namespace PhotoOrganizer
         /// <summary>
         /// Start Scan and Import Photos
         /// </summary>
-        public eErrorCodes StartScanImportPhotos(cBackupData scanInput, cEnums.SCAN_BACKUP_TYPE scanBackupType, bool bUseLocks, out int totalOrganizeCount, out int currentScanId)
+        public eErrorCodes StartScanImportPhotos(cBackupData scanInput, cClientEnum.SCAN_BACKUP_TYPE scanBackupType, bool bUseLocks, out int totalOrganizeCount, out int currentScanId)
         {
             ConcurrentDictionary<string, int> tempMediaPaths    = null;
             ConcurrentDictionary<int, cImageFileInfo> ImportCountList = null;
@@ -1113,7 +1109,7 @@ namespace PhotoOrganizer
                 }
                 // The organize table is dropped so results from an earlier run cannot mix into
                 // this scan.
-                cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ORGANIZE.ToString());
+                cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
                 //Scan for Media...
                 {
                     ScanPhotos oScanPhotos = null;
@@ -1149,7 +1145,7 @@ namespace PhotoOrganizer
                         Scan Scan               = new Scan();
                         Scan.evtScanProgress    += u_evtScanProgress;
                         Scan.win32APIScanner.evtPauseOrganizing += organize_evtPauseOrganizing;
-                        eErrorCodes eScanErrcode = Scan.StartScan(scanInput, ((scanInput.IsSystemScan == 1) ? cEnums.SCAN_BACKUP_TYPE.AUTO_BACKUP : cEnums.SCAN_BACKUP_TYPE.QUICK_BACKUP), true, cGlobal.oOrganizeSettings);
+                        eErrorCodes eScanErrcode = Scan.StartScan(scanInput, ((scanInput.IsSystemScan == 1) ? cClientEnum.SCAN_BACKUP_TYPE.AUTO_BACKUP : cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP), true, cGlobal.oOrganizeSettings);
                         // Any scan failure is logged and shown as NO_SPACE_LEFT, whatever the
                         // actual error code.
                         if (eScanErrcode != eErrorCodes.SUCCESS)
@@ -1169,7 +1165,7 @@ namespace PhotoOrganizer
                         cGlobalSettings.oLogger.WriteLogException("START_SCAN_IMPORT_PHOTO", ex, false);
                         totalOrganizeCount = 0;
                         currentScanId       = 0;
-                        return eErrorCodes.GENERAL_UNKOWN_ERROR;
+                        return eErrorCodes.UNKNOWN_ERROR;
                     }
                     finally
                     {
@@ -1190,7 +1186,7 @@ namespace PhotoOrganizer
                     // The scan results are read into memory, then the table is dropped again so
                     // the next run starts empty.
                     cGlobal.sqliteLogger.LoadSqliteToDictionary(false, ref ImportCountList, ref tempMediaPaths);
-                    cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ORGANIZE.ToString());
+                    cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
                     {
                         #region Scan For Photos...
                         try
@@ -1258,7 +1254,7 @@ namespace PhotoOrganizer
                                                 AppForms.oOptions.UIThread(() => {
                                                     try
                                                     {
-                                                        MessageBoxEx.Show((IWin32Window)null, string.Format(AppResources.LoadString("SCAN_CANCELLED_TARGET_FOLDER_LITTLE_SPACE"), Utility.FormatSize(targetDrivePhotoSize), Utility.FormatSize(drive.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                                        MessageBoxEx.Show((IWin32Window)null, string.Format(AppResources.LoadString("SCAN_CANCELLED_TARGET_FOLDER_LITTLE_SPACE"), QuareRel.JSONHelper.ToFileSize(targetDrivePhotoSize), QuareRel.JSONHelper.ToFileSize(drive.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                     }
                                                     catch (Exception ex)
                                                     {
@@ -1275,7 +1271,7 @@ namespace PhotoOrganizer
                                                 AppForms.oWizard.UIThread(() => {
                                                     LoadOrganizedWindow(0, 0, 0, 0, ORGANIZE_FINAL_STATUS.NO_SPACE_LEFT);
                                                 });
-                                                return eErrorCodes.BACKUP_CANCELLED_BY_USER;                //return from function
+                                                return eErrorCodes.CANCELLED;                //return from function
                                             }
                                         }
                                     }
@@ -1291,7 +1287,7 @@ namespace PhotoOrganizer
                                 AppForms.oWizard.UIThread(()=> AppForms.oWizard.LoadOrganizingPhotosWindow(ImportCountList.Count));
                                 AppForms.oWizard.UIThread(() => AppForms.oWizard.LoadOrganizedWindow(ImportCountList.Count, 0, 0, 0, ORGANIZE_FINAL_STATUS.ABORTED));
                                 totalOrganizeCount                      = 0;
-                                return eErrorCodes.BACKUP_CANCELLED_BY_USER;                //return from function
+                                return eErrorCodes.CANCELLED;                //return from function
                             }
                             AppForms.oWizard.UIThread(() => AppForms.oWizard.LoadOrganizingPhotosWindow(ImportCountList.Count));
                             #endregion

@@ -3,6 +3,7 @@ using Manina.Windows.Forms;
 using TalreLinUI.Properties;
 using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
+using PhotoOrganizer.DataSources;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
@@ -166,7 +167,7 @@ namespace PhotoOrganizer.UserControls
             {
                 return;
             }
-            if (Program.mainForm.fProgress.progressType == ProgressType.ScanDuplicates)
+            if (AppForms.oOptions.fProgress.progressType == ProgressType.ScanDuplicates)
             {
                 objObjectListView1_CellRightClick(sender, e);
                 return;
@@ -334,25 +335,25 @@ namespace PhotoOrganizer.UserControls
                 {
                     return;
                 }
-                if (Program.mainForm.LockedItems == null)
+                if (AppForms.oOptions.LockedItems == null)
                 {
-                    Program.mainForm.LockedItems = new List<int>();
+                    AppForms.oOptions.LockedItems = new List<int>();
                 }
                 cImageFileInfo clickedItem = cmsResult.Tag as cImageFileInfo;
                 if (clickedItem.isLocked)
                 {
                     clickedItem.isLocked = false;
-                    if (Program.mainForm.LockedItems.Contains(clickedItem.key))
+                    if (AppForms.oOptions.LockedItems.Contains(clickedItem.key))
                     {
-                        Program.mainForm.LockedItems.Remove(clickedItem.key);
+                        AppForms.oOptions.LockedItems.Remove(clickedItem.key);
                     }
                 }
                 else
                 {
                     clickedItem.isLocked = true;
-                    if (!Program.mainForm.LockedItems.Contains(clickedItem.key))
+                    if (!AppForms.oOptions.LockedItems.Contains(clickedItem.key))
                     {
-                        Program.mainForm.LockedItems.Add(clickedItem.key);
+                        AppForms.oOptions.LockedItems.Add(clickedItem.key);
                     }
                 }
                 list = GetListViewSelectedIndicesKeys();
@@ -364,17 +365,17 @@ namespace PhotoOrganizer.UserControls
                         // marked.
                         cGlobal.listImageFileInfo[item].isMark = false;
                         cGlobal.listImageFileInfo[item].isLocked = true;
-                        if (!Program.mainForm.LockedItems.Contains(item))
+                        if (!AppForms.oOptions.LockedItems.Contains(item))
                         {
-                            Program.mainForm.LockedItems.Add(item);
+                            AppForms.oOptions.LockedItems.Add(item);
                         }
                     }
                     else
                     {
                         cGlobal.listImageFileInfo[item].isLocked = false;
-                        if (Program.mainForm.LockedItems.Contains(item))
+                        if (AppForms.oOptions.LockedItems.Contains(item))
                         {
-                            Program.mainForm.LockedItems.Remove(item);
+                            AppForms.oOptions.LockedItems.Remove(item);
                         }
                     }
                 }
@@ -413,7 +414,7 @@ namespace PhotoOrganizer.UserControls
                     try
                     {
                         SelectionAssistant.MarkSongsDoesNotBelongToThisGroup((List<int>)ids);
-                        Program.mainForm.oResult.objScanPhotos_onGroupCreated(0.99f, false);
+                        AppForms.oOptions.oResult.objScanPhotos_onGroupCreated(0.99f, false);
                         SelectionAssistant.UpdateDBFromList(true);
                     }
                     catch (Exception ex2)
@@ -463,13 +464,13 @@ namespace PhotoOrganizer.UserControls
 
         private void objSelectionAssistantToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Program.mainForm.ShowSelectionAssistant(2);
+            AppForms.oOptions.ShowSelectionAssistant(2);
         }
 
         private void objAutoMarkToolStripMenuItem_Click(object sender, EventArgs e)
         {
             SelectionAssistant.GetProtectedFolderExcludeQuery();
-            Program.mainForm.oResult.oDuplicateHeader.btn_autoMark_Click(this, null);
+            AppForms.oOptions.oResult.oDuplicateHeader.btn_autoMark_Click(this, null);
         }
 
         /// <summary>
@@ -491,11 +492,11 @@ namespace PhotoOrganizer.UserControls
                 {
                     if (Directory.GetParent(cImageFileInfo.folderPath) == null)
                     {
-                        Program.mainForm.oFormMarkFiles.addProtectedFolder(cImageFileInfo.folderPath + "\\", 1, true);
+                        AppForms.oOptions.oFormMarkFiles.addProtectedFolder(cImageFileInfo.folderPath + "\\", 1, true);
                         return;
                     }
                     string text = FileFunctions.AddBackSlash(Path.GetDirectoryName(FileFunctions.RemoveEndBackSlash(cImageFileInfo.folderPath))).ToLower().Trim();
-                    Program.mainForm.oFormMarkFiles.addProtectedFolder(text, 1, true);
+                    AppForms.oOptions.oFormMarkFiles.addProtectedFolder(text, 1, true);
                 }).Start();
             }
             catch (Exception ex)
@@ -514,7 +515,7 @@ namespace PhotoOrganizer.UserControls
             // backslash. If folderPath ends in one, only that backslash is stripped, so
             // "D:\Photos\2019\" gives "d:\photos\2019\".
             string parentFolder = FileFunctions.AddBackSlash(Path.GetDirectoryName((cmsResult.Tag as cImageFileInfo).folderPath)).ToLower().Trim();
-            Program.mainForm.oFormMarkFiles.addProtectedFolder(parentFolder, 1, true);
+            AppForms.oOptions.oFormMarkFiles.addProtectedFolder(parentFolder, 1, true);
         }
 
         private void objPreviewFileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -607,7 +608,7 @@ namespace PhotoOrganizer.UserControls
                 cImageFileInfo cImageFileInfo = cmsResult.Tag as cImageFileInfo;
                 // This is an SQL fragment appended to later queries. For group 5 it reads " AND
                 // groupNumber = 5 ", using the column name from the enum.
-                queryFilters = string.Format(" AND {0} = {1} ", SqliteEnums.DupImageFileLogColumnsName.groupNumber, cImageFileInfo.groupNumber);
+                queryFilters = string.Format(" AND {0} = {1} ", SqliteEnums.DupImageFileLogColumnsName.GroupNumber, cImageFileInfo.groupNumber);
                 DuplicateGroupFileIDFiltered = cImageFileInfo.groupNumber;
                 SelectionAssistant.UpdateAndShowDuplicateCountFromDB(DuplicateGroupFileIDFiltered);
                 RefreshResults(false, false);
@@ -670,7 +671,7 @@ namespace PhotoOrganizer.UserControls
 
         public void tsmiUnmarkAll_Click(object sender, EventArgs e)
         {
-            Program.mainForm.oResult.oDuplicateHeader.btn_unMarkAll_Click(this, null);
+            AppForms.oOptions.oResult.oDuplicateHeader.btn_unMarkAll_Click(this, null);
         }
 
         private void objUnMarkThisFileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1082,7 +1083,7 @@ namespace PhotoOrganizer.UserControls
                     try
                     {
                         DuplicateMarker.CompareGroups((List<int>)ids, firstGroup);
-                        Program.mainForm.oResult.objScanPhotos_onGroupCreated(0.99f, false);
+                        AppForms.oOptions.oResult.objScanPhotos_onGroupCreated(0.99f, false);
                         SelectionAssistant.UpdateDBFromList(true);
                     }
                     catch (Exception ex2)
@@ -1189,7 +1190,7 @@ namespace PhotoOrganizer.UserControls
                 // their width to zero, and reuses the name and location columns for artist and
                 // album. Both branches must set every column because the same list switches
                 // between views.
-                if (Program.mainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
+                if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
                 {
                     ((ObjectListView)ObjectListView1).Columns[8].Width = 0;
                     ((ObjectListView)ObjectListView1).Columns[9].Width = 0;
@@ -1221,7 +1222,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     List<cImageFileInfo> resultItems = new List<cImageFileInfo>();
                     IEnumerable<ImageListViewItem> items = null;
-                    if (Program.mainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.DuplicateView)
+                    if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.DuplicateView)
                     {
                         // In duplicate view the unfiltered list is ordered by the numeric value of
                         // the group string, so group "10" follows "9" rather than "1". A filter
@@ -1239,7 +1240,7 @@ namespace PhotoOrganizer.UserControls
                             items = cGlobal.ImageItemsList.Where((ImageListViewItem b) => b.group == DuplicateGroupFileIDFiltered.ToString());
                         }
                     }
-                    else if (Program.mainForm.oResult.oResultHeader.filterItems && cGlobal.SearchResultItemList != null)
+                    else if (AppForms.oOptions.oResult.oResultHeader.filterItems && cGlobal.SearchResultItemList != null)
                     {
                         items = cGlobal.SearchResultItemList;
                     }
@@ -1284,7 +1285,7 @@ namespace PhotoOrganizer.UserControls
                                 // are shown, the row is built fresh from the image item. Otherwise
                                 // the shared cached entry for this key is reused, so the writes to
                                 // it below also change cGlobal.listImageFileInfo.
-                                if (cGlobal.listImageFileInfo == null || Program.mainForm.oOptionsTree.IsAlbumOrFavImages())
+                                if (cGlobal.listImageFileInfo == null || AppForms.oOptions.oOptionsTree.IsAlbumOrFavImages())
                                 {
                                     fileInfo.groupNumber = ((imageItem.group == string.Empty) ? 0 : Convert.ToInt32(imageItem.group));
                                     fileInfo.key = Convert.ToInt32(imageItem.Tag);
@@ -1334,7 +1335,7 @@ namespace PhotoOrganizer.UserControls
                         }
                         // The row list is wrapped in a new virtual data source on each bind, and
                         // the previous one is replaced.
-                        ObjectListView1.VirtualListDataSource = new objResult(ObjectListView1, resultItems);
+                        ObjectListView1.VirtualListDataSource = new ImageFileVirtualListDataSource(ObjectListView1, resultItems);
                         if (((ObjectListView)ObjectListView1).Items.Count > 1)
                         {
                             ((ObjectListView)ObjectListView1).SelectedObjects.Clear();
@@ -1403,7 +1404,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     try
                     {
-                        ObjectListView1.VirtualListDataSource = new objResult(ObjectListView1, new List<cImageFileInfo>());
+                        ObjectListView1.VirtualListDataSource = new ImageFileVirtualListDataSource(ObjectListView1, new List<cImageFileInfo>());
                     }
                     catch (Exception)
                     {
@@ -1428,7 +1429,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     return;
                 }
-                if (Program.mainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
+                if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
                 {
                     ImageHandling.ReadThumbandScaleImage(cImageFileInfo.key, cImageFileInfo.fileItem.FileName);
                 }
@@ -1454,7 +1455,7 @@ namespace PhotoOrganizer.UserControls
                 // The hover outline is drawn only when checkboxes are hidden, outside album view,
                 // and for file rows that are not favourites. It is drawn straight onto the
                 // control, so it lasts only until the row is next repainted.
-                if (Program.mainForm.oResult.imageListView1.ShowCheckBoxes || Program.mainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
+                if (AppForms.oOptions.oResult.imageListView1.ShowCheckBoxes || AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
                 {
                     return;
                 }
@@ -1517,7 +1518,7 @@ namespace PhotoOrganizer.UserControls
                     cGlobal.listAlbums.Where((cAlbum x) => x.AlbumId == albumID).FirstOrDefault().AlbumName = text3;
                 }
                 cGlobal.sqliteLogger.UpdateAlbumNameForAlbum(text3, albumID);
-                Program.mainForm.oOptionsTree.ModifyAlbumNodeName(text3, albumID);
+                AppForms.oOptions.oOptionsTree.ModifyAlbumNodeName(text3, albumID);
             }
             catch (Exception ex)
             {

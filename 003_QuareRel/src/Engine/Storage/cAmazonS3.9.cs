@@ -10,7 +10,6 @@ using Amazon.Runtime;
 using Amazon.S3;
 using Amazon.S3.Model;
 using Amazon.S3.Transfer;
-using QuareRel.Engine.Interfaces;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
@@ -549,7 +548,6 @@ namespace QuareRel.Engine.Storage
                 {
                     // The request's progress handler is detached once the response arrives, so a
                     // later reuse of the same request does not report progress twice.
-                    getObjectRequest.WebRequestProgress -= new EventHandler<WebRequestProgressArgs>(state.owner.TrackRequestProgress);
                     if (getObjectResponse.Metadata != null)
                     {
                         state.hashString = getObjectResponse.ETag;

@@ -51,7 +51,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             {
                 // The home page relabels Next as Organize. Whether it is enabled depends on the
                 // scan selection.
-                case cClientEnum.eWizardView.HOME_PAGE:
+                case cClientEnum.eWizardView.eViewImportPhotos:
                     btnViewOrganizeLog.Visible = false;
                     pic_Processing.Visible = false;
                     btnBack.Visible = false;
@@ -62,9 +62,9 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                     // Next is enabled when the whole system is to be scanned, or when at least one
                     // selected path still exists on disk. An empty selection leaves it disabled.
-                    if (cGlobal.listScanPath.Where(p => p.isSelected).Count() > 0 || cWizardPages.oWizardHome.rb_ScanSystem.Checked)
+                    if (cGlobal.listScanPath.Where(p => p.isSelected).Count() > 0 || AppForms.oWizard.oWizardHome.rb_ScanSystem.Checked)
                     {
-                        if (cWizardPages.oWizardHome.rb_ScanSystem.Checked == false)
+                        if (AppForms.oWizard.oWizardHome.rb_ScanSystem.Checked == false)
                         {
                             // The first selected path that exists is enough. Returning here skips
                             // the disabled state below, and nothing after the switch is skipped.
@@ -94,9 +94,9 @@ namespace PhotoOrganizer.UserControls.Wizard
                     break;
 
                 // These middle steps always allow going back and forward.
-                case cClientEnum.eWizardView.ORGANIZE_PAGE:
-                case cClientEnum.eWizardView.WIZARD_EXCLUDE_PATH:
-                case cClientEnum.eWizardView.WIZARD_ORGANIZE_SETTING:
+                case cClientEnum.eWizardView.eViewOrganizeMoveSettings:
+                case cClientEnum.eWizardView.eViewExcludeSettings:
+                case cClientEnum.eWizardView.eViewOrganizeSettings:
                     lblFooterMessage.Visible = false;
                     chk_AlwaysBackup.Visible = false;                    
                     btnSkip.Visible = false;
@@ -133,14 +133,14 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                 // The completion page hides navigation, shows the organize log link, and turns
                 // Next into a wider Close button.
-                case cClientEnum.eWizardView.WIZARD_COMPLETE_PAGE:
+                case cClientEnum.eWizardView.eVieworganizedResult:
                     btnViewOrganizeLog.Visible = true;
 
                     // Width is read before ModifyToOrganizeButton enlarges the button, and that
                     // method then moves it 40 further left. With a 588-wide footer and an 87-wide
                     // button: 588 - (87 + 24) = 477, then 477 - 40 = 437, so the 135-wide button
                     // ends at 572.
-                    this.btnNext.Location = new Point((cWizardManager.ofrmWizard.ucWizBorder.ucWizFooter.Width - (btnNext.Width + 24)), btnNext.Location.Y);
+                    this.btnNext.Location = new Point((AppForms.oWizard.ucWizBorder.ucWizFooter.Width - (btnNext.Width + 24)), btnNext.Location.Y);
 
                     btnNext.Text = cResourceManager.LoadString("strClose");
                     chk_AlwaysBackup.Visible = false;                    
@@ -227,7 +227,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             {
                 // On the home page the button may still be 135 wide from an earlier completion
                 // page.
-                if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.HOME_PAGE)
+                if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.eViewImportPhotos)
                 {
                     btnNext.Size = new Size(87, 33);
                 }
@@ -243,12 +243,12 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void btnViewOrganizeLog_Click(object sender, EventArgs e)
         {
-            cWizardManager.ViewOrganizeLog();
+            frmMainForm.oClientMainForm.ViewOrganizeLog();
         }
 
         private void btnViewRevertLog_Click(object sender, EventArgs e)
         {
-            cWizardManager.ViewRevertLog();
+            frmMainForm.oClientMainForm.ViewRevertLog();
         }
 
         protected override void Dispose(bool disposing)

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using PhotoOrganizer;
 using PhotoOrganizerCore;
-using QuareRelWrapper;
+using photo.ClassDictionary;
 
 namespace TalreLinUI.PhotoOrganizerUI.Forms
 {
@@ -27,7 +27,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
         /// <summary>
         /// Starts as Success, so a path that never calls the engine is reported as successful.
         /// </summary>
-        eFuncRetVal result = eFuncRetVal.eFuncRetVal_Success;
+        eFuncRetVal result = eFuncRetVal.SUCCESS;
 
         public frmPODeleteProgress()
         {
@@ -63,15 +63,15 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     if (this.selectedkeys != null && this.selectedkeys.Count > 0)
                     {
 
-                        Global.oPhotoOrganizerDisplay.UIThread(() => { UpdateDeleteProgress(0, this.selectedkeys.Count); });
+                        PhotoOrganizer.AppForms.oOptions.UIThread(() => { UpdateDeleteProgress(0, this.selectedkeys.Count); });
                         if (!removeFromAlbum)
                         {
                             // Only a real delete calls the engine. When removing from an album,
                             // result keeps its initial Success value and n64 stays null.
-                            result = cPoOperation.DeletePhotos(this.selectedkeys, out n64);
+                            result = XbdRg9JWXKgEkdDeQ41.ResultViewActions.DeletePhotos(this.selectedkeys, out n64);
                         }
 
-                        if (result == eFuncRetVal.eFuncRetVal_Success)
+                        if (result == eFuncRetVal.SUCCESS)
                         {
                             PhotoOrgCommon.SendItemRescan(FilePaths, removeFromAlbum);
                             if (!removeFromAlbum)
@@ -79,12 +79,12 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 PhotoOrgCommon.SendReverseItemRescan(FilePaths, n64);
                             }
 
-                            Global.oPhotoOrganizerDisplay.oResultBar.ShowResultBarPanel();
-                            var lstrfd = Global.oPhotoOrganizerDisplay.oResult.imageListView1.Items.Count();
+                            PhotoOrganizer.AppForms.oOptions.oResultBar.ShowResultBarPanel();
+                            var lstrfd = PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Items.Count();
                             if (lstrfd == 0)
                             {
                                 // If none we show that
-                                Global.oPhotoOrganizerDisplay.UIThread(() => { Global.oPhotoOrganizerDisplay.oResult.ofrmHelp_noPhotos_Event(false); });
+                                PhotoOrganizer.AppForms.oOptions.UIThread(() => { PhotoOrganizer.AppForms.oOptions.oResult.ofrmHelp_noPhotos_Event(false); });
                             }
                         }
       
@@ -102,11 +102,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                 {
                     if (!removeFromAlbum)
                     {
-                        Global.oPhotoOrganizerDisplay.UIThread(() =>
+                        PhotoOrganizer.AppForms.oOptions.UIThread(() =>
                             {
-                                if (Global.oPhotoOrganizerDisplay.oResult.imageListView1.Items.Count() == 0)
+                                if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Items.Count() == 0)
                                 {
-                                    Global.oPhotoOrganizerDisplay.oResult.ofrmHelp_noPhotos_Event(false);
+                                    PhotoOrganizer.AppForms.oOptions.oResult.ofrmHelp_noPhotos_Event(false);
                                 }
                                 // The caches are cleared before the reload because
                                 // LoadOrganizedToDictionary fills the same collections by ref.
@@ -119,15 +119,15 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 // current selection is restored.
                                 if (cGlobal.listImageFileInfo.Count <= 0)
                                 {
-                                    Global.oPhotoOrganizerDisplay.oOptionsTree.InitLoad(true);
-                                    Global.oPhotoOrganizerDisplay.oOptionsTree.CreateDateTakenTreeNodes(true);
-                                    Global.oPhotoOrganizerDisplay.oOptionsTree.CreateFolderNodes(true);
-                                    Global.oPhotoOrganizerDisplay.oOptionsTree.SelectTreeNode(PhotoOrganizerOption.eCriteriaMjrTreeNodeTypePhotos.eAll_Photos_Node);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.InitLoad(true);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.CreateFolderNodes(true);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.SelectTreeNode(PhotoOrganizerOption.eCriteriaMjrTreeNodeTypePhotos.eAll_Photos_Node);
                                 }
                                 else
                                 {
-                                    Global.oPhotoOrganizerDisplay.oOptionsTree.CreateDateTakenTreeNodes(true);
-                                    Global.oPhotoOrganizerDisplay.oOptionsTree.ReSelectTreeNode();
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.ReSelectTreeNode();
                                 }
 
 
@@ -135,8 +135,8 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
                                 // The progress dialog is closed before the result message is
                                 // shown, so the message is not covered by it.
-                                Global.oPhotoOrganizerDisplay.Progress_Close((object)Global.oPhotoOrganizerDisplay.oDeleteProgress);
-                                if (result == eFuncRetVal.eFuncRetVal_Success)
+                                PhotoOrganizer.AppForms.oOptions.Progress_Close((object)PhotoOrganizer.AppForms.oOptions.oDeleteProgress);
+                                if (result == eFuncRetVal.SUCCESS)
                                 {
 
                                     // The singular or plural string is chosen from the number of
@@ -144,38 +144,38 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                     // requested.
                                     if (n64.Count == 1)
                                     {
-                                        Global.oPhotoOrganizerDisplay.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PhotoDeletedSucceded"), n64.Count), "");
+                                        PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PhotoDeletedSucceded"), n64.Count), "");
                                     }
                                     else
                                     {
-                                        Global.oPhotoOrganizerDisplay.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedSucceded"), n64.Count), "");
+                                        PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedSucceded"), n64.Count), "");
                                     }
                                 }
-                                else if (result == eFuncRetVal.eFuncRetVal_PartialSuccess)
+                                else if (result == eFuncRetVal.PARTIAL_SUCCESS)
                                 {
                                     // Each partial-success string takes the deleted count and the
                                     // requested count. For example, 3 of 5 formats as (3, 5). The
                                     // string is chosen by whether each count is one.
                                     if (n64.Count == 1 && selectedkeys.Count() == 1)
                                     {
-                                        Global.oPhotoOrganizerDisplay.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialPhotoDeleted"), n64.Count, selectedkeys.Count()), "");
+                                        PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialPhotoDeleted"), n64.Count, selectedkeys.Count()), "");
                                     }
                                     else if (n64.Count != 1 && selectedkeys.Count() != 1)
                                     {
-                                        Global.oPhotoOrganizerDisplay.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialPhotosDeleted"), n64.Count, selectedkeys.Count()), "");
+                                        PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialPhotosDeleted"), n64.Count, selectedkeys.Count()), "");
                                     }
                                     else if (n64.Count == 1 && selectedkeys.Count() != 1)
                                     {
-                                        Global.oPhotoOrganizerDisplay.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialMultiPhotoDeleted"), n64.Count, selectedkeys.Count()), "");
+                                        PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialMultiPhotoDeleted"), n64.Count, selectedkeys.Count()), "");
                                     }
                                 }
-                                else if (result == eFuncRetVal.eFuncRetVal_Aborted)
+                                else if (result == eFuncRetVal.CANCEL)
                                 {
-                                    Global.oPhotoOrganizerDisplay.showMessage(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedFailed"), "");
+                                    PhotoOrganizer.AppForms.oOptions.showMessage(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedFailed"), "");
                                 }
                                 else
                                 {
-                                    Global.oPhotoOrganizerDisplay.showMessage(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedFailed"), "");
+                                    PhotoOrganizer.AppForms.oOptions.showMessage(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedFailed"), "");
                                 }
 
                                 // The lists are cleared and released after the messages, because
@@ -213,13 +213,13 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
                     // Both interrupt flags are reset on every path, so the next delete or album
                     // removal does not start already cancelled.
-                    InterruptRemoveFromAlbumFromAlbum.bEnableFlag = false;
-                    InterruptDeletePhotos.bEnableFlag = false;
-                    if (Global.oPhotoOrganizerDisplay.oDateWiseGroup != null)
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelAlbumRemove = false;
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelDelete = false;
+                    if (PhotoOrganizer.AppForms.oOptions.oDateWiseGroup != null)
                     {
                         // Marks the date grouping as stale so it is rebuilt after photos were
                         // removed.
-                        Global.oPhotoOrganizerDisplay.oDateWiseGroup.bNeedUpdateDateGroup = true;
+                        PhotoOrganizer.AppForms.oOptions.oDateWiseGroup.bNeedUpdateDateGroup = true;
                     }
 
                 }
@@ -261,13 +261,13 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
         {
             if (removeFromAlbum)
             {
-                InterruptRemoveFromAlbumFromAlbum.bEnableFlag = true;
+                XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelAlbumRemove = true;
             }
             else
             {
-                InterruptDeletePhotos.bEnableFlag = true;
+                XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelDelete = true;
             }
-            Global.oPhotoOrganizerDisplay.oResultBar.UpdateItemCountOnResultBar();
+            PhotoOrganizer.AppForms.oOptions.oResultBar.UpdateItemCountOnResultBar();
         }
 
         private void btn_close_Click(object sender, EventArgs e)
