@@ -313,7 +313,7 @@ namespace QuareRel.Engine.Settings
                     return flag;
                 }
                 // Scanner rules are rebuilt only after every setting above has been applied.
-                cGlobalSettings.scannerRules = new ScannerRules();
+                cGlobalSettings.scannerRules = new PhotoOrganizer.ScannerRules();
                 if (!cGlobalSettings.scannerRules.Init())
                 {
                     flag = false;
