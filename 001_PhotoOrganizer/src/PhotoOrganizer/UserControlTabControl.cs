@@ -421,9 +421,9 @@ namespace PhotoOrganizer
             }
             finally
             {
-                ExtensionMethods.TryDispose(rtext);
-                ExtensionMethods.TryDispose(r);
-                ExtensionMethods.TryDispose(rnumber);
+                QuareRel.ExtensionMethodsClass.TryDispose(rtext);
+                QuareRel.ExtensionMethodsClass.TryDispose(r);
+                QuareRel.ExtensionMethodsClass.TryDispose(rnumber);
             }
         }
 

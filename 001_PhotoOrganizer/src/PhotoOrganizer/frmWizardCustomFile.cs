@@ -4,6 +4,7 @@ using System.IO;
 using System.Collections.Generic;
 using QuareRel.Engine;
 using System.Linq;
+using QuareRel;
 using ResourceStringResolver = Codec.ResourceStringResolver;
 
 namespace PhotoOrganizer

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizerCore;
+using QuareRel;
 
 
 
