@@ -27,5 +27,23 @@ namespace PhotoOrganizer
                 m_oEvent = new EventWaitHandle(false, eMode);
             }
         }
+
+        public bool Set()
+        {
+            return m_oEvent.Set();
+        }
+
+        public bool Reset()
+        {
+            return m_oEvent.Reset();
+        }
+
+        /// <summary>
+        /// Waits until the event is set.
+        /// </summary>
+        public bool WaitInfinite()
+        {
+            return m_oEvent.WaitOne(Timeout.Infinite);
+        }
     }
 }
