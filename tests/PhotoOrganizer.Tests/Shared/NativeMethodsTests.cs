@@ -13,7 +13,8 @@ namespace PhotoOrganizer.Tests.Shared
         public void FindFirstAndNext_ListEachEntryOfTheFolder_WithSizeAndFolderAttribute()
         {
             string sDir = Path.Combine(Path.GetTempPath(), "po_find_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(sDir, "sub"));
+            Directory.CreateDirectory(Path.Combine(sDir, "Sub"));
+            File.WriteAllBytes(Path.Combine(sDir, "Sub", "B.JPG"), new byte[10]);
             File.WriteAllBytes(Path.Combine(sDir, "a.jpg"), new byte[1234]);
             File.WriteAllBytes(Path.Combine(sDir, "noext"), new byte[1]);
             try
@@ -33,8 +34,15 @@ namespace PhotoOrganizer.Tests.Shared
                 Assert.Equal(3, dictFound.Count);
                 Assert.Equal(0u, dictFound["a.jpg"].nFileSizeHigh);
                 Assert.Equal(1234u, dictFound["a.jpg"].nFileSizeLow);
-                Assert.True((dictFound["sub"].dwFileAttributes & FileAttributes.Directory) == FileAttributes.Directory);
+                Assert.True((dictFound["Sub"].dwFileAttributes & FileAttributes.Directory) == FileAttributes.Directory);
                 Assert.Equal(new IntPtr(-1), NativeMethods.FindFirstFileW(Path.Combine(sDir, "missing") + "\\*.*", out findData));
+
+                // The scanners recurse into lower-cased paths, as Windows ignores case.
+                findHandle = NativeMethods.FindFirstFileW((sDir + "\\sub\\*.*").ToLower(), out findData);
+                Assert.NotEqual(new IntPtr(-1), findHandle);
+                Assert.Equal("B.JPG", findData.cFileName);
+                Assert.False(NativeMethods.FindNextFile(findHandle, out findData));
+                NativeMethods.FindClose(findHandle);
             }
             finally
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using FILETIME = System.Runtime.InteropServices.ComTypes.FILETIME;
 
@@ -213,9 +214,35 @@ namespace QuareRel.Engine.Scanner
         #endregion
 
         #region Helpers
+        /// <summary>
+        /// The path with this system's separators; where a part of it does not exist as written, the entry whose name
+        /// differs only in case is taken, as Windows' file system ignores case (the scanners lower-case their paths).
+        /// </summary>
         private static string ToLocalPath(string sPath)
         {
-            return Path.DirectorySeparatorChar == '\\' ? sPath : sPath.Replace('\\', Path.DirectorySeparatorChar);
+            if (Path.DirectorySeparatorChar == '\\')
+                return sPath;
+            sPath = sPath.Replace('\\', Path.DirectorySeparatorChar);
+            if (File.Exists(sPath) || Directory.Exists(sPath))
+                return sPath;
+
+            string[] sParts = sPath.Split(Path.DirectorySeparatorChar);
+            string sResolved = sParts[0].Length == 0 ? Path.DirectorySeparatorChar.ToString() : sParts[0];
+            for (int i = 1; i < sParts.Length; i++)
+            {
+                if (sParts[i].Length == 0)
+                    continue;
+                string sNext = Path.Combine(sResolved, sParts[i]);
+                if (!File.Exists(sNext) && !Directory.Exists(sNext) && Directory.Exists(sResolved) && sParts[i].IndexOfAny(new[] { '*', '?' }) < 0)
+                {
+                    string sMatch = Directory.EnumerateFileSystemEntries(sResolved)
+                        .FirstOrDefault(x => string.Equals(Path.GetFileName(x), sParts[i], StringComparison.OrdinalIgnoreCase));
+                    if (sMatch != null)
+                        sNext = sMatch;
+                }
+                sResolved = sNext;
+            }
+            return sResolved;
         }
 
         private static bool ReleaseFindHandle(IntPtr hFindFile)
