@@ -597,25 +597,25 @@ namespace PhotoOrganizerCore
         /// The update servers come from app.config: UpdateServerUrlCount, then UpdateServerUrl1
         /// (primary) to UpdateServerUrlN (alternates).
         /// </summary>
-        public static List<string> GetUpdateUrlCollection(QuareRel.Engine.Settings.cClientEnum.eCheckForUpdateType oCheckForUpdateType)
+        public static List<string> GetUpdateUrlCollection(cClientEnum.eCheckForUpdateType oCheckForUpdateType)
         {
             List<string> oList = new List<string>();
             try
             {
                 switch (oCheckForUpdateType)
                 {
-                    case QuareRel.Engine.Settings.cClientEnum.eCheckForUpdateType.Check_All_Servers:
+                    case cClientEnum.eCheckForUpdateType.Check_All_Servers:
                         int nUrlCount = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["UpdateServerUrlCount"]);
                         for (int nCounter = 1; nCounter <= nUrlCount; nCounter++)
                             oList.Add(Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["UpdateServerUrl" + nCounter]));
                         break;
-                    case QuareRel.Engine.Settings.cClientEnum.eCheckForUpdateType.Check_Primary_Server:
+                    case cClientEnum.eCheckForUpdateType.Check_Primary_Server:
                         oList.Add(Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["UpdateServerUrl1"]));
                         break;
-                    case QuareRel.Engine.Settings.cClientEnum.eCheckForUpdateType.Check_Alternate_Server_1:
+                    case cClientEnum.eCheckForUpdateType.Check_Alternate_Server_1:
                         oList.Add(Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["UpdateServerUrl2"]));
                         break;
-                    case QuareRel.Engine.Settings.cClientEnum.eCheckForUpdateType.Check_Alternate_Server_2:
+                    case cClientEnum.eCheckForUpdateType.Check_Alternate_Server_2:
                         oList.Add(Convert.ToString(System.Configuration.ConfigurationManager.AppSettings["UpdateServerUrl3"]));
                         break;
                 }
@@ -627,14 +627,14 @@ namespace PhotoOrganizerCore
             return oList;
         }
 
-        public static QuareRel.Engine.Settings.cClientEnum.eCheckForUpdateType GetUrlServerType(string sUrl)
+        public static cClientEnum.eCheckForUpdateType GetUrlServerType(string sUrl)
         {
-            int nIndex = GetUpdateUrlCollection(QuareRel.Engine.Settings.cClientEnum.eCheckForUpdateType.Check_All_Servers).FindIndex(x => string.Equals(x, sUrl, StringComparison.OrdinalIgnoreCase));
+            int nIndex = GetUpdateUrlCollection(cClientEnum.eCheckForUpdateType.Check_All_Servers).FindIndex(x => string.Equals(x, sUrl, StringComparison.OrdinalIgnoreCase));
             switch (nIndex)
             {
-                case 1: return QuareRel.Engine.Settings.cClientEnum.eCheckForUpdateType.Check_Alternate_Server_1;
-                case 2: return QuareRel.Engine.Settings.cClientEnum.eCheckForUpdateType.Check_Alternate_Server_2;
-                default: return QuareRel.Engine.Settings.cClientEnum.eCheckForUpdateType.Check_Primary_Server;
+                case 1: return cClientEnum.eCheckForUpdateType.Check_Alternate_Server_1;
+                case 2: return cClientEnum.eCheckForUpdateType.Check_Alternate_Server_2;
+                default: return cClientEnum.eCheckForUpdateType.Check_Primary_Server;
             }
         }
         #endregion
