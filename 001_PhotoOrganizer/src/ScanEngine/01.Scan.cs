@@ -163,7 +163,7 @@ namespace ScanEngine
             CreateDictFileExt_Image();
             RefreshObjects();
             sSyncFolderPath = Environment.ExpandEnvironmentVariables(PathEx.Combine("%USERPROFILE%", GetProductName()));
-            oBackupClientManager = new cBackupClientManager();
+            oBackupClientManager = cGlobalSettings.oBackupClientManager;
         }
 
         public static void RefreshObjects()

@@ -539,7 +539,7 @@ namespace PhotoOrganizerCore
 
         public static string GetProductName()
         {
-            return null;
+            return GetProductNameFromDesc();
         }
 
         public static string GetProductNameFromAssembly()
