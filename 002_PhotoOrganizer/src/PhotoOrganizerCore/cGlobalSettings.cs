@@ -18,7 +18,7 @@ using PhotoOrganizer.Sqlite;
 using QuareRel;
 using static PhotoOrganizer.cClientEnum;
 using static PhotoOrganizer.cEnums;
-using static PhotoOrganizer.ExtensionMethods;
+using static QuareRel.ExtensionMethods;
 
 namespace PhotoOrganizerCore
 {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -9,9 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using PhotoOrganizer;
-using QuareRel;
-using QuareRel.Engine;
-using QuareRel.Engine.Server;
 
 namespace PhotoOrganizerCore
 {
@@ -99,8 +95,6 @@ namespace PhotoOrganizerCore
         public static int MAX_PATH = 260;
         public static int MAX_PATH_LENGTH_SUPPORTED_FOR_BACKUP = 259;
 
-        public static QuareRel.RightBackupClient.cEnums.RUN_MODE runMode = QuareRel.RightBackupClient.cEnums.RUN_MODE.SQL_SERVER_ALWAYS_CONNECTED;
-
         public static int nEmailStatusID = 0;
         public static bool nEmailVerified = false;
         public const int EMAIL_STATUS_BOUNCED = 2;
@@ -141,8 +135,6 @@ namespace PhotoOrganizerCore
         public static int nTimerForGetWatchQueueData = 1000;
         public static int nTimerForInsertIntoXML = 60 * 1000;
         public static int nMinChangesToProceedForScan = 0;
-
-        public static BlockingCollection<cBackupQueueDataItem> BackupQueueData = new BlockingCollection<cBackupQueueDataItem>();
 
         public const string strfileoriginallocation = "FileOriginalLocation";
         public const string strfilecurrentlocation = "FileCurrentLocation";
@@ -204,11 +196,6 @@ namespace PhotoOrganizerCore
         public static NamedEvent Event_wakeForBackupClientMoreItems = new NamedEvent("Global/PhotoOrganizer_wakeForBackupClientMoreItems", false);
         public static NamedEvent Event_wakeForMonitorMoreItems = new NamedEvent("Global/PhotoOrganizer_wakeForMonitorMoreItems", false);
 
-        public static cTimer InternetCheckTimer = new cTimer("InternetCheckTimer");
-        public static cTimer Timer_ConnectToServiceForGet = null;
-        public static cTimer Timer_ConnectToServiceForPost = null;
-        public static cInternetConnection InternetConnection = new cInternetConnection();
-
         private static DateTime dtAmazonStart = DateTime.MinValue;
         private static DateTime dtAmazonFinish = DateTime.MinValue;
 
@@ -226,29 +213,6 @@ namespace PhotoOrganizerCore
             oLogger?.WriteLogVerbose(string.Format("Cloud transfer took {0}", dtAmazonFinish - dtAmazonStart), false);
         }
 
-        /// <summary>
-        /// Stops the work reached from here: the running cancellation token and the waits for
-        /// internet and for the server. Loops of scan, backup and restore stop on their own flags.
-        /// </summary>
-        public static void StopAll()
-        {
-            try
-            {
-                if (cancellationTokenSource != null)
-                    cancellationTokenSource.Cancel();
-                if (InternetConnection != null)
-                    InternetConnection.Stop();
-                if (Timer_ConnectToServiceForGet != null)
-                    Timer_ConnectToServiceForGet.Stop();
-                if (Timer_ConnectToServiceForPost != null)
-                    Timer_ConnectToServiceForPost.Stop();
-            }
-            catch (Exception ex)
-            {
-                oLogger?.WriteLogException("StopAll : ", ex, false);
-            }
-        }
-
         public static bool IsCancellationRequested(bool bLog)
         {
             bool bCancelled = IsCancellationRequested();
@@ -258,74 +222,11 @@ namespace PhotoOrganizerCore
         }
         #endregion
 
-        #region Engine objects
-        private static QuareRel.Engine.Settings.cScanSettings _oScanSettings = null;
-        private static cServer _oServer = null;
-        private static cRbRestClient _oRbRestClient = null;
-        private static cBackupClientManager _oBackupClientManager = null;
-        private static cFileHashAlgorithm _oFileHashAlgorithm = null;
+
+        #region Engine loggers
         private static MyLogger.cLogger _oLoggerRBServerRequest = null;
         private static MyLogger.cLogger _oLoggerRBFileStatusLog = null;
-
-        public static cSerializer oSerializer = new cSerializer();
-        public static FileProcessLogger fileProcessLogger = null;
         public static MyLogger.cLogger oRestoreReportLogger = null;
-
-        /// <summary>
-        /// Each object below is made on first use, so none of them is built while this class is
-        /// set up.
-        /// </summary>
-        public static QuareRel.Engine.Settings.cScanSettings oScanSettings
-        {
-            get
-            {
-                if (_oScanSettings == null)
-                    _oScanSettings = new QuareRel.Engine.Settings.cScanSettings();
-                return _oScanSettings;
-            }
-        }
-
-        public static cServer oServer
-        {
-            get
-            {
-                if (_oServer == null)
-                    _oServer = new cServer();
-                return _oServer;
-            }
-        }
-
-        public static cRbRestClient oRbRestClient
-        {
-            get
-            {
-                if (_oRbRestClient == null)
-                    _oRbRestClient = new cRbRestClient();
-                return _oRbRestClient;
-            }
-        }
-
-        public static cBackupClientManager oBackupClientManager
-        {
-            get
-            {
-                if (_oBackupClientManager == null)
-                    _oBackupClientManager = new cBackupClientManager();
-                return _oBackupClientManager;
-            }
-            set { _oBackupClientManager = value; }
-        }
-
-        public static cFileHashAlgorithm oFileHashAlgorithm
-        {
-            get
-            {
-                if (_oFileHashAlgorithm == null)
-                    _oFileHashAlgorithm = new cFileHashAlgorithm();
-                return _oFileHashAlgorithm;
-            }
-            set { _oFileHashAlgorithm = value; }
-        }
 
         public static MyLogger.cLogger oLoggerRBServerRequest
         {
@@ -441,16 +342,6 @@ namespace PhotoOrganizerCore
         public static void SetUserAppDataRegistryValue(string name, object value, RegistryValueKind kind)
         {
             SetRegistryValue(Registry.CurrentUser, VersionIndependentCommonRegKeyNoHive, name, value, kind);
-        }
-
-        /// <summary>
-        /// Reloads the registration state that cRegistrySettings stored in the per-user store.
-        /// </summary>
-        public static void SetRegistrationProperties()
-        {
-            cRegDetails.Key = Convert.ToString(GetUserAppDataRegistryValue(QuareRel.Engine.cRegistrySettings.REGSTR_KEY, string.Empty));
-            cRegDetails.IsExpired = Convert.ToInt32(GetUserAppDataRegistryValue(QuareRel.Engine.cRegistrySettings.REGSTR_EXPIRED, 1)) == 1;
-            cRegDetails.IsRegistered = Convert.ToInt32(GetUserAppDataRegistryValue(QuareRel.Engine.cRegistrySettings.REGSTR_REGVER, 0)) == 1;
         }
         #endregion
 
@@ -640,11 +531,6 @@ namespace PhotoOrganizerCore
         #endregion
 
         #region Helpers of the backup engine
-        public static string GetDriveLetter(string drive)
-        {
-            return FileFunctions.GetDriveLetter(drive);
-        }
-
         /// <summary>
         /// "d:\photos" gives "d:".
         /// </summary>
@@ -703,13 +589,6 @@ namespace PhotoOrganizerCore
             if (string.IsNullOrEmpty(sUploadedEtagIds))
                 return 0;
             return sUploadedEtagIds.Split(';').Count(x => !string.IsNullOrEmpty(x)) * nPartSize;
-        }
-
-        public static bool CheckIfSignOutRequired(QuareRel.RightBackupClient.cEnums.eErrorCodes eErrorCode)
-        {
-            return eErrorCode == QuareRel.RightBackupClient.cEnums.eErrorCodes.UNAUTHORIZED
-                || eErrorCode == QuareRel.RightBackupClient.cEnums.eErrorCodes.SERVICE_UNAUTHORIZED
-                || eErrorCode == QuareRel.RightBackupClient.cEnums.eErrorCodes.LOGIN_DETAIL_NOT_AVAILABLE;
         }
 
         public static bool IsEmailBounced(int nStatusID)
