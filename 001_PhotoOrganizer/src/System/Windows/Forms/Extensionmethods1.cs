@@ -75,14 +75,7 @@ namespace System.Windows.Forms
         }
 
 
-        /// <summary>
-        /// Returns a new dictionary without the matching entries; the source dictionary is left
-        /// unchanged.
-        /// </summary>
-        public static Dictionary<T, U> RemoveAll<T, U>(this Dictionary<T, U> source, Func<KeyValuePair<T, U>, bool> func)
-        {
-            return source.Where(x => !func(x)).ToDictionary(x => x.Key, x => x.Value);
-        }
+        // RemoveAll on dictionaries is QuareRel.ExtensionMethods.RemoveAll (the same method; one serves).
 
         /// <summary>
         /// Switches off per-row and per-column autosizing and turns on virtual mode before the load
@@ -108,6 +101,16 @@ namespace System.Windows.Forms
             // stays suspended.
             dgv.SortColumns();
             dgv.ResumeLayout();
+        }
+
+        /// <summary>
+        /// Sorts the freshly loaded rows again by the column and direction the grid was sorted by
+        /// before; a grid never sorted, or not bound to data, is left in load order.
+        /// </summary>
+        public static void SortColumns(this DataGridView dgv)
+        {
+            if (dgv.SortedColumn != null && dgv.DataSource != null && dgv.SortOrder != SortOrder.None)
+                dgv.Sort(dgv.SortedColumn, dgv.SortOrder == SortOrder.Descending ? System.ComponentModel.ListSortDirection.Descending : System.ComponentModel.ListSortDirection.Ascending);
         }
     }
 }
