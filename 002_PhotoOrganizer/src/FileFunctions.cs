@@ -370,7 +370,7 @@ namespace PhotoOrganizer
                 Environment.GetFolderPath(Environment.SpecialFolder.Personal) ,
                 Environment.GetFolderPath(Environment.SpecialFolder.MyPictures),
                 Environment.GetFolderPath(Environment.SpecialFolder.MyMusic),
-                cWin32APIs.GetShFolderPath(cWin32APIs.CSIDL.CSIDL_MYVIDEO)
+                cWin32APIs.GetShFolderPath(cClientEnum.CSIDL.CSIDL_MYVIDEO)
             };
 
             return items;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using PhotoOrganizerCore;
 using QuareRel.Engine.DataParser;
+using QuareRel;
 using System.Threading;
 using System.Windows;
 

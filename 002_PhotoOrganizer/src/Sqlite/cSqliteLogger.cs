@@ -15,6 +15,7 @@ using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizerCore;
 using System.ComponentModel;
+using QuareRel;
 
 namespace PhotoOrganizer.Sqlite
 {
