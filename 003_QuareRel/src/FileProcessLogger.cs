@@ -191,7 +191,7 @@ namespace QuareRel
                     string strDeleteQuery = String.Format("{0} = {1}", FileProcessLogger.eMPUTblColumnNames.MPUId.ToString(), ID);
                     if (oDbfMPU.getCount(FileProcessLogger.MPUTable, FileProcessLogger.eMPUTblColumnNames.MPUId.ToString(), strDeleteQuery) > 0)
                     {
-                        oDbfMPU.updateData(FileProcessLogger.MPUTable, new string[] { FileProcessLogger.eMPUTblColumnNames.MPUResumeData.ToString() }, new byte[] { (byte)cSQliteFunction.DbDataType.DTYPE_BLOB }, new Object[] { Encoding.Unicode.GetBytes(mpuResumeData) }, String.Format("{0}", FileProcessLogger.eMPUTblColumnNames.MPUId), new string[] { FileProcessLogger.eMPUTblColumnNames.MPUId.ToString() }, new byte[] { (byte)cSQliteFunction.DbDataType.DTYPE_INTEGER }, new Object[] { ID });
+                        oDbfMPU.updateData(FileProcessLogger.MPUTable, new string[] { FileProcessLogger.eMPUTblColumnNames.MPUResumeData.ToString() }, new byte[] { (byte)cSQliteFunction.DataType.Binary }, new Object[] { Encoding.Unicode.GetBytes(mpuResumeData) }, String.Format("{0}", FileProcessLogger.eMPUTblColumnNames.MPUId), new string[] { FileProcessLogger.eMPUTblColumnNames.MPUId.ToString() }, new byte[] { (byte)cSQliteFunction.DataType.Number }, new Object[] { ID });
                         bInsertDataBlock = false;
                     }
                 }
@@ -199,7 +199,7 @@ namespace QuareRel
                 {
                     // insertData fills ID with the new row's id through the ref parameter, and
                     // that value is returned.
-                    oDbfMPU.insertData(FileProcessLogger.MPUTable, new string[] { FileProcessLogger.eMPUTblColumnNames.MPUResumeData.ToString() }, new byte[] { (byte)cSQliteFunction.DbDataType.DTYPE_BLOB }, new Object[] { Encoding.Unicode.GetBytes(mpuResumeData) }, FileProcessLogger.eMPUTblColumnNames.MPUId.ToString(), ref ID, false);
+                    oDbfMPU.insertData(FileProcessLogger.MPUTable, new string[] { FileProcessLogger.eMPUTblColumnNames.MPUResumeData.ToString() }, new byte[] { (byte)cSQliteFunction.DataType.Binary }, new Object[] { Encoding.Unicode.GetBytes(mpuResumeData) }, FileProcessLogger.eMPUTblColumnNames.MPUId.ToString(), ref ID, false);
                 }
             }
             catch (Exception ex)
@@ -280,7 +280,7 @@ namespace QuareRel
                     // keeps the value from the first insert.
                     if (oDbfSignatures.getCount(FileProcessLogger.SignatureTable, FileProcessLogger.eSignatureTblColumnNames.FileId.ToString(), strDeleteQuery) > 0)
                     {
-                        oDbfSignatures.updateData(FileProcessLogger.SignatureTable, new string[] { FileProcessLogger.eSignatureTblColumnNames.Signature.ToString(), FileProcessLogger.eSignatureTblColumnNames.SignatureLength.ToString()}, new byte[] { (byte)cSQliteFunction.DbDataType.DTYPE_BLOB, (byte)cSQliteFunction.DbDataType.DTYPE_INT64 }, new Object[] { big_Sig, SigLength}, String.Format("{0}", FileProcessLogger.eSignatureTblColumnNames.FileId), new string[] { FileProcessLogger.eSignatureTblColumnNames.FileId.ToString() }, new byte[] { (byte)cSQliteFunction.DbDataType.DTYPE_INTEGER }, new Object[] { nFileid });
+                        oDbfSignatures.updateData(FileProcessLogger.SignatureTable, new string[] { FileProcessLogger.eSignatureTblColumnNames.Signature.ToString(), FileProcessLogger.eSignatureTblColumnNames.SignatureLength.ToString()}, new byte[] { (byte)cSQliteFunction.DataType.Binary, (byte)cSQliteFunction.DataType.Long }, new Object[] { big_Sig, SigLength}, String.Format("{0}", FileProcessLogger.eSignatureTblColumnNames.FileId), new string[] { FileProcessLogger.eSignatureTblColumnNames.FileId.ToString() }, new byte[] { (byte)cSQliteFunction.DataType.Number }, new Object[] { nFileid });
                         bInsertDataBlock = false;
                     }
                 }
@@ -288,7 +288,7 @@ namespace QuareRel
                 {
                     // The new FileId comes back through nFileid; on failure the original id is
                     // returned.
-                    oDbfSignatures.insertData(FileProcessLogger.SignatureTable, new string[] { FileProcessLogger.eSignatureTblColumnNames.FilePathCrc.ToString(), FileProcessLogger.eSignatureTblColumnNames.Signature.ToString(), FileProcessLogger.eSignatureTblColumnNames.SignatureLength.ToString()}, new byte[] { (byte)cSQliteFunction.DbDataType.DTYPE_INT64, (byte)cSQliteFunction.DbDataType.DTYPE_BLOB, (byte)cSQliteFunction.DbDataType.DTYPE_INT64 }, new Object[] { fileCrc, big_Sig, SigLength }, FileProcessLogger.eSignatureTblColumnNames.FileId.ToString(), ref nFileid, false);
+                    oDbfSignatures.insertData(FileProcessLogger.SignatureTable, new string[] { FileProcessLogger.eSignatureTblColumnNames.FilePathCrc.ToString(), FileProcessLogger.eSignatureTblColumnNames.Signature.ToString(), FileProcessLogger.eSignatureTblColumnNames.SignatureLength.ToString()}, new byte[] { (byte)cSQliteFunction.DataType.Long, (byte)cSQliteFunction.DataType.Binary, (byte)cSQliteFunction.DataType.Long }, new Object[] { fileCrc, big_Sig, SigLength }, FileProcessLogger.eSignatureTblColumnNames.FileId.ToString(), ref nFileid, false);
                 }
             }
             catch (Exception e)

@@ -8,6 +8,11 @@ namespace QuareRel.Engine.Settings
     /// </summary>
     public class EnumUtils
     {
+        // The description and flag helpers are PhotoOrganizer.EnumUtils', which the engines share.
+        public static string stringValueOfDescAttr(Enum value) { return PhotoOrganizer.EnumUtils.stringValueOfDescAttr(value); }
+
+        public static bool IsFlagSet<T>(Enum type, T value) { return PhotoOrganizer.EnumUtils.IsFlagSet(type, value); }
+
         /// <summary>
         /// Get Database data type 
         /// </summary>
