@@ -5,6 +5,7 @@ using QuareRel.Engine.DataParser;
 using QuareRel;
 using System.Threading;
 using System.Windows;
+using QuareRel.Engine;
 
 
 namespace PhotoOrganizer

@@ -3,14 +3,11 @@ using System.Windows.Forms;
 using PhotoOrganizerCore;
 using System.Collections.Generic;
 using PhotoOrganizer.ClassDictionary;
-using AbtOutlookBar;
 using TalreLinUI.PhotoOrganizerUI.Forms;
 using QuareRel.Engine;
 using System.IO;
 using AppResources = QuareRel.Engine.cResourceManager;
 using PhotoOrganizer.Organize;
-using PhotoOrganizer.Exif;
-using PhotoOrganizer.UserControls.UpdatedTreeView;
 using System.Drawing;
 using System.Threading;
 using System.Linq;
@@ -18,14 +15,12 @@ using System.Xml.Linq;
 using PhotoOrganizer.UserControls;
 using PhotoOrganizer.UserControls.Wizard;
 using System.Drawing.Imaging;
-using PhotoOrganizer.ImageListView;
 using PhotoOrganizer.Sqlite;
 using System.Collections.Concurrent;
 using Manina.Windows.Forms;
 using System.Threading.Tasks;
 using QuareRel;
 using System.Security.Cryptography;
-using PhotoOrganizerCore.Logger;
 using static PhotoOrganizer.cClientEnum;
 using Microsoft.Win32;
 using System.Diagnostics;
@@ -326,7 +321,7 @@ namespace PhotoOrganizer
                         }finally
                         {
                             // Settings are saved again even if the upload or close step throws.
-                            XmlFunctions.csXmlOperations.UpdateSettingsInXML(cGlobal.oOrganizeSettings);
+                            csXmlOperations.UpdateSettingsInXML(cGlobal.oOrganizeSettings);
                         }
                         break;
                 }
@@ -1017,7 +1012,7 @@ namespace PhotoOrganizer
         /// </summary>
         private stConfirmRenameOrganize u_RenameOrganize(object sender, stConfirmRenameOrganize Progress)
         {
-            frmPOCustomMessage message = new frmPOCustomMessage();
+            PhotoOrganizer.Forms.frmCustomMessageBox message = new PhotoOrganizer.Forms.frmCustomMessageBox();
             oRenameOrganize = Progress;
             message.MessageBoxTag = 0;
             message.Owner = this;
@@ -1026,7 +1021,7 @@ namespace PhotoOrganizer
                 try
                 {
                     AppForms.oOptions.Progress_Show_Trans2(this, this);
-                    message.lblMessage.Text = string.Format(AppResources.LoadString("CONFIRM_RENAME"), AppForms.oWizard.oRenameOrganize.sNewFileName, Path.GetFileName(AppForms.oWizard.oRenameOrganize.sCurrentFileName));
+                    message.lbl_message.Text = string.Format(AppResources.LoadString("CONFIRM_RENAME"), AppForms.oWizard.oRenameOrganize.sNewFileName, Path.GetFileName(AppForms.oWizard.oRenameOrganize.sCurrentFileName));
                     message.ShowDialog(this);
                     AppForms.oOptions.Progress_Close_trans2();
                 }
@@ -1259,7 +1254,7 @@ namespace PhotoOrganizer
                                                 AppForms.oOptions.UIThread(() => {
                                                     try
                                                     {
-                                                        MessageBoxEx.Show((IWin32Window)null, string.Format(AppResources.LoadString("SCAN_CANCELLED_TARGET_FOLDER_LITTLE_SPACE"), Utility.FormatSize(targetDrivePhotoSize), Utility.FormatSize(drive.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                                        MessageBoxEx.Show((IWin32Window)null, string.Format(AppResources.LoadString("SCAN_CANCELLED_TARGET_FOLDER_LITTLE_SPACE"), QuareRel.JSONHelper.ToFileSize(targetDrivePhotoSize), QuareRel.JSONHelper.ToFileSize(drive.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                     }
                                                     catch (Exception ex)
                                                     {

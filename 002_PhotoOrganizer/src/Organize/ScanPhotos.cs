@@ -14,6 +14,7 @@ using System.Threading;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizer.ClassDictionary;
 using System.Text.RegularExpressions;
+using QuareRel;
 using MediaDatabaseLogType = PhotoOrganizer.Sqlite.SqliteEnums.MediaDatabaseLogType;
 using ExifInfoColumnsNames = PhotoOrganizer.Sqlite.SqliteEnums.ExifInfoColumnsNames;
 using ScanHistoryColumnNames = PhotoOrganizer.Sqlite.SqliteEnums.ScanHistoryColumnNames;

@@ -6,6 +6,8 @@ using Microsoft.VisualBasic;
 using System.Windows.Forms;
 using PhotoOrganizerCore;
 using System.Threading;
+using QuareRel;
+using QuareRel.Engine;
 
 namespace PhotoOrganizer.Sqlite
 {

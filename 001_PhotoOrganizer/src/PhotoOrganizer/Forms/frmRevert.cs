@@ -16,6 +16,7 @@ using TalreLinUI.PhotoOrganizerUI.Forms;
 using Manina.Windows.Forms;
 using System.Diagnostics;
 using System.Linq;
+using QuareRel;
 
 namespace PhotoOrganizer.Forms
 {
@@ -171,9 +172,9 @@ namespace PhotoOrganizer.Forms
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     RevertDone();
-                    ControlExtensions.UIThread(Globals.oHomePage, delegate
+                    ControlExtensions.UIThread(AppForms.oOptions, delegate
                     {
-                        Globals.oHomePage.BringToFront();
+                        AppForms.oOptions.BringToFront();
                         this.Close();
                     });
                 });
@@ -201,14 +202,14 @@ namespace PhotoOrganizer.Forms
                     // the two stay consistent.
                     if (cGlobal.listImageFileInfo.Count <= 0)
                     {
-                        Globals.oHomePage.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
-                        Globals.oHomePage.oOptionsTree.InitLoad(false);
+                        AppForms.oOptions.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
+                        AppForms.oOptions.oOptionsTree.InitLoad(false);
 
                         cGlobal.listImageFileInfo.Clear();
                         cGlobal.MediaFilePathToFileId.Clear();
                         this.Visible = false;
 
-                        Globals.oHomePage.oFooter.ResetFooter();
+                        AppForms.oOptions.oFooter.ResetFooter();
                     }
                     else
                     {
@@ -216,12 +217,12 @@ namespace PhotoOrganizer.Forms
                         cGlobal.listImageFileInfo.Clear();
                         cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false, 0);
 
-                        ControlExtensions.UIThread(Globals.oHomePage, delegate
+                        ControlExtensions.UIThread(AppForms.oOptions, delegate
                         {
-                            Globals.oHomePage.oOptionsTree.InitLoad(true);
-                            Globals.oHomePage.oOptionsTree.CreateDateTakenTreeNodes(true);
-                            Globals.oHomePage.oOptionsTree.CreateFolderNodes(true);
-                            Globals.oHomePage.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
+                            AppForms.oOptions.oOptionsTree.InitLoad(true);
+                            AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            AppForms.oOptions.oOptionsTree.CreateFolderNodes(true);
+                            AppForms.oOptions.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
                             this.Visible = false;
                         });
                     }
@@ -244,9 +245,9 @@ namespace PhotoOrganizer.Forms
                         list = null;
                     }
 
-                    ControlExtensions.UIThread(Globals.oHomePage, delegate
+                    ControlExtensions.UIThread(AppForms.oOptions, delegate
                     {
-                        Globals.oHomePage.BringToFront();
+                        AppForms.oOptions.BringToFront();
                     });
                 }
             }
@@ -338,7 +339,7 @@ namespace PhotoOrganizer.Forms
         public stRevertAlternatePath organize_evtRevertAlternatePath(object sender, stRevertAlternatePath e)
         {
             frmPORevertBrowse frmPORevertBrowse = new frmPORevertBrowse();
-            frmPORevertBrowse.Owner = Globals.oHomePage;
+            frmPORevertBrowse.Owner = AppForms.oOptions;
             frmPORevertBrowse.StartPosition = FormStartPosition.CenterScreen;
             frmPORevertBrowse.lblMessage.Text = String.Format(cResourceManager.LoadString("strNoOtherDrivePathToLookForRevert"), e.sSourceDrive);
             if (oArgRevertAlternatePath == null)
@@ -346,11 +347,12 @@ namespace PhotoOrganizer.Forms
                 oArgRevertAlternatePath = new stRevertAlternatePath();
             }
             oArgRevertAlternatePath = e;
-            ControlExtensions.UIThread(Globals.oHomePage.ofrmRevert, delegate
+            frmPORevertBrowse.oRevertAlternatePath = e;
+            ControlExtensions.UIThread(AppForms.oOptions.ofrmRevert, delegate
             {
                 try
                 {
-                    frmPORevertBrowse.ShowDialog(Globals.oHomePage);
+                    frmPORevertBrowse.ShowDialog(AppForms.oOptions);
                 }
                 catch (Exception ex)
                 {
@@ -390,15 +392,15 @@ namespace PhotoOrganizer.Forms
                         dgv_sourcepath.Rows.Clear();
                         lstSelectedPaths.Clear();
                         FillRevertPathList();
-                        ControlExtensions.UIThread(Globals.oHomePage.oOptionsTree, delegate
+                        ControlExtensions.UIThread(AppForms.oOptions.oOptionsTree, delegate
                         {
                             try
                             {
-                                Globals.oHomePage.Show();
-                                Globals.oHomePage.oOptionsTree.InitLoad(true);
-                                Globals.oHomePage.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
-                                Globals.oHomePage.oOptionsTree.CreateFolderNodes(true);
-                                Globals.oHomePage.oOptionsTree.CreateDateTakenTreeNodes(true);
+                                AppForms.oOptions.Show();
+                                AppForms.oOptions.oOptionsTree.InitLoad(true);
+                                AppForms.oOptions.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
+                                AppForms.oOptions.oOptionsTree.CreateFolderNodes(true);
+                                AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
                                 Application.DoEvents();
                             }
                             catch (Exception ex)
@@ -494,7 +496,7 @@ namespace PhotoOrganizer.Forms
                 {
                     foreach (DestinationPaths destinationPaths in folders.DestinationPaths)
                     {
-                        listString = Globals.oHomePage.oOptionsTree.GetSubFoldersWithImages(destinationPaths);
+                        listString = AppForms.oOptions.oOptionsTree.GetSubFoldersWithImages(destinationPaths);
                         if (Directory.Exists(destinationPaths.DestinationPath) && listString != null)
                         {
                             addPathToDataGrid(destinationPaths.IsRevertSelected,
@@ -569,7 +571,7 @@ namespace PhotoOrganizer.Forms
             {
                 // The progress view starts the clock, so the Forms timer is created on the UI
                 // thread and its Tick also runs there.
-                ControlExtensions.UIThread(Globals.oHomePage, delegate
+                ControlExtensions.UIThread(AppForms.oOptions, delegate
                 {
                     try
                     {
@@ -633,7 +635,7 @@ namespace PhotoOrganizer.Forms
                             {
                                 try
                                 {
-                                    MessageBoxEx.Show((IWin32Window)null, String.Format(cResourceManager.LoadString("strRevertNoEnoughSpace"), driveInfo.Name, Utility.FormatSize(listDriveSpaceRequired[driveInfo.Name.ToLower()]), Utility.FormatSize(driveInfo.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    MessageBoxEx.Show((IWin32Window)null, String.Format(cResourceManager.LoadString("strRevertNoEnoughSpace"), driveInfo.Name, QuareRel.JSONHelper.ToFileSize(listDriveSpaceRequired[driveInfo.Name.ToLower()]), QuareRel.JSONHelper.ToFileSize(driveInfo.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
                                 catch (Exception ex)
                                 {
@@ -676,15 +678,15 @@ namespace PhotoOrganizer.Forms
                 if (cGlobal.listAlbums != null && revertFailedCount > 0)
                 {
                     cGlobal.listAlbums.Clear();
-                    Globals.oHomePage.LoadAllAlbums();
+                    AppForms.oOptions.LoadAllAlbums();
                 }
 
-                ControlExtensions.UIThread(Globals.oHomePage, delegate
+                ControlExtensions.UIThread(AppForms.oOptions, delegate
                 {
                     try
                     {
                         // The failed count shown is always passed as 0 here.
-                        Globals.oHomePage.ofrmRevert.LoadRevertCompleteWindow(listRevert.Count, photosRevertedCount, 0);
+                        AppForms.oOptions.ofrmRevert.LoadRevertCompleteWindow(listRevert.Count, photosRevertedCount, 0);
                     }
                     catch (Exception ex)
                     {

@@ -23,7 +23,7 @@ namespace PhotoOrganizer.UserControls
 	{
 	    private void ShowScanProgress(string currentText)
 		{
-			cGlobal.oWizardUI.ucWizBorder.ucWizFooter.ShowFooterButton();
+			AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
 		}
 
 		/// <summary>
@@ -77,7 +77,7 @@ namespace PhotoOrganizer.UserControls
 				{
 					if (cGlobal.listAlbums.Count == 0)
 					{
-						cGlobal.oClientUI.LoadAllAlbums();
+						AppForms.oOptions.LoadAllAlbums();
 					}
 
 					if (cGlobal.sqliteLogger == null)
@@ -294,7 +294,7 @@ namespace PhotoOrganizer.UserControls
 			{
 				try
 				{
-					ProgressType progressType = cGlobal.oClientUI.progressType;
+					ProgressType progressType = AppForms.oOptions.progressType;
 					Control ctlFocus = null;
 					switch (progressType)
 					{
@@ -302,7 +302,7 @@ namespace PhotoOrganizer.UserControls
 							// The header is looked up by name among the host's direct children; it
 							// is created only if it is not already there, so repeated calls never
 							// add a second copy.
-							Control[] oTempControl = Mv9EHuJuST.Controls.Find(oDuplicateHeader.Name, false);
+							Control[] oTempControl = pnlNoResult.Controls.Find(oDuplicateHeader.Name, false);
 							if (oTempControl.Count() > 0)
 							{
 								oTempControl[0].Visible = true;
@@ -316,7 +316,7 @@ namespace PhotoOrganizer.UserControls
 									oDuplicateHeader.Name = "oDuplicateHeader";
 									oDuplicateHeader.Dock = DockStyle.Fill;
 								}
-								Mv9EHuJuST.Controls.Add(oDuplicateHeader);
+								pnlNoResult.Controls.Add(oDuplicateHeader);
 								oDuplicateHeader.Visible = true;
 								ctlFocus = oDuplicateHeader;
 							}
@@ -326,18 +326,18 @@ namespace PhotoOrganizer.UserControls
 							// active, the main client or the wizard.
 							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.eViewNone)
 							{
-								cGlobal.oClientUI.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
+								AppForms.oOptions.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
 							}
 							else
 							{
-								cGlobal.oWizardUI.oWizardResult.oDuplicateHeader.showCurrentDuplicateCount(true);
+								AppForms.oWizard.oWizardResult.oDuplicateHeader.showCurrentDuplicateCount(true);
 							}
 							break;
 						case ProgressType.Clean:
 							break;
 						default:
 							// Unlike the duplicate header, this search includes nested controls.
-							Control[] oMainControl = Mv9EHuJuST.Controls.Find(oResultHeader.Name, true);
+							Control[] oMainControl = pnlNoResult.Controls.Find(oResultHeader.Name, true);
 
 							if (oMainControl.Count() > 0)
 							{
@@ -362,7 +362,7 @@ namespace PhotoOrganizer.UserControls
 									oResultHeader.Name = "oResultHeader";
 									oResultHeader.Dock = DockStyle.Fill;
 								}
-								Mv9EHuJuST.Controls.Add(oResultHeader);
+								pnlNoResult.Controls.Add(oResultHeader);
 								oResultHeader.Visible = true;
 								ctlFocus = oResultHeader;
 							}
@@ -373,7 +373,7 @@ namespace PhotoOrganizer.UserControls
 
 					// Every other header in the host is hidden, leaving only the one chosen above
 					// visible.
-					foreach (Control ctl in Mv9EHuJuST.Controls)
+					foreach (Control ctl in pnlNoResult.Controls)
 					{
 						if (ctl.Name != ctlFocus.Name)
 						{
@@ -400,7 +400,7 @@ namespace PhotoOrganizer.UserControls
 					{
 						Cursor.Current = Cursors.WaitCursor;
 						Init();
-						cGlobal.oClientUI.LoadPhotosForView(cGlobal.oClientUI.progressType);
+						AppForms.oOptions.LoadPhotosForView(AppForms.oOptions.progressType);
 					}
 					finally
 					{
@@ -418,12 +418,12 @@ namespace PhotoOrganizer.UserControls
 			{
 				// Handlers are added on each call; calling this again on the same worker adds them
 				// once more, so each run raises them once per call made so far.
-				cGlobal.oClientUI.oBgLazyLoading.DoWork += new DoWorkEventHandler(Worker_DoWorkLazyLoading);
-				cGlobal.oClientUI.oBgLazyLoading.RunWorkerCompleted += Worker_RunWorkerCompletedLazyLoading;
+				AppForms.oOptions.oBgLazyLoading.DoWork += new DoWorkEventHandler(Worker_DoWorkLazyLoading);
+				AppForms.oOptions.oBgLazyLoading.RunWorkerCompleted += Worker_RunWorkerCompletedLazyLoading;
 
-				cGlobal.oClientUI.oOptionsTree.SelectTreeNode(8);
+				AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
 
-				cGlobal.oClientUI.oBgLazyLoading.RunWorkerAsync();
+				AppForms.oOptions.oBgLazyLoading.RunWorkerAsync();
 			}
 
 			/// <summary>
@@ -441,14 +441,14 @@ namespace PhotoOrganizer.UserControls
 				int count = cGlobal.listImageFileInfo.Count;
 
 				List<FileInfo> filePathOfImageFiles = new List<FileInfo>();
-				if (cGlobal.oClientUI.oCustomProgress == null)
+				if (AppForms.oOptions.oCustomProgress == null)
 				{
-					cGlobal.oClientUI.oCustomProgress = new ucCustomProgress();
+					AppForms.oOptions.oCustomProgress = new ucCustomProgress();
 				}
 
 
-				ControlExtensions.UIThread(cGlobal.oClientUI.oResultBar, delegate{
-					cGlobal.oClientUI.oResultBar.RaiseScanDuplicateEvent();
+				ControlExtensions.UIThread(AppForms.oOptions.oResultBar, delegate{
+					AppForms.oOptions.oResultBar.RaiseScanDuplicateEvent();
 				});
 
 				eFuncRetVal eRes = cGlobal.sqliteLogger.FillTempTableWithScannedPath(filePathOfImageFiles.Select(x => x.FullName));
@@ -463,16 +463,16 @@ namespace PhotoOrganizer.UserControls
 
 				try
 				{
-					ControlExtensions.UIThread(cGlobal.oClientUI, delegate
+					ControlExtensions.UIThread(AppForms.oOptions, delegate
 					{
-						cGlobal.oClientUI.oMainPanel.Controls.Clear();
-						cGlobal.oClientUI.oMainPanel.Controls.Add(cGlobal.oClientUI.oCustomProgress);
+						AppForms.oOptions.oMainPanel.Controls.Clear();
+						AppForms.oOptions.oMainPanel.Controls.Add(AppForms.oOptions.oCustomProgress);
 					});
 
 					// The progress bar width in pixels sets the threshold: with more files than
 					// pixels, SqlLimit is files per pixel, e.g. 5000 files on a 500 px bar gives
 					// 10.
-					int fromCount = cGlobal.oClientUI.oCustomProgress.pbLazyAndExport.Width;
+					int fromCount = AppForms.oOptions.oCustomProgress.pbLazyAndExport.Width;
 					int SqlLimit = 0;
 
 					if (fromCount < filePathOfImageFiles.Count)
@@ -508,11 +508,11 @@ namespace PhotoOrganizer.UserControls
 							{
 								SqlUpdateFileExifThis(FileNamesWitouExif);
 							}
-							ControlExtensions.UIThread(cGlobal.oClientUI.oResultBar, delegate
+							ControlExtensions.UIThread(AppForms.oOptions.oResultBar, delegate
 							{
-								cGlobal.oClientUI.oResultBar.RaiseStaticContolEvent();
+								AppForms.oOptions.oResultBar.RaiseStaticContolEvent();
 							});
-							cGlobal.oClientUI.oCustomProgress = null;
+							AppForms.oOptions.oCustomProgress = null;
 							cGlobal.LazyLoadingAbortNow = false;
 							return;
 						}
@@ -526,9 +526,9 @@ namespace PhotoOrganizer.UserControls
 							FileNamesWitouExif.Add(i + count);
 
 							// Files without exif are collected and looked up in batches, one
-							// database query per Vi5Ee5K1IO-th key instead of one per file; the
+							// database query per iExifBatchSize-th key instead of one per file; the
 							// remainder is flushed after the loop.
-							if ((i + count) % Vi5Ee5K1IO == 0)
+							if ((i + count) % iExifBatchSize == 0)
 							{
 								SqlUpdateFileExifThis(FileNamesWitouExif);
 								FileNamesWitouExif = new List<int>();
@@ -560,16 +560,16 @@ namespace PhotoOrganizer.UserControls
 
 						if (datesNode == null)
 						{
-							cGlobal.oClientUI.oOptionsTree.treeView.SuspendLayout();
-							cGlobal.oClientUI.oOptionsTree.CreateDateTakenTreeNode(capTime);
-							cGlobal.oClientUI.oOptionsTree.treeView.ResumeLayout();
+							AppForms.oOptions.oOptionsTree.treeView.SuspendLayout();
+							AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNode(capTime);
+							AppForms.oOptions.oOptionsTree.treeView.ResumeLayout();
 						}
 
 						ShowLoadedImage(count + i);
 
 						// i is captured by the delegate; if UIThread runs it later rather than at
 						// once, the value shown can be a later index than this file's.
-						ControlExtensions.UIThread(cGlobal.oClientUI, delegate { cGlobal.oClientUI.SetProgressBarForDownloadLibrary((i + 1), filePathOfImageFiles.Count); });
+						ControlExtensions.UIThread(AppForms.oOptions, delegate { AppForms.oOptions.SetProgressBarForDownloadLibrary((i + 1), filePathOfImageFiles.Count); });
 					}
 					if (FileNamesWitouExif.Count > 0)
 					{
@@ -593,11 +593,11 @@ namespace PhotoOrganizer.UserControls
 					}
 					// Runs on every exit path, including the abort return, so the result bar
 					// always goes back to idle and the progress control is released.
-					ControlExtensions.UIThread(cGlobal.oClientUI.oResultBar, delegate
+					ControlExtensions.UIThread(AppForms.oOptions.oResultBar, delegate
 						{
-							cGlobal.oClientUI.oResultBar.IdleControlEvent();
+							AppForms.oOptions.oResultBar.IdleControlEvent();
 						});
-					cGlobal.oClientUI.oCustomProgress = null;
+					AppForms.oOptions.oCustomProgress = null;
 				}
 			}
 

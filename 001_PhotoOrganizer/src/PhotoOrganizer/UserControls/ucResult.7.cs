@@ -75,7 +75,7 @@ namespace PhotoOrganizer.UserControls
 
                 // Tag is cast without a type check, so a null or non-cImageFileInfo tag throws
                 // here and is only logged by the catch below.
-                cImageFileInfo item = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo item = cmsResult.Tag as cImageFileInfo;
                 // Filter text has the form "column = group"; for example group 7 gives
                 // "DuplicatesGroup = 7" when the enum prints its own name.
                 ResultObjectListView.queryFilters = string.Format("{0} = {1}", SqliteEnums.DupImageFileLogColumnsName.GroupNumber, item.groupNumber);
@@ -118,11 +118,11 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (pfGEMr54Hw.Tag ==null || !(pfGEMr54Hw.Tag is cImageFileInfo))
+                if (cmsResult.Tag ==null || !(cmsResult.Tag is cImageFileInfo))
                     {
                         return;
                     }
-                cImageFileInfo image = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo image = cmsResult.Tag as cImageFileInfo;
 
                 if (System.IO.File.Exists(image.fileItem.FullPath))
                 {
@@ -138,11 +138,11 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (pfGEMr54Hw.Tag == null || !(pfGEMr54Hw.Tag is cImageFileInfo))
+                if (cmsResult.Tag == null || !(cmsResult.Tag is cImageFileInfo))
                 {
                     return;
                 }
-                cImageFileInfo image = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo image = cmsResult.Tag as cImageFileInfo;
                 string direct = Path.GetDirectoryName(image.fileItem.FullPath);
 
                 if (File.Exists(image.fileItem.FullPath))
@@ -185,11 +185,11 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (pfGEMr54Hw.Tag == null || !(pfGEMr54Hw.Tag is cImageFileInfo))
+                if (cmsResult.Tag == null || !(cmsResult.Tag is cImageFileInfo))
                 {
                     return;
                 }
-                cImageFileInfo image = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo image = cmsResult.Tag as cImageFileInfo;
                 if (File.Exists(image.fileItem.FullPath))
                 {
                     AppFunctions.ShowFileProperties(image.fileItem.FullPath);
@@ -206,25 +206,25 @@ namespace PhotoOrganizer.UserControls
             List<int> selectedIndexes = null;
             try
             {
-                if (pfGEMr54Hw.Tag == null || !(pfGEMr54Hw.Tag is cImageFileInfo))
+                if (cmsResult.Tag == null || !(cmsResult.Tag is cImageFileInfo))
                 {
                     return;
                 }
                 
-                cImageFileInfo thumbnailInfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo thumbnailInfo = cmsResult.Tag as cImageFileInfo;
                 if (thumbnailInfo.isLocked)
                 {
                     thumbnailInfo.isLocked = false;
-                    if (GlobalObjects.MainForm.LockedItems.Contains(thumbnailInfo.key))
-                        GlobalObjects.MainForm.LockedItems.Remove(thumbnailInfo.key);
+                    if (AppForms.oOptions.LockedItems.Contains(thumbnailInfo.key))
+                        AppForms.oOptions.LockedItems.Remove(thumbnailInfo.key);
                 }
                 else
                 {
                     thumbnailInfo.isLocked = true;
-                    if (!GlobalObjects.MainForm.LockedItems.Contains(thumbnailInfo.key))
-                        GlobalObjects.MainForm.LockedItems.Add(thumbnailInfo.key);
+                    if (!AppForms.oOptions.LockedItems.Contains(thumbnailInfo.key))
+                        AppForms.oOptions.LockedItems.Add(thumbnailInfo.key);
                 }
-                if (GlobalObjects.MainForm.oResult.imageListView1.SelectedItems.Count > 0)
+                if (AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                 {
                     selectedIndexes = new List<int>();
                     int i = 0;
@@ -243,9 +243,9 @@ namespace PhotoOrganizer.UserControls
 
                             imageListView1.SelectedItems[i].Enabled = false;
 
-                            if (!GlobalObjects.MainForm.LockedItems.Contains(itemId))
+                            if (!AppForms.oOptions.LockedItems.Contains(itemId))
                             {
-                                GlobalObjects.MainForm.LockedItems.Add(itemId);
+                                AppForms.oOptions.LockedItems.Add(itemId);
                             }
                         }
                         else
@@ -254,9 +254,9 @@ namespace PhotoOrganizer.UserControls
                             // This re-enables the hovered item, not the selected item at i.
                             imageListView1.HoveredItem.Enabled = true;
 
-                            if (GlobalObjects.MainForm.LockedItems.Contains(itemId))
+                            if (AppForms.oOptions.LockedItems.Contains(itemId))
                             {
-                                GlobalObjects.MainForm.LockedItems.Remove(itemId);
+                                AppForms.oOptions.LockedItems.Remove(itemId);
                             }
                             // Only the unlock branch advances i, because unlocking leaves the item
                             // selected.
@@ -268,7 +268,7 @@ namespace PhotoOrganizer.UserControls
 
                     // The locked flag becomes 1 or 0 and is passed with the whole LockedItems
                     // list, not only the items changed here.
-                    SelectionAssistant.LockUnLockFiles((thumbnailInfo.isLocked ? 1 : 0), GlobalObjects.MainForm.LockedItems);
+                    SelectionAssistant.LockUnLockFiles((thumbnailInfo.isLocked ? 1 : 0), AppForms.oOptions.LockedItems);
 
                     SelectionAssistant.UpdateAndShowDuplicateCountFromDB(this.ResultObjectListView.DuplicateGroupFileIDFiltered);
 
@@ -290,17 +290,17 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (pfGEMr54Hw.Tag == null || !(pfGEMr54Hw.Tag is cImageFileInfo))
+                if (cmsResult.Tag == null || !(cmsResult.Tag is cImageFileInfo))
                 {
                     return;
                 }
 
-                cImageFileInfo thumbnailInfo = pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo thumbnailInfo = cmsResult.Tag as cImageFileInfo;
                 // GetDirectoryName is applied to folderPath, so the parent of that path is
                 // protected; it is lower-cased with a trailing backslash so the comparison ignores
                 // case and separators.
                 string folderToProtect = FileFunctions.AddBackSlash(Path.GetDirectoryName(thumbnailInfo.folderPath)).ToLower().Trim();
-                GlobalObjects.MainForm.oFormMarkFiles.addProtectedFolder(folderToProtect, 1, true);
+                AppForms.oOptions.oFormMarkFiles.addProtectedFolder(folderToProtect, 1, true);
             }
             catch (Exception ex)
             {
@@ -314,11 +314,11 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (this.pfGEMr54Hw.Tag == null || !(this.pfGEMr54Hw.Tag is cImageFileInfo))
+                if (this.cmsResult.Tag == null || !(this.cmsResult.Tag is cImageFileInfo))
                 {
                     return;
                 }
-                cImageFileInfo image = this.pfGEMr54Hw.Tag as cImageFileInfo;
+                cImageFileInfo image = this.cmsResult.Tag as cImageFileInfo;
                 // Rotation runs on its own thread; the lambda holds the item captured here even if
                 // the panel Tag changes later.
                 new Thread(() =>
@@ -556,12 +556,12 @@ namespace PhotoOrganizer.UserControls
                 // 8 is selected.
                 if (distinctGroup.Where(o => o.childrenKey.Count > 0).Count() > 0)
                 {
-                    GlobalObjects.MainForm.progressType = ProgressType.ScanDuplicates;
+                    AppForms.oOptions.progressType = ProgressType.ScanDuplicates;
                     objScanPhotos_onGroupCreated(0.99f, true);
                 }
                 else
                 {
-                    GlobalObjects.MainForm.oOptionsTree.SelectTreeNode(8);
+                    AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
                 }
 
                
@@ -588,7 +588,7 @@ namespace PhotoOrganizer.UserControls
         }
         private void contextMenuStrip1_Closing(object sender, ToolStripDropDownClosingEventArgs e)
         {
-            if (GlobalObjects.MainForm.ofrmBackupQueue != null && GlobalObjects.MainForm.ofrmBackupQueue.Visible)
+            if (AppForms.oOptions.ofrmBackupQueue != null && AppForms.oOptions.ofrmBackupQueue.Visible)
             {
                 return;
             }
@@ -602,23 +602,23 @@ namespace PhotoOrganizer.UserControls
                 case PhotoOrganizerView.ThumbnailDuplicate:  //Thumbnail Group View
                     {
                         HightLightOption(e.Item);
-                        Point location = new Point(GlobalObjects.MainForm.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
+                        Point location = new Point(AppForms.oOptions.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, AppForms.oOptions.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
                         // If the menu would run past the bottom of the list, it moves up so its
                         // bottom sits 5 pixels above the list bottom; for example a bottom 30
                         // pixels past the edge moves it up by 35.
-                        if ((location.Y + J9kE2pRwNo.Height) > (imageListView1.Height + imageListView1.Location.Y))
+                        if ((location.Y + oOptionsImages.Height) > (imageListView1.Height + imageListView1.Location.Y))
                         {
-                            location.Y = location.Y - (location.Y + J9kE2pRwNo.Height - (imageListView1.Height + imageListView1.Location.Y + 5));
+                            location.Y = location.Y - (location.Y + oOptionsImages.Height - (imageListView1.Height + imageListView1.Location.Y + 5));
                         }
-                        if ((location.X + J9kE2pRwNo.Width) > (GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width))
+                        if ((location.X + oOptionsImages.Width) > (AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width))
                         {
-                            location.X = location.X - (location.X + J9kE2pRwNo.Width - (GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width + 5));
+                            location.X = location.X - (location.X + oOptionsImages.Width - (AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width + 5));
                         }
 
-                        J9kE2pRwNo.Owner = GlobalObjects.MainForm;
-                        J9kE2pRwNo.Location = location;
-                        J9kE2pRwNo.Show(GlobalObjects.MainForm);
-                        J9kE2pRwNo.Activate();
+                        oOptionsImages.Owner = AppForms.oOptions;
+                        oOptionsImages.Location = location;
+                        oOptionsImages.Show(AppForms.oOptions);
+                        oOptionsImages.Activate();
                         break;
                     }
                 case PhotoOrganizerView.Details:     //grouping photo
@@ -628,23 +628,23 @@ namespace PhotoOrganizer.UserControls
                         HightLightOption(e.Item);
                         // Unlike the duplicate view, this position adds the main form location, so
                         // it is in screen coordinates.
-                        Point location = new Point(GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
-                        if ((location.Y + amgE3quIQf.Height) > (GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y))
+                        Point location = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
+                        if ((location.Y + oOptionsMenu.Height) > (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y))
                         {
-                            location.Y = location.Y - ((amgE3quIQf.Height) - (GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y - (location.Y)));
+                            location.Y = location.Y - ((oOptionsMenu.Height) - (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y - (location.Y)));
                         }
-                        if ((location.X + amgE3quIQf.Width) > (GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width))
+                        if ((location.X + oOptionsMenu.Width) > (AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width))
                         {
-                            location.X = location.X - (amgE3quIQf.Width - (GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width - (location.X)));
+                            location.X = location.X - (oOptionsMenu.Width - (AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width - (location.X)));
                         }
 
                         // A new options menu is built for each click, after the position check, so
                         // that check used the size of the previous menu.
-                        amgE3quIQf = new frmOptionsMenu(e.Item);
-                        amgE3quIQf.Owner = GlobalObjects.MainForm;
-                        amgE3quIQf.Location = location;
-                        amgE3quIQf.Show(GlobalObjects.MainForm);
-                        amgE3quIQf.Activate();
+                        oOptionsMenu = new frmOptionsMenu(e.Item);
+                        oOptionsMenu.Owner = AppForms.oOptions;
+                        oOptionsMenu.Location = location;
+                        oOptionsMenu.Show(AppForms.oOptions);
+                        oOptionsMenu.Activate();
                         break;
                     }
             }

@@ -6,15 +6,12 @@ using System.Threading.Tasks;
 using System.IO;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
-using QuareRel.Engine.Logger;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
-using QuareRel.RightBackupClient.WPF;
 using Amazon.S3;
 using Amazon.S3.Util;
 using QuareRel.Engine.DataParser;
-using QuareRel.Engine.AmazonS3;
 using System.Runtime.InteropServices;
 using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 

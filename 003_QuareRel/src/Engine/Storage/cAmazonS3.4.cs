@@ -3,12 +3,9 @@ namespace QuareRel.Engine.Storage
     using Amazon.Runtime;
     using Amazon.S3;
     using Amazon.S3.Model;
-    using QuareRel.Engine.Event;
-    using QuareRel.Engine.FileHash;
-    using QuareRel.Engine.Logging;
     using QuareRel.Engine.Settings;
     using QuareRel.RightBackupClient;
-    using QuareRel.RightBackupClient.cEnums;
+    using static QuareRel.RightBackupClient.cEnums;
     using System;
     using System.Collections.Generic;
     using System.IO;
@@ -96,8 +93,6 @@ namespace QuareRel.Engine.Storage
                             {
                                 BucketName = this.BUCKET_NAME,
                                 Key = sKeyName,
-                                Timeout = cGlobalSettings.HttpWebRequestTimeoutPUT,
-                                ReadWriteTimeout = cGlobalSettings.HttpWebRequestReadWriteTimeoutPUT
                             };
 
                             InitiateMultipartUploadResponse hInitiateResponse = aS3.InitiateMultipartUpload(hInitiateRequest);
@@ -155,8 +150,8 @@ namespace QuareRel.Engine.Storage
                                         // do not change the status they received.
                                         structOperationStatus hClonedOperationStatus = new structOperationStatus(this.m_CurrentOperationStatus);
 
-                                        if (this.zKovwsk6JbJ != null)
-                                            this.zKovwsk6JbJ(this, hClonedOperationStatus);
+                                        if (this.Progress != null)
+                                            this.Progress(this, hClonedOperationStatus);
                                     }
                                     catch (Exception ex1)
                                     {
@@ -206,8 +201,8 @@ namespace QuareRel.Engine.Storage
                                 this.m_CurrentOperationStatus.PercentDone = 0;
                                 this.m_CurrentOperationStatus.Status = eOperationState.Partial;
 
-                                if (this.zKovwsk6JbJ != null)
-                                    this.zKovwsk6JbJ(this, this.m_CurrentOperationStatus);
+                                if (this.Progress != null)
+                                    this.Progress(this, this.m_CurrentOperationStatus);
                             }
                         }
                     }
@@ -228,8 +223,8 @@ namespace QuareRel.Engine.Storage
                 this.m_CurrentOperationStatus.Status = eOperationState.Error;
                 this.m_CurrentOperationStatus.RunningStatus = eRunningOperationState.NotRunning;
 
-                if (this.zKovwsk6JbJ != null)
-                    this.zKovwsk6JbJ(this, this.m_CurrentOperationStatus);
+                if (this.Progress != null)
+                    this.Progress(this, this.m_CurrentOperationStatus);
             }
             finally
             {
@@ -351,7 +346,7 @@ namespace QuareRel.Engine.Storage
                             try
                             {
                                 uploadRequest = null;
-                                using (uploadRequest = new UploadPartRequest
+                                using ((uploadRequest = new UploadPartRequest
                                 {
                                     BucketName = this.BUCKET_NAME,
                                     Key = sKeyName,
@@ -362,7 +357,7 @@ namespace QuareRel.Engine.Storage
                                     InputStream = hCurrentFileStream,
                                     Timeout = cGlobalSettings.HttpWebRequestTimeoutPUT,
                                     ReadWriteTimeout = cGlobalSettings.HttpWebRequestReadWriteTimeoutPUT
-                                })
+                                }) as IDisposable)
                                 {
                                     uploadRequest.StreamTransferProgress += new
                                         EventHandler<StreamTransferProgressArgs>(this.UploadPartProgressEventCallback);
@@ -395,7 +390,7 @@ namespace QuareRel.Engine.Storage
                                     }
 
                                     this.aUavwnsBOnr = true;
-                                    using (up1Response = aS3.UploadPart(uploadRequest))
+                                    using ((up1Response = aS3.UploadPart(uploadRequest)) as IDisposable)
                                     {
                                         // Only the needed fields are copied into a new response
                                         // object before the SDK response is disposed by its using
@@ -418,8 +413,8 @@ namespace QuareRel.Engine.Storage
                                         // Each ETag is appended followed by ';', so this list
                                         // always ends with the separator.
                                         sTempUploadedEtagIds = sTempUploadedEtagIds + up1Response.ETag + ";" ;
-                                        if (this.zKovwsk6JbJ != null)
-                                            this.zKovwsk6JbJ(this, this.m_CurrentOperationStatus);
+                                        if (this.Progress != null)
+                                            this.Progress(this, this.m_CurrentOperationStatus);
 
                                         // Resume data is saved after each acknowledged part.
                                         if (SetUploadResumeData != null)
@@ -626,8 +621,8 @@ namespace QuareRel.Engine.Storage
                 // received.
                 structOperationStatus hClonedOperationStatus = new structOperationStatus(this.m_CurrentOperationStatus);
 
-                if (this.zKovwsk6JbJ != null)
-                    this.zKovwsk6JbJ(this, hClonedOperationStatus);
+                if (this.Progress != null)
+                    this.Progress(this, hClonedOperationStatus);
             }
             catch (Exception ex)
             {

@@ -7,7 +7,6 @@ using cGlobal = PhotoOrganizer.cGlobal;
 using QuareRel.Engine;
 using System.Drawing;
 using cMessageBox = System.Windows.Forms.MessageBoxEx;
-using PhotoOrganizerUI;
 using TalreLinUI.Properties;
 using System.IO;
 
@@ -68,7 +67,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
         {
             try
             {
-                frmMain.instance.ViewOrganizeLog();
+                PhotoOrganizer.AppForms.oOptions.ViewOrganizeLog();
             }
             catch (Exception ex)
             {
@@ -80,7 +79,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
         {
             try
             {
-                frmMain.instance.ViewRevertLog();
+                PhotoOrganizer.AppForms.oOptions.ViewRevertLog();
             }
             catch (Exception ex)
             {
@@ -92,7 +91,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
         {
             try
             {
-                if (System.Windows.Forms.MessageBoxEx.Show(frmMain.instance, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettingsMsg),
+                if (System.Windows.Forms.MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettingsMsg),
                     cGlobal.GetProductName(), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                 {
                     // If the settings file is already absent nothing is recreated and no
@@ -102,8 +101,8 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
                         // The file is deleted before the settings document is rebuilt, and the
                         // rebuild replaces cGlobal.oOrganizeSettings through the ref argument.
                         File.Delete(cGlobalSettings.xmlOrganizeSettings);
-                        XmlOperations.createSettingsXmLDocument(ref cGlobal.oOrganizeSettings);
-                        System.Windows.Forms.MessageBoxEx.Show(frmMain.instance, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettings),
+                        XmlOperations.createSettingsXmLDocument(out cGlobal.oOrganizeSettings);
+                        System.Windows.Forms.MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettings),
                             cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
@@ -118,7 +117,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
         private void btnRefresh_Click(object sender, EventArgs e)
         {
             // Unlike the other buttons, exceptions here are not caught and reach the caller.
-            frmMain.instance.RefreshOrganizedPhotos();
+            PhotoOrganizer.AppForms.oOptions.RefreshOrganizedPhotos();
         }
     }
 }
