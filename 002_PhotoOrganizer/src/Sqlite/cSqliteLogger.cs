@@ -2404,7 +2404,8 @@ namespace PhotoOrganizer.Sqlite
         }
         public int GetLastExifId()
         {
-            // This starts at 0, so a failed query returns 0 while an empty table returns -1.
+            // An empty table, like a failed query, gives 0, so the first row's id counts up to 1
+            // as SQLite's AUTOINCREMENT gives it.
             int exifIdResult = 0;
             try
             {
@@ -2412,7 +2413,7 @@ namespace PhotoOrganizer.Sqlite
                     SqliteEnums.MediaDatabaseLogType.ExifInfo, SqliteEnums.ExifInfoColumnsNames.Id));
                 if (dt != null && dt.Tables.Count > 0 && dt.Tables[0].Rows.Count > 0)
                 {
-                    exifIdResult = dt.Tables[0].Rows[0][0] != DBNull.Value ? Convert.ToInt32(dt.Tables[0].Rows[0][0]) : -1;
+                    exifIdResult = dt.Tables[0].Rows[0][0] != DBNull.Value ? Convert.ToInt32(dt.Tables[0].Rows[0][0]) : 0;
                 }
             }
             catch (Exception ex)

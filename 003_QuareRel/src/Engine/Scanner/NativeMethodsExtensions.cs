@@ -6,7 +6,7 @@ namespace QuareRel.Engine.Scanner
     /// <summary>
     /// Sizes and times out of the NativeMethods structures, and the file size of a path.
     /// </summary>
-    public static class NativeMethodsExtensions
+    public static partial class NativeMethodsExtensions
     {
         /// <summary>
         /// Joins the high and low 32-bit halves of a size into one 64-bit size.
@@ -39,14 +39,6 @@ namespace QuareRel.Engine.Scanner
             if (!NativeMethods.GetFileAttributesExW(sFilePath, NativeMethods.GET_FILEEX_INFO_LEVELS.GetFileExInfoStandard, out data))
                 return 0;
             return data.ToFileSize();
-        }
-
-        public static bool IsInternetConnectedUsingHttpWebRequest(string host)
-        {
-            using (cInternet oInternet = new cInternet())
-            {
-                return oInternet.IsInternetConnectedUsingHttpWebRequest(host);
-            }
         }
     }
 }
