@@ -591,7 +591,7 @@ namespace PhotoOrganizer.Organize
 								drOrganizeHistory[OrganizeHistoryColumnNames.DestinationFile.ToString()]=Regex.Replace(PathEx.Combine(inFileInfo.DirectoryPath,inFileInfo.FileName),Regex.Escape(cGlobalSettings.AppLetter),cGlobalSettings.AppLetter);
 								if(inFileInfo.OrganizedStatus==cClientEnum.ORGANIZE_ITEM_STATUS.ALREADY_ORGANIZED)
 						  			drOrganizeHistory[OrganizeHistoryColumnNames.IsAlreadyOrganized.ToString()]=1;
-						  		else if(inFileInfo.OrganizedStatus==cClientEnum.ORGANIZE_ITEM_STATUS.PROCESSED)
+						  		else if(inFileInfo.OrganizedStatus==cClientEnum.ORGANIZE_ITEM_STATUS.NEW_ORGANIZED)
 						  			drOrganizeHistory[OrganizeHistoryColumnNames.IsAlreadyOrganized.ToString()]=0;
 						  		else
 						  			drOrganizeHistory[OrganizeHistoryColumnNames.IsAlreadyOrganized.ToString()]=2;
