@@ -108,7 +108,7 @@ namespace ScanEngine
         public static int nSelectedOptions = 478;
 
         public static bool bLaunchBackup = false;
-        public static IPCCommunication.eBackupSelType nSelectedBackupType = IPCCommunication.eBackupSelType.eAllFilter;
+        public static IPCCommunication.eBackupSelType nSelectedBackupType = IPCCommunication.eBackupSelType.SmartBackupFull;
         public static string sCurrentDesktopPath = string.Empty;
         public static string sSyncFolderPath = string.Empty;
 
