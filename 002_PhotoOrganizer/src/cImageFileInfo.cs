@@ -1,4 +1,3 @@
-using _CommonLib;
 using PhotoOrganizerCore;
 using System;
 using System.ComponentModel;
@@ -316,6 +315,13 @@ namespace PhotoOrganizer
       set { mFileSizeWithUnit = value; }
       get { return mFileSizeWithUnit; }
     }
+
+    // The names the result views use for the key, the file's full path and its hash text.
+    public int id { get { return key; } set { key = value; } }
+
+    public string filePath { get { return mFileItem == null ? null : mFileItem.FullPath; } }
+
+    public string fileHash { get { return MD5String; } }
 
     #endregion Properties
   }

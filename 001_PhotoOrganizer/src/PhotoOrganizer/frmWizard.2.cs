@@ -25,11 +25,10 @@ using Manina.Windows.Forms;
 using System.Threading.Tasks;
 using QuareRel;
 using System.Security.Cryptography;
-using PhotoOrganizerCore.Logger;
-using static PhotoOrganizerCore.cClientEnum;
+using static PhotoOrganizer.cClientEnum;
 using Microsoft.Win32;
 using System.Diagnostics;
-using static PhotoOrganizerCore.FileFunctions;
+using static PhotoOrganizer.FileFunctions;
 using static PhotoOrganizerCore.XmlFunctions;
 
 namespace PhotoOrganizer
@@ -375,7 +374,7 @@ namespace PhotoOrganizer
                 cBackupDataXML.SaveToXML(backupData, cGlobalSettings.GetScanDirectoriesDetailsFilePath());
                 // The outs write the form fields directly from this worker thread.
                 // BeforeCloseWizard reads them later.
-                StartScanImportPhotos(backupData, (bIsSystemScan) ? cEnums.SCAN_BACKUP_TYPE.AUTO_BACKUP : cEnums.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, out TotalOrganizedPhotos, out iResultLogId);
+                StartScanImportPhotos(backupData, (bIsSystemScan) ? cClientEnum.SCAN_BACKUP_TYPE.AUTO_BACKUP : cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, out TotalOrganizedPhotos, out iResultLogId);
             }
             catch (Exception ex)
             {
@@ -965,7 +964,7 @@ namespace PhotoOrganizer
         {
             try
             {
-                if (e.oProgressType == eScanProgressType.ePhotoFound)
+                if (e.oProgressType == eScanProgressType.eProgressRunning)
                 {
                     if ((ScanRefreshCounter % 125) == 0)
                     {
@@ -973,7 +972,7 @@ namespace PhotoOrganizer
                     }
                     ScanRefreshCounter++;
                 }
-                if (e.oProgressType == eScanProgressType.ePhotoFilteredFromScan)
+                if (e.oProgressType == eScanProgressType.eProgressFilterPhoto)
                 {
                     AppForms.oWizard.UIThread(() => AppForms.oWizard.UpdateScanningProgress(e, ScanRefreshCounter));
                 }
@@ -1097,7 +1096,7 @@ namespace PhotoOrganizer
         /// <summary>
         /// Start Scan and Import Photos
         /// </summary>
-        public eErrorCodes StartScanImportPhotos(cBackupData scanInput, cEnums.SCAN_BACKUP_TYPE scanBackupType, bool bUseLocks, out int totalOrganizeCount, out int currentScanId)
+        public eErrorCodes StartScanImportPhotos(cBackupData scanInput, cClientEnum.SCAN_BACKUP_TYPE scanBackupType, bool bUseLocks, out int totalOrganizeCount, out int currentScanId)
         {
             ConcurrentDictionary<string, int> tempMediaPaths    = null;
             ConcurrentDictionary<int, cImageFileInfo> ImportCountList = null;
@@ -1120,7 +1119,7 @@ namespace PhotoOrganizer
                 }
                 // The organize table is dropped so results from an earlier run cannot mix into
                 // this scan.
-                cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ORGANIZE.ToString());
+                cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
                 //Scan for Media...
                 {
                     ScanPhotos oScanPhotos = null;
@@ -1158,7 +1157,7 @@ namespace PhotoOrganizer
                         Scan Scan               = new Scan();
                         Scan.evtScanProgress    += u_evtScanProgress;
                         Scan.win32APIScanner.evtPauseOrganizing += organize_evtPauseOrganizing;
-                        eErrorCodes eScanErrcode = Scan.StartScan(scanInput, ((scanInput.IsSystemScan == 1) ? cEnums.SCAN_BACKUP_TYPE.AUTO_BACKUP : cEnums.SCAN_BACKUP_TYPE.QUICK_BACKUP), true, cGlobal.oOrganizeSettings);
+                        eErrorCodes eScanErrcode = Scan.StartScan(scanInput, ((scanInput.IsSystemScan == 1) ? cClientEnum.SCAN_BACKUP_TYPE.AUTO_BACKUP : cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP), true, cGlobal.oOrganizeSettings);
                         // Any scan failure is logged and shown as NO_SPACE_LEFT, whatever the
                         // actual error code.
                         if (eScanErrcode != eErrorCodes.SUCCESS)
@@ -1179,7 +1178,7 @@ namespace PhotoOrganizer
                         cGlobalSettings.oLogger.WriteLogException("START_SCAN_IMPORT_PHOTO", ex, false);
                         totalOrganizeCount = 0;
                         currentScanId       = 0;
-                        return eErrorCodes.GENERAL_UNKOWN_ERROR;
+                        return eErrorCodes.UNKNOWN_ERROR;
                     }
                     finally
                     {
@@ -1202,7 +1201,7 @@ namespace PhotoOrganizer
                     // the next run starts empty.
                     cGlobal.sqliteLogger.LoadSqliteToDictionary(false, ref ImportCountList, ref tempMediaPaths);
 
-                    cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.ORGANIZE.ToString());
+                    cGlobal.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
                     {
                         #region Scan For Photos...
                         try
@@ -1287,7 +1286,7 @@ namespace PhotoOrganizer
                                                 AppForms.oWizard.UIThread(() => {
                                                     LoadOrganizedWindow(0, 0, 0, 0, ORGANIZE_FINAL_STATUS.NO_SPACE_LEFT);
                                                 });
-                                                return eErrorCodes.BACKUP_CANCELLED_BY_USER;                //return from function
+                                                return eErrorCodes.CANCELLED;                //return from function
                                             }
                                         }
                                     }
@@ -1303,7 +1302,7 @@ namespace PhotoOrganizer
                                 AppForms.oWizard.UIThread(()=> AppForms.oWizard.LoadOrganizingPhotosWindow(ImportCountList.Count));
                                 AppForms.oWizard.UIThread(() => AppForms.oWizard.LoadOrganizedWindow(ImportCountList.Count, 0, 0, 0, ORGANIZE_FINAL_STATUS.ABORTED));
                                 totalOrganizeCount                      = 0;
-                                return eErrorCodes.BACKUP_CANCELLED_BY_USER;                //return from function
+                                return eErrorCodes.CANCELLED;                //return from function
                             }
                             AppForms.oWizard.UIThread(() => AppForms.oWizard.LoadOrganizingPhotosWindow(ImportCountList.Count));
                             #endregion

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Manina.Windows.Forms;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
+using QuareRel;
 namespace PhotoOrganizer.Forms
 {
     public class frmDateWiseGroup:Form
@@ -225,7 +226,7 @@ namespace PhotoOrganizer.Forms
                 else
                 {
                     cGlobal.oFormResultsInstance.oOptionsTree.SelectDateTakenNode(CalendarDateTime, 
-                        csDateTakenNodeInfo.eDatePartType.day);
+                        csDateTakenNodeInfo.eDatePartType.Day);
                 }
                 this.Hide();
                 cGlobal.oFormResultsInstance.UIThread(() =>

@@ -8,14 +8,12 @@ using System.Threading;
 using System.Collections.Generic;
 using System.IO;
 using Amazon.S3;
-using QuareRel.Engine.Database;
 using Amazon;
 using Amazon.S3.Model;
 using Amazon.S3.Transfer;
 using Amazon.Runtime;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
-using QuareRel.Engine.Utils;
 using QuareRel.RightBackupClient;
 using ScanEngine.Utils;
 
@@ -48,9 +46,9 @@ namespace QuareRel.Engine.Storage
             m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Running;
             m_CurrentOperationStatus.Status = eOperationState.NotStarted;
 
-            if (zKovwsk6JbJ != null)
+            if (Progress != null)
             {
-                zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                Progress(this, m_CurrentOperationStatus);
             }
 
             string sExpectedHash = string.Empty;
@@ -79,7 +77,6 @@ namespace QuareRel.Engine.Storage
                     oRequest = oFirstRequest;
                     using (oFirstRequest as IDisposable)
                     {
-                        oRequest.WebRequestProgress += LZHvDzNE9QK;
                         // This first whole-object GetObject is used only to learn the remote
                         // length and ETag. Its response is disposed before the first ranged read.
                         eResult = AmazonInvoke(sKeyName, true, (s3) =>
@@ -115,9 +112,9 @@ namespace QuareRel.Engine.Storage
 
                         m_CurrentOperationStatus.NoOfPartsUploadedOrDownloaded = nPartsDone;
 
-                        if (zKovwsk6JbJ != null)
+                        if (Progress != null)
                         {
-                            zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                            Progress(this, m_CurrentOperationStatus);
                         }
 
                         // Writing continues from dPosition, the local length, until the remote
@@ -194,7 +191,6 @@ namespace QuareRel.Engine.Storage
                                         {
                                             try
                                             {
-                                                oRequest.WebRequestProgress += LZHvDzNE9QK;
                                                 // This flag is raised only while a ranged transfer
                                                 // is in flight, and the finally block lowers it
                                                 // again.
@@ -224,7 +220,6 @@ namespace QuareRel.Engine.Storage
                                                     }
                                                     return cEnums.eErrorCodes.SUCCESS;
                                                 }, new object[0]);
-                                                oRequest.WebRequestProgress -= LZHvDzNE9QK;
                                             }
                                             finally
                                             {
@@ -326,9 +321,9 @@ namespace QuareRel.Engine.Storage
                     m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Completed;
                     m_CurrentOperationStatus.PercentDone = 0;
 
-                    if (zKovwsk6JbJ != null)
+                    if (Progress != null)
                     {
-                        zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                        Progress(this, m_CurrentOperationStatus);
                     }
 
                     if (bVerifyMd5)
@@ -530,9 +525,9 @@ namespace QuareRel.Engine.Storage
                 operationStatus.Status = state;
 
                 var sClone = new structOperationStatus(operationStatus);
-                if (zKovwsk6JbJ != null)
+                if (Progress != null)
                 {
-                    zKovwsk6JbJ(this, sClone);
+                    Progress(this, sClone);
                 }
             }
             catch (Exception ex)

@@ -9,7 +9,6 @@ using Microsoft.VisualBasic.CompilerServices;
 using QuareRel.Engine.Settings;
 using QuareRel.RightBackupClient;
 using System.IO;
-using QuareRel.RightBackupClient.UsageLimitsServices;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
@@ -344,7 +343,7 @@ namespace QuareRel.Engine.Storage
 
                 // Appends the application version to the SDK user agent string for each client
                 // created.
-                clientConfig.UserAgent += string.Format(" StormTransfer/{0}",
+                clientConfig.ClientAppId = string.Format("StormTransfer/{0}",
                     cGlobalSettings.GetApplicationVersion());
                 // The credentials are disposed only if their runtime type implements IDisposable;
                 // the finally block tries to dispose them again.
@@ -428,9 +427,9 @@ namespace QuareRel.Engine.Storage
                 rtn_eUploadStatus = ProcessBaseException(ex);
                 m_CurrentOperationStatus.Status = eOperationState.Error;
                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.NotRunning;
-                if (zKovwsk6JbJ != null)
+                if (Progress != null)
                 {
-                    zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                    Progress(this, m_CurrentOperationStatus);
                 }
             }
 

@@ -9,7 +9,6 @@ using System.Runtime.Serialization.Json;
 using System.Threading;
 using System.Linq;
 using ScanEngine.Utils;
-using ScanEngine.Interface;
 using Microsoft.Win32.TaskScheduler;
 using QuareRel.Engine.Settings;
 
@@ -33,7 +32,6 @@ namespace QuareRel.Engine.Storage
         public bool m_UseProxy;
         public string m_UserName;
         public string m_Passoword;
-        public delegate void delProgress(object t, DataTransferEventArgs e);
         public event delProgress Progress;
         public IProgressEvents m_oProgressEvents;
         public IProgressEvents oProgressEvents
