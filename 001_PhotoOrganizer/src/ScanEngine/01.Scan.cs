@@ -1085,7 +1085,7 @@ namespace ScanEngine
                     String sFormName = Application.OpenForms[nCtr - 1].Name.ToLower();
                     foreach (cClientEnum.ePNagType sValue in System.Enum.GetValues(typeof(cClientEnum.ePNagType)))
                     {
-                        var sNagStr = EnumUtils.DescriptionValueOf2(sValue).ToLower();
+                        var sNagStr = EnumUtils.stringValueOfDescAttr(sValue).ToLower();
                         // Form names are compared with each enum description in lowercase. The
                         // form is then looked up by that lowercase name, so the lookup depends on
                         // OpenForms matching names without regard to case.

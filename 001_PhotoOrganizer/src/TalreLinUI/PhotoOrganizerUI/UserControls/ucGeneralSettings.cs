@@ -101,7 +101,7 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
                         // The file is deleted before the settings document is rebuilt, and the
                         // rebuild replaces cGlobal.oOrganizeSettings through the ref argument.
                         File.Delete(cGlobalSettings.xmlOrganizeSettings);
-                        XmlOperations.createSettingsXmLDocument(out cGlobal.oOrganizeSettings);
+                        XmlOperations.createSettingsXmLDocument(ref cGlobal.oOrganizeSettings);
                         System.Windows.Forms.MessageBoxEx.Show(frmMain.instance, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettings),
                             cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
