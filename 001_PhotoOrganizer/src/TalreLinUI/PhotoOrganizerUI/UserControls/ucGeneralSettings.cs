@@ -101,13 +101,8 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
                         // The file is deleted before the settings document is rebuilt, and the
                         // rebuild replaces cGlobal.oOrganizeSettings through the ref argument.
                         File.Delete(cGlobalSettings.xmlOrganizeSettings);
-<<<<<<< HEAD
                         XmlOperations.createSettingsXmLDocument(ref cGlobal.oOrganizeSettings);
-                        System.Windows.Forms.MessageBoxEx.Show(frmMain.instance, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettings),
-=======
-                        XmlOperations.createSettingsXmLDocument(out cGlobal.oOrganizeSettings);
                         System.Windows.Forms.MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString(Resources.ucGeneral_frmMainResetSettings),
->>>>>>> main
                             cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
