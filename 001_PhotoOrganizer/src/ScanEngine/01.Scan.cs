@@ -109,7 +109,7 @@ namespace ScanEngine
         public static int nSelectedOptions = 478;
 
         public static bool bLaunchBackup = false;
-        public static IPCCommunication.eBackupSelType nSelectedBackupType = IPCCommunication.eBackupSelType.eAllFilter;
+        public static IPCCommunication.eBackupSelType nSelectedBackupType = IPCCommunication.eBackupSelType.SmartBackupFull;
         public static string sCurrentDesktopPath = string.Empty;
         public static string sSyncFolderPath = string.Empty;
 
@@ -1085,7 +1085,7 @@ namespace ScanEngine
                     String sFormName = Application.OpenForms[nCtr - 1].Name.ToLower();
                     foreach (cClientEnum.ePNagType sValue in System.Enum.GetValues(typeof(cClientEnum.ePNagType)))
                     {
-                        var sNagStr = EnumUtils.DescriptionValueOf2(sValue).ToLower();
+                        var sNagStr = EnumUtils.stringValueOfDescAttr(sValue).ToLower();
                         // Form names are compared with each enum description in lowercase. The
                         // form is then looked up by that lowercase name, so the lookup depends on
                         // OpenForms matching names without regard to case.
