@@ -11,7 +11,6 @@ using System.Diagnostics;
 using System.Collections.Concurrent;
 using System.Linq;
 using PhotoOrganizerCore;
-using PhotoOrganizer.HashEngine;
 
 namespace PhotoOrganizer
 {

@@ -4,11 +4,8 @@ using System.Data;
 using System.Data.SQLite;
 using System.Linq;
 using System.Windows.Forms;
-using PhotoOrganizer.Miscellaneous;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizerCore;
-using PhotoOrganizer.Models;
-using ExtensionMethodsShared;
 
 namespace PhotoOrganizer
 {

@@ -21,12 +21,10 @@ using Manina.Windows.Forms;
 using System.Threading.Tasks;
 using QuareRel;
 using System.Security.Cryptography;
-using PhotoOrganizerCore.Logger;
 using static PhotoOrganizerCore.cClientEnum;
 using Microsoft.Win32;
 using System.Diagnostics;
 using static PhotoOrganizerCore.FileFunctions;
-using static PhotoOrganizerCore.XmlFunctions;
 
 namespace PhotoOrganizer
 {

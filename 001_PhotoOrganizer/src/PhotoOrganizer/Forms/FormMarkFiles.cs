@@ -11,7 +11,6 @@ using BrightIdeasSoftware;
 using System.Drawing;
 using testWithNET4;
 using QuareRel;
-using ScriptPlayer;
 using photo.ClassDictionary;
 
 namespace PhotoOrganizer.Forms

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using TalreLinUI.Properties;
 using Manina.Windows.Forms;
-using SYRERIAGenerics;
 
 namespace PhotoOrganizer.Forms
 {

@@ -14,7 +14,6 @@ namespace PhotoOrganizer.UserControls
     using System.Linq;
     using BrightIdeasSoftware;
     using PhotoOrganizerCore;
-    using PhotoOrganizer.Properties;
     using PhotoOrganizer.CustomExtendClass;
 
     public partial class ucAddPhotosToAlbum : UserControl

@@ -30,7 +30,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     return;
                 }
-                var type = cAppContext.Current.eCurrentView.progressType;
+                var type = frmMainForm.oClientMainForm.progressType;
                 switch (type)
                 {
                     case ProgressType.ScanDuplicates:
@@ -39,7 +39,7 @@ namespace PhotoOrganizer.UserControls
                         {
                             // With no duplicate groups the list is only refreshed on its UI thread
                             // and the previous contents stay visible.
-                            cAppContext.Current.eCurrentView.oResult.imageListView1.UIThread(() => cAppContext.Current.eCurrentView.oResult.imageListView1.Refresh());
+                            frmMainForm.oClientMainForm.oResult.imageListView1.UIThread(() => frmMainForm.oClientMainForm.oResult.imageListView1.Refresh());
                             return;
                         }
                         // Only groups with a parent key other than -1 and at least one child are
@@ -317,7 +317,7 @@ namespace PhotoOrganizer.UserControls
                                             KeyValList = null;
                                             // AfterMonthGroupShown is queued on the UI thread once
                                             // after each month group, not once per year.
-                                            this.UIThread(AfterMonthGroupShown);
+                                            this.UIThread(RefreshMethod);
                                         }
                                     }
                                 }
@@ -409,7 +409,7 @@ namespace PhotoOrganizer.UserControls
                                     KeyValList = null;
                                     // AfterYearGroupsShown is queued once, after all year groups
                                     // have been sent.
-                                    this.UIThread(AfterYearGroupsShown);
+                                    this.UIThread(RefreshMethod);
                                 }
                                 catch (Exception ex)
                                 {
@@ -435,7 +435,7 @@ namespace PhotoOrganizer.UserControls
                 KeyValList = null;
                 // This runs on every path: an early return, an abort, an empty result or an
                 // exception.
-                this.UIThread(AfterGroupCreated);
+                this.UIThread(RefreshMethod);
             }
         }
     }

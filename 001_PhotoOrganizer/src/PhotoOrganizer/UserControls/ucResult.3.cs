@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using Manina.Windows.Forms;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
-using QuareRel.Engine.Table;
 using PhotoOrganizer.UserControls;
 
 using PhotoOrganizer.Sqlite;
@@ -427,6 +426,15 @@ namespace PhotoOrganizer.UserControls
 			}
 
 			/// <summary>
+			/// When the folder images are loaded, the progress bar finishes and the result is shown.
+			/// </summary>
+			private void Worker_RunWorkerCompletedLazyLoading(object sender, RunWorkerCompletedEventArgs e)
+			{
+				UpdateProgressStatus("", "", true, 100);
+				ShowResultToImageListView();
+			}
+
+			/// <summary>
 			/// Worker method to load folder images
 			/// </summary>
 			/// <param name="sender"></param>
@@ -565,7 +573,7 @@ namespace PhotoOrganizer.UserControls
 							cGlobal.oClientUI.oOptionsTree.treeView.ResumeLayout();
 						}
 
-						ShowLoadedImage(count + i);
+						AddSortedItemToImageList(count + i);
 
 						// i is captured by the delegate; if UIThread runs it later rather than at
 						// once, the value shown can be a later index than this file's.

@@ -1,11 +1,8 @@
 namespace PhotoOrganizer.UserControls
 {
-  using ExifLib;
-  using ExtensionHelper;
   using Forms;
   using Manina.Windows.Forms;
   using PhotoOrganizerCore;
-  using PhotoOrganizerCore.Model;
   using QuareRel.Engine;
   using System;
   using System.Collections;
@@ -441,13 +438,13 @@ namespace PhotoOrganizer.UserControls
             // below does nothing.
             if (totalGroup <= 0)
             {
-              ShowImageListViewItemToUser(oImageFileInfoCollection: new List<int>(),
-                                          GroupNum: pos,
-                                          FirstTime: true,
-                                          LastItem: true,
-                                          dateTimeGroup: "",
-                                          strMessage: "",
-                                          isForResetView: true
+              ShowImageListViewItemToUser(new List<int>(),
+                                          pos,
+                                          true,
+                                          true,
+                                          "",
+                                          "",
+                                          true
 
                                           );
             }
@@ -492,13 +489,13 @@ namespace PhotoOrganizer.UserControls
               // Only the first group is sent with FirstTime set.
               if (firstTime)
               {
-                ShowImageListViewItemToUser(oImageFileInfoCollection: list.Select(l => l.exifInfo.FileExifId),
-                                            GroupNum: pos,
-                                            FirstTime: true,
-                                            LastItem: (pos == totalGroup),
-                                            dateTimeGroup: dateKey,
-                                            strMessage: string.Format(cResourceManager.LoadString("DayImages"), list.Count().ToString(), cResourceManager.LoadString("Found")),
-                                            isForResetView: false
+                ShowImageListViewItemToUser(list.Select(l => l.exifInfo.FileExifId),
+                                            pos,
+                                            true,
+                                            (pos == totalGroup),
+                                            dateKey,
+                                            string.Format(cResourceManager.LoadString("DayImages"), list.Count().ToString(), cResourceManager.LoadString("Found")),
+                                            false
 
 
                         );
@@ -507,13 +504,13 @@ namespace PhotoOrganizer.UserControls
               }
               else
               {
-                ShowImageListViewItemToUser(oImageFileInfoCollection: list.Select(l => l.exifInfo.FileExifId),
-                                            GroupNum: pos,
-                                            FirstTime: false,
-                                            LastItem: (pos == totalGroup),
-                                            dateTimeGroup: dateKey,
-                                            strMessage: string.Format(cResourceManager.LoadString("DayImages"), list.Count().ToString(), cResourceManager.LoadString("Found")),
-                                            isForResetView: false
+                ShowImageListViewItemToUser(list.Select(l => l.exifInfo.FileExifId),
+                                            pos,
+                                            false,
+                                            (pos == totalGroup),
+                                            dateKey,
+                                            string.Format(cResourceManager.LoadString("DayImages"), list.Count().ToString(), cResourceManager.LoadString("Found")),
+                                            false
 
                         );
 
@@ -608,6 +605,69 @@ namespace PhotoOrganizer.UserControls
 
         updatedOrder = null;
       }
+    }
+
+    /// <summary>
+    /// Shows the loading progress on the main window's progress bar; a completed process fills
+    /// it.
+    /// </summary>
+    private void UpdateProgressStatus(string sTitle, string sCaption, bool completeProcess, int howmuchworkcompleted)
+    {
+      try
+      {
+        frmMainForm.oClientMainForm.SetProgressBarForDownloadLibrary(completeProcess ? 100 : Math.Max(0, Math.Min(100, howmuchworkcompleted)), 100);
+      }
+      catch (Exception Ex)
+      {
+        cGlobalSettings.oLogger.WriteLogException("UpdateProgressStatus", Ex);
+      }
+    }
+
+    /// <summary>
+    /// Shows the photos of the given folders, one group a folder, newest folder first.
+    /// </summary>
+    public void LoadImages(List<string> FolderPaths)
+    {
+      try
+      {
+        this.Init();
+        if (cGlobal.listImageFileInfo == null || FolderPaths == null)
+          return;
+        List<string> folders = FolderPaths.Select(f => FileFunctions.AddBackSlash(f).ToLower()).ToList();
+        var groups = cGlobal.listImageFileInfo.Values
+          .Where(p => p.folderPath != null && folders.Contains(FileFunctions.AddBackSlash(p.folderPath).ToLower()))
+          .GroupBy(p => p.folderPath)
+          .OrderByDescending(g => g.Max(p => p.fileItem.LastWriteTime))
+          .ToList();
+        if (groups.Count <= 0)
+          ShowImageListViewItemToUser(new List<int>(), 0, true, true, "", "", true);
+        int pos = 0;
+        foreach (var group in groups)
+        {
+          pos++;
+          ShowImageListViewItemToUser(group.Select(p => p.key), pos, pos == 1, pos == groups.Count, group.Key,
+                                      string.Format(cResourceManager.LoadString("DayImages"), group.Count().ToString(), cResourceManager.LoadString("Found")), true);
+          UpdateProgressStatus("", "", false, pos * 100 / groups.Count);
+        }
+      }
+      catch (Exception Ex)
+      {
+        cGlobalSettings.oLogger.WriteLogException("LoadImages", Ex);
+      }
+      finally
+      {
+        UpdateProgressStatus("", "", true, 100);
+      }
+    }
+
+    /// <summary>
+    /// The albums view: one tile an album (ShowImageListViewItemToUser builds them when it gets
+    /// no keys in this view).
+    /// </summary>
+    private void ShowResultViewInTheImageListByExtensionSort()
+    {
+      imageListView1.CurrentView = PhotoOrganizerView.Albums;
+      ShowImageListViewItemToUser(null, 1, true, true, "", "", true);
     }
 
     public void startLoadAlbumsView()

@@ -668,10 +668,10 @@ namespace PhotoOrganizer.UserControls
         {
             if (BackupWizard.Instance.progressType == ProgressType.ScanDuplicates)
             {
-                ucResult_ItemClickScanDuplicates(sender, e);
+                imageListView1_ItemMouseClick(sender, e);
                 return;
             }
-            ucResult_ItemClick(sender, e);
+            XbdRg9JWXKgEkdDeQ41.ResultViewActions.ImageListView_ItemClick(sender, e);
         }
 
 
@@ -759,7 +759,7 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                ucResult_ItemfavouriteIconClick(sender, e);
+                XbdRg9JWXKgEkdDeQ41.ResultViewActions.ImageListView_ItemFavouriteIconClick(sender, e);
                 if (imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.Pictures)
                 {
                     // Removes from the view and from the global item list together, so the two
@@ -812,6 +812,62 @@ namespace PhotoOrganizer.UserControls
         {
             ThreadStart starter = () => DisplayFullscreenImage(null);
             new System.Threading.Thread(starter) { Name = "DisplayImageThread" }.Start();
+        }
+
+        /// <summary>
+        /// Shows the double-clicked (selected) photo with the program the system opens photos
+        /// with. Runs on the display thread, so the selection is read on the UI thread.
+        /// </summary>
+        private void DisplayFullscreenImage(object state)
+        {
+            try
+            {
+                string sFileName = null;
+                imageListView1.Invoke((MethodInvoker)delegate
+                {
+                    if (imageListView1.SelectedItems.Count > 0)
+                        sFileName = imageListView1.SelectedItems[0].FileName;
+                });
+                if (!string.IsNullOrEmpty(sFileName))
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.OpenFile(sFileName);
+            }
+            catch (Exception ex)
+            {
+                cGlobalSettings.oLogger.WriteLogException("ucResult >> DisplayFullscreenImage", ex);
+            }
+        }
+
+        /// <summary>
+        /// A left-button drag of a thumbnail drags the selected photos' files out (to Explorer or
+        /// an album).
+        /// </summary>
+        private void ucResult_ThumbnailDragging(object sender, ItemClickEventArgs e)
+        {
+            string[] files = imageListView1.SelectedItems.Select(i => i.FileName).Where(f => File.Exists(f)).ToArray();
+            if (files.Length > 0)
+                imageListView1.DoDragDrop(new DataObject(DataFormats.FileDrop, files), DragDropEffects.Copy);
+        }
+
+        /// <summary>
+        /// While the grid makes many thumbnails at once it shows the wait cursor.
+        /// </summary>
+        private void imageListView1_DisplayWaitMessage(object sender, EventArgs e)
+        {
+            imageListView1.Cursor = Cursors.WaitCursor;
+        }
+
+        private void imageListView1_CloseWaitMessage(object sender, EventArgs e)
+        {
+            imageListView1.Cursor = Cursors.Default;
+        }
+
+        /// <summary>
+        /// Resting the mouse on the grid remembers the photo in the middle of the view, so the
+        /// view can come back to it.
+        /// </summary>
+        private void imageListView1_MouseHover(object sender, EventArgs e)
+        {
+            UpdateMiddleItemAfterScroll();
         }
 
         #endregion

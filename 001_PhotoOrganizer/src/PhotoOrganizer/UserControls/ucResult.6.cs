@@ -111,15 +111,15 @@ namespace PhotoOrganizer.UserControls
                 ctmMarkFolder.DropDownItems.AddRange(new ToolStripItem[] { ctmMarkExtensionOfSelFolder, ctmMarkFilesOfSelectedFolder, ctmMarkFilesOfSelectedFolderTree, tssep3, ctmMarkInDuplicateFolder });
 
                 var openFile = new ToolStripMenuItem(cResourceManager.LoadString("OpenThisFile"));
-                openFile.Click += openFile_Click;
+                openFile.Click += btnOpen_Click;
                 var tssep4 = new ToolStripSeparator();
                 var ctmOpenOriginal = new ToolStripMenuItem(cResourceManager.LoadString("OpenOriginal"));
-                ctmOpenOriginal.Click += ctmOpenOriginal_Click;
+                ctmOpenOriginal.Click += btnOpen_Click;
                 var tssep5 = new ToolStripSeparator();
                 var ctmMarkAllDuplicates = new ToolStripMenuItem(String.Format(cResourceManager.LoadString("MarkAllDuplicates"), record.groupNumber));
-                ctmMarkAllDuplicates.Click += ctmMarkAllDuplicates_Click;
+                ctmMarkAllDuplicates.Click += btnAutoMarkToday_Click;
                 var ctmMarkFilteredDuplicates = new ToolStripMenuItem(cResourceManager.LoadString("MarkFilteredDuplicates"));
-                ctmMarkFilteredDuplicates.Click += ctmMarkFilteredDuplicates_Click;
+                ctmMarkFilteredDuplicates.Click += btnAutoMarkToday_Click;
                 var ctmUnMarkAllDuplicates = new ToolStripMenuItem(cResourceManager.LoadString("UnMarkAllDuplicates"));
                 ctmUnMarkAllDuplicates.Click += ctmUnMarkAllDuplicates_Click;
                 var ctmMarkFilesHigherResolution = new ToolStripMenuItem(String.Format(cResourceManager.LoadString("MarkFilesHigherResolution"), record.fileItem.FileName));
@@ -131,10 +131,10 @@ namespace PhotoOrganizer.UserControls
                 // MarkAll.
                 var ctmMarkFilesCaseMatchFolder = new ToolStripMenuItem(record.isLocked ? imageListView1.SelectedItems.Count > 1 ? cResourceManager.LoadString("MarkAll") : cResourceManager.LoadString("Unmark") :
                      imageListView1.SelectedItems.Count > 1 ? cResourceManager.LoadString("MarkSelected") : cResourceManager.LoadString("MarkThisFile"));
-                ctmMarkFilesCaseMatchFolder.Click += ctmMarkFilesCaseMatchFolder_Click;
+                ctmMarkFilesCaseMatchFolder.Click += Lock_CheckedChanged;
                 var ctmOtherCopies = new ToolStripMenuItem(cResourceManager.LoadString("OtherCopies"));
                 var ctmSelectOtherCopy = new ToolStripMenuItem(cResourceManager.LoadString("OtherCopy"));
-                ctmSelectOtherCopy.Click += ctmSelectOtherCopy_Click;
+                ctmSelectOtherCopy.Click += btnGroupClose_Click;
                 var ctmSendOtherCopy = new ToolStripMenuItem(cResourceManager.LoadString("SendOtherCopy"));
                 ctmSendOtherCopy.Click += ctmSendOtherCopy_Click;
                 ctmOtherCopies.DropDownItems.AddRange(new ToolStripItem[] { ctmSelectOtherCopy, ctmSendOtherCopy });
@@ -144,15 +144,15 @@ namespace PhotoOrganizer.UserControls
                 var ctmDeleteImages = new ToolStripMenuItem(imageListView1.SelectedItems.Count > 1 ? cResourceManager.LoadString("DeleteAllDuplicates") : cResourceManager.LoadString("DeleteImage"));
                 ctmDeleteImages.Click += ctmDeleteImages_Click;
                 var ctmMergeDuplicate = new ToolStripMenuItem(cResourceManager.LoadString("MergeDuplicate"));
-                ctmMergeDuplicate.Click += ctmMergeDuplicate_Click;
+                ctmMergeDuplicate.Click += btnRefine_Click;
                 // Merging only makes sense across groups. The item is enabled only when the
                 // selection spans at least two distinct duplicate groups.
                 ctmMergeDuplicate.Enabled = (GetDistinctGroupsSelected().Count > 1);
                 var tssep8 = new ToolStripSeparator();
                 var ctmOpenFolder = new ToolStripMenuItem(cResourceManager.LoadString("OpenFolder"));
-                ctmOpenFolder.Click += ctmOpenFolder_Click;
+                ctmOpenFolder.Click += btnOpenWIthExplorer_Click;
                 var ctmOpenWindow = new ToolStripMenuItem(cResourceManager.LoadString("OpenWindow"));
-                ctmOpenWindow.Click += ctmOpenWindow_Click;
+                ctmOpenWindow.Click += ShowFileProperties;
 
                 // Both branches add the same items in the same order, with one exception. When a
                 // query filter is active, the filtered-duplicates item takes the slot of the
@@ -178,6 +178,63 @@ namespace PhotoOrganizer.UserControls
             {
                 cGlobalSettings.oLogger.WriteLogException("SetSelectionAssistantContextMenu.", ex);
             }
+        }
+
+        /// <summary>
+        /// With no record under the mouse the menu does not open.
+        /// </summary>
+        private void Make_imageContextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            cmsResult.Opening -= Make_imageContextMenu_Opening;
+            e.Cancel = true;
+        }
+
+        /// <summary>
+        /// The menu opens once with the items just built; the handler takes itself off so that
+        /// right clicks do not pile handlers up.
+        /// </summary>
+        private void Clear_imageContextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            cmsResult.Opening -= Clear_imageContextMenu_Opening;
+            e.Cancel = false;
+        }
+
+        /// <summary>
+        /// Sends the other copies of the clicked photo away: every other photo of its group is
+        /// marked, so the next delete removes them and keeps this one.
+        /// </summary>
+        private void ctmSendOtherCopy_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                AutoMarkLock.EnterWriteLock();
+                cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
+                if (fileinfo == null)
+                    return;
+                List<int> otherCopies = cGlobal.listImageFileInfo.Values.Where(o => o.groupNumber == fileinfo.groupNumber && o.key != fileinfo.key && !o.isLocked).Select(o => o.key).ToList();
+                if (otherCopies.Count <= 0)
+                    return;
+                SelectionAssistant.MarkIdsChecked(otherCopies, 1);
+                SelectionAssistant.UpdateAndShowDuplicateCountFromDB(ResultObjectListView.DuplicateGroupFileIDFiltered);
+                RefreshImageListView(true);
+            }
+            catch (Exception ex)
+            {
+                PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException("ctmSendOtherCopy_Click", ex);
+            }
+            finally
+            {
+                PathEx.SafeExitWriteLock(AutoMarkLock);
+            }
+        }
+
+        /// <summary>
+        /// Deletes the selected photos (within what the licence allows).
+        /// </summary>
+        private void ctmDeleteImages_Click(object sender, EventArgs e)
+        {
+            if (allowToDelete())
+                startDeleting(false);
         }
 
         /// <summary>

@@ -1,11 +1,9 @@
 using PhotoOrganizer.Forms;
-using PhotoOrganizerThread;
 
 namespace PhotoOrganizer.UserControls
 {
     using Manina.Windows.Forms;
     using PhotoOrganizerCore;
-    using PhotoOrganizerUtilityThreads;
     using PhotoOrganizer.Sqlite;
     using QuareRel.Engine;
     using System;
@@ -22,7 +20,6 @@ namespace PhotoOrganizer.UserControls
     using System.Threading.Tasks;
     using System.Windows.Forms;
     using System.Linq.Expressions;
-    using ImagePreview.Forms;
     using Forms = System.Windows.Forms;
 
     public partial class ucResult : UserControl
@@ -42,7 +39,7 @@ namespace PhotoOrganizer.UserControls
 
                 SelectionAssistant sel = new SelectionAssistant();
 
-                sel.SelectDuplicateFile(this.ResultObjectListView.DuplicateGroupFileIDFiltered, MarkFilesIn.Other);
+                DuplicateMarker.UpdateGroupMarks(this.ResultObjectListView.DuplicateGroupFileIDFiltered, -1);
                 SelectionAssistant.UpdateDBFromList(false);
                 SelectionAssistant.UpdateAndShowDuplicateCountFromDB(this.ResultObjectListView.DuplicateGroupFileIDFiltered);
 
@@ -373,7 +370,7 @@ namespace PhotoOrganizer.UserControls
 
                 // The list is passed as task state; the write lock is released in finally as soon
                 // as the task is queued, so refinement runs outside the lock.
-                Task.Factory.StartNew(o => SelectionAssistant.RefineSelection_(selectedIndiceOther, o as List<int>), selectedIndiceGroup);
+                Task.Factory.StartNew(o => SelectionAssistant.MergeGroups(o as List<int>, selectedIndiceOther), selectedIndiceGroup);
             }
             catch (Exception ex)
             {
@@ -577,6 +574,30 @@ namespace PhotoOrganizer.UserControls
             }
         }
 
+
+        /// <summary>
+        /// The delete run's progress, shown as the loading progress: title, the count text and a
+        /// percentage.
+        /// </summary>
+        private void showProcessProgress(string sTitle, int iPercentage, string sCountText, string sCurrentFile)
+        {
+            UpdateProgressStatus(sTitle, sCountText, false, iPercentage);
+        }
+
+        private void showProcessProgress(string sTitle, string sCaption, bool completeProcess, int howmuchworkcompleted)
+        {
+            UpdateProgressStatus(sTitle, sCaption, completeProcess, howmuchworkcompleted);
+        }
+
+        /// <summary>
+        /// The photo whose options menu opens becomes the only selected one.
+        /// </summary>
+        private void HightLightOption(ImageListViewItem item)
+        {
+            imageListView1.ClearSelection();
+            if (item != null)
+                item.Selected = true;
+        }
 
         public void showAddPhotosBar()
         {

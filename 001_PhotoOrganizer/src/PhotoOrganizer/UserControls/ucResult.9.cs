@@ -11,19 +11,10 @@ namespace PhotoOrganizer.UserControls
     using QuareRel.Engine;
     using System.Collections.Generic;
     using System.Collections.Concurrent;
-    using SDClean.ClassFunctions.Common;
-    using PhotoOrganizerCore.PhotoMatch;
-    using PhotoOrganizerCore.PhotoFrames;
-    using QuareRel.Classes.Xml;
     
 
     using BrightIdeasSoftware;
-    using QuareRel.Common;
-    using SDClean.ClassFunctions;
-    using PhotoOrganizer.Classes;
-    using PhotoOrganizerCore.PhotoMatch;
     using PhotoOrganizer.ClassDictionary;
-    using PhotoOrganizerCore.XMLSettings;
     #endregion
     public partial class ucResult : UserControl
     {
@@ -165,7 +156,7 @@ namespace PhotoOrganizer.UserControls
             {
                 // Always resets the location text to 100 and refreshes the options tree, even
                 // after an error or an early return.
-                UpdateLocationTextBoxText("", "", true, 100);
+                UpdateProgressStatus("", "", true, 100);
                 frmMainBackup.Instance.oOptionsTree.AfterSelectUpdates();
             }
         }
@@ -321,31 +312,7 @@ namespace PhotoOrganizer.UserControls
 
         #region Create image list view item for showing on the screen
 
-        /// <summary>
-        /// Show all images in given collection to the screen collection
-        /// </summary>
-        /// <param name="images">List of Image FIles that needs to be shown to the user</param>
-        /// <param name="folderID">Folder Id used to group the images</param>
-        /// <param name="_sortByName">Image list view sorting by Name property</param>
-        /// <param name="newGroup">To create a new group else will add to the previous create group</param>
-        /// <param name="groupName">Name of the group</param>
-        /// <param name="groupDescription">Name which is to be shown as the group description</param>
-        /// <param name="dummyAlbum">True if it is a dummy album</param>
-
-        public void ShowImageListViewItemToUser(IEnumerable<int> images, int folderID,
-         bool _sortByName, bool newGroup, string groupName, string groupDescription, bool dummyAlbum)
-        {
-            // Does nothing when no scan result is loaded.
-            if (cGlobal.listImageFileInfo == null)
-                return;
-             ImageListViewGroup data = new ImageListViewGroup(groupName,
-                "<font color=\'#0288d1\'>" + groupDescription + "</font>", dummyAlbum);
-                // When the list is empty, FirstOrDefault gives 0, so the tag is taken from the
-                // entry at key 0.
-                data.Tag = cGlobal.listImageFileInfo[images.FirstOrDefault()].folderPath;
-                f1.imageListView1.Groups.Add(data);
-            imageListView1.SelectGroup(groupName);
-       }
+        // ShowImageListViewItemToUser is ucResult.3.cs's: it builds the items and their groups.
 
         #endregion Create image list view item for showing on the screen
 

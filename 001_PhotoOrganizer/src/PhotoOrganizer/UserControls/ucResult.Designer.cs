@@ -5,10 +5,8 @@ using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using PhotoOrganizerCore;
-using PhotoOrganizer.Messages;
 using PhotoOrganizer.UserControls;
 using System.Drawing;
-using PhotoOrganizer.Localization;
 using QuareRel.Engine;
 
 namespace PhotoOrganizer.UserControls
@@ -225,7 +223,6 @@ namespace PhotoOrganizer.UserControls
             this.oResultHeader.Name = "oResultHeader";
             this.oResultHeader.Size = new System.Drawing.Size(887, 50);
             this.oResultHeader.TabIndex = 7;
-            this.oResultHeader.Load += new System.EventHandler(this.oResultHeader_Load);
             // 
             // contextMenuStrip4
             // 
@@ -259,11 +256,11 @@ namespace PhotoOrganizer.UserControls
             this.imageListView1.SmallRoundedSelectedCornerSize = ((short)(5));
             this.imageListView1.TabIndex = 6;
             this.imageListView1.thumbPath = null;
-            this.imageListView1.ItemClick += new Manina.Windows.Forms.ItemClickEventHandler(this.imageListView1_ItemClick);
+            this.imageListView1.ItemClick += new Manina.Windows.Forms.ItemClickEventHandler(this.imageListView1_MouseDown);
             this.imageListView1.ItemfavouriteIconClick += new Manina.Windows.Forms.ItemfavouriteIconClickEventHandler(this.imageListView1_ItemfavouriteIconClick);
             this.imageListView1.ItemOptionsIconClick += new Manina.Windows.Forms.ItemOptionsIconClickEventHandler(this.imageListView1_ItemOptionsIconClick);
             this.imageListView1.ExportIconClick += new Manina.Windows.Forms.ExportIconClickEventHandler(this.imageListView1_ExportIconClick);
-            this.imageListView1.ItemCheckBoxClick += new Manina.Windows.Forms.ItemCheckBoxClickEventHandler(this.imageListView1_ItemCheckBoxClick);
+            this.imageListView1.ItemCheckBoxClick += new Manina.Windows.Forms.ItemCheckBoxClickEventHandler(this.imageListView1_ItemChecked);
             this.imageListView1.ItemDoubleClick += new Manina.Windows.Forms.ItemDoubleClickEventHandler(this.imageListView1_ItemDoubleClick);
             this.imageListView1.SelectionChanged += new System.EventHandler(this.imageListView1_SelectionChanged);
             this.imageListView1.DisplayWaitMessage += new Manina.Windows.Forms.DisplayWaitMessageEventHandler(this.imageListView1_DisplayWaitMessage);

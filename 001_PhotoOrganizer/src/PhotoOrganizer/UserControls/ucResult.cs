@@ -35,6 +35,14 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         const int iExifBatchSize = 100;
 
+        /// <summary>
+        /// The folder filter of the duplicate groups (empty: all folders) and the folders the
+        /// program manages (null: none known); groups outside them are left out while a filter
+        /// is set.
+        /// </summary>
+        private TextBox txtFilterFolderOnly = new TextBox();
+        private System.Collections.Generic.List<string> managedPhotosFolderPath = null;
+
         public string ScrollToItem = "";
         int iViewModeDateHeaderSpace = 50;
 

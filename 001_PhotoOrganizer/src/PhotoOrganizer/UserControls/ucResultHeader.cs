@@ -9,10 +9,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Manina.Windows.Forms;
 using Microsoft.Win32;
-using PhotoOrganizer.Classes;
 using PhotoOrganizer.Forms;
 using PhotoOrganizerCore;
-using PhotoOrganizerCore.SocialSharingServer;
 
 namespace PhotoOrganizer.UserControls
 {
