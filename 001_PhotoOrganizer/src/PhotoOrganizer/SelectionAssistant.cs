@@ -5,6 +5,7 @@ using System.Data.SQLite;
 using System.Linq;
 using System.Windows.Forms;
 using PhotoOrganizer.Sqlite;
+using static PhotoOrganizer.Sqlite.SqliteEnums;
 using PhotoOrganizerCore;
 
 namespace PhotoOrganizer
@@ -79,7 +80,7 @@ namespace PhotoOrganizer
 
                 // get Image list from marked list
                 string readQuery = string.Format(cGlobalSettings_PhotoOrganizer.SelectTempDupImageFileLog_DifferentColumn,
-                                                 MediaDatabaseLogType.ALL_DUPLICATE_FILES, DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER.ToString());
+                                                 MediaDatabaseLogType.DupImageFileLog, DupImageFileLogColumnsName.GroupNumber.ToString());
 
                 // Column 0 of each row is taken as the file id and column 6 as its folder path.
                 SQLiteDataReader rdr = cGlobal.sqliteLogger.osqlDBWriter.SelectDataReader(readQuery);
@@ -119,7 +120,7 @@ namespace PhotoOrganizer
                     // Ids are joined into a comma list for the exclusion template keyed on the
                     // image key, so [3,5,9] becomes "3,5,9".
                     ProtectedFolderExclude = string.Format(cGlobalSettings_PhotoOrganizer.SelectDupImageFile_Exclude_Protected_FolderKeys,
-                                                           DupImageFileLogColumnsName.IMAGEFILE_IMAGEKEY.ToString(), 
+                                                           DupImageFileLogColumnsName.Key.ToString(), 
                                                            string.Join(",", cGlobal.ProtectedFolderIds.Select(x=> x.ToString()).ToArray()));
                 }
 
@@ -145,15 +146,15 @@ namespace PhotoOrganizer
         public static void MarkUnmarkALL(int nMark, int DuplicateGroupFileID = -1)
         {
             string updateQuery = string.Format(cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll,
-                                               MediaDatabaseLogType.ALL_DUPLICATE_FILES, nMark);
+                                               MediaDatabaseLogType.DupImageFileLog, nMark);
 
             if (DuplicateGroupFileID > 0) {
                 updateQuery += string.Format(cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                                             DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER, DuplicateGroupFileID);
+                                             DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
             }
             else {
-                updateQuery += string.Format(cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                                             DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER);
+                updateQuery += string.Format(" AND {0} > 0",
+                                             DupImageFileLogColumnsName.GroupNumber);
             }
 
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateQuery);
@@ -167,8 +168,8 @@ namespace PhotoOrganizer
         public static void MarkUnmarkOfSelectedExtension(int nMark, string extension, int DuplicateGroupFileID = -1)
         {
             string updateQuery = string.Format(cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkFilesOfExtension,
-                                               MediaDatabaseLogType.ALL_DUPLICATE_FILES, nMark,
-                                               DupImageFileLogColumnsName.IMAGEFILE_IMAGEKEY, extension?.Replace("'", "''"));
+                                               MediaDatabaseLogType.DupImageFileLog, nMark,
+                                               DupImageFileLogColumnsName.Key, extension?.Replace("'", "''"));
 
             // The exclusions apply only when marking. Unmarking is never blocked by protection, so
             // a protected file can always be unmarked.
@@ -185,17 +186,17 @@ namespace PhotoOrganizer
                     updateQuery = updateQuery + cGlobalSettings_PhotoOrganizer.SelectDupImageFile_Exclude_Protected_Albums_AND + AlbumExcludeQuery;
                 }
 
-                // This closes the parenthesis the exclusion clauses need. It must come after them
-                // and before the group filter, and it is added only on the marking path.
-                updateQuery = updateQuery + ")";
             }
+            // This closes the parenthesis the template opens for the exclusion clauses. It must
+            // come after them and before the group filter, on both paths.
+            updateQuery = updateQuery + ")";
 
             // The group filter is appended last so it applies to the whole statement. Zero or a
             // negative id means every group.
             if (DuplicateGroupFileID > 0) {
                 updateQuery += string.Format(
                     cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                    DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER, DuplicateGroupFileID);
+                    DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
             }
 
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateQuery);
@@ -208,7 +209,7 @@ namespace PhotoOrganizer
         public static void MarkUnmarkFilesOfSelectedFolder(int nMark, string sFolderPath, int DuplicateGroupFileID = -1)
         {
             string updateQuery = string.Format(cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkFilesOfFolder,
-                                               MediaDatabaseLogType.ALL_DUPLICATE_FILES, nMark, DupImageFileLogColumnsName.LOCATION, sFolderPath?.Replace("'", "''"), DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER);
+                                               MediaDatabaseLogType.DupImageFileLog, nMark, DupImageFileLogColumnsName.FolderPath, sFolderPath?.Replace("'", "''"), DupImageFileLogColumnsName.GroupNumber);
 
             if (nMark == 1) {
                 string ProtectedFolderQuery = GetProtectedFolderExcludeQuery();
@@ -223,13 +224,13 @@ namespace PhotoOrganizer
                     updateQuery = updateQuery + cGlobalSettings_PhotoOrganizer.SelectDupImageFile_Exclude_Protected_Albums_AND + AlbumExcludeQuery;
                 }
 
-                updateQuery = updateQuery + ")";
             }
+            updateQuery = updateQuery + ")";
 
             if (DuplicateGroupFileID > 0) {
                 updateQuery += string.Format(
                     cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                    DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER, DuplicateGroupFileID);
+                    DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
             }
 
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateQuery);
@@ -253,13 +254,13 @@ namespace PhotoOrganizer
 
             string updateQuery = string.Format(
                 cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_Mark_Unmark_image_key,
-                MediaDatabaseLogType.ALL_DUPLICATE_FILES, DupImageFileLogColumnsName.ISMARK, nMark,
-                DupImageFileLogColumnsName.IMAGEFILE_IMAGEKEY, key);
+                MediaDatabaseLogType.DupImageFileLog, DupImageFileLogColumnsName.IsMark, nMark,
+                DupImageFileLogColumnsName.Key, key);
 
             if (DuplicateGroupFileID > 0) {
                 updateQuery += string.Format(
                     cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                    DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER, DuplicateGroupFileID);
+                    DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
             }
 
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateQuery);
@@ -276,7 +277,7 @@ namespace PhotoOrganizer
         {
             string updateQuery = string.Format(
                 cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkFilesOfFolderTree,
-                MediaDatabaseLogType.ALL_DUPLICATE_FILES, nMark, DupImageFileLogColumnsName.LOCATION, sFolderPath?.Replace("'", "''"));
+                MediaDatabaseLogType.DupImageFileLog, nMark, DupImageFileLogColumnsName.FolderPath, sFolderPath?.Replace("'", "''"));
 
             if (nMark == 1) {
                 string ProtectedFolderQuery = GetProtectedFolderExcludeQuery();
@@ -291,13 +292,13 @@ namespace PhotoOrganizer
                     updateQuery = updateQuery + cGlobalSettings_PhotoOrganizer.SelectDupImageFile_Exclude_Protected_Albums_AND + AlbumExcludeQuery;
                 }
 
-                updateQuery = updateQuery + ")";
             }
+            updateQuery = updateQuery + ")";
 
             if (DuplicateGroupFileID > 0) {
                 updateQuery += string.Format(
                     cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                    DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER, DuplicateGroupFileID);
+                    DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
             }
 
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateQuery);
@@ -312,8 +313,8 @@ namespace PhotoOrganizer
         {
             string updateQuery = string.Format(
                 cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkFilesOfFolderDuplicates,
-                MediaDatabaseLogType.ALL_DUPLICATE_FILES, nMark, DupImageFileLogColumnsName.LOCATION, sFolderPath?.Replace("'", "''"),
-                DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER);
+                MediaDatabaseLogType.DupImageFileLog, nMark, DupImageFileLogColumnsName.FolderPath, sFolderPath?.Replace("'", "''"),
+                DupImageFileLogColumnsName.GroupNumber);
 
             if (nMark == 1) {
                 string ProtectedFolderQuery = GetProtectedFolderExcludeQuery();
@@ -328,14 +329,37 @@ namespace PhotoOrganizer
                     updateQuery = updateQuery + cGlobalSettings_PhotoOrganizer.SelectDupImageFile_Exclude_Protected_Albums_AND + AlbumExcludeQuery;
                 }
 
-                updateQuery = updateQuery + ")";
             }
+            updateQuery = updateQuery + ")";
 
             if (DuplicateGroupFileID > 0)
             {
                 updateQuery += string.Format(
                 cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER, DuplicateGroupFileID);
+                DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
+            }
+
+            cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateQuery);
+        }
+
+
+        /// <summary>
+        /// Unmarks the files of protected folders (the keys GetProtectedFolderExcludeQuery left in
+        /// cGlobal.ProtectedFolderIds). A positive group id limits it to that group.
+        /// </summary>
+        public static void UnmarkProtectedFolders(int DuplicateGroupFileID = -1, int nMark = -1)
+        {
+            if (cGlobal.ProtectedFolderIds == null || cGlobal.ProtectedFolderIds.Count <= 0)
+                return;
+
+            string updateQuery = string.Format(cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_Unmark_Keys,
+                                               MediaDatabaseLogType.DupImageFileLog,
+                                               string.Join(",", cGlobal.ProtectedFolderIds.Select(x => x.ToString()).ToArray()));
+
+            if (DuplicateGroupFileID > 0) {
+                updateQuery += string.Format(
+                    cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
+                    DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
             }
 
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateQuery);
@@ -357,7 +381,7 @@ namespace PhotoOrganizer
             string ProtectedAlbumQuery = GetProtectedAlbumExcludeQuery();
 
             string updateQuery = string.Format(cGlobalSettings_PhotoOrganizer.UpdateTempDupImageFileLog_MarkedTo_UnMarked_MarkAnyway,
-                                               MediaDatabaseLogType.ALL_DUPLICATE_FILES, DupImageFileLogColumnsName.ISMARK);
+                                               MediaDatabaseLogType.DupImageFileLog, DupImageFileLogColumnsName.IsMark);
 
             if (!string.IsNullOrEmpty(ProtectedFolderQuery)) {
                 updateQuery = updateQuery + cGlobalSettings_PhotoOrganizer.SelectDupImageFile_Exclude_Protected_Folder_AND + ProtectedFolderQuery;
@@ -370,7 +394,7 @@ namespace PhotoOrganizer
             if (DuplicateGroupFileID > 0) {
                 updateQuery += string.Format(
                     cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                    DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER, DuplicateGroupFileID);
+                    DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
             }
 
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateQuery);
@@ -380,8 +404,8 @@ namespace PhotoOrganizer
             //-----------------------------------
 
             updateQuery = string.Format(cGlobalSettings_PhotoOrganizer.UpdateTempDupImageFileLog_UnMarked_To_Marked,
-                                        MediaDatabaseLogType.ALL_DUPLICATE_FILES, DupImageFileLogColumnsName.ISMARK,
-                                        DupImageFileLogColumnsName.ISLOCKED);
+                                        MediaDatabaseLogType.DupImageFileLog, DupImageFileLogColumnsName.IsMark,
+                                        DupImageFileLogColumnsName.IsLocked);
 
             if (!string.IsNullOrEmpty(ProtectedFolderQuery)) {
                 updateQuery = updateQuery + cGlobalSettings_PhotoOrganizer.SelectDupImageFile_Exclude_Protected_Folder_AND + ProtectedFolderQuery;
@@ -394,7 +418,7 @@ namespace PhotoOrganizer
             if (DuplicateGroupFileID > 0) {
                 updateQuery += string.Format(
                     cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                    DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER, DuplicateGroupFileID);
+                    DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
             }
 
             // This pass must run after the first one, so rows that were marked at the start are
@@ -406,7 +430,7 @@ namespace PhotoOrganizer
             //-----------------------------------
 
             updateQuery = string.Format(cGlobalSettings_PhotoOrganizer.UpdateTempDupImageFileLog_MarkAnyway_To_UnMarked,
-                                        MediaDatabaseLogType.ALL_DUPLICATE_FILES, DupImageFileLogColumnsName.ISMARK);
+                                        MediaDatabaseLogType.DupImageFileLog, DupImageFileLogColumnsName.IsMark);
 
             if (!string.IsNullOrEmpty(ProtectedFolderQuery)) {
                 updateQuery = updateQuery + cGlobalSettings_PhotoOrganizer.SelectDupImageFile_Exclude_Protected_Folder_AND + ProtectedFolderQuery;
@@ -419,7 +443,7 @@ namespace PhotoOrganizer
             if (DuplicateGroupFileID > 0) {
                 updateQuery += string.Format(
                     cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                    DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER, DuplicateGroupFileID);
+                    DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
             }
 
             // This pass must come last. It resolves the intermediate state left by the first pass.
@@ -441,7 +465,7 @@ namespace PhotoOrganizer
 
             // 1. CLEAN TABLE TO SCRATCH
             addQuery = string.Format(cGlobalSettings_PhotoOrganizer.DeleteALLTempDupImageFileLog_orderby_grp_size_DESC,
-                                     MediaDatabaseLogType.ALL_DUPLICATE_FILES);
+                                     MediaDatabaseLogType.DupImageFileLog);
             // The delete must run before the refill, or rows from the earlier state would be kept
             // alongside the new ones.
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(addQuery);
@@ -458,9 +482,9 @@ namespace PhotoOrganizer
                     cGlobal.listImageFileInfo.Where(p => p.Value.isMark).Select(p => p.Key.ToString()).ToArray());
 
                 addQuery = string.Format(cGlobalSettings_PhotoOrganizer.SelectDupImageFile_ImageKeyIn_GROUPBY_HASH_HAVING_CNT,
-                                         MediaDatabaseLogType.ALL_DUPLICATE_FILES, DupImageFileLogColumnsName.IMAGEFILE_IMAGEKEY,
-                                         TempTableColumnsNames.IMAGE_KEY,
-                                         MediaDatabaseLogType.UNIQUE_TEMP_TABLE);
+                                         MediaDatabaseLogType.DupImageFileLog, DupImageFileLogColumnsName.Key,
+                                         TempTableColumnsNames.FilePath,
+                                         MediaDatabaseLogType.TempTable);
             }
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(addQuery);
         }
@@ -481,7 +505,7 @@ namespace PhotoOrganizer
                 if (DuplicateGroupFileID > 0)
                 {
                     selectQuery += string.Format(cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkAll_Group_AND,
-                                                 DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER, DuplicateGroupFileID);
+                                                 DupImageFileLogColumnsName.GroupNumber, DuplicateGroupFileID);
                 }
 
                 using (countReader = cGlobal.sqliteLogger.osqlDBWriter.SelectDataReader(selectQuery))
@@ -526,7 +550,7 @@ namespace PhotoOrganizer
         public static void MarkIdsChecked(List<int> ids, int nMark = 1)
         {
             string updateCurQuery = String.Format(cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkSelectedIds,   
-                                                  MediaDatabaseLogType.ALL_DUPLICATE_FILES, nMark, DupImageFileLogColumnsName.IMAGEFILE_IMAGEKEY, 
+                                                  MediaDatabaseLogType.DupImageFileLog, nMark, DupImageFileLogColumnsName.Key, 
                                                   string.Join(",", ids.Select(x=> x.ToString()).ToArray()));
 
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateCurQuery);
@@ -539,8 +563,8 @@ namespace PhotoOrganizer
         public static void MarkSongsDoesNotBelongToThisGroup(List<int> ids)
         {
             string updateCurQuery = String.Format(cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MarkSelectedIdIsNotInCurrentGroup, 
-                                                  MediaDatabaseLogType.ALL_DUPLICATE_FILES, 
-                                                  DupImageFileLogColumnsName.IMAGEFILE_IMAGEKEY, 
+                                                  MediaDatabaseLogType.DupImageFileLog, 
+                                                  DupImageFileLogColumnsName.Key, 
                                                   string.Join(",", ids.Select(x=> x.ToString()).ToArray()));
 
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateCurQuery);
@@ -556,8 +580,8 @@ namespace PhotoOrganizer
         {
             string updateCurQuery = cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_MergeGroups;
 
-            updateCurQuery = updateCurQuery.Replace(cGlobalSettings_PhotoOrganizer.Table_DupImageFileLog, MediaDatabaseLogType.ALL_DUPLICATE_FILES.ToString());
-            updateCurQuery = updateCurQuery.Replace(cGlobalSettings_PhotoOrganizer.Column_DUPLICATE_GROUP_NUMBER, DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER.ToString());
+            updateCurQuery = updateCurQuery.Replace(cGlobalSettings_PhotoOrganizer.Table_DupImageFileLog, MediaDatabaseLogType.DupImageFileLog.ToString());
+            updateCurQuery = updateCurQuery.Replace(cGlobalSettings_PhotoOrganizer.Column_DUPLICATE_GROUP_NUMBER, DupImageFileLogColumnsName.GroupNumber.ToString());
             updateCurQuery = updateCurQuery.Replace(cGlobalSettings_PhotoOrganizer.Column_DuplicateGroupFileIdToMergeWith, DuplicateGroupFileIdToMergeWith.ToString());
 
             // Group ids are joined as a comma list, so [2,5] becomes "2,5".
@@ -616,9 +640,9 @@ namespace PhotoOrganizer
         public static void ResetGroupNumber(List<int> keys)
         {
             string updateQuery = String.Format(cGlobalSettings_PhotoOrganizer.MarkDupImageFile_Reset_GroupNumber,
-                                               MediaDatabaseLogType.ALL_DUPLICATE_FILES,
-                                               DupImageFileLogColumnsName.DUPLICATE_GROUP_NUMBER,
-                                               DupImageFileLogColumnsName.IMAGEFILE_IMAGEKEY,
+                                               MediaDatabaseLogType.DupImageFileLog,
+                                               DupImageFileLogColumnsName.GroupNumber,
+                                               DupImageFileLogColumnsName.Key,
                                                String.Join(",", keys.Select(x=> x.ToString()).ToArray()));
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateQuery);
         }
@@ -631,10 +655,10 @@ namespace PhotoOrganizer
         public static void LockUnLockFiles(int nLock, List<int> keys)
         {
                 string updateQuery = string.Format(cGlobalSettings_PhotoOrganizer.UpdateDupImageFile_Mark_Unmark_IsLocked,
-                                                   MediaDatabaseLogType.ALL_DUPLICATE_FILES,
-                                                   DupImageFileLogColumnsName.ISLOCKED,
+                                                   MediaDatabaseLogType.DupImageFileLog,
+                                                   DupImageFileLogColumnsName.IsLocked,
                                                    nLock,
-                                                   DupImageFileLogColumnsName.IMAGEFILE_IMAGEKEY,
+                                                   DupImageFileLogColumnsName.Key,
                                                    String.Join(",", keys.Select(x=> x.ToString()).ToArray()));
 
             cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(updateQuery);

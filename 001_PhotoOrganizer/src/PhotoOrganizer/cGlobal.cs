@@ -2069,6 +2069,65 @@ namespace PhotoOrganizer
         public static List<string> folderPaths = null;
         public static IEnumerable<string> fileFormats = null;
 
+        #region Result view state
+
+        /// <summary>
+        /// Grey of the themed panels (the same grey as the photo grid's background).
+        /// </summary>
+        public static Color ThemeGreyBackgroundColor = Color.FromArgb(109, 109, 109);
+
+        /// <summary>
+        /// Key of the photo shown selected in the duplicate view (-1: none yet), and of the last
+        /// photo given a thumbnail there.
+        /// </summary>
+        public static int SelectedImageBox = -1;
+        public static int gThumbID = -1;
+
+        /// <summary>
+        /// Thumbnail sizes of the duplicate view: the selected photo's and the others'.
+        /// </summary>
+        public static Size thumbSmall = new Size(100, 100);
+        public static Size thumbLarge = new Size(200, 200);
+
+        /// <summary>
+        /// File name the result view scrolls to once it has loaded (null or empty: none).
+        /// </summary>
+        public static string ScrollToItem = null;
+
+        /// <summary>
+        /// Rows of the details view, by column index.
+        /// </summary>
+        public static Dictionary<int, List<string>> imageListViewDetails = new Dictionary<int, List<string>>();
+
+        /// <summary>
+        /// Albums with the files they hold, as the album settings keep them.
+        /// </summary>
+        public static cAlbumSettings settings_json = new cAlbumSettings();
+
+        public class cAlbumSettings
+        {
+            public List<cAlbumFiles> AlbumCollection = new List<cAlbumFiles>();
+        }
+
+        public class cAlbumFiles
+        {
+            public int AlbumId;
+            public string AlbumName;
+            public string Paths;
+            public List<string> ImageFileNames = new List<string>();
+        }
+
+        /// <summary>
+        /// A photo's thumbnail at the small or the large size.
+        /// </summary>
+        public static Image GetImageThumb(string sFilePath, bool bSmall, Size szSmall, Size szLarge)
+        {
+            return Manina.Windows.Forms.ThumbnailExtractor.ExtractThumbnailOrDefault(sFilePath, bSmall ? szSmall : szLarge,
+                Manina.Windows.Forms.UseEmbeddedThumbnails.Auto, Manina.Windows.Forms.ThumbnailExtractor.GetRotation(sFilePath));
+        }
+
+        #endregion
+
         public static Dictionary<string, int> listProtectedFolders = null;
         public static ConcurrentDictionary<string, int> MediaFilePathToFileId = null;
         public static List<int> ProtectedFolderIds = null;

@@ -75,7 +75,7 @@ namespace PhotoOrganizer.UserControls
                 cImageFileInfo item = cmsResult.Tag as cImageFileInfo;
                 // Filter text has the form "column = group"; for example group 7 gives
                 // "DuplicatesGroup = 7" when the enum prints its own name.
-                ResultObjectListView.queryFilters = string.Format("{0} = {1}", SqliteEnums.DupImageFileLogColumnsName.DuplicatesGroup, item.groupNumber);
+                ResultObjectListView.queryFilters = string.Format("{0} = {1}", SqliteEnums.DupImageFileLogColumnsName.GroupNumber, item.groupNumber);
                 ResultObjectListView.DuplicateGroupFileIDFiltered = item.groupNumber;
 
                 // ElementAt walks the grouping collection by position, so DuplicatesGroupIndex

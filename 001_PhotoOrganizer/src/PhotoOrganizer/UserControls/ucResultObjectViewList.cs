@@ -606,8 +606,8 @@ namespace PhotoOrganizer.UserControls
                 Cursor.Current = Cursors.WaitCursor;
                 cImageFileInfo cImageFileInfo = cmsResult.Tag as cImageFileInfo;
                 // This is an SQL fragment appended to later queries. For group 5 it reads " AND
-                // groupNumber = 5 ", using the column name from the enum.
-                queryFilters = string.Format(" AND {0} = {1} ", SqliteEnums.DupImageFileLogColumnsName.groupNumber, cImageFileInfo.groupNumber);
+                // GroupNumber = 5 ", using the column name from the enum.
+                queryFilters = string.Format(" AND {0} = {1} ", SqliteEnums.DupImageFileLogColumnsName.GroupNumber, cImageFileInfo.groupNumber);
                 DuplicateGroupFileIDFiltered = cImageFileInfo.groupNumber;
                 SelectionAssistant.UpdateAndShowDuplicateCountFromDB(DuplicateGroupFileIDFiltered);
                 RefreshResults(false, false);
