@@ -125,7 +125,11 @@ namespace PhotoOrganizer
                 OrganizeHistory = 14,
                 ScanHistory = 15,
                 RevertOrganizeHistory = 16,
-                AlbumImages = 17
+                AlbumImages = 17,
+                // Tables no longer created; the cache clean-up drops them where an older version left them.
+                PROTECTED_FOLDERS_IDS = 18,
+                THUMBNAIL_PATH = 19,
+                BACKUP_LOG = 20
             }
 
             public enum TempTableColumnsNames
@@ -419,7 +423,7 @@ namespace PhotoOrganizer
                 private int m_SuccessFiles;
                 private int m_Failed;
                 private int m_Unprocessed;
-                private cEnums.eErrorCodes m_InterruptCode;
+                private eErrorCodes m_InterruptCode;
                 private DateTime m_BeginTime;
                 private DateTime m_EndTime;
                 private int m_usermachineid;
@@ -489,7 +493,7 @@ namespace PhotoOrganizer
                     }
                 }
 
-                public cEnums.eErrorCodes InterruptCode
+                public eErrorCodes InterruptCode
                 {
                     get
                     {

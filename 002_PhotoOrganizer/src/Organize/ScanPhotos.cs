@@ -14,7 +14,7 @@ using System.Threading;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizer.ClassDictionary;
 using System.Text.RegularExpressions;
-using PhotoOrganizer.Log;
+using QuareRel;
 using MediaDatabaseLogType = PhotoOrganizer.Sqlite.SqliteEnums.MediaDatabaseLogType;
 using ExifInfoColumnsNames = PhotoOrganizer.Sqlite.SqliteEnums.ExifInfoColumnsNames;
 using ScanHistoryColumnNames = PhotoOrganizer.Sqlite.SqliteEnums.ScanHistoryColumnNames;
@@ -651,7 +651,7 @@ namespace PhotoOrganizer.Organize
 					}
 				}
 					
-					cGlobalSettings.sqliteLogger.osqlDBWriter.UpdateViaDataSet(MediaDatabaseLogType.ImageFileOrganizeHistory.ToString(),true,true);
+					cGlobalSettings.sqliteLogger.osqlDBWriter.UpdateViaDataSet(MediaDatabaseLogType.OrganizeHistory.ToString(),true,true);
 			}
 						catch(Exception e)
 									{

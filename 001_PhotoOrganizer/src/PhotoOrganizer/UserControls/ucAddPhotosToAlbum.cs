@@ -52,9 +52,9 @@ namespace PhotoOrganizer.UserControls
             {
                 try
                 {
-                    if (cGlobal.oMainForm.oResult.imageListView1.AutoMarkImageList != null && cGlobal.oMainForm.oResult.imageListView1.AutoMarkImageList.Count > 0)
+                    if (AppForms.oOptions.oResult.imageListView1.AutoMarkImageList != null && AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count > 0)
                     {
-                        cGlobal.oMainForm.Progress_Show(cGlobal.oMainForm.oWait, true, true, true);
+                        AppForms.oOptions.Progress_Show(AppForms.oOptions.oWait, true, true, true);
                     }
                 }
                 catch (Exception ex)
@@ -80,7 +80,7 @@ namespace PhotoOrganizer.UserControls
 
             // This only creates the wait form if none exists yet. The Post above is queued before
             // this line runs, so on the first click the Post can still see oWait as null.
-            if (cGlobal.oMainForm.oWait == null) { cGlobal.oMainForm.oWait = new frmWait(QuareRel.Engine.cResourceManager.LoadString("lblWaitNoteImageLoad")); }
+            if (AppForms.oOptions.oWait == null) { AppForms.oOptions.oWait = new frmWait(QuareRel.Engine.cResourceManager.LoadString("lblWaitNoteImageLoad")); }
 
         }
 
@@ -88,15 +88,15 @@ namespace PhotoOrganizer.UserControls
         {
             this.UIThread(() =>
             {
-                cGlobal.oMainForm.oResult.ucAddPhotosToAlbum1.Visible = false;
-                cGlobal.oMainForm.oOptionsTree.CreateAlbumIconClicked = false;
+                AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible = false;
+                AppForms.oOptions.oOptionsTree.CreateAlbumIconClicked = false;
             });
-            cGlobal.oMainForm.AutoMarkImageIndexList.unMarkAll();
-            cGlobal.oMainForm.oResult.UIThread(() =>
+            PhotoOrganizerHelpers.HashTableFunctions.unMarkAll();
+            AppForms.oOptions.oResult.UIThread(() =>
             {
                 ResetImageListViewSelection();
-                cGlobal.oMainForm.Activate();
-                cGlobal.oMainForm.oResultBar.ShowResultBarPanel();
+                AppForms.oOptions.Activate();
+                AppForms.oOptions.oResultBar.ShowResultBarPanel();
             });
         }
 
@@ -110,15 +110,15 @@ namespace PhotoOrganizer.UserControls
                 if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.FoldersViewItem)
                 {
                     selectedImagesKeys = new List<string>();
-                    selectedCount = cGlobal.oMainForm.oResult.imageListView1.SelectedItems.Count;
-                    foreach (ImageListViewItem item in cGlobal.oMainForm.oResult.imageListView1.SelectedItems)
+                    selectedCount = AppForms.oOptions.oResult.imageListView1.SelectedItems.Count;
+                    foreach (ImageListViewItem item in AppForms.oOptions.oResult.imageListView1.SelectedItems)
                     {
                         selectedImagesKeys.Add(item.FileName);
                     }
                 }
                 else if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.SearchViewItem)
                 {
-                    selectedCount = cGlobal.oMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count;
+                    selectedCount = AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count;
                 }
 
                 Task.Factory.StartNew(() =>
@@ -206,11 +206,11 @@ namespace PhotoOrganizer.UserControls
                             {
                                 try
                                 {
-                                    cGlobal.oMainForm.oOptionsTree.SelectTreeNode(8);
-                                    cGlobal.oMainForm.oResult.showAddPhotosBar();
-                                    if (cGlobal.oMainForm.oResult.imageListView1.CurrentView == PhotoOrganizerView.VerticalStrip)
+                                    AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
+                                    AppForms.oOptions.oResult.showAddPhotosBar();
+                                    if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.VerticalStrip)
                                     {
-                                        cGlobal.oMainForm.oOptionsTree.SelectTreeNode(8);
+                                        AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
                                     }
                                 }
                                 catch (Exception ex)
@@ -228,7 +228,7 @@ namespace PhotoOrganizer.UserControls
                     {
                         // This runs on success and on failure, so the main form always gets focus
                         // back after the task ends.
-                        this.UIThread(() => { cGlobal.oMainForm.Activate(); });
+                        this.UIThread(() => { AppForms.oOptions.Activate(); });
                         if (selectedImagesKeys != null)
                         {
                             // The list is built on the UI thread and also used by the task.
@@ -278,11 +278,11 @@ namespace PhotoOrganizer.UserControls
                         switch (cGlobal.CurrentView)
                         {
                             case cClientEnum.eOpenHelpMenuItem.SearchViewItem:
-                                if (cGlobal.oMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
+                                if (AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count > 0)
                                 {
-                                    for (int i = 0; i < cGlobal.oMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
+                                    for (int i = 0; i < AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
                                     {
-                                        var item = (cImageFileInfo)cGlobal.oMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
+                                        var item = (cImageFileInfo)AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
                                     }
                                 }
                                 break;
@@ -295,9 +295,9 @@ namespace PhotoOrganizer.UserControls
                 }
                 else
                 {
-                    if (cGlobal.oMainForm.oResult.imageListView1.AutoMarkImageList != null && cGlobal.oMainForm.oResult.imageListView1.AutoMarkImageList.Count > 0)
+                    if (AppForms.oOptions.oResult.imageListView1.AutoMarkImageList != null && AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count > 0)
                     {
-                        selectedImagesKeys.AddRange(cGlobal.oMainForm.oResult.imageListView1.AutoMarkImageList.Keys.ToList());
+                        selectedImagesKeys.AddRange(AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Keys.ToList());
                     }
                 }
 
@@ -315,7 +315,7 @@ namespace PhotoOrganizer.UserControls
                     // still runs afterwards with id 0.
                     if (tempSelectedAlbum.AlbumName == String.Empty)
                     {
-                        cGlobal.oMainForm.showMessage(string.Empty, QuareRel.Engine.cResourceManager.LoadString("msgInvalidAlbumName"));
+                        AppForms.oOptions.showMessage(string.Empty, QuareRel.Engine.cResourceManager.LoadString("msgInvalidAlbumName"));
                     }
                     else
                     {
@@ -330,7 +330,7 @@ namespace PhotoOrganizer.UserControls
                         if (tempSelectedAlbum.AlbumId > 0)
                         {
                             cGlobal.listAlbums.Add(tempSelectedAlbum);
-                            cGlobal.oMainForm.oOptionsTree.CreateAlbumTreeNodes(tempSelectedAlbum);
+                            AppForms.oOptions.oOptionsTree.CreateAlbumTreeNodes(tempSelectedAlbum);
                         }
                     }
                 }
@@ -351,13 +351,13 @@ namespace PhotoOrganizer.UserControls
                 // In that case nothing is saved.
                 UpdateAlbumImagesForAlbum(selectedFileExifIds, tempSelectedAlbum);
 
-                cGlobal.oMainForm.UIThread(() =>
+                AppForms.oOptions.UIThread(() =>
                 {
                     try
                     {
                         // Node id 4 is the album parent in the tree. The album's child node is
                         // matched by its text, so this relies on album names being unique.
-                        var treeview = cGlobal.oMainForm.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Where(p => ((cOptionsTree)p.Tag).NodeId == 4).SingleOrDefault();
+                        var treeview = AppForms.oOptions.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Where(p => ((cOptionsTree)p.Tag).NodeId == 4).SingleOrDefault();
 
                         foreach (TreeNode subNode in treeview.Nodes)
                         {
@@ -366,14 +366,14 @@ namespace PhotoOrganizer.UserControls
                             {
                                 if (string.IsNullOrEmpty(tag.AlbumCoverPath) && !string.IsNullOrEmpty(tempSelectedAlbum.AlbumCoverPath)) { tag.AlbumCoverPath = tempSelectedAlbum.AlbumCoverPath; }
 
-                                cGlobal.oMainForm.oOptionsTree.CreateAlbumIconClicked = false;
+                                AppForms.oOptions.oOptionsTree.CreateAlbumIconClicked = false;
                                 // allowExpandCollapse is switched on only around Expand, so this
                                 // one expand done in code is let through.
                                 if (!subNode.Parent.IsExpanded)
                                 {
-                                    cGlobal.oMainForm.oOptionsTree.allowExpandCollapse = true;
+                                    AppForms.oOptions.oOptionsTree.allowExpandCollapse = true;
                                     subNode.Parent.Expand();
-                                    cGlobal.oMainForm.oOptionsTree.allowExpandCollapse = false;
+                                    AppForms.oOptions.oOptionsTree.allowExpandCollapse = false;
                                 }
 
                                 // Cancel runs on a separate thread because btnCancel_Click
@@ -381,12 +381,12 @@ namespace PhotoOrganizer.UserControls
                                 // unmarks the images while the tree selection continues below.
                                 new Thread(new ThreadStart(() => btnCancel_Click(this, null))) { Name = "ucAddPhotosToAlbum.Albumthread" }.Start();
 
-                                cGlobal.oMainForm.oOptionsTree.treeView.SelectedNode = subNode;
+                                AppForms.oOptions.oOptionsTree.treeView.SelectedNode = subNode;
                                 cGlobal.TempSelectedAlbum.AlbumCoverPath = tag.AlbumCoverPath;
 
                                 // This is called after the node is selected and the cover path is
                                 // synced, so the selection updates see the new album state.
-                                cGlobal.oMainForm.oOptionsTree.AfterSelectUpdates();
+                                AppForms.oOptions.oOptionsTree.AfterSelectUpdates();
                                 break;
                             }
                         }
@@ -434,12 +434,12 @@ namespace PhotoOrganizer.UserControls
 
             try
             {
-                cGlobal.oMainForm.AutoMarkImageIndexList.Clear();
+                AppForms.oOptions.AutoMarkList.Clear();
                 if (cGlobal.TempSelectedAlbum.AlbumId == 0) return;
 
                 // When a filter is active and search results exist, the filtered search list is
                 // used instead of the full image list.
-                if (cGlobal.oMainForm.oResult.oResultHeader.filterItems && cGlobal.SearchResultItemList != null)
+                if (AppForms.oOptions.oResult.oResultHeader.filterItems && cGlobal.SearchResultItemList != null)
                 {
                     gridViewItem = cGlobal.SearchResultItemList;
                 }
@@ -454,16 +454,16 @@ namespace PhotoOrganizer.UserControls
 
                     if (cGlobal.TempSelectedAlbum.AlbumImages != null)
                     {
-                        cGlobal.oMainForm.oResult.imageListView1.UIThread(() =>
+                        AppForms.oOptions.oResult.imageListView1.UIThread(() =>
                         {
                             try
                             {
                                 // Layout is suspended here and resumed at the end of the try. If
                                 // something throws in between, ResumeLayout is not reached.
-                                cGlobal.oMainForm.oResult.imageListView1.SuspendLayout();
+                                AppForms.oOptions.oResult.imageListView1.SuspendLayout();
                                 if (cGlobal.TempSelectedAlbum.AlbumImages.Count() > 0)
                                 {
-                                    if (cGlobal.oMainForm.oOptionsTree.IsAlbumOrFavImages())
+                                    if (AppForms.oOptions.oOptionsTree.IsAlbumOrFavImages())
                                     {
                                         foreach (var item in gridViewItem)
                                         {
@@ -512,7 +512,7 @@ namespace PhotoOrganizer.UserControls
                                     }
                                 }
 
-                                cGlobal.oMainForm.oResult.imageListView1.ResumeLayout();
+                                AppForms.oOptions.oResult.imageListView1.ResumeLayout();
                             }
                             catch (Exception ex)
                             {
@@ -573,9 +573,9 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         public void ResetImageListViewSelection()
         {
-            cGlobal.oMainForm.oResult.imageListView1.UncheckAll();
-            cGlobal.oMainForm.oResult.imageListView1.ShowCheckBoxes = false;
-            cGlobal.oMainForm.AutoMarkImageIndexList.Clear();
+            AppForms.oOptions.oResult.imageListView1.UncheckAll();
+            AppForms.oOptions.oResult.imageListView1.ShowCheckBoxes = false;
+            AppForms.oOptions.AutoMarkList.Clear();
         }
 
         /// <summary>
@@ -586,7 +586,7 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                if (cGlobal.oMainForm.oResult.imageListView1.AutoMarkImageList != null && cGlobal.oMainForm.oResult.imageListView1.AutoMarkImageList.Count > 0)
+                if (AppForms.oOptions.oResult.imageListView1.AutoMarkImageList != null && AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Count > 0)
                 {
                     this.btnAddPhotosToAlbum.Text = QuareRel.Engine.cResourceManager.LoadString("btnAddContinueToAddImage");
                 }

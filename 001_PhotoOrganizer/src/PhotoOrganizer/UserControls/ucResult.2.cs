@@ -30,7 +30,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     return;
                 }
-                var type = frmMainForm.oClientMainForm.progressType;
+                var type = AppForms.oOptions.progressType;
                 switch (type)
                 {
                     case ProgressType.ScanDuplicates:
@@ -39,7 +39,7 @@ namespace PhotoOrganizer.UserControls
                         {
                             // With no duplicate groups the list is only refreshed on its UI thread
                             // and the previous contents stay visible.
-                            frmMainForm.oClientMainForm.oResult.imageListView1.UIThread(() => frmMainForm.oClientMainForm.oResult.imageListView1.Refresh());
+                            AppForms.oOptions.oResult.imageListView1.UIThread(() => AppForms.oOptions.oResult.imageListView1.Refresh());
                             return;
                         }
                         // Only groups with a parent key other than -1 and at least one child are

@@ -76,7 +76,7 @@ namespace PhotoOrganizer.UserControls
 				{
 					if (cGlobal.listAlbums.Count == 0)
 					{
-						cGlobal.oClientUI.LoadAllAlbums();
+						AppForms.oOptions.LoadAllAlbums();
 					}
 
 					if (cGlobal.sqliteLogger == null)
@@ -293,7 +293,7 @@ namespace PhotoOrganizer.UserControls
 			{
 				try
 				{
-					ProgressType progressType = cGlobal.oClientUI.progressType;
+					ProgressType progressType = AppForms.oOptions.progressType;
 					Control ctlFocus = null;
 					switch (progressType)
 					{
@@ -323,9 +323,9 @@ namespace PhotoOrganizer.UserControls
 							showAddPhotosBar();
 							// The duplicate count goes to the header of whichever window is
 							// active, the main client or the wizard.
-							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.None)
+							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.eViewNone)
 							{
-								cGlobal.oClientUI.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
+								AppForms.oOptions.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
 							}
 							else
 							{
@@ -399,7 +399,7 @@ namespace PhotoOrganizer.UserControls
 					{
 						Cursor.Current = Cursors.WaitCursor;
 						Init();
-						cGlobal.oClientUI.LoadPhotosForView(cGlobal.oClientUI.progressType);
+						AppForms.oOptions.LoadPhotosForView(AppForms.oOptions.progressType);
 					}
 					finally
 					{
@@ -417,12 +417,12 @@ namespace PhotoOrganizer.UserControls
 			{
 				// Handlers are added on each call; calling this again on the same worker adds them
 				// once more, so each run raises them once per call made so far.
-				cGlobal.oClientUI.oBgLazyLoading.DoWork += new DoWorkEventHandler(Worker_DoWorkLazyLoading);
-				cGlobal.oClientUI.oBgLazyLoading.RunWorkerCompleted += Worker_RunWorkerCompletedLazyLoading;
+				AppForms.oOptions.oBgLazyLoading.DoWork += new DoWorkEventHandler(Worker_DoWorkLazyLoading);
+				AppForms.oOptions.oBgLazyLoading.RunWorkerCompleted += Worker_RunWorkerCompletedLazyLoading;
 
-				cGlobal.oClientUI.oOptionsTree.SelectTreeNode(8);
+				AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
 
-				cGlobal.oClientUI.oBgLazyLoading.RunWorkerAsync();
+				AppForms.oOptions.oBgLazyLoading.RunWorkerAsync();
 			}
 
 			/// <summary>
@@ -449,19 +449,19 @@ namespace PhotoOrganizer.UserControls
 				int count = cGlobal.listImageFileInfo.Count;
 
 				List<FileInfo> filePathOfImageFiles = new List<FileInfo>();
-				if (cGlobal.oClientUI.oCustomProgress == null)
+				if (AppForms.oOptions.oCustomProgress == null)
 				{
-					cGlobal.oClientUI.oCustomProgress = new ucCustomProgress();
+					AppForms.oOptions.oCustomProgress = new ucCustomProgress();
 				}
 
 
-				ControlExtensions.UIThread(cGlobal.oClientUI.oResultBar, delegate{
-					cGlobal.oClientUI.oResultBar.RaiseScanDuplicateEvent();
+				ControlExtensions.UIThread(AppForms.oOptions.oResultBar, delegate{
+					AppForms.oOptions.oResultBar.RaiseScanDuplicateEvent();
 				});
 
 				eFuncRetVal eRes = cGlobal.sqliteLogger.FillTempTableWithScannedPath(filePathOfImageFiles.Select(x => x.FullName));
 				Dictionary<string, cExifInfo> dicFileExif = new Dictionary<string, cExifInfo>();
-				if (eRes == eFuncRetVal.Success)
+				if (eRes == eFuncRetVal.SUCCESS)
 				{
 					cGlobal.sqliteLogger.LoadSqliteToTempDictionary(ref dicFileExif);
 				}
@@ -471,16 +471,16 @@ namespace PhotoOrganizer.UserControls
 
 				try
 				{
-					ControlExtensions.UIThread(cGlobal.oClientUI, delegate
+					ControlExtensions.UIThread(AppForms.oOptions, delegate
 					{
-						cGlobal.oClientUI.oMainPanel.Controls.Clear();
-						cGlobal.oClientUI.oMainPanel.Controls.Add(cGlobal.oClientUI.oCustomProgress);
+						AppForms.oOptions.oMainPanel.Controls.Clear();
+						AppForms.oOptions.oMainPanel.Controls.Add(AppForms.oOptions.oCustomProgress);
 					});
 
 					// The progress bar width in pixels sets the threshold: with more files than
 					// pixels, SqlLimit is files per pixel, e.g. 5000 files on a 500 px bar gives
 					// 10.
-					int fromCount = cGlobal.oClientUI.oCustomProgress.pbLazyAndExport.Width;
+					int fromCount = AppForms.oOptions.oCustomProgress.pbLazyAndExport.Width;
 					int SqlLimit = 0;
 
 					if (fromCount < filePathOfImageFiles.Count)
@@ -516,11 +516,11 @@ namespace PhotoOrganizer.UserControls
 							{
 								SqlUpdateFileExifThis(FileNamesWitouExif);
 							}
-							ControlExtensions.UIThread(cGlobal.oClientUI.oResultBar, delegate
+							ControlExtensions.UIThread(AppForms.oOptions.oResultBar, delegate
 							{
-								cGlobal.oClientUI.oResultBar.RaiseStaticContolEvent();
+								AppForms.oOptions.oResultBar.RaiseStaticContolEvent();
 							});
-							cGlobal.oClientUI.oCustomProgress = null;
+							AppForms.oOptions.oCustomProgress = null;
 							cGlobal.LazyLoadingAbortNow = false;
 							return;
 						}
@@ -568,16 +568,16 @@ namespace PhotoOrganizer.UserControls
 
 						if (datesNode == null)
 						{
-							cGlobal.oClientUI.oOptionsTree.treeView.SuspendLayout();
-							cGlobal.oClientUI.oOptionsTree.CreateDateTakenTreeNode(capTime);
-							cGlobal.oClientUI.oOptionsTree.treeView.ResumeLayout();
+							AppForms.oOptions.oOptionsTree.treeView.SuspendLayout();
+							AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNode(capTime);
+							AppForms.oOptions.oOptionsTree.treeView.ResumeLayout();
 						}
 
 						AddSortedItemToImageList(count + i);
 
 						// i is captured by the delegate; if UIThread runs it later rather than at
 						// once, the value shown can be a later index than this file's.
-						ControlExtensions.UIThread(cGlobal.oClientUI, delegate { cGlobal.oClientUI.SetProgressBarForDownloadLibrary((i + 1), filePathOfImageFiles.Count); });
+						ControlExtensions.UIThread(AppForms.oOptions, delegate { AppForms.oOptions.SetProgressBarForDownloadLibrary((i + 1), filePathOfImageFiles.Count); });
 					}
 					if (FileNamesWitouExif.Count > 0)
 					{
@@ -601,11 +601,11 @@ namespace PhotoOrganizer.UserControls
 					}
 					// Runs on every exit path, including the abort return, so the result bar
 					// always goes back to idle and the progress control is released.
-					ControlExtensions.UIThread(cGlobal.oClientUI.oResultBar, delegate
+					ControlExtensions.UIThread(AppForms.oOptions.oResultBar, delegate
 						{
-							cGlobal.oClientUI.oResultBar.IdleControlEvent();
+							AppForms.oOptions.oResultBar.IdleControlEvent();
 						});
-					cGlobal.oClientUI.oCustomProgress = null;
+					AppForms.oOptions.oCustomProgress = null;
 				}
 			}
 

@@ -20,7 +20,7 @@ namespace PhotoOrganizer.UserControls
     #region Methods
     private void AddSortedItemToImageList(int Id)
     {
-      var listView = frmPhotoOrganizer.Instance.oResult.imageListView1.CurrentView;
+      var listView = AppForms.oOptions.oResult.imageListView1.CurrentView;
       switch (listView)
       {
         case PhotoOrganizerView.VIEW_DETAILS:
@@ -83,7 +83,7 @@ namespace PhotoOrganizer.UserControls
 
               });
             }
-            else if (frmPhotoOrganizer.Instance.oResult.imageListView1.CurrentView == PhotoOrganizerView.VIEW_THUMBNAILS)
+            else if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.VIEW_THUMBNAILS)
             {
               // to get the index of the last item in the list
               // to capture the date to check in the list of dates
@@ -190,7 +190,7 @@ namespace PhotoOrganizer.UserControls
             });
             // The folder path is lower-cased before it is looked up in the group keys.
             string currentItemImageFolder = System.IO.Path.GetDirectoryName(cGlobal.listImageFileInfo[Id].fileItem.FullPath).ToLower();
-            TreeNode location_treenode = frmPhotoOrganizer.Instance.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Where(l => l.Text == cResourceManager.LoadString("loc")).SingleOrDefault();
+            TreeNode location_treenode = AppForms.oOptions.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Where(l => l.Text == cResourceManager.LoadString("loc")).SingleOrDefault();
             if (currentItemImageFolder.Contains(winformLanguageName) || locationTreeNodeIndex == location_treenode.Index)
             {
               var Item = ConvertImageFileInfoIntoListViewItem(Id);
@@ -344,7 +344,7 @@ namespace PhotoOrganizer.UserControls
         // The group header text depends on the current view. Thumbnails and tiles group by day,
         // gallery by month, timeline by year, and folders by directory. The details view has no
         // header.
-        switch (frmPhotoOrganizer.Instance.oResult.imageListView1.CurrentView)
+        switch (AppForms.oOptions.oResult.imageListView1.CurrentView)
         {
           case PhotoOrganizerView.VIEW_THUMBNAILS:
           case PhotoOrganizerView.VIEW_TILES:
@@ -399,7 +399,7 @@ namespace PhotoOrganizer.UserControls
             if (cGlobal.ImageItemsList != null && cGlobal.ImageItemsList.Count > 0)
               cGlobal.ImageItemsList.Clear();
 
-            frmPhotoOrganizer.Instance.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
+            AppForms.oOptions.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
             return;
           }
 
@@ -407,7 +407,7 @@ namespace PhotoOrganizer.UserControls
 
           switch (oDateTakenNode.dateType)
           {
-            case csDateTakenNodeInfo.eDatePartType.Undefined:
+            case csDateTakenNodeInfo.eDatePartType.All:
               // Groups are keyed by the full capture timestamp, not only the date, and are ordered
               // newest first. Each later case narrows the set to the chosen year, month or day
               // first.
@@ -419,7 +419,7 @@ namespace PhotoOrganizer.UserControls
             case csDateTakenNodeInfo.eDatePartType.Month:
               oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dtTaken.Year && s.Value.exifInfo.CaptureDate.Month == oDateTakenNode.dtTaken.Month).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
               break;
-            case csDateTakenNodeInfo.eDatePartType.Date:
+            case csDateTakenNodeInfo.eDatePartType.Day:
               oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dtTaken.Year && s.Value.exifInfo.CaptureDate.Month == oDateTakenNode.dtTaken.Month && s.Value.exifInfo.CaptureDate.Day == oDateTakenNode.dtTaken.Day).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
               break;
           }
@@ -529,7 +529,7 @@ namespace PhotoOrganizer.UserControls
           // This runs even after an exception, so the progress bar always finishes at 100% and the
           // options tree is updated.
           this.UpdateProgressStatus(sTitle: "", sCaption: "", completeProcess: true, howmuchworkcompleted: 100);
-          frmPhotoOrganizer.Instance.oOptionsTree.AfterSelectUpdates();
+          AppForms.oOptions.oOptionsTree.AfterSelectUpdates();
         }
       }
       catch (Exception Ex)
@@ -574,7 +574,7 @@ namespace PhotoOrganizer.UserControls
 
         list = this.ConvertImageInfoListToImageListItem(sortedList);
 
-        frmPhotoOrganizer.Instance.oResult.AddSortedItemsToImageList(cGlobal.SortViewSelected, list, true, true);
+        AppForms.oOptions.oResult.AddSortedItemsToImageList(cGlobal.SortViewSelected, list, true, true);
       }
       catch (Exception Ex)
       {
@@ -615,7 +615,7 @@ namespace PhotoOrganizer.UserControls
     {
       try
       {
-        frmMainForm.oClientMainForm.SetProgressBarForDownloadLibrary(completeProcess ? 100 : Math.Max(0, Math.Min(100, howmuchworkcompleted)), 100);
+        AppForms.oOptions.SetProgressBarForDownloadLibrary(completeProcess ? 100 : Math.Max(0, Math.Min(100, howmuchworkcompleted)), 100);
       }
       catch (Exception Ex)
       {

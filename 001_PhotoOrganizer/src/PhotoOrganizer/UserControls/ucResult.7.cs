@@ -212,16 +212,16 @@ namespace PhotoOrganizer.UserControls
                 if (thumbnailInfo.isLocked)
                 {
                     thumbnailInfo.isLocked = false;
-                    if (GlobalObjects.MainForm.LockedItems.Contains(thumbnailInfo.key))
-                        GlobalObjects.MainForm.LockedItems.Remove(thumbnailInfo.key);
+                    if (AppForms.oOptions.LockedItems.Contains(thumbnailInfo.key))
+                        AppForms.oOptions.LockedItems.Remove(thumbnailInfo.key);
                 }
                 else
                 {
                     thumbnailInfo.isLocked = true;
-                    if (!GlobalObjects.MainForm.LockedItems.Contains(thumbnailInfo.key))
-                        GlobalObjects.MainForm.LockedItems.Add(thumbnailInfo.key);
+                    if (!AppForms.oOptions.LockedItems.Contains(thumbnailInfo.key))
+                        AppForms.oOptions.LockedItems.Add(thumbnailInfo.key);
                 }
-                if (GlobalObjects.MainForm.oResult.imageListView1.SelectedItems.Count > 0)
+                if (AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                 {
                     selectedIndexes = new List<int>();
                     int i = 0;
@@ -240,9 +240,9 @@ namespace PhotoOrganizer.UserControls
 
                             imageListView1.SelectedItems[i].Enabled = false;
 
-                            if (!GlobalObjects.MainForm.LockedItems.Contains(itemId))
+                            if (!AppForms.oOptions.LockedItems.Contains(itemId))
                             {
-                                GlobalObjects.MainForm.LockedItems.Add(itemId);
+                                AppForms.oOptions.LockedItems.Add(itemId);
                             }
                         }
                         else
@@ -251,9 +251,9 @@ namespace PhotoOrganizer.UserControls
                             // This re-enables the hovered item, not the selected item at i.
                             imageListView1.HoveredItem.Enabled = true;
 
-                            if (GlobalObjects.MainForm.LockedItems.Contains(itemId))
+                            if (AppForms.oOptions.LockedItems.Contains(itemId))
                             {
-                                GlobalObjects.MainForm.LockedItems.Remove(itemId);
+                                AppForms.oOptions.LockedItems.Remove(itemId);
                             }
                             // Only the unlock branch advances i, because unlocking leaves the item
                             // selected.
@@ -265,7 +265,7 @@ namespace PhotoOrganizer.UserControls
 
                     // The locked flag becomes 1 or 0 and is passed with the whole LockedItems
                     // list, not only the items changed here.
-                    SelectionAssistant.LockUnLockFiles((thumbnailInfo.isLocked ? 1 : 0), GlobalObjects.MainForm.LockedItems);
+                    SelectionAssistant.LockUnLockFiles((thumbnailInfo.isLocked ? 1 : 0), AppForms.oOptions.LockedItems);
 
                     SelectionAssistant.UpdateAndShowDuplicateCountFromDB(this.ResultObjectListView.DuplicateGroupFileIDFiltered);
 
@@ -297,7 +297,7 @@ namespace PhotoOrganizer.UserControls
                 // protected; it is lower-cased with a trailing backslash so the comparison ignores
                 // case and separators.
                 string folderToProtect = FileFunctions.AddBackSlash(Path.GetDirectoryName(thumbnailInfo.folderPath)).ToLower().Trim();
-                GlobalObjects.MainForm.oFormMarkFiles.addProtectedFolder(folderToProtect, 1, true);
+                AppForms.oOptions.oFormMarkFiles.addProtectedFolder(folderToProtect, 1, true);
             }
             catch (Exception ex)
             {
@@ -553,12 +553,12 @@ namespace PhotoOrganizer.UserControls
                 // 8 is selected.
                 if (distinctGroup.Where(o => o.childrenKey.Count > 0).Count() > 0)
                 {
-                    GlobalObjects.MainForm.progressType = ProgressType.ScanDuplicates;
+                    AppForms.oOptions.progressType = ProgressType.ScanDuplicates;
                     objScanPhotos_onGroupCreated(0.99f, true);
                 }
                 else
                 {
-                    GlobalObjects.MainForm.oOptionsTree.SelectTreeNode(8);
+                    AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
                 }
 
                
@@ -609,7 +609,7 @@ namespace PhotoOrganizer.UserControls
         }
         private void contextMenuStrip1_Closing(object sender, ToolStripDropDownClosingEventArgs e)
         {
-            if (GlobalObjects.MainForm.ofrmBackupQueue != null && GlobalObjects.MainForm.ofrmBackupQueue.Visible)
+            if (AppForms.oOptions.ofrmBackupQueue != null && AppForms.oOptions.ofrmBackupQueue.Visible)
             {
                 return;
             }
@@ -623,7 +623,7 @@ namespace PhotoOrganizer.UserControls
                 case PhotoOrganizerView.ThumbnailDuplicate:  //Thumbnail Group View
                     {
                         HightLightOption(e.Item);
-                        Point location = new Point(GlobalObjects.MainForm.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
+                        Point location = new Point(AppForms.oOptions.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, AppForms.oOptions.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
                         // If the menu would run past the bottom of the list, it moves up so its
                         // bottom sits 5 pixels above the list bottom; for example a bottom 30
                         // pixels past the edge moves it up by 35.
@@ -631,14 +631,14 @@ namespace PhotoOrganizer.UserControls
                         {
                             location.Y = location.Y - (location.Y + oOptionsImages.Height - (imageListView1.Height + imageListView1.Location.Y + 5));
                         }
-                        if ((location.X + oOptionsImages.Width) > (GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width))
+                        if ((location.X + oOptionsImages.Width) > (AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width))
                         {
-                            location.X = location.X - (location.X + oOptionsImages.Width - (GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width + 5));
+                            location.X = location.X - (location.X + oOptionsImages.Width - (AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width + 5));
                         }
 
-                        oOptionsImages.Owner = GlobalObjects.MainForm;
+                        oOptionsImages.Owner = AppForms.oOptions;
                         oOptionsImages.Location = location;
-                        oOptionsImages.Show(GlobalObjects.MainForm);
+                        oOptionsImages.Show(AppForms.oOptions);
                         oOptionsImages.Activate();
                         break;
                     }
@@ -649,22 +649,22 @@ namespace PhotoOrganizer.UserControls
                         HightLightOption(e.Item);
                         // Unlike the duplicate view, this position adds the main form location, so
                         // it is in screen coordinates.
-                        Point location = new Point(GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
-                        if ((location.Y + oOptionsMenu.Height) > (GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y))
+                        Point location = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
+                        if ((location.Y + oOptionsMenu.Height) > (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y))
                         {
-                            location.Y = location.Y - ((oOptionsMenu.Height) - (GlobalObjects.MainForm.Location.Y + GlobalObjects.MainForm.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y - (location.Y)));
+                            location.Y = location.Y - ((oOptionsMenu.Height) - (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y - (location.Y)));
                         }
-                        if ((location.X + oOptionsMenu.Width) > (GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width))
+                        if ((location.X + oOptionsMenu.Width) > (AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width))
                         {
-                            location.X = location.X - (oOptionsMenu.Width - (GlobalObjects.MainForm.Location.X + GlobalObjects.MainForm.splitContainer.Panel1.Width + imageListView1.Width - (location.X)));
+                            location.X = location.X - (oOptionsMenu.Width - (AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width - (location.X)));
                         }
 
                         // A new options menu is built for each click, after the position check, so
                         // that check used the size of the previous menu.
                         oOptionsMenu = new frmOptionsMenu(e.Item);
-                        oOptionsMenu.Owner = GlobalObjects.MainForm;
+                        oOptionsMenu.Owner = AppForms.oOptions;
                         oOptionsMenu.Location = location;
-                        oOptionsMenu.Show(GlobalObjects.MainForm);
+                        oOptionsMenu.Show(AppForms.oOptions);
                         oOptionsMenu.Activate();
                         break;
                     }

@@ -25,55 +25,55 @@ namespace PhotoOrganizer.UserControls
                 case PhotoOrganizerView.Places:
                     {
                         MakeOptionsMenu(item);
-                        Point alignPoint = new Point(GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
-                        if ((alignPoint.Y + this.oOptionsMenu.Height) > ((GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y))
+                        Point alignPoint = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + MouseDownPoint.X, (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
+                        if ((alignPoint.Y + this.oOptionsMenu.Height) > ((AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y))
                         {
-                            alignPoint.Y = (alignPoint.Y - (this.oOptionsMenu.Height - (((GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y) - alignPoint.Y)));
+                            alignPoint.Y = (alignPoint.Y - (this.oOptionsMenu.Height - (((AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + this.imageListView1.Height) + this.imageListView1.Location.Y) - alignPoint.Y)));
                         }
-                        if ((alignPoint.X + this.oOptionsMenu.Width) > ((GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width) + this.imageListView1.Width))
+                        if ((alignPoint.X + this.oOptionsMenu.Width) > ((AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width) + this.imageListView1.Width))
                         {
-                            alignPoint.X = alignPoint.X - ((this.oOptionsMenu.Width - ((GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width) + (this.imageListView1.Width - alignPoint.X))));
+                            alignPoint.X = alignPoint.X - ((this.oOptionsMenu.Width - ((AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width) + (this.imageListView1.Width - alignPoint.X))));
                         }
                         if (this.oOptionsMenu.IsDisposed) this.oOptionsMenu = new PhotoOrganizer.Forms.frmOptionsMenu(item);
-                        this.oOptionsMenu.Owner = GlobalClass.oPersons.mainForm;
+                        this.oOptionsMenu.Owner = AppForms.oOptions;
                         this.oOptionsMenu.Location = alignPoint;
-                        this.oOptionsMenu.Show(GlobalClass.oPersons.mainForm);
+                        this.oOptionsMenu.Show(AppForms.oOptions);
                         this.oOptionsMenu.Activate();
                         break;
                     }
                 case PhotoOrganizerView.Albums:
                     {
                         MakeOptionsMenu(item);
-                        Point alignPoint = new Point(GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
+                        Point alignPoint = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + MouseDownPoint.X, (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
                         if ((alignPoint.Y + this.oOptionsAlbum.Height) > (this.imageListView1.Height + this.imageListView1.Location.Y))
                         {
                             alignPoint.Y = alignPoint.Y - ((alignPoint.Y + this.oOptionsAlbum.Height) - (this.imageListView1.Height + this.imageListView1.Location.Y + 5));
                         }
-                        if ((alignPoint.X + this.oOptionsAlbum.Width) > (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width))
+                        if ((alignPoint.X + this.oOptionsAlbum.Width) > (AppForms.oOptions.splitContainer.Panel1.Width + this.imageListView1.Width))
                         {
-                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.oOptionsAlbum.Width) - (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
+                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.oOptionsAlbum.Width) - (AppForms.oOptions.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
                         }
-                        this.oOptionsAlbum.Owner = GlobalClass.oPersons.mainForm;
+                        this.oOptionsAlbum.Owner = AppForms.oOptions;
                         this.oOptionsAlbum.Location = alignPoint;
-                        this.oOptionsAlbum.Show(GlobalClass.oPersons.mainForm);
+                        this.oOptionsAlbum.Show(AppForms.oOptions);
                         this.oOptionsAlbum.Activate();
                         break;
                     }
                 case PhotoOrganizerView.AlbumImages:
                     {
                         MakeOptionsMenu(item);
-                        Point alignPoint = new Point(GlobalClass.oPersons.mainForm.Location.X + GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + MouseDownPoint.X, (GlobalClass.oPersons.mainForm.Location.Y + GlobalClass.oPersons.mainForm.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
+                        Point alignPoint = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + MouseDownPoint.X, (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + this.imageListView1.Location.Y) + MouseDownPoint.Y);
                         if ((alignPoint.Y + this.oOptionsImages.Height) > (this.imageListView1.Height + this.imageListView1.Location.Y))
                         {
                             alignPoint.Y = alignPoint.Y - ((alignPoint.Y + this.oOptionsImages.Height) - (this.imageListView1.Height + this.imageListView1.Location.Y + 5));
                         }
-                        if ((alignPoint.X + this.oOptionsImages.Width) > (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width))
+                        if ((alignPoint.X + this.oOptionsImages.Width) > (AppForms.oOptions.splitContainer.Panel1.Width + this.imageListView1.Width))
                         {
-                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.oOptionsImages.Width) - (GlobalClass.oPersons.mainForm.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
+                            alignPoint.X = alignPoint.X - ((alignPoint.X + this.oOptionsImages.Width) - (AppForms.oOptions.splitContainer.Panel1.Width + this.imageListView1.Width + 5));
                         }
-                        this.oOptionsImages.Owner = GlobalClass.oPersons.mainForm;
+                        this.oOptionsImages.Owner = AppForms.oOptions;
                         this.oOptionsImages.Location = alignPoint;
-                        this.oOptionsImages.Show(GlobalClass.oPersons.mainForm);
+                        this.oOptionsImages.Show(AppForms.oOptions);
                         this.oOptionsImages.Activate();
                         break;
                     }
@@ -102,9 +102,9 @@ namespace PhotoOrganizer.UserControls
         public void SelectMomentTypeView(PhotoOrganizerView NewView, string sScrollToItem = "")
         {
             cGlobal.CurrentView = cClientEnum.eOpenHelpMenuItem.None;
-            if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.Results && !GlobalClass.oPersons.mainForm.oResult.oResultHeader.filterItems)
+            if (cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.Results && !AppForms.oOptions.oResult.oResultHeader.filterItems)
             {
-                GlobalClass.oPersons.mainForm.oOptionsTree.ReSelectTreeNode();
+                AppForms.oOptions.oOptionsTree.ReSelectTreeNode();
                 return;
             }
             System.Threading.Tasks.Task.Factory.StartNew(delegate
@@ -115,7 +115,7 @@ namespace PhotoOrganizer.UserControls
                     lock (MainForm.oResultManager.oCurrentScrollCache.idQueue)
                         MainForm.oResultManager.oCurrentScrollCache.idQueue.Enqueue(sScrollToItem);
                 }
-                MainForm.oResultManager.oCurrentScrollCache.initializeAddingGroups(GlobalClass.oPersons.mainForm.oResultHeader.iOrderByID);
+                MainForm.oResultManager.oCurrentScrollCache.initializeAddingGroups(oResultHeader.iOrderByID);
                 MainForm.oResultManager.oCurrentScrollCache.ClearAlbum(false);
                 imageListView1.Clear();
 
@@ -128,27 +128,27 @@ namespace PhotoOrganizer.UserControls
         private void imageListView1_ExportIconClick(object sender, Manina.Windows.Forms.ItemEventExportArgs e)
         {
             imageListView1.SelectedItems.Clear();
-            if (GlobalClass.oPersons.mainForm.ofrmExportProgress != null && GlobalClass.oPersons.mainForm.ofrmExportProgress.Visible == true)
+            if (AppForms.oOptions.ofrmExportProgress != null && AppForms.oOptions.ofrmExportProgress.Visible == true)
             {
                 System.Windows.Forms.MessageBox.Show(cResourceManager.LoadString("Export_Is_Already_In_Prograss"), cResourceManager.LoadString("Enhance"));
                 return;
             }
             #region "When AddPhotoToAlbume is open prevent to export"
-            if (GlobalClass.oPersons.mainForm.oResult.ucAddPhotosToAlbum1.Visible)
+            if (AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible)
             {
-                GlobalClass.oPersons.mainForm.showMessage(string.Empty, cResourceManager.LoadString("Export_is_in_progress_While_You_Are_Adding_Photos_To_Albums"));
+                AppForms.oOptions.showMessage(string.Empty, cResourceManager.LoadString("Export_is_in_progress_While_You_Are_Adding_Photos_To_Albums"));
                 return;
             }
             #endregion
             try
             {
-                ControlExtensions.UIThread(GlobalClass.oPersons.mainForm, delegate
+                ControlExtensions.UIThread(AppForms.oOptions, delegate
                 {
-                    GlobalClass.oPersons.mainForm.CurrentExportGroup = e.GroupName;
+                    AppForms.oOptions.CurrentExportGroup = e.GroupName;
                 });
-                GlobalClass.oPersons.mainForm.CurrentExportGroup = e.GroupName;
+                AppForms.oOptions.CurrentExportGroup = e.GroupName;
                 imageListView1.Refresh();
-                GlobalClass.oPersons.mainForm.ShowExportDialog(false);
+                AppForms.oOptions.ShowExportDialog(false);
             }
             catch (Exception ex)
             {
@@ -157,7 +157,7 @@ namespace PhotoOrganizer.UserControls
         }
         private void btnNoResultStartOrganize_Click(object sender, EventArgs e)
         {
-            GlobalClass.oPersons.mainForm.oOptionsTree.btnImport_Click(null, null);
+            AppForms.oOptions.oOptionsTree.btnImport_Click(null, null);
         }
         #region Component Designer generated code
 
@@ -336,10 +336,10 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                   ControlExtensions.UIThread(GlobalClass.oPersons.mainForm.oResult.imageListView1, delegate
+                   ControlExtensions.UIThread(AppForms.oOptions.oResult.imageListView1, delegate
                    {
                     List<string> idqueue = MainForm.oResultManager.oCurrentScrollCache.idQueue;
-                    string SelectedID = GlobalClass.oPersons.mainForm.oResult.imageListView1.GetMiddleItem();
+                    string SelectedID = AppForms.oOptions.oResult.imageListView1.GetMiddleItem();
                     if(!String.IsNullOrWhiteSpace(SelectedID))
                     {
                         if (idqueue.Contains(SelectedID))

@@ -5,13 +5,7 @@ using Microsoft.Win32;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.Backup;
-using QuareRel.Engine.Logger;
-using QuareRel.Engine.Instrumentation;
-using QuareRel.Engine.Business;
-using QuareRel.Engine.Service;
-using QuareRel.Engine.DataValidator;
 using IPCCommunication;
-using QuareRel.Engine.Security;
 using System.Timers;
 using Amazon.S3.Model;
 using System.ServiceModel.Security;
@@ -85,7 +79,7 @@ namespace QuareRel.Engine.Restore
             // Building a manager replaces the shared restore report logger in cGlobalSettings, so
             // the most recently created instance decides where restore report lines go.
             QuareRel.Engine.Settings.cGlobalSettings.oRestoreReportLogger = new 
-                QuareRel.Engine.Logger.cLogger(QuareRel.Engine.Settings.cGlobalSettings.GetUserRestoreReportLogPath(),
+                MyLogger.cLogger(QuareRel.Engine.Settings.cGlobalSettings.GetUserRestoreReportLogPath(),
                                                                                         QuareRel.Engine.Settings.cGlobalSettings.RestoreReportLogFileName, 
                                                                                         cUtility.LogNameSpace(cEnums.eRb_Components.RestoreManager));
 

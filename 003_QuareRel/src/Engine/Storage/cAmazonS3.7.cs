@@ -31,7 +31,7 @@ namespace QuareRel.Engine.Storage
                 m_CurrentOperationStatus.TotalBytes = e.TotalBytes;
                 m_CurrentOperationStatus.TransferredBytes = e.TransferredBytes;
                 structOperationStatus receivedCloned = new structOperationStatus(m_CurrentOperationStatus);
-                zKovwsk6JbJ?.Invoke(this, receivedCloned);
+                Progress?.Invoke(this, receivedCloned);
             }
             catch (Exception ex)
             {
@@ -98,8 +98,8 @@ namespace QuareRel.Engine.Storage
         public cEnums.eErrorCodes GetS3FileSize(string sFilePath, string sKeyName, long fileSize, System.Action<bool> callbackInternetStatus, System.Action InformS3Responded, ref long nFileSize, string _sBucketName = "")
         {
             cEnums.eErrorCodes eReturnCode = cEnums.eErrorCodes.AMZ_OPERATION_NOT_STARTED;
-            using (GetObjectRequest getObjectRequest = new GetObjectRequest
-            { BucketName = string.IsNullOrEmpty(_sBucketName) ? sBucketName : _sBucketName, Key = sKeyName })
+            GetObjectRequest getObjectRequest = new GetObjectRequest
+            { BucketName = string.IsNullOrEmpty(_sBucketName) ? sBucketName : _sBucketName, Key = sKeyName };
             {
                 eReturnCode = AmazonInvoke(sKeyName, true, (amzClient) =>
                 {
@@ -155,11 +155,11 @@ namespace QuareRel.Engine.Storage
 
                 eReturnCode = AmazonInvoke(sKeyName, true, (amzClient) =>
                 {
-                    using (GetObjectRequest getObjectRequest = new GetObjectRequest
+                    GetObjectRequest getObjectRequest = new GetObjectRequest
                     {
                         BucketName = string.IsNullOrEmpty(_sBucketName_) ? sBucketName : _sBucketName_,
                         Key = sKeyName,
-                    })
+                    };
                     using (GetObjectResponse response = amzClient.GetObject(getObjectRequest))
                     {
 
@@ -262,9 +262,9 @@ namespace QuareRel.Engine.Storage
                                                             sFilePath, System.DateTime.Now.ToLongTimeString());
                     m_CurrentOperationStatus.Status = eOperationState.Completed;
                     m_CurrentOperationStatus.RunningStatus = eRunningOperationState.NotRunning;
-                    if (zKovwsk6JbJ != null)
+                    if (Progress != null)
                     {
-                        zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                        Progress(this, m_CurrentOperationStatus);
                     }
 
                     return cEnums.eErrorCodes.SUCCESS;
@@ -287,9 +287,9 @@ namespace QuareRel.Engine.Storage
                 // before that point reaches this line while it is still null.
                 m_CurrentOperationStatus.Status = eOperationState.Error;
                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.NotRunning;
-                if (zKovwsk6JbJ != null)
+                if (Progress != null)
                 {
-                    zKovwsk6JbJ(this, m_CurrentOperationStatus);
+                    Progress(this, m_CurrentOperationStatus);
                 }
 
                 if (lastError == 32)
@@ -323,7 +323,7 @@ namespace QuareRel.Engine.Storage
                 m_CurrentOperationStatus.TotalBytes = e.TotalBytes;
                 m_CurrentOperationStatus.TransferredBytes = e.TransferredBytes;
                 structOperationStatus receivedCloned = new structOperationStatus(m_CurrentOperationStatus);
-                zKovwsk6JbJ?.Invoke(this, receivedCloned);
+                Progress?.Invoke(this, receivedCloned);
             }
             catch (Exception ex)
             {
@@ -351,7 +351,7 @@ namespace QuareRel.Engine.Storage
                     // The metadata call is polled for up to one minute at one millisecond
                     // intervals, then abandoned with a timeout exception; the result itself is
                     // never read, so completion alone counts as success.
-                    System.IAsyncResult asynch = amzClient.BeginGetObjectMetadata(metadataRequest, null, null);
+                    System.IAsyncResult asynch = amzClient.GetObjectMetadataAsync(metadataRequest);
                     DateTime enddatetime = DateTime.Now.AddMinutes(1);
                     while (false == asynch.IsCompleted)
                     {

@@ -286,7 +286,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		{
 			// Handlers return early unless this page is the current wizard view, so events raised
 			// while other pages are active change nothing.
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -318,7 +318,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 		/// <param name="e">EventArgs.</param>
 		private void bt_DeleteExcludedFolder_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -346,7 +346,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void numericUpDownMinFileSize_ValueChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -370,7 +370,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void numericUpDownMinFileSize_Leave(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -399,7 +399,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void domainUpDownFileSize_TextChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -509,7 +509,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void bt_AddExcludeFile_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -613,7 +613,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void bt_DeleteExcludedFile_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -661,7 +661,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void bt_ResetFolder_Click(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -687,7 +687,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void textBoxExcludeFileName_Leave(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -699,7 +699,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void textBoxExcludeFileName_TextChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -725,7 +725,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void dgv_ExcludedFolders_SelectionChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}
@@ -741,7 +741,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
 		private void dgv_ExcludedFile_SelectionChanged(object sender, EventArgs e)
 		{
-			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.ViewExcludeSettings)
+			if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewExcludeSettings)
 			{
 				return;
 			}

@@ -177,7 +177,7 @@ namespace PhotoOrganizer.UserControls.Wizard
         {
             // Every handler is ignored unless the wizard is on the source-selection view, so
             // hidden controls cannot change the list from another step.
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             openFileDialog.Filter = "Image, movie and music Files| *.JPG; *.PNG; *.BITMAP; *.GIF; *.TIF; *.AVI; *.MPG; *.MOV; *.WMV; *.RM; *.MPEG4; *.MK4; *.MPEG2; *.M2TS; *.MKV; *.MP4; *.3GP; *.MP3;...";
@@ -208,7 +208,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void btnSelectfolder_Click(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             FolderSelectDialog objFolderSelectDialog = new FolderSelectDialog();
@@ -699,7 +699,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             try
             {
                 if (FilePaths != null && FilePaths.Any(p => System.IO.File.Exists(p)))
-                    frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                    AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
             }
             catch (Exception ex)
             {
@@ -722,7 +722,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                 // The date-taken tree is rebuilt after every removal, even when nothing was
                 // tracked.
-                frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
             }
             catch (Exception ex)
             {
@@ -812,7 +812,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                 if (isChecked == false)
                 {
                     //stop scan all the child node, remove the root node.
-                    frmMainForm.oClientMainForm.oOptionsTree.removeFolderNode(SelectedPath);
+                    AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
                     // Without braces this nested if/else binds as one statement under the outer
                     // if, so both branches run only when the call does not come from the context
                     // menu.
@@ -820,7 +820,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.RemoveDirRecordsFromList(new List<String>() { SelectedPath });
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
 
                 }
                 else if (isChecked == true)
@@ -899,12 +899,12 @@ namespace PhotoOrganizer.UserControls.Wizard
                 if (isChecked == false)
                 {
                     //stop scan all the child node, remove the root node.
-                    frmMainForm.oClientMainForm.oOptionsTree.removeFolderNode(SelectedPath);
+                    AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
                     if (!CalledfromContextMenu)
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.RemoveDirRecordsFromList(new List<String>() { SelectedPath });
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                            AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
 
                 }
                 else if (isChecked == true)
@@ -958,20 +958,20 @@ namespace PhotoOrganizer.UserControls.Wizard
         private void dataGridViewFileFolderList_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
 
-            frmMainForm.oClientMainForm.showImportOrganizeButton();
+            AppForms.oOptions.showImportOrganizeButton();
             AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
 
         void dataGridViewFileFolderList_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            frmMainForm.oClientMainForm.showImportOrganizeButton();
+            AppForms.oOptions.showImportOrganizeButton();
             AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
         private void dataGridViewFileFolderList_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             dataGridViewFileFolderList_CellContentClick(sender, e, false);
@@ -979,7 +979,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void dataGridViewFileFolderList_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             dataGridViewFileFolderList_CellContentClick(sender, e, false);
@@ -991,7 +991,7 @@ namespace PhotoOrganizer.UserControls.Wizard
         /// </summary>
         private void dataGridViewFileFolderList_CellContentClick(object sender, DataGridViewCellEventArgs e, bool CalledfromContextMenu)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             try
@@ -1016,7 +1016,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                     csXmlOperations.removeXmlElement(SelectedPath);
                     dataGridViewFileFolderList.Rows.RemoveAt(e.RowIndex);
                     if (pathType == cEnums.ePathType.DIR_PATH)
-                        frmMainForm.oClientMainForm.oOptionsTree.removeFolderNode(SelectedPath);
+                        AppForms.oOptions.oOptionsTree.removeFolderNode(SelectedPath);
 
                     if (!CalledfromContextMenu)
                     {
@@ -1035,7 +1035,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                     bool isChecked = (bool)dataRow.Cells[e.ColumnIndex].Value;
 
                     CheckUncheckedScanPath(dataRow, !isChecked, CalledfromContextMenu);
-                    frmMainForm.oClientMainForm.showImportOrganizeButton();
+                    AppForms.oOptions.showImportOrganizeButton();
                     AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
                 }
             }
@@ -1047,7 +1047,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void dataGridViewFileFolderList_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             try
@@ -1111,7 +1111,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void rb_ScanOption_CheckedChanged(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
             try
             {
@@ -1158,7 +1158,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void fileFolderDataGridContext_sourceFolderVisit(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             ProcessStartInfo startInfo = null;
@@ -1212,7 +1212,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void fileFolderDataGridContext_fileScanInclude(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             DataGridViewCellEventArgs cellEventArgs = null;
@@ -1259,7 +1259,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void fileFolderDataGridContext_fileScanExclude(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             DataGridViewCellEventArgs cellEventArgs = null;
