@@ -148,6 +148,8 @@ namespace Manina.Windows.Forms
         public int LastImportFavKey { get; set; }
         public DateTime DateCreated { get; set; }
         public ImageListView ImageListView { get { return Owner; } }
+        /// <summary>The photo this tile shows (the item itself).</summary>
+        public ImageListViewItem ImageItem { get { return this; } }
         /// <summary>The tile's place in the grid and its image's size.</summary>
         public int boundLocationX { get { return Lvi.ListView == null ? 0 : Lvi.Bounds.X; } }
         public int boundLocationY { get { return Lvi.ListView == null ? 0 : Lvi.Bounds.Y; } }

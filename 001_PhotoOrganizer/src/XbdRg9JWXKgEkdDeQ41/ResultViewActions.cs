@@ -1508,7 +1508,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.HoveredItem != null)
                {
                   int hoveredExifId = (int)PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.HoveredItem.Tag;
-                  if (exifValue == hoveredExifId || Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.AutoMarkList.ContainsKey(e.Item.FileName)) { }
+                  if (exifValue == hoveredExifId || PhotoOrganizer.AppForms.oOptions.AutoMarkList.ContainsKey(e.Item.FileName)) { }
                   else { return; }
                }
                else { return; }
@@ -1555,7 +1555,7 @@ namespace XbdRg9JWXKgEkdDeQ41
             }
             PhotoOrganizer.AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
             // The ShowCheckBoxes check reads the main result grid, not the wizard grid.
-            if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.SelectedItems.Count > 1 && !Q2YsuV9qA02WIeYrI4X.bmc3Wq9OnVVJ6H91Hs4.vii9PTFdRx.oResult.imageListView1.ShowCheckBoxes && PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
+            if (PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.SelectedItems.Count > 1 && !PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.ShowCheckBoxes && PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
             {
                PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.ClearSelection();
                PhotoOrganizer.AppForms.oWizard.oWizardResult.imageListView1.Items[e.Item.Index].Selected = true;

@@ -44,10 +44,10 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         public void ShowResultBarPanel()
         {
-            // Marshals through the shared cGlobal.oResultBar instance rather than this one, so it
+            // Marshals through the shared AppForms.oOptions.oResultBar instance rather than this one, so it
             // can be called from worker threads. The layout work always runs on the UI thread of
             // that global bar.
-            cGlobal.oResultBar.UIThread(() => HandleResultBarPanelVisibility());
+            AppForms.oOptions.oResultBar.UIThread(() => HandleResultBarPanelVisibility());
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         public void showImageInfo()
         {
-            cGlobal.oResultBar.UIThread(() => ShowSelectedImageInfo());
+            AppForms.oOptions.oResultBar.UIThread(() => ShowSelectedImageInfo());
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         public void UpdateItemCountOnResultBar()
         {
-            cGlobal.oResultBar.UIThread(() => UpdateImageCountInfo());
+            AppForms.oOptions.oResultBar.UIThread(() => UpdateImageCountInfo());
         }
 
         public void showCurrentDuplicateCount(bool calcDuplicateCount)
@@ -82,25 +82,25 @@ namespace PhotoOrganizer.UserControls
             // A switch is taken only when a different view is requested and bMomentsLoaded is set.
             // Clearing the flag before SelectMomentTypeView makes repeated clicks do nothing until
             // the flag is set again.
-            if (cGlobal.oResult.imageListView1.CurrentView != PhotoOrganizerView.DateView
-                && cGlobal.oResult.bMomentsLoaded)
+            if (AppForms.oOptions.oResult.imageListView1.CurrentView != PhotoOrganizerView.DateView
+                && AppForms.oOptions.oResult.bMomentsLoaded)
             {
                 // The file to keep in place across the regrouping is the first visible item,
                 // falling back to the first selected item. If neither exists, g_FileNameForMoment
                 // keeps its previous value.
-                if (cGlobal.oResult.imageListView1.VisibleItems != null
-                    && cGlobal.oResult.imageListView1.VisibleItems.Count > 0
-                    && cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem != null)
+                if (AppForms.oOptions.oResult.imageListView1.VisibleItems != null
+                    && AppForms.oOptions.oResult.imageListView1.VisibleItems.Count > 0
+                    && AppForms.oOptions.oResult.imageListView1.VisibleItems[0].ImageItem != null)
                 {
-                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
+                    AppForms.oOptions.g_FileNameForMoment = AppForms.oOptions.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
 
                 }
-                else if (cGlobal.oResult.imageListView1.SelectedItems.Count > 0)
+                else if (AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                 {
-                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.SelectedItems[0].FileName;
+                    AppForms.oOptions.g_FileNameForMoment = AppForms.oOptions.oResult.imageListView1.SelectedItems[0].FileName;
                 }
-                cGlobal.oResult.bMomentsLoaded = false;
-                cGlobal.oResult.SelectMomentTypeView(PhotoOrganizerView.DateView, "");
+                AppForms.oOptions.oResult.bMomentsLoaded = false;
+                AppForms.oOptions.oResult.SelectMomentTypeView(PhotoOrganizerView.DateView, "");
 
             }
         }
@@ -113,21 +113,21 @@ namespace PhotoOrganizer.UserControls
         private void btnMonthView_Click(object b, EventArgs e)
         {
             // Same flow as btnDateView_Click, targeting MonthView.
-            if (cGlobal.oResult.imageListView1.CurrentView != PhotoOrganizerView.MonthView
-                 && cGlobal.oResult.bMomentsLoaded)
+            if (AppForms.oOptions.oResult.imageListView1.CurrentView != PhotoOrganizerView.MonthView
+                 && AppForms.oOptions.oResult.bMomentsLoaded)
             {
-                if (cGlobal.oResult.imageListView1.VisibleItems != null
-                    && cGlobal.oResult.imageListView1.VisibleItems.Count > 0
-                    && cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem != null)
+                if (AppForms.oOptions.oResult.imageListView1.VisibleItems != null
+                    && AppForms.oOptions.oResult.imageListView1.VisibleItems.Count > 0
+                    && AppForms.oOptions.oResult.imageListView1.VisibleItems[0].ImageItem != null)
                 {
-                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
+                    AppForms.oOptions.g_FileNameForMoment = AppForms.oOptions.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
                 }
-                else if (cGlobal.oResult.imageListView1.SelectedItems.Count > 0)
+                else if (AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                 {
-                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.SelectedItems[0].FileName;
+                    AppForms.oOptions.g_FileNameForMoment = AppForms.oOptions.oResult.imageListView1.SelectedItems[0].FileName;
                 }
-                cGlobal.oResult.bMomentsLoaded = false;
-                cGlobal.oResult.SelectMomentTypeView(PhotoOrganizerView.MonthView, "");
+                AppForms.oOptions.oResult.bMomentsLoaded = false;
+                AppForms.oOptions.oResult.SelectMomentTypeView(PhotoOrganizerView.MonthView, "");
 
             }
         }
@@ -140,21 +140,21 @@ namespace PhotoOrganizer.UserControls
         private void btnYearView_Click(object b, EventArgs e)
         {
             // Same flow as btnDateView_Click, targeting YearView.
-            if (cGlobal.oResult.imageListView1.CurrentView != PhotoOrganizerView.YearView
-                 && cGlobal.oResult.bMomentsLoaded)
+            if (AppForms.oOptions.oResult.imageListView1.CurrentView != PhotoOrganizerView.YearView
+                 && AppForms.oOptions.oResult.bMomentsLoaded)
             {
-                if (cGlobal.oResult.imageListView1.VisibleItems != null
-                    && cGlobal.oResult.imageListView1.VisibleItems.Count > 0
-                    && cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem != null)
+                if (AppForms.oOptions.oResult.imageListView1.VisibleItems != null
+                    && AppForms.oOptions.oResult.imageListView1.VisibleItems.Count > 0
+                    && AppForms.oOptions.oResult.imageListView1.VisibleItems[0].ImageItem != null)
                 {
-                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
+                    AppForms.oOptions.g_FileNameForMoment = AppForms.oOptions.oResult.imageListView1.VisibleItems[0].ImageItem.FileName;
                 }
-                else if (cGlobal.oResult.imageListView1.SelectedItems.Count > 0)
+                else if (AppForms.oOptions.oResult.imageListView1.SelectedItems.Count > 0)
                 {
-                    AppForms.oOptions.g_FileNameForMoment = cGlobal.oResult.imageListView1.SelectedItems[0].FileName;
+                    AppForms.oOptions.g_FileNameForMoment = AppForms.oOptions.oResult.imageListView1.SelectedItems[0].FileName;
                 }
-                cGlobal.oResult.bMomentsLoaded = false;
-                cGlobal.oResult.SelectMomentTypeView(PhotoOrganizerView.YearView, "");
+                AppForms.oOptions.oResult.bMomentsLoaded = false;
+                AppForms.oOptions.oResult.SelectMomentTypeView(PhotoOrganizerView.YearView, "");
 
             }
         }
@@ -654,7 +654,7 @@ namespace PhotoOrganizer.UserControls
                 // Only the day, month and year views show the grouping buttons. The active view's
                 // button gets its active icon and the other two get their normal icons, so exactly
                 // one of them looks selected.
-                switch (cGlobal.oResult.imageListView1.CurrentView)
+                switch (AppForms.oOptions.oResult.imageListView1.CurrentView)
                 {
                     case PhotoOrganizerView.DateView:
                         {
@@ -665,7 +665,7 @@ namespace PhotoOrganizer.UserControls
                             btnMonthView.NormalIcon = Resources.month_norm;
                             btnYearView.NormalIcon = Resources.year_norm;
                             btnDateView.NormalIcon = Resources.day_active;
-                            cGlobal.oResultBar.Visible = true;
+                            AppForms.oOptions.oResultBar.Visible = true;
                         }
                         break;
                     case PhotoOrganizerView.MonthView:
@@ -675,7 +675,7 @@ namespace PhotoOrganizer.UserControls
                             btnDateView.NormalIcon = Resources.day_norm;
                             btnYearView.NormalIcon = Resources.year_norm;
                             btnMonthView.NormalIcon = Resources.month_active;
-                            cGlobal.oResultBar.Visible = true;
+                            AppForms.oOptions.oResultBar.Visible = true;
                         }
                         break;
                     case PhotoOrganizerView.YearView:
@@ -685,7 +685,7 @@ namespace PhotoOrganizer.UserControls
                             btnDateView.NormalIcon = Resources.day_norm;
                             btnMonthView.NormalIcon = Resources.month_norm;
                             btnYearView.NormalIcon = Resources.year_active;
-                            cGlobal.oResultBar.Visible = true;
+                            AppForms.oOptions.oResultBar.Visible = true;
                         }
                         break;
                     case PhotoOrganizerView.AllPhotos:
@@ -699,7 +699,7 @@ namespace PhotoOrganizer.UserControls
                         {
                             UpdateItemCountOnResultBar();
                             pnl_views.Visible = false;
-                            cGlobal.oResultBar.Visible = true;
+                            AppForms.oOptions.oResultBar.Visible = true;
                         }
                         break;
                     // CopyPhotosToAlbum deliberately changes nothing. The bar and the views panel
@@ -710,7 +710,7 @@ namespace PhotoOrganizer.UserControls
                     // buttons.
                     default:
                         {
-                            cGlobal.oResultBar.Visible = false;
+                            AppForms.oOptions.oResultBar.Visible = false;
                             pnl_views.Visible = false;
                         }
                         break;
@@ -728,7 +728,7 @@ namespace PhotoOrganizer.UserControls
             // hide the views panel when there are no images or the add photos panel is visible
             if (cGlobal.listImageFileInfo == null
                 || cGlobal.listImageFileInfo.Count <= 0
-                || cGlobal.oResult.ucAddPhotosToAlbum1.Visible)
+                || AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible)
             {
                 pnl_views.Visible = false;
             }
@@ -740,23 +740,23 @@ namespace PhotoOrganizer.UserControls
         private void ShowSelectedImageInfo()
         {
             // image list controll count
-            int iListImageCount = cGlobal.oResult.imageListView1.Items.Count;
+            int iListImageCount = AppForms.oOptions.oResult.imageListView1.Items.Count;
 
             // dimesion
             string dimesionstr = string.Empty;
             string pathstr = string.Empty;
             try
             {
-                int selectedItemsCount = cGlobal.oResult.imageListView1.SelectedItems.Count;
+                int selectedItemsCount = AppForms.oOptions.oResult.imageListView1.SelectedItems.Count;
                 // While the add-photos panel is open, the photo details are hidden, whatever the
                 // current view is.
-                if (cGlobal.oResult.ucAddPhotosToAlbum1.Visible)
+                if (AppForms.oOptions.oResult.ucAddPhotosToAlbum1.Visible)
                 {
                     ShowDimensionAndPath(false, string.Empty, string.Empty, true);
                 }
                 else
                 {
-                    switch (cGlobal.oResult.imageListView1.CurrentView)
+                    switch (AppForms.oOptions.oResult.imageListView1.CurrentView)
                     {
                         // Duplicate view leaves the selection and detail labels unchanged.
                         case PhotoOrganizerView.Duplicate:
@@ -780,7 +780,7 @@ namespace PhotoOrganizer.UserControls
                                     {
                                         lblContainerImg.Visible = true;
                                         lblDimesion.Visible = true;
-                                        ImageListViewItem oItemSelected = cGlobal.oResult.imageListView1.SelectedItems[0];
+                                        ImageListViewItem oItemSelected = AppForms.oOptions.oResult.imageListView1.SelectedItems[0];
 
                                         // Appends the byte size after the count, for example "1
                                         // file selected, 2.4 MB".
@@ -818,7 +818,7 @@ namespace PhotoOrganizer.UserControls
                         // details.
                         case PhotoOrganizerView.Album:
                             {
-                                if (cGlobal.oResult.imageListView1.CurrentView != PhotoOrganizerView.Album)
+                                if (AppForms.oOptions.oResult.imageListView1.CurrentView != PhotoOrganizerView.Album)
                                     return;
                                 else
                                 {
@@ -829,7 +829,7 @@ namespace PhotoOrganizer.UserControls
                                         {
                                             int totImgAlbumCount = 0;
                                             string tempstr;
-                                            foreach (ImageListViewItem selectedItem in cGlobal.oResult.imageListView1.SelectedItems)
+                                            foreach (ImageListViewItem selectedItem in AppForms.oOptions.oResult.imageListView1.SelectedItems)
                                             {
                                                 // Relies on each album item's Tag holding its int
                                                 // AlbumId that matches an entry in
@@ -888,13 +888,13 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                int iListImageCount = cGlobal.oResult.imageListView1.Items.Count;
+                int iListImageCount = AppForms.oOptions.oResult.imageListView1.Items.Count;
                 if (iListImageCount > 0)
                 {
                     // This generic text stays only for Duplicate view. Album view and the default
                     // case overwrite it below with their own wording.
                     lbl_ImageCount.Text = " " + string.Format(QuareRel.Engine.cResourceManager.LoadString((iListImageCount > 1) ? "Files" : "File"), iListImageCount);
-                    PhotoOrganizerView oActiveView = cGlobal.oResult.imageListView1.CurrentView;
+                    PhotoOrganizerView oActiveView = AppForms.oOptions.oResult.imageListView1.CurrentView;
                     switch (oActiveView)
                     {
                         case PhotoOrganizerView.Duplicate:

@@ -24,6 +24,11 @@ namespace PhotoOrganizer.UserControls
         public bool filterItems = false;
 
         /// <summary>
+        /// The sort the header's sort menu has chosen, as a number (cGlobal.SortViewSelected).
+        /// </summary>
+        public int iOrderByID { get { return (int)cGlobal.SortViewSelected; } }
+
+        /// <summary>
         /// Characters that get a backslash before the search text is used as a regular expression,
         /// so that typing them does not make the pattern invalid. Other regex metacharacters are
         /// not in this list and keep their regex meaning.
@@ -861,7 +866,7 @@ namespace PhotoOrganizer.UserControls
 
                                 if (cGlobal.listImageFileInfo.ContainsKey((int)imageItem.Tag))
                                 {
-                                    PhotoOrganizerCore.cImageFileInfo item = cGlobal.listImageFileInfo[(int)imageItem.Tag];
+                                    PhotoOrganizer.cImageFileInfo item = cGlobal.listImageFileInfo[(int)imageItem.Tag];
 
                                     sb.Append(item.exifInfo.CaptureDate.ToString("yyyy|dd|MMMM"));
                                 }

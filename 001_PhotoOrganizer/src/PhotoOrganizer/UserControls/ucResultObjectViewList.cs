@@ -1,5 +1,6 @@
 using BrightIdeasSoftware;
 using Manina.Windows.Forms;
+using SortOrder = System.Windows.Forms.SortOrder;
 using TalreLinUI.Properties;
 using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
@@ -1431,11 +1432,11 @@ namespace PhotoOrganizer.UserControls
                 }
                 if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
                 {
-                    ImageHandling.ReadThumbandScaleImage(cImageFileInfo.key, cImageFileInfo.fileItem.FileName);
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.SelectAlbumNode(cImageFileInfo.key, cImageFileInfo.fileItem.FileName);
                 }
                 else
                 {
-                    ImageHandling.Opendocument(cImageFileInfo.fileItem.FullPath);
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.OpenFile(cImageFileInfo.fileItem.FullPath);
                 }
             }
             catch (Exception ex)
