@@ -11,6 +11,7 @@ using System.Diagnostics;
 using System.Collections.Concurrent;
 using System.Linq;
 using PhotoOrganizerCore;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer
 {

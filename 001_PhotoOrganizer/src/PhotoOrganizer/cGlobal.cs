@@ -22,6 +22,7 @@ using PhotoOrganizerCore;
 using PhotoOrganizer;
 using cGlobalSettings = PhotoOrganizerCore.cGlobalSettings;
 using LanguageIdentifier = PhotoOrganizer.cClientEnum.LanguageIdentifier;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer
 {

@@ -4,6 +4,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using QuareRel.Engine;
+using photo.ClassDictionary;
 
 #endregion
 

@@ -25,6 +25,7 @@ using static PhotoOrganizer.cClientEnum;
 using Microsoft.Win32;
 using System.Diagnostics;
 using static PhotoOrganizer.FileFunctions;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer
 {

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.IO;
 using Microsoft.Win32;
 using Manina;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizerHelpers
 {

@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using photo.ClassDictionary;
 
 namespace XbdRg9JWXKgEkdDeQ41
 {

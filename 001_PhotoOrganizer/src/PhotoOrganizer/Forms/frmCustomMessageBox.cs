@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.Forms
 {

@@ -9,6 +9,7 @@ using Manina.Windows.Forms;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
 using QuareRel;
+using photo.ClassDictionary;
 namespace PhotoOrganizer.Forms
 {
     public class frmDateWiseGroup:Form

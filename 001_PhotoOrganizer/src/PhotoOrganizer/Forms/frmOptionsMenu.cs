@@ -11,6 +11,7 @@ using System.Windows;
 using System.Drawing;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
+using photo.ClassDictionary;
 
 
 namespace PhotoOrganizer.Forms

@@ -17,6 +17,7 @@ using Manina.Windows.Forms;
 using System.Diagnostics;
 using System.Linq;
 using QuareRel;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.Forms
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using PhotoOrganizerCore;
 using QuareRel.Engine;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.PhotoOrganizerUserControls
 {

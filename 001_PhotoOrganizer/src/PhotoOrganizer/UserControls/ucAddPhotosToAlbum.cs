@@ -15,6 +15,7 @@ namespace PhotoOrganizer.UserControls
     using BrightIdeasSoftware;
     using PhotoOrganizerCore;
     using PhotoOrganizer.CustomExtendClass;
+    using photo.ClassDictionary;
 
     public partial class ucAddPhotosToAlbum : UserControl
     {

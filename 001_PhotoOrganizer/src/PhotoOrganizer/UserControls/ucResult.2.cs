@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Manina.Windows.Forms;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {

@@ -15,6 +15,7 @@ using QuareRel.Engine;
 using PhotoOrganizer.UserControls;
 
 using PhotoOrganizer.Sqlite;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {

@@ -14,6 +14,7 @@ namespace PhotoOrganizer.UserControls
   using System.Runtime.CompilerServices;
   using System.Threading;
   using System.Windows.Forms;
+  using photo.ClassDictionary;
 
   public partial class ucResult : UserControl
   {

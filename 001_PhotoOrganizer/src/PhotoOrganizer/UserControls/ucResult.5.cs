@@ -13,6 +13,7 @@ using PhotoOrganizer;
 using PhotoOrganizerCore;
 using PhotoOrganizer.ClassDictionary;
 using Manina.Windows.Forms;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {

@@ -8,6 +8,7 @@ using System.Threading;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
 using QuareRel;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {

@@ -1,4 +1,5 @@
 using PhotoOrganizer.Forms;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {

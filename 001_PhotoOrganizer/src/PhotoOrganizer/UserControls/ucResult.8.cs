@@ -1,5 +1,4 @@
 using BrightIdeasSoftware;
-using ControlExtensions;
 using Manina.Windows.Forms;
 using PhotoOrganizer.UserControls;
 using PhotoOrganizerCore;
@@ -11,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {

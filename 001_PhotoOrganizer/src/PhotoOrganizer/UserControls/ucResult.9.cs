@@ -15,6 +15,7 @@ namespace PhotoOrganizer.UserControls
 
     using BrightIdeasSoftware;
     using PhotoOrganizer.ClassDictionary;
+    using photo.ClassDictionary;
     #endregion
     public partial class ucResult : UserControl
     {

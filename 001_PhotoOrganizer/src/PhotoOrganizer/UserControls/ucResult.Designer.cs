@@ -8,6 +8,7 @@ using PhotoOrganizerCore;
 using PhotoOrganizer.UserControls;
 using System.Drawing;
 using QuareRel.Engine;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {

@@ -8,6 +8,7 @@ using PhotoOrganizerCore;
 using QuareRel.Engine;
 using TalreLinUI.Properties;
 using Manina.Windows.Forms;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
+using photo.ClassDictionary;
 namespace PhotoOrganizer.UserControls
 {
 	public class ucResultDuplicateHeader : UserControl

@@ -11,6 +11,7 @@ using Manina.Windows.Forms;
 using Microsoft.Win32;
 using PhotoOrganizer.Forms;
 using PhotoOrganizerCore;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {

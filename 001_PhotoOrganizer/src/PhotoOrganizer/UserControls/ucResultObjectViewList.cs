@@ -20,6 +20,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using QuareRel;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using PhotoOrganizerCore;
 using QuareRel;
 using QuareRel.Engine;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls.Wizard
 {

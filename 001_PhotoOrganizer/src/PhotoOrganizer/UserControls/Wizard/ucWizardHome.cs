@@ -12,6 +12,7 @@ using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizerCore;
 using TalreLinUI.Properties;
 using QuareRel.Engine;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls.Wizard
 {
