@@ -11,7 +11,7 @@ using System.Diagnostics;
 using System.Collections.Concurrent;
 using System.Linq;
 using PhotoOrganizerCore;
-using PhotoOrganizer.HashEngine;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer
 {

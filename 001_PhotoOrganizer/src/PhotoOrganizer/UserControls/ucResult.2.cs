@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Manina.Windows.Forms;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {
@@ -30,7 +31,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     return;
                 }
-                var type = cAppContext.Current.eCurrentView.progressType;
+                var type = AppForms.oOptions.progressType;
                 switch (type)
                 {
                     case ProgressType.ScanDuplicates:
@@ -39,7 +40,7 @@ namespace PhotoOrganizer.UserControls
                         {
                             // With no duplicate groups the list is only refreshed on its UI thread
                             // and the previous contents stay visible.
-                            cAppContext.Current.eCurrentView.oResult.imageListView1.UIThread(() => cAppContext.Current.eCurrentView.oResult.imageListView1.Refresh());
+                            AppForms.oOptions.oResult.imageListView1.UIThread(() => AppForms.oOptions.oResult.imageListView1.Refresh());
                             return;
                         }
                         // Only groups with a parent key other than -1 and at least one child are
@@ -317,7 +318,7 @@ namespace PhotoOrganizer.UserControls
                                             KeyValList = null;
                                             // AfterMonthGroupShown is queued on the UI thread once
                                             // after each month group, not once per year.
-                                            this.UIThread(AfterMonthGroupShown);
+                                            this.UIThread(RefreshMethod);
                                         }
                                     }
                                 }
@@ -409,7 +410,7 @@ namespace PhotoOrganizer.UserControls
                                     KeyValList = null;
                                     // AfterYearGroupsShown is queued once, after all year groups
                                     // have been sent.
-                                    this.UIThread(AfterYearGroupsShown);
+                                    this.UIThread(RefreshMethod);
                                 }
                                 catch (Exception ex)
                                 {
@@ -435,7 +436,7 @@ namespace PhotoOrganizer.UserControls
                 KeyValList = null;
                 // This runs on every path: an early return, an abort, an empty result or an
                 // exception.
-                this.UIThread(AfterGroupCreated);
+                this.UIThread(RefreshMethod);
             }
         }
     }

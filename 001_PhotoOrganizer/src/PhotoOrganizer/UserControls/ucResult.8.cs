@@ -1,19 +1,16 @@
 using BrightIdeasSoftware;
-using ControlExtensions;
 using Manina.Windows.Forms;
 using PhotoOrganizer.UserControls;
-using PhotoOrganizerControl;
 using PhotoOrganizerCore;
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizer.DataSources;
-using PhotoOrganizer.Classes;
-using PhotoOrganizerInfo;
 using QuareRel.Engine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {
