@@ -8,6 +8,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using photo.ClassDictionary;
+using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizer.Forms;
 using PhotoOrganizer.UserControls;
 using PhotoOrganizer.UserControls.UpdatedTreeView;
@@ -278,6 +279,27 @@ namespace PhotoOrganizer
         {
             Progress_Show(new frmSettings(), true, true, true);
             Progress_Close(null);
+        }
+
+        /// <summary>
+        /// Albums: frmCreateAlbum picks an album or names a new one; the photos for it are then
+        /// checked in the moments with the add-photos bar (ucAddPhotosToAlbum), which stores them.
+        /// </summary>
+        public void ShowCreateAlbum()
+        {
+            oOptionsTree.CreateAlbumIconClicked = true;
+            frmCreateAlbum oCreateAlbum = new frmCreateAlbum();
+            Progress_Show(oCreateAlbum, true, true, true);
+            Progress_Close(null);
+            if (oCreateAlbum.selectedAlbum == null)
+            {
+                oOptionsTree.CreateAlbumIconClicked = false;
+                return;
+            }
+            cGlobal.TempSelectedAlbum = oCreateAlbum.selectedAlbum.AlbumId == 0 ? new cAlbum { AlbumName = oCreateAlbum.AlbumName } : oCreateAlbum.selectedAlbum;
+            oOptionsTree.SelectTreeNode(ucOptionsTree.MOMENTS_NODE_ID);
+            oResult.imageListView1.ShowCheckBoxes = true;
+            oResult.showAddPhotosBar();
         }
 
         public void ViewOrganizeLog()

@@ -32,6 +32,9 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
             this.treeView = new System.Windows.Forms.TreeView();
             this.imgListTree = new System.Windows.Forms.ImageList(this.components);
             this.btnImport = new System.Windows.Forms.Button();
+            this.cmsAlbums = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.tsmiCreateAlbum = new System.Windows.Forms.ToolStripMenuItem();
+            this.cmsAlbums.SuspendLayout();
             this.SuspendLayout();
             // 
             // treeView
@@ -50,6 +53,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
             this.treeView.Size = new System.Drawing.Size(198, 420);
             this.treeView.TabIndex = 0;
             this.treeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
+            this.treeView.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treeView_NodeMouseClick);
             // 
             // imgListTree
             // 
@@ -70,6 +74,20 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
             this.btnImport.UseVisualStyleBackColor = false;
             this.btnImport.Click += new System.EventHandler(this.btnImport_Click);
             // 
+            // cmsAlbums
+            // 
+            this.cmsAlbums.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.tsmiCreateAlbum});
+            this.cmsAlbums.Name = "cmsAlbums";
+            this.cmsAlbums.Size = new System.Drawing.Size(151, 26);
+            // 
+            // tsmiCreateAlbum
+            // 
+            this.tsmiCreateAlbum.Name = "tsmiCreateAlbum";
+            this.tsmiCreateAlbum.Size = new System.Drawing.Size(150, 22);
+            this.tsmiCreateAlbum.Text = "Create album";
+            this.tsmiCreateAlbum.Click += new System.EventHandler(this.tsmiCreateAlbum_Click);
+            // 
             // ucOptionsTree
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
@@ -79,6 +97,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
             this.Font = new System.Drawing.Font("Segoe UI", 9.75F);
             this.Name = "ucOptionsTree";
             this.Size = new System.Drawing.Size(198, 456);
+            this.cmsAlbums.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -88,5 +107,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         public System.Windows.Forms.TreeView treeView;
         public System.Windows.Forms.ImageList imgListTree;
         public System.Windows.Forms.Button btnImport;
+        private System.Windows.Forms.ContextMenuStrip cmsAlbums;
+        private System.Windows.Forms.ToolStripMenuItem tsmiCreateAlbum;
     }
 }

@@ -51,6 +51,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         public ucOptionsTree()
         {
             InitializeComponent();
+            tsmiCreateAlbum.Text = cResourceManager.LoadString("CreateAlbum");
         }
 
         #region Functions
@@ -516,11 +517,24 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
             {
                 e.Node.Expand();
             }
-            if (CreateAlbumIconClicked)
-            {
-                return;
-            }
             AfterSelectUpdates();
+        }
+
+        /// <summary>
+        /// A right click on the albums node or an album offers to create an album.
+        /// </summary>
+        private void treeView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            cOptionsTree oNode = (cOptionsTree)e.Node.Tag;
+            if (e.Button == MouseButtons.Right && (oNode.NodeId == ALBUMS_NODE_ID || oNode.ParentNode == ALBUMS_NODE_ID))
+            {
+                cmsAlbums.Show(treeView, e.Location);
+            }
+        }
+
+        private void tsmiCreateAlbum_Click(object sender, EventArgs e)
+        {
+            AppForms.oOptions.ShowCreateAlbum();
         }
 
         /// <summary>
