@@ -9,6 +9,8 @@ using System.Security.Principal;
 using System.Text;
 using System.Security.AccessControl;
 using PhotoOrganizerCore;
+using QuareRel;
+using QuareRel.Engine;
 
 
 

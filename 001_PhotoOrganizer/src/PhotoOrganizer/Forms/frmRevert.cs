@@ -16,6 +16,7 @@ using TalreLinUI.PhotoOrganizerUI.Forms;
 using Manina.Windows.Forms;
 using System.Diagnostics;
 using System.Linq;
+using QuareRel;
 
 namespace PhotoOrganizer.Forms
 {
@@ -346,6 +347,7 @@ namespace PhotoOrganizer.Forms
                 oArgRevertAlternatePath = new stRevertAlternatePath();
             }
             oArgRevertAlternatePath = e;
+            frmPORevertBrowse.oRevertAlternatePath = e;
             ControlExtensions.UIThread(AppForms.oOptions.ofrmRevert, delegate
             {
                 try
@@ -633,7 +635,7 @@ namespace PhotoOrganizer.Forms
                             {
                                 try
                                 {
-                                    MessageBoxEx.Show((IWin32Window)null, String.Format(cResourceManager.LoadString("strRevertNoEnoughSpace"), driveInfo.Name, Utility.FormatSize(listDriveSpaceRequired[driveInfo.Name.ToLower()]), Utility.FormatSize(driveInfo.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    MessageBoxEx.Show((IWin32Window)null, String.Format(cResourceManager.LoadString("strRevertNoEnoughSpace"), driveInfo.Name, QuareRel.JSONHelper.ToFileSize(listDriveSpaceRequired[driveInfo.Name.ToLower()]), QuareRel.JSONHelper.ToFileSize(driveInfo.TotalFreeSpace)), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
                                 catch (Exception ex)
                                 {

@@ -23,7 +23,7 @@ namespace PhotoOrganizer.UserControls
 	{
 	    private void ShowScanProgress(string currentText)
 		{
-			cGlobal.oWizardUI.ucWizBorder.ucWizFooter.ShowFooterButton();
+			AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
 		}
 
 		/// <summary>
@@ -302,7 +302,7 @@ namespace PhotoOrganizer.UserControls
 							// The header is looked up by name among the host's direct children; it
 							// is created only if it is not already there, so repeated calls never
 							// add a second copy.
-							Control[] oTempControl = Mv9EHuJuST.Controls.Find(oDuplicateHeader.Name, false);
+							Control[] oTempControl = pnlNoResult.Controls.Find(oDuplicateHeader.Name, false);
 							if (oTempControl.Count() > 0)
 							{
 								oTempControl[0].Visible = true;
@@ -316,7 +316,7 @@ namespace PhotoOrganizer.UserControls
 									oDuplicateHeader.Name = "oDuplicateHeader";
 									oDuplicateHeader.Dock = DockStyle.Fill;
 								}
-								Mv9EHuJuST.Controls.Add(oDuplicateHeader);
+								pnlNoResult.Controls.Add(oDuplicateHeader);
 								oDuplicateHeader.Visible = true;
 								ctlFocus = oDuplicateHeader;
 							}
@@ -324,20 +324,20 @@ namespace PhotoOrganizer.UserControls
 							showAddPhotosBar();
 							// The duplicate count goes to the header of whichever window is
 							// active, the main client or the wizard.
-							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.None)
+							if (cGlobal.CurrentWizardView == cClientEnum.eWizardView.eViewNone)
 							{
 								AppForms.oOptions.oResult.oDuplicateHeader.showCurrentDuplicateCount(true);
 							}
 							else
 							{
-								cGlobal.oWizardUI.oWizardResult.oDuplicateHeader.showCurrentDuplicateCount(true);
+								AppForms.oWizard.oWizardResult.oDuplicateHeader.showCurrentDuplicateCount(true);
 							}
 							break;
 						case ProgressType.Clean:
 							break;
 						default:
 							// Unlike the duplicate header, this search includes nested controls.
-							Control[] oMainControl = Mv9EHuJuST.Controls.Find(oResultHeader.Name, true);
+							Control[] oMainControl = pnlNoResult.Controls.Find(oResultHeader.Name, true);
 
 							if (oMainControl.Count() > 0)
 							{
@@ -362,7 +362,7 @@ namespace PhotoOrganizer.UserControls
 									oResultHeader.Name = "oResultHeader";
 									oResultHeader.Dock = DockStyle.Fill;
 								}
-								Mv9EHuJuST.Controls.Add(oResultHeader);
+								pnlNoResult.Controls.Add(oResultHeader);
 								oResultHeader.Visible = true;
 								ctlFocus = oResultHeader;
 							}
@@ -373,7 +373,7 @@ namespace PhotoOrganizer.UserControls
 
 					// Every other header in the host is hidden, leaving only the one chosen above
 					// visible.
-					foreach (Control ctl in Mv9EHuJuST.Controls)
+					foreach (Control ctl in pnlNoResult.Controls)
 					{
 						if (ctl.Name != ctlFocus.Name)
 						{
@@ -453,7 +453,7 @@ namespace PhotoOrganizer.UserControls
 
 				eFuncRetVal eRes = cGlobal.sqliteLogger.FillTempTableWithScannedPath(filePathOfImageFiles.Select(x => x.FullName));
 				Dictionary<string, cExifInfo> dicFileExif = new Dictionary<string, cExifInfo>();
-				if (eRes == eFuncRetVal.Success)
+				if (eRes == eFuncRetVal.SUCCESS)
 				{
 					cGlobal.sqliteLogger.LoadSqliteToTempDictionary(ref dicFileExif);
 				}
@@ -526,9 +526,9 @@ namespace PhotoOrganizer.UserControls
 							FileNamesWitouExif.Add(i + count);
 
 							// Files without exif are collected and looked up in batches, one
-							// database query per Vi5Ee5K1IO-th key instead of one per file; the
+							// database query per iExifBatchSize-th key instead of one per file; the
 							// remainder is flushed after the loop.
-							if ((i + count) % Vi5Ee5K1IO == 0)
+							if ((i + count) % iExifBatchSize == 0)
 							{
 								SqlUpdateFileExifThis(FileNamesWitouExif);
 								FileNamesWitouExif = new List<int>();

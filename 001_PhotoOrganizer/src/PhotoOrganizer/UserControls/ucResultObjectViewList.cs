@@ -3,6 +3,7 @@ using Manina.Windows.Forms;
 using TalreLinUI.Properties;
 using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
+using PhotoOrganizer.DataSources;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
@@ -17,6 +18,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using QuareRel;
 
 namespace PhotoOrganizer.UserControls
 {
@@ -606,7 +608,7 @@ namespace PhotoOrganizer.UserControls
                 cImageFileInfo cImageFileInfo = cmsResult.Tag as cImageFileInfo;
                 // This is an SQL fragment appended to later queries. For group 5 it reads " AND
                 // groupNumber = 5 ", using the column name from the enum.
-                queryFilters = string.Format(" AND {0} = {1} ", SqliteEnums.DupImageFileLogColumnsName.groupNumber, cImageFileInfo.groupNumber);
+                queryFilters = string.Format(" AND {0} = {1} ", SqliteEnums.DupImageFileLogColumnsName.GroupNumber, cImageFileInfo.groupNumber);
                 DuplicateGroupFileIDFiltered = cImageFileInfo.groupNumber;
                 SelectionAssistant.UpdateAndShowDuplicateCountFromDB(DuplicateGroupFileIDFiltered);
                 RefreshResults(false, false);
@@ -1333,7 +1335,7 @@ namespace PhotoOrganizer.UserControls
                         }
                         // The row list is wrapped in a new virtual data source on each bind, and
                         // the previous one is replaced.
-                        ObjectListView1.VirtualListDataSource = new objResult(ObjectListView1, resultItems);
+                        ObjectListView1.VirtualListDataSource = new ImageFileVirtualListDataSource(ObjectListView1, resultItems);
                         if (((ObjectListView)ObjectListView1).Items.Count > 1)
                         {
                             ((ObjectListView)ObjectListView1).SelectedObjects.Clear();
@@ -1402,7 +1404,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     try
                     {
-                        ObjectListView1.VirtualListDataSource = new objResult(ObjectListView1, new List<cImageFileInfo>());
+                        ObjectListView1.VirtualListDataSource = new ImageFileVirtualListDataSource(ObjectListView1, new List<cImageFileInfo>());
                     }
                     catch (Exception)
                     {

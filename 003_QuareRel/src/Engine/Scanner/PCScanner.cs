@@ -15,7 +15,7 @@ using QuareRel.RightBackupClient;
 
 namespace QuareRel.Engine.Scanner
 {
-    public class PCScanner : IOExceptionHandler
+    public class PCScanner : PhotoOrganizer.IOExceptionHandler
     {
         internal long _nTotalFiles;
         private cClientEnum.eSmartOptions _smartDataFoundFor;
@@ -1116,7 +1116,7 @@ namespace QuareRel.Engine.Scanner
                             }
                             else if (cGlobalSettings.scannerRules.smartRules.BrowserDataPattern.IsMatch(Item.FileName))
                             {
-                                Item.SmartType = (short)cClientEnum.eSmartOptions.INTERNET_BROWSER_DATA;
+                                Item.SmartType = (short)cClientEnum.eSmartOptions.BROWSER_DATA;
                             }
 
                             string sFilePath = PathEx.Combine(x.Key, Item.FileName);

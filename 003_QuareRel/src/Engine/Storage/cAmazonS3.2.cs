@@ -15,18 +15,11 @@ using Amazon.S3;
 using Amazon.S3.Model;
 using Amazon.S3.Transfer;
 using PhotoOrganizerCore;
-using QuareRel.Engine.Balancer;
-using QuareRel.Engine.Compression;
-using QuareRel.Engine.Encryption;
-using QuareRel.Engine.Mail;
-using QuareRel.Engine.RCloneExtensions;
-using QuareRel.Engine.Registry;
-using QuareRel.Engine.Resume;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
-using QuareRel.Engine.WCFServices.WCFServiceRight;
 using QuareRel.RightBackupClient;
 using S3Object = Amazon.S3.Model.S3Object;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 #endregion
 
@@ -96,7 +89,7 @@ namespace QuareRel.Engine.Storage
                     // Get the upload part requests based on the file length
                     uploadPartRequests = GetUploadPartRequests(BUCKET_NAME, nFileSize, sKeyName, PART_SIZE);
                     m_CurrentOperationStatus.TotalParts = uploadPartRequests.Count;
-                    if (EvntOperationgStatus != null) EvntOperationgStatus(this, m_CurrentOperationStatus);
+                    if (Progress != null) Progress(this, m_CurrentOperationStatus);
 
                     // Both retry lists get one zero entry per part, so they can be indexed by
                     // PartNumber - 1 in the catch block.
@@ -250,12 +243,11 @@ namespace QuareRel.Engine.Storage
                                             {
                                                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Running;
                                                 m_CurrentOperationStatus.CurrentBytes = e.TransferredBytes;
-                                                m_CurrentOperationStatus.CurrentPercentage = e.SoFarPercent;
-                                                if (EvntOperationgStatus != null)
-                                                    EvntOperationgStatus(this, m_CurrentOperationStatus);
+                                                m_CurrentOperationStatus.CurrentPercentage = e.PercentDone;
+                                                if (Progress != null)
+                                                    Progress(this, m_CurrentOperationStatus);
                                             };
                                             item.StreamTransferProgress += handlerUpload;
-                                            item.WebRequestProgress += UploadPartRequest_WebRequestProgress;
                                             if (cGlobalSettings.IsCancellationRequested())
                                             {
                                                 rtVal = cEnums.eErrorCodes.BACKUP_CANCELLED;
@@ -295,7 +287,6 @@ namespace QuareRel.Engine.Storage
                                                 objClient => objClient.UploadPartRequest(item, out uploadPartResponse));
 
                                             item.StreamTransferProgress -= handlerUpload;
-                                            item.WebRequestProgress -= UploadPartRequest_WebRequestProgress;
 
                                             cGlobalSettings.oLogger.WriteLogVerbose(
                                                 "cAmazonS3.UploadMultiPartWithThreads() : After Upload part.", sFilePath,
@@ -331,8 +322,8 @@ namespace QuareRel.Engine.Storage
                                                             SetUploadResumeData.Invoke(initMPUResponse.UploadId);
                                                         m_CurrentOperationStatus.NoOfPartsUploadedOrDownloaded++;
                                                         m_CurrentOperationStatus.Status = eOperationState.Partial;
-                                                        if (EvntOperationgStatus != null)
-                                                            EvntOperationgStatus(this, m_CurrentOperationStatus);
+                                                        if (Progress != null)
+                                                            Progress(this, m_CurrentOperationStatus);
                                                     }
                                                 }
                                                 finally
@@ -532,8 +523,8 @@ namespace QuareRel.Engine.Storage
                             // outcome is carried by rtVal.
                             m_CurrentOperationStatus.Status = eOperationState.Completed;
                             m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Completed;
-                            if (EvntOperationgStatus != null)
-                                EvntOperationgStatus(this, m_CurrentOperationStatus);
+                            if (Progress != null)
+                                Progress(this, m_CurrentOperationStatus);
                         }
                     }
 

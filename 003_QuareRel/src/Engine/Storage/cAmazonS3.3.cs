@@ -12,10 +12,7 @@ using Amazon.S3.Model;
 using QuareRel.Engine.Restore;
 using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
-using QuareRel.Engine.Uploader;
 using QuareRel.RightBackupClient;
-using QuareRel.TorvoRiaService.cData.SQlite;
-using QuareRel.Utility;
 
 namespace QuareRel.Engine.Storage
 {
@@ -101,9 +98,9 @@ namespace QuareRel.Engine.Storage
                     // loop below copies these into the request it actually sends.
                     Status.m_UploadPartRequests = GetUploadPartRequests(BUCKET_NAME, Status.FileSize, Status.KeyName, PART_SIZE);
                     m_CurrentOperationStatus.TotalParts = Status.m_UploadPartRequests.Count;
-                    if (StateReporter != null)
+                    if (Progress != null)
                     {
-                        StateReporter(this, m_CurrentOperationStatus);
+                        Progress(this, m_CurrentOperationStatus);
                     }
 
                     // This zero-filled array only supplies the part count. It seeds PartFileSizes
@@ -279,7 +276,6 @@ namespace QuareRel.Engine.Storage
                                             ProgressHandler = new EventHandler<StreamTransferProgressArgs>(AmazonUploadProgressEventCallback);
                                             IndividualUploadRequest.StreamTransferProgress += ProgressHandler;
 
-                                            IndividualUploadRequest.WebRequestProgress += OnWebRequestProcessStatus;
 
                                             if (cGlobalSettings.IsCancellationRequested())
                                                 return cEnums.eErrorCodes.BACKUP_CANCELLED;
@@ -315,7 +311,6 @@ namespace QuareRel.Engine.Storage
                                             // the request is dropped with the handlers still
                                             // attached.
                                             IndividualUploadRequest.StreamTransferProgress -= ProgressHandler;
-                                            IndividualUploadRequest.WebRequestProgress -= OnWebRequestProcessStatus;
 
                                             Engine.Settings.cGlobalSettings.oLogger.WriteLogVerbose($"UploadMultiPart - UploadPartComplete File: {Status.FilePath} Key: {Status.KeyName} FilePos: {fsFileToUpload.Position} UploadPart FilePos: {IndividualUploadRequest.FilePosition} ChunkSize: {IndividualUploadRequest.PartSize} Md5: {sCurrentFileMd5} Base64Md5: {sCurrentFileCalculatedBase64Md5} Retry: {nRetryCounter} FileName:{Status.FilePath} PartNo:{IndividualUploadRequest.PartNumber}");
 
@@ -354,8 +349,8 @@ namespace QuareRel.Engine.Storage
 
                                                         m_CurrentOperationStatus.NoOfPartsUploadedOrDownloaded++;
                                                         m_CurrentOperationStatus.Status = eOperationState.Partial;
-                                                        if (StateReporter != null)
-                                                            StateReporter(this, m_CurrentOperationStatus);
+                                                        if (Progress != null)
+                                                            Progress(this, m_CurrentOperationStatus);
 
                                                         // The whole-file hash is advanced only when the
                                                         // part's MD5 equals the returned ETag with its
@@ -574,9 +569,7 @@ namespace QuareRel.Engine.Storage
                             {
                                 // All part ETags go into the complete request, in slot order.
                                 Status.m_CompleteMultipartUploadRequest.AddPartETags(Status.m_Etags);
-                                Status.m_CompleteMultipartUploadRequest.WebRequestProgress += OnWebRequestProcessStatus;
                                 Status.Status = AmazonInvoke(Status.KeyName, false, Status.PutCompleteMultipartUpload);
-                                Status.m_CompleteMultipartUploadRequest.WebRequestProgress -= OnWebRequestProcessStatus;
                             }
                         }
                         catch (Exception ex)
@@ -601,8 +594,8 @@ namespace QuareRel.Engine.Storage
 
                         m_CurrentOperationStatus.Status = eOperationState.Completed;
                         m_CurrentOperationStatus.RunningStatus = eRunningOperationState.Completed;
-                        if (StateReporter != null)
-                            StateReporter(this, m_CurrentOperationStatus);
+                        if (Progress != null)
+                            Progress(this, m_CurrentOperationStatus);
                     }
 
                     Engine.Settings.cGlobalSettings.oLogger.WriteLogVerbose($"UploadMultiPart - END File: {Status.FilePath} Key: {Status.KeyName} MD5: {Status.FileMd5} FileSize:{Status.FileSize} PartSize:{PART_SIZE} NoofChunks: {Status.m_UploadPartRequests.Count} UploadId: {Status.m_InitResponse.UploadId}");

@@ -177,7 +177,7 @@ namespace PhotoOrganizer.UserControls.Wizard
         {
             // Every handler is ignored unless the wizard is on the source-selection view, so
             // hidden controls cannot change the list from another step.
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             openFileDialog.Filter = "Image, movie and music Files| *.JPG; *.PNG; *.BITMAP; *.GIF; *.TIF; *.AVI; *.MPG; *.MOV; *.WMV; *.RM; *.MPEG4; *.MK4; *.MPEG2; *.M2TS; *.MKV; *.MP4; *.3GP; *.MP3;...";
@@ -208,13 +208,13 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void btnSelectfolder_Click(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             FolderSelectDialog objFolderSelectDialog = new FolderSelectDialog();
             objFolderSelectDialog.Title = cResourceManager.LoadString("Select Folder");
 
-            if (objFolderSelectDialog.ShowDialog(cUIGlobal.Wiz_MainFrm.Handle))
+            if (objFolderSelectDialog.ShowDialog(AppForms.oWizard.Handle))
             {
                 string errMsg = addValidScanPath(objFolderSelectDialog.FileNames);
                 if (!string.IsNullOrEmpty(errMsg))
@@ -494,7 +494,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         this.AppendDirRecordsToList(directoryPaths, true);
 
                     if (filePaths != null && filePaths.Count > 0)
-                        cFileRecords.Current.AppendFileRecordsToList(filePaths);
+                        this.AppendFileRecordsToList(filePaths);
                 }
                 catch (Exception ex)
                 {
@@ -691,6 +691,22 @@ namespace PhotoOrganizer.UserControls.Wizard
             }
         }
         /// <summary>
+        /// Files ticked again come back into the result: as when a file is unticked, the
+        /// date-taken tree is rebuilt, once for the batch, if any of the files still exists.
+        /// </summary>
+        public void AppendFileRecordsToList(IEnumerable<string> FilePaths)
+        {
+            try
+            {
+                if (FilePaths != null && FilePaths.Any(p => System.IO.File.Exists(p)))
+                    frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+            }
+            catch (Exception ex)
+            {
+                cGlobalSettings.oLogger.WriteLogException("AppendFileRecordsToList", ex);
+            }
+        }
+        /// <summary>
         /// Removal uses an exact string match. A path that differs in case or trailing backslash
         /// from the tracked entry stays in the list.
         /// </summary>
@@ -814,7 +830,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.AppendDirRecordsToList(new List<String>() { SelectedPath }, true);
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            cFileRecords.Current.AppendFileRecordsToList(new List<String>() { SelectedPath });
+                            this.AppendFileRecordsToList(new List<String>() { SelectedPath });
 
                         //clear the list
                         cGlobal.listDefaultExcludePaths.Clear();
@@ -898,7 +914,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.AppendDirRecordsToList(new List<String>() { SelectedPath }, true);
                         else if (pathType == cEnums.ePathType.FILE_PATH)
-                            cFileRecords.Current.AppendFileRecordsToList(new List<String>() { SelectedPath });
+                            this.AppendFileRecordsToList(new List<String>() { SelectedPath });
 
                         //clear the list
                         cGlobal.listDefaultExcludePaths.Clear();
@@ -943,19 +959,19 @@ namespace PhotoOrganizer.UserControls.Wizard
         {
 
             AppForms.oOptions.showImportOrganizeButton();
-            cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
+            AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
 
         void dataGridViewFileFolderList_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
             AppForms.oOptions.showImportOrganizeButton();
-            cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
+            AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
         }
 
         private void dataGridViewFileFolderList_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             dataGridViewFileFolderList_CellContentClick(sender, e, false);
@@ -963,7 +979,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void dataGridViewFileFolderList_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             dataGridViewFileFolderList_CellContentClick(sender, e, false);
@@ -975,7 +991,7 @@ namespace PhotoOrganizer.UserControls.Wizard
         /// </summary>
         private void dataGridViewFileFolderList_CellContentClick(object sender, DataGridViewCellEventArgs e, bool CalledfromContextMenu)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             try
@@ -1011,7 +1027,7 @@ namespace PhotoOrganizer.UserControls.Wizard
                         if (pathType == cEnums.ePathType.DIR_PATH)
                             this.RemoveDirRecordsFromList(new List<String>() { SelectedPath });
                     }
-                    cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
+                    AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
                 }
                 else if (senderDataGridView.Columns[e.ColumnIndex].HeaderText == cEnums.eDataGridViewFileFolderColumnNames.scan.ToString())
                 {
@@ -1020,7 +1036,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                     CheckUncheckedScanPath(dataRow, !isChecked, CalledfromContextMenu);
                     AppForms.oOptions.showImportOrganizeButton();
-                    cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
+                    AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
                 }
             }
             catch (Exception ex)
@@ -1031,7 +1047,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void dataGridViewFileFolderList_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             try
@@ -1095,21 +1111,21 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void rb_ScanOption_CheckedChanged(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
             try
             {
                 if (rb_ScanSystem.Checked)
                 {
-                    cUIGlobal.Wiz_MainFrm.localOrganizeSettings.IsSystemScan = true;
+                    AppForms.oWizard.localOrganizeSettings.IsSystemScan = true;
                 }
                 else
                 {
-                    cUIGlobal.Wiz_MainFrm.localOrganizeSettings.IsSystemScan = false;
+                    AppForms.oWizard.localOrganizeSettings.IsSystemScan = false;
                 }
 
                 UpdateScanOptionView();
-                cUIGlobal.Wiz_MainFrm.ucWizBorder.ucWizFooter.ShowFooterButton();
+                AppForms.oWizard.ucWizBorder.ucWizFooter.ShowFooterButton();
 
             }
             catch (Exception ex)
@@ -1124,7 +1140,7 @@ namespace PhotoOrganizer.UserControls.Wizard
         /// </summary>
         private void UpdateScanOptionView()
         {
-            if (cUIGlobal.Wiz_MainFrm.localOrganizeSettings.IsSystemScan)
+            if (AppForms.oWizard.localOrganizeSettings.IsSystemScan)
             {
                 pnlGrid.Visible = false;
                 btnSelectFolder.Visible = false;
@@ -1142,7 +1158,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void fileFolderDataGridContext_sourceFolderVisit(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             ProcessStartInfo startInfo = null;
@@ -1169,12 +1185,12 @@ namespace PhotoOrganizer.UserControls.Wizard
                         cEnums.ePathType pathType = (cEnums.ePathType)dataGridViewFileFolderList.Rows[currentRowIndex].Tag;
                         if (pathType == cEnums.ePathType.FILE_PATH)
                         {
-                            MessageBoxEx.Show(cUIGlobal.Wiz_MainFrm, cResourceManager.LoadString("The selected file to scan does not exist"), cGlobal.GetProductName(),
+                            MessageBoxEx.Show(AppForms.oWizard, cResourceManager.LoadString("The selected file to scan does not exist"), cGlobal.GetProductName(),
                                    MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                         else if (pathType == cEnums.ePathType.DIR_PATH)
                         {
-                            MessageBoxEx.Show(cUIGlobal.Wiz_MainFrm, cResourceManager.LoadString("The selected folder to scan does not exist"), cGlobal.GetProductName(),
+                            MessageBoxEx.Show(AppForms.oWizard, cResourceManager.LoadString("The selected folder to scan does not exist"), cGlobal.GetProductName(),
                               MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }
@@ -1196,7 +1212,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void fileFolderDataGridContext_fileScanInclude(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             DataGridViewCellEventArgs cellEventArgs = null;
@@ -1243,7 +1259,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void fileFolderDataGridContext_fileScanExclude(object sender, EventArgs e)
         {
-            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.VIEW_SOURCE_SELECTION)
+            if (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eViewImportPhotos)
                 return;
 
             DataGridViewCellEventArgs cellEventArgs = null;

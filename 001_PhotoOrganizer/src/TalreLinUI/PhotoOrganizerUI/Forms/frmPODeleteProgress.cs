@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using PhotoOrganizer;
 using PhotoOrganizerCore;
-using QuareRelWrapper;
+using photo.ClassDictionary;
 
 namespace TalreLinUI.PhotoOrganizerUI.Forms
 {
@@ -27,7 +27,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
         /// <summary>
         /// Starts as Success, so a path that never calls the engine is reported as successful.
         /// </summary>
-        eFuncRetVal result = eFuncRetVal.eFuncRetVal_Success;
+        eFuncRetVal result = eFuncRetVal.SUCCESS;
 
         public frmPODeleteProgress()
         {
@@ -68,10 +68,10 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                         {
                             // Only a real delete calls the engine. When removing from an album,
                             // result keeps its initial Success value and n64 stays null.
-                            result = cPoOperation.DeletePhotos(this.selectedkeys, out n64);
+                            result = XbdRg9JWXKgEkdDeQ41.ResultViewActions.DeletePhotos(this.selectedkeys, out n64);
                         }
 
-                        if (result == eFuncRetVal.eFuncRetVal_Success)
+                        if (result == eFuncRetVal.SUCCESS)
                         {
                             PhotoOrgCommon.SendItemRescan(FilePaths, removeFromAlbum);
                             if (!removeFromAlbum)
@@ -136,7 +136,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 // The progress dialog is closed before the result message is
                                 // shown, so the message is not covered by it.
                                 PhotoOrganizer.AppForms.oOptions.Progress_Close((object)PhotoOrganizer.AppForms.oOptions.oDeleteProgress);
-                                if (result == eFuncRetVal.eFuncRetVal_Success)
+                                if (result == eFuncRetVal.SUCCESS)
                                 {
 
                                     // The singular or plural string is chosen from the number of
@@ -151,7 +151,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                         PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedSucceded"), n64.Count), "");
                                     }
                                 }
-                                else if (result == eFuncRetVal.eFuncRetVal_PartialSuccess)
+                                else if (result == eFuncRetVal.PARTIAL_SUCCESS)
                                 {
                                     // Each partial-success string takes the deleted count and the
                                     // requested count. For example, 3 of 5 formats as (3, 5). The
@@ -169,7 +169,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                         PhotoOrganizer.AppForms.oOptions.showMessage(string.Format(QuareRel.Engine.cResourceManager.LoadString("PartialMultiPhotoDeleted"), n64.Count, selectedkeys.Count()), "");
                                     }
                                 }
-                                else if (result == eFuncRetVal.eFuncRetVal_Aborted)
+                                else if (result == eFuncRetVal.CANCEL)
                                 {
                                     PhotoOrganizer.AppForms.oOptions.showMessage(QuareRel.Engine.cResourceManager.LoadString("PhotosDeletedFailed"), "");
                                 }
@@ -213,8 +213,8 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
                     // Both interrupt flags are reset on every path, so the next delete or album
                     // removal does not start already cancelled.
-                    InterruptRemoveFromAlbumFromAlbum.bEnableFlag = false;
-                    InterruptDeletePhotos.bEnableFlag = false;
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelAlbumRemove = false;
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelDelete = false;
                     if (PhotoOrganizer.AppForms.oOptions.oDateWiseGroup != null)
                     {
                         // Marks the date grouping as stale so it is rebuilt after photos were
@@ -261,11 +261,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
         {
             if (removeFromAlbum)
             {
-                InterruptRemoveFromAlbumFromAlbum.bEnableFlag = true;
+                XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelAlbumRemove = true;
             }
             else
             {
-                InterruptDeletePhotos.bEnableFlag = true;
+                XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelDelete = true;
             }
             PhotoOrganizer.AppForms.oOptions.oResultBar.UpdateItemCountOnResultBar();
         }
