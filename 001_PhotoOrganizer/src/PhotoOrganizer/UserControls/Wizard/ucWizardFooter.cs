@@ -243,12 +243,12 @@ namespace PhotoOrganizer.UserControls.Wizard
 
         private void btnViewOrganizeLog_Click(object sender, EventArgs e)
         {
-            frmMainForm.oClientMainForm.ViewOrganizeLog();
+            AppForms.oOptions.ViewOrganizeLog();
         }
 
         private void btnViewRevertLog_Click(object sender, EventArgs e)
         {
-            frmMainForm.oClientMainForm.ViewRevertLog();
+            AppForms.oOptions.ViewRevertLog();
         }
 
         protected override void Dispose(bool disposing)

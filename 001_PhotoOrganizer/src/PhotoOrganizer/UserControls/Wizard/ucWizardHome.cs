@@ -699,7 +699,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             try
             {
                 if (FilePaths != null && FilePaths.Any(p => System.IO.File.Exists(p)))
-                    frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                    AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
             }
             catch (Exception ex)
             {
