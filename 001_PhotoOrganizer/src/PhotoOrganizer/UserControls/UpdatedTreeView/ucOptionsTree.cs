@@ -162,8 +162,14 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
 
         /// <summary>
         /// Adds the year, month and day nodes of one date taken, each only if it is not there yet.
+        /// The library loader calls it from its worker thread, so the tree is changed on its own.
         /// </summary>
         public void CreateDateTakenTreeNode(DateTime dtTaken)
+        {
+            this.UIThread(() => AddDateTakenNodes(dtTaken));
+        }
+
+        private void AddDateTakenNodes(DateTime dtTaken)
         {
             TreeNode momentsNode = GetPrimaryNode(MOMENTS_NODE_ID);
             if (momentsNode == null)
