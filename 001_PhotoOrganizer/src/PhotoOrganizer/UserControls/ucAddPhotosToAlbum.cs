@@ -14,8 +14,8 @@ namespace PhotoOrganizer.UserControls
     using System.Linq;
     using BrightIdeasSoftware;
     using PhotoOrganizerCore;
-    using PhotoOrganizer.Properties;
     using PhotoOrganizer.CustomExtendClass;
+    using photo.ClassDictionary;
 
     public partial class ucAddPhotosToAlbum : UserControl
     {

@@ -1,5 +1,6 @@
 using BrightIdeasSoftware;
 using Manina.Windows.Forms;
+using SortOrder = System.Windows.Forms.SortOrder;
 using TalreLinUI.Properties;
 using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
@@ -19,6 +20,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using QuareRel;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {
@@ -607,7 +609,7 @@ namespace PhotoOrganizer.UserControls
                 Cursor.Current = Cursors.WaitCursor;
                 cImageFileInfo cImageFileInfo = cmsResult.Tag as cImageFileInfo;
                 // This is an SQL fragment appended to later queries. For group 5 it reads " AND
-                // groupNumber = 5 ", using the column name from the enum.
+                // GroupNumber = 5 ", using the column name from the enum.
                 queryFilters = string.Format(" AND {0} = {1} ", SqliteEnums.DupImageFileLogColumnsName.GroupNumber, cImageFileInfo.groupNumber);
                 DuplicateGroupFileIDFiltered = cImageFileInfo.groupNumber;
                 SelectionAssistant.UpdateAndShowDuplicateCountFromDB(DuplicateGroupFileIDFiltered);
@@ -1431,11 +1433,11 @@ namespace PhotoOrganizer.UserControls
                 }
                 if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
                 {
-                    ImageHandling.ReadThumbandScaleImage(cImageFileInfo.key, cImageFileInfo.fileItem.FileName);
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.SelectAlbumNode(cImageFileInfo.key, cImageFileInfo.fileItem.FileName);
                 }
                 else
                 {
-                    ImageHandling.Opendocument(cImageFileInfo.fileItem.FullPath);
+                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.OpenFile(cImageFileInfo.fileItem.FullPath);
                 }
             }
             catch (Exception ex)

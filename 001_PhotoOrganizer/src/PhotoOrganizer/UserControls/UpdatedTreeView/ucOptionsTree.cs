@@ -51,6 +51,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         public ucOptionsTree()
         {
             InitializeComponent();
+            tsmiCreateAlbum.Text = cResourceManager.LoadString("CreateAlbum");
         }
 
         #region Functions
@@ -161,8 +162,14 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
 
         /// <summary>
         /// Adds the year, month and day nodes of one date taken, each only if it is not there yet.
+        /// The library loader calls it from its worker thread, so the tree is changed on its own.
         /// </summary>
         public void CreateDateTakenTreeNode(DateTime dtTaken)
+        {
+            this.UIThread(() => AddDateTakenNodes(dtTaken));
+        }
+
+        private void AddDateTakenNodes(DateTime dtTaken)
         {
             TreeNode momentsNode = GetPrimaryNode(MOMENTS_NODE_ID);
             if (momentsNode == null)
@@ -516,11 +523,24 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
             {
                 e.Node.Expand();
             }
-            if (CreateAlbumIconClicked)
-            {
-                return;
-            }
             AfterSelectUpdates();
+        }
+
+        /// <summary>
+        /// A right click on the albums node or an album offers to create an album.
+        /// </summary>
+        private void treeView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            cOptionsTree oNode = (cOptionsTree)e.Node.Tag;
+            if (e.Button == MouseButtons.Right && (oNode.NodeId == ALBUMS_NODE_ID || oNode.ParentNode == ALBUMS_NODE_ID))
+            {
+                cmsAlbums.Show(treeView, e.Location);
+            }
+        }
+
+        private void tsmiCreateAlbum_Click(object sender, EventArgs e)
+        {
+            AppForms.oOptions.ShowCreateAlbum();
         }
 
         /// <summary>
