@@ -122,7 +122,7 @@ namespace QuareRel
             }
         }
 
-        public static Dictionary<string, cDirectoryFileItem> Merge<TKey, TValue>(
+        public static Dictionary<string, cDirectoryFileItem> Merge(
               this Dictionary<string, cDirectoryFileItem> dictToMergeIn, 
               Dictionary<string, cDirectoryFileItem> dictToMerge, 
               bool bUseSameObjectsFromDictFirst
@@ -144,6 +144,14 @@ namespace QuareRel
                                             d.Select(p => p.Value).Last().IsDirectoryUnChecked,
                                             d.Select(p => p.Value).Last().fileItems.Union(d.Select(p => p.Value).First().fileItems).ToList()));
             }
+        }
+
+        /// <summary>
+        /// Total size of the files of one folder entry.
+        /// </summary>
+        public static long getTotalSize(this cDirectoryFileItem oDirectoryFileItem)
+        {
+            return oDirectoryFileItem.fileItems.Sum(x => x.FileSize);
         }
 
         public static Dictionary<TKey, List<TValue>> Except<TKey, TValue>(this Dictionary<TKey, List<TValue>> dtAll, Dictionary<TKey, List<TValue>> dictToRemove)

@@ -111,5 +111,16 @@ namespace QuareRel.Engine.Backup
         {
             directoryItem.fileItems.ForEach(x => x.CustomType = 0);
         }
+
+        /// <summary>
+        /// The desktop category of a scan holds the folders under the current desktop only.
+        /// </summary>
+        private void FilterDesktopEntries(ref Dictionary<string, cDirectoryFileItem> dtList, ref List<cDriveFileDetails> lstDriveDetails, bool bKeepOtherFolders)
+        {
+            string sDesktop = FileFunctions.AddBackSlash(cGlobalSettings.sCurrentDesktopPath ?? string.Empty).ToLower();
+            if (bKeepOtherFolders || sDesktop.Length <= 1)
+                return;
+            dtList = dtList.Where(n => FileFunctions.AddBackSlash(n.Key).ToLower().StartsWith(sDesktop)).ToDictionary(n => n.Key, n => n.Value);
+        }
     }
 }

@@ -90,7 +90,7 @@ namespace QuareRel.Engine.Backup
                     // can add or drop entries through ref without changing dtList. The
                     // cDirectoryFileItem values are still shared with dtList.
                     dtListFiltered = dtList.ToDictionary(n => n.Key, n => n.Value);
-                    O3nvDmfkgQ7(ref dtListFiltered, ref lstDriveDetails, false);
+                    FilterDesktopEntries(ref dtListFiltered, ref lstDriveDetails, false);
                 }
                 else
                 {
@@ -127,7 +127,7 @@ namespace QuareRel.Engine.Backup
                     // category. nTotalFileCount holds only this file's share.
                     nTotalFiles = nTotalFiles + nTotalFileCount;
 
-                    nTotalProcessedItemsSize = dtListFilteredBlankRemoved.Values.Sum(n => n.Size);
+                    nTotalProcessedItemsSize = dtListFilteredBlankRemoved.Values.Sum(n => n.getTotalSize());
                     if (dtListFilteredBlankRemoved != null)
                     {
                         // The temporary dictionary is cleared straight away to release references
@@ -144,11 +144,11 @@ namespace QuareRel.Engine.Backup
                     nTotalFileCount = dtListFilteredBlankRemoved.Values.Sum(n => n.fileItems.Count);
                     nTotalFiles = nTotalFiles + nTotalFileCount;
 
-                    nTotalProcessedItemsSize = dtListFilteredBlankRemoved.Values.Sum(n => n.Size);
+                    nTotalProcessedItemsSize = dtListFilteredBlankRemoved.Values.Sum(n => n.getTotalSize());
                    
                     // This count comes from dtListFiltered, before blank keys are removed. Files
                     // under a blank key are included here but left out of nTotalFileCount.
-                    u2GvDa5eUCN += dtListFiltered.Values.Sum(n => n.fileItems.Count);
+                    _nTotalFilesNeedProcess += dtListFiltered.Values.Sum(n => n.fileItems.Count);
 
                     if (dtListFilteredBlankRemoved != null)
                     {
@@ -272,9 +272,9 @@ namespace QuareRel.Engine.Backup
                         cGlobalSettings.oLogger.WriteLogVerbose(string.Format("Get{0}FileList, file_cnt = {1}, size = {2}, xml file = {3}",
                                oTypeFileName, nTotalFileCountTemp, nTotalProcessedItemsSizeTemp, strFile), false);
 
-                        if (cEnums.eErrorCodes.SUCCESS != bu9vDQ2GBgY(oTypeFileName, strFile, ref nTotalFileCountTemp,
-                            ref nTotalProcessedItemsSizeTemp, ref nPhotoSizeTemp, ref nPhotoCountTemp, ref nVideoCountTemp,
-                            ref nVideoSizeTemp, ref lstDriveDetails, SkipBackupedFiles))
+                        if (cEnums.eErrorCodes.SUCCESS != GetSerializedFileSizeInfo(oTypeFileName, strFile,
+                            ref nTotalProcessedItemsSizeTemp, ref nTotalFileCountTemp,
+                            ref lstDriveDetails, oBackupData, SkipBackupedFiles))
                         {
                             return false;
                         }
@@ -372,7 +372,7 @@ namespace QuareRel.Engine.Backup
                 if (cGlobalSettings.bIsBackupPause)
                     cGlobalSettings.BackupPauseObject.WaitOne();
 
-                eStatus = XwwvDqXR9PN(dtUploadBunch, scanBackupType);
+                eStatus = enumBackupDirInfo(dtUploadBunch, scanBackupType);
                 cGlobalSettings.oLogger.WriteLogVerbose("After processFiles", false);
                 // When the upload fails, the function returns before the master lists are changed,
                 // so those files stay pending.

@@ -265,7 +265,7 @@ namespace QuareRel.Engine.Backup
                 {
                     IEnumerable<cFileItem> oTempMediaDtls = (from itm in oFileDirDtls.Values
                                                              from inner in itm.fileItems
-                                                             where inner.fileType == oloop_MediaType
+                                                             where inner.SmartType == oloop_MediaType
                                                              select inner);
 
                     // A LINQ query result is never null, so this block always runs; the FileCount
