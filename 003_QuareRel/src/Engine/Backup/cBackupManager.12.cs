@@ -122,5 +122,49 @@ namespace QuareRel.Engine.Backup
                 return;
             dtList = dtList.Where(n => FileFunctions.AddBackSlash(n.Key).ToLower().StartsWith(sDesktop)).ToDictionary(n => n.Key, n => n.Value);
         }
+        /// <summary>
+        /// A delta is worth sending only when it and the signature it adds stay smaller than the
+        /// file: true when the whole file is to be sent instead.
+        /// </summary>
+        private bool VerifyWithAddedSignature(long nDeltaFileSize, cFileItem oFileItem)
+        {
+            return nDeltaFileSize + oFileItem.signatureLength >= oFileItem.CurrentFileSize;
+        }
+
+        /// <summary>
+        /// Called when the server call finds the internet again: the UI is told the backup goes on.
+        /// </summary>
+        private void CloseOpenHandle()
+        {
+            SendProgressEventToUIAboutInternet(true);
+        }
+    }
+
+    /// <summary>
+    /// The file states DoBackUp writes to cFileItem.Status, as the backup states of eBackupStatus.
+    /// </summary>
+    public enum eFileProcessingLog : short
+    {
+        SUCCESS = eBackupStatus.BACKUP_COMPLETED,
+        SIGNATURE_GENERATED = eBackupStatus.BACKUP_RUNNING,
+        FILE_DELETE = eBackupStatus.DELETE_FILE,
+        BACKUP_FAILED = eBackupStatus.BACKUP_FAILED,
+        FILE_OPEN_NOT_ALLOWED = eBackupStatus.BACKUP_FAILED_FILE_OPEN,
+        SHARING_VIOLATION_DETECTED = eBackupStatus.CLIENT_FILE_SHARING_VIOLATION,
+        STORAGE_LIMIT_EXCEEDED = eBackupStatus.MORE_SIZE_FILE,
+        IGNORED_OS_FILE = eBackupStatus.BACKUP_SKIPPED_SYSTEM_EXLUSION
+    }
+
+    /// <summary>
+    /// The CRCs of the operating system's own files, which a backup skips. Their list ships with
+    /// the product's installer, not with these files, so no file is known as a system file here.
+    /// </summary>
+    public static class cOSFilesExclusion
+    {
+        public static List<long> LoadDb()
+        {
+            return new List<long>();
+        }
     }
 }
+

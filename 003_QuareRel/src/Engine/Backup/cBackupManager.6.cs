@@ -210,7 +210,7 @@ namespace QuareRel.Engine.Backup
                                             // hashing call. That is why the value after hashing,
                                             // not the earlier GetFileSize result, is the one later
                                             // added to nSizeUploaded.
-                                            file.CurrentFileHash = sFileHash = cFileHashUtility.GetMd5Hash(sFileToUploadOld, ref nFileSize);
+                                            file.CurrentFileHash = sFileHash = _hashAlgorithm.GetMd5Hash(sFileToUploadOld, ref nFileSize);
                                             if (string.IsNullOrEmpty(sFileHash))
                                             {
                                                 cGlobalSettings.oLogger.WriteLogVerbose("DoBackUp ... Skip - Hash Value Failed for the file: " + sFileToUploadOld, false);
@@ -509,7 +509,7 @@ namespace QuareRel.Engine.Backup
 
                     }
 
-                    cGlobalSettings.oLogger.WriteLogVerbose("DoBackUp ... Files Iteration Completed For {0}, Files {1}, Collections {2}", new object[] { currentDir.Key, currentDir.Value.fileItems.Count, GlobalFileCollectionList.Count });
+                    cGlobalSettings.oLogger.WriteLogVerbose("DoBackUp ... Files Iteration Completed For {0}, Files {1}, Collections {2}", new object[] { currentDir.Key, currentDir.Value.fileItems.Count, _lstCompressFilesCollection.Count });
 
                     SendProgressEventToUI(eProgressType.ProgressAnalyze, cEnums.eErrorCodes.NONE, new stCompleteProgress { sCurrentFileName = currentDir.Key, CurrentFileProgress = 100 });
                 }
@@ -526,10 +526,10 @@ namespace QuareRel.Engine.Backup
                     return cEnums.eErrorCodes.SUCCESS;
                 }
 
-                if ((GlobalFileCollectionList != null) && (GlobalFileCollectionList.Count > 0))
+                if ((_lstCompressFilesCollection != null) && (_lstCompressFilesCollection.Count > 0))
                 {
                     cGlobalSettings.oLogger.WriteLogVerbose(string.Format("DoBackUp ... files for total {0} size = {1}, del files {2}", 
-                        GlobalFileCollectionList.Sum(obj => obj.FileCount), GlobalFileCollectionList.Sum(obj => obj.DateFileCount), nSizeUploaded), false);
+                        _lstCompressFilesCollection.Sum(obj => obj.lsf == null ? 0 : obj.lsf.Count), _lstCompressFilesCollection.Sum(obj => obj.del == null ? 0 : obj.del.Count), nSizeUploaded), false);
                     
                     // Final quota check on the whole set before the server call. Any failure here
                     // returns USER_QUOTA_EXCEEDED and registers nothing, even though each file
@@ -551,9 +551,9 @@ namespace QuareRel.Engine.Backup
                     }
 
                     // The callback closes open handles when the server signals it with true.
-                    // GlobalUploadFileInfoList_List is filled by ref and is read by the existence
+                    // _lstInCloudTaskDetails is filled by ref and is read by the existence
                     // check below.
-                    uRetStatus = cGlobalSettings.oServer.AddFileSetForBackup(GlobalFileCollectionList, nSizeUploaded, ref GlobalUploadFileInfoList_List,  new Action<bool>(delegate(bool obj) { if(obj) CloseOpenHandle(); }) );
+                    uRetStatus = cGlobalSettings.oServer.AddFileSetForBackup(_lstCompressFilesCollection, nSizeUploaded, ref _lstInCloudTaskDetails,  new Action<bool>(delegate(bool obj) { if(obj) CloseOpenHandle(); }) );
                     // ERROR_CREATING_DIRECTORY is retried up to three times, after waits of 1
                     // minute, 5 minutes and 1 hour, on this thread. That blocks this thread for
                     // about 66 minutes in the worst case, and cancel and pause are not checked
@@ -565,7 +565,7 @@ namespace QuareRel.Engine.Backup
                         Thread.Sleep(TimeSpan.FromMinutes(1));
 
                         cGlobalSettings.oLogger.WriteLogVerbose("DoBackUp ... ERROR_CREATING_DIRECTORY from server ... first retry.", false);
-                        uRetStatus = cGlobalSettings.oServer.AddFileSetForBackup(GlobalFileCollectionList, nSizeUploaded, ref GlobalUploadFileInfoList_List,
+                        uRetStatus = cGlobalSettings.oServer.AddFileSetForBackup(_lstCompressFilesCollection, nSizeUploaded, ref _lstInCloudTaskDetails,
                             new Action<bool>(delegate(bool obj) { if (obj) CloseOpenHandle(); }));
                     }
 
@@ -576,7 +576,7 @@ namespace QuareRel.Engine.Backup
                         Thread.Sleep(TimeSpan.FromMinutes(5));
 
                         cGlobalSettings.oLogger.WriteLogVerbose("DoBackUp ... ERROR_CREATING_DIRECTORY from server ... second retry.", false);
-                        uRetStatus = cGlobalSettings.oServer.AddFileSetForBackup(GlobalFileCollectionList, nSizeUploaded, ref GlobalUploadFileInfoList_List,
+                        uRetStatus = cGlobalSettings.oServer.AddFileSetForBackup(_lstCompressFilesCollection, nSizeUploaded, ref _lstInCloudTaskDetails,
                             new Action<bool>(delegate(bool obj) { if (obj) CloseOpenHandle(); }));
                     }
 
@@ -587,7 +587,7 @@ namespace QuareRel.Engine.Backup
                         
                         // try again after 1 hour
                         cGlobalSettings.oLogger.WriteLogVerbose("DoBackUp ... ERROR_CREATING_DIRECTORY from server.", false);
-                        uRetStatus = cGlobalSettings.oServer.AddFileSetForBackup(GlobalFileCollectionList, nSizeUploaded, ref GlobalUploadFileInfoList_List,
+                        uRetStatus = cGlobalSettings.oServer.AddFileSetForBackup(_lstCompressFilesCollection, nSizeUploaded, ref _lstInCloudTaskDetails,
                             new Action<bool>(delegate(bool obj) { if (obj) CloseOpenHandle(); }));
                     }
 
@@ -618,7 +618,7 @@ namespace QuareRel.Engine.Backup
                         // already marked failed is not cached, so later entries with the same hash
                         // are checked on their own.
                         Dictionary<string, bool> file_upload_success = new Dictionary<string, bool>();
-                        foreach (cUploadFileInfo f in GlobalUploadFileInfoList_List)
+                        foreach (cUploadFileInfo f in _lstInCloudTaskDetails)
                         {
                             // check file upload success status
                             if (file_upload_success.ContainsKey(f.sFileHash))
