@@ -160,7 +160,7 @@ namespace QuareRel.Engine.Server
                     cLoginUser.SetCurrentLoginUserId(cGlobalSettings.nUserMachineId);
                     // Settings are read from the database first, so EditSettings applies the
                     // server values over the current stored state.
-                    cGlobalSettings.oScanSettings.ReadSettingsFromDB();
+                    cGlobalSettings.oScanSettings.InitializeSettingsDatabase();
                     cGlobalSettings.oScanSettings.EditSettings(oDictRetVal);
                    
                     if (bIsMachineData)

@@ -18,7 +18,6 @@ namespace PhotoOrganizerCore
         private static QuareRel.Engine.Settings.cScanSettings _oScanSettings = null;
         private static cServer _oServer = null;
         private static cRbRestClient _oRbRestClient = null;
-        private static cBackupClientManager _oBackupClientManager = null;
         private static cFileHashAlgorithm _oFileHashAlgorithm = null;
 
         public static cSerializer oSerializer = new cSerializer();
@@ -56,17 +55,6 @@ namespace PhotoOrganizerCore
                     _oRbRestClient = new cRbRestClient();
                 return _oRbRestClient;
             }
-        }
-
-        public static cBackupClientManager oBackupClientManager
-        {
-            get
-            {
-                if (_oBackupClientManager == null)
-                    _oBackupClientManager = new cBackupClientManager();
-                return _oBackupClientManager;
-            }
-            set { _oBackupClientManager = value; }
         }
 
         public static cFileHashAlgorithm oFileHashAlgorithm

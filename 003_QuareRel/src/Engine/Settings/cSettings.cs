@@ -186,9 +186,9 @@ namespace QuareRel.Engine.Settings
                 }
                 if (cGlobalSettings.oRegSettings.GetSilentScan())
                 {
-                    cGlobalSettings.oScanSettings.bTJveufbaNZ();
+                    cGlobalSettings.oScanSettings.InitializeSettingsDatabase();
                 }
-                cGlobalSettings.oScanSettings.V4wvwz8qUJl();
+                cGlobalSettings.oScanSettings.CreateSettingsDatabaseConnection();
                 // Unlike GetSettingsFromDB, each key below is optional: a missing or empty value
                 // leaves the current global untouched instead of failing the load.
                 bool flag1 = cGlobalSettings.oScanSettings.GetSettings(out oRetSettings);
