@@ -51,6 +51,9 @@ namespace QuareRel.RightBackupClient {
             NO_CLIENT_DISK_SPACE = 51,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
+            LowDiskAlert = 160,
+            
+            [System.Runtime.Serialization.EnumMemberAttribute()]
             CLIENT_PATH_TOO_LONG = 52,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
