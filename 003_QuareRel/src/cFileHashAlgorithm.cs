@@ -62,6 +62,17 @@ namespace QuareRel
             }
         }
 
+        /// <summary>
+        /// The MD5 of the bytes as lower-case hex (the ETag of a multipart upload hashes its parts' digests).
+        /// </summary>
+        public string GetMd5HashFromByteArray(byte[] oBytes)
+        {
+            using (MD5 oMd5 = MD5.Create())
+            {
+                return ToHex(oMd5.ComputeHash(oBytes));
+            }
+        }
+
         public static MD5CryptoServiceProvider GetMD5CryptoProvider()
         {
             return new MD5CryptoServiceProvider();

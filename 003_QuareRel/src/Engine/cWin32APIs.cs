@@ -102,6 +102,21 @@ namespace QuareRel.Engine
         }
 
         /// <summary>
+        /// False when the drive of sDrivePath has less than MIN_DISK_REQUIREMENT megabytes free.
+        /// </summary>
+        public static bool IsMinDiskAvalaible(string sDrivePath)
+        {
+            try
+            {
+                return (ulong)new DriveInfo(sDrivePath).AvailableFreeSpace >= PhotoOrganizerCore.cGlobalSettings.MIN_DISK_REQUIREMENT * 1024UL * 1024UL;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// The folder of a CSIDL value (its values are those of Environment.SpecialFolder).
         /// </summary>
         public static string GetShFolderPath(Enum eCsidl)
