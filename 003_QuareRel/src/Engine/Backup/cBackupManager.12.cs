@@ -123,6 +123,72 @@ namespace QuareRel.Engine.Backup
             dtList = dtList.Where(n => FileFunctions.AddBackSlash(n.Key).ToLower().StartsWith(sDesktop)).ToDictionary(n => n.Key, n => n.Value);
         }
         /// <summary>
+        /// One pass of a backup bunch: the files are registered with the server in file collections
+        /// (DoBackUp, once more after a quota answer with fresh lists). The upload of the registered
+        /// files (StartBackup of cBackupManager.7) is written against another data model and is not in
+        /// the build, so the pass ends there with AMZ_OPERATION_NOT_STARTED.
+        /// </summary>
+        private cEnums.eErrorCodes enumBackupDirInfo(Dictionary<string, cDirectoryFileItem> dt, cClientEnum.SCAN_BACKUP_TYPE nScanBackupType)
+        {
+            _lstCompressFilesCollection = new List<cFileCollection>();
+            _lstInCloudTaskDetails = new List<cUploadFileInfo>();
+            cEnums.eErrorCodes retVal = DoBackUp(dt);
+            if (retVal == cEnums.eErrorCodes.USER_QUOTA_EXCEEDED)
+            {
+                _lstCompressFilesCollection = new List<cFileCollection>();
+                _lstInCloudTaskDetails = new List<cUploadFileInfo>();
+                retVal = DoBackUp(dt);
+            }
+            if (retVal != cEnums.eErrorCodes.SUCCESS || cGlobalSettings.IsCancellationRequested(false))
+                return retVal;
+            cGlobalSettings.oLogger.WriteLogVerbose("enumBackupDirInfo: {0} files registered; their upload is not in this build", _lstInCloudTaskDetails.Count);
+            return cEnums.eErrorCodes.AMZ_OPERATION_NOT_STARTED;
+        }
+
+        /// <summary>
+        /// Merges a bunch into the serialized scan files: per drive and smart option, the bunch's
+        /// files of that option go into the option's file, which is deleted when nothing is left.
+        /// </summary>
+        public static cEnums.eErrorCodes SplitAndMergeData(Dictionary<string, cDirectoryFileItem> dtAll)
+        {
+            try
+            {
+                foreach (var oDrive in dtAll.GroupBy(x => Path.GetPathRoot(x.Key) ?? string.Empty))
+                {
+                    foreach (cClientEnum.eSmartOptions smartOption in Enum.GetValues(typeof(cClientEnum.eSmartOptions)))
+                    {
+                        Dictionary<string, cDirectoryFileItem> ar = oDrive.ToDictionary(x => x.Key, x => new cDirectoryFileItem(x.Value.IsDirectoryUnChecked, x.Value.fileItems.Where(f => f.SmartType == (short)smartOption).ToList())).RemoveBlankKeys();
+                        if (ar.IsNullOrEmpty())
+                            continue;
+                        if (!cWin32APIs.IsMinDiskAvalaible())
+                            return cEnums.eErrorCodes.NO_CLIENT_DISK_SPACE;
+                        string saveFilePath = cGlobalSettings.GetScanSerializedXmlPath(FileFunctions.RemoveEndBackSlash(oDrive.Key), EnumUtils.stringValueOfDescAttr(smartOption));
+                        if (File.Exists(saveFilePath))
+                        {
+                            Dictionary<string, cDirectoryFileItem> dtMerged = null;
+                            cGlobalSettings.oSerializer.DeserializeFromXML<string, cDirectoryFileItem>(ref dtMerged, saveFilePath);
+                            dtMerged = (dtMerged ?? new Dictionary<string, cDirectoryFileItem>()).Merge(ar, false).RemoveBlankKeys();
+                            if (dtMerged.IsNullOrEmpty())
+                                File.Delete(saveFilePath);
+                            else if (!cGlobalSettings.oSerializer.SerializeToXML(dtMerged, saveFilePath))
+                                cGlobalSettings.oLogger.WriteLog("Could not serialize XML for file type : " + saveFilePath, false);
+                        }
+                        else if (!cGlobalSettings.oSerializer.SerializeToXML(ar, saveFilePath))
+                        {
+                            cGlobalSettings.oLogger.WriteLog("Could not serialize XML for file type : " + saveFilePath, false);
+                        }
+                    }
+                }
+                return cEnums.eErrorCodes.SUCCESS;
+            }
+            catch (Exception e)
+            {
+                cGlobalSettings.oLogger.WriteLogException("Exception occurred in SplitAndMergeData()", e);
+                return cEnums.eErrorCodes.FAILED;
+            }
+        }
+
+        /// <summary>
         /// A delta is worth sending only when it and the signature it adds stay smaller than the
         /// file: true when the whole file is to be sent instead.
         /// </summary>
