@@ -18,7 +18,6 @@ namespace PhotoOrganizerCore
         private static QuareRel.Engine.Settings.cScanSettings _oScanSettings = null;
         private static cServer _oServer = null;
         private static cRbRestClient _oRbRestClient = null;
-        private static cFileHashAlgorithm _oFileHashAlgorithm = null;
 
         public static cSerializer oSerializer = new cSerializer();
         public static FileProcessLogger fileProcessLogger = null;
@@ -57,16 +56,6 @@ namespace PhotoOrganizerCore
             }
         }
 
-        public static cFileHashAlgorithm oFileHashAlgorithm
-        {
-            get
-            {
-                if (_oFileHashAlgorithm == null)
-                    _oFileHashAlgorithm = new cFileHashAlgorithm();
-                return _oFileHashAlgorithm;
-            }
-            set { _oFileHashAlgorithm = value; }
-        }
 
         public static BlockingCollection<cBackupQueueDataItem> BackupQueueData = new BlockingCollection<cBackupQueueDataItem>();
         public static QuareRel.RightBackupClient.cEnums.RUN_MODE runMode = QuareRel.RightBackupClient.cEnums.RUN_MODE.SQL_SERVER_ALWAYS_CONNECTED;
