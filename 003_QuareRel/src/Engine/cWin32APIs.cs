@@ -79,16 +79,17 @@ namespace QuareRel.Engine
 
         #region Disk, folders, network
         /// <summary>
-        /// False when no fixed drive has MIN_DISK_REQUIREMENT megabytes free.
+        /// False when no fixed drive (nor the drive of the temporary folder) has MIN_DISK_REQUIREMENT megabytes free.
         /// </summary>
         public static bool IsMinDiskAvalaible()
         {
             ulong nMinBytes = PhotoOrganizerCore.cGlobalSettings.MIN_DISK_REQUIREMENT * 1024UL * 1024UL;
-            return DriveInfo.GetDrives().Any(d =>
+            string sTempRoot = Path.GetPathRoot(Path.GetTempPath());
+            return DriveInfo.GetDrives().Where(d => d.DriveType == DriveType.Fixed || string.Equals(d.Name, sTempRoot, StringComparison.OrdinalIgnoreCase)).Any(d =>
             {
                 try
                 {
-                    return d.IsReady && d.DriveType == DriveType.Fixed && (ulong)d.AvailableFreeSpace >= nMinBytes;
+                    return d.IsReady && (ulong)d.AvailableFreeSpace >= nMinBytes;
                 }
                 catch (IOException)
                 {
