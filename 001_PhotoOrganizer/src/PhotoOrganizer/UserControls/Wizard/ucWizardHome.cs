@@ -12,6 +12,7 @@ using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizerCore;
 using TalreLinUI.Properties;
 using QuareRel.Engine;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls.Wizard
 {
@@ -699,7 +700,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             try
             {
                 if (FilePaths != null && FilePaths.Any(p => System.IO.File.Exists(p)))
-                    frmMainForm.oClientMainForm.oOptionsTree.CreateDateTakenTreeNodes(true);
+                    AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
             }
             catch (Exception ex)
             {
