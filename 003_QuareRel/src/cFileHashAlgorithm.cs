@@ -62,6 +62,17 @@ namespace QuareRel
             }
         }
 
+        /// <summary>
+        /// The MD5 of the bytes as lower-case hex (a multipart upload's ETag is the MD5 of its parts' MD5s).
+        /// </summary>
+        public string GetMd5HashFromByteArray(byte[] bData)
+        {
+            using (MD5 oMd5 = MD5.Create())
+            {
+                return ToHex(oMd5.ComputeHash(bData));
+            }
+        }
+
         public static MD5CryptoServiceProvider GetMD5CryptoProvider()
         {
             return new MD5CryptoServiceProvider();
