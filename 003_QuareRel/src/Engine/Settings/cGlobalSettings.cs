@@ -193,8 +193,8 @@ namespace PhotoOrganizerCore
         /// The monitor sets the first when it has queued changes for the backup client; the
         /// second wakes the monitor for more.
         /// </summary>
-        public static NamedEvent Event_wakeForBackupClientMoreItems = new NamedEvent("Global/PhotoOrganizer_wakeForBackupClientMoreItems", false);
-        public static NamedEvent Event_wakeForMonitorMoreItems = new NamedEvent("Global/PhotoOrganizer_wakeForMonitorMoreItems", false);
+        public static NamedEvent Event_wakeForBackupClientMoreItems = new NamedEvent("Global/PhotoOrganizer_wakeForBackupClientMoreItems", true);
+        public static NamedEvent Event_wakeForMonitorMoreItems = new NamedEvent("Global/PhotoOrganizer_wakeForMonitorMoreItems", true);
 
         private static DateTime dtAmazonStart = DateTime.MinValue;
         private static DateTime dtAmazonFinish = DateTime.MinValue;
