@@ -12,6 +12,7 @@ using QuareRel.Engine;
 using QuareRel.Engine.Settings;
 using PhotoOrganizerCore;
 using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
+using cCommonDefines = QuareRel.Engine.cRegistrySettings;
 
 namespace QuareRel.Engine
 {
