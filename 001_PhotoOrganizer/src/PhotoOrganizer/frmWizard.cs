@@ -25,7 +25,7 @@ using static PhotoOrganizer.cClientEnum;
 using Microsoft.Win32;
 using System.Diagnostics;
 using static PhotoOrganizer.FileFunctions;
-using static PhotoOrganizerCore.XmlFunctions;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer
 {

@@ -9,10 +9,9 @@ using System.Threading;
 using System.Windows.Forms;
 using Manina.Windows.Forms;
 using Microsoft.Win32;
-using PhotoOrganizer.Classes;
 using PhotoOrganizer.Forms;
 using PhotoOrganizerCore;
-using PhotoOrganizerCore.SocialSharingServer;
+using photo.ClassDictionary;
 
 namespace PhotoOrganizer.UserControls
 {
@@ -24,6 +23,11 @@ namespace PhotoOrganizer.UserControls
         /// node.
         /// </summary>
         public bool filterItems = false;
+
+        /// <summary>
+        /// The sort the header's sort menu has chosen, as a number (cGlobal.SortViewSelected).
+        /// </summary>
+        public int iOrderByID { get { return (int)cGlobal.SortViewSelected; } }
 
         /// <summary>
         /// Characters that get a backslash before the search text is used as a regular expression,
@@ -863,7 +867,7 @@ namespace PhotoOrganizer.UserControls
 
                                 if (cGlobal.listImageFileInfo.ContainsKey((int)imageItem.Tag))
                                 {
-                                    PhotoOrganizerCore.cImageFileInfo item = cGlobal.listImageFileInfo[(int)imageItem.Tag];
+                                    PhotoOrganizer.cImageFileInfo item = cGlobal.listImageFileInfo[(int)imageItem.Tag];
 
                                     sb.Append(item.exifInfo.CaptureDate.ToString("yyyy|dd|MMMM"));
                                 }
