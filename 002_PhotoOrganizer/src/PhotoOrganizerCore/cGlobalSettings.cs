@@ -100,6 +100,19 @@ namespace PhotoOrganizerCore
         public static bool IsDuplicateView = false;
         public static ManualResetEvent waitThread = new ManualResetEvent(false);
         public static cSqliteLogger sqliteLogger = null;
+        // The file hash helper is here, not with the backup engine's objects, because the scan's
+        // file items use it too.
+        private static QuareRel.cFileHashAlgorithm _oFileHashAlgorithm = null;
+        public static QuareRel.cFileHashAlgorithm oFileHashAlgorithm
+        {
+            get
+            {
+                if (_oFileHashAlgorithm == null)
+                    _oFileHashAlgorithm = new QuareRel.cFileHashAlgorithm();
+                return _oFileHashAlgorithm;
+            }
+            set { _oFileHashAlgorithm = value; }
+        }
         public static SqliteEnums sqliteEnums = null;
         public static IgnoreRules ignoreRules = null;
 
@@ -157,8 +170,6 @@ namespace PhotoOrganizerCore
         /// what gets restored if nothing was read.
         /// </summary>
         public static int REG_WindowsErrorReporting_DontShowUI = 1;
-
-        public static cRegistrySettings oRegSettings = new cRegistrySettings();
 
         #region Web Constants
 

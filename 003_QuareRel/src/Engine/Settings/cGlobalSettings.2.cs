@@ -19,10 +19,11 @@ namespace PhotoOrganizerCore
         private static cServer _oServer = null;
         private static cRbRestClient _oRbRestClient = null;
         private static cBackupClientManager _oBackupClientManager = null;
-        private static cFileHashAlgorithm _oFileHashAlgorithm = null;
 
         public static cSerializer oSerializer = new cSerializer();
         public static FileProcessLogger fileProcessLogger = null;
+        // The backup engine's registry settings; the photo side keeps PhotoOrganizer.cRegistrySettings in cGlobal.
+        public static QuareRel.Engine.cRegistrySettings oRegSettings = new QuareRel.Engine.cRegistrySettings();
 
         /// <summary>
         /// Each object below is made on first use, so none of them is built while this class is
@@ -69,16 +70,6 @@ namespace PhotoOrganizerCore
             set { _oBackupClientManager = value; }
         }
 
-        public static cFileHashAlgorithm oFileHashAlgorithm
-        {
-            get
-            {
-                if (_oFileHashAlgorithm == null)
-                    _oFileHashAlgorithm = new cFileHashAlgorithm();
-                return _oFileHashAlgorithm;
-            }
-            set { _oFileHashAlgorithm = value; }
-        }
 
         public static BlockingCollection<cBackupQueueDataItem> BackupQueueData = new BlockingCollection<cBackupQueueDataItem>();
         public static QuareRel.RightBackupClient.cEnums.RUN_MODE runMode = QuareRel.RightBackupClient.cEnums.RUN_MODE.SQL_SERVER_ALWAYS_CONNECTED;
