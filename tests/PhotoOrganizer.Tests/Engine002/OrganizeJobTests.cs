@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using PhotoOrganizer;
+using PhotoOrganizer.ClassDictionary;
+using PhotoOrganizer.Organize;
+using PhotoOrganizer.Sqlite;
+using PhotoOrganizerCore;
+using QuareRel;
+using Xunit;
+
+namespace PhotoOrganizer.Tests.Engine002
+{
+    /// <summary>
+    /// Organize and Revert as frmWizard and frmRevert run them, with their history rows and XML.
+    /// </summary>
+    [Collection("Engine002")]
+    public class OrganizeJobTests : EngineFixture
+    {
+        static readonly DateTime dtTaken = new DateTime(2019, 3, 4, 10, 11, 12);
+
+        string PhotoOrganizerFolder { get { return PathEx.Combine(oSettings.Folder.Destination, cGlobalSettings.PhotoOrganizerFolderCore); } }
+
+        /// <summary>
+        /// frmWizard.StartScanImportPhotos after the import: Organize, then the ScanHistory and
+        /// OrganizeHistory rows.
+        /// </summary>
+        int Organize(out int nAlreadyOrganized, out int nScanId)
+        {
+            cDuplicateHistory oOrganize;
+            int counter;
+            ConcurrentDictionary<int, cImageFileInfo> ImportCountList = Import(out oOrganize, out counter);
+            OrganizePhotos organize = new OrganizePhotos();
+            organize.evtRenameOrganize += (s, r) => r;
+            int totalDuplicatesMoved = 0;
+            cClientEnum.ORGANIZE_FINAL_STATUS oResultStatus = cClientEnum.ORGANIZE_FINAL_STATUS.READY_FOR_ORGANIZE;
+            int orgnizedCount = organize.Organize(ref ImportCountList, oOrganize, oSettings, ref totalDuplicatesMoved, ref oResultStatus);
+            Assert.Equal(cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_COMPLETED, oResultStatus);
+
+            ScanPhotos oScanPhotos = new ScanPhotos();
+            int TotalDuplicatesFound = counter - ImportCountList.Count;
+            nScanId = oScanPhotos.InsertScanHistoryToDB(DateTime.Now, DateTime.Now, counter, TotalDuplicatesFound,
+                oSettings.IsMovePhotos ? 0 : orgnizedCount, oSettings.IsMovePhotos ? orgnizedCount : 0, oSettings, totalDuplicatesMoved, (int)oResultStatus, ImportCountList.Count);
+            oScanPhotos.InsertOrganizeHistoryToDB(nScanId, ImportCountList.Values, oOrganize, oSettings);
+            nAlreadyOrganized = totalDuplicatesMoved;
+            return orgnizedCount;
+        }
+
+        [Theory]
+        [InlineData(cEnums.SubFolderFormat.Date, cEnums.FileNameType.None, false)]
+        [InlineData(cEnums.SubFolderFormat.YearDate, cEnums.FileNameType.PrefixNumber, true)]
+        [InlineData(cEnums.SubFolderFormat.YearMonthDate, cEnums.FileNameType.DateNumber, false)]
+        [InlineData(cEnums.SubFolderFormat.CameraModelDate, cEnums.FileNameType.PrefixDateNumber, true)]
+        [InlineData(cEnums.SubFolderFormat.CustomFolder1, cEnums.FileNameType.DatePrefixNumber, false)]
+        [InlineData(cEnums.SubFolderFormat.Date, cEnums.FileNameType.CameraModelNumber, false)]
+        public void Organize_PutsPhotosInTheLayoutAndNames_AndSkipsThemOnTheSecondRun(cEnums.SubFolderFormat eLayout, cEnums.FileNameType eName, bool bMove)
+        {
+            string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);
+            string b = MakeJpeg(Path.Combine(sPhotos, "sub", "b.jpg"), 36, dtTaken.AddHours(1), 2);
+            oSettings.Folder.SubFolder.EnumIndex = (int)eLayout;
+            oSettings.FileName.FileNameType.EnumIndex = (int)eName;
+            oSettings.CustomFolder1.Option1.OptionNumber = (int)cEnums.CustomFolderOptions.DateTakenYear;
+            oSettings.IsMovePhotos = bMove;
+
+            int nAlready, nScanId;
+            Assert.Equal(2, Organize(out nAlready, out nScanId));
+
+            string sDate = dtTaken.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)oSettings.Folder.Dateformat,
+                (cEnums.ShootingDateDelimiter)oSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)oSettings.Folder.Datepattern));
+            string sExpectedFolder =
+                eLayout == cEnums.SubFolderFormat.Date ? PathEx.Combine(PhotoOrganizerFolder, sDate) :
+                eLayout == cEnums.SubFolderFormat.YearDate ? PathEx.CombinePaths(PhotoOrganizerFolder, "2019", sDate) :
+                eLayout == cEnums.SubFolderFormat.YearMonthDate ? PathEx.CombinePaths(PhotoOrganizerFolder, "2019", dtTaken.ToString("MMMM"), sDate) :
+                eLayout == cEnums.SubFolderFormat.CameraModelDate ? PathEx.CombinePaths(PhotoOrganizerFolder, cGlobalSettings.strUnknownCamerModel, sDate) :
+                PathEx.Combine(PhotoOrganizerFolder, "2019");
+            Assert.True(Directory.Exists(sExpectedFolder), sExpectedFolder);
+            string[] organized = Directory.GetFiles(sExpectedFolder, "*.jpg").Select(Path.GetFileName).OrderBy(x => x).ToArray();
+            Assert.Equal(2, organized.Length);
+            if (eName == cEnums.FileNameType.None)
+                Assert.Equal(new[] { "a.jpg", "b.jpg" }, organized);
+            else if (eName == cEnums.FileNameType.PrefixNumber || eName == cEnums.FileNameType.PrefixDateNumber)
+                Assert.All(organized, x => Assert.StartsWith(oSettings.FileName.FilePrefix, x));
+            else if (eName == cEnums.FileNameType.DateNumber || eName == cEnums.FileNameType.DatePrefixNumber)
+                Assert.All(organized, x => Assert.StartsWith(dtTaken.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)oSettings.FileName.FileDateFormat,
+                    (cEnums.ShootingDateDelimiter)oSettings.FileName.FileDelimiter, (cEnums.ShootingDatePattern)oSettings.FileName.FileDatePattern)), x));
+            Assert.Equal(!bMove, File.Exists(a));
+            Assert.Equal(!bMove, File.Exists(b));
+
+            // The folder's photoorganizerfile.xml and OrganizedFiles.xml record the run.
+            OrganizeDetails oDetails = null;
+            csXmlOperations.GetPhotoDetailfromXML(Path.Combine(sExpectedFolder, cGlobalSettings.xmlPhotoOrganizerFile), ref oDetails);
+            Assert.Equal(organized, oDetails.ImageDetail.Select(x => x.ModifiedName).OrderBy(x => x));
+            OrganizedFolders oFolders = null;
+            csXmlOperations.GetOrganizedFoldersfromXML(cGlobalSettings.xmlOrganizedFoldersFile, ref oFolders);
+            Assert.Contains(oFolders.DestinationPaths, x => x.DestinationPath == PhotoOrganizerFolder);
+
+            DataTable dtScan = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT * FROM ScanHistory");
+            DataRow rScan = Assert.Single(dtScan.Rows.Cast<DataRow>());
+            Assert.Equal(nScanId, Convert.ToInt32(rScan["Id"]));
+            Assert.Equal(2, Convert.ToInt32(rScan[bMove ? "OrganizeMoved" : "OrganizeCopied"]));
+            Assert.Equal(oSettings.Folder.Destination, Convert.ToString(rScan["DestinationFolder"]));
+            DataTable dtOrganize = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, DestinationFile, IsAlreadyOrganized FROM OrganizeHistory WHERE ScanId = " + nScanId);
+            Assert.Equal(new[] { a, b }, dtOrganize.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["SourceFile"])).OrderBy(x => x));
+            Assert.All(dtOrganize.Rows.Cast<DataRow>(), r => Assert.True(File.Exists(Convert.ToString(r["DestinationFile"]))));
+            // 0: organized by this run.
+            Assert.All(dtOrganize.Rows.Cast<DataRow>(), r => Assert.Equal(0, Convert.ToInt32(r["IsAlreadyOrganized"])));
+
+            if (!bMove)
+            {
+                // A second run finds both photos already organized and copies nothing.
+                Organize(out nAlready, out nScanId);
+                Assert.Equal(2, nAlready);
+                Assert.Equal(organized, Directory.GetFiles(sExpectedFolder, "*.jpg").Select(Path.GetFileName).OrderBy(x => x));
+                Assert.All(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT IsAlreadyOrganized FROM OrganizeHistory WHERE ScanId = " + nScanId).Rows.Cast<DataRow>(),
+                    r => Assert.Equal(1, Convert.ToInt32(r[0])));
+            }
+        }
+
+        [Fact]
+        public void Revert_PutsMovedPhotosBack_AndLogsTheRun()
+        {
+            string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);
+            string b = MakeJpeg(Path.Combine(sPhotos, "sub", "b.jpg"), 36, dtTaken, 2);
+            oSettings.IsMovePhotos = true;
+            int nAlready, nScanId;
+            Assert.Equal(2, Organize(out nAlready, out nScanId));
+            Assert.False(File.Exists(a));
+
+            // frmRevert: the folders of OrganizedFiles.xml, less the organize folder's name.
+            OrganizedFolders oFolders = null;
+            csXmlOperations.GetOrganizedFoldersfromXML(cGlobalSettings.xmlOrganizedFoldersFile, ref oFolders);
+            List<string> lstSelectedPaths = oFolders.DestinationPaths.Select(x => PathEx.RemoveStringIfEndsWith(x.DestinationPath, cGlobalSettings.PhotoOrganizerFolderCore)).ToList();
+            List<cRevertFileInfo> listRevert = new List<cRevertFileInfo>();
+            foreach (string path in lstSelectedPaths)
+                listRevert.AddRange(cGlobalSettings.sqliteLogger.GetRevertDataFromDB(path));
+            Assert.Equal(2, listRevert.Count);
+
+            OrganizePhotos organize = new OrganizePhotos();
+            organize.evtRevertProgress += (s, e) => { };
+            organize.evtRevertAlternatePath += (s, e) => e;
+            organize.evtPauseReverting += (s, e) => { };
+            ConcurrentDictionary<int, cImageFileInfo> listImageFileInfo = new ConcurrentDictionary<int, cImageFileInfo>();
+            ConcurrentDictionary<string, int> MediaFilePathToFileId = new ConcurrentDictionary<string, int>();
+            int photosRevertedCount = 0, revertFailedCount = 0, sessionChanges = 0;
+            cClientEnum.REVERT_FINAL_STATUS finalstatus = cClientEnum.REVERT_FINAL_STATUS.REVERT_NONE;
+            organize.Revert(lstSelectedPaths, ref listRevert, oSettings, listImageFileInfo, ref listImageFileInfo, ref MediaFilePathToFileId,
+                ref photosRevertedCount, ref revertFailedCount, ref finalstatus, ref sessionChanges);
+            int revertStatsId = organize.InsertRevertSummaryToDB(DateTime.Now, DateTime.Now, listRevert.Count, photosRevertedCount, revertFailedCount, (int)finalstatus, sessionChanges);
+            organize.InsertRevertHistoryToDB(listRevert, revertStatsId);
+
+            Assert.Equal(cClientEnum.REVERT_FINAL_STATUS.REVERT_COMPLETED, finalstatus);
+            Assert.Equal(2, photosRevertedCount);
+            Assert.True(File.Exists(a));
+            Assert.True(File.Exists(b));
+            Assert.All(listRevert, x => Assert.False(File.Exists(x.DestinationLocation)));
+            DataRow rSummary = Assert.Single(Select(cGlobalSettings.sqliteLogger.oDbfRevert, "SELECT * FROM Summary").Rows.Cast<DataRow>());
+            Assert.Equal(2, Convert.ToInt32(rSummary["RevertedCount"]));
+            DataTable dtLog = Select(cGlobalSettings.sqliteLogger.oDbfRevert, "SELECT * FROM RevertLog");
+            Assert.Equal(new[] { a, b }, dtLog.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["DestinationLocation"])).OrderBy(x => x));
+            Assert.All(dtLog.Rows.Cast<DataRow>(), r => Assert.Equal(revertStatsId, Convert.ToInt32(r["SummaryId"])));
+            Assert.Equal(1, Convert.ToInt32(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT IsReverted FROM ScanHistory WHERE Id = " + nScanId).Rows[0][0]));
+        }
+    }
+}
