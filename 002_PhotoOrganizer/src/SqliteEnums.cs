@@ -365,7 +365,12 @@ namespace PhotoOrganizer
                 [Description("INTEGER")]
                 DeleteDuplicate = 16,
                 [Description("INTEGER")]
-                IsReverted = 17
+                IsReverted = 17,
+                // Shown by the organize log; no run writes them yet.
+                [Description("INTEGER")]
+                TotalRenamed = 18,
+                [Description("INTEGER")]
+                Duration = 19
             }
 
             public enum RevertOrganizeHistoryColumnNames
@@ -570,6 +575,11 @@ namespace PhotoOrganizer
                 BeginTime = 7,
                 [Description("int")]
                 EndTime = 8,
+                // Shown by the revert log; no run writes them yet.
+                [Description("int")]
+                SkippedCount = 9,
+                [Description("int")]
+                TotalTime = 10,
             }
         }
     }

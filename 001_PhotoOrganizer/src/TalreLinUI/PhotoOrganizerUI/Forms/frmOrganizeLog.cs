@@ -113,9 +113,9 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                 }
                 
                 DataSet dSummary =  cGlobalSettings.sqliteLogger.osqlDBWriter.SelectData(string.Format("SELECT * FROM {0} ORDER BY {1}",
-                                                                                 SqliteEnums.MediaDatabaseLogType.OrganizeHistory,
-                                                                                 SqliteEnums.ScanHistoryColumnNames.Scan),
-                                                                                 SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString());
+                                                                                 SqliteEnums.MediaDatabaseLogType.ScanHistory,
+                                                                                 SqliteEnums.ScanHistoryColumnNames.Id),
+                                                                                 SqliteEnums.MediaDatabaseLogType.ScanHistory.ToString());
 
                 // A DataTable can belong to only one DataSet, and this one already belongs to
                 // dSummary, so a copy is added instead.
@@ -149,7 +149,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     
                     lblDestPath.Text = cResourceManager.LoadString("RootFolderWhereToOrganizeTo");
 
-                    Binding dateBinding = new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.TimeStamp.ToString());
+                    Binding dateBinding = new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.ScanStart.ToString());
                     dateBinding.Format +=  ((object lv_s, ConvertEventArgs lv_e) =>
                     {
                         // Stored times are seconds since 1970-01-01. For example, 86400 shows as
@@ -162,7 +162,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
                     this.lblDateText.DataBindings.Add(dateBinding);
                     
-                    Binding timeBinding = new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.EndTime.ToString());
+                    Binding timeBinding = new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.ScanEnd.ToString());
                     timeBinding.Format +=  ((object lv_s, ConvertEventArgs lv_e) =>
                     {
                         DateTime dt = new DateTime(1970, 1,1);
@@ -187,15 +187,15 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                              lbl.DataBindings.Add(binding);
                         }
                      );
-                    bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.TotalDuplicated, lbltotalduplicated);
-                    bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.FilesMoved, lblfilesmoved);
-                    bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.TotalFound, lbltotalfound);
-                    bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.Errors, lbltotalerrors);
-                    bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.TotalOrganized, lbltotalorganized);
+                    bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.DuplicateFound, lbltotalduplicated);
+                    bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.OrganizeMoved, lblfilesmoved);
+                    bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.ScanCount, lbltotalfound);
+                    bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.OrganizedFailedCount, lbltotalerrors);
+                    bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.TotalOrganizedCount, lbltotalorganized);
                     bindlabelcolumn(SqliteEnums.ScanHistoryColumnNames.TotalRenamed, lbltotalrenamed);
                           
                           
-                    Binding scanTimeBinding = new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.ScanTime.ToString());
+                    Binding scanTimeBinding = new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.Status.ToString());
                     scanTimeBinding.Format += ((object parentobj, ConvertEventArgs lv_e) =>
                     {
                         // A ScanTime of 0 shows "Unknown". Any other value shows "Canceled".
@@ -204,7 +204,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     );
                     this.lblDuration.DataBindings.Add(scanTimeBinding);
                    
-                    Binding moveActionBinding = new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.MoveAction.ToString());
+                    Binding moveActionBinding = new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.Status.ToString());
                     moveActionBinding.Format += ((object parentobj, ConvertEventArgs lv_e) =>
                     {
                         lv_e.Value = Convert.ToInt32(lv_e.Value) == 0 ?  cResourceManager.LoadString("Unknown") : cResourceManager.LoadString("Canceled");
@@ -301,18 +301,18 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                         // nSummaryId is an int, so only digits are formatted into the SQL text.
                         DataSet dsItems =  cGlobalSettings.sqliteLogger.osqlDBWriter.SelectData(
                                         string.Format("SELECT u_name, u_path, status FROM {0} WHERE {1} = {2} ORDER BY {3} ASC",
-                                        SqliteEnums.MediaDatabaseLogType.Organize,
-                                        SqliteEnums.OrganizeHistoryColumnNames.scn_id,
+                                        SqliteEnums.MediaDatabaseLogType.OrganizeHistory,
+                                        SqliteEnums.OrganizeHistoryColumnNames.ScanId,
                                         nSummaryId,
-                                        SqliteEnums.OrganizeHistoryColumnNames.TimeStamp),
-                                        SqliteEnums.MediaDatabaseLogType.Organize.ToString());
+                                        SqliteEnums.OrganizeHistoryColumnNames.OrganizeTime),
+                                        SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString());
 
-                        for (int i = 0; i < dsItems.Tables[SqliteEnums.MediaDatabaseLogType.Organize.ToString()].Rows.Count; ++i)
+                        for (int i = 0; i < dsItems.Tables[SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString()].Rows.Count; ++i)
                         {
                             try
                             {
                                 
-                                object scanitemStatus = dsItems.Tables[SqliteEnums.MediaDatabaseLogType.Organize.ToString()].Rows[i][SqliteEnums.OrganizeHistoryColumnNames.status.ToString()];
+                                object scanitemStatus = dsItems.Tables[SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString()].Rows[i][SqliteEnums.OrganizeHistoryColumnNames.IsAlreadyOrganized.ToString()];
                                 if (scanitemStatus != null)
                                 {
                                     // Only the three known statuses are replaced by localized
@@ -326,7 +326,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                         case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.Duplicated:
                                             scanitemStatus = cResourceManager.LoadString("Duplicated");break;
                                     }
-                                    dsItems.Tables[SqliteEnums.MediaDatabaseLogType.Organize.ToString()].Rows[i][SqliteEnums.OrganizeHistoryColumnNames.status.ToString()] = scanitemStatus;
+                                    dsItems.Tables[SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString()].Rows[i][SqliteEnums.OrganizeHistoryColumnNames.IsAlreadyOrganized.ToString()] = scanitemStatus;
                                 }
                             }
                             catch (Exception ex)
@@ -347,7 +347,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 // DataSource creates the columns.
                                 this.dgVU.DataGridFastLoad(() =>
                                 {
-                                    this.dgVU.DataSource = dsItems.Tables[SqliteEnums.MediaDatabaseLogType.Organize.ToString()];
+                                    this.dgVU.DataSource = dsItems.Tables[SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString()];
                                     this.dgVU.Columns[0].HeaderText = cResourceManager.LoadString("FileName");
                                     this.dgVU.Columns[1].HeaderText = cResourceManager.LoadString("FilePath");
                                     this.dgVU.Columns[2].HeaderText = cResourceManager.LoadString("MoveAction");
@@ -512,7 +512,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
             int i = (int)this.BindingContext[0].Current;
             DataRowView drv = (DataRowView)this.bindingSource.Current;
             // The Scan column of the current history row selects which run's files the grid shows.
-            this.BindGrid(Convert.ToInt32(drv[SqliteEnums.ScanHistoryColumnNames.Scan.ToString()]));
+            this.BindGrid(Convert.ToInt32(drv[SqliteEnums.ScanHistoryColumnNames.Id.ToString()]));
         }
 
        
