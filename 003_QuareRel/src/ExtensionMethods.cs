@@ -122,7 +122,7 @@ namespace QuareRel
             }
         }
 
-        public static Dictionary<string, cDirectoryFileItem> Merge<TKey, TValue>(
+        public static Dictionary<string, cDirectoryFileItem> Merge(
               this Dictionary<string, cDirectoryFileItem> dictToMergeIn, 
               Dictionary<string, cDirectoryFileItem> dictToMerge, 
               bool bUseSameObjectsFromDictFirst

@@ -20,6 +20,7 @@ using System.Collections.Concurrent;
 using Manina.Windows.Forms;
 using System.Threading.Tasks;
 using QuareRel;
+using QuareRel.Engine.DataParser;
 using System.Security.Cryptography;
 using static PhotoOrganizer.cClientEnum;
 using Microsoft.Win32;
