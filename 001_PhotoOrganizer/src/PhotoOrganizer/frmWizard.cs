@@ -363,8 +363,8 @@ namespace PhotoOrganizer
                 else
                 {
                     backupData.lsCustomIncludedDirectory.AddRange(cGlobal.listScanPath.Where(x => x.isSelected && x.pathType == cEnums.ePathType.eFolder).Select(p => p.strPath));
-                    // lsCustomIncludedFile is not assigned here, unlike the two directory lists.
-                    // It must already exist on cBackupData.
+                    // cBackupData makes no lists, so the file list is made here like the two directory lists.
+                    backupData.lsCustomIncludedFile = new List<string>();
                     backupData.lsCustomIncludedFile.AddRange(cGlobal.listScanPath.Where(x => x.isSelected && x.pathType == cEnums.ePathType.eFile).Select(p => p.strPath));
                 }
                 backupData.lsCustomExcludedDirectory.AddRange(csExcludedFolders.GetExcludedFolderList());
