@@ -55,5 +55,15 @@ namespace PhotoOrganizer
             get;
             set;
         }
+
+        /// <summary>
+        /// The full path in lower case, as the scan stores paths in the database; the result views
+        /// key the EXIF lookup by it.
+        /// </summary>
+        [XmlIgnore]
+        public string FileNameLowered
+        {
+            get { return FullPath == null ? null : FullPath.ToLower(); }
+        }
     }
 } //namespace PhotoOrganizer

@@ -1240,6 +1240,23 @@ namespace PhotoOrganizer.Sqlite
         }
 
         /// <summary>
+        /// The stored EXIF of the given files, under the same keys (their lower-cased paths); a file
+        /// with no ExifInfo row is left out.
+        /// </summary>
+        public eFuncRetVal GetFileExifInfoByFilePath(Dictionary<string, cFileItem> files, out Dictionary<string, cExifInfo> exifInfoList)
+        {
+            exifInfoList = new Dictionary<string, cExifInfo>();
+            Dictionary<string, cExifInfo> storedExif = new Dictionary<string, cExifInfo>();
+            LoadSqliteToTempDictionary(ref storedExif);
+            foreach (KeyValuePair<string, cFileItem> file in files)
+            {
+                if (storedExif.ContainsKey(file.Key))
+                    exifInfoList[file.Key] = storedExif[file.Key];
+            }
+            return eFuncRetVal.SUCCESS;
+        }
+
+        /// <summary>
         /// Builds a path-to-EXIF map of the whole ExifInfo table. tempDict.Add throws on a path
         /// that is already there, and that ends the load through the catch.
         /// </summary>
