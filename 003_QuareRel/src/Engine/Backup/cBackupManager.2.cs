@@ -127,7 +127,7 @@ namespace QuareRel.Engine.Backup
                     // category. nTotalFileCount holds only this file's share.
                     nTotalFiles = nTotalFiles + nTotalFileCount;
 
-                    nTotalProcessedItemsSize = dtListFilteredBlankRemoved.Values.Sum(n => n.Size);
+                    nTotalProcessedItemsSize = dtListFilteredBlankRemoved.Values.Sum(n => n.getTotalSize());
                     if (dtListFilteredBlankRemoved != null)
                     {
                         // The temporary dictionary is cleared straight away to release references
@@ -144,7 +144,7 @@ namespace QuareRel.Engine.Backup
                     nTotalFileCount = dtListFilteredBlankRemoved.Values.Sum(n => n.fileItems.Count);
                     nTotalFiles = nTotalFiles + nTotalFileCount;
 
-                    nTotalProcessedItemsSize = dtListFilteredBlankRemoved.Values.Sum(n => n.Size);
+                    nTotalProcessedItemsSize = dtListFilteredBlankRemoved.Values.Sum(n => n.getTotalSize());
                    
                     // This count comes from dtListFiltered, before blank keys are removed. Files
                     // under a blank key are included here but left out of nTotalFileCount.

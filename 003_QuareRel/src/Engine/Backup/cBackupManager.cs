@@ -260,12 +260,12 @@ namespace QuareRel.Engine.Backup
                     oFilesModuleCollection = new List<cDriveFileDetails>();
                 }
 
-                // The enum values are compared directly to each file's integer fileType.
+                // The enum values are compared directly to each file's integer SmartType.
                 foreach (int oloop_MediaType in Enum.GetValues(typeof(cEnums.eSmartOptions)))
                 {
                     IEnumerable<cFileItem> oTempMediaDtls = (from itm in oFileDirDtls.Values
-                                                             from inner in itm.Files
-                                                             where inner.fileType == oloop_MediaType
+                                                             from inner in itm.fileItems
+                                                             where inner.SmartType == oloop_MediaType
                                                              select inner);
 
                     // A LINQ query result is never null, so this block always runs; the FileCount
@@ -317,7 +317,7 @@ namespace QuareRel.Engine.Backup
                     // apart from the directory counts reset above.
                     if (dicFilesData != null && dicFilesData.Count > 0)
                     {
-                        cGlobalSettings.oLogger.WriteLogVerbose(string.Format("Files read: {0}, size: {1}, from: {2}", dicFilesData.Values.Sum(x => x.Files.Count), dicFilesData.Values.Sum(x => x.Files.Sum(y => y.FileSize)), drvFileContentXMLPath), false);
+                        cGlobalSettings.oLogger.WriteLogVerbose(string.Format("Files read: {0}, size: {1}, from: {2}", dicFilesData.Values.Sum(x => x.fileItems.Count), dicFilesData.Values.Sum(x => x.fileItems.Sum(y => y.FileSize)), drvFileContentXMLPath), false);
                         dicFilesData.GetSmartFilteredFiles(out nDirCount, out nSkipDirCount, out nFilterFileCount, out nFilterFileSize, out skipFileSizeCount, out skipFileCount, blnPreprocess);
                         // nTotalFiles accumulates across calls, so calling this for several folder
                         // lists adds their totals together.

@@ -35,5 +35,15 @@ namespace QuareRel.Engine.Scanner
         {
             return IsDirectoryUnChecked > 0;
         }
+
+        /// <summary>
+        /// The size of the folder's listed files together.
+        /// </summary>
+        public long getTotalSize()
+        {
+            long nSize = 0;
+            fileItems.ForEach(x => nSize += x.FileSize);
+            return nSize;
+        }
     }
 }
