@@ -10,6 +10,7 @@ using System.ServiceProcess;
 
 using QuareRel.Engine.Settings;
 using QuareRel.Engine.DataParser;
+using IOExceptionHandler = PhotoOrganizer.IOExceptionHandler;
 
 namespace QuareRel.Engine.Scanner
 {

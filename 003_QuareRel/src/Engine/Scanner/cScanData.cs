@@ -17,7 +17,7 @@ namespace QuareRel.Engine.Scanner
 
         public cScanData()
         {
-            SizeObject = null;
+            SizeObject = 0;
             DtAllFiles = new Dictionary<string, cDirectoryFileItem>();
             DtDesktops = new Dictionary<string, cDirectoryFileItem>();
             DtDocs = new Dictionary<string, cDirectoryFileItem>();
