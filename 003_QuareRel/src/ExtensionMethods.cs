@@ -146,6 +146,14 @@ namespace QuareRel
             }
         }
 
+        /// <summary>
+        /// Total size of the files of one folder entry.
+        /// </summary>
+        public static long getTotalSize(this cDirectoryFileItem oDirectoryFileItem)
+        {
+            return oDirectoryFileItem.fileItems.Sum(x => x.FileSize);
+        }
+
         public static Dictionary<TKey, List<TValue>> Except<TKey, TValue>(this Dictionary<TKey, List<TValue>> dtAll, Dictionary<TKey, List<TValue>> dictToRemove)
         {
             foreach (var item in dictToRemove)
