@@ -93,7 +93,7 @@ namespace TalreLinUI.UserControls
                     // elsewhere.
                     this.UIThread(() =>
                     {
-                        MessageBoxEx.Show(this.ParentForm, ScanEngine.cGlobal.ConvertErrorCodeToStr(cEnums.eErrorCodes.LowDiskAlert), ScanEngine.cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBoxEx.Show(this.ParentForm, ScanEngine.cGlobal.ConvertErrorCodeToStr(cEnums.eErrorCodes.NO_CLIENT_DISK_SPACE), ScanEngine.cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     });
                     return;
                 }
