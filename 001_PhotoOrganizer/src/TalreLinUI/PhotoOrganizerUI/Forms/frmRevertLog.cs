@@ -114,7 +114,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     cGlobalSettings.sqliteLogger = new PhotoOrganizer.Sqlite.cSqliteLogger();
                     cGlobalSettings.sqliteLogger.InitDB();
                 }
-                System.Data.DataSet oDataset = cGlobalSettings.sqliteLogger.oDbfRevert.SelectData(string.Format(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-1874775522 ^ 1874744289), PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.None, PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.SummaryId), PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.None.ToString());
+                System.Data.DataSet oDataset = cGlobalSettings.sqliteLogger.oDbfRevert.SelectData(string.Format(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-1874775522 ^ 1874744289), PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.Summary, PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.SummaryId), PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.Summary.ToString());
                 this.dsSummary.Tables.Add(oDataset.Tables[0].Copy());
                 // The grid source is bound before the row check, so the navigator shows an empty
                 // view when there are no runs.
@@ -135,22 +135,22 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     // 1970-01-02 00:00. The date has no Kind set and is not converted to local
                     // time.
                     System.DateTime dateCalculatedFrom = new System.DateTime(1970, 1, 1);
-                    System.Windows.Forms.Binding grossExcludedBind = new System.Windows.Forms.Binding(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(183181512 ^ 183182214), this.bindingSource, PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.PowerStart.ToString());
+                    System.Windows.Forms.Binding grossExcludedBind = new System.Windows.Forms.Binding(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(183181512 ^ 183182214), this.bindingSource, PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.BeginTime.ToString());
                     // Both Format lambdas capture the same dateCalculatedFrom variable, so any
                     // later assignment to it changes what both labels show.
                     grossExcludedBind.Format += new ConvertEventHandler((s, e) => e.Value = dateCalculatedFrom.AddSeconds(Convert.ToInt64(e.Value)));
                     this.lblStartTime.DataBindings.Add(grossExcludedBind);
                     dateCalculatedFrom = new System.DateTime(1970, 1, 1);
-                    System.Windows.Forms.Binding pensionPersonalContributionBind = new System.Windows.Forms.Binding(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(1964912914 ^ 1964913244), this.bindingSource, PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.PowerEnd.ToString());
+                    System.Windows.Forms.Binding pensionPersonalContributionBind = new System.Windows.Forms.Binding(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(1964912914 ^ 1964913244), this.bindingSource, PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.EndTime.ToString());
                     pensionPersonalContributionBind.Format += new ConvertEventHandler((s, e) => e.Value = dateCalculatedFrom.AddSeconds(Convert.ToInt64(e.Value)));
                     this.lblEndTime.DataBindings.Add(pensionPersonalContributionBind);
                     Action<PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames, System.Windows.Forms.Label> action = new Action<PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames, System.Windows.Forms.Label>(this.BindCountLabel);
-                    action.Invoke(PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.TotalCount, this.lblTotalCount);
-                    action.Invoke(PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.SkippedCount, this.lblSkippedCount);
-                    action.Invoke(PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.SuccessCount, this.lblSuccessCount);
-                    action.Invoke(PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.FailureCount, this.lblFailureCount);
-                    action.Invoke(PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.TotalTime, this.lblTotalTime);
-                    System.Windows.Forms.Binding revisionContribution1915Binding = new System.Windows.Forms.Binding(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(409673246 ^ 409673040), this.bindingSource, PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.Hash.ToString());
+                    action.Invoke(PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.TotalFiles, this.lblTotalCount);
+                    action.Invoke(PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.OrganizedRemovedCount, this.lblSkippedCount);
+                    action.Invoke(PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.RevertedCount, this.lblSuccessCount);
+                    action.Invoke(PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.Failed, this.lblFailureCount);
+                    action.Invoke(PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.DuplicateRevertCount, this.lblTotalTime);
+                    System.Windows.Forms.Binding revisionContribution1915Binding = new System.Windows.Forms.Binding(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(409673246 ^ 409673040), this.bindingSource, PhotoOrganizer.Sqlite.SqliteEnums.RevertLogSummaryColumnNames.Status.ToString());
                     revisionContribution1915Binding.Format += delegate (object s, ConvertEventArgs e) {
                         // Negative stored values are shown as 0, e.g. -1 -> 0 and 42 -> 42.
                         e.Value = Convert.ToInt32(e.Value) < 0 ? 0 : Convert.ToInt32(e.Value);
@@ -222,16 +222,16 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                 {
                     try
                     {
-                        System.Data.DataSet oDataSet = cGlobalSettings.sqliteLogger.oDbfRevert.SelectData(string.Format(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-1057013504 ^ 1058434139), PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.Click, PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.SummaryId.ToString(), nSummaryId), PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.Click.ToString());
-                        for (int index = 0; index < oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.Click.ToString()].Rows.Count; index++)
+                        System.Data.DataSet oDataSet = cGlobalSettings.sqliteLogger.oDbfRevert.SelectData(string.Format(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-1057013504 ^ 1058434139), PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.RevertLog, PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.SummaryId.ToString(), nSummaryId), PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.RevertLog.ToString());
+                        for (int index = 0; index < oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.RevertLog.ToString()].Rows.Count; index++)
                         {
                             try
                             {
-                                object objStatus = oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.Click.ToString()].Rows[index][PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.Status.ToString()];
-                                object objParentId = oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.Click.ToString()].Rows[index][PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.ParentId.ToString()];
+                                object objStatus = oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.RevertLog.ToString()].Rows[index][PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.Status.ToString()];
+                                object objParentId = oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.RevertLog.ToString()].Rows[index][PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.IsDuplicate.ToString()];
 
                                 // Replaces the numeric status with display text. For SUCCESS and
-                                // FAILURE, a ParentId of 0 selects a different string from a
+                                // FAILURE, an IsDuplicate of 0 selects a different string from a
                                 // nonzero one. Any other status value is written back as the raw
                                 // number.
                                 if (objStatus != null)
@@ -259,7 +259,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                     // The column must accept the new value. If it does not, the
                                     // exception is logged with the row index, that row keeps its
                                     // old value, and the loop moves on to the next row.
-                                    oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.Click.ToString()].Rows[index][PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.Status.ToString()] = objStatus;
+                                    oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.RevertLog.ToString()].Rows[index][PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.Status.ToString()] = objStatus;
                                 }
                             }
                             catch (Exception ex)
@@ -277,7 +277,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                     {
                                         // Assumes the table has at least four columns: the first
                                         // three get localized headers and the fourth is hidden.
-                                        this.dgvRevertLog.DataSource = oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.Click.ToString()];
+                                        this.dgvRevertLog.DataSource = oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.RevertLog.ToString()];
                                         this.dgvRevertLog.Columns[0].HeaderText = cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-412214631 ^ 411513170));
                                         this.dgvRevertLog.Columns[1].HeaderText = cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(~-1257741136 ^ 1256279825));
                                         this.dgvRevertLog.Columns[2].HeaderText = cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(51006710 ^ 52207240));
@@ -410,11 +410,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
                         if (ePathType == cEnums.ePathType.LOCAL)
                         {
-                            MessageBoxEx.Show(QuareRel.GlobalSettings.oFunctions.oMainForm, cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(-1240387217 - 346336280) ^ -1586634217)), cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(-1240387217 - 346336280) ^ -1586634217)), cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                         else if (ePathType == cEnums.ePathType.CLOUD)
                         {
-                            MessageBoxEx.Show(QuareRel.GlobalSettings.oFunctions.oMainForm, cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-94407181 ^ 2142614345 ^ -2048155168)), cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-94407181 ^ 2142614345 ^ -2048155168)), cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }
                 }
