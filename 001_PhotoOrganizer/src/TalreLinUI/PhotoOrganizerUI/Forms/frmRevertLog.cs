@@ -228,10 +228,10 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                             try
                             {
                                 object objStatus = oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.RevertLog.ToString()].Rows[index][PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.Status.ToString()];
-                                object objParentId = oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.RevertLog.ToString()].Rows[index][PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.SummaryId.ToString()];
+                                object objParentId = oDataSet.Tables[PhotoOrganizer.Sqlite.SqliteEnums.RevertLogDatabaseType.RevertLog.ToString()].Rows[index][PhotoOrganizer.Sqlite.SqliteEnums.RevertLogColumnNames.IsDuplicate.ToString()];
 
                                 // Replaces the numeric status with display text. For SUCCESS and
-                                // FAILURE, a ParentId of 0 selects a different string from a
+                                // FAILURE, an IsDuplicate of 0 selects a different string from a
                                 // nonzero one. Any other status value is written back as the raw
                                 // number.
                                 if (objStatus != null)
@@ -410,11 +410,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
                         if (ePathType == cEnums.ePathType.LOCAL)
                         {
-                            MessageBoxEx.Show(QuareRel.GlobalSettings.oFunctions.oMainForm, cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(-1240387217 - 346336280) ^ -1586634217)), cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(unchecked(-1240387217 - 346336280) ^ -1586634217)), cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                         else if (ePathType == cEnums.ePathType.CLOUD)
                         {
-                            MessageBoxEx.Show(QuareRel.GlobalSettings.oFunctions.oMainForm, cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-94407181 ^ 2142614345 ^ -2048155168)), cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBoxEx.Show(PhotoOrganizer.AppForms.oOptions, cResourceManager.LoadString(IlSXhOvnfwqQDbw2sRav.AbalULvnlxCtnNPiwTh9.mRyvn2bfycR(-94407181 ^ 2142614345 ^ -2048155168)), cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }
                 }
