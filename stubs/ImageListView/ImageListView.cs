@@ -66,7 +66,9 @@ namespace Manina.Windows.Forms
 
     public class ItemEventExportArgs : ItemEventArgs
     {
-        public ItemEventExportArgs(ImageListViewItem item) : base(item) { }
+        public ItemEventExportArgs(ImageListViewItem item) : base(item) { GroupName = item == null ? null : item.group; }
+        /// <summary>The group whose export icon was clicked.</summary>
+        public string GroupName { get; private set; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);

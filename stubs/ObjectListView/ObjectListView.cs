@@ -782,6 +782,12 @@ namespace BrightIdeasSoftware
             Invalidate();
         }
 
+        /// <summary>The list shows these objects from now on (a new source over them).</summary>
+        public virtual void UpdateObjects(ICollection modelObjects)
+        {
+            SetObjects(modelObjects);
+        }
+
         protected override void OnRetrieveVirtualItem(RetrieveVirtualItemEventArgs e)
         {
             e.Item = GetItem(e.ItemIndex);

@@ -2082,6 +2082,13 @@ namespace PhotoOrganizer
         /// photo given a thumbnail there.
         /// </summary>
         public static int SelectedImageBox = -1;
+
+        /// <summary>
+        /// Photos the user ticked in the grid (by item text), and whether any is ticked (1) or
+        /// not (0).
+        /// </summary>
+        public static Dictionary<string, bool> dictMarkedPhotos = null;
+        public static int CountPhotosForSelection = 0;
         public static int gThumbID = -1;
 
         /// <summary>

@@ -9,7 +9,6 @@ using PhotoOrganizerCore;
 using QuareRel.Engine;
 using BrightIdeasSoftware;
 using System.Drawing;
-using testWithNET4;
 using QuareRel;
 using photo.ClassDictionary;
 

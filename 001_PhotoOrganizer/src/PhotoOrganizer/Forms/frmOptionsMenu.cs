@@ -147,7 +147,7 @@ namespace PhotoOrganizer.Forms
 		{
 			if (this.btnFitImage.Enabled)
 			{
-				cImageActions.OnFitImage(null, null);
+				XbdRg9JWXKgEkdDeQ41.ResultViewActions.mnuShow_Click(null, null);
 				this.Close();
 			}
 		}
@@ -155,7 +155,7 @@ namespace PhotoOrganizer.Forms
 		private void btnOpenFolder_Click(object b, EventArgs e)
 		{
 			this.Close();
-			cImageActions.OpenFolder(null, null);
+			XbdRg9JWXKgEkdDeQ41.ResultViewActions.mnuOpen_Click(null, null);
 		}
 
 		protected override void OnShown(EventArgs e)
@@ -170,7 +170,7 @@ namespace PhotoOrganizer.Forms
 		{
 			if (this.btnOpenWith.Enabled)
 			{
-				cImageActions.OpenWithProgram(null, null);
+				XbdRg9JWXKgEkdDeQ41.ResultViewActions.mnuShow_Click(null, null);
 				this.Close();
 			}
 		}
@@ -179,7 +179,7 @@ namespace PhotoOrganizer.Forms
 		{
 			if (this.btnProperties.Enabled)
 			{
-				cImageActions.OpenFileProperties(null, null);
+				XbdRg9JWXKgEkdDeQ41.ResultViewActions.mnuProperties_Click(null, null);
 				this.Close();
 			}
 		}

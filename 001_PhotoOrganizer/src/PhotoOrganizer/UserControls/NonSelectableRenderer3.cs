@@ -70,11 +70,11 @@ namespace PhotoOrganizer.UserControls
                             Rectangle recFileWithIcons = recFile;
                             // With checkboxes shown, the first 20 pixels are left unpainted so the
                             // checkbox stays visible, and icons start 25 pixels in to clear it.
-                            if (TalreLinUI.cGlobal.MainUI.imageListView1.ShowCheckBoxes)
+                            if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.ShowCheckBoxes)
                             {
                                 // In duplicate view the checkbox area is not repainted, so the
                                 // base drawing of the cell is kept.
-                                if (!TalreLinUI.cGlobal.IsDuplicateView)
+                                if (!PhotoOrganizer.cGlobal.IsDuplicateView)
                                 {
                                     Rectangle recFileCheckBox = new Rectangle(r.X + 20, r.Y, r.Width - 20, r.Height);
                                     g.FillRectangle(new SolidBrush(base.GetBackgroundColor()), recFileCheckBox);

@@ -37,7 +37,7 @@ namespace PhotoOrganizer.UserControls
 		{
 			this.UIThread(delegate
 			{
-				ucResult.UpdateFileDeleteProgress(sProgressString, sProgressBarID, sStatusText, sTimeLeft, bShowImgProgressBar);
+				UpdateProgressStatus(sStatusText, sProgressString, false, sProgressBarID);
 			});
 		}
 
@@ -52,7 +52,7 @@ namespace PhotoOrganizer.UserControls
 		{
 			this.UIThread(delegate
 			{
-				ucResult.UpdateScanFolderProgress(sFolder);
+				UpdateProgressStatus(sFolder, sFileFound, false, 0);
 			});
 		}
 

@@ -600,6 +600,16 @@ namespace PhotoOrganizer.UserControls
                 item.Selected = true;
         }
 
+        /// <summary>
+        /// Opens the add-photos bar over the results.
+        /// </summary>
+        private void openNow()
+        {
+            ucAddPhotosToAlbum1.Visible = true;
+            ucAddPhotosToAlbum1.BringToFront();
+            ucAddPhotosToAlbum1.SetAddOrContinueButtonText();
+        }
+
         public void showAddPhotosBar()
         {
             this.UIThread(() => this.openNow());

@@ -67,6 +67,28 @@ namespace PhotoOrganizer.UserControls
             AppForms.oOptions.oResultBar.UIThread(() => UpdateImageCountInfo());
         }
 
+        /// <summary>
+        /// While a duplicate scan loads its results the bar waits; when loading stops (aborted)
+        /// or ends (idle) it works again and shows the counts.
+        /// </summary>
+        public void RaiseScanDuplicateEvent()
+        {
+            this.Enabled = false;
+        }
+
+        public void RaiseStaticContolEvent()
+        {
+            this.Enabled = true;
+            UpdateItemCountOnResultBar();
+        }
+
+        public void IdleControlEvent()
+        {
+            this.Enabled = true;
+            ShowResultBarPanel();
+            UpdateItemCountOnResultBar();
+        }
+
         public void showCurrentDuplicateCount(bool calcDuplicateCount)
         {
             string totalDuplicateCount = string.Empty;
