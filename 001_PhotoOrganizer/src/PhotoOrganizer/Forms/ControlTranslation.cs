@@ -14,7 +14,7 @@ namespace PhotoOrganizer
             if (control == null || string.IsNullOrEmpty(control.Text))
                 return;
             string sText = cResourceManager.LoadString(control.Text);
-            if (sText != QuareRel.Engine.Constants.StringNotFound)
+            if (sText != ScanEngine.Constants.StringNotFound)
                 control.Text = sText;
         }
     }
