@@ -12,6 +12,7 @@ using System.Collections.Concurrent;
 using System.Linq;
 using PhotoOrganizerCore;
 using photo.ClassDictionary;
+using PhotoOrganizer.HashEngine;
 
 namespace PhotoOrganizer
 {

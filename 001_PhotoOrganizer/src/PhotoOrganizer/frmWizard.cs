@@ -26,6 +26,7 @@ using Microsoft.Win32;
 using System.Diagnostics;
 using static PhotoOrganizer.FileFunctions;
 using photo.ClassDictionary;
+using QuareRel.Engine.DataParser;
 
 namespace PhotoOrganizer
 {

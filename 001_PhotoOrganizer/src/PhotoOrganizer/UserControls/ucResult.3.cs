@@ -16,6 +16,7 @@ using PhotoOrganizer.UserControls;
 
 using PhotoOrganizer.Sqlite;
 using photo.ClassDictionary;
+using QuareRel;
 
 namespace PhotoOrganizer.UserControls
 {

@@ -1,5 +1,6 @@
 using PhotoOrganizer.Forms;
 using photo.ClassDictionary;
+using QuareRel;
 
 namespace PhotoOrganizer.UserControls
 {

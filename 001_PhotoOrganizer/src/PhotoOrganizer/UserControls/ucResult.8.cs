@@ -23,16 +23,16 @@ namespace PhotoOrganizer.UserControls
                 // The list is reached through the main view's oResult, not through this, so the
                 // clear, reload and ResumeLayout in finally act on that instance while
                 // SuspendLayout acts on this one.
-                if ((PhotoOrganizerController.oPhotoOrganizerController.oMainView).oResult.imageListView1.Items.Count > 0)
-                    (PhotoOrganizerController.oPhotoOrganizerController.oMainView).oResult.imageListView1.Items.Clear();
+                if (AppForms.oOptions.oResult.imageListView1.Items.Count > 0)
+                    AppForms.oOptions.oResult.imageListView1.Items.Clear();
 
                 this.imageListView1.SuspendLayout();
 
-                (PhotoOrganizerController.oPhotoOrganizerController.oMainView).oResult.imageListView1.Items.AddRange(cGlobal.ImageItemsList.ToArray());
+                AppForms.oOptions.oResult.imageListView1.Items.AddRange(cGlobal.ImageItemsList.ToArray());
 
-                (PhotoOrganizerController.oPhotoOrganizerController.oMainView).oResult.ShowResultHeader();
+                AppForms.oOptions.oResult.ShowResultHeader();
 
-                (PhotoOrganizerController.oPhotoOrganizerController.oMainView).oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
+                AppForms.oOptions.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
 
                 if (this.imageListView1.CurrentView == PhotoOrganizerView.Details ||
                    this.imageListView1.CurrentView == PhotoOrganizerView.Calendar ||
@@ -47,7 +47,7 @@ namespace PhotoOrganizer.UserControls
                         // takes this branch and is passed to ScrollToItem.
                         if (ScrollToItem != "")
                         {
-                            (PhotoOrganizerController.oPhotoOrganizerController.oMainView).oResult.UIThread(() =>
+                            AppForms.oOptions.oResult.UIThread(() =>
                             {
                                 try
                                 {
@@ -86,7 +86,7 @@ namespace PhotoOrganizer.UserControls
             }
             finally
             {
-                (PhotoOrganizerController.oPhotoOrganizerController.oMainView).oResult.imageListView1.ResumeLayout();
+                AppForms.oOptions.oResult.imageListView1.ResumeLayout();
             }
         }
 

@@ -111,17 +111,12 @@ namespace PhotoOrganizer.UserControls
             System.Threading.Tasks.Task.Factory.StartNew(delegate
             {
                 imageListView1.SuspendLayout();
+                // The moment view is built again by the grouping of the result (its moments
+                // branch follows the grid's view); the remembered photo is scrolled to when shown.
                 if (!String.IsNullOrEmpty(sScrollToItem))
-                {
-                    lock (MainForm.oResultManager.oCurrentScrollCache.idQueue)
-                        MainForm.oResultManager.oCurrentScrollCache.idQueue.Enqueue(sScrollToItem);
-                }
-                MainForm.oResultManager.oCurrentScrollCache.initializeAddingGroups(oResultHeader.iOrderByID);
-                MainForm.oResultManager.oCurrentScrollCache.ClearAlbum(false);
-                imageListView1.Clear();
-
-                MainForm.oResultManager.fillCache(NewView);
-                MainForm.oResultManager.refreshCache();
+                    ScrollToItem = sScrollToItem;
+                this.UIThread(() => { imageListView1.CurrentView = NewView; imageListView1.Clear(); });
+                objScanPhotos_onGroupCreated(0.99f, true);
                 imageListView1.ResumeLayout();
             });
         }
@@ -339,14 +334,11 @@ namespace PhotoOrganizer.UserControls
             {
                    ControlExtensions.UIThread(AppForms.oOptions.oResult.imageListView1, delegate
                    {
-                    List<string> idqueue = MainForm.oResultManager.oCurrentScrollCache.idQueue;
+                    // The photo in the middle of the view is remembered, so the view comes back to it.
                     string SelectedID = AppForms.oOptions.oResult.imageListView1.GetMiddleItem();
                     if(!String.IsNullOrWhiteSpace(SelectedID))
                     {
-                        if (idqueue.Contains(SelectedID))
-                            idqueue.Remove(SelectedID);
-                        idqueue.Insert(0, SelectedID);
-                        MainForm.oResultManager.oCurrentScrollCache.MiddleClicked();
+                        ScrollToItem = SelectedID;
                     }
                 }
                 );

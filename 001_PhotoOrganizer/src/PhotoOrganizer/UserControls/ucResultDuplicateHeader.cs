@@ -11,6 +11,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using photo.ClassDictionary;
+using QuareRel;
 namespace PhotoOrganizer.UserControls
 {
 	public class ucResultDuplicateHeader : UserControl
