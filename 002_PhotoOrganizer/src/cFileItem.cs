@@ -8,7 +8,7 @@ namespace PhotoOrganizer
     /// </summary>
     [Serializable]
     [XmlType(TypeName = @"FI")]
-    public class cFileItem
+    public partial class cFileItem
     {
         [XmlElement(@"FN")]
         public string FileName

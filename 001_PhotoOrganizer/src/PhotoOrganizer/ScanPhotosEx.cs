@@ -411,7 +411,7 @@ namespace PhotoOrganizer
                     cGlobal.CurrentWizardView = cClientEnum.eWizardView.eVieworganizedResult;
                     // The organized window is loaded through UIThread because this method runs on
                     // a worker thread.
-                    AppForms.oOptions.UIThread(() => cLocalStorage.oOrganizer.LoadOrganizedWindow(0, 0, 0, 0, cClientEnum.ORGANIZE_FINAL_STATUS.COMPLETED));
+                    AppForms.oOptions.UIThread(() => AppForms.oWizard.LoadOrganizedWindow(0, 0, 0, 0, cClientEnum.ORGANIZE_FINAL_STATUS.COMPLETED));
                 }
                 catch (Exception ex)
                 {

@@ -43,9 +43,9 @@ namespace PhotoOrganizer.UserControls
                             AppForms.oOptions.oResult.imageListView1.UIThread(() => AppForms.oOptions.oResult.imageListView1.Refresh());
                             return;
                         }
-                        // Only groups with a parent key other than -1 and at least one child are
-                        // shown, so lone files never appear as duplicates.
-                        var localImageItemsList = cGlobal.arrAllFilesGrouping.Where(g => g.parentKey != -1 && g.childrenKey.Count > 0);
+                        // Only groups of more than one file are shown, so lone files never appear
+                        // as duplicates.
+                        var localImageItemsList = cGlobal.arrAllFilesGrouping.Where(g => g.childrenKey.Count > 1);
                         itemIndex = 0;
                         if (cGlobal.ImageItemsList == null)
                         {

@@ -566,7 +566,7 @@ namespace PhotoOrganizer.UserControls
 
 						// A month/year node is created only the first time a file from that month
 						// is met, so the tree holds no duplicate month entries.
-						csDatesInMonth datesNode = cGlobal.ListDatetakenNodes.Where(x => x.DateTakenNodeMonth == capTime.Month && x.DateTakenNodeYear == capTime.Year).FirstOrDefault();
+						csDatesInMonth datesNode = cGlobal.ListDatetakenNodes.Where(x => x.dateTime.Month == capTime.Month && x.dateTime.Year == capTime.Year).FirstOrDefault();
 
 						if (datesNode == null)
 						{
@@ -624,20 +624,21 @@ namespace PhotoOrganizer.UserControls
 					{
 						if (cGlobal.listImageFileInfo.ContainsKey(FileNamesWitouExif[i]))
 						{
-							ListNewFilesOnly.Add(cGlobal.listImageFileInfo[FileNamesWitouExif[i]].fileItem.FileNameLowered, cGlobal.listImageFileInfo[FileNamesWitouExif[i]].fileItem);
+							ListNewFilesOnly.Add(cGlobal.listImageFileInfo[FileNamesWitouExif[i]].fileItem.FullPath.ToLower(), cGlobal.listImageFileInfo[FileNamesWitouExif[i]].fileItem);
 						}
 					}
 					if(ListNewFilesOnly.Count > 0)
 					{
-						Dictionary<string, cExifInfo> oExifInfoList;
-						eFuncRetVal eRes = cGlobal.sqliteLogger.GetFileExifInfoByFilePath(ListNewFilesOnly, out oExifInfoList);
+						// The EXIF records are read by path (lower case) from the database.
+						Dictionary<string, cExifInfo> oExifInfoList = new Dictionary<string, cExifInfo>();
+						cGlobal.sqliteLogger.LoadSqliteToTempDictionary(ref oExifInfoList);
 						for (int i = 0; i < FileNamesWitouExif.Count; i++)
 						{
 							if (cGlobal.listImageFileInfo.ContainsKey(FileNamesWitouExif[i]))
 							{
-								if (oExifInfoList.ContainsKey(cGlobal.listImageFileInfo[FileNamesWitouExif[i]].fileItem.FileNameLowered))
+								if (oExifInfoList.ContainsKey(cGlobal.listImageFileInfo[FileNamesWitouExif[i]].fileItem.FullPath.ToLower()))
 								{
-									cGlobal.listImageFileInfo[FileNamesWitouExif[i]].exifInfo = oExifInfoList[cGlobal.listImageFileInfo[FileNamesWitouExif[i]].fileItem.FileNameLowered];
+									cGlobal.listImageFileInfo[FileNamesWitouExif[i]].exifInfo = oExifInfoList[cGlobal.listImageFileInfo[FileNamesWitouExif[i]].fileItem.FullPath.ToLower()];
 								}
 							}
 

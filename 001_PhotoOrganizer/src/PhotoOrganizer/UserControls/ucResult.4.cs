@@ -242,6 +242,15 @@ namespace PhotoOrganizer.UserControls
       }
     }
 
+    /// <summary>
+    /// Where a group starts in the grid: the index of its first item and the group's text.
+    /// </summary>
+    private class cListInfo
+    {
+      public int index;
+      public string viewText;
+    }
+
     private Dictionary<DateTime, cListInfo> GetListOfViewsWithItsPosition()
     {
       var listInfo = new Dictionary<DateTime, cListInfo>();
@@ -415,13 +424,13 @@ namespace PhotoOrganizer.UserControls
               oGroupedListByMonth = cGlobal.listImageFileInfo.GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
               break;
             case csDateTakenNodeInfo.eDatePartType.Year:
-              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dtTaken.Year).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
+              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dateTime.Year).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
               break;
             case csDateTakenNodeInfo.eDatePartType.Month:
-              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dtTaken.Year && s.Value.exifInfo.CaptureDate.Month == oDateTakenNode.dtTaken.Month).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
+              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dateTime.Year && s.Value.exifInfo.CaptureDate.Month == oDateTakenNode.dateTime.Month).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
               break;
             case csDateTakenNodeInfo.eDatePartType.Day:
-              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dtTaken.Year && s.Value.exifInfo.CaptureDate.Month == oDateTakenNode.dtTaken.Month && s.Value.exifInfo.CaptureDate.Day == oDateTakenNode.dtTaken.Day).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
+              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dateTime.Year && s.Value.exifInfo.CaptureDate.Month == oDateTakenNode.dateTime.Month && s.Value.exifInfo.CaptureDate.Day == oDateTakenNode.dateTime.Day).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
               break;
           }
 

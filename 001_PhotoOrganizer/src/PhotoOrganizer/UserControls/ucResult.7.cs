@@ -56,7 +56,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             finally
             {
@@ -88,7 +88,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             finally
             {
@@ -109,7 +109,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
 
         }
@@ -130,7 +130,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
         }
         private void btnOpenWIthExplorer_Click(object sender, EventArgs e)
@@ -176,7 +176,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
         }
 
@@ -197,7 +197,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
         }
         private void Lock_CheckedChanged(object sender, EventArgs e)
@@ -275,7 +275,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             finally
             {
@@ -303,7 +303,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
         }
 
@@ -328,7 +328,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
         }
         private void btnRefine_Click(object sender, EventArgs e)
@@ -360,7 +360,7 @@ namespace PhotoOrganizer.UserControls
                 }
                 catch (Exception ex)
                 {
-                    cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                    cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
                 }
 
                 // If the inner block threw before the list was created, selectedIndiceGroup is
@@ -376,7 +376,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             finally
             {
@@ -400,7 +400,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             return selectedIndiceGroup;
         }
@@ -417,7 +417,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             return distinctGroup;
         }
@@ -567,7 +567,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             finally
             {

@@ -42,7 +42,7 @@ namespace PhotoOrganizer.UserControls
                 if (txtFilterFolderOnly.Text == "")
                 {
                     // With no folder filter, every scanned image takes part in grouping.
-                    listImageGroup2 = cGlobal.listImageFileInfo.GroupBy(p => p.Value.groupName)
+                    listImageGroup2 = cGlobal.listImageFileInfo.GroupBy(p => p.Value.groupNumber.ToString())
                                                .OrderByDescending(g => g.Max(p => p.Value.fileItem.imageDateTime));
                 }
                 else
@@ -51,7 +51,7 @@ namespace PhotoOrganizer.UserControls
                     // case. This is a plain prefix test, so the filter "C:\Pics" also matches
                     // "C:\Pictures".
                     listImageGroup2 = cGlobal.listImageFileInfo.Where(p => p.Value.fileItem.FullPath.StartsWith(txtFilterFolderOnly.Text, StringComparison.CurrentCultureIgnoreCase))
-                        .GroupBy(p => p.Value.groupName)
+                        .GroupBy(p => p.Value.groupNumber.ToString())
                                                .OrderByDescending(g => g.Max(p => p.Value.fileItem.imageDateTime));
                 }
 
@@ -121,26 +121,26 @@ namespace PhotoOrganizer.UserControls
                             if (_sortByName)//List sorted by ascending order of Date
                             {
                                 ShowImageListViewItemToUser(images.Select(p => p.key).ToList(), i,
-                              _sortByName, true, images.Select(j => j.identifierWithGroup).FirstOrDefault(), string.Format(cResourceManager.LoadString("FileLocations"), images.Count(), cResourceManager.LoadString("sharedCloud_copy_Collecting_Files")), false);
+                              _sortByName, true, images.Select(j => j.groupNumber.ToString()).FirstOrDefault(), string.Format(cResourceManager.LoadString("FileLocations"), images.Count(), cResourceManager.LoadString("sharedCloud_copy_Collecting_Files")), false);
                                 _sortByName = false;
                             }
                             else
                             {
                                 ShowImageListViewItemToUser(images.Select(p => p.key).ToList(), i,
-                                  _sortByName, true, images.Select(j => j.identifierWithGroup).FirstOrDefault(), string.Format(cResourceManager.LoadString("FileLocations"), images.Count(), cResourceManager.LoadString("sharedCloud_copy_Collecting_Files")), false);
+                                  _sortByName, true, images.Select(j => j.groupNumber.ToString()).FirstOrDefault(), string.Format(cResourceManager.LoadString("FileLocations"), images.Count(), cResourceManager.LoadString("sharedCloud_copy_Collecting_Files")), false);
 
                             }
                         }
                         else if (_sortByName)//List sorted by ascending order of Date
                         {
                             ShowImageListViewItemToUser(images.Select(p => p.key).ToList(), i,
-                          _sortByName, false, images.Select(j => j.identifierWithGroup).FirstOrDefault(), string.Format(cResourceManager.LoadString("DuplicateImageCount"), images.Count(), cResourceManager.LoadString("duplicateFiles")), false);
+                          _sortByName, false, images.Select(j => j.groupNumber.ToString()).FirstOrDefault(), string.Format(cResourceManager.LoadString("DuplicateImageCount"), images.Count(), cResourceManager.LoadString("duplicateFiles")), false);
                             _sortByName = false;
                         }
                         else
                         {
                             ShowImageListViewItemToUser(images.Select(p => p.key).ToList(), i,
-                          _sortByName, false, images.Select(j => j.identifierWithGroup).FirstOrDefault(), string.Format(cResourceManager.LoadString("DuplicateImageCount"), images.Count(), cResourceManager.LoadString("duplicateFiles")), false);
+                          _sortByName, false, images.Select(j => j.groupNumber.ToString()).FirstOrDefault(), string.Format(cResourceManager.LoadString("DuplicateImageCount"), images.Count(), cResourceManager.LoadString("duplicateFiles")), false);
 
                         }
                     }
