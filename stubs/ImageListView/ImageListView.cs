@@ -409,8 +409,43 @@ namespace Manina.Windows.Forms
                     using (img)
                         g.DrawImage(img, (size.Width - img.Width) / 2, (size.Height - img.Height) / 2, img.Width, img.Height);
                 }
+                DrawTileIcons(g, size);
             }
             return tile;
+        }
+
+        /// <summary>
+        /// The tile's icons, where a click raises their events: favourite (a heart, top left),
+        /// options (three dots, top right) and export (an arrow, bottom right).
+        /// </summary>
+        private static void DrawTileIcons(Graphics g, Size size)
+        {
+            if (size.Width < IconSize * 3 || size.Height < IconSize * 2)
+                return;
+            g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+            using (SolidBrush back = new SolidBrush(Color.FromArgb(160, 40, 40, 40)))
+            using (Pen pen = new Pen(Color.White, 1.5f))
+            using (SolidBrush dot = new SolidBrush(Color.White))
+            {
+                Rectangle fav = new Rectangle(0, 0, IconSize, IconSize);
+                Rectangle opt = new Rectangle(size.Width - IconSize, 0, IconSize, IconSize);
+                Rectangle exp = new Rectangle(size.Width - IconSize, size.Height - IconSize, IconSize, IconSize);
+                foreach (Rectangle r in new[] { fav, opt, exp })
+                    g.FillEllipse(back, r);
+                // Heart: two circles and a point.
+                g.DrawArc(pen, fav.X + 4, fav.Y + 5, 6, 6, 135, 225);
+                g.DrawArc(pen, fav.X + 10, fav.Y + 5, 6, 6, 180, 225);
+                g.DrawLine(pen, fav.X + 5, fav.Y + 10, fav.X + 10, fav.Y + 15);
+                g.DrawLine(pen, fav.X + 15, fav.Y + 10, fav.X + 10, fav.Y + 15);
+                // Options: three dots.
+                for (int i = 0; i < 3; i++)
+                    g.FillEllipse(dot, opt.X + 4 + i * 5, opt.Y + 9, 3, 3);
+                // Export: an arrow up out of a tray.
+                g.DrawLine(pen, exp.X + 10, exp.Y + 4, exp.X + 10, exp.Y + 12);
+                g.DrawLine(pen, exp.X + 7, exp.Y + 7, exp.X + 10, exp.Y + 4);
+                g.DrawLine(pen, exp.X + 13, exp.Y + 7, exp.X + 10, exp.Y + 4);
+                g.DrawLines(pen, new[] { new Point(exp.X + 5, exp.Y + 12), new Point(exp.X + 5, exp.Y + 15), new Point(exp.X + 15, exp.Y + 15), new Point(exp.X + 15, exp.Y + 12) });
+            }
         }
 
         public new void Clear()
