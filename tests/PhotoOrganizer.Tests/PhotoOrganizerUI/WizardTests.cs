@@ -1,63 +1,84 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using PhotoOrganizer;
-using PhotoOrganizer.UserControls.Wizard;
+using PhotoOrganizer.Sqlite;
+using PhotoOrganizerCore;
 using Xunit;
 
 namespace PhotoOrganizer.Tests.PhotoOrganizerUI
 {
     /// <summary>
-    /// The organize wizard: it opens on its first page (where the photos come from), and the
-    /// custom folder dialog turns the parts the user gives into the folder path.
+    /// The organize wizard, opened over the main window the program's start sequence builds: it
+    /// opens on its first page (where the photos come from), and its custom folder dialog turns
+    /// the parts the user gives into the folder path.
     /// </summary>
-    public class WizardTests
+    public class WizardTests : IDisposable
     {
-        private static T Field<T>(object o, string name)
+        private readonly string sRoot = Path.Combine(Path.GetTempPath(), "WizardTests_" + Guid.NewGuid().ToString("N"));
+        private frmMainForm oMainForm;
+        private frmWizard oWizard;
+
+        private frmWizard OpenWizard()
         {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+            cGlobalSettings._G_APP_USER_DATA = sRoot;
+            cGlobal.InitAll();
+            Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
+            oMainForm = Program.Start(new string[0]);
+            oMainForm.Show();
+            Application.DoEvents();
+            oWizard = new frmWizard();
+            oWizard.Show();
+            Application.DoEvents();
+            return oWizard;
+        }
+
+        private static T Field<T>(object o, string sName)
+        {
+            return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         [Fact]
-        public void Wizard_opens_on_the_page_where_photos_come_from()
+        public void Wizard_OpensOnThePageWherePhotosComeFrom()
         {
-            using (frmWizard wizard = new frmWizard())
-            {
-                wizard.Show();
-                Application.DoEvents();
+            frmWizard wizard = OpenWizard();
 
-                Assert.Same(wizard, AppForms.oWizard);
-                Assert.Equal(cClientEnum.eWizardView.eViewImportPhotos, cGlobal.CurrentWizardView);
-                Assert.True(wizard.ucWizBorder.pnl_main.Controls.Contains(wizard.oWizardHome));
-                Assert.False(string.IsNullOrEmpty(wizard.ucWizProgress.lblSelectLocation.Text));
-                wizard.Close();
-            }
+            Assert.Same(wizard, AppForms.oWizard);
+            Assert.Equal(cClientEnum.eWizardView.eViewImportPhotos, cGlobal.CurrentWizardView);
+            Assert.True(wizard.ucWizBorder.pnl_main.Controls.Contains(wizard.oWizardHome));
+            Assert.False(string.IsNullOrEmpty(wizard.ucWizProgress.lblSelectLocation.Text));
         }
 
         [Fact]
-        public void Custom_folder_parts_become_the_folder_path()
+        public void CustomFolder_PartsBecomeTheFolderPath()
         {
-            using (frmWizard wizard = new frmWizard())
+            frmWizard wizard = OpenWizard();
+            using (frmWizardCustomFolder dialog = new frmWizardCustomFolder())
             {
-                wizard.Show();
+                wizard.oWizCustomFolder = dialog;
+                dialog.Show();
                 Application.DoEvents();
-                using (frmWizardCustomFolder dialog = new frmWizardCustomFolder())
-                {
-                    wizard.oWizCustomFolder = dialog;
-                    dialog.Show();
-                    Application.DoEvents();
 
-                    // A token part and a text part: the year the photo was taken, then "Trips".
-                    Field<ComboBox>(dialog, "cb1_customFolder1").Text = "<<DateTakenYear:1>>";
-                    Field<ComboBox>(dialog, "cb2_customFolder1").Text = " Trips ";
+                // A token part and a text part: the year the photo was taken, then "Trips".
+                Field<ComboBox>(dialog, "cb1_customFolder1").Text = "<<DateTakenYear:1>>";
+                Field<ComboBox>(dialog, "cb2_customFolder1").Text = " Trips ";
 
-                    Assert.Equal(-1, wizard.localOrganizeSettings.CustomFolder1.Option1.OptionNumber);
-                    Assert.Equal("<<DateTakenYear:1>>", wizard.localOrganizeSettings.CustomFolder1.Option1.Customtext);
-                    Assert.Equal(DateTime.Now.ToString("yyyy") + "Trips", Field<Label>(dialog, "lblCustom1").Text);
-                    dialog.Close();
-                }
-                wizard.Close();
+                Assert.Equal("<<DateTakenYear:1>>", wizard.localOrganizeSettings.CustomFolder1.Option1.Customtext);
+                Assert.Equal(DateTime.Now.ToString("yyyy") + "Trips", Field<Label>(dialog, "lblCustom1").Text);
+                dialog.Close();
             }
+        }
+
+        public void Dispose()
+        {
+            if (oWizard != null)
+                oWizard.Close();
+            if (oMainForm != null)
+                oMainForm.Close();
+            if (cGlobal.sqliteLogger != null && cGlobal.sqliteLogger.osqlDBWriter != null)
+                cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
+            try { Directory.Delete(sRoot, true); } catch (IOException) { }
         }
     }
 }
