@@ -652,6 +652,20 @@ namespace BrightIdeasSoftware
                 Munger.SetValue(model, CheckedAspectName, ice.NewValue == CheckState.Checked);
         }
 
+        /// <summary>A column that fills free space takes the width the other columns leave.</summary>
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            OLVColumn filler = Columns.OfType<OLVColumn>().FirstOrDefault(c => c.FillsFreeSpace);
+            if (filler == null)
+                return;
+            int others = Columns.Cast<ColumnHeader>().Where(c => c != filler).Sum(c => c.Width);
+            int width = Math.Max(filler.MinimumWidth > 0 ? filler.MinimumWidth : 20, ClientSize.Width - others);
+            if (filler.MaximumWidth > 0)
+                width = Math.Min(width, filler.MaximumWidth);
+            filler.Width = width;
+        }
+
         protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
         {
             e.DrawDefault = true;
