@@ -197,7 +197,8 @@ namespace PhotoOrganizer.UserControls
 
 		/// <summary>
 		/// Marks or unmarks through SelectionAssistant, then refreshes the wizard thumbnails
-		/// directly and the result views on the UI thread.
+		/// directly (when the wizard is open and shows results) and the result views on the UI
+		/// thread.
 		/// </summary>
 		private void markPhotos(bool bMarkDuplicates)
 		{
@@ -210,12 +211,12 @@ namespace PhotoOrganizer.UserControls
 					AppForms.oOptions.AutoMarkPreferences = new List<string>();
 				}
 				PhotoOrganizerHelpers.HashTableFunctions.markDuplicates();
-				AppForms.oWizard.oWizardResult.imageListView1.Refresh();
+				AppForms.oWizard?.oWizardResult?.imageListView1.Refresh();
 			}
 			else
 			{
 				PhotoOrganizerHelpers.HashTableFunctions.unMarkAll();
-				AppForms.oWizard.oWizardResult.imageListView1.Refresh();
+				AppForms.oWizard?.oWizardResult?.imageListView1.Refresh();
 			}
 			try
 			{
