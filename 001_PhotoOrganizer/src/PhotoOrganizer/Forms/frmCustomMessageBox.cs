@@ -167,7 +167,7 @@ namespace PhotoOrganizer.Forms
         {
             // Marshalled through UIThread so the main window is activated on the UI thread
             // whichever thread raised the click.
-            this.UIThread(() => { MainForm.Instance.Activate(); });
+            this.UIThread(() => { AppForms.oOptions.Activate(); });
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace PhotoOrganizer.Forms
             // Dispose happens before activating the main window so focus returns to it and not to
             // this dialog.
             Dispose();
-            MainForm.Instance.Activate();
+            AppForms.oOptions.Activate();
         }
 
         #endregion
