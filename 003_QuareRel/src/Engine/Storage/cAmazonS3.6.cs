@@ -334,11 +334,15 @@ namespace QuareRel.Engine.Storage
                 }
 
 
+                // Where the caller names no store, app.config's S3ServiceURL does (path-style URLs).
+                if (string.IsNullOrEmpty(ServiceURL))
+                    ServiceURL = System.Configuration.ConfigurationManager.AppSettings["S3ServiceURL"];
                 // A non-empty ServiceURL is set after the region, so requests go to that endpoint
                 // instead of the default one.
                 if (!string.IsNullOrEmpty(ServiceURL))
                 {
                     clientConfig.ServiceURL = ServiceURL;
+                    clientConfig.ForcePathStyle = true;
                 }
 
                 // Appends the application version to the SDK user agent string for each client
