@@ -8,7 +8,7 @@ namespace PhotoOrganizer
     /// </summary>
     [Serializable]
     [XmlType(TypeName = @"FI")]
-    public class cFileItem
+    public partial class cFileItem
     {
         [XmlElement(@"FN")]
         public string FileName
@@ -54,6 +54,16 @@ namespace PhotoOrganizer
         {
             get;
             set;
+        }
+
+        /// <summary>
+        /// The full path in lower case, as the scan stores paths in the database; the result views
+        /// key the EXIF lookup by it.
+        /// </summary>
+        [XmlIgnore]
+        public string FileNameLowered
+        {
+            get { return FullPath == null ? null : FullPath.ToLower(); }
         }
     }
 } //namespace PhotoOrganizer

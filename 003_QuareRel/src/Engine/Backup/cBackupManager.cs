@@ -260,7 +260,7 @@ namespace QuareRel.Engine.Backup
                     oFilesModuleCollection = new List<cDriveFileDetails>();
                 }
 
-                // The enum values are compared directly to each file's integer fileType.
+                // The enum values are compared directly to each file's integer SmartType.
                 foreach (int oloop_MediaType in Enum.GetValues(typeof(cEnums.eSmartOptions)))
                 {
                     IEnumerable<cFileItem> oTempMediaDtls = (from itm in oFileDirDtls.Values
