@@ -21,6 +21,8 @@ namespace PhotoOrganizerCore
 
         public static cSerializer oSerializer = new cSerializer();
         public static FileProcessLogger fileProcessLogger = null;
+        // The backup engine's registry settings; the photo side keeps PhotoOrganizer.cRegistrySettings in cGlobal.
+        public static QuareRel.Engine.cRegistrySettings oRegSettings = new QuareRel.Engine.cRegistrySettings();
 
         /// <summary>
         /// Each object below is made on first use, so none of them is built while this class is
