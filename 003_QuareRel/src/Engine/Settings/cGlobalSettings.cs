@@ -248,6 +248,10 @@ namespace PhotoOrganizerCore
             }
         }
 
+        /// <summary>
+        /// The program's name for its log files; where the code is hosted without an entry
+        /// assembly (a test runner's domain, unmanaged code), this library's own name.
+        /// </summary>
         private static string GetEntryName()
         {
             return (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Name;
