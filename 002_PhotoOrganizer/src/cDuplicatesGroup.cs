@@ -12,6 +12,14 @@ namespace PhotoOrganizer
     public List<int> childrenKey;
     public IEnumerable<cImageFileInfo> filteredChildren;
 
+    /// <summary>
+    /// The group's first photo, the one the others duplicate; -1 for a photo with no duplicate.
+    /// </summary>
+    public int parentKey
+    {
+      get { return childrenKey.Count > 1 ? childrenKey[0] : -1; }
+    }
+
     public cDuplicatesGroup()
     {
       childrenKey = new List<int>();

@@ -65,5 +65,44 @@ namespace PhotoOrganizer
         {
             get { return FullPath == null ? null : FullPath.ToLower(); }
         }
+
+        // The columns of the result view's details list.
+        [XmlIgnore]
+        public string fileNamewithoutExtension { get { return System.IO.Path.GetFileNameWithoutExtension(FileName); } }
+
+        [XmlIgnore]
+        public string Extension { get { return FileExt; } }
+
+        [XmlIgnore]
+        public DateTime imageDateTime { get { return LastWriteTime; } }
+
+        /// <summary>
+        /// The file's folder without its drive or root, e.g. "photos9" for c:\photos9.jpg.
+        /// </summary>
+        [XmlIgnore]
+        public string DirectoryWithoutMainPath
+        {
+            get
+            {
+                string sDir = System.IO.Path.GetDirectoryName(FullPath) ?? string.Empty;
+                return sDir.Substring(System.IO.Path.GetPathRoot(sDir).Length);
+            }
+        }
+
+        /// <summary>
+        /// How many of the albums' files exist; the details view counts them up.
+        /// </summary>
+        [XmlIgnore]
+        public int AlbumImagesCount { get; set; }
+
+        // Details of a video (its length, kept-safe mark and thumbnail track); a photo leaves them empty.
+        [XmlIgnore]
+        public long runLength { get; set; }
+
+        [XmlIgnore]
+        public string keepSafe { get; set; }
+
+        [XmlIgnore]
+        public string vttImagePath { get; set; }
     }
 } //namespace PhotoOrganizer

@@ -323,6 +323,11 @@ namespace PhotoOrganizer
 
     public string fileHash { get { return MD5String; } }
 
+    // The result view's "file locations" groups: one group, named by it, for each folder.
+    public string groupName { get { return mFileItem == null ? null : System.IO.Path.GetDirectoryName(mFileItem.FullPath); } }
+
+    public string identifierWithGroup { get { return groupName; } }
+
     #endregion Properties
   }
 }
