@@ -7,6 +7,7 @@ using System.Data;
 
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizerCore;
+using QuareRel;
 
 namespace PhotoOrganizer
 {
