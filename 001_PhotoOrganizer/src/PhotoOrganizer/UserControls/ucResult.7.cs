@@ -1,5 +1,6 @@
 using PhotoOrganizer.Forms;
 using photo.ClassDictionary;
+using QuareRel;
 
 namespace PhotoOrganizer.UserControls
 {
@@ -55,7 +56,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             finally
             {
@@ -87,7 +88,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             finally
             {
@@ -108,7 +109,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
 
         }
@@ -129,7 +130,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
         }
         private void btnOpenWIthExplorer_Click(object sender, EventArgs e)
@@ -175,7 +176,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
         }
 
@@ -196,7 +197,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
         }
         private void Lock_CheckedChanged(object sender, EventArgs e)
@@ -274,7 +275,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             finally
             {
@@ -302,7 +303,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
         }
 
@@ -327,7 +328,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
         }
         private void btnRefine_Click(object sender, EventArgs e)
@@ -359,7 +360,7 @@ namespace PhotoOrganizer.UserControls
                 }
                 catch (Exception ex)
                 {
-                    cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                    cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
                 }
 
                 // If the inner block threw before the list was created, selectedIndiceGroup is
@@ -375,7 +376,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             finally
             {
@@ -399,7 +400,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             return selectedIndiceGroup;
         }
@@ -416,7 +417,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+                cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             return distinctGroup;
         }
@@ -566,7 +567,7 @@ namespace PhotoOrganizer.UserControls
             }
             catch (Exception ex)
             {
-               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC, ex);
+               cGlobalSettings.oLogger.WriteLogException(ExceptionType.UC.ToString(), ex);
             }
             finally
             {
@@ -598,6 +599,16 @@ namespace PhotoOrganizer.UserControls
             imageListView1.ClearSelection();
             if (item != null)
                 item.Selected = true;
+        }
+
+        /// <summary>
+        /// Opens the add-photos bar over the results.
+        /// </summary>
+        private void openNow()
+        {
+            ucAddPhotosToAlbum1.Visible = true;
+            ucAddPhotosToAlbum1.BringToFront();
+            ucAddPhotosToAlbum1.SetAddOrContinueButtonText();
         }
 
         public void showAddPhotosBar()
