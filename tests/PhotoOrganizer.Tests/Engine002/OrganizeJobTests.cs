@@ -56,6 +56,7 @@ namespace PhotoOrganizer.Tests.Engine002
         [InlineData(cEnums.SubFolderFormat.CameraModelDate, cEnums.FileNameType.PrefixDateNumber, true)]
         [InlineData(cEnums.SubFolderFormat.CustomFolder1, cEnums.FileNameType.DatePrefixNumber, false)]
         [InlineData(cEnums.SubFolderFormat.Date, cEnums.FileNameType.CameraModelNumber, false)]
+        [InlineData(cEnums.SubFolderFormat.YearDate, cEnums.FileNameType.customFile1, false)]
         public void Organize_PutsPhotosInTheLayoutAndNames_AndSkipsThemOnTheSecondRun(cEnums.SubFolderFormat eLayout, cEnums.FileNameType eName, bool bMove)
         {
             string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);
@@ -63,6 +64,8 @@ namespace PhotoOrganizer.Tests.Engine002
             oSettings.Folder.SubFolder.EnumIndex = (int)eLayout;
             oSettings.FileName.FileNameType.EnumIndex = (int)eName;
             oSettings.CustomFolder1.Option1.OptionNumber = (int)cEnums.CustomFolderOptions.DateTakenYear;
+            oSettings.CustomFile1.Option1.OptionNumber = (int)cEnums.CustomFileOptions.DateTakenYear;
+            oSettings.CustomFile1.Option2.OptionNumber = (int)cEnums.CustomFileOptions.SequentialNumber;
             oSettings.IsMovePhotos = bMove;
 
             int nAlready, nScanId;
@@ -83,6 +86,8 @@ namespace PhotoOrganizer.Tests.Engine002
                 Assert.Equal(new[] { "a.jpg", "b.jpg" }, organized);
             else if (eName == cEnums.FileNameType.PrefixNumber || eName == cEnums.FileNameType.PrefixDateNumber)
                 Assert.All(organized, x => Assert.StartsWith(oSettings.FileName.FilePrefix, x));
+            else if (eName == cEnums.FileNameType.customFile1)
+                Assert.All(organized, x => Assert.StartsWith("2019", x));
             else if (eName == cEnums.FileNameType.DateNumber || eName == cEnums.FileNameType.DatePrefixNumber)
                 Assert.All(organized, x => Assert.StartsWith(dtTaken.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)oSettings.FileName.FileDateFormat,
                     (cEnums.ShootingDateDelimiter)oSettings.FileName.FileDelimiter, (cEnums.ShootingDatePattern)oSettings.FileName.FileDatePattern)), x));
