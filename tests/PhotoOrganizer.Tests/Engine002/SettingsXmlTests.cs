@@ -40,6 +40,9 @@ namespace PhotoOrganizer.Tests.Engine002
         public void ExcludedAndProtectedFolders_AreAddedAndRemoved()
         {
             string sOne = Path.Combine(sRoot, "one"), sTwo = Path.Combine(sRoot, "two");
+            // As at start: nothing read yet.
+            cGlobalSettings.listExcludedFolder = null;
+            cGlobalSettings.listProtectedFolders = null;
             csExcludedFolders.GetExcludedFolderList();
             csExcludedFolders.AddFolderToExcludeList(sOne);
             csExcludedFolders.AddFolderToExcludeList(sTwo);
