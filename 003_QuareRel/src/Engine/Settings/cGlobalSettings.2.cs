@@ -18,12 +18,9 @@ namespace PhotoOrganizerCore
         private static QuareRel.Engine.Settings.cScanSettings _oScanSettings = null;
         private static cServer _oServer = null;
         private static cRbRestClient _oRbRestClient = null;
-        private static cBackupClientManager _oBackupClientManager = null;
 
         public static cSerializer oSerializer = new cSerializer();
         public static FileProcessLogger fileProcessLogger = null;
-        // The backup engine's registry settings; the photo side keeps PhotoOrganizer.cRegistrySettings in cGlobal.
-        public static QuareRel.Engine.cRegistrySettings oRegSettings = new QuareRel.Engine.cRegistrySettings();
 
         /// <summary>
         /// Each object below is made on first use, so none of them is built while this class is
@@ -57,17 +54,6 @@ namespace PhotoOrganizerCore
                     _oRbRestClient = new cRbRestClient();
                 return _oRbRestClient;
             }
-        }
-
-        public static cBackupClientManager oBackupClientManager
-        {
-            get
-            {
-                if (_oBackupClientManager == null)
-                    _oBackupClientManager = new cBackupClientManager();
-                return _oBackupClientManager;
-            }
-            set { _oBackupClientManager = value; }
         }
 
 
