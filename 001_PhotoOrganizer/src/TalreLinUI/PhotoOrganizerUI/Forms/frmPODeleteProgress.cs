@@ -122,7 +122,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                     PhotoOrganizer.AppForms.oOptions.oOptionsTree.InitLoad(true);
                                     PhotoOrganizer.AppForms.oOptions.oOptionsTree.CreateDateTakenTreeNodes(true);
                                     PhotoOrganizer.AppForms.oOptions.oOptionsTree.CreateFolderNodes(true);
-                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.SelectTreeNode(PhotoOrganizerOption.eCriteriaMjrTreeNodeTypePhotos.eAll_Photos_Node);
+                                    PhotoOrganizer.AppForms.oOptions.oOptionsTree.SelectTreeNode((int)PhotoOrganizer.cEnums.eNodeText.AllImages);
                                 }
                                 else
                                 {
