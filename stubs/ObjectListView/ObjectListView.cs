@@ -410,7 +410,7 @@ namespace BrightIdeasSoftware
     /// A ListView of model objects. Rows are OLVListItems; cells are drawn by the column's
     /// Renderer or the DefaultRenderer, and each row's decorations over them.
     /// </summary>
-    public class ObjectListView : ListView
+    public class ObjectListView : ListView, System.ComponentModel.ISupportInitialize
     {
         private readonly List<OLVListItem> mRows = new List<OLVListItem>();
         private IRenderer mDefaultRenderer;
@@ -467,6 +467,10 @@ namespace BrightIdeasSoftware
         }
 
         #endregion
+
+        /// <summary>The designer's set-up brackets; the rows are made when the objects come.</summary>
+        public virtual void BeginInit() { }
+        public virtual void EndInit() { }
 
         #region Rows
 

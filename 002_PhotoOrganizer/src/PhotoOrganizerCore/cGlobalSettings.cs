@@ -399,8 +399,8 @@ namespace PhotoOrganizerCore
 
         public static void InitLogging()
         {
-            LogFileName = string.Format("{0}_Logs.txt", Assembly.GetEntryAssembly().GetName().Name);
-            LogFileName1 = string.Format("{0}_Logs1.txt", Assembly.GetEntryAssembly().GetName().Name);
+            LogFileName = string.Format("{0}_Logs.txt", (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Name);
+            LogFileName1 = string.Format("{0}_Logs1.txt", (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Name);
             InitLogger();
         }
 
@@ -463,17 +463,17 @@ namespace PhotoOrganizerCore
 
         public static void InitLogger()
         {
-            oLogger = new MyLogger.cLogger(LogPath, LogFileName, Assembly.GetEntryAssembly().GetName().Name);
+            oLogger = new MyLogger.cLogger(LogPath, LogFileName, (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Name);
         }
 
         public static void InitLogger1()
         {
-            oLogger1 = new MyLogger.cLogger(LogPath, LogFileName1, Assembly.GetEntryAssembly().GetName().Name);
+            oLogger1 = new MyLogger.cLogger(LogPath, LogFileName1, (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Name);
         }
 
         public static void InitLoggerRBFileLog()
         {
-            LogFileNameRBFileLog = string.Format("{0}_RBFileLogs.txt", Assembly.GetEntryAssembly().GetName().Name);
+            LogFileNameRBFileLog = string.Format("{0}_RBFileLogs.txt", (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Name);
             oLoggerRBFileLog = new MyLogger.cLogger(LogPathRBFileLog, LogFileNameRBFileLog, "Revert");
         }
 
@@ -531,7 +531,7 @@ namespace PhotoOrganizerCore
             xmlProtectedFoldersPath = PathEx.CombinePaths(getAppDataApplicationPath(), nUserMachineId, "PhotoOrganizerDatabase", "ProtectedFiles.xml");
             xmlOptionsTreePath = PathEx.CombinePaths(getAppDataApplicationPath(), nUserMachineId, "PhotoOrganizerDatabase", "OptionsTree.xml");
             LogPath = PathEx.CombinePaths(getAppDataApplicationPath(), "Logs");
-            LogFileName = string.Format("{0}_Logs.txt", Assembly.GetEntryAssembly().GetName().Name);
+            LogFileName = string.Format("{0}_Logs.txt", (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Name);
             LogPathRBFileLog = PathEx.CombinePaths(getAppDataApplicationPath(), "RevertBackup");
             // Stays null until InitLoggerRBFileLog runs, so calling InitPath on its own leaves the
             // revert logger without a file name.

@@ -26,6 +26,12 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
             cGlobal.InitAll();
             Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
             oMainForm = Program.Start(new string[0]);
+            // The program reads its language file from its own folder; a test run starts in the
+            // runner's folder, so the same file is read from the test's folder.
+            ScanEngine.Utils.cIniFile oIni = new ScanEngine.Utils.cIniFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EN_US.ini"));
+            foreach (string sSection in oIni.GetSectionNames())
+                foreach (var oEntry in oIni.GetSectionValuesAsList(sSection))
+                    ScanEngine.cGlobal.dResStrings[oEntry.Key.ToUpper()] = oEntry.Value;
             oMainForm.Show();
             Application.DoEvents();
             oWizard = new frmWizard();
@@ -47,7 +53,7 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
             Assert.Same(wizard, AppForms.oWizard);
             Assert.Equal(cClientEnum.eWizardView.eViewImportPhotos, cGlobal.CurrentWizardView);
             Assert.True(wizard.ucWizBorder.pnl_main.Controls.Contains(wizard.oWizardHome));
-            Assert.False(string.IsNullOrEmpty(wizard.ucWizProgress.lblSelectLocation.Text));
+            Assert.Equal("Select a location", wizard.ucWizProgress.lblSelectLocation.Text);
         }
 
         [Fact]
@@ -60,11 +66,13 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
                 dialog.Show();
                 Application.DoEvents();
 
-                // A token part and a text part: the year the photo was taken, then "Trips".
-                Field<ComboBox>(dialog, "cb1_customFolder1").Text = "<<DateTakenYear:1>>";
+                // A picked part and a typed part: the year the photo was taken (entry 1 of the
+                // list), then the text "Trips" (trimmed).
+                Field<ComboBox>(dialog, "cb1_customFolder1").SelectedIndex = 1;
                 Field<ComboBox>(dialog, "cb2_customFolder1").Text = " Trips ";
 
-                Assert.Equal("<<DateTakenYear:1>>", wizard.localOrganizeSettings.CustomFolder1.Option1.Customtext);
+                Assert.Equal(1, wizard.localOrganizeSettings.CustomFolder1.Option1.OptionNumber);
+                Assert.Equal(" Trips ", wizard.localOrganizeSettings.CustomFolder1.Option2.Customtext);
                 Assert.Equal(DateTime.Now.ToString("yyyy") + "Trips", Field<Label>(dialog, "lblCustom1").Text);
                 dialog.Close();
             }

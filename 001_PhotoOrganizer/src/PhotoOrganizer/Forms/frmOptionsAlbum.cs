@@ -35,7 +35,9 @@ namespace PhotoOrganizer.Forms
 
             // Rounded corners with a 12 by 6 ellipse. The size is taken once here, so a later
             // resize keeps the old outline.
-            Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Width, Height, 12, 6));
+            // Without GDI (not on Windows) the window keeps its square corners.
+            try { Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Width, Height, 12, 6)); }
+            catch (DllNotFoundException) { }
 
             btnOpen.SetThreeStateButtonFonts( cGlobal.gfntSegoeUI13);
             btnDelete.SetThreeStateButtonFonts( cGlobal.gfntSegoeUI13);

@@ -67,7 +67,9 @@ namespace PhotoOrganizer.Forms
 
             // The rounded region uses the size the form has at this point. If the form is resized
             // later, it is clipped to the old outline.
-            this.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, this.Width, this.Height, 12, 6));
+            // Without GDI (not on Windows) the window keeps its square corners.
+            try { this.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, this.Width, this.Height, 12, 6)); }
+            catch (DllNotFoundException) { }
 
             btnPreview.SetThreeStateButtonFonts(cGlobal.gfntSegoeUI13);
             btnDelete.SetThreeStateButtonFonts(cGlobal.gfntSegoeUI13);

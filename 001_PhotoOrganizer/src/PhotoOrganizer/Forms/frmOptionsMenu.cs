@@ -67,7 +67,9 @@ namespace PhotoOrganizer.Forms
 			this.FormBorderStyle = FormBorderStyle.None;
 			// The region uses the form size at this point; resizing later does not update the
 			// rounded corners.
-			base.Region = Region.FromHrgn(frmOptionsMenu.CreateRoundRectRgn(0, 0, base.Width, base.Height, 12, 6));
+			// Without GDI (not on Windows) the window keeps its square corners.
+			try { base.Region = Region.FromHrgn(frmOptionsMenu.CreateRoundRectRgn(0, 0, base.Width, base.Height, 12, 6)); }
+			catch (DllNotFoundException) { }
 			this.btnFitImage.SetThreeStateButtonFonts(cGlobal.gfntSegoeUI13);
 			this.btnOpenFolder.SetThreeStateButtonFonts(cGlobal.gfntSegoeUI13);
 			this.btnOpenWith.SetThreeStateButtonFonts(cGlobal.gfntSegoeUI13);
