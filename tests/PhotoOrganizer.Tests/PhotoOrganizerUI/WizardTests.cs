@@ -10,10 +10,18 @@ using Xunit;
 namespace PhotoOrganizer.Tests.PhotoOrganizerUI
 {
     /// <summary>
+    /// Windows Forms under Mono keeps one set of native windows: these tests run by themselves,
+    /// not beside other classes that open forms.
+    /// </summary>
+    [CollectionDefinition("PhotoOrganizerUI", DisableParallelization = true)]
+    public class PhotoOrganizerUICollection { }
+
+    /// <summary>
     /// The organize wizard, opened over the main window the program's start sequence builds: it
     /// opens on its first page (where the photos come from), and its custom folder dialog turns
     /// the parts the user gives into the folder path.
     /// </summary>
+    [Collection("PhotoOrganizerUI")]
     public class WizardTests : IDisposable
     {
         private readonly string sRoot = Path.Combine(Path.GetTempPath(), "WizardTests_" + Guid.NewGuid().ToString("N"));
