@@ -988,9 +988,9 @@ namespace PhotoOrganizer
             //added: 6-F-15 to check for null - randomly see an error when click on back arow
             if (oScanSettings.CurrentLangSettings == null)
             {
-                // If nothing matched, the entry with NameAbbv "en" is used. If no entry has that
-                // abbreviation, CurrentLangSettings remains null.
-                oScanSettings.CurrentLangSettings = oScanSettings.LanguageDetails.Where(x => x.NameAbbv.ToLower() == "en").FirstOrDefault();
+                // If nothing matched (a machine with no language stored), the English (US) entry,
+                // NameAbbv "us", is used.
+                oScanSettings.CurrentLangSettings = oScanSettings.LanguageDetails.Where(x => x.NameAbbv.ToLower() == "us").FirstOrDefault();
             }
             else
             {
@@ -998,7 +998,7 @@ namespace PhotoOrganizer
                 // English entry is used instead.
                 if (!File.Exists(PathEx.Combine(Application.StartupPath, oScanSettings.CurrentLangSettings.IniName)))
                 {
-                    oScanSettings.CurrentLangSettings = oScanSettings.LanguageDetails.Where(x => x.NameAbbv.ToLower() == "en").FirstOrDefault();
+                    oScanSettings.CurrentLangSettings = oScanSettings.LanguageDetails.Where(x => x.NameAbbv.ToLower() == "us").FirstOrDefault();
                 }
             }
 
