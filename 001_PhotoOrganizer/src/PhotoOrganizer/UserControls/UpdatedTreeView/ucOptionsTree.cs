@@ -448,10 +448,13 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         {
             TreeNode node = treeView.SelectedNode;
             frmMainForm oMainForm = AppForms.oOptions;
-            if (node == null || oMainForm == null || oMainForm.oResult == null)
+            // The loads started here call this again when they finish (to bring the tree up to
+            // date); that call returns at once instead of loading again.
+            if (node == null || oMainForm == null || oMainForm.oResult == null || bInAfterSelectUpdates)
             {
                 return;
             }
+            bInAfterSelectUpdates = true;
             try
             {
                 cOptionsTree oNode = (cOptionsTree)node.Tag;
@@ -496,7 +499,13 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
             {
                 cGlobalSettings.oLogger.WriteLogException("ucOptionsTree.AfterSelectUpdates()", ex, false);
             }
+            finally
+            {
+                bInAfterSelectUpdates = false;
+            }
         }
+
+        private bool bInAfterSelectUpdates;
 
         /// <summary>
         /// Shows the duplicates found by the last comparison in the result view.
