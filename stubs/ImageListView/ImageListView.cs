@@ -383,11 +383,8 @@ namespace Manina.Windows.Forms
             if (key.Length == 0)
                 return;
             if (!mThumbs.Images.ContainsKey(key))
-            {
-                Image thumb = MakeThumbnail(key, mThumbs.ImageSize, AutoRotateThumbnails);
-                mThumbs.Images.Add(key, thumb);
-                item.ThumbnailImage = thumb;
-            }
+                mThumbs.Images.Add(key, MakeThumbnail(key, mThumbs.ImageSize, AutoRotateThumbnails));
+            item.ThumbnailImage = mThumbs.Images[key];
             item.Lvi.ImageKey = key;
         }
 

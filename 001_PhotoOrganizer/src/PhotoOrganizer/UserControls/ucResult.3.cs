@@ -284,6 +284,8 @@ namespace PhotoOrganizer.UserControls
 				{
 					try
 					{
+						// The items made for the result go into the grid on its UI thread.
+						this.UIThread(RefreshMethod);
 					}
 					catch (Exception ex)
 					{
