@@ -198,11 +198,12 @@ namespace PhotoOrganizer
         }
 
         /// <summary>
-        /// Node id of a primary options tree node.
+        /// Node id of a primary options tree node: the all-photos (moments) node is 8, the id the
+        /// callers select it by (SelectTreeNode(8)).
         /// </summary>
         public enum eNodeText
         {
-            AllImages = 0
+            AllImages = 8
         }
 
         /// <summary>

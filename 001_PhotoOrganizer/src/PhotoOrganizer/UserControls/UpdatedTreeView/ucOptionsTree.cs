@@ -25,7 +25,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         /// Node ids of the primary nodes the other files look up: 8 the moments (all photos), 4 the
         /// albums, 6 the organized folders (cFunctionalities.CreateTreeForMyComputer).
         /// </summary>
-        public const int MOMENTS_NODE_ID = 8;
+        public const int MOMENTS_NODE_ID = (int)cEnums.eNodeText.AllImages;
         public const int ALBUMS_NODE_ID = 4;
         public const int FOLDERS_NODE_ID = 6;
 
