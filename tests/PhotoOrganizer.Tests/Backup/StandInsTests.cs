@@ -18,6 +18,7 @@ namespace PhotoOrganizer.Tests.Backup
     // The two servers the backup engine needs, as the program's own client pieces reach them: the backup service
     // through its data contracts and request signature (cServiceAuth), the store through AWSSDK.S3 configured
     // as cAmazonS3.AmazonInvoke configures it. The engine's jobs (Backup*Tests) stand on these.
+    [Collection("Backup engine")]
     public class StandInsTests : IDisposable
     {
         readonly cStandIns oStandIns = new cStandIns();

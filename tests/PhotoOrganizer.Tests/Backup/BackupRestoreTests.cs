@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using IPCCommunication;
+using QuareRel.Engine;
+using QuareRel.Engine.DataParser;
+using QuareRel.Engine.Restore;
+using QuareRel.RightBackupClient;
+using Xunit;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
+
+namespace PhotoOrganizer.Tests.Backup
+{
+    // Jobs 4 and 5: the queued photos backed up (cBackupClientManager -> cBackupManager.StartBackup ->
+    // AddFileSetForBackup -> upload -> commit), then restored to another folder (cRestoreManager), equal to the originals.
+    [Collection("Backup engine")]
+    public class BackupRestoreTests : IDisposable
+    {
+        readonly BackupJobEnv oEnv = new BackupJobEnv();
+        readonly string sPhotos;
+        readonly Dictionary<string, byte[]> dictPhotos = new Dictionary<string, byte[]>();
+
+        public BackupRestoreTests()
+        {
+            sPhotos = Path.Combine(oEnv.sRoot, "Photos");
+            Directory.CreateDirectory(sPhotos);
+            Random oRandom = new Random(3);
+            foreach (string sName in new[] { "beach.jpg", "party.jpg", "snow.jpg" })
+            {
+                byte[] arrPhoto = new byte[20000 + dictPhotos.Count * 7000];
+                oRandom.NextBytes(arrPhoto);
+                File.WriteAllBytes(Path.Combine(sPhotos, sName), arrPhoto);
+                dictPhotos[sName] = arrPhoto;
+            }
+        }
+
+        public void Dispose()
+        {
+            oEnv.Dispose();
+        }
+
+        void BackUpThePhotos()
+        {
+            oEnv.SignUpAndIn();
+            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+            cBackupData oBackupData = new cBackupData { CustomSelection = 1, lsCustomIncludedDirectory = new List<string> { sPhotos } };
+            new cBackupClientManager().StartBackup(oBackupData, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
+        }
+
+        [Fact]
+        public void Backup_OfThePhotos_StoresAndCommitsEachOne()
+        {
+            BackUpThePhotos();
+
+            List<cFileDetail> lsBackedUp;
+            Assert.Equal(cEnums.eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null));
+            Assert.Equal(dictPhotos.Keys.OrderBy(n => n), lsBackedUp.Select(f => f.fna).OrderBy(n => n));
+            string[] arrStored = Directory.GetFiles(oEnv.oStandIns.BucketDir("photo-backup")).Where(f => !f.EndsWith(".meta")).ToArray();
+            foreach (byte[] arrPhoto in dictPhotos.Values)
+                Assert.Contains(arrStored, f => File.ReadAllBytes(f).SequenceEqual(arrPhoto));
+        }
+
+        [Fact]
+        public void SmartRestore_ToAnotherFolder_GivesBackTheOriginals()
+        {
+            BackUpThePhotos();
+            string sRestored = Path.Combine(oEnv.sRoot, "Restored");
+            Directory.CreateDirectory(sRestored);
+            List<cUserMachines> lsMachines;
+            Assert.Equal(cEnums.eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserMachines(cGlobalSettings.nUserId, out lsMachines));
+
+            cEnums.eErrorCodes eRestored = new cRestoreManager().StartSmartRestore(new stCustomRestoreData
+            {
+                UserMachineId = cGlobalSettings.nUserMachineId,
+                CurrentMachine = lsMachines.Single(m => m.umi == cGlobalSettings.nUserMachineId),
+                restoreOption = cClientEnum.RestoreOptions.RestoreToCustomLocation,
+                RestoreFolderPath = sRestored,
+                SmartSelectionSettings = new List<int>()
+            });
+
+            Assert.Equal(cEnums.eErrorCodes.SUCCESS, eRestored);
+            foreach (KeyValuePair<string, byte[]> kvPhoto in dictPhotos)
+                Assert.Equal(kvPhoto.Value, File.ReadAllBytes(Directory.GetFiles(sRestored, kvPhoto.Key, SearchOption.AllDirectories).Single()));
+        }
+    }
+}
