@@ -123,6 +123,8 @@ namespace S3Server
             using (FileStream oOut = File.Create(sTemp))
                 CopyBody(oRequest, oOut);
             string sETag = Md5Of(sTemp);
+            if (!IsDigestRight(oRequest, sETag, sTemp, oResponse, sKey))
+                return;
             StoreObject(sBucket, sKey, sTemp, sETag, MetaFrom(oRequest.Headers));
             oResponse.Headers["ETag"] = Quote(sETag);
             Send(oResponse, 200, null);
@@ -361,6 +363,8 @@ namespace S3Server
             string sTemp = sPart + "." + Guid.NewGuid().ToString("N");
             using (FileStream oOut = File.Create(sTemp))
                 CopyBody(oRequest, oOut);
+            if (!IsDigestRight(oRequest, Md5Of(sTemp), sTemp, oResponse, sUploadId))
+                return;
             lock (Lock)
             {
                 if (File.Exists(sPart)) File.Delete(sPart);
@@ -464,6 +468,17 @@ namespace S3Server
         static void DeleteDir(string sDir)
         {
             if (Directory.Exists(sDir)) Directory.Delete(sDir, true);
+        }
+
+        /// <summary>A body that does not match the Content-MD5 it came with is refused (BadDigest), as S3 does.</summary>
+        static bool IsDigestRight(HttpListenerRequest oRequest, string sMd5, string sTemp, HttpListenerResponse oResponse, string sResource)
+        {
+            string sDigest = oRequest.Headers["Content-MD5"];
+            if (string.IsNullOrEmpty(sDigest) || sDigest == Convert.ToBase64String(Enumerable.Range(0, 16).Select(i => Convert.ToByte(sMd5.Substring(i * 2, 2), 16)).ToArray()))
+                return true;
+            File.Delete(sTemp);
+            Error(oResponse, 400, "BadDigest", "The Content-MD5 you specified did not match what we received.", sResource);
+            return false;
         }
 
         static NameValueCollection ParseQuery(string sQuery)
