@@ -4,7 +4,7 @@
 // the user's configuration and machines) and keeps the directory tree and file sets it was given, answering
 // from them (cServiceStore). Every account is a trial account: no plan is sold or unlocked here, the trial
 // quota and file size limit hold, and no e-mail is sent (so none is verified).
-// Start: mono RestService.exe PORT [DATA FOLDER]
+// Start: mono RestService.exe PORT [DATA FOLDER] [S3 URL]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,12 +28,16 @@ namespace RestService
 
         static cServiceStore oStore;
         static readonly object Lock = new object();
+        /// <summary>What the client checks to see the servers are up (WebserverRetryUrl, AWSRetryUrl).</summary>
+        static string sOwnUrl, sS3Url;
 
         public static void Main(string[] args)
         {
             int nPort = args.Length > 0 ? int.Parse(args[0]) : 8731;
             string sFolder = Path.GetFullPath(args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "servicedata"));
             oStore = cServiceStore.Load(sFolder);
+            sOwnUrl = string.Format("http://127.0.0.1:{0}/", nPort);
+            sS3Url = args.Length > 2 ? args[2] : null;
             HttpListener oListener = new HttpListener();
             oListener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", nPort));
             oListener.Start();
@@ -51,6 +55,12 @@ namespace RestService
             try
             {
                 HttpListenerRequest oRequest = oContext.Request;
+                // The bare address answers anyone: the client's "is the server up" check (a HEAD request).
+                if (oRequest.Url.AbsolutePath == "/")
+                {
+                    Send(oResponse, 200, null);
+                    return;
+                }
                 long nTimeStamp, nSignature;
                 if (!long.TryParse(oRequest.Headers["Authorization"], out nSignature))
                 {
@@ -332,6 +342,9 @@ namespace RestService
             Add(cEnums.eSettingKey.EmailVerified, false);
             Add(cEnums.eSettingKey.EmailSentStatus, EmailNotSent);
             Add(cEnums.eSettingKey.BucketName, BucketName);
+            Add(cEnums.eSettingKey.WebserverRetryUrl, sOwnUrl);
+            if (!string.IsNullOrEmpty(sS3Url))
+                Add(cEnums.eSettingKey.AWSRetryUrl, sS3Url);
             if (bWithMachines)
                 Add(cEnums.eSettingKey.AllMachineInfo, Machines(oUser.Id).Cast<object>().ToArray());
             return oAnswer;

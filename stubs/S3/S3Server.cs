@@ -57,7 +57,8 @@ namespace S3Server
 
                 if (sBucket.Length == 0)
                 {
-                    ListBuckets(oResponse);
+                    if (sMethod == "HEAD") Send(oResponse, 200, null);
+                    else ListBuckets(oResponse);
                     return;
                 }
                 if (sKey.Length == 0)

@@ -27,10 +27,10 @@ namespace PhotoOrganizer.Tests.Backup
         {
             sDataDir = Path.Combine(Path.GetTempPath(), "po_standins_" + Guid.NewGuid().ToString("N"));
             int nRestPort = FreePort(), nS3Port = FreePort();
-            oRest = Start("RestService", nRestPort, Path.Combine(sDataDir, "service"));
-            oS3 = Start("S3", nS3Port, Path.Combine(sDataDir, "s3"));
             sRestUrl = string.Format("http://127.0.0.1:{0}/", nRestPort);
             sS3Url = string.Format("http://127.0.0.1:{0}", nS3Port);
+            oRest = Start("RestService", nRestPort, Path.Combine(sDataDir, "service"), sS3Url);
+            oS3 = Start("S3", nS3Port, Path.Combine(sDataDir, "s3"), "");
             WaitFor(nRestPort);
             WaitFor(nS3Port);
 
@@ -48,12 +48,12 @@ namespace PhotoOrganizer.Tests.Backup
             return Path.Combine(sDataDir, "s3", Uri.EscapeDataString(sBucket));
         }
 
-        static Process Start(string sFolder, int nPort, string sData)
+        static Process Start(string sFolder, int nPort, string sData, string sMore)
         {
             string sRepo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", ".."));
             string sExe = sFolder == "S3" ? "S3Server.exe" : sFolder + ".exe";
             string sPath = Path.Combine(sRepo, "stubs", sFolder, "bin", "Debug", "net48", sExe);
-            ProcessStartInfo oInfo = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"", sPath, nPort, sData))
+            ProcessStartInfo oInfo = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" {3}", sPath, nPort, sData, sMore))
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
