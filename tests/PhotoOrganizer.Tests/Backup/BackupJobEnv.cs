@@ -21,6 +21,8 @@ namespace PhotoOrganizer.Tests.Backup
             PhotoOrganizerCore.cGlobalSettings._G_APP_USER_DATA = Path.Combine(sRoot, "AppData");
             Directory.CreateDirectory(PhotoOrganizerCore.cGlobalSettings._G_APP_USER_DATA);
             PhotoOrganizerCore.cGlobalSettings.oLogger = new MyLogger.cLogger(Path.Combine(sRoot, "Logs"), "App_Logs.txt", "Tests");
+            PhotoOrganizerCore.cGlobalSettings.oLoggerRBFileLog = new MyLogger.cLogger(Path.Combine(sRoot, "Logs"), "RBFileLogs.txt", "Tests");
+            cGlobalSettings.oRestoreReportLogger = new MyLogger.cLogger(Path.Combine(sRoot, "Logs"), "RestoreReport.txt", "Tests");
             cGlobalSettings.nUserId = cGlobalSettings.nUserMachineId = 0;
         }
 
