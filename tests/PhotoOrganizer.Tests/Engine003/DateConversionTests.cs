@@ -5,6 +5,7 @@ using Xunit;
 namespace PhotoOrganizer.Tests.Engine003
 {
     // Dates from the backup service come as day-first text with seconds.
+    [Collection("Backup engine")]
     public class DateConversionTests
     {
         [Fact]

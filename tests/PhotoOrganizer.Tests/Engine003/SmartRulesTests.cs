@@ -7,6 +7,7 @@ using Xunit;
 namespace PhotoOrganizer.Tests.Engine003
 {
     // The smart backup rules: the default rule file, the user's copy made from it, and the patterns built from rules.
+    [Collection("Backup engine")]
     public class SmartRulesTests
     {
         [Fact]

@@ -5,6 +5,7 @@ using Xunit;
 namespace PhotoOrganizer.Tests.Engine003
 {
     // The user's exclusions decide which scanned paths the backup skips (cExclusionList as FillExclusionList leaves it).
+    [Collection("Backup engine")]
     public class ExclusionListTests
     {
         [Fact]
