@@ -693,37 +693,34 @@ namespace QuareRel.RightBackupClient {
         public enum eSmartOptions : int {
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            DOCUMENTS = 1,
+            DESKTOP = 1,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            PICTURES = 2,
+            DOCUMENTS = 2,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            MUSIC = 4,
+            PICTURES = 4,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            VIDEOS = 8,
+            MUSIC = 8,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            DESKTOP = 16,
+            VIDEOS = 16,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            EBOOKs_AND_PDFs = 32,
+            FINANCIALS = 32,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            FINANCIALS = 64,
+            EBOOKs_AND_PDFs = 64,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
             BROWSER_DATA = 128,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            INTERNET_BROWSER_DATA = 256,
+            CUSTOM_SELECTION = 256,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            CUSTOM_SELECTION = 512,
-            
-            [System.Runtime.Serialization.EnumMemberAttribute()]
-            All_SMART_SEL = 1023,
+            All_SMART_SEL = 511,
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -731,10 +728,10 @@ namespace QuareRel.RightBackupClient {
         public enum FILESTATUS : int {
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            FILE_NEW = 0,
+            FILE_NEW = 1,
             
             [System.Runtime.Serialization.EnumMemberAttribute()]
-            FILE_DELETED = 1,
+            FILE_DELETED = 5,
         }
         
         [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

@@ -1,16 +1,16 @@
 namespace QuareRel.Engine.Scanner
 {
     /// <summary>
-    /// Backup states of a scanned file (cFileItem.Status). They follow the FILE_NEW (0) and
-    /// FILE_DELETED (1) values of cEnums.FILESTATUS that the scanner writes to the same field.
+    /// Backup states of a scanned file (cFileItem.Status), as the backup's own status codes
+    /// (eBackupStatus) that the same field holds.
     /// </summary>
     public class cFileState
     {
         public enum eFileState : short
         {
-            Backup = 2,
-            Backup2 = 3,
-            MarkedToDelete = 4
+            Backup = QuareRel.Engine.Backup.eBackupStatus.BACKUP_COMPLETED,
+            Backup2 = QuareRel.Engine.Backup.eBackupStatus.BACKUP_COMPLETED_MODIFY_FILE,
+            MarkedToDelete = QuareRel.Engine.Backup.eBackupStatus.DELETE_FILE
         }
     }
 }
