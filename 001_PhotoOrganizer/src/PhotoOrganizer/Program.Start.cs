@@ -38,6 +38,9 @@ namespace PhotoOrganizer
 
             // 3. The language strings, before any form is built: the form constructors load them.
             cGlobal.LoadStringsFromINI();
+            // The TalreLinUI screens read the backup side's current language (English by EN_US.ini
+            // when none is chosen), so its list is loaded as well.
+            ScanEngine.cGlobal.LoadStringsFromINI();
 
             // 4. The splash screen runs its own message loop, so it gets its own STA thread.
             if (!cGlobal.m_bSilentApp)

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using PhotoOrganizer;
 using PhotoOrganizerCore;
+using QuareRelWrapper;
 using photo.ClassDictionary;
 
 namespace TalreLinUI.PhotoOrganizerUI.Forms
