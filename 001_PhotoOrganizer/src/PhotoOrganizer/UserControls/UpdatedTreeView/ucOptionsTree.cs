@@ -25,7 +25,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         /// Node ids of the primary nodes the other files look up: 8 the moments (all photos), 4 the
         /// albums, 6 the organized folders (cFunctionalities.CreateTreeForMyComputer).
         /// </summary>
-        public const int MOMENTS_NODE_ID = 8;
+        public const int MOMENTS_NODE_ID = (int)cEnums.eNodeText.AllImages;
         public const int ALBUMS_NODE_ID = 4;
         public const int FOLDERS_NODE_ID = 6;
 
@@ -448,10 +448,13 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         {
             TreeNode node = treeView.SelectedNode;
             frmMainForm oMainForm = AppForms.oOptions;
-            if (node == null || oMainForm == null || oMainForm.oResult == null)
+            // The loads started here call this again when they finish (to bring the tree up to
+            // date); that call returns at once instead of loading again.
+            if (node == null || oMainForm == null || oMainForm.oResult == null || bInAfterSelectUpdates)
             {
                 return;
             }
+            bInAfterSelectUpdates = true;
             try
             {
                 cOptionsTree oNode = (cOptionsTree)node.Tag;
@@ -496,7 +499,13 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
             {
                 cGlobalSettings.oLogger.WriteLogException("ucOptionsTree.AfterSelectUpdates()", ex, false);
             }
+            finally
+            {
+                bInAfterSelectUpdates = false;
+            }
         }
+
+        private bool bInAfterSelectUpdates;
 
         /// <summary>
         /// Shows the duplicates found by the last comparison in the result view.
