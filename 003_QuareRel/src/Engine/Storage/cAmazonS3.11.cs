@@ -64,6 +64,9 @@ namespace QuareRel.Engine.Storage
         /// </summary>
         private void AmazonUploadProgressEventCallback(object sender, StreamTransferProgressArgs e)
         {
+            // A stop (power change, cancel, idle transfer) ends the request being sent.
+            if (AmazonS3Stop.bIsStopped)
+                throw new OperationCanceledException("AmazonS3Stop");
             if (m_CurrentOperationStatus == null)
                 return;
             m_CurrentOperationStatus.TransferredBytes = e.TransferredBytes;
