@@ -124,9 +124,8 @@ namespace QuareRel.Engine.Backup
         }
         /// <summary>
         /// One pass of a backup bunch: the files are registered with the server in file collections
-        /// (DoBackUp, once more after a quota answer with fresh lists). The upload of the registered
-        /// files (StartBackup of cBackupManager.7) is written against another data model and is not in
-        /// the build, so the pass ends there with AMZ_OPERATION_NOT_STARTED.
+        /// (DoBackUp, once more after a quota answer with fresh lists), then uploaded and committed
+        /// (StartFilesBackup). A cancelled pass counts as done.
         /// </summary>
         private cEnums.eErrorCodes enumBackupDirInfo(Dictionary<string, cDirectoryFileItem> dt, cClientEnum.SCAN_BACKUP_TYPE nScanBackupType)
         {
@@ -141,8 +140,52 @@ namespace QuareRel.Engine.Backup
             }
             if (retVal != cEnums.eErrorCodes.SUCCESS || cGlobalSettings.IsCancellationRequested(false))
                 return retVal;
-            cGlobalSettings.oLogger.WriteLogVerbose("enumBackupDirInfo: {0} files registered; their upload is not in this build", _lstInCloudTaskDetails.Count);
-            return cEnums.eErrorCodes.AMZ_OPERATION_NOT_STARTED;
+            retVal = StartFilesBackup(dt, nScanBackupType);
+            return retVal == cEnums.eErrorCodes.BACKUP_CANCELLED ? cEnums.eErrorCodes.SUCCESS : retVal;
+        }
+
+        /// <summary>
+        /// Uploads the files the server took (a file id, not yet stored) to the bucket under their
+        /// MD5, commits them (whole files and deltas apart), and marks the uploaded files of the
+        /// bunch as backed up.
+        /// </summary>
+        private cEnums.eErrorCodes StartFilesBackup(Dictionary<string, cDirectoryFileItem> dt, cClientEnum.SCAN_BACKUP_TYPE nScanBackupType)
+        {
+            List<cSmartItem> lsCommit = new List<cSmartItem>();
+            List<cSmartItem> lsCommitDelta = new List<cSmartItem>();
+            cAmazonS3Wrapper oTransfer = new cAmazonS3Wrapper();
+            oTransfer.Progress += new delBackupProgress((sender, oProgress) => SendProgressEventToUI(eProgressType.ProgressUploadDownload, cEnums.eErrorCodes.NONE, oProgress));
+            foreach (cUploadFileInfo oFile in _lstInCloudTaskDetails.Where(x => !x.bUploadSucess && x.nFileId > 0 && x.UploadFileStaus != eUploadFileStaus.DeleteFile))
+            {
+                if (cGlobalSettings.IsCancellationRequested(false))
+                    return cEnums.eErrorCodes.BACKUP_CANCELLED;
+                if (cGlobalSettings.bIsBackupPause)
+                    cGlobalSettings.BackupPauseObject.WaitOne();
+                cEnums.eErrorCodes eUpload = oTransfer.UploadFile(oFile.sFilePathToUpload, oFile.sFileHash, oFile.sFileHash, oFile.nFileSize, Convert.ToInt32(eUploadType.AmazonS3), oFile.sFilePath, 3,
+                    SendProgressEventToUIAboutInternet, null, null, null, () => SendProgressEventToUIAboutPowerModeChange(eProgressType.ProgressUploadDownload), cGlobalSettings.sBucketName, "");
+                cGlobalSettings.oLoggerRBFileLog.WriteLogVerbose(string.Format("StartFilesBackup: {0}, hash {1}, file id {2}: {3}", oFile.sFilePath, oFile.sFileHash, oFile.nFileId, eUpload), false);
+                if (eUpload != cEnums.eErrorCodes.SUCCESS)
+                    continue;
+                oFile.bUploadSucess = true;
+                (oFile.UploadFileStaus == eUploadFileStaus.DeltaFile ? lsCommitDelta : lsCommit).Add(new cSmartItem { ufi = oFile.nFileId, smt = oFile.SmartType });
+            }
+            cEnums.eErrorCodes eRet = cEnums.eErrorCodes.SUCCESS;
+            if (lsCommit.Count > 0)
+                eRet = cGlobalSettings.oServer.CommitAddFileSetBackup(lsCommit, SendProgressEventToUIAboutInternet);
+            if (eRet == cEnums.eErrorCodes.SUCCESS && lsCommitDelta.Count > 0)
+                eRet = cGlobalSettings.oServer.CommitAddDeltaFileSetBackup(lsCommitDelta, SendProgressEventToUIAboutInternet);
+            if (eRet != cEnums.eErrorCodes.SUCCESS)
+                return eRet;
+            this.bIsAnyFileCommitted = this.bIsAnyFileCommitted || lsCommit.Count + lsCommitDelta.Count > 0;
+            // A file is done once its upload went through or the server already held it.
+            HashSet<string> lsDone = new HashSet<string>(_lstInCloudTaskDetails.Where(x => x.bUploadSucess).Select(x => x.sFilePath), StringComparer.OrdinalIgnoreCase);
+            foreach (KeyValuePair<string, cDirectoryFileItem> oDir in dt)
+                foreach (cFileItem oItem in oDir.Value.fileItems.Where(x => lsDone.Contains(PathEx.Combine(oDir.Key, x.FileName)) || lsDone.Contains(x.FilePath ?? string.Empty)))
+                {
+                    oItem.UploadedFileHash = oItem.CurrentFileHash;
+                    oItem.MarkBackupCompleted();
+                }
+            return cEnums.eErrorCodes.SUCCESS;
         }
 
         /// <summary>

@@ -75,6 +75,19 @@ namespace QuareRel.Engine.Storage
         }
 
         /// <summary>
+        /// The hex MD5 the engine keeps, in the base64 form the SDK sends as Content-MD5 (MD5Digest).
+        /// </summary>
+        private static string Md5HexToBase64(string sMd5Hex)
+        {
+            if (string.IsNullOrEmpty(sMd5Hex) || sMd5Hex.Length != 32)
+                return null;
+            byte[] oBytes = new byte[16];
+            for (int i = 0; i < 16; i++)
+                oBytes[i] = Convert.ToByte(sMd5Hex.Substring(i * 2, 2), 16);
+            return Convert.ToBase64String(oBytes);
+        }
+
+        /// <summary>
         /// Deletes a download that failed its check, with its resume file, so that it is not
         /// resumed the next time.
         /// </summary>

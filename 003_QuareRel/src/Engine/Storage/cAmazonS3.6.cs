@@ -404,7 +404,7 @@ namespace QuareRel.Engine.Storage
                             BucketName = BUCKET_NAME,
                             Key = sKeyName,
                             FilePath = sFilePath,
-                            MD5Digest = sFileMd5,
+                            MD5Digest = Md5HexToBase64(sFileMd5),
                         };
                         // The storage class is converted through its string value into the SDK's
                         // storage class type.
