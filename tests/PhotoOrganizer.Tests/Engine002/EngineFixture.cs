@@ -69,6 +69,11 @@ namespace PhotoOrganizer.Tests.Engine002
         /// A JPEG of the given size in pixels; with a date it carries an EXIF DateTimeOriginal.
         /// The seed draws a pattern, so different seeds give different files of similar size.
         /// </summary>
+        internal static string MakeJpegFile(string sPath, int nSize, DateTime? dtTaken, int nSeed)
+        {
+            return MakeJpeg(sPath, nSize, dtTaken, nSeed);
+        }
+
         protected static string MakeJpeg(string sPath, int nSize, DateTime? dtTaken, int nSeed)
         {
             byte[] jpg;
