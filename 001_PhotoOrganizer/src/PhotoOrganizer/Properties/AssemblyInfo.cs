@@ -5,9 +5,9 @@ using System.Runtime.InteropServices;
 // GetApplicationVersion, GetCopyrightDetails).
 [assembly: AssemblyTitle("Photo Organizer")]
 [assembly: AssemblyDescription("Photo Organizer")]
-[assembly: AssemblyCompany("QuareRel")]
+[assembly: AssemblyCompany("Contoso Software")]
 [assembly: AssemblyProduct("Photo Organizer")]
-[assembly: AssemblyCopyright("Copyright © QuareRel")]
+[assembly: AssemblyCopyright("Copyright © Contoso Software")]
 [assembly: ComVisible(false)]
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: AssemblyFileVersion("1.0.0.0")]
