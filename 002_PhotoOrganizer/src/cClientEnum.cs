@@ -211,14 +211,16 @@ namespace PhotoOrganizer
             WHAT_GIVES_APP_HIGH_GLOSS,
             CloseMe_Views,
             Results,
-            eResult,
-            eSearchResult,
             ucResult,
             ucResultThumb,
-            FoldersViewItem,
-            SearchViewItem,
             eOpenThumbnailsView,
-            eOpenGrpTableView
+            eOpenGrpTableView,
+            // The details table and the photo grid under the names ResultViewActions and
+            // ucAddPhotosToAlbum give them.
+            eResult = ucResult,
+            SearchViewItem = ucResult,
+            eSearchResult = ucResultThumb,
+            FoldersViewItem = ucResultThumb
         }
 
         /// <summary>

@@ -25,8 +25,10 @@ namespace Manina.Windows.Forms
         Duplicate, Favourite, Favourites, FavouritePeople, Folder, Folders, Generic, Person, Photos, Place,
         Places, RecentlyAdded, Search,
         VIEW_DETAILS, VIEW_FOLDERS, VIEW_GALLERY, VIEW_THUMBNAILS, VIEW_TILES, VIEW_TIMELINE,
-        eAllPhotos, eDuplicatePhotos, eFavourites, eMarkedToDelete, eMomentsByDay, eMomentsByMonth,
-        eMomentsByYear, ePhotoAlbums, eAlbumPhotos, eSearchedImages
+        eAllPhotos, eDuplicatePhotos, eMarkedToDelete, eMomentsByDay, eMomentsByMonth,
+        eMomentsByYear, eSearchedImages,
+        // The albums grid, one album's photos and the favourites under the names ResultViewActions gives them.
+        ePhotoAlbums = Albums, eAlbumPhotos = AlbumImages, eFavourites = Favourites
     }
 
     public enum SortOrder { None, Ascending, Descending }
@@ -141,7 +143,9 @@ namespace Manina.Windows.Forms
         public string groupTextLeft { get; set; }
         public string groupTextRight { get; set; }
         public bool favourite { get; set; }
-        public string AlbumName { get; set; }
+        /// <summary>An album tile's name, which is also its caption.</summary>
+        public string AlbumName { get { return mAlbumName; } set { mAlbumName = value; if (!string.IsNullOrEmpty(value)) Lvi.Text = value; } }
+        private string mAlbumName;
         public int AlbumImagesCount { get; set; }
         public string Localtion { get; set; }
         public string Hash { get; set; }
@@ -610,6 +614,8 @@ namespace Manina.Windows.Forms
             {
                 if (new Rectangle(icon.Left, icon.Top, IconSize, IconSize).Contains(e.Location))
                 {
+                    // The icon flips the tile's favourite first; the handlers read the new state.
+                    item.favourite = !item.favourite;
                     if (ItemfavouriteIconClick != null)
                         ItemfavouriteIconClick(this, new ItemEventfavouriteArgs(item));
                     return;

@@ -63,6 +63,7 @@ namespace PhotoOrganizer
             cGlobal.MediaFilePathToFileId = new ConcurrentDictionary<string, int>();
             cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false);
             cGlobal.sqliteLogger.GetDestinationPathFromDB(ref cGlobal.listOrganizedPath);
+            cGlobal.sqliteLogger.LoadSqlitefavoriteList(ref cGlobal.listFavorite);
 
             // 7. The main window; Main runs it once the splash screen is gone.
             frmMainForm oMainForm = new frmMainForm();

@@ -420,9 +420,9 @@ namespace PhotoOrganizer
 
 
         /// <summary>
-        /// check open form for help pages
+        /// check open form for help pages; the main window opens on the photo grid
         /// </summary>
-        public static cClientEnum.eOpenHelpMenuItem CurrentView = cClientEnum.eOpenHelpMenuItem.WHAT_GIVES_APP_HIGH_GLOSS;
+        public static cClientEnum.eOpenHelpMenuItem CurrentView = cClientEnum.eOpenHelpMenuItem.ucResultThumb;
 
         public static cClientEnum.eWizardView CurrentWizardView = cClientEnum.eWizardView.RegisterScreen;
 
@@ -808,7 +808,7 @@ namespace PhotoOrganizer
         {
             // Album id 0 marks the default album, and both its dates are set to the time of the
             // call.
-            return new cAlbum() { AlbumId = 0, AlbumName = cResourceManager.LoadString(""), CreateDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            return new cAlbum() { AlbumId = 0, AlbumName = cResourceManager.LoadString("cArray_All_Photos"), CreateDate = DateTime.Now, ModifiedDate = DateTime.Now };
         }
 
         /// <summary>

@@ -296,10 +296,10 @@ namespace PhotoOrganizer
                 oOptionsTree.CreateAlbumIconClicked = false;
                 return;
             }
-            cGlobal.TempSelectedAlbum = oCreateAlbum.selectedAlbum.AlbumId == 0 ? new cAlbum { AlbumName = oCreateAlbum.AlbumName } : oCreateAlbum.selectedAlbum;
-            oOptionsTree.SelectTreeNode(ucOptionsTree.MOMENTS_NODE_ID);
+            // The photos selected in the grid go in at once; with none selected the add-photos bar
+            // opens over the moments. A new album's name is made unique there.
+            oResult.ucAddPhotosToAlbum1.CreateAlbum(oCreateAlbum.selectedAlbum, oCreateAlbum.AlbumName);
             oResult.imageListView1.ShowCheckBoxes = true;
-            oResult.showAddPhotosBar();
         }
 
         public void ViewOrganizeLog()
@@ -408,7 +408,6 @@ namespace PhotoOrganizer
                 {
                     cGlobal.listAlbums.Clear();
                     cGlobal.sqliteLogger.LoadSqliteAlbumsList(ref cGlobal.listAlbums);
-                    cGlobal.sqliteLogger.LoadAlbumImagesToList(ref cGlobal.listAlbums);
                 }
                 oOptionsTree.CreateAlbumTreeNodes(null);
             }

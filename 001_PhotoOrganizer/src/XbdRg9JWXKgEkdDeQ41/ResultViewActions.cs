@@ -443,9 +443,9 @@ namespace XbdRg9JWXKgEkdDeQ41
                // ToList()[0] throws if the id is not in listAlbums. The catch logs it, and the
                // tree and options list are left unchanged.
                PhotoOrganizer.cGlobal.listAlbums.Remove((from x in PhotoOrganizer.cGlobal.listAlbums where (x.AlbumId == aid) select x).ToList()[0]);
-               // The albums parent is found as the primary node whose ParentNode is 0.
-               // SelectedAlbumNode finds it by NodeId 4 instead.
-               TreeNode coreTreeNode = (from TreeNode p in PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeType == PhotoOrganizer.cEnums.eNodeType.ePrimaryTreeNode && ((PhotoOrganizer.cOptionsTree)p.Tag).ParentNode == 0 select p).SingleOrDefault();
+               // The albums parent is found by NodeId 4, as SelectAlbumNode finds it (the moments
+               // node is a primary node under 0 as well).
+               TreeNode coreTreeNode = (from TreeNode p in PhotoOrganizer.AppForms.oOptions.oOptionsTree.treeView.Nodes where ((PhotoOrganizer.cOptionsTree)p.Tag).NodeId == 4 select p).SingleOrDefault();
                foreach (TreeNode node in coreTreeNode.Nodes)
                {
                   // This index is reset for each node, but it only matters for the node that
@@ -980,7 +980,7 @@ namespace XbdRg9JWXKgEkdDeQ41
             // IsBackGround false handle that themselves.
             if (IsBackGround)
             {
-               PhotoOrganizer.AppForms.oOptions.Progress_Close(PhotoOrganizer.AppForms.oOptions.oDeleteProgress);
+               PhotoOrganizer.AppForms.oOptions.UIThread(() => PhotoOrganizer.AppForms.oOptions.Progress_Close(PhotoOrganizer.AppForms.oOptions.oDeleteProgress));
                PhotoOrganizer.AppForms.oOptions.oOptionsTree.ReSelectTreeNode();
             }
          }

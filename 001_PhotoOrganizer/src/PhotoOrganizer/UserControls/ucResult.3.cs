@@ -104,6 +104,7 @@ namespace PhotoOrganizer.UserControls
 								oinfo.groupTextRight = "";
 								oinfo.isLocked = false;
 								oinfo.exifInfo = new cExifInfo();
+								oinfo.exifInfo.FileExifId = cGlobal.listAlbums[i].AlbumId;
 								oinfo.exifInfo.CaptureDate = cGlobal.listAlbums[i].CreateDate;
 								oinfo.fileItem.LastWriteTime = cGlobal.listAlbums[i].ModifiedDate;
 								array.Add(oinfo);

@@ -597,7 +597,7 @@ namespace PhotoOrganizer.UserControls
                                 // In Details an item stands for an album: the EXIF id is looked up
                                 // as an album id. The album cover becomes the thumbnail only when
                                 // its file exists on disk. Otherwise FileName is left unset.
-                                if (imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.Details)
+                                if (imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.Details || imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.Albums)
                                 {
                                     cAlbum oCurAlbum = cGlobal.listAlbums.Where(p => p.AlbumId == file.exifInfo.FileExifId).FirstOrDefault();
                                     thumb.AlbumName = oCurAlbum.AlbumName;

@@ -327,7 +327,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
                 treeView.BeginUpdate();
                 albumsNode.Nodes.Clear();
                 cOptionsTree oParent = (cOptionsTree)albumsNode.Tag;
-                foreach (cAlbum oAlbum in cGlobal.listAlbums.OrderBy(x => x.AlbumName))
+                foreach (cAlbum oAlbum in cGlobal.listAlbums.Where(x => x.AlbumId > 0).OrderBy(x => x.AlbumName))
                 {
                     TreeNode node = new TreeNode(oAlbum.AlbumName)
                     {
@@ -460,6 +460,9 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
                 cOptionsTree oNode = (cOptionsTree)node.Tag;
                 cGlobal.oTreeNode = oNode;
                 cGlobal.PreviousSelectedNode = node;
+                // The grid's view follows the node: one album's photos, or the view it opened with (the
+                // albums view sets its own as it loads), so its menus act on what is shown.
+                oMainForm.oResult.imageListView1.CurrentView = oNode.ParentNode == ALBUMS_NODE_ID ? Manina.Windows.Forms.PhotoOrganizerView.AlbumImages : Manina.Windows.Forms.PhotoOrganizerView.People;
                 if (oNode.NodeInfoObject is csDateTakenNodeInfo)
                 {
                     oMainForm.oResult.StartLoadImagesForSelectedTimePeriod((csDateTakenNodeInfo)oNode.NodeInfoObject);
