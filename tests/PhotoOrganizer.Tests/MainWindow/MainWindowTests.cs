@@ -1,5 +1,7 @@
 using System;
 using System.Data.SQLite;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -54,7 +56,10 @@ namespace PhotoOrganizer.Tests.MainWindow
         private static string WritePhoto(string sPath, DateTime dtLastWrite)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(sPath));
-            File.WriteAllBytes(sPath, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            using (Bitmap oBitmap = new Bitmap(2, 2))
+            {
+                oBitmap.Save(sPath, ImageFormat.Jpeg);
+            }
             File.SetLastWriteTime(sPath, dtLastWrite);
             return sPath;
         }
