@@ -14,6 +14,15 @@ namespace PhotoOrganizer
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // An exception on the UI thread is logged and the program goes on, as the .NET
+            // Framework's own exception dialog lets it; Mono would end the program instead.
+            Application.ThreadException += (s, e) =>
+            {
+                if (PhotoOrganizerCore.cGlobalSettings.oLogger != null)
+                {
+                    PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException("Program.Main", e.Exception, false);
+                }
+            };
 
             Form oMainForm = null;
             StartSequence(args, ref oMainForm);

@@ -74,8 +74,8 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
                 }
                 if (cGlobal.listOptionsTree.Count == 0)
                 {
-                    cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = MOMENTS_NODE_ID, NodeText = cResourceManager.LoadString("AllImages"), NodeType = cEnums.eNodeType.ePrimaryTreeNode, ParentNode = 0 });
-                    cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = ALBUMS_NODE_ID, NodeText = cResourceManager.LoadString("Albums"), NodeType = cEnums.eNodeType.ePrimaryTreeNode, ParentNode = 0 });
+                    cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = MOMENTS_NODE_ID, NodeText = cResourceManager.LoadString("cArray_All_Photos"), NodeType = cEnums.eNodeType.ePrimaryTreeNode, ParentNode = 0 });
+                    cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = ALBUMS_NODE_ID, NodeText = cResourceManager.LoadString("cMediaFormatConvert_Albums"), NodeType = cEnums.eNodeType.ePrimaryTreeNode, ParentNode = 0 });
                     cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = FOLDERS_NODE_ID, NodeText = cResourceManager.LoadString("FrmFilterUserControl059"), NodeType = cEnums.eNodeType.Shared, ParentNode = 0, ImageIndex = 12 });
                 }
 
