@@ -98,7 +98,6 @@ namespace PhotoOrganizer
             // 
             // oMainPanel
             // 
-            this.oMainPanel.AutoSize = true;
             this.oMainPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.oMainPanel.Location = new System.Drawing.Point(0, 437);
             this.oMainPanel.Name = "oMainPanel";

@@ -467,6 +467,8 @@ namespace PhotoOrganizer
             }
             oCustomProgress.pbLazyAndExport.Maximum = iTotal;
             oCustomProgress.pbLazyAndExport.Value = Math.Min(iDone, iTotal);
+            // The strip under the photos opens while photos load and closes when all are in.
+            oMainPanel.Height = iDone >= iTotal ? 0 : oCustomProgress.Height;
             if (iDone >= iTotal)
             {
                 oMainPanel.Controls.Remove(oCustomProgress);

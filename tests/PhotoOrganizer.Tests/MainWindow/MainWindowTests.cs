@@ -107,6 +107,7 @@ namespace PhotoOrganizer.Tests.MainWindow
             {
                 cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
             }
+            cGlobalSettings._G_APP_USER_DATA = null;
             try { Directory.Delete(sRoot, true); } catch (IOException) { }
         }
     }
