@@ -49,6 +49,13 @@ namespace PhotoOrganizer
                 splashThread.SetApartmentState(ApartmentState.STA);
                 splashThread.IsBackground = true;
                 splashThread.Start();
+                // The status text and the close reach the splash only once its window is made; a
+                // close before that would leave it to open afterwards and stay. It is waited for
+                // three seconds at most.
+                for (int i = 0; i < 100 && !Application.OpenForms.OfType<TalreLinUI.SplashScreenForm>().Any(x => x.IsHandleCreated); i++)
+                {
+                    Thread.Sleep(30);
+                }
             }
             TalreLinUI.SplashScreen.UdpateStatusText(cResourceManager.LoadString("PLEASE_WAIT_TEXT"));
 
