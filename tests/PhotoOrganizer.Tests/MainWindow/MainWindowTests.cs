@@ -53,6 +53,24 @@ namespace PhotoOrganizer.Tests.MainWindow
             Assert.Equal(new[] { "2" }, momentsNode.Nodes[0].Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Select(p => p.Text));
         }
 
+        // A scheduled or silent scan (/silentscan) starts the program without its window in front:
+        // the main window goes to the notification area as soon as it shows.
+        [Fact]
+        public void Start_SilentScanSwitch_PutsTheWindowInTheTray()
+        {
+            cGlobalSettings._G_APP_USER_DATA = sRoot;
+            cGlobal.InitAll();
+            Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
+
+            oMainForm = Program.Start(new[] { "/SilentScan" });
+            oMainForm.Show();
+            Application.DoEvents();
+
+            Assert.True(cGlobal.m_bSilentApp);
+            Assert.True(oMainForm.minimizedToTray);
+            Assert.False(oMainForm.Visible);
+        }
+
         private static string WritePhoto(string sPath, DateTime dtLastWrite)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(sPath));
@@ -108,6 +126,8 @@ namespace PhotoOrganizer.Tests.MainWindow
                 cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
             }
             cGlobalSettings._G_APP_USER_DATA = null;
+            cGlobal.m_bSilentApp = false;
+            cGlobal.CURRENT_PARAM_LIST.Clear();
             try { Directory.Delete(sRoot, true); } catch (IOException) { }
         }
     }
