@@ -6,6 +6,8 @@ using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 namespace PhotoOrganizer.Tests.Backup
 {
+    using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
+
     /// <summary>
     /// One backup engine session as the program starts it: its user data in a fresh temporary folder, the two server
     /// stand-ins started (cStandIns) and the settings pointed at them; SignUp/SignIn go through cServer as frmRBLogin does.
@@ -24,6 +26,11 @@ namespace PhotoOrganizer.Tests.Backup
             PhotoOrganizerCore.cGlobalSettings.oLoggerRBFileLog = new MyLogger.cLogger(Path.Combine(sRoot, "Logs"), "RBFileLogs.txt", "Tests");
             cGlobalSettings.oRestoreReportLogger = new MyLogger.cLogger(Path.Combine(sRoot, "Logs"), "RestoreReport.txt", "Tests");
             cGlobalSettings.nUserId = cGlobalSettings.nUserMachineId = 0;
+            // The settings point the engine at the stand-ins: the service's address where no RbBaseUrlLive1..4 is
+            // set (the client's fallback, loaded when it is made), the store's as S3ServiceURL.
+            Assert.NotNull(cGlobalSettings.oRbRestClient);
+            QuareRel.cRbRestClient.sDefaultURL = oStandIns.sRestUrl;
+            QuareRel.Engine.Storage.cAmazonS3.sConfiguredServiceURL = oStandIns.sS3Url;
         }
 
         public static cUserDetail User(string sPassword)
@@ -34,9 +41,21 @@ namespace PhotoOrganizer.Tests.Backup
         /// <summary>Registers and signs in Ann, and fetches the store's credentials as the engine does before a transfer.</summary>
         public void SignUpAndIn()
         {
-            Assert.Equal(cEnums.eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserRegister(User("secret")));
-            Assert.Equal(cEnums.eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserLogin(User("secret")));
+            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserRegister(User("secret")));
+            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserLogin(User("secret")));
             Assert.True(cGlobalSettings.oServer.GetS3Credential(null));
+        }
+
+        /// <summary>
+        /// What cSettings.InitLoginDetails sets at start from the stored sign-in (the bucket the service named, the
+        /// scanner rules). Set here as it would: the engine cannot store the sign-in on this machine yet (its settings
+        /// database is opened with a password, and Debian's SQLite has no sqlite3_key; Login.ini goes through
+        /// kernel32's profile calls). The scanner rules are the organizer's (the wizard's), which need no settings table.
+        /// </summary>
+        public void AsInitLoginDetails()
+        {
+            cGlobalSettings.sBucketName = "photo-backup";
+            cGlobalSettings.scannerRules = new PhotoOrganizer.ScannerRules(1, 1);
         }
 
         public void Dispose()

@@ -12,6 +12,8 @@ using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 namespace PhotoOrganizer.Tests.Backup
 {
+    using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
+
     // Jobs 4 and 5: the queued photos backed up (cBackupClientManager -> cBackupManager.StartBackup ->
     // AddFileSetForBackup -> upload -> commit), then restored to another folder (cRestoreManager), equal to the originals.
     [Collection("Backup engine")]
@@ -54,7 +56,7 @@ namespace PhotoOrganizer.Tests.Backup
             BackUpThePhotos();
 
             List<cFileDetail> lsBackedUp;
-            Assert.Equal(cEnums.eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null));
+            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null));
             Assert.Equal(dictPhotos.Keys.OrderBy(n => n), lsBackedUp.Select(f => f.fna).OrderBy(n => n));
             string[] arrStored = Directory.GetFiles(oEnv.oStandIns.BucketDir("photo-backup")).Where(f => !f.EndsWith(".meta")).ToArray();
             foreach (byte[] arrPhoto in dictPhotos.Values)
@@ -68,9 +70,9 @@ namespace PhotoOrganizer.Tests.Backup
             string sRestored = Path.Combine(oEnv.sRoot, "Restored");
             Directory.CreateDirectory(sRestored);
             List<cUserMachines> lsMachines;
-            Assert.Equal(cEnums.eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserMachines(cGlobalSettings.nUserId, out lsMachines));
+            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserMachines(cGlobalSettings.nUserId, out lsMachines));
 
-            cEnums.eErrorCodes eRestored = new cRestoreManager().StartSmartRestore(new stCustomRestoreData
+            eErrorCodes eRestored = new cRestoreManager().StartSmartRestore(new stCustomRestoreData
             {
                 UserMachineId = cGlobalSettings.nUserMachineId,
                 CurrentMachine = lsMachines.Single(m => m.umi == cGlobalSettings.nUserMachineId),
@@ -79,7 +81,7 @@ namespace PhotoOrganizer.Tests.Backup
                 SmartSelectionSettings = new List<int>()
             });
 
-            Assert.Equal(cEnums.eErrorCodes.SUCCESS, eRestored);
+            Assert.Equal(eErrorCodes.SUCCESS, eRestored);
             foreach (KeyValuePair<string, byte[]> kvPhoto in dictPhotos)
                 Assert.Equal(kvPhoto.Value, File.ReadAllBytes(Directory.GetFiles(sRestored, kvPhoto.Key, SearchOption.AllDirectories).Single()));
         }

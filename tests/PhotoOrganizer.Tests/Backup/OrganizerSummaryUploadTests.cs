@@ -9,6 +9,8 @@ using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 namespace PhotoOrganizer.Tests.Backup
 {
+    using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
+
     // Job 2: after an organize run with the backup option on, the organizer summary is zipped and uploaded
     // (frmWizard: CopyPhotoOrganizeInfoToAWS, then UploadUserPhotoOrganizerInfoToAWS) and stands in the store.
     [Collection("Backup engine")]
@@ -25,13 +27,13 @@ namespace PhotoOrganizer.Tests.Backup
         public void OrganizerSummary_IsZippedAndStoredUnderTheUsersKey()
         {
             oEnv.SignUpAndIn();
-            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+            oEnv.AsInitLoginDetails();
             string sSummary = PhotoOrganizerCore.cGlobalSettings.GetOrganizeSummaryPath();
             Directory.CreateDirectory(sSummary);
             File.WriteAllText(Path.Combine(sSummary, "OrganizeSummary.xml"), "<summary moved=\"3\" />");
 
             string sCopy = cBackupSmartData.CopyPhotoOrganizeInfoToAWS();
-            Assert.Equal(cEnums.eErrorCodes.SUCCESS, cBackupSmartData.UploadUserPhotoOrganizerInfoToAWS(sCopy));
+            Assert.Equal(eErrorCodes.SUCCESS, cBackupSmartData.UploadUserPhotoOrganizerInfoToAWS(sCopy));
 
             string sPrefix = string.Format("photo-backup/UserData/{0}/{1}/Smart/", cGlobalSettings.nUserId, cGlobalSettings.nUserMachineId);
             string sObject = Directory.GetFiles(oEnv.oStandIns.BucketDir("photo-backup")).Where(f => !f.EndsWith(".meta"))

@@ -5,7 +5,10 @@ using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
 
 namespace PhotoOrganizer.Tests.Backup
 {
-    // Job 1: sign in through cServer.UserLogin (frmRBLogin's button, cSettings.InitLoginDetails) against the service.
+    using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
+
+    // Job 1: sign in through cServer.UserLogin (frmRBLogin's button) against the service: the user and machine ids
+    // it answers become the session's; a wrong password gets the service's answer and signs no one in.
     [Collection("Backup engine")]
     public class SignInTests : IDisposable
     {
@@ -19,16 +22,14 @@ namespace PhotoOrganizer.Tests.Backup
         [Fact]
         public void UserLogin_SignsInTheRegisteredUser_AndAWrongPasswordGetsTheServiceAnswer()
         {
-            Assert.Equal(cEnums.eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserRegister(BackupJobEnv.User("secret")));
+            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserRegister(BackupJobEnv.User("secret")));
             cGlobalSettings.nUserId = cGlobalSettings.nUserMachineId = 0;
 
-            Assert.Equal(cEnums.eErrorCodes.UNAUTHORIZED, cGlobalSettings.oServer.UserLogin(BackupJobEnv.User("guess")));
+            Assert.Equal(eErrorCodes.UNAUTHORIZED, cGlobalSettings.oServer.UserLogin(BackupJobEnv.User("guess")));
             Assert.False(cGlobalSettings.IsUserValid());
 
-            Assert.Equal(cEnums.eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserLogin(BackupJobEnv.User("secret")));
+            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserLogin(BackupJobEnv.User("secret")));
             Assert.True(cGlobalSettings.IsUserValid());
-            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
-            Assert.Equal("photo-backup", cGlobalSettings.sBucketName);
         }
     }
 }

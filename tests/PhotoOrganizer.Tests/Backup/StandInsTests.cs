@@ -11,10 +11,11 @@ using Amazon.S3.Model;
 using QuareRel.RightBackupClient;
 using RightBackupService;
 using Xunit;
-using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
 namespace PhotoOrganizer.Tests.Backup
 {
+    using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
+
     // The two servers the backup engine needs, as the program's own client pieces reach them: the backup service
     // through its data contracts and request signature (cServiceAuth), the store through AWSSDK.S3 configured
     // as cAmazonS3.AmazonInvoke configures it. The engine's jobs (Backup*Tests) stand on these.

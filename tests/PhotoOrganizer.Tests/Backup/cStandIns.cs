@@ -1,19 +1,15 @@
 using System;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 
 namespace PhotoOrganizer.Tests.Backup
 {
     /// <summary>
     /// Starts the two stand-ins the backup engine talks to (stubs/RestService, stubs/S3) with Mono on free ports
-    /// of 127.0.0.1, each with its own data folder, and points the program's settings at them (RbBaseUrlLive*,
-    /// S3ServiceURL); Dispose stops both and removes the folders.
+    /// of 127.0.0.1, each with its own data folder; Dispose stops both and removes the folders.
     /// </summary>
     public sealed class cStandIns : IDisposable
     {
@@ -33,13 +29,6 @@ namespace PhotoOrganizer.Tests.Backup
             oS3 = Start("S3", nS3Port, Path.Combine(sDataDir, "s3"), "");
             WaitFor(nRestPort);
             WaitFor(nS3Port);
-
-            NameValueCollection oSettings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(oSettings, false);
-            oSettings["RbBaseUrlLive"] = sRestUrl;
-            for (int i = 1; i <= 4; i++)
-                oSettings["RbBaseUrlLive" + i] = sRestUrl;
-            oSettings["S3ServiceURL"] = sS3Url;
         }
 
         /// <summary>The objects the S3 stand-in holds in a bucket (one file a key, named by the escaped key).</summary>

@@ -278,6 +278,9 @@ namespace QuareRel.Engine.Storage
             return eReturnedErrorCode;
         }
 
+        /// <summary>The S3 store's address from app.config (S3ServiceURL), read once; empty: the region's endpoint.</summary>
+        public static string sConfiguredServiceURL = System.Configuration.ConfigurationManager.AppSettings["S3ServiceURL"];
+
         /// <summary>
         /// Builds a client for one action and runs it, returning the action's result. The config,
         /// credentials and client are released in the finally block even when the action throws.
@@ -336,7 +339,7 @@ namespace QuareRel.Engine.Storage
 
                 // Where the caller names no store, app.config's S3ServiceURL does (path-style URLs).
                 if (string.IsNullOrEmpty(ServiceURL))
-                    ServiceURL = System.Configuration.ConfigurationManager.AppSettings["S3ServiceURL"];
+                    ServiceURL = sConfiguredServiceURL;
                 // A non-empty ServiceURL is set after the region, so requests go to that endpoint
                 // instead of the default one.
                 if (!string.IsNullOrEmpty(ServiceURL))
