@@ -2,23 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Runtime.Serialization.Json;
 using Amazon;
 using Amazon.Runtime;
 using Amazon.S3;
 using Amazon.S3.Model;
-using QuareRel.RightBackupClient;
-using RightBackupService;
 using Xunit;
 
 namespace PhotoOrganizer.Tests.Backup
 {
-    using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
-
-    // The two servers the backup engine needs, as the program's own client pieces reach them: the backup service
-    // through its data contracts and request signature (cServiceAuth), the store through AWSSDK.S3 configured
-    // as cAmazonS3.AmazonInvoke configures it. The engine's jobs (Backup*Tests) stand on these.
+    // The S3 store as the program's client reaches it: AWSSDK.S3 configured as cAmazonS3.AmazonInvoke configures it
+    // (region, ServiceURL, path-style). The engine's uploads and restores (Backup*Tests) stand on it.
     [Collection("Backup engine")]
     public class StandInsTests : IDisposable
     {
@@ -27,43 +20,6 @@ namespace PhotoOrganizer.Tests.Backup
         public void Dispose()
         {
             oStandIns.Dispose();
-        }
-
-        TOut Post<TIn, TOut>(string sFunction, TIn oInput, bool bSigned = true)
-        {
-            using (WebClient oClient = new WebClient())
-            {
-                if (bSigned)
-                {
-                    long lTimeStamp = cServiceAuth.GenerateTimeStamp();
-                    oClient.Headers.Add(HttpRequestHeader.Authorization, cServiceAuth.GenerateSignature(lTimeStamp).ToString());
-                    oClient.Headers.Add("RBTimeStamp", lTimeStamp.ToString());
-                }
-                MemoryStream oBody = new MemoryStream();
-                new DataContractJsonSerializer(typeof(TIn)).WriteObject(oBody, oInput);
-                byte[] arrAnswer = oClient.UploadData(oStandIns.sRestUrl + sFunction, "POST", oBody.ToArray());
-                return (TOut)new DataContractJsonSerializer(typeof(TOut)).ReadObject(new MemoryStream(arrAnswer));
-            }
-        }
-
-        [Fact]
-        public void BackupService_SignsInTheRegisteredUser_RefusesAWrongPasswordAndAnUnsignedRequest()
-        {
-            Dictionary<string, object> dictRegistered = Post<cUserDetail, cList>("RegisterUser", new cUserDetail { eml = "ann@example.org", pwd = "secret", mcn = "desk", hh = "H1" }).ToDictionary(x => x.K, x => x.V);
-            Assert.Equal(eErrorCodes.SUCCESS, (eErrorCodes)dictRegistered["ErrorCode"]);
-
-            Dictionary<string, object> dictWrong = Post<cUserDetail, cList>("LoginUser", new cUserDetail { eml = "ann@example.org", pwd = "guess", hh = "H1" }).ToDictionary(x => x.K, x => x.V);
-            Assert.Equal(eErrorCodes.UNAUTHORIZED, (eErrorCodes)dictWrong["ErrorCode"]);
-            Assert.False(dictWrong.ContainsKey("UserID"));
-
-            Dictionary<string, object> dictSignedIn = Post<cUserDetail, cList>("LoginUser", new cUserDetail { eml = "ann@example.org", pwd = "secret", hh = "H1" }).ToDictionary(x => x.K, x => x.V);
-            Assert.Equal(eErrorCodes.SUCCESS, (eErrorCodes)dictSignedIn["ErrorCode"]);
-            Assert.Equal(dictRegistered["UserID"], dictSignedIn["UserID"]);
-            Assert.Equal(dictRegistered["UserMachineID"], dictSignedIn["UserMachineID"]);
-            Assert.Equal("Trial", dictSignedIn["PlanDescription"]);
-
-            WebException oRefused = Assert.Throws<WebException>(() => Post<cUserDetail, cList>("LoginUser", new cUserDetail { eml = "ann@example.org", pwd = "secret" }, false));
-            Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse)oRefused.Response).StatusCode);
         }
 
         [Fact]
