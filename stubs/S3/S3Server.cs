@@ -471,14 +471,22 @@ namespace S3Server
             if (Directory.Exists(sDir)) Directory.Delete(sDir, true);
         }
 
-        /// <summary>A body that does not match the Content-MD5 it came with is refused (BadDigest), as S3 does.</summary>
+        /// <summary>
+        /// A Content-MD5 that is no Base64 of 16 bytes is refused (InvalidDigest), one that does not match the body
+        /// too (BadDigest), as S3 does.
+        /// </summary>
         static bool IsDigestRight(HttpListenerRequest oRequest, string sMd5, string sTemp, HttpListenerResponse oResponse, string sResource)
         {
             string sDigest = oRequest.Headers["Content-MD5"];
             if (string.IsNullOrEmpty(sDigest) || sDigest == Convert.ToBase64String(Enumerable.Range(0, 16).Select(i => Convert.ToByte(sMd5.Substring(i * 2, 2), 16)).ToArray()))
                 return true;
             File.Delete(sTemp);
-            Error(oResponse, 400, "BadDigest", "The Content-MD5 you specified did not match what we received.", sResource);
+            byte[] arrDigest = null;
+            try { arrDigest = Convert.FromBase64String(sDigest); } catch (FormatException) { }
+            if (arrDigest == null || arrDigest.Length != 16)
+                Error(oResponse, 400, "InvalidDigest", "The Content-MD5 you specified was invalid.", sResource);
+            else
+                Error(oResponse, 400, "BadDigest", "The Content-MD5 you specified did not match what we received.", sResource);
             return false;
         }
 
