@@ -236,12 +236,31 @@ namespace PhotoOrganizer
 
     private static object ReadRegistry(string valueName, object defaultValue, RegistryValueKind valueKind)
     {
-      return null;
+      // The value as text, or null when it is not stored, so each getter applies its own default.
+      try
+      {
+        object regValue = cGlobal.GetUserAppDataRegistryValue(valueName, null);
+        return regValue == null ? null : regValue.ToString();
+      }
+      catch (Exception ex)
+      {
+        cGlobalSettings.oLogger.WriteLogException("RegistryTool.ReadRegistry", ex, false);
+        return null;
+      }
     }
 
     private static bool WriteRegistry(string valueName, object value, RegistryValueKind valueKind)
     {
-      return false;
+      try
+      {
+        cGlobal.SetUserAppDataRegistryValue(valueName, value, valueKind);
+        return true;
+      }
+      catch (Exception ex)
+      {
+        cGlobalSettings.oLogger.WriteLogException("RegistryTool.WriteRegistry", ex, false);
+        return false;
+      }
     }
 
     public static bool DeleteKey(string KeyName)

@@ -21,7 +21,21 @@ namespace PhotoOrganizer
                 return eFuncRetVal.FILE_NOT_FOUND;
             try
             {
-                FileSystem.DeleteFile(sFilePath, UIOption.OnlyErrorDialogs, RecycleOption.SendToRecycleBin, UICancelOption.ThrowException);
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    // Mono's FileSystem.DeleteFile deletes outright; the freedesktop trash keeps the
+                    // file so it can be taken back.
+                    string sTrash = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Trash");
+                    Directory.CreateDirectory(Path.Combine(sTrash, "files"));
+                    Directory.CreateDirectory(Path.Combine(sTrash, "info"));
+                    string sName = Path.GetFileName(sFilePath);
+                    for (int i = 1; File.Exists(Path.Combine(sTrash, "files", sName)) || File.Exists(Path.Combine(sTrash, "info", sName + ".trashinfo")); i++)
+                        sName = Path.GetFileNameWithoutExtension(sFilePath) + "." + i + Path.GetExtension(sFilePath);
+                    File.WriteAllText(Path.Combine(sTrash, "info", sName + ".trashinfo"), "[Trash Info]\nPath=" + Uri.EscapeUriString(Path.GetFullPath(sFilePath)) + "\nDeletionDate=" + DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss") + "\n");
+                    File.Move(sFilePath, Path.Combine(sTrash, "files", sName));
+                }
+                else
+                    FileSystem.DeleteFile(sFilePath, UIOption.OnlyErrorDialogs, RecycleOption.SendToRecycleBin, UICancelOption.ThrowException);
                 return eFuncRetVal.SUCCESS;
             }
             catch (Exception ex)

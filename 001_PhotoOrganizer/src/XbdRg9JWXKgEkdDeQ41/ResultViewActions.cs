@@ -743,6 +743,11 @@ namespace XbdRg9JWXKgEkdDeQ41
                }
                if (PhotoOrganizer.cGlobal.abortNow)
                { break; }
+               if (!PhotoOrganizer.AppForms.oOptions.oResult.allowToDelete())
+               {
+                  result = deletedImages.Count > 0 ? PhotoOrganizer.eFuncRetVal.PARTIAL_SUCCESS : PhotoOrganizer.eFuncRetVal.FAIL;
+                  break;
+               }
                runningCount++;
                PhotoOrganizer.eFuncRetVal IsOperationCompleted = PhotoOrganizer.eFuncRetVal.SUCCESS;
                int fileKey;
@@ -787,6 +792,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                      // because IsOperationCompleted stays at success only when an item was found
                      // and recycled.
                      PhotoOrganizer.cGlobal.MediaFilePathToFileId.TryRemove(item.FileName, out fileId);
+                     PhotoOrganizer.RegistryTool.totalFileDeleted++;
                      deletedImages.Add(fileExifId);
                      PhotoOrganizer.cGlobal.listImageFileInfo.TryRemove(fileKey, out imageGroupItem);
                      try

@@ -223,7 +223,7 @@ namespace PhotoOrganizer.Forms
             this.m_btn_SaveSettings.UseIconTop = false;
             this.m_btn_SaveSettings.UseTextLeft = false;
             this.m_btn_SaveSettings.UseTextTop = false;
-            this.m_btn_SaveSettings.Click += new System.EventHandler(this.BorderPanelClose);
+            this.m_btn_SaveSettings.Click += new System.EventHandler(this.btn_SaveSettings_Click);
             // 
             // btnDisplayCurrentSettings
             // 

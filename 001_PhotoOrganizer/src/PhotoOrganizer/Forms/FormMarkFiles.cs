@@ -91,6 +91,14 @@ namespace PhotoOrganizer.Forms
 
         private void btn_SaveSettings_Click(object sender, EventArgs e)
         {
+            // The auto-mark order and checks go to the registry; the folder and format orders
+            // stay in cGlobal as the lists show them; then the form closes.
+            dgv_AutoMark.EndEdit();
+            cPriority.updateRegistryValue();
+            UpdateAutoMarkList(dgv_AutoMark);
+            cGlobal.folderPaths = lbFolders.Items.Cast<string>().ToList();
+            cGlobal.fileFormats = lbPhotoExt_List.Items.Cast<string>().ToList();
+            BorderPanelClose(sender, e);
         }
 
         private void pbCloseBorderInfo_Click(object sender, EventArgs e)

@@ -447,7 +447,7 @@ namespace PhotoOrganizer.UserControls
 
                 return true;
             }
-            // This is checked once before the run starts, so a single run can go past
+            // startDeleteFiles checks this again before each file, so a run stops at
             // maxTrialDeleteLimit.
             if (RegistryTool.totalFileDeleted < cGlobal.maxTrialDeleteLimit)
             {
@@ -500,6 +500,10 @@ namespace PhotoOrganizer.UserControls
                             {
                                 deletedKeysFromList = new List<int>();
                             }
+                            if (!allowToDelete())
+                            {
+                                break;
+                            }
 
                             deleteCount++;
 
@@ -516,7 +520,8 @@ namespace PhotoOrganizer.UserControls
                             cGlobal.listImageFileInfo.TryRemove(key, out fileInfo);
                             if (fileInfo != null)
                             {
-                                Recycle.DeleteFileOperation(fileInfo.fileItem.FullPath);
+                                if (Recycle.DeleteFileOperation(fileInfo.fileItem.FullPath) == eFuncRetVal.SUCCESS)
+                                    RegistryTool.totalFileDeleted++;
                             }
                             deletedKeysFromList.Add(key);
                         }
