@@ -2136,7 +2136,7 @@ namespace PhotoOrganizer
 
         #endregion
 
-        public static Dictionary<string, int> listProtectedFolders = null;
+        public static Dictionary<string, int> listProtectedFolders { get { return cGlobalSettings.listProtectedFolders; } set { cGlobalSettings.listProtectedFolders = value; } }
         public static ConcurrentDictionary<string, int> MediaFilePathToFileId = null;
         public static List<int> ProtectedFolderIds = null;
         public static ConcurrentDictionary<int, cImageFileInfo> listImageFileInfo = null;

@@ -104,6 +104,8 @@ namespace PhotoOrganizer.HashEngine
             cGlobal.arrAllFilesGrouping = new BlockingCollection<cDuplicatesGroup>();
             foreach (cDuplicatesGroup oGroup in lsGroups)
                 cGlobal.arrAllFilesGrouping.Add(oGroup);
+            // The duplicate table (DupImageFileLog) that SelectionAssistant marks and counts in.
+            cGlobal.sqliteLogger.InsertImageFileLog(lsGroups.SelectMany(g => g.childrenKey).ToList(), ref cGlobal.listImageFileInfo);
 
             HashTableFunctions.updatePhotosCount();
             RaiseProgress(100);
@@ -145,7 +147,7 @@ namespace PhotoOrganizer.HashEngine
                 cImageFileInfo oInfo = cGlobal.listImageFileInfo[kvp.Key];
                 oInfo.match = kvp.Value;
                 oInfo.DuplicatesGroupIndex = lsGroups.Count;
-                oInfo.groupNumber = lsGroups.Count;
+                oInfo.groupNumber = lsGroups.Count + 1; // the duplicate table and views take groups from 1
                 oInfo.parent = oGroup;
                 oInfo.PhotoCountInGroup = dictMatches.Count;
             }

@@ -332,7 +332,7 @@ namespace PhotoOrganizer.Sqlite
                 dr[SqliteEnums.DupImageFileLogColumnsName.IsMark.ToString()] = imageInfo.isMark ? 1 : 0;
                 dr[SqliteEnums.DupImageFileLogColumnsName.IsLocked.ToString()] = imageInfo.isLocked ? 1 : 0;
                 dr[SqliteEnums.DupImageFileLogColumnsName.Match.ToString()] = imageInfo.match;
-                dr[SqliteEnums.DupImageFileLogColumnsName.FolderPath.ToString()] = imageInfo.folderPath;
+                dr[SqliteEnums.DupImageFileLogColumnsName.FolderPath.ToString()] = imageInfo.folderPath == null ? null : FileFunctions.AddBackSlash(imageInfo.folderPath); // the marking queries compare folders with their end separator
 
             }
             catch (Exception ex)

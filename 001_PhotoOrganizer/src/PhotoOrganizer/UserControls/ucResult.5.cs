@@ -32,6 +32,12 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
+                // The marks the selection assistant wrote to the duplicate table come back into
+                // the photo list first.
+                using (System.Data.SQLite.SQLiteDataReader oMarks = cGlobal.sqliteLogger.osqlDBWriter.SelectDataReader("SELECT Key, IsMark FROM DupImageFileLog"))
+                    while (oMarks.Read())
+                        if (cGlobal.listImageFileInfo.ContainsKey(Convert.ToInt32(oMarks[0])))
+                            cGlobal.listImageFileInfo[Convert.ToInt32(oMarks[0])].isMark = Convert.ToInt32(oMarks[1]) > 0;
                 // The map is cleared rather than replaced when it already exists, so the list view
                 // keeps the same dictionary instance.
                 if (imageListView1.AutoMarkImageList == null)

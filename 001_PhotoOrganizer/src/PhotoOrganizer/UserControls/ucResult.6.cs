@@ -266,7 +266,7 @@ namespace PhotoOrganizer.UserControls
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //unmark file extension
-                SelectionAssistant.MarkUnmarkOfSelectedExtension(1, Path.GetExtension(fileinfo.fileItem.FullPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
+                SelectionAssistant.MarkUnmarkOfSelectedExtension(0, Path.GetExtension(fileinfo.fileItem.FullPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 cGlobal.ProtectedFolderIds.Distinct();
                 // Protected folders are released only after the marks change. Otherwise a
                 // protected file could be left marked by the step above. The count is read from
@@ -302,7 +302,7 @@ namespace PhotoOrganizer.UserControls
                 Thread.Sleep(1000);
                 cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //unmark selected terms; pass criteria as the string path to selected folder
-                SelectionAssistant.MarkUnmarkFilesOfSelectedFolder(1, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
+                SelectionAssistant.MarkUnmarkFilesOfSelectedFolder(0, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 cGlobal.ProtectedFolderIds.Distinct();
                 SelectionAssistant.UnmarkProtectedFolders(ResultObjectListView.DuplicateGroupFileIDFiltered, -1);
                 SelectionAssistant.UpdateAndShowDuplicateCountFromDB(ResultObjectListView.DuplicateGroupFileIDFiltered);
@@ -330,7 +330,7 @@ namespace PhotoOrganizer.UserControls
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //unmark selected terms; pass criteria as the string path to selected folder tree
-                SelectionAssistant.MarkUnmarkFilesOfSelectedFolderTree(1, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
+                SelectionAssistant.MarkUnmarkFilesOfSelectedFolderTree(0, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 cGlobal.ProtectedFolderIds.Distinct();
                 SelectionAssistant.UnmarkProtectedFolders(ResultObjectListView.DuplicateGroupFileIDFiltered, -1);
                 SelectionAssistant.UpdateAndShowDuplicateCountFromDB(ResultObjectListView.DuplicateGroupFileIDFiltered);
@@ -358,7 +358,7 @@ namespace PhotoOrganizer.UserControls
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //unmark selected terms
-                SelectionAssistant.MarkUnmarkFilesThatDuplicateThisFolderElseWhere(1, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
+                SelectionAssistant.MarkUnmarkFilesThatDuplicateThisFolderElseWhere(0, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 cGlobal.ProtectedFolderIds.Distinct();
                 SelectionAssistant.UnmarkProtectedFolders(ResultObjectListView.DuplicateGroupFileIDFiltered, -1);
                 SelectionAssistant.UpdateAndShowDuplicateCountFromDB(ResultObjectListView.DuplicateGroupFileIDFiltered);
@@ -423,7 +423,7 @@ namespace PhotoOrganizer.UserControls
                 AutoMarkLock.EnterWriteLock();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 //mark selected terms
-                SelectionAssistant.MarkUnmarkOfSelectedExtension(0, Path.GetExtension(fileinfo.fileItem.FullPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
+                SelectionAssistant.MarkUnmarkOfSelectedExtension(1, Path.GetExtension(fileinfo.fileItem.FullPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 // Mark handlers only redraw afterwards. Unlike the unmark handlers, they do not
                 // release protected folders or recount.
                 RefreshImageListView(true);
@@ -449,7 +449,7 @@ namespace PhotoOrganizer.UserControls
                 cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
 
                 //mark selected terms
-                SelectionAssistant.MarkUnmarkFilesOfSelectedFolder(0, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
+                SelectionAssistant.MarkUnmarkFilesOfSelectedFolder(1, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 RefreshImageListView(true);
             }
             catch (Exception ex)
@@ -472,7 +472,7 @@ namespace PhotoOrganizer.UserControls
                 cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
 
                 //mark selected terms
-                SelectionAssistant.MarkUnmarkFilesOfSelectedFolderTree(0, FileFunctions.AddBackSlash(fileinfo.folderPath),
+                SelectionAssistant.MarkUnmarkFilesOfSelectedFolderTree(1, FileFunctions.AddBackSlash(fileinfo.folderPath),
                     ResultObjectListView.DuplicateGroupFileIDFiltered);
                 RefreshImageListView(true);
             }
@@ -495,7 +495,7 @@ namespace PhotoOrganizer.UserControls
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 cImageFileInfo fileinfo = cmsResult.Tag as cImageFileInfo;
                 //mark selected terms
-                SelectionAssistant.MarkUnmarkFilesThatDuplicateThisFolderElseWhere(0, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
+                SelectionAssistant.MarkUnmarkFilesThatDuplicateThisFolderElseWhere(1, FileFunctions.AddBackSlash(fileinfo.folderPath), ResultObjectListView.DuplicateGroupFileIDFiltered);
                 RefreshImageListView(true);
             }
             catch (Exception ex)

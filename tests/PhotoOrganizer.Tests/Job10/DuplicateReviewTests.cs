@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using photo.ClassDictionary;
+using PhotoOrganizer.Forms;
+using PhotoOrganizer.HashEngine;
+using PhotoOrganizer.Sqlite;
+using PhotoOrganizerCore;
+using Xunit;
+
+namespace PhotoOrganizer.Tests.Job10
+{
+    // After an organize run, the main window shows the duplicate groups (cMd5Engine and
+    // ucOptionsTree.LoadDupliacteResult, as ScanPhotosEx.StartCompare runs them); the user marks,
+    // deletes and sets the auto-mark priorities there.
+    public class DuplicateReviewTests : IDisposable
+    {
+        private readonly string sRoot = Path.Combine(Path.GetTempPath(), "Job10_" + Guid.NewGuid().ToString("N"));
+        private frmMainForm oMainForm;
+        private readonly int nDeletedBefore = RegistryTool.totalFileDeleted;
+        private readonly string sPriorityBefore = RegistryTool.priorityOrder;
+
+        // Folders a and b each hold copies of the same three photos: three groups of two.
+        private void StartWithDuplicates()
+        {
+            cGlobalSettings._G_APP_USER_DATA = sRoot;
+            cGlobal.InitAll();
+            Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
+            cSqliteLogger oLogger = new cSqliteLogger();
+            oLogger.InitDB();
+            oLogger.osqlDBWriter.CloseDbConnection();
+            oLogger.oDbfRevert.CloseDbConnection();
+            using (SQLiteConnection oConnection = new SQLiteConnection("Data Source=" + cGlobalSettings.GetPhotosDBPath()))
+            {
+                oConnection.Open();
+                int iId = 1;
+                foreach (string sFolder in new[] { "a", "b" })
+                {
+                    for (int i = 1; i <= 3; i++)
+                    {
+                        string sPath = WritePhoto(Path.Combine(sRoot, "Organized Photos", sFolder, "IMG_000" + i + ".jpg"), i);
+                        AddOrganizedPhoto(oConnection, iId++, sPath, new DateTime(2019, 3, i, 9, 0, 0), 1000 + i);
+                    }
+                }
+            }
+            oMainForm = Program.Start(new string[0]);
+            oMainForm.Show();
+            Application.DoEvents();
+            new cMd5Engine().buildDupesList(0, 0);
+            oMainForm.oOptionsTree.LoadDupliacteResult(true);
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void MarkFilesOfFolder_MarksTheDuplicatesInThatFolderOnly()
+        {
+            StartWithDuplicates();
+            cImageFileInfo oClicked = cGlobal.listImageFileInfo.Values.First(x => x.filePath.Contains(Path.DirectorySeparatorChar + "a" + Path.DirectorySeparatorChar));
+            oMainForm.oResult.SetSelectionAssistantContextMenu(oClicked);
+            Invoke(oMainForm.oResult, "ctmMarkFilesOfSelectedFolder_Click");
+
+            Dictionary<string, bool> dictMarks = cGlobal.listImageFileInfo.Values.ToDictionary(x => x.filePath, x => x.isMark);
+            Assert.Equal(6, dictMarks.Count);
+            Assert.All(dictMarks, x => Assert.Equal(x.Key.Contains(Path.DirectorySeparatorChar + "a" + Path.DirectorySeparatorChar), x.Value));
+            SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
+            Assert.Equal(3, cGlobal.TotalDuplicateMarkPhotos);
+        }
+
+        [Fact]
+        public void Delete_Unregistered_StopsAtTheTrialLimit()
+        {
+            StartWithDuplicates();
+            cGlobal.cRegDetails.IsRegistered = false;
+            RegistryTool.totalFileDeleted = cGlobal.maxTrialDeleteLimit - 1;
+            List<string> lsMarked = cGlobal.listImageFileInfo.Values.Where(x => x.filePath.Contains(Path.DirectorySeparatorChar + "b" + Path.DirectorySeparatorChar)).Select(x => x.filePath).ToList();
+            cGlobal.listImageFileInfo.Values.Where(x => lsMarked.Contains(x.filePath)).ToList().ForEach(x => x.isMark = true);
+
+            Invoke(oMainForm.oResult, "startDeleteFiles", false);
+
+            Assert.Equal(1, lsMarked.Count(x => !File.Exists(x)));
+            Assert.Equal(cGlobal.maxTrialDeleteLimit, RegistryTool.totalFileDeleted);
+            Assert.False(oMainForm.oResult.allowToDelete());
+        }
+
+        [Fact]
+        public void AutoMarkPriority_MovedUpAndSaved_IsReadBack()
+        {
+            StartWithDuplicates();
+            cGlobal.listPriority = null;
+            cPriority.getLastPriorityList(false);
+            FormMarkFiles oForm = new FormMarkFiles();
+            oMainForm.oFormMarkFiles = oForm;
+            oForm.Show(oMainForm);
+            oForm.loadAutoMark();
+            DataGridView dgv = (DataGridView)oForm.Controls.Find("dgv_AutoMark", true)[0];
+            int iKey = (int)dgv.Rows[2].Tag;
+            dgv.ClearSelection();
+            dgv.Rows[2].Selected = true;
+            Invoke(oForm, "btnSetToHigh_Click", null, EventArgs.Empty);
+            ((IButtonControl)oForm.Controls.Find("m_btn_SaveSettings", true)[0]).PerformClick();
+
+            cGlobal.listPriority = null;
+            cPriority.getLastPriorityList(true);
+            Assert.Equal(2, cGlobal.listPriority[iKey].priority);
+        }
+
+        private static void Invoke(object oTarget, string sMethod, params object[] args)
+        {
+            MethodInfo oMethod = oTarget.GetType().GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            oMethod.Invoke(oTarget, args.Length == 0 ? new object[] { null, EventArgs.Empty } : args);
+        }
+
+        private static string WritePhoto(string sPath, int nSeed)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(sPath));
+            using (Bitmap bmp = new Bitmap(8, 8))
+            {
+                bmp.SetPixel(nSeed, nSeed, Color.Red);
+                bmp.Save(sPath, ImageFormat.Jpeg);
+            }
+            return sPath;
+        }
+
+        private static long Seconds(DateTime dt)
+        {
+            return (long)(dt - new DateTime(1970, 1, 1)).TotalSeconds;
+        }
+
+        // One ExifInfo row (with the checksum the organize run read) and its OrganizeHistory row.
+        private static void AddOrganizedPhoto(SQLiteConnection oConnection, int iId, string sPath, DateTime dtTaken, int nCrc)
+        {
+            FileInfo oFile = new FileInfo(sPath);
+            using (SQLiteCommand oCommand = oConnection.CreateCommand())
+            {
+                oCommand.CommandText = "INSERT INTO ExifInfo (Id, FilePath, CaptureDate, CreationTime, LastWriteTime, FileSize, GpsLatitude, GpsLongitude, PixelWidth, PixelHeight, DpiWidth, DpiHeight, Orientation, CameraModel, CameraMaker, ISO, CRC) " +
+                                       "VALUES (@id, @path, @taken, @written, @written, @size, 0.0, 0.0, 8, 8, 72, 72, '1', '', '', '', @crc)";
+                oCommand.Parameters.AddWithValue("@id", iId);
+                oCommand.Parameters.AddWithValue("@path", sPath);
+                oCommand.Parameters.AddWithValue("@taken", Seconds(dtTaken));
+                oCommand.Parameters.AddWithValue("@written", Seconds(oFile.LastWriteTime));
+                oCommand.Parameters.AddWithValue("@size", oFile.Length);
+                oCommand.Parameters.AddWithValue("@crc", nCrc);
+                oCommand.ExecuteNonQuery();
+            }
+            using (SQLiteCommand oCommand = oConnection.CreateCommand())
+            {
+                oCommand.CommandText = "INSERT INTO OrganizeHistory (ScanId, FileExifId, SourceFile, DestinationFile, IsDuplicate, Deleted, ExcludeOrganize, IsQueuedForBackUp, IsBackedUp, IsExcludedFromBack, BackupPriority, IsAlreadyOrganized, OrganizeTime, FileSize, CameraModel, CameraMaker, ISO, CaptureDate) " +
+                                       "VALUES (1, @id, @source, @path, 0, 0, 0, 0, 0, 0, 0, '0', '', @size, '', '', '', @taken)";
+                oCommand.Parameters.AddWithValue("@id", iId);
+                oCommand.Parameters.AddWithValue("@source", Path.Combine(Path.GetTempPath(), Path.GetFileName(sPath)));
+                oCommand.Parameters.AddWithValue("@path", sPath);
+                oCommand.Parameters.AddWithValue("@size", oFile.Length);
+                oCommand.Parameters.AddWithValue("@taken", Seconds(dtTaken));
+                oCommand.ExecuteNonQuery();
+            }
+        }
+
+        public void Dispose()
+        {
+            RegistryTool.totalFileDeleted = nDeletedBefore;
+            if (sPriorityBefore != null)
+            {
+                RegistryTool.priorityOrder = sPriorityBefore;
+            }
+            if (oMainForm != null)
+            {
+                oMainForm.Close();
+            }
+            if (cGlobal.sqliteLogger != null && cGlobal.sqliteLogger.osqlDBWriter != null)
+            {
+                cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
+            }
+            try { Directory.Delete(sRoot, true); } catch (IOException) { }
+        }
+    }
+}
