@@ -200,6 +200,17 @@ namespace PhotoOrganizerHelpers
         {
             if (cGlobal.ProtectedFolderIds == null)
                 cGlobal.ProtectedFolderIds = new List<int>();
+            // One photo of the group is kept: the one whose folder stands highest in the folder
+            // priority (cGlobal.folderPaths), else the first. The others that match at least at
+            // the matching level are marked, except locked ones and those in protected folders.
+            List<cImageFileInfo> files = grp.childrenKey.Where(k => cGlobal.listImageFileInfo.ContainsKey(k)).Select(k => cGlobal.listImageFileInfo[k]).ToList();
+            cImageFileInfo keep = files.OrderBy(p => { int i = cGlobal.folderPaths == null ? -1 : cGlobal.folderPaths.FindIndex(f => string.Equals(f, p.folderPath, StringComparison.OrdinalIgnoreCase)); return i < 0 ? int.MaxValue : i; }).FirstOrDefault();
+            foreach (cImageFileInfo file in files)
+            {
+                file.isMark = file != keep && file.match >= fMatchingLevel && !file.isLocked && !cGlobal.ProtectedFolderIds.Contains(file.key);
+                if (file.isMark)
+                    PhotoOrganizer.AppForms.oOptions.AutoMarkList[file.filePath] = file.key;
+            }
         }
 
         #region HashTableFunctions

@@ -30,6 +30,9 @@ namespace PhotoOrganizer.Tests.Job10
         private void StartWithDuplicates()
         {
             cGlobalSettings._G_APP_USER_DATA = sRoot;
+            // No user signed in (other tests leave one): with one, building cScanSettings recurses
+            // through cRegistrySettings.SetGeneralSettings (003's, left to its owner).
+            cGlobalSettings.nUserMachineId = 0;
             cGlobal.InitAll();
             Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
             cSqliteLogger oLogger = new cSqliteLogger();
@@ -68,6 +71,19 @@ namespace PhotoOrganizer.Tests.Job10
             Dictionary<string, bool> dictMarks = cGlobal.listImageFileInfo.Values.ToDictionary(x => x.filePath, x => x.isMark);
             Assert.Equal(6, dictMarks.Count);
             Assert.All(dictMarks, x => Assert.Equal(x.Key.Contains(Path.DirectorySeparatorChar + "a" + Path.DirectorySeparatorChar), x.Value));
+            SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
+            Assert.Equal(3, cGlobal.TotalDuplicateMarkPhotos);
+        }
+
+        [Fact]
+        public void AutoMark_KeepsThePhotoInTheFolderOfHighestPriority()
+        {
+            StartWithDuplicates();
+            string sFolderB = Path.Combine(sRoot, "Organized Photos", "b");
+            cGlobal.folderPaths = new List<string> { sFolderB, Path.Combine(sRoot, "Organized Photos", "a") };
+            oMainForm.oResult.oDuplicateHeader.btn_autoMark_Click(null, EventArgs.Empty);
+
+            Assert.All(cGlobal.listImageFileInfo.Values, x => Assert.Equal(x.folderPath != sFolderB, x.isMark));
             SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
             Assert.Equal(3, cGlobal.TotalDuplicateMarkPhotos);
         }

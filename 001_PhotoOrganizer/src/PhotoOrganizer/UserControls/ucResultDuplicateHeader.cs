@@ -109,9 +109,19 @@ namespace PhotoOrganizer.UserControls
 			cGlobal.isMarkUnMarkClicked = true;
 			// Either a CONTINUE answer from the nag form or the opt-out of the confirmation forces
 			// ContinueProcess on; otherwise the message box's own earlier answer decides.
+			// The opt-out is the stored one; the answer holder exists before it is read.
+			cGlobal.bNotShowAutoMarkConfirmation = RegistryTool.notShowAutoMarkConfirmation == 1;
+			if (AppForms.oOptions.oMessageBox == null)
+			{
+				AppForms.oOptions.oMessageBox = new PhotoOrganizer.Forms.frmCustomMessageBox(cGlobal.GetProductName(), string.Empty);
+			}
 			if (cGlobal.frmNagReturnCode == cClientEnum.FORM_RETURN_CODES.CONTINUE || cGlobal.bNotShowAutoMarkConfirmation)
 			{
 				AppForms.oOptions.oMessageBox.ContinueProcess = true;
+			}
+			else if (!AppForms.oOptions.oMessageBox.ContinueProcess)
+			{
+				AppForms.oOptions.showOKCancelConfirmMessage(cResourceManager.LoadString("Str_AutomarkAll"), cClientEnum.MessageBoxType.eConfirmMove);
 			}
 			if (AppForms.oOptions.oMessageBox.ContinueProcess)
 			{
