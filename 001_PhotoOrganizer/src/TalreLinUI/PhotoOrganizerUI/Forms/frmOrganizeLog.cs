@@ -155,8 +155,9 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                         // Stored times are seconds since 1970-01-01. For example, 86400 shows as
                         // 1970-01-02 00:00:00. No time zone conversion is applied, so the label
                         // shows the stored instant as it is.
+                        // It is handed back as text: Mono drops a Format value of another type.
                         DateTime dt = new DateTime(1970, 1,1);
-                        lv_e.Value = dt.AddSeconds(Convert.ToInt64(lv_e.Value));
+                        lv_e.Value = dt.AddSeconds(Convert.ToInt64(lv_e.Value)).ToString();
                     } 
                     );
 
@@ -166,7 +167,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     timeBinding.Format +=  ((object lv_s, ConvertEventArgs lv_e) =>
                     {
                         DateTime dt = new DateTime(1970, 1,1);
-                        lv_e.Value = dt.AddSeconds(Convert.ToInt64(lv_e.Value));
+                        lv_e.Value = dt.AddSeconds(Convert.ToInt64(lv_e.Value)).ToString();
                     } 
                     );
                     
@@ -180,8 +181,8 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                              binding.Format +=  ((object lv_s, ConvertEventArgs lv_e) =>
                                  {
                                      // Negative counters are shown as 0. For example, a stored -1
-                                     // displays as "0".
-                                     lv_e.Value = Convert.ToInt32(lv_e.Value) < 0 ? 0 : Convert.ToInt32(lv_e.Value);
+                                     // displays as "0", and so does a counter the run did not write (NULL).
+                                     lv_e.Value = lv_e.Value == DBNull.Value || Convert.ToInt32(lv_e.Value) < 0 ? 0 : Convert.ToInt32(lv_e.Value);
                                  }   
                              );
                              lbl.DataBindings.Add(binding);
@@ -300,11 +301,14 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     {
                         // nSummaryId is an int, so only digits are formatted into the SQL text.
                         DataSet dsItems =  cGlobalSettings.sqliteLogger.osqlDBWriter.SelectData(
-                                        string.Format("SELECT u_name, u_path, status FROM {0} WHERE {1} = {2} ORDER BY {3} ASC",
+                                        string.Format("SELECT {4}, {5}, {6} FROM {0} WHERE {1} = {2} ORDER BY {3} ASC",
                                         SqliteEnums.MediaDatabaseLogType.OrganizeHistory,
                                         SqliteEnums.OrganizeHistoryColumnNames.ScanId,
                                         nSummaryId,
-                                        SqliteEnums.OrganizeHistoryColumnNames.OrganizeTime),
+                                        SqliteEnums.OrganizeHistoryColumnNames.OrganizeTime,
+                                        SqliteEnums.OrganizeHistoryColumnNames.SourceFile,
+                                        SqliteEnums.OrganizeHistoryColumnNames.DestinationFile,
+                                        SqliteEnums.OrganizeHistoryColumnNames.IsAlreadyOrganized),
                                         SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString());
 
                         for (int i = 0; i < dsItems.Tables[SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString()].Rows.Count; ++i)
@@ -1052,9 +1056,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
             this.tableLayoutPanel1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgVU)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSource)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bDNavigator)).EndInit();
             this.bDNavigator.ResumeLayout(false);
             this.bDNavigator.PerformLayout();
+            // EndInit enables the position box, which Mono repaints at once; it has its parent
+            // only after the navigator's layout.
+            ((System.ComponentModel.ISupportInitialize)(this.bDNavigator)).EndInit();
             this.OpenFileRowMenu.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -798,9 +798,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
             this.grpSummary.PerformLayout();
             this.tlpSummary.ResumeLayout(false);
             this.tlpSummary.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingNavigator)).EndInit();
             this.bindingNavigator.ResumeLayout(false);
             this.bindingNavigator.PerformLayout();
+            // EndInit enables the position box, which Mono repaints at once; it has its parent
+            // only after the navigator's layout.
+            ((System.ComponentModel.ISupportInitialize)(this.bindingNavigator)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvRevertLog)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSource)).EndInit();
             this.contextMenu.ResumeLayout(false);
