@@ -103,6 +103,21 @@ namespace QuareRel.Engine
         }
 
         /// <summary>
+        /// False when the drive of sDrivePath cannot take nFileSize bytes and still keep MIN_DISK_REQUIREMENT megabytes free.
+        /// </summary>
+        public static bool IsMinDiskAvalaible(string sDrivePath, ulong nFileSize)
+        {
+            try
+            {
+                return (ulong)new DriveInfo(sDrivePath).AvailableFreeSpace >= PhotoOrganizerCore.cGlobalSettings.MIN_DISK_REQUIREMENT * 1024UL * 1024UL + nFileSize;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// False when the drive of sDrivePath has less than MIN_DISK_REQUIREMENT megabytes free.
         /// </summary>
         public static bool IsMinDiskAvalaible(string sDrivePath)

@@ -142,7 +142,7 @@ namespace IPCCommunication
     /// restore from.
     /// </summary>
     [Serializable]
-    public class cFileAndDeltaDetail
+    public partial class cFileAndDeltaDetail
     {
         public DateTime? SelectedDeltaDateTime;
         public bool Selected;
@@ -160,7 +160,7 @@ namespace IPCCommunication
     /// not yet known.
     /// </summary>
     [Serializable]
-    public class cPathAndDirId : IEquatable<cPathAndDirId>
+    public partial class cPathAndDirId : IEquatable<cPathAndDirId>
     {
         public string sDirectoryPath;
         public int nDirId;

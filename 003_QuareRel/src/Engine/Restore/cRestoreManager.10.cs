@@ -36,8 +36,8 @@ namespace QuareRel.Engine.Restore
             // path. The temp path is named after the file's fmd value, not its name. This lets two
             // files with the same fmd share one temp name, and that matches the hash-based reuse
             // further down.
-            h<string, string, string> 
-                oTuple = new h<string, string, string>
+            cRestorePaths 
+                oTuple = new cRestorePaths
                 (PathEx.CombineAndRemoveEndVolumeSeparatorChar(cGlobalSettings.GetTempPath(Path.GetPathRoot(this.sSelectedRestoreLocation), true),
                 oDownloadFileDetails.oFileDetail.fmd, (this.mxRestore.restoreOption != cClientEnum.RestoreOptions.RestoreToCustomLocation)),
                 PathEx.CombineAndRemoveEndVolumeSeparatorChar(this.sSelectedRestoreLocation, oDownloadFileDetails.oFileDetail.fna, (this.mxRestore.restoreOption != cClientEnum.RestoreOptions.RestoreToCustomLocation)),
@@ -61,9 +61,9 @@ namespace QuareRel.Engine.Restore
                 };
                 // One RestoreItem is kept per ufi, so a file retried or seen twice is not listed
                 // twice. A missing ufi becomes 0, which means all such items share one slot.
-                if (this.oRestoreItems.Count(item => item.ufi == oRestoreItem.ufi) <= 0)
+                if (this.mcollRestoreFiles.Count(item => item.ufi == oRestoreItem.ufi) <= 0)
                 {
-                    this.oRestoreItems.Add(oRestoreItem);
+                    this.mcollRestoreFiles.Add(oRestoreItem);
                 }
                 oRestoreItem.RootPath = Path.GetPathRoot(oTuple.sRestoreFilePath);
                 // When there is no fmd there is nothing to download or match. The file is marked
@@ -319,8 +319,8 @@ namespace QuareRel.Engine.Restore
         {
             eErrorCodes uploadResult = eErrorCodes.SUCCESS;
             {
-                h<string, string, string>
-                oTuple = new h<string, string, string>("", PathEx.CombineAndRemoveEndVolumeSeparatorChar(this.sSelectedRestoreLocation, oDownloadFilesDetail.oFileDetail.fna, (this.mxRestore.restoreOption != cClientEnum.RestoreOptions.RestoreToCustomLocation)),
+                cRestorePaths
+                oTuple = new cRestorePaths("", PathEx.CombineAndRemoveEndVolumeSeparatorChar(this.sSelectedRestoreLocation, oDownloadFilesDetail.oFileDetail.fna, (this.mxRestore.restoreOption != cClientEnum.RestoreOptions.RestoreToCustomLocation)),
                             this.GetRestoreFilePath(this.mxRestore, PathEx.CombineAndRemoveEndVolumeSeparatorChar(this.mxRestore.restoreOption == cClientEnum.RestoreOptions.RestoreToCustomLocation ?
                             this.sSelectedRestoreLocation
                             : oDownloadData.Key, oDownloadFilesDetail.oFileDetail.fna, (this.mxRestore.restoreOption != cClientEnum.RestoreOptions.RestoreToCustomLocation))));
@@ -340,9 +340,9 @@ namespace QuareRel.Engine.Restore
                 };
 
                 // This uses the same once-per-ufi rule as the file path.
-                if (this.oRestoreItems.Count(item => item.ufi == oRestoreItem.ufi) <= 0)
+                if (this.mcollRestoreFiles.Count(item => item.ufi == oRestoreItem.ufi) <= 0)
                 {
-                    this.oRestoreItems.Add(oRestoreItem);
+                    this.mcollRestoreFiles.Add(oRestoreItem);
                 }
                 this.AddFileResultInMain(oTuple.sRestoreActualPath, uploadResult, false);
                 return !cGlobalSettings.bIsRestoreStop;
@@ -368,8 +368,8 @@ namespace QuareRel.Engine.Restore
                     cGlobalSettings.RestorePauseObject.WaitOne();
                 }
                 if (cGlobalSettings.bIsRestoreStop) return false;
-                h<string, string, string>
-                            oTuple = new h<string, string, string>(PathEx.CombineAndRemoveEndVolumeSeparatorChar(cGlobalSettings.GetTempPath(Path.GetPathRoot(this.sSelectedRestoreLocation), true),
+                cRestorePaths
+                            oTuple = new cRestorePaths(PathEx.CombineAndRemoveEndVolumeSeparatorChar(cGlobalSettings.GetTempPath(Path.GetPathRoot(this.sSelectedRestoreLocation), true),
                             oDownloadFileDetails.oFileDetail.fmd, (this.mxRestore.restoreOption != cClientEnum.RestoreOptions.RestoreToCustomLocation)),
                             PathEx.CombineAndRemoveEndVolumeSeparatorChar(this.sSelectedRestoreLocation, oDownloadFileDetails.oFileDetail.fna, (this.mxRestore.restoreOption != cClientEnum.RestoreOptions.RestoreToCustomLocation)),
                             this.GetRestoreFilePath(this.mxRestore, PathEx.CombineAndRemoveEndVolumeSeparatorChar(this.mxRestore.restoreOption == cClientEnum.RestoreOptions.RestoreToCustomLocation ?

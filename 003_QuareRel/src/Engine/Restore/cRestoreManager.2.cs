@@ -76,8 +76,8 @@ namespace QuareRel.Engine.Restore
                 // The sleep-prevention timer starts only after every precondition has passed. The
                 // finally block always stops it, even when an early return happened before this
                 // point.
-                if (cRestoreManager.oTimerPreventSystemPowerEventSleep != null)
-                    cRestoreManager.oTimerPreventSystemPowerEventSleep.Start();
+                if (oTimerPreventSystemPowerEventSleep != null)
+                    oTimerPreventSystemPowerEventSleep.Start();
                 // Blocks here until the pause object is signalled. The stop flag is read right
                 // after the wait, so a stop pressed while paused ends the run without doing more
                 // work.
@@ -100,8 +100,8 @@ namespace QuareRel.Engine.Restore
 
                 // A new wrapper is created for every run. The finally block sets the field back to
                 // null, so progress events from this run stop being raised once it ends.
-                oAmazonS3Wrapper = new cAmazonS3Wrapper();
-                oAmazonS3Wrapper.Progress += OnBackupProgress;
+                oS3Wraper = new cAmazonS3Wrapper();
+                oS3Wraper.Progress += OnProgressChange;
 
 
                 SendProgressEventToUI(IPCCommunication.eProgressType.ProgressPrepare);
@@ -120,7 +120,7 @@ namespace QuareRel.Engine.Restore
                 oIdDataStore = new List<int>();
 
                 if (!string.IsNullOrEmpty(oSmartRestore.CurrentDesktopPath) &&
-                    oSmartRestore.SmartSelectionSettings.Contains(cEnums.UserDirTypes.Desktop) &&
+                    oSmartRestore.SmartSelectionSettings.Contains((int)cEnums.UserDirTypes.Desktop) &&
                     cGlobalSettings.DesktopTypeAllowed)
                 {
                     if (cGlobalSettings.bIsRestorePause)
@@ -193,7 +193,7 @@ namespace QuareRel.Engine.Restore
 
                         // The ids are collected before the restore, so they are still available to
                         // the category query even if the restore below fails and the loop breaks.
-                        oIdDataStore = oFileCollection.SelectMany(fileCollection => fileCollection.dsid).Distinct().ToList();
+                        oIdDataStore = oFileCollection.SelectMany(fileCollection => fileCollection.ldr.Select(oDir => oDir.did.GetValueOrDefault())).Distinct().ToList();
 
                         if (isDataAvailable)
                         {
@@ -446,8 +446,8 @@ namespace QuareRel.Engine.Restore
                                 var oSimilarDirPaths = oSimilarDirName.ToLookup(o => o.os).ToDictionary(o => o.Key ?? 0, o => o.ToList());
                                 var oSimilarDirs = oSimilarDirPaths.SelectMany(oDirs => oDirs.Value).ToList();
 
-                                Func<int, List<cUserDir>, List<cDirPathMatch>, List<cDirPathMatch>> fncGetMatchedDir = DirectoryPathSimillarity1;
-                                List<cDirPathMatch> oMachingDirName = new List<cDirPathMatch>();
+                                Func<int, List<cUserDir>, List<cDirsWithPath>, List<cDirsWithPath>> fncGetMatchedDir = DirectoryPathSimillarity1;
+                                List<cDirsWithPath> oMachingDirName = new List<cDirsWithPath>();
 
                                 if (oSimilarDirPaths != null && oSimilarDirPaths.Count > 0)
                                 {
@@ -459,14 +459,14 @@ namespace QuareRel.Engine.Restore
 
                                 foreach (var dirPath in oMachingDirName)
                                 {
-                                    string path = PathEx.Combine(dirPath.DirectoryPath, oUserDir.dna);
+                                    string path = PathEx.Combine(dirPath.path, oUserDir.dna);
 
                                     path = GetPathForCRCCheck(path, oSmartRestore);
 
                                     long ulPathCRC = (long)Crc64New.Compute(0, Encoding.Unicode.GetBytes(path));
                                     if (oUserDir.phs.HasValue && ulPathCRC == oUserDir.phs.Value)
                                     {
-                                        oSimilarDirName = dirPath.Dirs;
+                                        oSimilarDirName = dirPath.dirs;
                                         break;
                                     }
                                 }
@@ -557,15 +557,15 @@ namespace QuareRel.Engine.Restore
                 // after it, so the UI receives them in that order. Any code other than SUCCESS is
                 // reported as failed, including an early refusal.
                 SendProgressEventToUI(IPCCommunication.eProgressType.ProgressUploadDownload, rbRetCode);
-                var progType = rbRetCode == cEnums.eErrorCodes.SUCCESS ? IPCCommunication.eProgressType.ProgressSuccess : IPCCommunication.eProgressType.ProgressFailed;
+                var progType = rbRetCode == cEnums.eErrorCodes.SUCCESS ? IPCCommunication.eProgressType.ProgressComplete : IPCCommunication.eProgressType.ProgressError;
                 SendProgressEventToUI(progType, rbRetCode);
-                if (oAmazonS3Wrapper != null)
+                if (oS3Wraper != null)
                 {                    
-                    oAmazonS3Wrapper = null;
+                    oS3Wraper = null;
                 }
 
-                if (cRestoreManager.oTimerPreventSystemPowerEventSleep != null)
-                    cRestoreManager.oTimerPreventSystemPowerEventSleep.Stop();
+                if (oTimerPreventSystemPowerEventSleep != null)
+                    oTimerPreventSystemPowerEventSleep.Stop();
                 // Cleared last, after the final events have been sent, so the restore is still
                 // marked as running until the UI has been told the outcome.
                 cGlobalSettings.bIsRestoreGoingOn = false;

@@ -306,7 +306,7 @@ namespace QuareRel.Engine.Restore
 
                         cGlobalSettings.oLogger.WriteLogVerbose("Getting list of files to restore. " + DirPath, false);
 
-                        List<cFileAndDeltaDetail> lFileList = item.Value.Select(f => new cFileAndDeltaDetail(f.fid, f.dna, false, false, 0, 0)).ToList();
+                        List<cFileAndDeltaDetail> lFileList = item.Value.Select(f => new cFileAndDeltaDetail(f)).ToList();
 
                         Dictionary<string, List<cFileAndDeltaDetail>> dicLFileList = new Dictionary<string, List<cFileAndDeltaDetail>>();
                         dicLFileList.Add(sOriginalDirectoryPathRestore, lFileList);
@@ -353,7 +353,7 @@ namespace QuareRel.Engine.Restore
                         // The next page starts after the highest fid seen, not at a row offset.
                         // For example, a page of 500 files whose largest fid is 12345 leads to a
                         // request with index 12345. fid must fit in an int for Convert.ToInt32.
-                        index = Convert.ToInt32(lsFileToRestore.Max((f) => f.fid));
+                        index = Convert.ToInt32(lsFileToRestore.Max((f) => f.ufi));
 
                         lsFileToRestore.Clear();
                         lsFileToRestore = null;

@@ -82,7 +82,7 @@ namespace QuareRel.Engine.Restore
                     did = DirId,
                     lvl = nLevel,
                     icn = 500
-                }, out lstUserDirs, true, OnGetUserDirectoryProgress);
+                }, out lstUserDirs, true, SendAnalyzeInternetStatusToUI);
 
                 if (eReturnStatus != cEnums.eErrorCodes.SUCCESS)
                 {
@@ -169,7 +169,7 @@ namespace QuareRel.Engine.Restore
                             ldi = nLastDirId,
                             lvl = nLevel,
                             icn = 500
-                        }, out lstUserDirs, true, OnGetNextUserDirectoryProgress);
+                        }, out lstUserDirs, true, SendAnalyzeInternetStatusToUI);
 
                         if (eReturnStatus != cEnums.eErrorCodes.SUCCESS)
                         {
@@ -235,7 +235,7 @@ namespace QuareRel.Engine.Restore
 
         /// <summary>
         /// Queues every non-null file list for restore, applies the extension filter when this is a
-        /// custom restore, and writes a log summary in the finally block. Hovv2InL9Fn is cleared on
+        /// custom restore, and writes a log summary in the finally block. mcollRestoreFiles is cleared on
         /// entry, so results from an earlier call never reach this summary.
         /// </summary>
         private cEnums.eErrorCodes RestoreFiles(stCustomRestoreData oCustomRestoreData, Dictionary<string, List<cFileAndDeltaDetail>> RestoreFiles, bool b_useCustomRestoreDataSettings, ref cEnums.eErrorCodes refOperationStatus)
@@ -250,10 +250,10 @@ namespace QuareRel.Engine.Restore
             {
                 cGlobalSettings.oLogger.WriteLogVerbose("cRestoreManager.RestoreFiles() Start", false);
 
-                if (Hovv2InL9Fn == null)
-                    Hovv2InL9Fn = new List<RestoreItem>();
+                if (mcollRestoreFiles == null)
+                    mcollRestoreFiles = new List<RestoreItem>();
 
-                Hovv2InL9Fn.Clear();
+                mcollRestoreFiles.Clear();
 
                 if (RestoreFiles == null || RestoreFiles.Count <= 0)
                 {
@@ -265,13 +265,13 @@ namespace QuareRel.Engine.Restore
                 {
                     StringBuilder sbLogInfo = new StringBuilder();
 
-                    sbLogInfo.Append(string.Format(Environment.NewLine + cPlatForm.TEXT_NEW_LINE_RESTORE_FILES));
+                    sbLogInfo.Append(string.Format(Environment.NewLine + cGlobalSettings.cPlatform.TEXT_NEW_LINE_RESTORE_FILES));
 
                     if (RestoreFiles != null && RestoreFiles.Count > 0)
                     {
                         RestoreFiles.All(x =>
                         {
-                            sbLogInfo.Append(string.Format(Environment.NewLine + cPlatForm.TEXT_FILE_IN_DOWNLOAD_LIST,
+                            sbLogInfo.Append(string.Format(Environment.NewLine + cGlobalSettings.cPlatform.TEXT_FILE_IN_DOWNLOAD_LIST,
                                 (x.Value != null ? x.Value.Count : 0),
                                 x.Key));
                             return true;
@@ -337,9 +337,9 @@ namespace QuareRel.Engine.Restore
                 // For example, 10 already queued plus lists of 3 and 4 gives 17.
                 SetRestoreInitialCounters(GetTotalFilesCountToRestore() + RestoreFiles.Sum(x => x.Value.Count));
                 RestoreFiles.ToList().All(x => { lFilteredRestoreFiles.AddRange(x.Value); return true; });
+                refOperationStatus = eReturnStatus = RestoreFilesOfDirectories(oCustomRestoreData, RestoreFiles, b_useCustomRestoreDataSettings);
 
-                // The status stays SUCCESS on both branches, because it is SUCCESS before this
-                // check.
+                // A failure that does not require a break is not the result of the whole call.
                 eReturnStatus = CheckIfOperationBreakRequired(eReturnStatus) ? eReturnStatus : cEnums.eErrorCodes.SUCCESS;
 
                 if (cGlobalSettings.bIsRestorePause)
@@ -353,29 +353,29 @@ namespace QuareRel.Engine.Restore
             {
                 // The log database is opened and written only when there are results. Because this
                 // runs in finally, it also happens after a stop or an exception.
-                if (Hovv2InL9Fn != null && Hovv2InL9Fn.Count > 0)
+                if (mcollRestoreFiles != null && mcollRestoreFiles.Count > 0)
                 {
                     if (cGlobalSettings.fileProcessLogger == null)
                         cGlobalSettings.fileProcessLogger = new FileProcessLogger();
 
                     cGlobalSettings.fileProcessLogger.InitDB();
 
-                    cGlobalSettings.fileProcessLogger.oDbfRestore.FillBlankDataSet(string.Format(cPlatForm.TEXT_SQL_RESTORE_LOG_BLANK, LogType.RestoreLog));
+                    cGlobalSettings.fileProcessLogger.oDbfRestore.FillBlankDataSet(string.Format(cGlobalSettings.cPlatform.TEXT_SQL_RESTORE_LOG_BLANK, LogType.RestoreLog));
 
                     long AddedCount = 0;
                     long DeletedCount = 0;
                     long RestoreSize = 0;
 
                     // lFileToRestore is always null at this point.
-                    Hovv2InL9Fn.ForEach(x => ProcessResultloggingDetailsForRestore(x, ref AddedCount, ref DeletedCount, ref RestoreSize, lFileToRestore));
+                    mcollRestoreFiles.ForEach(x => ProcessResultloggingDetailsForRestore(x, ref AddedCount, ref DeletedCount, ref RestoreSize, lFileToRestore));
 
                     cGlobalSettings.fileProcessLogger.oDbfRestore.UpdateViaDataSet();
 
                     // {3} and {4} select the summary row by SummaryId. The remaining arguments
                     // fill the end time, added count, size, deleted count, 0 and the result count.
-                    String strCmd = cPlatForm.TEXT_SQL_RESTORE_LOG_FINAL + cGlobalSettings.cPlatform.TEXT_WHERE_CLAUSE + @"'{3}' = '{4}'";
+                    String strCmd = cGlobalSettings.cPlatform.TEXT_SQL_RESTORE_LOG_FINAL + cGlobalSettings.cPlatform.TEXT_WHERE_CLAUSE + @"'{3}' = '{4}'";
                     cGlobalSettings.fileProcessLogger.oDbfRestore.ExecuteQuery(String.Format(strCmd, LogType.Summary.ToString(), RBProcessSummaryColumnNames.EndTime.ToString(), cGlobalSettings.GetDateTimeInGlobalFormat(cGlobalSettings.GetUTCDateString(""), false, false),
-                    RBProcessSummaryColumnNames.SummaryId.ToString(), nSummaryId, AddedCount, RestoreSize, DeletedCount, 0, Hovv2InL9Fn.Count));
+                    RBProcessSummaryColumnNames.SummaryId.ToString(), nSummaryId, AddedCount, RestoreSize, DeletedCount, 0, mcollRestoreFiles.Count));
                 }
 
                 if (lFilteredRestoreFiles != null)

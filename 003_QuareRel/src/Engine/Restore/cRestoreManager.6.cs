@@ -28,11 +28,11 @@ namespace QuareRel.Engine.Restore
                     FileFunctions.CreateZeroByteFile(RestorePaths.RestoreLocation);
                     bDownloadFile = false;
                 }
-                else if (File.Exists(RestorePaths.RestoreLocation) && oDownloadFileDetails.oFileDetail.fmd.ToLower() == _FileHashAlgorithm.GetMd5Hash(RestorePaths.RestoreLocation, ref nFileSize).ToLower())
+                else if (File.Exists(RestorePaths.RestoreLocation) && oDownloadFileDetails.oFileDetail.fmd.ToLower() == oHashAlg.GetMd5Hash(RestorePaths.RestoreLocation, ref nFileSize).ToLower())
                 {
                     bDownloadFile = false;
                 }
-                else if (File.Exists(RestorePaths.RestoreActualPath) && oDownloadFileDetails.oFileDetail.fmd.ToLower() == _FileHashAlgorithm.GetMd5Hash(RestorePaths.RestoreActualPath, ref nFileSize).ToLower())
+                else if (File.Exists(RestorePaths.RestoreActualPath) && oDownloadFileDetails.oFileDetail.fmd.ToLower() == oHashAlg.GetMd5Hash(RestorePaths.RestoreActualPath, ref nFileSize).ToLower())
                 {
                     // Under RestoreWithNewNameIfOriginalExist the restore target differs from the
                     // original path, so the matching original is copied to the new name. For other
@@ -60,7 +60,7 @@ namespace QuareRel.Engine.Restore
 
                     bDownloadFile = false;
                 }
-                else if (File.Exists(RestorePaths.RestoreTempPath) && oDownloadFileDetails.oFileDetail.fmd.ToLower().ToLower() == _FileHashAlgorithm.GetMd5Hash(RestorePaths.RestoreTempPath, ref nFileSize).ToLower())
+                else if (File.Exists(RestorePaths.RestoreTempPath) && oDownloadFileDetails.oFileDetail.fmd.ToLower().ToLower() == oHashAlg.GetMd5Hash(RestorePaths.RestoreTempPath, ref nFileSize).ToLower())
                 {
                     if (!Directory.Exists(Path.GetDirectoryName(RestorePaths.RestoreLocation)))
                     {
@@ -85,7 +85,7 @@ namespace QuareRel.Engine.Restore
                     var sDownloadedFilePath = DownloadedHashFilePathCollection[oDownloadFileDetails.oFileDetail.fmd.ToLower()];
                     // A hash-to-path entry is trusted only after rehashing the file. If it is
                     // missing or changed, control falls through and the download proceeds.
-                    if (File.Exists(sDownloadedFilePath) && oDownloadFileDetails.oFileDetail.fmd.ToLower() == _FileHashAlgorithm.GetMd5Hash(sDownloadedFilePath, ref nFileSize).ToLower())
+                    if (File.Exists(sDownloadedFilePath) && oDownloadFileDetails.oFileDetail.fmd.ToLower() == oHashAlg.GetMd5Hash(sDownloadedFilePath, ref nFileSize).ToLower())
                     {
                         // When the cached copy already sits at the target path, no copy is made
                         // and bDownloadFile stays true even though the success path is logged.
@@ -118,7 +118,7 @@ namespace QuareRel.Engine.Restore
                     // differs from the expected size and a fresh hash of the temp file mismatches.
                     // nFileSize here is whatever the last successful GetMd5Hash call wrote, which
                     // may belong to a different file than the temp path.
-                    if (!(nFileSize == oDownloadFileDetails.oFileDetail.fsz) && oDownloadFileDetails.oFileDetail.fmd.ToLower() != _FileHashAlgorithm.GetMd5Hash(RestorePaths.RestoreTempPath, ref nFileSize).ToLower())
+                    if (!(nFileSize == oDownloadFileDetails.oFileDetail.fsz) && oDownloadFileDetails.oFileDetail.fmd.ToLower() != oHashAlg.GetMd5Hash(RestorePaths.RestoreTempPath, ref nFileSize).ToLower())
                     {
                         File.Delete(RestorePaths.RestoreTempPath);
                     }
@@ -148,17 +148,17 @@ namespace QuareRel.Engine.Restore
                 }
                 // Only the delta with the greatest dat is used; its size (daz) and hash (dam)
                 // replace the base file's fsz and fmd in the checks below.
-                var oDelFile = oDownloadFileDetails.DeltaFiles.OrderBy(i => i.dat).LastOrDefault();
+                var oDelFile = oDownloadFileDetails.DeltaFiles.OrderBy(i => i.dta).LastOrDefault();
                 if (oDelFile.daz == 0 || cGlobalSettings.ZeroByteHash(oDelFile.dam.ToLower()))
                 {
                     FileFunctions.CreateZeroByteFile(RestorePaths.RestoreLocation);
                     bDownloadFile = false;
                 }
-                else if (File.Exists(RestorePaths.RestoreLocation) && oDelFile.dam.ToLower().ToLower() == _FileHashAlgorithm.GetMd5Hash(RestorePaths.RestoreLocation, ref nFileSize).ToLower())
+                else if (File.Exists(RestorePaths.RestoreLocation) && oDelFile.dam.ToLower().ToLower() == oHashAlg.GetMd5Hash(RestorePaths.RestoreLocation, ref nFileSize).ToLower())
                 {
                     bDownloadFile = false;
                 }
-                else if (File.Exists(RestorePaths.RestoreActualPath) && oDelFile.dam.ToLower().ToLower() == _FileHashAlgorithm.GetMd5Hash(RestorePaths.RestoreActualPath, ref nFileSize).ToLower())
+                else if (File.Exists(RestorePaths.RestoreActualPath) && oDelFile.dam.ToLower().ToLower() == oHashAlg.GetMd5Hash(RestorePaths.RestoreActualPath, ref nFileSize).ToLower())
                 {
                     if (oCustomRestoreData.restoreOption == cClientEnum.RestoreOptions.RestoreWithNewNameIfOriginalExist)
                     {
@@ -177,7 +177,7 @@ namespace QuareRel.Engine.Restore
 
                     bDownloadFile = false;
                 }
-                else if (File.Exists(RestorePaths.RestoreTempPath) && oDelFile.dam.ToLower().ToLower() == _FileHashAlgorithm.GetMd5Hash(RestorePaths.RestoreTempPath, ref nFileSize).ToLower())
+                else if (File.Exists(RestorePaths.RestoreTempPath) && oDelFile.dam.ToLower().ToLower() == oHashAlg.GetMd5Hash(RestorePaths.RestoreTempPath, ref nFileSize).ToLower())
                 {
                     if (!Directory.Exists(Path.GetDirectoryName(RestorePaths.RestoreLocation)))
                     {
@@ -197,7 +197,7 @@ namespace QuareRel.Engine.Restore
                     nFileSize = 0;
                     // get location of already downloaded files from hash
                     string sDownloadedFilePath = DownloadedHashFilePathCollection[oDelFile.dam.ToLower()];
-                    if (File.Exists(sDownloadedFilePath) && oDelFile.dam.ToLower() == _FileHashAlgorithm.GetMd5Hash(sDownloadedFilePath, ref nFileSize).ToLower())
+                    if (File.Exists(sDownloadedFilePath) && oDelFile.dam.ToLower() == oHashAlg.GetMd5Hash(sDownloadedFilePath, ref nFileSize).ToLower())
                     {
                         if (!ExtensionMethods.AreTwoFilePathsEqual(sDownloadedFilePath, RestorePaths.RestoreLocation))
                         {
@@ -223,7 +223,7 @@ namespace QuareRel.Engine.Restore
                 {
                     // The size comparison still uses the base file's fsz, while the hash
                     // comparison uses the latest delta's hash.
-                    if (!(nFileSize == oDownloadFileDetails.oFileDetail.fsz) && oDelFile.dam.ToLower() != _FileHashAlgorithm.GetMd5Hash(RestorePaths.RestoreTempPath, ref nFileSize).ToLower())
+                    if (!(nFileSize == oDownloadFileDetails.oFileDetail.fsz) && oDelFile.dam.ToLower() != oHashAlg.GetMd5Hash(RestorePaths.RestoreTempPath, ref nFileSize).ToLower())
                     {
                         File.Delete(RestorePaths.RestoreTempPath);
                     }
@@ -241,8 +241,8 @@ namespace QuareRel.Engine.Restore
         {
             cGlobalSettings.oLogger.WriteLogVerbose("Raising Download request for: " + oDownloadFileDetails.oFileDetail.fna);
             // sRestoreActualPath is not passed on; only the folder path, file path and restoreItem
-            // reach RestoreFile.
-            cEnums.eErrorCodes retCode = RestoreFile(oCustomRestoreData, oDownloadFileDetails, sRestoreFolderPath, sRestoreFilePath, restoreItem);
+            // reach RestoreFileFromCloud.
+            cEnums.eErrorCodes retCode = RestoreFileFromCloud(oCustomRestoreData, oDownloadFileDetails, sRestoreFolderPath, sRestoreFilePath, restoreItem);
             cGlobalSettings.oLogger.WriteLogVerbose("Download Request raised Done for: " + oDownloadFileDetails.oFileDetail.fna);
             return retCode;
         }
@@ -258,9 +258,9 @@ namespace QuareRel.Engine.Restore
             // System.Random is not thread-safe, so the shared instance is accessed under a lock.
             // Next excludes max, so results fall in 1000 to 9998 for the callers below: always
             // four digits.
-            lock (syncLock)
+            lock (oSyncLock)
             { // synchronize
-                return random.Next(min, max);
+                return oRandom.Next(min, max);
             }
         }
 
@@ -437,10 +437,10 @@ namespace QuareRel.Engine.Restore
 
         public void AddFileResultInMain(string sRestoreActualPath, cEnums.eErrorCodes retCode, bool UpdateIfNoteSet, bool isDirPath)
         {
-            if (_lstRestoreItems != null)
+            if (mcollRestoreFiles != null)
             {
                 //Filters the existing resoreitem list in restore manager to the restoreitem based on the actual restore file path
-                var oRestoreItem = _lstRestoreItems.FirstOrDefault(oItem => oItem.RestoreActualPath.ToLower() == sRestoreActualPath.ToLower());
+                var oRestoreItem = mcollRestoreFiles.FirstOrDefault(oItem => oItem.RestoreActualPath.ToLower() == sRestoreActualPath.ToLower());
                 if (oRestoreItem != null)
                 {
                     //checks the flag before updating the existing retcode
@@ -474,19 +474,19 @@ namespace QuareRel.Engine.Restore
                 // counts or the UI.
                 if (cd.CurrentFileProgress <= 100)
                 {
-                    cd.FilesUploadedDownloaded = _nTotalItemsDone;
-                    cd.TotalFiles = GetTotalFilesCount();
+                    cd.FilesUploadedDownloaded = lonTotalRestoredFilesFound;
+                    cd.TotalFiles = GetTotalFilesCountToRestore();
 
                     // Overall percent is the current file's percent plus the share of files
                     // already done, counting the file in progress as not yet done. Example: 3
                     // items done of 10 total, current file at 50 gives 50 + (2 * 100 / 10) = 70.
                     // Integer division truncates the share, and the result is clamped to 100
                     // below.
-                    _nProgress = cd.CurrentFileProgress + ((_nTotalItemsDone > 0) ? ((_nTotalItemsDone - 1) * 100 / GetTotalFilesCount()) : 0);
-                    _nProgress = (_nProgress > 100) ? 100 : _nProgress;
+                    lonOverAllProgress = cd.CurrentFileProgress + ((lonTotalRestoredFilesFound > 0) ? ((lonTotalRestoredFilesFound - 1) * 100 / GetTotalFilesCountToRestore()) : 0);
+                    lonOverAllProgress = (lonOverAllProgress > 100) ? 100 : lonOverAllProgress;
 
-                    if (_nProgress > 100) { _nProgress = 100; }
-                    cd.OverallProgress = _nProgress;
+                    if (lonOverAllProgress > 100) { lonOverAllProgress = 100; }
+                    cd.OverallProgress = lonOverAllProgress;
                     SendProgressEventToUI(cd);
                 }
             }

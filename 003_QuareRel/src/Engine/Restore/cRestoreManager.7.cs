@@ -53,10 +53,10 @@ public partial class cRestoreManager
 		CopyIfFileHashWithDeltaAlreadyDownloaded(restoreThreadParam, cfdAndDeltaDetail, restoreItem, ref deltaSize, ref bNotDownloaded);
 		if (!bNotDownloaded) {
 		cGlobalSettings.oLogger.WriteLogVerbose("Found the file " + cfdAndDeltaDetail.oFileDetail.fmd.ToLower() + " in already downloaded", false);
-		this.t9pv2cf2Cx5++;
-		this.fXav2HjjU3E = this.t9pv2cf2Cx5 * 100L / this.mjSv22sX7xw();
+		this.lonTotalRestoredFilesFound++;
+		this.lonOverAllProgress = this.lonTotalRestoredFilesFound * 100L / this.GetTotalFilesCountToRestore();
 		// The percentage is clamped at 100.
-		this.fXav2HjjU3E = this.fXav2HjjU3E > 100L ? 100L : this.fXav2HjjU3E;
+		this.lonOverAllProgress = this.lonOverAllProgress > 100L ? 100L : this.lonOverAllProgress;
 		this.SendProgressEventToUI(IPCCommunication.eProgressType.ProgressUploadDownload, cEnums.eErrorCodes.SUCCESS);
 		cEnums.eErrorCodes result2 = cEnums.eErrorCodes.SUCCESS;
 		return result2;
@@ -64,7 +64,7 @@ public partial class cRestoreManager
 
 		// Picks the delta entry with the latest mdt. Entries with a null mdt sort last. If there
 		// are no deltas, the base file detail is downloaded instead.
-		cFileDetail fileDetail = System.Linq.Enumerable.FirstOrDefault<cFileDetail>(	System.Linq.Enumerable.OrderByDescending<cFileDetail, DateTime?>(b_DeltaFiles(cfdAndDeltaDetail), (cFileDetail p) => p.mdt));
+		cFileDetail fileDetail = System.Linq.Enumerable.FirstOrDefault<cFileDetail>(	System.Linq.Enumerable.OrderByDescending<cFileDetail, DateTime?>(b_DeltaFiles(cfdAndDeltaDetail), (cFileDetail p) => p.dtm));
 		if (cGlobalSettings.bIsRestorePause)
 		{
 			cGlobalSettings.RestorePauseObject.WaitOne();
@@ -136,9 +136,9 @@ public partial class cRestoreManager
 		Directory.CreateDirectory(Path.GetDirectoryName(sTargetPath));
 		}
 		File.Move(tempDownloadPath, sTargetPath);
-		this.t9pv2cf2Cx5++;
-		this.fXav2HjjU3E = this.t9pv2cf2Cx5 * 100L / this.mjSv22sX7xw();
-		this.fXav2HjjU3E = this.fXav2HjjU3E > 100L ? 100L : this.fXav2HjjU3E;
+		this.lonTotalRestoredFilesFound++;
+		this.lonOverAllProgress = this.lonTotalRestoredFilesFound * 100L / this.GetTotalFilesCountToRestore();
+		this.lonOverAllProgress = this.lonOverAllProgress > 100L ? 100L : this.lonOverAllProgress;
 		this.SendProgressEventToUI(IPCCommunication.eProgressType.ProgressUploadDownload, cEnums.eErrorCodes.SUCCESS);
 		} catch (Exception ex2) {
 		cGlobalSettings.oLogger.WriteLogException("Error: RestoreFileFromCloud - ", ex2);
@@ -206,7 +206,7 @@ public partial class cRestoreManager
 		{return cEnums.eErrorCodes.SUCCESS;}
 		num++;
 		cGlobalSettings.oLogger.WriteLogVerbose("***** calling DownloadFile - sDownloadFileId:{0}, sDownloadFilePath:{1}, nDownloadFileSize:{2}, sCurrentFile:{3},{4}",new object[]{sDownloadFileId,sDownloadFilePath,nDownloadFileSize,sCurrentFile,num});
-		oOperationStatus = this.dNkv2MQ7lpZ.DownloadFile(sDownloadFilePath, sDownloadFileId, nDownloadFileSize, sCurrentFile, num, new Action<bool>(delegate(bool bInternetFound)
+		oOperationStatus = this.oS3Wraper.DownloadFile(sDownloadFilePath, sDownloadFileId, nDownloadFileSize, sCurrentFile, num, new Action<bool>(delegate(bool bInternetFound)
 		{
 		SendProgressEventToUI(IPCCommunication.eProgressType.ProgressAnalyze, bInternetFound ? cEnums.eErrorCodes.SUCCESS : cEnums.eErrorCodes.AMZ_CONNECTION_FAILED);
 		}), new Action(delegate

@@ -18,12 +18,12 @@ namespace QuareRel.Engine.Restore
     {
         #region Private methods
 
-        private List<cRestoreManager.rlOyykbtBEN60l753wBc> BuildRestorePaths(string sBasePath, int level, List<cUserDir> dirs, List<cRestoreManager.rlOyykbtBEN60l753wBc> paths)
+        private List<cDirsWithPath> BuildRestorePaths(string sBasePath, int level, List<cUserDir> dirs, List<cDirsWithPath> paths)
         {
             // The copy is needed because paths is cleared and refilled below. Each existing path
             // is extended by every folder in dirs. For example, 2 paths and 3 folders give 6 new
             // paths.
-            List<cRestoreManager.rlOyykbtBEN60l753wBc> list = new List<cRestoreManager.rlOyykbtBEN60l753wBc>(paths);
+            List<cDirsWithPath> list = new List<cDirsWithPath>(paths);
             paths.Clear();
             foreach (cUserDir userDirs in dirs)
             {
@@ -31,22 +31,22 @@ namespace QuareRel.Engine.Restore
                 // dirs leaves paths empty.
                 if (list.Count > 0)
                 {
-                    foreach (cRestoreManager.rlOyykbtBEN60l753wBc p in list)
+                    foreach (cDirsWithPath p in list)
                     {
-                        cRestoreManager.rlOyykbtBEN60l753wBc restorePath = new cRestoreManager.rlOyykbtBEN60l753wBc();
-                        restorePath.yZqbtYshoiv = PathEx.Combine(p.yZqbtYshoiv, userDirs.dna);
+                        cDirsWithPath restorePath = new cDirsWithPath();
+                        restorePath.path = PathEx.Combine(p.path, userDirs.dna);
                         // The folder chain of the earlier path is copied before this folder is
-                        // appended, so Kpfbt58GXZf keeps the order from the top folder down.
-                        restorePath.Kpfbt58GXZf.AddRange(p.Kpfbt58GXZf);
-                        restorePath.Kpfbt58GXZf.Add(userDirs);
+                        // appended, so dirs keeps the order from the top folder down.
+                        restorePath.dirs.AddRange(p.dirs);
+                        restorePath.dirs.Add(userDirs);
                         paths.Add(restorePath);
                     }
                 }
                 else
                 {
-                    cRestoreManager.rlOyykbtBEN60l753wBc restorePath = new cRestoreManager.rlOyykbtBEN60l753wBc();
-                    restorePath.yZqbtYshoiv = PathEx.Combine(sBasePath, userDirs.dna);
-                    restorePath.Kpfbt58GXZf.Add(userDirs);
+                    cDirsWithPath restorePath = new cDirsWithPath();
+                    restorePath.path = PathEx.Combine(sBasePath, userDirs.dna);
+                    restorePath.dirs.Add(userDirs);
                     paths.Add(restorePath);
                 }
             }
