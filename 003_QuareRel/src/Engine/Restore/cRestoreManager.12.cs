@@ -256,12 +256,15 @@ namespace QuareRel.Engine.Restore
         }
 
         /// <summary>
-        /// For each order number of directories that share a name, extends the candidate paths by those directories
-        /// (BuildRestorePaths), starting from the root.
+        /// The candidate for the directories of one order number (os) that share a name: their name is the path
+        /// from the root (the service gives smart directories their full path, lower-cased, which phs hashes),
+        /// and once it is found to be the restored directory's, the directories of the group stored at another path
+        /// are the ones renamed.
         /// </summary>
         private List<cDirsWithPath> DirectoryPathSimillarity1(int nOrder, List<cUserDir> lsDirs, List<cDirsWithPath> lsPaths)
         {
-            return BuildRestorePaths(string.Empty, nOrder, lsDirs, lsPaths);
+            lsPaths.Add(new cDirsWithPath { path = string.Empty, dirs = lsDirs.Where(d => d.phs != (long)Crc64New.Compute(0, Encoding.Unicode.GetBytes(d.dna ?? string.Empty))).ToList() });
+            return lsPaths;
         }
         #endregion
     }
