@@ -127,7 +127,11 @@ namespace QuareRel.Engine.Restore
         /// </summary>
         private bool ProcessResultloggingDetailsForRestore(RestoreItem oItem, ref long AddedCount, ref long DeletedCount, ref long RestoreSize, List<string> lFileToRestore)
         {
-            DataTable oTable = cGlobalSettings.fileProcessLogger.oDbfRestore.oDsUpdate.Tables[0];
+            // No row set when the log database could not be read (FillBlankDataSet logs why): the row is not written.
+            DataSet oDsUpdate = cGlobalSettings.fileProcessLogger.oDbfRestore.oDsUpdate;
+            if (oDsUpdate == null || oDsUpdate.Tables.Count == 0)
+                return false;
+            DataTable oTable = oDsUpdate.Tables[0];
             DataRow oRow = oTable.NewRow();
             oRow["FileId"] = oItem.ufi;
             oRow["Crc"] = (long)Crc64New.Compute(0, Encoding.Unicode.GetBytes((oItem.RestoreActualPath ?? string.Empty).ToLower()));
