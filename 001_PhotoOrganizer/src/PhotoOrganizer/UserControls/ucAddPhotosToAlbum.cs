@@ -356,6 +356,8 @@ namespace PhotoOrganizer.UserControls
                 {
                     try
                     {
+                        // The wait dialog the Add button opened closes once the photos are stored.
+                        AppForms.oOptions.Progress_Close(AppForms.oOptions.oWait);
                         // Node id 4 is the album parent in the tree. The album's child node is
                         // matched by its text, so this relies on album names being unique.
                         var treeview = AppForms.oOptions.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Where(p => ((cOptionsTree)p.Tag).NodeId == 4).SingleOrDefault();

@@ -1,0 +1,118 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using PhotoOrganizer.ClassDictionary;
+using Xunit;
+
+namespace PhotoOrganizer.Tests.Job11
+{
+    public class AlbumTests : AlbumWindowFixture
+    {
+        private string[] AlbumNodes()
+        {
+            TreeNode albumsNode = oMainForm.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Single(p => ((cOptionsTree)p.Tag).NodeId == 4);
+            return albumsNode.Nodes.Cast<TreeNode>().Select(x => x.Text).ToArray();
+        }
+
+        // frmCreateAlbum: the album picked in its list (the all-photos entry names a new one), the name typed, OK.
+        private void CreateAlbumDialog(string sAlbum, string sName)
+        {
+            Answer("frmCreateAlbum", f =>
+            {
+                ComboBox cboAlbum = (ComboBox)f.Controls.Find("cboAlbum", true)[0];
+                cboAlbum.SelectedIndex = cboAlbum.Items.Cast<cAlbum>().ToList().FindIndex(x => x.AlbumName == sAlbum);
+                f.Controls.Find("txt_album_name", true)[0].Text = sName;
+                ((Button)f.Controls.Find("btnOk", true)[0]).PerformClick();
+            });
+            oMainForm.ShowCreateAlbum();
+            Pump(1500);
+        }
+
+        // The album steps as the window runs them, after an organize run: a new album from photos
+        // checked in the add-photos bar, a selected photo added to it, the same name again, an empty
+        // name, rename, cover, a photo removed, the album deleted; tables and views agree after a restart.
+        [Fact]
+        public void AlbumSteps_TablesAndViewsAgree()
+        {
+            string sAllPhotos = cGlobal.getAlbumvalue().AlbumName;
+            CreateAlbumDialog(sAllPhotos, "Trip");
+            Tile("IMG_0002.jpg").Checked = true;
+            Tile("IMG_0001.jpg").Checked = true;
+            ((Button)oMainForm.oResult.ucAddPhotosToAlbum1.Controls.Find("btnAddPhotosToAlbum", true)[0]).PerformClick();
+            Pump(2500);
+            Assert.Equal(new[] { "1|Trip|IMG_0002.jpg" }, Rows("SELECT AlbumId, AlbumName, AlbumCoverPath FROM Albums"));
+            Assert.Equal(new[] { "1|IMG_0001.jpg", "1|IMG_0002.jpg" }, Rows("SELECT * FROM AlbumImages ORDER BY ImagePath"));
+            Assert.Equal(new[] { "Trip" }, AlbumNodes());
+            Assert.Equal(new[] { "IMG_0001.jpg", "IMG_0002.jpg" }, Grid.Items.Select(x => x.Text).OrderBy(x => x));
+            Assert.False(Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "frmWait" && f.Visible));
+
+            oMainForm.oOptionsTree.SelectTreeNode(8);
+            Pump(1500);
+            SelectOnly("IMG_0000.jpg");
+            CreateAlbumDialog("Trip", "");
+            Assert.Equal(3, Rows("SELECT * FROM AlbumImages WHERE AlbumId = 1").Length);
+
+            // A name that exists gets a number; an empty one is refused with a message.
+            Grid.ClearSelection();
+            CreateAlbumDialog(sAllPhotos, "trip");
+            Tile("IMG_0000.jpg").Checked = true;
+            ((Button)oMainForm.oResult.ucAddPhotosToAlbum1.Controls.Find("btnAddPhotosToAlbum", true)[0]).PerformClick();
+            Pump(2500);
+            bool bRefused = false;
+            Answer("MessageBoxForm", f => { bRefused = true; f.Close(); });
+            Answer("frmCreateAlbum", f =>
+            {
+                f.Controls.Find("txt_album_name", true)[0].Text = " ";
+                ((Button)f.Controls.Find("btnOk", true)[0]).PerformClick();
+                ((Button)f.Controls.Find("btnCancel", true)[0]).PerformClick();
+            });
+            oMainForm.ShowCreateAlbum();
+            Pump(1500);
+            Assert.True(bRefused);
+            Assert.Equal(new[] { "Trip", "trip (1)" }, Rows("SELECT AlbumName FROM Albums ORDER BY AlbumId"));
+
+            // The albums view: rename Trip in the grid's box.
+            oMainForm.oOptionsTree.SelectTreeNode(4);
+            Pump(1500);
+            SelectOnly("Trip");
+            oMainForm.mnuRenameAlbum_Click(null, null);
+            TextBox txtRename = Grid.Controls.OfType<TextBox>().Single();
+            txtRename.Text = "Holiday";
+            typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(txtRename, new object[] { EventArgs.Empty });
+            Assert.Equal(new[] { "Holiday", "trip (1)" }, Rows("SELECT AlbumName FROM Albums ORDER BY AlbumId"));
+            Assert.Equal(new[] { "Holiday", "trip (1)" }, AlbumNodes());
+
+            // Open it, make IMG_0001 its cover, take IMG_0000 out.
+            SelectOnly("Holiday");
+            oMainForm.mnuOpenAlbum_Click(null, null);
+            Pump(1500);
+            Assert.Equal("Holiday", oMainForm.oOptionsTree.treeView.SelectedNode.Text);
+            SelectOnly("IMG_0001.jpg");
+            oMainForm.SetAsKeyPhoto(null, null);
+            Pump(1000);
+            Assert.Equal(new[] { "IMG_0001.jpg" }, Rows("SELECT AlbumCoverPath FROM Albums WHERE AlbumId = 1"));
+            SelectOnly("IMG_0000.jpg");
+            oMainForm.RemoveFromAlbum(null, null);
+            Pump(3000);
+            Assert.Equal(new[] { "1|IMG_0001.jpg", "1|IMG_0002.jpg" }, Rows("SELECT * FROM AlbumImages WHERE AlbumId = 1 ORDER BY ImagePath"));
+            Assert.Equal(new[] { "IMG_0001.jpg", "IMG_0002.jpg" }, Grid.Items.Select(x => x.Text).OrderBy(x => x));
+
+            Restart();
+            Assert.Equal(new[] { "Holiday", "trip (1)" }, AlbumNodes());
+            Assert.Equal(new[] { "IMG_0001.jpg", "IMG_0002.jpg" }, cGlobal.listAlbums.Single(x => x.AlbumId == 1).AlbumImages.Select(System.IO.Path.GetFileName).OrderBy(x => x));
+
+            // Delete Holiday from the albums view, confirming the question.
+            oMainForm.oOptionsTree.SelectTreeNode(4);
+            Pump(1500);
+            SelectOnly("Holiday");
+            Answer("MessageBoxForm", f => f.DialogResult = DialogResult.OK);
+            oMainForm.mnuDeleteAlbum_Click(null, null);
+            Pump(1000);
+            Assert.Equal(new[] { "trip (1)" }, Rows("SELECT AlbumName FROM Albums"));
+            Assert.Equal(new[] { "2|IMG_0000.jpg" }, Rows("SELECT * FROM AlbumImages"));
+            Assert.Equal(new[] { "trip (1)" }, AlbumNodes());
+            Assert.Equal(new[] { "trip (1)" }, Grid.Items.Select(x => x.Text));
+        }
+    }
+}
