@@ -37,6 +37,7 @@ namespace PhotoOrganizer.Tests.Engine002
             sPhotos = Path.Combine(sRoot, "photos");
             Directory.CreateDirectory(sPhotos);
 
+            nUserMachineIdBefore = cGlobalSettings.nUserMachineId;
             cGlobalSettings.nUserMachineId = 1;
             cGlobalSettings._G_APP_USER_DATA = Path.Combine(sRoot, "appdata");
             // InitAll names the log files after the entry assembly, which a test run does not have.
@@ -59,8 +60,11 @@ namespace PhotoOrganizer.Tests.Engine002
             oSettings.MinFileSize = 0;
         }
 
+        private readonly int nUserMachineIdBefore;
+
         public void Dispose()
         {
+            cGlobalSettings.nUserMachineId = nUserMachineIdBefore;
             cGlobalSettings.FreeSqliteObjects(false);
             try { Directory.Delete(sRoot, true); } catch (Exception) { }
         }

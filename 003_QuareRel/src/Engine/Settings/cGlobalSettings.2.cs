@@ -16,6 +16,7 @@ namespace PhotoOrganizerCore
     {
         #region Engine objects
         private static QuareRel.Engine.Settings.cScanSettings _oScanSettings = null;
+        private static bool _bMakingScanSettings = false;
         private static cServer _oServer = null;
         private static cRbRestClient _oRbRestClient = null;
 
@@ -32,8 +33,15 @@ namespace PhotoOrganizerCore
         {
             get
             {
-                if (_oScanSettings == null)
-                    _oScanSettings = new QuareRel.Engine.Settings.cScanSettings();
+                // The settings' constructor saves its defaults, and the save reads the settings here
+                // again: that read gets null (the save fails and is logged) rather than making
+                // another settings object, and another, until the stack runs out.
+                if (_oScanSettings == null && !_bMakingScanSettings)
+                {
+                    _bMakingScanSettings = true;
+                    try { _oScanSettings = new QuareRel.Engine.Settings.cScanSettings(); }
+                    finally { _bMakingScanSettings = false; }
+                }
                 return _oScanSettings;
             }
         }
