@@ -42,6 +42,9 @@ namespace PhotoOrganizer
             // when none is chosen), so its list is loaded as well.
             ScanEngine.cGlobal.LoadStringsFromINI();
 
+            // Mono's WindowsFormsSynchronizationContext posts through one control made on the thread
+            // that first uses it: it is made here, so that posts reach this thread, not the splash's.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             // 4. The splash screen runs its own message loop, so it gets its own STA thread.
             if (!cGlobal.m_bSilentApp)
             {
@@ -49,6 +52,13 @@ namespace PhotoOrganizer
                 splashThread.SetApartmentState(ApartmentState.STA);
                 splashThread.IsBackground = true;
                 splashThread.Start();
+                // The status text and the close reach the splash only once its window is made; a
+                // close before that would leave it to open afterwards and stay. It is waited for
+                // three seconds at most.
+                for (int i = 0; i < 100 && !Application.OpenForms.OfType<TalreLinUI.SplashScreenForm>().Any(x => x.IsHandleCreated); i++)
+                {
+                    Thread.Sleep(30);
+                }
             }
             TalreLinUI.SplashScreen.UdpateStatusText(cResourceManager.LoadString("PLEASE_WAIT_TEXT"));
 
