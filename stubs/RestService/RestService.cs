@@ -529,9 +529,18 @@ namespace RestService
             return new cUserDirCollection { err = (int)cEnums.eErrorCodes.SUCCESS, ldr = lsDirs };
         }
 
+        /// <summary>
+        /// A folder as the client reads it: its name and full path, its place in the tree, its path hash, its order among
+        /// the machine's folders of the same name (os) and its state (all kept folders are active).
+        /// </summary>
         static cUserDir ToUserDir(cStoreDir oDir)
         {
-            return new cUserDir { did = oDir.Id, udi = oDir.Id, dna = oDir.Name, dno = oDir.Node, lvl = oDir.Level, phs = oDir.PathHash };
+            return new cUserDir
+            {
+                did = oDir.Id, udi = oDir.Id, dna = oDir.Name, dno = oDir.Node, lvl = oDir.Level, phs = oDir.PathHash, sUserOSFilePath = oDir.Path,
+                os = oStore.Dirs.Count(d => d.MachineId == oDir.MachineId && d.Id < oDir.Id && string.Equals(d.Name, oDir.Name, StringComparison.OrdinalIgnoreCase)),
+                status = (int)cEnums.DirectoryStatus.ACTIVE
+            };
         }
 
         static cFileDetail ToDetail(cStoreFile oFile)
@@ -539,6 +548,7 @@ namespace RestService
             return new cFileDetail
             {
                 ufi = oFile.BaseFileId == 0 ? oFile.Id : oFile.BaseFileId, did = oFile.DirId, udi = oFile.DirId, fna = oFile.Name, fmd = oFile.Md5, fsz = oFile.Size,
+                dna = oStore.Dirs.Where(d => d.Id == oFile.DirId).Select(d => d.Name).FirstOrDefault(),
                 fpc = oFile.PathHash, fnc = oFile.NameHash, fhc = oFile.HashCode, smt = oFile.SmartType, dam = oFile.DeltaMd5, daz = oFile.DeltaSize,
                 icd = oFile.IsCompleteDelta, dta = oFile.Added, dtm = oFile.Modified, st = 1,
                 dcn = oStore.Files.Count(f => f.BaseFileId == oFile.Id && f.Committed && !f.Deleted)
