@@ -30,7 +30,7 @@ namespace PhotoOrganizer.Tests.Backup
             Random oRandom = new Random(3);
             foreach (string sName in new[] { "beach.jpg", "party.jpg", "snow.jpg" })
             {
-                byte[] arrPhoto = new byte[20000 + dictPhotos.Count * 7000];
+                byte[] arrPhoto = new byte[5 * 1024 * 1024 + 1 + dictPhotos.Count * 7000];
                 oRandom.NextBytes(arrPhoto);
                 File.WriteAllBytes(Path.Combine(sPhotos, sName), arrPhoto);
                 dictPhotos[sName] = arrPhoto;
@@ -66,7 +66,10 @@ namespace PhotoOrganizer.Tests.Backup
         [Fact]
         public void SmartRestore_ToAnotherFolder_GivesBackTheOriginals()
         {
-            BackUpThePhotos();
+            oEnv.SignUpAndIn();
+            oEnv.AsInitLoginDetails();
+            foreach (string sName in dictPhotos.Keys)
+                oEnv.BackUp(Path.Combine(sPhotos, sName));
             string sRestored = Path.Combine(oEnv.sRoot, "Restored");
             Directory.CreateDirectory(sRestored);
             List<cUserMachines> lsMachines;

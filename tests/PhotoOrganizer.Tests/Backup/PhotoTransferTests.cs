@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Text;
 using QuareRel.Engine.Backup;
-using QuareRel.Engine.Utility;
 using QuareRel.RightBackupClient;
 using Xunit;
 using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
@@ -40,21 +37,13 @@ namespace PhotoOrganizer.Tests.Backup
             Directory.CreateDirectory(sPhotos);
             string sPhoto = Path.Combine(sPhotos, "beach.jpg"), sRestored = Path.Combine(oEnv.sRoot, "restored.jpg");
             File.WriteAllBytes(sPhoto, arrPhoto);
-            long nLength = 0;
-            string sMd5 = cGlobalSettings.oFileHashAlgorithm.GetMd5Hash(sPhoto, ref nLength);
-            long nPathHash = (long)Crc64New.Compute(0L, Encoding.Unicode.GetBytes(sPhoto.ToLower()));
-
-            List<cUploadFileInfo> lsUploads = new List<cUploadFileInfo> { new cUploadFileInfo { sFilePath = sPhoto, sFilePathToUpload = sPhoto, sFileHash = sMd5, nFileSize = nLength, FilePathHash = nPathHash } };
-            List<cFileCollection> lsSet = new List<cFileCollection> { new cFileCollection { din = sPhotos, lsf = new List<cFileDetail> { new cFileDetail { fna = "beach.jpg", fmd = sMd5, fsz = nLength, fpc = nPathHash, dtm = DateTime.UtcNow } } } };
-            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.AddFileSetForBackup(lsSet, nLength, ref lsUploads, null));
-            Assert.True(lsUploads[0].nFileId > 0);
-            Assert.Equal(eErrorCodes.SUCCESS, new cAmazonS3Wrapper().UploadFile(sPhoto, sMd5, sMd5, nLength, (int)eUploadType.AmazonS3, sPhoto, 0, null, () => "", s => { }, () => { }, () => { }));
-            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.CommitAddFileSetBackup(new List<cSmartItem> { new cSmartItem { ufi = lsUploads[0].nFileId } }, null));
+            string sMd5 = oEnv.BackUp(sPhoto);
 
             List<cFileDetail> lsBackedUp;
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null));
             cFileDetail oBackedUp = Assert.Single(lsBackedUp);
             Assert.Equal(sMd5, oBackedUp.fmd);
+            Assert.Equal("beach.jpg", oBackedUp.fna);
             Assert.Equal(eErrorCodes.SUCCESS, new cAmazonS3Wrapper().DownloadFile(sRestored, oBackedUp.fmd, oBackedUp.fsz.Value, sRestored, 0, null, () => { }, () => { }));
             Assert.Equal(arrPhoto, File.ReadAllBytes(sRestored));
         }
