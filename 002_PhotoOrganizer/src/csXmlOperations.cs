@@ -308,7 +308,7 @@ namespace PhotoOrganizer
                          UserInput = cEnums.eFileNameFormat.REMOVE_START_OF_WORD_Using_SPACE.stringValueOfDescAttr(),
                     },
 
-                    FilePrefix = "-selfie",
+                    FilePrefix = "selfie",          // the wizard refuses a prefix that starts with - _ or ~
                     Digit = 4,
                     Start = 1
                 };
