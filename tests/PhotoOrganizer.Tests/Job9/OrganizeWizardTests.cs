@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizer.Sqlite;
+using PhotoOrganizer.UserControls.Wizard;
 using PhotoOrganizerCore;
 using Xunit;
 
@@ -23,8 +24,15 @@ namespace PhotoOrganizer.Tests.Job9
         private frmMainForm oMainForm;
         private frmWizard oWizard;
 
-        private frmWizard OpenWizard()
+        private void OpenWizardOverMain()
         {
+            if (oMainForm != null)
+            {
+                oWizard = new frmWizard();
+                oWizard.Show();
+                Application.DoEvents();
+                return;
+            }
             // A new user: the program's data folder (Application.UserAppDataPath) under a fresh config folder.
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(sRoot, "config"));
             cGlobalSettings._G_APP_USER_DATA = null;
@@ -35,7 +43,6 @@ namespace PhotoOrganizer.Tests.Job9
             oWizard = new frmWizard();
             oWizard.Show();
             Application.DoEvents();
-            return oWizard;
         }
 
         // The engine tests' JPEG maker (EXIF DateTimeOriginal when a date is given).
@@ -61,25 +68,16 @@ namespace PhotoOrganizer.Tests.Job9
             Application.DoEvents();
         }
 
-        [Fact]
-        public void Wizard_OrganizesTheSourceFolderIntoTheDestination()
+        /// <summary>Next through the pages with the source folder and destination given; waits for the summary.</summary>
+        private void RunWizard(string sSource, string sDest)
         {
-            string sPhotos = Path.Combine(sRoot, "photos");
-            string sDest = Path.Combine(sRoot, "dest");
-            Directory.CreateDirectory(sDest);
-            DateTime dtTaken = new DateTime(2019, 3, 4, 10, 11, 12);
-            // Two photos over the wizard's 20 KB minimum, a copy of one, and a small one.
-            Jpeg(Path.Combine(sPhotos, "a.jpg"), 400, dtTaken, 1);
-            Jpeg(Path.Combine(sPhotos, "sub", "b.jpg"), 400, dtTaken.AddDays(1), 2);
-            File.Copy(Path.Combine(sPhotos, "a.jpg"), Path.Combine(sPhotos, "a copy.jpg"));
-            Jpeg(Path.Combine(sPhotos, "small.jpg"), 16, dtTaken, 3);
-
-            frmWizard wizard = OpenWizard();
-            wizard.oWizardHome.rb_ScanFolder.Checked = true;
-            wizard.oWizardHome.addSelectedPath(true, false, sPhotos, cEnums.ePathType.DIR_PATH);
+            OpenWizardOverMain();
+            oWizard.oWizardHome.rb_ScanFolder.Checked = true;
+            if (!cGlobal.listScanPath.Any(p => p.strPath == sSource))
+                oWizard.oWizardHome.addSelectedPath(true, false, sSource, cEnums.ePathType.DIR_PATH);
             Next();
             Assert.Equal(cClientEnum.eWizardView.eViewOrganizeSettings, cGlobal.CurrentWizardView);
-            Field<TextBox>(wizard.oWizardOrganizeSettings, "textboxDestPath").Text = sDest;
+            Field<TextBox>(oWizard.oWizardOrganizeSettings, "textboxDestPath").Text = sDest;
             Next();
             Next();
             Assert.Equal(cClientEnum.eWizardView.eViewExcludeSettings, cGlobal.CurrentWizardView);
@@ -91,13 +89,92 @@ namespace PhotoOrganizer.Tests.Job9
                 System.Threading.Thread.Sleep(20);
             }
             Assert.Equal(cClientEnum.eWizardView.eVieworganizedResult, cGlobal.CurrentWizardView);
-            string[] organized = Directory.GetFiles(sDest, "*.jpg", SearchOption.AllDirectories);
-            Assert.Equal(2, organized.Length);
+        }
+
+        /// <summary>The summary's Close: the wizard goes and the main window loads the run.</summary>
+        private void CloseWizard()
+        {
+            Next();
+            DateTime dtEnd = DateTime.Now.AddSeconds(20);
+            while (!oWizard.IsDisposed && DateTime.Now < dtEnd)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(oWizard.IsDisposed);
+        }
+
+        [Fact]
+        public void Wizard_OrganizesTheSourceFolderIntoTheDestination_AndASecondRunFindsThemOrganized()
+        {
+            string sPhotos = Path.Combine(sRoot, "photos");
+            string sDest = Path.Combine(sRoot, "dest");
+            Directory.CreateDirectory(sDest);
+            DateTime dtTaken = new DateTime(2019, 3, 4, 10, 11, 12);
+            // Two photos over the wizard's 20 KB minimum, a copy of one, and a small one.
+            Jpeg(Path.Combine(sPhotos, "a.jpg"), 400, dtTaken, 1);
+            Jpeg(Path.Combine(sPhotos, "sub", "b.jpg"), 400, dtTaken.AddDays(1), 2);
+            File.Copy(Path.Combine(sPhotos, "a.jpg"), Path.Combine(sPhotos, "a copy.jpg"));
+            Jpeg(Path.Combine(sPhotos, "small.jpg"), 16, dtTaken, 3);
+
+            RunWizard(sPhotos, sDest);
+            // The default layout: one folder a capture date, the original names, copies.
+            string sCore = Path.Combine(sDest, cGlobal.PhotoOrganizerFolder);
+            Assert.True(File.Exists(Path.Combine(sCore, "20190304", "a.jpg")));
+            Assert.True(File.Exists(Path.Combine(sCore, "20190305", "b.jpg")));
+            Assert.Equal(2, Directory.GetFiles(sDest, "*.jpg", SearchOption.AllDirectories).Length);
+            Assert.True(File.Exists(Path.Combine(sPhotos, "a.jpg")));
+            Assert.Equal("2", Field<ucWizardAddingPhotos>(oWizard, "ows").lblPhotosOrganizedCount.Text);
+            int nScanId = Field<int>(oWizard, "iResultLogId");
+            DataRow rScan = cGlobal.sqliteLogger.osqlDBWriter.SelectData("SELECT * FROM ScanHistory WHERE Id = " + nScanId).Tables[0].Rows[0];
+            Assert.Equal(2, Convert.ToInt32(rScan["OrganizeCopied"]));
+            // A row for each photo, the copy's marked duplicate.
+            Assert.Equal(new[] { 0, 0, 1 }, cGlobal.sqliteLogger.osqlDBWriter.SelectData("SELECT IsDuplicate FROM OrganizeHistory WHERE ScanId = " + nScanId)
+                .Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])).OrderBy(x => x));
+
+            CloseWizard();
+            // The main window holds the organized photos for its date and folder views.
+            Assert.Equal(2, cGlobal.listImageFileInfo.Count);
+
+            RunWizard(sPhotos, sDest);
+            Assert.Equal(2, Directory.GetFiles(sDest, "*.jpg", SearchOption.AllDirectories).Length);
+            nScanId = Field<int>(oWizard, "iResultLogId");
+            Assert.Equal(new[] { 1, 1 }, cGlobal.sqliteLogger.osqlDBWriter.SelectData("SELECT IsAlreadyOrganized FROM OrganizeHistory WHERE IsDuplicate = 0 AND ScanId = " + nScanId)
+                .Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+        }
+
+        [Fact]
+        public void Wizard_WithNoSourceChosen_KeepsOrganizeDisabled()
+        {
+            OpenWizardOverMain();
+            cGlobal.listScanPath.Clear();
+            oWizard.oWizardHome.rb_ScanFolder.Checked = true;
+            Assert.False(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
+
+            // A folder chosen and then unticked leaves it disabled too.
+            Directory.CreateDirectory(Path.Combine(sRoot, "photos"));
+            oWizard.oWizardHome.addSelectedPath(true, false, Path.Combine(sRoot, "photos"), cEnums.ePathType.DIR_PATH);
+            Assert.True(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
+            ClickGridColumn("scan");
+            Assert.False(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
+            ClickGridColumn("scan");
+            Assert.True(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
+            ClickGridColumn("remove");
+            Assert.Empty(cGlobal.listScanPath);
+            Assert.False(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
+        }
+
+        /// <summary>A click in the first row of the sources grid, in the column of that header.</summary>
+        private void ClickGridColumn(string sHeader)
+        {
+            DataGridView grid = Field<DataGridView>(oWizard.oWizardHome, "dataGridViewFileFolderList");
+            int nColumn = grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == sHeader).Index;
+            Call(oWizard.oWizardHome, "dataGridViewFileFolderList_CellContentClick", grid, new DataGridViewCellEventArgs(nColumn, 0));
         }
 
         public void Dispose()
         {
-            if (oWizard != null)
+            if (oWizard != null && !oWizard.IsDisposed)
                 oWizard.Close();
             if (oMainForm != null)
                 oMainForm.Close();
