@@ -1473,14 +1473,14 @@ namespace PhotoOrganizer
                     elements = doc.Elements().ElementAt(0).Elements();
                     foreach (XElement element in elements)
                     {
-                        // Each source entry is a child named XML_ACTIVEFLDR that holds its own
-                        // XML_ACTIVEFLDR path element along with its flags and type.
-                        if(element.Name == "XML_ACTIVEFLDR")
+                        // Each source entry is a Path element (as csXmlOperations.addXmlElement
+                        // writes it) that holds its Url along with its flags and type.
+                        if(element.Name == "Path")
                         {
-                            bool selectedFolderOrFiles = Convert.ToBoolean(element.Element("XML_SELECTEDFLDR").Value);
-                            bool selectedSubFolder = Convert.ToBoolean(element.Element("XML_SELECTEDSUBFLDR").Value);
-                            string type = element.Element("XML_FLDRTYPE").Value;
-                            string path = element.Element("XML_ACTIVEFLDR").Value;
+                            bool selectedFolderOrFiles = Convert.ToBoolean(element.Element("Selected").Value);
+                            bool selectedSubFolder = Convert.ToBoolean(element.Element("Imported").Value);
+                            string type = element.Element("Type").Value;
+                            string path = element.Element("Url").Value;
                             // The type text must match a cEnums.ePathType name exactly, or
                             // Enum.Parse throws and the remaining entries are skipped.
                             oWizardHome.addPathToScanList(selectedFolderOrFiles, selectedSubFolder, path, (cEnums.ePathType)Enum.Parse(typeof(cEnums.ePathType), type));

@@ -745,8 +745,8 @@ namespace PhotoOrganizer.Sqlite
                         // path and +9 the backup status.
                         var filePath = dt.GetString(colExifInfoColumnsMax + 4);
                         // A destination that no longer exists on disk is skipped, and so is a row
-                        // from a reverted scan.
-                        if (File.Exists(filePath))
+                        // from a reverted scan, and a later run's row for a photo already loaded.
+                        if (File.Exists(filePath) && !MediaFilePathToFileId.ContainsKey(filePath))
                         if (!list.Contains(dt.GetInt32(colExifInfoColumnsMax+ 1)))
                         {
                             // The counter is pre-incremented, so the key stored in

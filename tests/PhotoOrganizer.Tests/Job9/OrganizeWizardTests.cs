@@ -69,12 +69,14 @@ namespace PhotoOrganizer.Tests.Job9
         }
 
         /// <summary>Next through the pages with the source folder and destination given; waits for the summary.</summary>
-        private void RunWizard(string sSource, string sDest)
+        private void RunWizard(string sSource, string sDest, bool bAddSource)
         {
             OpenWizardOverMain();
             oWizard.oWizardHome.rb_ScanFolder.Checked = true;
-            if (!cGlobal.listScanPath.Any(p => p.strPath == sSource))
+            // The first time the folder is added; the next time the wizard remembers it.
+            if (bAddSource)
                 oWizard.oWizardHome.addSelectedPath(true, false, sSource, cEnums.ePathType.DIR_PATH);
+            Assert.Contains(cGlobal.listScanPath, p => p.strPath == sSource && p.isSelected);
             Next();
             Assert.Equal(cClientEnum.eWizardView.eViewOrganizeSettings, cGlobal.CurrentWizardView);
             Field<TextBox>(oWizard.oWizardOrganizeSettings, "textboxDestPath").Text = sDest;
@@ -117,7 +119,7 @@ namespace PhotoOrganizer.Tests.Job9
             File.Copy(Path.Combine(sPhotos, "a.jpg"), Path.Combine(sPhotos, "a copy.jpg"));
             Jpeg(Path.Combine(sPhotos, "small.jpg"), 16, dtTaken, 3);
 
-            RunWizard(sPhotos, sDest);
+            RunWizard(sPhotos, sDest, true);
             // The default layout: one folder a capture date, the original names, copies.
             string sCore = Path.Combine(sDest, cGlobal.PhotoOrganizerFolder);
             Assert.True(File.Exists(Path.Combine(sCore, "20190304", "a.jpg")));
@@ -136,11 +138,14 @@ namespace PhotoOrganizer.Tests.Job9
             // The main window holds the organized photos for its date and folder views.
             Assert.Equal(2, cGlobal.listImageFileInfo.Count);
 
-            RunWizard(sPhotos, sDest);
+            RunWizard(sPhotos, sDest, false);
             Assert.Equal(2, Directory.GetFiles(sDest, "*.jpg", SearchOption.AllDirectories).Length);
             nScanId = Field<int>(oWizard, "iResultLogId");
             Assert.Equal(new[] { 1, 1 }, cGlobal.sqliteLogger.osqlDBWriter.SelectData("SELECT IsAlreadyOrganized FROM OrganizeHistory WHERE IsDuplicate = 0 AND ScanId = " + nScanId)
                 .Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+            CloseWizard();
+            // The main window still holds each photo once.
+            Assert.Equal(2, cGlobal.listImageFileInfo.Count);
         }
 
         [Fact]
@@ -180,7 +185,7 @@ namespace PhotoOrganizer.Tests.Job9
                 oMainForm.Close();
             if (cGlobal.sqliteLogger != null && cGlobal.sqliteLogger.osqlDBWriter != null)
                 cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
-            if (Environment.GetEnvironmentVariable("JOB9_KEEP") == null) try { Directory.Delete(sRoot, true); } catch (IOException) { }
+            try { Directory.Delete(sRoot, true); } catch (IOException) { }
         }
     }
 }
