@@ -63,7 +63,15 @@ namespace PhotoOrganizer
 
         public static void addChildNodes(TreeNode parentNode, string subParentPath, bool clearTree = true)
         {
-
+            // The folders under the organized path that hold organized photos, parents before
+            // children, hang under one node named after that path.
+            if (clearTree)
+                parentNode.Nodes.Clear();
+            string rootPath = FileFunctions.RemoveEndBackSlash(subParentPath);
+            List<string> sortedFolders = (cGlobal.listImageFileInfo == null) ? new List<string>() : cGlobal.listImageFileInfo.Values
+                .Select(x => x.folderPath).Where(x => x != null && x.StartsWith(rootPath + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+                .Select(x => x.Substring(rootPath.Length + 1)).Distinct().OrderBy(x => x).ToList();
+            RecursivelyAddNodes(parentNode, sortedFolders, Path.DirectorySeparatorChar, rootPath);
         }
 
         public static void RecursivelyAddNodes(TreeNode parentNode, IEnumerable<string> sortedFolders, char sep, string rootPath)

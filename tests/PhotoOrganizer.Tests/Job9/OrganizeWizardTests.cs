@@ -135,8 +135,11 @@ namespace PhotoOrganizer.Tests.Job9
                 .Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])).OrderBy(x => x));
 
             CloseWizard();
-            // The main window holds the organized photos for its date and folder views.
+            // The main window shows the organized photos under their days and their folders.
             Assert.Equal(2, cGlobal.listImageFileInfo.Count);
+            TreeView tree = Field<TreeView>(AppForms.oOptions.oOptionsTree, "treeView");
+            Assert.Single(tree.Nodes.Find("D20190305", true));
+            Assert.Single(tree.Nodes.Find("20190305" + Path.DirectorySeparatorChar, true));
 
             RunWizard(sPhotos, sDest, false);
             Assert.Equal(2, Directory.GetFiles(sDest, "*.jpg", SearchOption.AllDirectories).Length);
