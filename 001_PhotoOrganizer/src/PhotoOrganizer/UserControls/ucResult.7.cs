@@ -476,7 +476,9 @@ namespace PhotoOrganizer.UserControls
                 var distinctGroup = cGlobal.arrAllFilesGrouping.Where(o => o.childrenKey.Count > 0);
                 long totalCount = distinctGroup.Count();
                 long currentCount = 0, processed = 0, deleteCount = 0;
-                showProcessProgress(ProcessingText, 0, string.Format(ProcessingTextCount, deleteCount), string.Empty);
+                // The count text reads "{0} of {1}": files deleted of the files marked.
+                long markedCount = cGlobal.listImageFileInfo.Count(p => p.Value.isMark);
+                showProcessProgress(ProcessingText, 0, string.Format(ProcessingTextCount, deleteCount, markedCount), string.Empty);
                 foreach (cDuplicatesGroup ang in distinctGroup)
                 {
 
@@ -539,7 +541,7 @@ namespace PhotoOrganizer.UserControls
                                 progressPercentage = 100;
                             }
 
-                            showProcessProgress(ProcessingText, progressPercentage, string.Format(ProcessingTextCount, deleteCount), fileInfo.fileItem.FullPath);
+                            showProcessProgress(ProcessingText, progressPercentage, string.Format(ProcessingTextCount, deleteCount, markedCount), fileInfo.fileItem.FullPath);
                         }
                     }
 
