@@ -89,6 +89,18 @@ namespace PhotoOrganizer.Tests.Job10
         }
 
         [Fact]
+        public void ProtectFolder_ItsPhotosAreNotAutoMarked()
+        {
+            StartWithDuplicates();
+            oMainForm.oResult.SetSelectionAssistantContextMenu(cGlobal.listImageFileInfo.Values.First());
+            Invoke(oMainForm.oResult, "btnAddFolderToProtect_Click");
+            oMainForm.oResult.oDuplicateHeader.btn_autoMark_Click(null, EventArgs.Empty);
+
+            Assert.Single(cGlobal.listProtectedFolders);
+            Assert.DoesNotContain(cGlobal.listImageFileInfo.Values, x => x.isMark);
+        }
+
+        [Fact]
         public void Delete_Unregistered_StopsAtTheTrialLimit()
         {
             StartWithDuplicates();
@@ -180,6 +192,7 @@ namespace PhotoOrganizer.Tests.Job10
         public void Dispose()
         {
             RegistryTool.totalFileDeleted = nDeletedBefore;
+            cGlobal.listProtectedFolders = null;
             if (sPriorityBefore != null)
             {
                 RegistryTool.priorityOrder = sPriorityBefore;

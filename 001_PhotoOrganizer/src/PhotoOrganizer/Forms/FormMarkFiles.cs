@@ -429,7 +429,7 @@ namespace PhotoOrganizer.Forms
                 // Same normalization as the folders tab. The length check rejects anything shorter
                 // than two characters after the backslash is added.
                 string sProtectedFolderPath = protectedFolderPath.Trim().AddBackSlash().ToLower();
-                if (string.IsNullOrEmpty(sProtectedFolderPath) || !Directory.Exists(sProtectedFolderPath) || sProtectedFolderPath.Length < 2)
+                if (string.IsNullOrEmpty(sProtectedFolderPath) || !Directory.Exists(protectedFolderPath.Trim()) || sProtectedFolderPath.Length < 2)
                     return false;
                 
                 if (cGlobal.listProtectedFolders == null)

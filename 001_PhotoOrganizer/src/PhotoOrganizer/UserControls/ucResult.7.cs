@@ -296,9 +296,11 @@ namespace PhotoOrganizer.UserControls
 
                 cImageFileInfo thumbnailInfo = cmsResult.Tag as cImageFileInfo;
                 // GetDirectoryName is applied to folderPath, so the parent of that path is
-                // protected; it is lower-cased with a trailing backslash so the comparison ignores
-                // case and separators.
-                string folderToProtect = FileFunctions.AddBackSlash(Path.GetDirectoryName(thumbnailInfo.folderPath)).ToLower().Trim();
+                // protected; addProtectedFolder lower-cases it with a trailing separator so the
+                // comparison ignores case and separators (the real case finds the folder on disk).
+                string folderToProtect = FileFunctions.AddBackSlash(Path.GetDirectoryName(thumbnailInfo.folderPath)).Trim();
+                if (AppForms.oOptions.oFormMarkFiles == null)
+                    AppForms.oOptions.oFormMarkFiles = new FormMarkFiles();
                 AppForms.oOptions.oFormMarkFiles.addProtectedFolder(folderToProtect, 1, true);
             }
             catch (Exception ex)
