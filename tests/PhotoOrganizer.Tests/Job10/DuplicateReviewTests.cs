@@ -33,6 +33,7 @@ namespace PhotoOrganizer.Tests.Job10
             // No user signed in (other tests leave one): with one, building cScanSettings recurses
             // through cRegistrySettings.SetGeneralSettings (003's, left to its owner).
             cGlobalSettings.nUserMachineId = 0;
+            cGlobal.listProtectedFolders = new Dictionary<string, int>();
             cGlobal.InitAll();
             Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
             cSqliteLogger oLogger = new cSqliteLogger();
@@ -192,7 +193,6 @@ namespace PhotoOrganizer.Tests.Job10
         public void Dispose()
         {
             RegistryTool.totalFileDeleted = nDeletedBefore;
-            cGlobal.listProtectedFolders = null;
             if (sPriorityBefore != null)
             {
                 RegistryTool.priorityOrder = sPriorityBefore;
