@@ -15,9 +15,10 @@ namespace PhotoOrganizer
   public class cImageFileInfo
   {
     /// <summary>
-    /// Null until a file item is assigned, so readers must handle a missing file item.
+    /// Empty until a file item is assigned (the result table's group header and footer rows set
+    /// only its date through an object initializer).
     /// </summary>
-    private cFileItem mFileItem = null;
+    private cFileItem mFileItem = new cFileItem();
     private cExifInfo mExifInfo;
 
     /// <summary>

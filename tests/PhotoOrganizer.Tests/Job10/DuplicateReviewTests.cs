@@ -62,6 +62,20 @@ namespace PhotoOrganizer.Tests.Job10
         }
 
         [Fact]
+        public void DuplicateGroups_ShowInTheGridAndInTheTable()
+        {
+            StartWithDuplicates();
+            Assert.Equal(6, oMainForm.oResult.imageListView1.Items.Count);
+            ToolStripMenuItem oTableView = new ToolStripMenuItem { Tag = cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView };
+            Invoke(oMainForm.oResult.oDuplicateHeader, "contextMenuStrip1_ItemClicked", null, new ToolStripItemClickedEventArgs(oTableView));
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+            Assert.True(oMainForm.oResult.ResultObjectListView.Visible);
+            // Each group is a header row, its two photos and a footer row.
+            Assert.Equal(12, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
+        }
+
+        [Fact]
         public void MarkFilesOfFolder_MarksTheDuplicatesInThatFolderOnly()
         {
             StartWithDuplicates();
@@ -193,6 +207,7 @@ namespace PhotoOrganizer.Tests.Job10
         public void Dispose()
         {
             RegistryTool.totalFileDeleted = nDeletedBefore;
+            cGlobal.CurrentView = cClientEnum.eOpenHelpMenuItem.WHAT_GIVES_APP_HIGH_GLOSS;
             if (sPriorityBefore != null)
             {
                 RegistryTool.priorityOrder = sPriorityBefore;

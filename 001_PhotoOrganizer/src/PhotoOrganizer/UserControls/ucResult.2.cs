@@ -88,6 +88,9 @@ namespace PhotoOrganizer.UserControls
                                     imgIndex = cGlobal.gThumbID = cp
                                 };
                                 item.Localtion = cGlobal.listImageFileInfo[cp].filePath;
+                                // The key and the group, as the grid's actions and the table read them.
+                                item.Tag = cp;
+                                item.group = cGlobal.listImageFileInfo[cp].groupNumber.ToString();
                                 cGlobal.ImageItemsList.Add(item);
                             });
                         }

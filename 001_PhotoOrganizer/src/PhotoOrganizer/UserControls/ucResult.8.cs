@@ -34,6 +34,16 @@ namespace PhotoOrganizer.UserControls
 
                 AppForms.oOptions.oResult.ofrmHelp_oOpenForm_CloseMe_Event(cGlobal.CurrentView);
 
+                // The duplicate table stands over the grid while the duplicate header's table view
+                // is chosen.
+                bool bTableView = AppForms.oOptions.progressType == ProgressType.ScanDuplicates && cGlobal.CurrentView == cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView;
+                AppForms.oOptions.oResult.ResultObjectListView.Visible = bTableView;
+                if (bTableView)
+                {
+                    AppForms.oOptions.oResult.ResultObjectListView.BringToFront();
+                    AppForms.oOptions.oResult.ResultObjectListView.RefreshResults();
+                }
+
                 if (this.imageListView1.CurrentView == PhotoOrganizerView.Details ||
                    this.imageListView1.CurrentView == PhotoOrganizerView.Calendar ||
                    this.imageListView1.CurrentView == PhotoOrganizerView.TwoMonthsCalendar)
