@@ -62,7 +62,7 @@ namespace PhotoOrganizer.Tests.Job10
         }
 
         [Fact]
-        public void DuplicateGroups_ShowInTheGridAndInTheTable()
+        public void DuplicateGroups_ShowInTheGridAndInTheTable_OneGroupFiltered()
         {
             StartWithDuplicates();
             Assert.Equal(6, oMainForm.oResult.imageListView1.Items.Count);
@@ -72,6 +72,14 @@ namespace PhotoOrganizer.Tests.Job10
 
             Assert.True(oMainForm.oResult.ResultObjectListView.Visible);
             // Each group is a header row, its two photos and a footer row.
+            Assert.Equal(12, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
+            ContextMenuStrip cms = (ContextMenuStrip)typeof(PhotoOrganizer.UserControls.ucResultObjectViewList).GetField("cmsResult", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(oMainForm.oResult.ResultObjectListView);
+            cms.Tag = cGlobal.listImageFileInfo.Values.First();
+            Invoke(oMainForm.oResult.ResultObjectListView, "objFilterToolStripMenuItem_Click");
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Assert.Equal(4, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
+            Invoke(oMainForm.oResult.ResultObjectListView, "objShowAllGroupsToolStripMenuItem_Click");
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             Assert.Equal(12, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
         }
 

@@ -43,6 +43,9 @@ namespace PhotoOrganizer.UserControls
                             AppForms.oOptions.oResult.imageListView1.UIThread(() => AppForms.oOptions.oResult.imageListView1.Refresh());
                             return;
                         }
+                        // The grid shows the groups in its duplicate view (the table's group filter
+                        // reads it).
+                        imageListView1.UIThread(() => imageListView1.CurrentView = PhotoOrganizerView.DuplicateView);
                         // Only groups of more than one file are shown, so lone files never appear
                         // as duplicates.
                         var localImageItemsList = cGlobal.arrAllFilesGrouping.Where(g => g.childrenKey.Count > 1);
