@@ -181,8 +181,9 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                              binding.Format +=  ((object lv_s, ConvertEventArgs lv_e) =>
                                  {
                                      // Negative counters are shown as 0. For example, a stored -1
-                                     // displays as "0", and so does a counter the run did not write (NULL).
-                                     lv_e.Value = lv_e.Value == DBNull.Value || Convert.ToInt32(lv_e.Value) < 0 ? 0 : Convert.ToInt32(lv_e.Value);
+                                     // displays as "0", and so does a counter the run did not write (NULL);
+                                     // as text, since Mono drops a Format value of another type.
+                                     lv_e.Value = (lv_e.Value == DBNull.Value || Convert.ToInt32(lv_e.Value) < 0 ? 0 : Convert.ToInt32(lv_e.Value)).ToString();
                                  }   
                              );
                              lbl.DataBindings.Add(binding);
