@@ -64,11 +64,27 @@ namespace QuareRel.Engine.Storage
         /// </summary>
         private void AmazonUploadProgressEventCallback(object sender, StreamTransferProgressArgs e)
         {
+            // A stop (power change, cancel, idle transfer) ends the request being sent.
+            if (AmazonS3Stop.bIsStopped)
+                throw new OperationCanceledException("AmazonS3Stop");
             if (m_CurrentOperationStatus == null)
                 return;
             m_CurrentOperationStatus.TransferredBytes = e.TransferredBytes;
             m_CurrentOperationStatus.PercentDone = e.PercentDone;
             Progress?.Invoke(this, new structOperationStatus(m_CurrentOperationStatus));
+        }
+
+        /// <summary>
+        /// The hex MD5 the engine keeps, in the base64 form the SDK sends as Content-MD5 (MD5Digest).
+        /// </summary>
+        private static string Md5HexToBase64(string sMd5Hex)
+        {
+            if (string.IsNullOrEmpty(sMd5Hex) || sMd5Hex.Length != 32)
+                return null;
+            byte[] oBytes = new byte[16];
+            for (int i = 0; i < 16; i++)
+                oBytes[i] = Convert.ToByte(sMd5Hex.Substring(i * 2, 2), 16);
+            return Convert.ToBase64String(oBytes);
         }
 
         /// <summary>
