@@ -42,9 +42,6 @@ namespace PhotoOrganizer
             // when none is chosen), so its list is loaded as well.
             ScanEngine.cGlobal.LoadStringsFromINI();
 
-            // Mono's WindowsFormsSynchronizationContext posts through one control made on the thread
-            // that first uses it: it is made here, so that posts reach this thread, not the splash's.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             // 4. The splash screen runs its own message loop, so it gets its own STA thread.
             if (!cGlobal.m_bSilentApp)
             {

@@ -293,9 +293,8 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
             try
             {
-                // The SynchronizationContext is captured on the calling UI thread and passed in as
-                // state. Post uses it to return to that thread, because controls may only be
-                // touched on the thread that owns them.
+                // The grid is filled back on the form's thread through BeginInvoke, because
+                // controls may only be touched on the thread that owns them.
                 System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback((uiContext) =>
                 {
                     try
@@ -342,7 +341,9 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                             }
                         }
                         
-                        ((System.Threading.SynchronizationContext)uiContext).Post(((x) =>
+                        // The form's own BeginInvoke: under Mono a WindowsFormsSynchronizationContext posts to the
+                        // thread that first made one (the splash screen's), not to this form's.
+                        this.BeginInvoke((System.Threading.SendOrPostCallback)((x) =>
                         {
                             try
                             {
@@ -374,7 +375,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 cGlobalSettings.oLogger.WriteLogException("message1", ex, false);
                             }
                         }
-                        ), null);
+                        ), new object[] { null });
                         
                     }
                     catch (Exception ex)
