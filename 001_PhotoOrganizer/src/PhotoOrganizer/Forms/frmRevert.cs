@@ -203,6 +203,10 @@ namespace PhotoOrganizer.Forms
                     // the two stay consistent.
                     if (cGlobal.listImageFileInfo.Count <= 0)
                     {
+                        // On the UI thread, as in the branch below: Mono waits without end when a
+                        // window is hidden from another thread.
+                        ControlExtensions.UIThread(AppForms.oOptions, delegate
+                        {
                         AppForms.oOptions.oOptionsTree.SelectTreeNode((int)cEnums.eNodeText.AllImages);
                         AppForms.oOptions.oOptionsTree.InitLoad(false);
 
@@ -211,6 +215,7 @@ namespace PhotoOrganizer.Forms
                         this.Visible = false;
 
                         AppForms.oOptions.oFooter.ResetFooter();
+                        });
                     }
                     else
                     {
