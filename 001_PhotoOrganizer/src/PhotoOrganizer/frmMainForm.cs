@@ -150,6 +150,7 @@ namespace PhotoOrganizer
         {
             ofrmRevert = new frmRevert();
             Progress_Show(ofrmRevert, true, true, true);
+            Progress_Close(null);
         }
 
         private void tsmiOrganizeLog_Click(object sender, EventArgs e)
