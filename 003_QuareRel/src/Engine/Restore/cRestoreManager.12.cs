@@ -127,7 +127,11 @@ namespace QuareRel.Engine.Restore
         /// </summary>
         private bool ProcessResultloggingDetailsForRestore(RestoreItem oItem, ref long AddedCount, ref long DeletedCount, ref long RestoreSize, List<string> lFileToRestore)
         {
-            DataTable oTable = cGlobalSettings.fileProcessLogger.oDbfRestore.oDsUpdate.Tables[0];
+            // No row set when the log database could not be read (FillBlankDataSet logs why): the row is not written.
+            DataSet oDsUpdate = cGlobalSettings.fileProcessLogger.oDbfRestore.oDsUpdate;
+            if (oDsUpdate == null || oDsUpdate.Tables.Count == 0)
+                return false;
+            DataTable oTable = oDsUpdate.Tables[0];
             DataRow oRow = oTable.NewRow();
             oRow["FileId"] = oItem.ufi;
             oRow["Crc"] = (long)Crc64New.Compute(0, Encoding.Unicode.GetBytes((oItem.RestoreActualPath ?? string.Empty).ToLower()));
@@ -256,12 +260,15 @@ namespace QuareRel.Engine.Restore
         }
 
         /// <summary>
-        /// For each order number of directories that share a name, extends the candidate paths by those directories
-        /// (BuildRestorePaths), starting from the root.
+        /// The candidate for the directories of one order number (os) that share a name: their name is the path
+        /// from the root (the service gives smart directories their full path, lower-cased, which phs hashes),
+        /// and once it is found to be the restored directory's, the directories of the group stored at another path
+        /// are the ones renamed.
         /// </summary>
         private List<cDirsWithPath> DirectoryPathSimillarity1(int nOrder, List<cUserDir> lsDirs, List<cDirsWithPath> lsPaths)
         {
-            return BuildRestorePaths(string.Empty, nOrder, lsDirs, lsPaths);
+            lsPaths.Add(new cDirsWithPath { path = string.Empty, dirs = lsDirs.Where(d => d.phs != (long)Crc64New.Compute(0, Encoding.Unicode.GetBytes(d.dna ?? string.Empty))).ToList() });
+            return lsPaths;
         }
         #endregion
     }
