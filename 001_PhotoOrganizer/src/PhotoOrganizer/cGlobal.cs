@@ -767,8 +767,9 @@ namespace PhotoOrganizer
                 if (!string.IsNullOrEmpty(sUrl))
                 {
                     // CombineUrl appends the tracking parameters. If building them fails, it
-                    // returns the bare URL, so a link is still opened.
-                    Process.Start(CombineUrl(sUrl, cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
+                    // returns the bare URL, so a link is still opened. This file's CombineUrl has
+                    // empty format strings (it gives an empty link), so the engine's fuller copy builds it.
+                    Process.Start(ScanEngine.cGlobal.CombineUrl(sUrl, cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
                     return;
                 }
                 // This is reached only when no purchase URL was found in the registry or
@@ -793,8 +794,8 @@ namespace PhotoOrganizer
             if (!string.IsNullOrEmpty(sUrl))
             {
                 // This is reached directly or from BuyNow when the licence is expired. The link is
-                // built with the BuyNow auto-login type.
-                Process.Start(CombineUrl(sUrl, cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
+                // built with the BuyNow auto-login type, by the engine's CombineUrl as in BuyNow.
+                Process.Start(ScanEngine.cGlobal.CombineUrl(sUrl, cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
                 return;
             }
             MessageBox.Show("");
