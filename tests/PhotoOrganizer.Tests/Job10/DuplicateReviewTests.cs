@@ -33,6 +33,7 @@ namespace PhotoOrganizer.Tests.Job10
             // No user signed in (other tests leave one): with one, building cScanSettings recurses
             // through cRegistrySettings.SetGeneralSettings (003's, left to its owner).
             cGlobalSettings.nUserMachineId = 0;
+            cGlobal.listProtectedFolders = new Dictionary<string, int>();
             cGlobal.InitAll();
             Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
             cSqliteLogger oLogger = new cSqliteLogger();
@@ -61,6 +62,28 @@ namespace PhotoOrganizer.Tests.Job10
         }
 
         [Fact]
+        public void DuplicateGroups_ShowInTheGridAndInTheTable_OneGroupFiltered()
+        {
+            StartWithDuplicates();
+            Assert.Equal(6, oMainForm.oResult.imageListView1.Items.Count);
+            ToolStripMenuItem oTableView = new ToolStripMenuItem { Tag = cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView };
+            Invoke(oMainForm.oResult.oDuplicateHeader, "contextMenuStrip1_ItemClicked", null, new ToolStripItemClickedEventArgs(oTableView));
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+            Assert.True(oMainForm.oResult.ResultObjectListView.Visible);
+            // Each group is a header row, its two photos and a footer row.
+            Assert.Equal(12, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
+            ContextMenuStrip cms = (ContextMenuStrip)typeof(PhotoOrganizer.UserControls.ucResultObjectViewList).GetField("cmsResult", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(oMainForm.oResult.ResultObjectListView);
+            cms.Tag = cGlobal.listImageFileInfo.Values.First();
+            Invoke(oMainForm.oResult.ResultObjectListView, "objFilterToolStripMenuItem_Click");
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Assert.Equal(4, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
+            Invoke(oMainForm.oResult.ResultObjectListView, "objShowAllGroupsToolStripMenuItem_Click");
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Assert.Equal(12, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
+        }
+
+        [Fact]
         public void MarkFilesOfFolder_MarksTheDuplicatesInThatFolderOnly()
         {
             StartWithDuplicates();
@@ -86,6 +109,18 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.All(cGlobal.listImageFileInfo.Values, x => Assert.Equal(x.folderPath != sFolderB, x.isMark));
             SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
             Assert.Equal(3, cGlobal.TotalDuplicateMarkPhotos);
+        }
+
+        [Fact]
+        public void ProtectFolder_ItsPhotosAreNotAutoMarked()
+        {
+            StartWithDuplicates();
+            oMainForm.oResult.SetSelectionAssistantContextMenu(cGlobal.listImageFileInfo.Values.First());
+            Invoke(oMainForm.oResult, "btnAddFolderToProtect_Click");
+            oMainForm.oResult.oDuplicateHeader.btn_autoMark_Click(null, EventArgs.Empty);
+
+            Assert.Single(cGlobal.listProtectedFolders);
+            Assert.DoesNotContain(cGlobal.listImageFileInfo.Values, x => x.isMark);
         }
 
         [Fact]
@@ -180,6 +215,7 @@ namespace PhotoOrganizer.Tests.Job10
         public void Dispose()
         {
             RegistryTool.totalFileDeleted = nDeletedBefore;
+            cGlobal.CurrentView = cClientEnum.eOpenHelpMenuItem.WHAT_GIVES_APP_HIGH_GLOSS;
             if (sPriorityBefore != null)
             {
                 RegistryTool.priorityOrder = sPriorityBefore;

@@ -296,9 +296,11 @@ namespace PhotoOrganizer.UserControls
 
                 cImageFileInfo thumbnailInfo = cmsResult.Tag as cImageFileInfo;
                 // GetDirectoryName is applied to folderPath, so the parent of that path is
-                // protected; it is lower-cased with a trailing backslash so the comparison ignores
-                // case and separators.
-                string folderToProtect = FileFunctions.AddBackSlash(Path.GetDirectoryName(thumbnailInfo.folderPath)).ToLower().Trim();
+                // protected; addProtectedFolder lower-cases it with a trailing separator so the
+                // comparison ignores case and separators (the real case finds the folder on disk).
+                string folderToProtect = FileFunctions.AddBackSlash(Path.GetDirectoryName(thumbnailInfo.folderPath)).Trim();
+                if (AppForms.oOptions.oFormMarkFiles == null)
+                    AppForms.oOptions.oFormMarkFiles = new FormMarkFiles();
                 AppForms.oOptions.oFormMarkFiles.addProtectedFolder(folderToProtect, 1, true);
             }
             catch (Exception ex)
@@ -476,7 +478,9 @@ namespace PhotoOrganizer.UserControls
                 var distinctGroup = cGlobal.arrAllFilesGrouping.Where(o => o.childrenKey.Count > 0);
                 long totalCount = distinctGroup.Count();
                 long currentCount = 0, processed = 0, deleteCount = 0;
-                showProcessProgress(ProcessingText, 0, string.Format(ProcessingTextCount, deleteCount), string.Empty);
+                // The count text reads "{0} of {1}": files deleted of the files marked.
+                long markedCount = cGlobal.listImageFileInfo.Count(p => p.Value.isMark);
+                showProcessProgress(ProcessingText, 0, string.Format(ProcessingTextCount, deleteCount, markedCount), string.Empty);
                 foreach (cDuplicatesGroup ang in distinctGroup)
                 {
 
@@ -539,7 +543,7 @@ namespace PhotoOrganizer.UserControls
                                 progressPercentage = 100;
                             }
 
-                            showProcessProgress(ProcessingText, progressPercentage, string.Format(ProcessingTextCount, deleteCount), fileInfo.fileItem.FullPath);
+                            showProcessProgress(ProcessingText, progressPercentage, string.Format(ProcessingTextCount, deleteCount, markedCount), fileInfo.fileItem.FullPath);
                         }
                     }
 
