@@ -142,7 +142,9 @@ namespace Manina.Windows.Forms
         /// <summary>The group header's text, left and right of the bar.</summary>
         public string groupTextLeft { get; set; }
         public string groupTextRight { get; set; }
-        public bool favourite { get; set; }
+        /// <summary>A favourite's tile shows its heart filled.</summary>
+        public bool favourite { get { return mFavourite; } set { bool bChanged = mFavourite != value; mFavourite = value; if (bChanged && Owner != null) Owner.LoadThumbnail(this); } }
+        private bool mFavourite;
         /// <summary>An album tile's name, which is also its caption.</summary>
         public string AlbumName { get { return mAlbumName; } set { mAlbumName = value; if (!string.IsNullOrEmpty(value)) Lvi.Text = value; } }
         private string mAlbumName;
@@ -386,14 +388,17 @@ namespace Manina.Windows.Forms
             string key = item.FileName ?? "";
             if (key.Length == 0)
                 return;
+            string path = key;
+            if (item.favourite)
+                key += "|favourite";
             if (!mThumbs.Images.ContainsKey(key))
-                mThumbs.Images.Add(key, MakeThumbnail(key, mThumbs.ImageSize, AutoRotateThumbnails));
+                mThumbs.Images.Add(key, MakeThumbnail(path, mThumbs.ImageSize, AutoRotateThumbnails, item.favourite));
             item.ThumbnailImage = mThumbs.Images[key];
             item.Lvi.ImageKey = key;
         }
 
         /// <summary>The file's thumbnail centred on a tile of the given size (a framed blank tile when the file is no image).</summary>
-        private static Image MakeThumbnail(string path, Size size, bool autoRotate)
+        private static Image MakeThumbnail(string path, Size size, bool autoRotate, bool favourite)
         {
             Bitmap tile = new Bitmap(size.Width, size.Height);
             using (Graphics g = Graphics.FromImage(tile))
@@ -410,7 +415,7 @@ namespace Manina.Windows.Forms
                     using (img)
                         g.DrawImage(img, (size.Width - img.Width) / 2, (size.Height - img.Height) / 2, img.Width, img.Height);
                 }
-                DrawTileIcons(g, size);
+                DrawTileIcons(g, size, favourite);
             }
             return tile;
         }
@@ -419,7 +424,7 @@ namespace Manina.Windows.Forms
         /// The tile's icons, where a click raises their events: favourite (a heart, top left),
         /// options (three dots, top right) and export (an arrow, bottom right).
         /// </summary>
-        private static void DrawTileIcons(Graphics g, Size size)
+        private static void DrawTileIcons(Graphics g, Size size, bool favourite)
         {
             if (size.Width < IconSize * 3 || size.Height < IconSize * 2)
                 return;
@@ -438,6 +443,12 @@ namespace Manina.Windows.Forms
                 g.DrawArc(pen, fav.X + 10, fav.Y + 5, 6, 6, 180, 225);
                 g.DrawLine(pen, fav.X + 5, fav.Y + 10, fav.X + 10, fav.Y + 15);
                 g.DrawLine(pen, fav.X + 15, fav.Y + 10, fav.X + 10, fav.Y + 15);
+                if (favourite)
+                {
+                    g.FillPolygon(Brushes.Red, new[] { new Point(fav.X + 4, fav.Y + 8), new Point(fav.X + 10, fav.Y + 7), new Point(fav.X + 16, fav.Y + 8), new Point(fav.X + 10, fav.Y + 15) });
+                    g.FillEllipse(Brushes.Red, fav.X + 4, fav.Y + 5, 6, 6);
+                    g.FillEllipse(Brushes.Red, fav.X + 10, fav.Y + 5, 6, 6);
+                }
                 // Options: three dots.
                 for (int i = 0; i < 3; i++)
                     g.FillEllipse(dot, opt.X + 4 + i * 5, opt.Y + 9, 3, 3);
