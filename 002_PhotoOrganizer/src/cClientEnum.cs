@@ -209,10 +209,11 @@ namespace PhotoOrganizer
         {
             None = 0,
             WHAT_GIVES_APP_HIGH_GLOSS,
-            CloseMe_Views,
             Results,
             ucResult,
             ucResultThumb,
+            // The photo grid is also the view ucResult's close-me event shows again.
+            CloseMe_Views = ucResultThumb,
             eOpenThumbnailsView,
             eOpenGrpTableView,
             // The details table and the photo grid under the names ResultViewActions and

@@ -45,6 +45,7 @@ namespace PhotoOrganizer.Tests.Job11
             Assert.Equal(new[] { "1|IMG_0001.jpg", "1|IMG_0002.jpg" }, Rows("SELECT * FROM AlbumImages ORDER BY ImagePath"));
             Assert.Equal(new[] { "Trip" }, AlbumNodes());
             Assert.Equal(new[] { "IMG_0001.jpg", "IMG_0002.jpg" }, Grid.Items.Select(x => x.Text).OrderBy(x => x));
+            Assert.True(Grid.Visible);
             Assert.False(Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "frmWait" && f.Visible));
 
             oMainForm.oOptionsTree.SelectTreeNode(8);
@@ -113,6 +114,7 @@ namespace PhotoOrganizer.Tests.Job11
             Assert.Equal(new[] { "2|IMG_0000.jpg" }, Rows("SELECT * FROM AlbumImages"));
             Assert.Equal(new[] { "trip (1)" }, AlbumNodes());
             Assert.Equal(new[] { "trip (1)" }, Grid.Items.Select(x => x.Text));
+            Assert.True(Grid.Visible);
         }
     }
 }
