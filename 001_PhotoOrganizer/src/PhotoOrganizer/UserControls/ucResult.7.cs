@@ -663,6 +663,13 @@ namespace PhotoOrganizer.UserControls
                         oOptionsImages.Activate();
                         break;
                     }
+                // An album tile and an album's photo get the album menus (frmOptionsAlbum,
+                // frmOptionsAlbumImages) under the icon.
+                case PhotoOrganizerView.Albums:
+                case PhotoOrganizerView.AlbumImages:
+                    HightLightOption(e.Item);
+                    OpenOptionMenu(e.Location, e.Item);
+                    break;
                 case PhotoOrganizerView.Details:     //grouping photo
                 case PhotoOrganizerView.Thumbnails: //Photo list view
                 case PhotoOrganizerView.Gallery:   //Other type photo list view
