@@ -39,7 +39,8 @@ namespace PhotoOrganizer
             // 3. The language strings, before any form is built: the form constructors load them.
             cGlobal.LoadStringsFromINI();
             // The TalreLinUI screens read the backup side's current language (English by EN_US.ini
-            // when none is chosen), so its list is loaded as well.
+            // when none is chosen), so its list is loaded as well. Its texts only fill keys the
+            // photo organizer's language lacks: a key keeps the text loaded first.
             ScanEngine.cGlobal.LoadStringsFromINI();
 
             // Mono's WindowsFormsSynchronizationContext posts through one control made on the thread
