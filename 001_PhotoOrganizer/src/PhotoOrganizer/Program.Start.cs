@@ -43,9 +43,6 @@ namespace PhotoOrganizer
             // photo organizer's language lacks: a key keeps the text loaded first.
             ScanEngine.cGlobal.LoadStringsFromINI();
 
-            // Mono's WindowsFormsSynchronizationContext posts through one control made on the thread
-            // that first uses it: it is made here, so that posts reach this thread, not the splash's.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             // 4. The splash screen runs its own message loop, so it gets its own STA thread.
             if (!cGlobal.m_bSilentApp)
             {
@@ -74,6 +71,7 @@ namespace PhotoOrganizer
             cGlobal.MediaFilePathToFileId = new ConcurrentDictionary<string, int>();
             cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false);
             cGlobal.sqliteLogger.GetDestinationPathFromDB(ref cGlobal.listOrganizedPath);
+            cGlobal.sqliteLogger.LoadSqlitefavoriteList(ref cGlobal.listFavorite);
 
             // 7. The main window; Main runs it once the splash screen is gone.
             frmMainForm oMainForm = new frmMainForm();

@@ -181,8 +181,9 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                              binding.Format +=  ((object lv_s, ConvertEventArgs lv_e) =>
                                  {
                                      // Negative counters are shown as 0. For example, a stored -1
-                                     // displays as "0", and so does a counter the run did not write (NULL).
-                                     lv_e.Value = lv_e.Value == DBNull.Value || Convert.ToInt32(lv_e.Value) < 0 ? 0 : Convert.ToInt32(lv_e.Value);
+                                     // displays as "0", and so does a counter the run did not write (NULL);
+                                     // as text, since Mono drops a Format value of another type.
+                                     lv_e.Value = (lv_e.Value == DBNull.Value || Convert.ToInt32(lv_e.Value) < 0 ? 0 : Convert.ToInt32(lv_e.Value)).ToString();
                                  }   
                              );
                              lbl.DataBindings.Add(binding);
@@ -292,9 +293,8 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
             try
             {
-                // The SynchronizationContext is captured on the calling UI thread and passed in as
-                // state. Post uses it to return to that thread, because controls may only be
-                // touched on the thread that owns them.
+                // The grid is filled back on the form's thread through BeginInvoke, because
+                // controls may only be touched on the thread that owns them.
                 System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback((uiContext) =>
                 {
                     try
@@ -341,7 +341,9 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                             }
                         }
                         
-                        ((System.Threading.SynchronizationContext)uiContext).Post(((x) =>
+                        // The form's own BeginInvoke: under Mono a WindowsFormsSynchronizationContext posts to the
+                        // thread that first made one (the splash screen's), not to this form's.
+                        this.BeginInvoke((System.Threading.SendOrPostCallback)((x) =>
                         {
                             try
                             {
@@ -373,7 +375,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 cGlobalSettings.oLogger.WriteLogException("message1", ex, false);
                             }
                         }
-                        ), null);
+                        ), new object[] { null });
                         
                     }
                     catch (Exception ex)
