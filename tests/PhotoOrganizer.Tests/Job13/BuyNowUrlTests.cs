@@ -16,11 +16,13 @@ namespace PhotoOrganizer.Tests.Job13
             ScanEngine.cGlobal.UTM_SOURCE = "src1";
             ScanEngine.cGlobal.UTM_MEDIUM = "med1";
             ScanEngine.cGlobal.UTM_CAMPAIGN = "camp1";
+            bool bWasRegistered = QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsRegistered, bWasExpired = QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsExpired;
             QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsRegistered = false;
             QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsExpired = bExpired;
 
             string sUrl = ScanEngine.cGlobal.CombineUrl("http://127.0.0.1/buy", cClientEnum.eAutoLoginType.BuyNow, eDiscountOffers.None, eUTM_BTN_TYPE.None);
-            QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsExpired = false;
+            QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsRegistered = bWasRegistered;
+            QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsExpired = bWasExpired;
 
             Assert.StartsWith("http://127.0.0.1/buy?login/do?dat=", sUrl);
             string sDat = sUrl.Substring(sUrl.IndexOf("dat=", StringComparison.Ordinal) + 4);
