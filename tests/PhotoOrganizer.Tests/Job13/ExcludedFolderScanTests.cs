@@ -22,6 +22,7 @@ namespace PhotoOrganizer.Tests.Job13
         {
             try { if (oWizard != null) oWizard.Close(); if (oMainForm != null) oMainForm.Close(); } catch (Exception) { }
             cGlobalSettings.FreeSqliteObjects(false);
+            cGlobalSettings.listExcludedFolder = null;
             try { Directory.Delete(sRoot, true); } catch (Exception) { }
         }
 
@@ -46,6 +47,8 @@ namespace PhotoOrganizer.Tests.Job13
             cGlobal.oOrganizeSettings.MinFileSize = 0;
             cGlobal.listScanPath.Clear();
             cGlobal.listScanPath.Add(new cScanPaths { strPath = sPhotos, pathType = cEnums.ePathType.eFolder, isSelected = true });
+            cGlobalSettings.xmlExludedFoldersPath = Path.Combine(sRoot, "ExcludedFiles.xml");
+            cGlobalSettings.listExcludedFolder = null;
             csExcludedFolders.GetExcludedFolderList();
             csExcludedFolders.AddFolderToExcludeList(sPrivate);
 
