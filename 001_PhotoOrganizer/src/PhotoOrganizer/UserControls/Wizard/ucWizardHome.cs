@@ -76,8 +76,8 @@ namespace PhotoOrganizer.UserControls.Wizard
         {
             rb_ScanFolder.Text = cResourceManager.LoadString("Scan File and Folder");
             rb_ScanSystem.Text = cResourceManager.LoadString("Scan Entire PC");
-            btnSelectFolder.Text = cResourceManager.LoadString("Select File");
-            btnSelectFile.Text = cResourceManager.LoadString("Select Folder");
+            btnSelectFolder.Text = cResourceManager.LoadString("Select Folder");
+            btnSelectFile.Text = cResourceManager.LoadString("Select File");
             lblTitle.Text = cResourceManager.LoadString("Select Scan Source");
             tsmiOpenLocation.Text = cResourceManager.LoadString("Edit Name");
             tsmiIncludeAll.Text = cResourceManager.LoadString("Browse");
