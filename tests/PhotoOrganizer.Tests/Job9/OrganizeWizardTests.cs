@@ -75,7 +75,7 @@ namespace PhotoOrganizer.Tests.Job9
             oWizard.oWizardHome.rb_ScanFolder.Checked = true;
             // The first time the folder is added; the next time the wizard remembers it.
             if (bAddSource)
-                oWizard.oWizardHome.addSelectedPath(true, false, sSource, cEnums.ePathType.DIR_PATH);
+                Assert.Equal("", oWizard.oWizardHome.addValidScanPath(new[] { sSource }));
             Assert.Contains(cGlobal.listScanPath, p => p.strPath == sSource && p.isSelected);
             Next();
             Assert.Equal(cClientEnum.eWizardView.eViewOrganizeSettings, cGlobal.CurrentWizardView);
@@ -161,7 +161,7 @@ namespace PhotoOrganizer.Tests.Job9
 
             // A folder chosen and then unticked leaves it disabled too.
             Directory.CreateDirectory(Path.Combine(sRoot, "photos"));
-            oWizard.oWizardHome.addSelectedPath(true, false, Path.Combine(sRoot, "photos"), cEnums.ePathType.DIR_PATH);
+            Assert.Equal("", oWizard.oWizardHome.addValidScanPath(new[] { Path.Combine(sRoot, "photos") }));
             Assert.True(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
             ClickGridColumn("scan");
             Assert.False(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);

@@ -545,6 +545,13 @@ namespace PhotoOrganizer.UserControls.Wizard
                 // the error is due to an access permissions problem
                 return false;
             }
+            catch (PlatformNotSupportedException)
+            {
+                // No ACL to read on this platform (Mono): a folder that can be listed, or a file,
+                // is allowed the same way.
+                try { if (Directory.Exists(path)) Directory.GetFileSystemEntries(path); return true; }
+                catch (UnauthorizedAccessException) { return false; }
+            }
         }
         /// <summary>
         /// The order is scan list, then XML, then grid. The grid add raises RowsAdded, which
