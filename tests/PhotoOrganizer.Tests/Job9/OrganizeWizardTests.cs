@@ -23,6 +23,7 @@ namespace PhotoOrganizer.Tests.Job9
         private readonly string sRoot = Path.Combine(Path.GetTempPath(), "job9_" + Guid.NewGuid().ToString("N"));
         private frmMainForm oMainForm;
         private frmWizard oWizard;
+        private readonly string sConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
         private void OpenWizardOverMain()
         {
@@ -188,6 +189,7 @@ namespace PhotoOrganizer.Tests.Job9
                 oMainForm.Close();
             if (cGlobal.sqliteLogger != null && cGlobal.sqliteLogger.osqlDBWriter != null)
                 cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sConfigHome);
             try { Directory.Delete(sRoot, true); } catch (IOException) { }
         }
     }
