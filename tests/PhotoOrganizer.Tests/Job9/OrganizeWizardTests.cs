@@ -23,6 +23,7 @@ namespace PhotoOrganizer.Tests.Job9
         private readonly string sRoot = Path.Combine(Path.GetTempPath(), "job9_" + Guid.NewGuid().ToString("N"));
         private frmMainForm oMainForm;
         private frmWizard oWizard;
+        private readonly string sConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
         private void OpenWizardOverMain()
         {
@@ -75,7 +76,7 @@ namespace PhotoOrganizer.Tests.Job9
             oWizard.oWizardHome.rb_ScanFolder.Checked = true;
             // The first time the folder is added; the next time the wizard remembers it.
             if (bAddSource)
-                oWizard.oWizardHome.addSelectedPath(true, false, sSource, cEnums.ePathType.DIR_PATH);
+                Assert.Equal("", oWizard.oWizardHome.addValidScanPath(new[] { sSource }));
             Assert.Contains(cGlobal.listScanPath, p => p.strPath == sSource && p.isSelected);
             Next();
             Assert.Equal(cClientEnum.eWizardView.eViewOrganizeSettings, cGlobal.CurrentWizardView);
@@ -161,7 +162,7 @@ namespace PhotoOrganizer.Tests.Job9
 
             // A folder chosen and then unticked leaves it disabled too.
             Directory.CreateDirectory(Path.Combine(sRoot, "photos"));
-            oWizard.oWizardHome.addSelectedPath(true, false, Path.Combine(sRoot, "photos"), cEnums.ePathType.DIR_PATH);
+            Assert.Equal("", oWizard.oWizardHome.addValidScanPath(new[] { Path.Combine(sRoot, "photos") }));
             Assert.True(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
             ClickGridColumn("scan");
             Assert.False(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
@@ -188,6 +189,7 @@ namespace PhotoOrganizer.Tests.Job9
                 oMainForm.Close();
             if (cGlobal.sqliteLogger != null && cGlobal.sqliteLogger.osqlDBWriter != null)
                 cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sConfigHome);
             try { Directory.Delete(sRoot, true); } catch (IOException) { }
         }
     }

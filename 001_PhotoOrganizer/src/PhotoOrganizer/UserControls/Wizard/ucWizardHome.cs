@@ -76,8 +76,8 @@ namespace PhotoOrganizer.UserControls.Wizard
         {
             rb_ScanFolder.Text = cResourceManager.LoadString("Scan File and Folder");
             rb_ScanSystem.Text = cResourceManager.LoadString("Scan Entire PC");
-            btnSelectFolder.Text = cResourceManager.LoadString("Select File");
-            btnSelectFile.Text = cResourceManager.LoadString("Select Folder");
+            btnSelectFolder.Text = cResourceManager.LoadString("Select Folder");
+            btnSelectFile.Text = cResourceManager.LoadString("Select File");
             lblTitle.Text = cResourceManager.LoadString("Select Scan Source");
             tsmiOpenLocation.Text = cResourceManager.LoadString("Edit Name");
             tsmiIncludeAll.Text = cResourceManager.LoadString("Browse");
@@ -544,6 +544,13 @@ namespace PhotoOrganizer.UserControls.Wizard
             {
                 // the error is due to an access permissions problem
                 return false;
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // No ACL to read on this platform (Mono): a folder that can be listed, or a file,
+                // is allowed the same way.
+                try { if (Directory.Exists(path)) Directory.GetFileSystemEntries(path); return true; }
+                catch (UnauthorizedAccessException) { return false; }
             }
         }
         /// <summary>
