@@ -131,7 +131,9 @@ namespace Manina.Windows.Forms
         public string Text { get { return Lvi.Text; } set { Lvi.Text = value ?? ""; } }
         public string DisplayName { get { return Text; } }
         public object Tag { get; set; }
-        public bool Enabled { get; set; }
+        private bool mEnabled;
+        /// <summary>A disabled (locked) item cannot stay selected.</summary>
+        public bool Enabled { get { return mEnabled; } set { mEnabled = value; if (!value) Lvi.Selected = false; } }
         public bool Checked { get { return Lvi.Checked; } set { Lvi.Checked = value; } }
         public bool Selected { get { return Lvi.Selected; } set { Lvi.Selected = value; } }
         public int Index { get { return Lvi.Index; } }

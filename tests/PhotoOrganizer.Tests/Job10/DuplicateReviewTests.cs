@@ -30,10 +30,8 @@ namespace PhotoOrganizer.Tests.Job10
         private void StartWithDuplicates()
         {
             cGlobalSettings._G_APP_USER_DATA = sRoot;
-            // No user signed in (other tests leave one): with one, building cScanSettings recurses
-            // through cRegistrySettings.SetGeneralSettings (003's, left to its owner).
-            cGlobalSettings.nUserMachineId = 0;
             cGlobal.listProtectedFolders = new Dictionary<string, int>();
+            cGlobal.folderPaths = null;
             cGlobal.InitAll();
             Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
             cSqliteLogger oLogger = new cSqliteLogger();
@@ -109,6 +107,23 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.All(cGlobal.listImageFileInfo.Values, x => Assert.Equal(x.folderPath != sFolderB, x.isMark));
             SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
             Assert.Equal(3, cGlobal.TotalDuplicateMarkPhotos);
+        }
+
+        [Fact]
+        public void LockedPhoto_IsNotAutoMarked()
+        {
+            StartWithDuplicates();
+            Manina.Windows.Forms.ImageListViewItem oItem = oMainForm.oResult.imageListView1.Items.First(x => x.FileName.Contains(Path.DirectorySeparatorChar + "b" + Path.DirectorySeparatorChar));
+            cImageFileInfo oLocked = cGlobal.listImageFileInfo[Convert.ToInt32(oItem.Tag)];
+            oItem.Selected = true;
+            oMainForm.oResult.SetSelectionAssistantContextMenu(oLocked);
+            Invoke(oMainForm.oResult, "Lock_CheckedChanged");
+            oMainForm.oResult.oDuplicateHeader.btn_autoMark_Click(null, EventArgs.Empty);
+
+            Assert.True(oLocked.isLocked);
+            Assert.False(oLocked.isMark);
+            SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
+            Assert.Equal(2, cGlobal.TotalDuplicateMarkPhotos);
         }
 
         [Fact]

@@ -16,6 +16,7 @@ namespace PhotoOrganizerCore
     {
         #region Engine objects
         private static QuareRel.Engine.Settings.cScanSettings _oScanSettings = null;
+        private static bool bMakingScanSettings = false;
         private static cServer _oServer = null;
         private static cRbRestClient _oRbRestClient = null;
 
@@ -32,8 +33,14 @@ namespace PhotoOrganizerCore
         {
             get
             {
-                if (_oScanSettings == null)
-                    _oScanSettings = new QuareRel.Engine.Settings.cScanSettings();
+                // While it is being made (its defaults are written back through this property)
+                // it reads as null instead of being made again without end.
+                if (_oScanSettings == null && !bMakingScanSettings)
+                {
+                    bMakingScanSettings = true;
+                    try { _oScanSettings = new QuareRel.Engine.Settings.cScanSettings(); }
+                    finally { bMakingScanSettings = false; }
+                }
                 return _oScanSettings;
             }
         }
