@@ -420,9 +420,9 @@ namespace PhotoOrganizer
 
 
         /// <summary>
-        /// check open form for help pages
+        /// check open form for help pages; the main window opens on the photo grid
         /// </summary>
-        public static cClientEnum.eOpenHelpMenuItem CurrentView = cClientEnum.eOpenHelpMenuItem.WHAT_GIVES_APP_HIGH_GLOSS;
+        public static cClientEnum.eOpenHelpMenuItem CurrentView = cClientEnum.eOpenHelpMenuItem.ucResultThumb;
 
         public static cClientEnum.eWizardView CurrentWizardView = cClientEnum.eWizardView.RegisterScreen;
 
@@ -767,8 +767,9 @@ namespace PhotoOrganizer
                 if (!string.IsNullOrEmpty(sUrl))
                 {
                     // CombineUrl appends the tracking parameters. If building them fails, it
-                    // returns the bare URL, so a link is still opened.
-                    Process.Start(CombineUrl(sUrl, cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
+                    // returns the bare URL, so a link is still opened. This file's CombineUrl has
+                    // empty format strings (it gives an empty link), so the engine's fuller copy builds it.
+                    Process.Start(ScanEngine.cGlobal.CombineUrl(sUrl, cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
                     return;
                 }
                 // This is reached only when no purchase URL was found in the registry or
@@ -793,8 +794,8 @@ namespace PhotoOrganizer
             if (!string.IsNullOrEmpty(sUrl))
             {
                 // This is reached directly or from BuyNow when the licence is expired. The link is
-                // built with the BuyNow auto-login type.
-                Process.Start(CombineUrl(sUrl, cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
+                // built with the BuyNow auto-login type, by the engine's CombineUrl as in BuyNow.
+                Process.Start(ScanEngine.cGlobal.CombineUrl(sUrl, cClientEnum.eAutoLoginType.BuyNow, oDiscountOffer, utm_btn_click_type));
                 return;
             }
             MessageBox.Show("");
@@ -808,7 +809,7 @@ namespace PhotoOrganizer
         {
             // Album id 0 marks the default album, and both its dates are set to the time of the
             // call.
-            return new cAlbum() { AlbumId = 0, AlbumName = cResourceManager.LoadString(""), CreateDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            return new cAlbum() { AlbumId = 0, AlbumName = cResourceManager.LoadString("cArray_All_Photos"), CreateDate = DateTime.Now, ModifiedDate = DateTime.Now };
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace PhotoOrganizerCore
     {
         #region Engine objects
         private static QuareRel.Engine.Settings.cScanSettings _oScanSettings = null;
-        private static bool bMakingScanSettings = false;
+        private static bool _bMakingScanSettings = false;
         private static cServer _oServer = null;
         private static cRbRestClient _oRbRestClient = null;
 
@@ -33,13 +33,14 @@ namespace PhotoOrganizerCore
         {
             get
             {
-                // While it is being made (its defaults are written back through this property)
-                // it reads as null instead of being made again without end.
-                if (_oScanSettings == null && !bMakingScanSettings)
+                // The settings' constructor saves its defaults, and the save reads the settings here
+                // again: that read gets null (the save fails and is logged) rather than making
+                // another settings object, and another, until the stack runs out.
+                if (_oScanSettings == null && !_bMakingScanSettings)
                 {
-                    bMakingScanSettings = true;
+                    _bMakingScanSettings = true;
                     try { _oScanSettings = new QuareRel.Engine.Settings.cScanSettings(); }
-                    finally { bMakingScanSettings = false; }
+                    finally { _bMakingScanSettings = false; }
                 }
                 return _oScanSettings;
             }

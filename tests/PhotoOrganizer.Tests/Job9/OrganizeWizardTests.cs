@@ -1,0 +1,194 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using PhotoOrganizer;
+using PhotoOrganizer.ClassDictionary;
+using PhotoOrganizer.Sqlite;
+using PhotoOrganizer.UserControls.Wizard;
+using PhotoOrganizerCore;
+using Xunit;
+
+namespace PhotoOrganizer.Tests.Job9
+{
+    /// <summary>
+    /// The organize wizard run from its pages, as a user runs it from the main window's Import:
+    /// a source folder, a destination, then Next through the pages until the summary.
+    /// </summary>
+    [Collection("PhotoOrganizerUI")]
+    public class OrganizeWizardTests : IDisposable
+    {
+        private readonly string sRoot = Path.Combine(Path.GetTempPath(), "job9_" + Guid.NewGuid().ToString("N"));
+        private frmMainForm oMainForm;
+        private frmWizard oWizard;
+
+        private void OpenWizardOverMain()
+        {
+            if (oMainForm != null)
+            {
+                oWizard = new frmWizard();
+                oWizard.Show();
+                Application.DoEvents();
+                return;
+            }
+            // A new user: the program's data folder (Application.UserAppDataPath) under a fresh config folder.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(sRoot, "config"));
+            cGlobalSettings._G_APP_USER_DATA = null;
+            cGlobal.InitAll();
+            oMainForm = Program.Start(new string[0]);
+            oMainForm.Show();
+            Application.DoEvents();
+            oWizard = new frmWizard();
+            oWizard.Show();
+            Application.DoEvents();
+        }
+
+        // The engine tests' JPEG maker (EXIF DateTimeOriginal when a date is given).
+        private static void Jpeg(string sPath, int nSize, DateTime? dtTaken, int nSeed)
+        {
+            typeof(Engine002.EngineFixture).GetMethod("MakeJpeg", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { sPath, nSize, dtTaken, nSeed });
+        }
+
+        private static object Call(object o, string sName, params object[] args)
+        {
+            return o.GetType().GetMethod(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null,
+                args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
+        }
+
+        private static T Field<T>(object o, string sName)
+        {
+            return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private void Next()
+        {
+            Call(oWizard, "btnWizardNext_Click", oWizard, EventArgs.Empty);
+            Application.DoEvents();
+        }
+
+        /// <summary>Next through the pages with the source folder and destination given; waits for the summary.</summary>
+        private void RunWizard(string sSource, string sDest, bool bAddSource)
+        {
+            OpenWizardOverMain();
+            oWizard.oWizardHome.rb_ScanFolder.Checked = true;
+            // The first time the folder is added; the next time the wizard remembers it.
+            if (bAddSource)
+                oWizard.oWizardHome.addSelectedPath(true, false, sSource, cEnums.ePathType.DIR_PATH);
+            Assert.Contains(cGlobal.listScanPath, p => p.strPath == sSource && p.isSelected);
+            Next();
+            Assert.Equal(cClientEnum.eWizardView.eViewOrganizeSettings, cGlobal.CurrentWizardView);
+            Field<TextBox>(oWizard.oWizardOrganizeSettings, "textboxDestPath").Text = sDest;
+            Next();
+            Next();
+            Assert.Equal(cClientEnum.eWizardView.eViewExcludeSettings, cGlobal.CurrentWizardView);
+            Next();
+            DateTime dtEnd = DateTime.Now.AddSeconds(60);
+            while (cGlobal.CurrentWizardView != cClientEnum.eWizardView.eVieworganizedResult && DateTime.Now < dtEnd)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.Equal(cClientEnum.eWizardView.eVieworganizedResult, cGlobal.CurrentWizardView);
+        }
+
+        /// <summary>The summary's Close: the wizard goes and the main window loads the run.</summary>
+        private void CloseWizard()
+        {
+            Next();
+            DateTime dtEnd = DateTime.Now.AddSeconds(20);
+            while (!oWizard.IsDisposed && DateTime.Now < dtEnd)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(oWizard.IsDisposed);
+        }
+
+        [Fact]
+        public void Wizard_OrganizesTheSourceFolderIntoTheDestination_AndASecondRunFindsThemOrganized()
+        {
+            string sPhotos = Path.Combine(sRoot, "photos");
+            string sDest = Path.Combine(sRoot, "dest");
+            Directory.CreateDirectory(sDest);
+            DateTime dtTaken = new DateTime(2019, 3, 4, 10, 11, 12);
+            // Two photos over the wizard's 20 KB minimum, a copy of one, and a small one.
+            Jpeg(Path.Combine(sPhotos, "a.jpg"), 400, dtTaken, 1);
+            Jpeg(Path.Combine(sPhotos, "sub", "b.jpg"), 400, dtTaken.AddDays(1), 2);
+            File.Copy(Path.Combine(sPhotos, "a.jpg"), Path.Combine(sPhotos, "a copy.jpg"));
+            Jpeg(Path.Combine(sPhotos, "small.jpg"), 16, dtTaken, 3);
+
+            RunWizard(sPhotos, sDest, true);
+            // The default layout: one folder a capture date, the original names, copies.
+            string sCore = Path.Combine(sDest, cGlobal.PhotoOrganizerFolder);
+            Assert.True(File.Exists(Path.Combine(sCore, "20190304", "a.jpg")));
+            Assert.True(File.Exists(Path.Combine(sCore, "20190305", "b.jpg")));
+            Assert.Equal(2, Directory.GetFiles(sDest, "*.jpg", SearchOption.AllDirectories).Length);
+            Assert.True(File.Exists(Path.Combine(sPhotos, "a.jpg")));
+            Assert.Equal("2", Field<ucWizardAddingPhotos>(oWizard, "ows").lblPhotosOrganizedCount.Text);
+            int nScanId = Field<int>(oWizard, "iResultLogId");
+            DataRow rScan = cGlobal.sqliteLogger.osqlDBWriter.SelectData("SELECT * FROM ScanHistory WHERE Id = " + nScanId).Tables[0].Rows[0];
+            Assert.Equal(2, Convert.ToInt32(rScan["OrganizeCopied"]));
+            // A row for each photo, the copy's marked duplicate.
+            Assert.Equal(new[] { 0, 0, 1 }, cGlobal.sqliteLogger.osqlDBWriter.SelectData("SELECT IsDuplicate FROM OrganizeHistory WHERE ScanId = " + nScanId)
+                .Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])).OrderBy(x => x));
+
+            CloseWizard();
+            // The main window shows the organized photos under their days and their folders.
+            Assert.Equal(2, cGlobal.listImageFileInfo.Count);
+            TreeView tree = Field<TreeView>(AppForms.oOptions.oOptionsTree, "treeView");
+            Assert.Single(tree.Nodes.Find("D20190305", true));
+            Assert.Single(tree.Nodes.Find("20190305" + Path.DirectorySeparatorChar, true));
+
+            RunWizard(sPhotos, sDest, false);
+            Assert.Equal(2, Directory.GetFiles(sDest, "*.jpg", SearchOption.AllDirectories).Length);
+            nScanId = Field<int>(oWizard, "iResultLogId");
+            Assert.Equal(new[] { 1, 1 }, cGlobal.sqliteLogger.osqlDBWriter.SelectData("SELECT IsAlreadyOrganized FROM OrganizeHistory WHERE IsDuplicate = 0 AND ScanId = " + nScanId)
+                .Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+            CloseWizard();
+            // The main window still holds each photo once.
+            Assert.Equal(2, cGlobal.listImageFileInfo.Count);
+        }
+
+        [Fact]
+        public void Wizard_WithNoSourceChosen_KeepsOrganizeDisabled()
+        {
+            OpenWizardOverMain();
+            cGlobal.listScanPath.Clear();
+            oWizard.oWizardHome.rb_ScanFolder.Checked = true;
+            Assert.False(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
+
+            // A folder chosen and then unticked leaves it disabled too.
+            Directory.CreateDirectory(Path.Combine(sRoot, "photos"));
+            oWizard.oWizardHome.addSelectedPath(true, false, Path.Combine(sRoot, "photos"), cEnums.ePathType.DIR_PATH);
+            Assert.True(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
+            ClickGridColumn("scan");
+            Assert.False(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
+            ClickGridColumn("scan");
+            Assert.True(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
+            ClickGridColumn("remove");
+            Assert.Empty(cGlobal.listScanPath);
+            Assert.False(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
+        }
+
+        /// <summary>A click in the first row of the sources grid, in the column of that header.</summary>
+        private void ClickGridColumn(string sHeader)
+        {
+            DataGridView grid = Field<DataGridView>(oWizard.oWizardHome, "dataGridViewFileFolderList");
+            int nColumn = grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == sHeader).Index;
+            Call(oWizard.oWizardHome, "dataGridViewFileFolderList_CellContentClick", grid, new DataGridViewCellEventArgs(nColumn, 0));
+        }
+
+        public void Dispose()
+        {
+            if (oWizard != null && !oWizard.IsDisposed)
+                oWizard.Close();
+            if (oMainForm != null)
+                oMainForm.Close();
+            if (cGlobal.sqliteLogger != null && cGlobal.sqliteLogger.osqlDBWriter != null)
+                cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
+            try { Directory.Delete(sRoot, true); } catch (IOException) { }
+        }
+    }
+}
