@@ -82,6 +82,22 @@ namespace PhotoOrganizer.Tests.Job10
         }
 
         [Fact]
+        public void MergeGroups_TwoSelectedGroupsBecomeOne()
+        {
+            StartWithDuplicates();
+            oMainForm.oResult.imageListView1.Items.First(x => x.group == "1").Selected = true;
+            oMainForm.oResult.imageListView1.Items.First(x => x.group == "2").Selected = true;
+            Invoke(oMainForm.oResult, "btnRefine_Click");
+            ToolStripMenuItem oTableView = new ToolStripMenuItem { Tag = cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView };
+            Invoke(oMainForm.oResult.oDuplicateHeader, "contextMenuStrip1_ItemClicked", null, new ToolStripItemClickedEventArgs(oTableView));
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+            Assert.Equal(2, cGlobal.listImageFileInfo.Values.Select(x => x.groupNumber).Distinct().Count());
+            // A group of four and a group of two, each with its header and footer row.
+            Assert.Equal(10, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
+        }
+
+        [Fact]
         public void MarkFilesOfFolder_MarksTheDuplicatesInThatFolderOnly()
         {
             StartWithDuplicates();

@@ -343,7 +343,7 @@ namespace PhotoOrganizer.UserControls
                 try
                 {
                     selectedIndiceGroup = new List<int>();
-                    selectedIndiceGroup = imageListView1.SelectedItems.Select(o => (Int32)o.Tag).ToList();
+                    selectedIndiceGroup = imageListView1.SelectedItems.Select(o => Convert.ToInt32(o.group)).ToList();
 
                     if (selectedIndiceGroup.Count > 0)
                     {
@@ -375,6 +375,9 @@ namespace PhotoOrganizer.UserControls
                 // The list is passed as task state; the write lock is released in finally as soon
                 // as the task is queued, so refinement runs outside the lock.
                 Task.Factory.StartNew(o => SelectionAssistant.MergeGroups(o as List<int>, selectedIndiceOther), selectedIndiceGroup);
+                // The grid and the table show the merged group at once.
+                DuplicateMarker.CompareGroups(selectedIndiceGroup, selectedIndiceOther);
+                objScanPhotos_onGroupCreated(0.99f, true);
             }
             catch (Exception ex)
             {
@@ -412,7 +415,7 @@ namespace PhotoOrganizer.UserControls
             try
             {
                 distinctGroup = new List<int>();
-                distinctGroup.AddRange(imageListView1.SelectedItems.Select(o => (Int32)o.Tag));
+                distinctGroup.AddRange(imageListView1.SelectedItems.Select(o => Convert.ToInt32(o.group)));
                 // Despite its name this returns distinct item tags, that is file keys, not group
                 // numbers.
                 distinctGroup = distinctGroup.Distinct().ToList();
