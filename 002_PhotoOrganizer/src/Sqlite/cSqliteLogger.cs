@@ -258,12 +258,14 @@ namespace PhotoOrganizer.Sqlite
                 int n = 0;
                 DtAllFiles.All(x =>
                 {
+                    // The key is the lower-cased folder; off Windows the folder's real-case path is stored.
+                    string sDirectory = QuareRel.Engine.Scanner.NativeMethods.ToLocalPath(FileFunctions.AddBackSlash(x.Key));
                     x.Value.fileItems.All(item =>
                     {
                         DataRow dr = osqlDBWriter.oDsUpdate.Tables[0].NewRow();
                         // AddBackSlash makes sure the directory key ends in a separator before the
                         // file name is appended.
-                        dr[SqliteEnums.TempTableColumnsNames.FilePath.ToString()] = Path.Combine(FileFunctions.AddBackSlash(x.Key) , item.FileName);
+                        dr[SqliteEnums.TempTableColumnsNames.FilePath.ToString()] = Path.Combine(sDirectory , item.FileName);
                         dr[SqliteEnums.TempTableColumnsNames.FileSize.ToString()] = item.FileSize;
                         dr[SqliteEnums.TempTableColumnsNames.CreationTime.ToString()] = (long)ExtensionMethods.GetSecondsFromDateTimeInDB(item.CreationTime);
                         dr[SqliteEnums.TempTableColumnsNames.LastWriteTime.ToString()] = (long)ExtensionMethods.GetSecondsFromDateTimeInDB(item.LastWriteTime);

@@ -27,12 +27,12 @@ namespace PhotoOrganizer.Tests.Engine002
     public abstract class EngineFixture : IDisposable
     {
         protected readonly string sRoot;
-        protected readonly string sPhotos;
+        protected string sPhotos;
         protected cOrganizeSettings oSettings;
 
         protected EngineFixture()
         {
-            // The scanner lower-cases the paths it finds, so the test folders are lower case.
+            // The scanner lower-cases the paths it finds; a test may point sPhotos at a folder with capitals.
             sRoot = Path.Combine(Path.GetTempPath(), "e2_" + Guid.NewGuid().ToString("N"));
             sPhotos = Path.Combine(sRoot, "photos");
             Directory.CreateDirectory(sPhotos);

@@ -125,6 +125,19 @@ namespace PhotoOrganizer.Tests.Engine002
         }
 
         [Fact]
+        public void Organize_FromAFolderWithCapitals_CopiesThePhotos()
+        {
+            // The scanner lower-cases the paths it finds; the files must still be reached where
+            // the file system tells case apart.
+            sPhotos = Path.Combine(sRoot, "Holiday Photos");
+            MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);
+            MakeJpeg(Path.Combine(sPhotos, "Sub", "B.jpg"), 36, dtTaken, 2);
+            int nAlready, nScanId;
+            Assert.Equal(2, Organize(out nAlready, out nScanId));
+            Assert.Equal(new[] { "B.jpg", "a.jpg" }, Directory.GetFiles(PhotoOrganizerFolder, "*.jpg", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(x => x, StringComparer.Ordinal));
+        }
+
+        [Fact]
         public void Revert_PutsMovedPhotosBack_AndLogsTheRun()
         {
             string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);

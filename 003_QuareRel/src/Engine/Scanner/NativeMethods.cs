@@ -218,7 +218,7 @@ namespace QuareRel.Engine.Scanner
         /// The path with this system's separators; where a part of it does not exist as written, the entry whose name
         /// differs only in case is taken, as Windows' file system ignores case (the scanners lower-case their paths).
         /// </summary>
-        private static string ToLocalPath(string sPath)
+        internal static string ToLocalPath(string sPath)
         {
             if (Path.DirectorySeparatorChar == '\\')
                 return sPath;
