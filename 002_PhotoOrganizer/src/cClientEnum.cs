@@ -214,10 +214,10 @@ namespace PhotoOrganizer
             ucResultThumb,
             // The photo grid is also the view ucResult's close-me event shows again.
             CloseMe_Views = ucResultThumb,
-            // The details table and the photo grid under the names ResultViewActions,
-            // ucAddPhotosToAlbum and the duplicate header give them.
-            eOpenThumbnailsView = ucResultThumb,
-            eOpenGrpTableView = ucResult,
+            eOpenThumbnailsView,
+            eOpenGrpTableView,
+            // The details table and the photo grid under the names ResultViewActions and
+            // ucAddPhotosToAlbum give them.
             eResult = ucResult,
             SearchViewItem = ucResult,
             eSearchResult = ucResultThumb,
