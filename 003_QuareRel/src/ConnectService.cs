@@ -53,7 +53,7 @@ namespace QuareRel
                         if (cGlobalSettings.oScanSettings.GetConfigurationValue(eSettingKey.Password, out sPassword))
                         {
                             sHashedValue_Password = Convert.ToString((long)Crc64New.Compute(0,
-                                Encoding.Unicode.GetBytes(EncryptDecryptQueryString.Decrypt(sPassword, "abc@gmail.com"))));
+                                Encoding.Unicode.GetBytes(EncryptDecryptQueryString.Decrypt(sPassword, "ENCRYPTION-KEY-PLACEHOLDER"))));
                             if (!string.IsNullOrEmpty(sHashedValue_Password))
                             {
                                 oProxy.Headers.Add("CustomerPassword", sHashedValue_Password);

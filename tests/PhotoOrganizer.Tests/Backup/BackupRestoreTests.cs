@@ -81,7 +81,7 @@ namespace PhotoOrganizer.Tests.Backup
                 CurrentMachine = lsMachines.Single(m => m.umi == cGlobalSettings.nUserMachineId),
                 restoreOption = cClientEnum.RestoreOptions.RestoreToCustomLocation,
                 RestoreFolderPath = sRestored,
-                SmartSelectionSettings = new List<int>()
+                SmartSelectionSettings = new List<int> { (int)QuareRel.RightBackupClient.cEnums.eSmartOptions.PICTURES }
             });
 
             Assert.Equal(eErrorCodes.SUCCESS, eRestored);

@@ -159,7 +159,8 @@ namespace QuareRel.Engine.Server
                     FillLoginDataInCollection(ref oDictRetVal, sUserName, sEmailId, EncryptDecryptQueryString.Encrypt(sPassword, "ENCRYPTION-KEY-PLACEHOLDER"));
                     cLoginUser.SetCurrentLoginUserId(cGlobalSettings.nUserMachineId);
                     // Settings are read from the database first, so EditSettings applies the
-                    // server values over the current stored state.
+                    // server values over the current stored state. The user's database path follows the ids set above.
+                    cGlobalSettings.SetUserDBPath();
                     cGlobalSettings.oScanSettings.InitializeSettingsDatabase();
                     cGlobalSettings.oScanSettings.EditSettings(oDictRetVal);
                    

@@ -141,6 +141,12 @@ namespace QuareRel.Engine.Settings
                     _oEncode = Encoding.Default;
                 }
 
+                if (sKeyName != null && Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    // kernel32's profile calls are not there under Mono: the same read, managed.
+                    sValue = cWin32APIs.IniReadValue(sSection, sKeyName, _sFileName);
+                    return !string.IsNullOrEmpty(sValue);
+                }
                 if (sKeyName != null)
                 {
                     // With a null key name, GetPrivateProfileString lists every key in the section
@@ -219,6 +225,13 @@ namespace QuareRel.Engine.Settings
 
                 // The result comes from the Win32 call; failures show up only as false, since the
                 // last error is never read.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    // kernel32's profile calls are not there under Mono: the same write, managed.
+                    cWin32APIs.IniWriteValue(sSection, sKeyName, sValue, _sFileName);
+                    _bIsSuccess = true;
+                }
+                else
                 _bIsSuccess = WritePrivateProfileString(sSection, sKeyName, sValue, _sFileName);
             }
             catch (System.Exception _oException)

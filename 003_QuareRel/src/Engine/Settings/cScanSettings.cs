@@ -335,7 +335,7 @@ namespace QuareRel.Engine.Settings
             }
             // Before each schema query the connection is reopened if it is closed, so each table
             // check works whatever state the previous helper call left.
-            if (oSqliteFunc.DatabaseConnection.GetSchema("Tables").Select(string.Format("Name=\'{0}\'", eSettingDBTable.Settings)).Length == 0)
+            if (oSqliteFunc.DatabaseConnection.GetSchema("Tables").Select(string.Format("TABLE_NAME=\'{0}\'", eSettingDBTable.Settings)).Length == 0)
             {
                 oSqliteFunc.ExecuteQuery(string.Format("create table [{0}](settingid integer PRIMARY KEY,[Key] string not null, Value text)", eSettingDBTable.Settings));
                 // Default rows are seeded only when the Settings table has just been created, so
@@ -347,7 +347,7 @@ namespace QuareRel.Engine.Settings
             {
                 oSqliteFunc.DatabaseConnection.Open();
             }
-            if (oSqliteFunc.DatabaseConnection.GetSchema("Tables").Select(string.Format("Name=\'{0}\'", eSettingDBTable.MachineDetails)).Length == 0)
+            if (oSqliteFunc.DatabaseConnection.GetSchema("Tables").Select(string.Format("TABLE_NAME=\'{0}\'", eSettingDBTable.MachineDetails)).Length == 0)
             {
                 oSqliteFunc.ExecuteQuery(string.Format("create table [{0}](settingid integer PRIMARY KEY,MachineName string not null UNIQUE,UserMachineId INTEGER,TotalFiles INTEGER,TotalFilesSize INTEGER, MachineType INTEGER, LastBackupDate DATETIME)", eSettingDBTable.MachineDetails));
             }
@@ -356,16 +356,16 @@ namespace QuareRel.Engine.Settings
             {
                 oSqliteFunc.DatabaseConnection.Open();
             }
-            if (oSqliteFunc.DatabaseConnection.GetSchema("Tables").Select(string.Format("Name=\'{0}\'", eSettingDBTable.BackupSetting)).Length == 0)
+            if (oSqliteFunc.DatabaseConnection.GetSchema("Tables").Select(string.Format("TABLE_NAME=\'{0}\'", eSettingDBTable.BackupSetting)).Length == 0)
             {
-                oSqliteFunc.ExecuteQuery(string.Format("create table [{0}](settingid integer PRIMARY KEY,UserMachineId INTEGER,Language integer,ScheduleType integer,ScheduleWeekDay integer,BackupType integer,BackupCustomFolder text,MultiLocationNotify integer,ExitOnWindowClose integer,AllowedBackupWhenPowerIsLow integer,LowBatteryPrecentageNotify integer,RestoreOriginalPathUnavailable integer,Collate STRING_NO_CASE);", eSettingDBTable.BackupSetting));
+                oSqliteFunc.ExecuteQuery(string.Format("create table [{0}](settingid integer PRIMARY KEY,UserMachineId INTEGER,Language integer,ScheduleType integer,ScheduleWeekDay integer,BackupType integer,BackupCustomFolder text,MultiLocationNotify integer,ExitOnWindowClose integer,AllowedBackupWhenPowerIsLow integer,LowBatteryPrecentageNotify integer,RestoreOriginalPathUnavailable integer);", eSettingDBTable.BackupSetting));
             }
 
             if (oSqliteFunc.DatabaseConnection.State == ConnectionState.Closed)
             {
                 oSqliteFunc.DatabaseConnection.Open();
             }
-            if (oSqliteFunc.DatabaseConnection.GetSchema("Tables").Select(string.Format("Name=\'{0}\'", eSettingDBTable.UserExclusionList)).Length == 0)
+            if (oSqliteFunc.DatabaseConnection.GetSchema("Tables").Select(string.Format("TABLE_NAME=\'{0}\'", eSettingDBTable.UserExclusionList)).Length == 0)
             {
                 oSqliteFunc.ExecuteQuery(string.Format("create table {0}(esettingId integer PRIMARY KEY,EPath string not null,EIncludesub integer,EType integer,EMask text)", eSettingDBTable.UserExclusionList));
             }
@@ -380,7 +380,7 @@ namespace QuareRel.Engine.Settings
             // start the proxy is only rechecked.
             if (oSqliteFunc.DatabaseConnection.GetSchema("INDEXES").Select("index_name=\'UIX_PATH_IncludeSub\'").Length == 0)
             {
-                oSqliteFunc.ExecuteQuery("create unique index if not exists UIX_PATH_IncludeSub  on UserExcludeList(EPath, EIncludesub);");
+                oSqliteFunc.ExecuteQuery("create unique index if not exists UIX_PATH_IncludeSub  on UserExclusionList(EPath, EIncludesub);");
                 // Passing false writes the detected proxy even when it matches the in-memory
                 // values, so a fresh database always gets a settings row.
                 AutoDetectProxySettingsInDB(false);
@@ -809,8 +809,8 @@ namespace QuareRel.Engine.Settings
                     if (E.CompareTo(cEnums.eSettingKey.ErrorCode.ToString()) != 0)
                     {
                         DataRow dr = oSqliteFunc.oDsUpdate.Tables[0].NewRow();
-                        dr[0] = E;
-                        dr[1] = string.Empty;
+                        dr[1] = E;
+                        dr[2] = string.Empty;
                         oSqliteFunc.oDsUpdate.Tables[0].Rows.Add(dr);
                     }
                 }
@@ -965,12 +965,10 @@ namespace QuareRel.Engine.Settings
                     {
                         DataRow dr = this.oSqliteFunc.oDsUpdate.Tables[0].NewRow();
                         dr["Key"] = cEnums.eSettingKey.EmailVerified;
-                        dr["val"] = cEnums.eSettingKey.EmailVerified.ToString();
                         dr["Value"] = "";
 
                         DataRow dr1 = this.oSqliteFunc.oDsUpdate.Tables[0].NewRow();
                         dr1["Key"] = cEnums.eSettingKey.EmailSentStatus;
-                        dr1["val"] = cEnums.eSettingKey.EmailSentStatus.ToString();
                         dr1["Value"] = "";
 
                         this.oSqliteFunc.oDsUpdate.Tables[0].Rows.Add(dr);
@@ -1019,7 +1017,7 @@ namespace QuareRel.Engine.Settings
                                 {
                                     // The secret key is encrypted before it is stored, and the
                                     // name is matched without regard to case.
-                                    UpdateRecordInDataSet(ref this.oSqliteFunc.oDsUpdate, x.Key.ToString(), EncryptDecryptQueryString.Encrypt(x.Value.ToString(), ""));
+                                    UpdateRecordInDataSet(ref this.oSqliteFunc.oDsUpdate, x.Key.ToString(), EncryptDecryptQueryString.Encrypt(x.Value.ToString(), "<DECRYPTION_KEY>"));
                                 } 
                                 else
                                 {
