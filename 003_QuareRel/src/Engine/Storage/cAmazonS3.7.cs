@@ -365,6 +365,8 @@ namespace QuareRel.Engine.Storage
                         }
                     }
 
+                    // The answer is read: a missing object (404) throws here instead of counting as found.
+                    ((System.Threading.Tasks.Task)asynch).GetAwaiter().GetResult();
                     // This logs the size passed in by the caller, not a size read from storage.
                     cGlobalSettings.oLogger.WriteLogVerbose("{0} has Size(in Bytes) {1}", sKeyName, ContentLength);
                     return cEnums.eErrorCodes.SUCCESS;
