@@ -20,15 +20,20 @@ namespace Manina.Windows.Forms
         Thumbnails, Gallery, Pane, Details, List, Tiles, LargeThumbnails, HorizontalStrip, VerticalStrip,
         Zoomed, FlowLayout, People, Pictures, DuplicateDetail, DuplicatesTreeView, GridBox, GridDetail,
         ThumbnailDuplicate, FaceThumbnails, FavouriteThumbnails, AlbumThumbnails, TimelineLarge, TimelineSmall,
-        Calendar, TwoMonthsCalendar, MonthView, YearView, DateView, DuplicateView, AlbumView, CloseUp,
+        DuplicateView, AlbumView, CloseUp,
         AddPhotosToAlbum, CopyPhotosToAlbum, MovePhotosToAlbum, Album, AlbumImages, Albums, AllPhotos, Date,
-        Duplicate, Favourite, Favourites, FavouritePeople, Folder, Folders, Generic, Person, Photos, Place,
+        Duplicate, Favourite, Favourites, FavouritePeople, Folder, Folders, Person, Photos, Place,
         Places, RecentlyAdded, Search,
         VIEW_DETAILS, VIEW_FOLDERS, VIEW_GALLERY, VIEW_THUMBNAILS, VIEW_TILES, VIEW_TIMELINE,
-        eAllPhotos, eDuplicatePhotos, eMarkedToDelete, eMomentsByDay, eMomentsByMonth,
-        eMomentsByYear, eSearchedImages,
+        eAllPhotos, eDuplicatePhotos, eMarkedToDelete, eSearchedImages,
         // The albums grid, one album's photos and the favourites under the names ResultViewActions gives them.
-        ePhotoAlbums = Albums, eAlbumPhotos = AlbumImages, eFavourites = Favourites
+        ePhotoAlbums = Albums, eAlbumPhotos = AlbumImages, eFavourites = Favourites,
+        // The moments by day, month and year: as the result bar names them, as the grouping
+        // (ucResult.objScanPhotos_onGroupCreated) and the tile options icon switch on them, as
+        // RefreshMethod marks them loaded, and as ResultViewActions names them.
+        DateView = Thumbnails, MonthView = Details, YearView = Gallery,
+        Generic = MonthView, Calendar = DateView, TwoMonthsCalendar = YearView,
+        eMomentsByDay = DateView, eMomentsByMonth = MonthView, eMomentsByYear = YearView
     }
 
     public enum SortOrder { None, Ascending, Descending }
@@ -528,7 +533,6 @@ namespace Manina.Windows.Forms
         {
             switch (mView)
             {
-                case PhotoOrganizerView.Details:
                 case PhotoOrganizerView.GridDetail:
                 case PhotoOrganizerView.DuplicateDetail:
                 case PhotoOrganizerView.VIEW_DETAILS:

@@ -192,6 +192,28 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.Equal(2, cGlobal.listPriority[iKey].priority);
         }
 
+        [Fact]
+        public void MomentsByDayMonthYear_ResultBarRegroupsTheGrid()
+        {
+            StartWithDuplicates();
+            oMainForm.oOptionsTree.SelectTreeNode(PhotoOrganizer.UserControls.UpdatedTreeView.ucOptionsTree.MOMENTS_NODE_ID);
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Dictionary<string, string[]> dictHeaders = new Dictionary<string, string[]>();
+            foreach (string sButton in new[] { "btnDateView_Click", "btnMonthView_Click", "btnYearView_Click" })
+            {
+                Invoke(oMainForm.oResultBar, sButton);
+                for (int i = 0; i < 50; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                dictHeaders[sButton] = oMainForm.oResult.imageListView1.Groups.Select(x => x.Description).ToArray();
+            }
+
+            // Three days of March 2019: three day groups, one month group, one year group.
+            Assert.Equal(3, dictHeaders["btnDateView_Click"].Length);
+            Assert.Single(dictHeaders["btnMonthView_Click"]);
+            Assert.Single(dictHeaders["btnYearView_Click"]);
+            Assert.NotEqual(dictHeaders["btnMonthView_Click"][0], dictHeaders["btnYearView_Click"][0]);
+            Assert.Equal(6, oMainForm.oResult.imageListView1.Items.Count);
+        }
+
         private static void Invoke(object oTarget, string sMethod, params object[] args)
         {
             MethodInfo oMethod = oTarget.GetType().GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);

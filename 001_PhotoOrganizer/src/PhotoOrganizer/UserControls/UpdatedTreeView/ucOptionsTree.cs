@@ -463,6 +463,12 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
                 // The grid's view follows the node: one album's photos, or the view it opened with (the
                 // albums view sets its own as it loads), so its menus act on what is shown.
                 oMainForm.oResult.imageListView1.CurrentView = oNode.ParentNode == ALBUMS_NODE_ID ? Manina.Windows.Forms.PhotoOrganizerView.AlbumImages : Manina.Windows.Forms.PhotoOrganizerView.People;
+                if (oNode.NodeInfoObject is csDateTakenNodeInfo || oNode.NodeId == MOMENTS_NODE_ID)
+                {
+                    // The moments open by day; the result bar regroups them by month and year.
+                    oMainForm.oResult.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.DateView;
+                    oMainForm.progressType = ProgressType.Moments;
+                }
                 if (oNode.NodeInfoObject is csDateTakenNodeInfo)
                 {
                     oMainForm.oResult.StartLoadImagesForSelectedTimePeriod((csDateTakenNodeInfo)oNode.NodeInfoObject);
