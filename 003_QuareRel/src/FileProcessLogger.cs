@@ -109,7 +109,7 @@ namespace QuareRel
                 oDbfBackup.ExecuteQuery(String.Format("CREATE TABLE IF NOT EXISTS {0} (" + String.Join(", ",(from RBProcessSummaryColumnNames x in Enum.GetValues(typeof(RBProcessSummaryColumnNames)) select x.ToString() + " " + EnumUtils.stringValueOfDescAttr(x)).ToArray()) + ")", LogType.Summary.ToString()));
 
                 oDbfRestore.CreateConnection(cGlobalSettings.GetUserRestoreLogDbStoredPath());
-                oDbfRestore.ExecuteQuery(String.Format("CREATE TABLE IF NOT EXISTS {0} (RowID INTEGER PRIMARY KEY AUTOINCREMENT, FileId INTEGER NOT NULL, Crc INTEGER NOT NULL, Status INTEGER NOT NULL)", LogType.RestoreLog.ToString()));
+                oDbfRestore.ExecuteQuery(String.Format("CREATE TABLE IF NOT EXISTS {0} (RowID INTEGER PRIMARY KEY AUTOINCREMENT, FileId INTEGER NOT NULL, Crc INTEGER NOT NULL, Status INTEGER NOT NULL, SummaryId INTEGER)", LogType.RestoreLog.ToString()));
                 // The restore summary table has the same name as the backup one but lives in the
                 // restore database, built from the restore enum.
                 oDbfRestore.ExecuteQuery(String.Format("CREATE TABLE IF NOT EXISTS {0} (" + String.Join(", ", (from RBRestoreSummaryColumnNames x in Enum.GetValues(typeof(RBRestoreSummaryColumnNames)) select x.ToString() + " " + EnumUtils.stringValueOfDescAttr(x)).ToArray()) + ")", LogType.Summary.ToString()));

@@ -216,8 +216,8 @@ namespace RestService
                         List<int> lsDirs = Read<List<int>>(arrBody) ?? new List<int>();
                         List<cStoreDir> lsFound = oStore.Dirs.Where(d => d.MachineId == Arg(a, 0) && lsDirs.Contains(d.Id)).SelectMany(oStore.WithParents)
                             .Distinct().Where(d => d.Id > Arg(a, 1)).OrderBy(d => d.Id).Take(Count(Arg(a, 2))).ToList();
-                        // A smart folder is named by its full path (the client rebuilds the path from dna and checks it against phs).
-                        return new cFileCollection { err = lsFound.Count > 0 ? (int)cEnums.eErrorCodes.SUCCESS : (int)cEnums.eErrorCodes.RESTORE_DETAILS_NOT_AVAIALABLE, ldr = lsFound.Select(d => { cUserDir oDir = ToUserDir(d); oDir.dna = d.Path; return oDir; }).ToList() };
+                        // A smart folder is named by its full path, lower-cased (the client rebuilds the path from dna and checks it against phs).
+                        return new cFileCollection { err = lsFound.Count > 0 ? (int)cEnums.eErrorCodes.SUCCESS : (int)cEnums.eErrorCodes.RESTORE_DETAILS_NOT_AVAIALABLE, ldr = lsFound.Select(d => { cUserDir oDir = ToUserDir(d); oDir.dna = d.Path.ToLower(); return oDir; }).ToList() };
                     }
                 case "GetUserSmartFilesList":
                     {

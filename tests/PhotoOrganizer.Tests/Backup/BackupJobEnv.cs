@@ -39,7 +39,7 @@ namespace PhotoOrganizer.Tests.Backup
 
         public static cUserDetail User(string sPassword)
         {
-            return new cUserDetail { usn = "Ann", eml = "ann@example.org", pwd = sPassword, mcn = "desk", mct = 1, hh = "test-machine" };
+            return new cUserDetail { usn = "Ann", eml = "ann@example.org", pwd = sPassword, mcn = "desk", mct = (short)QuareRel.RightBackupClient.cEnums.eMachineType.PC, hh = "test-machine" };
         }
 
         /// <summary>Registers and signs in Ann, and fetches the store's credentials as the engine does before a transfer.</summary>
@@ -65,7 +65,7 @@ namespace PhotoOrganizer.Tests.Backup
         /// <summary>
         /// Backs one photo up as cBackupManager does for each file set: announced to the service (AddFileSetForBackup,
         /// which gives it its id), uploaded to the store under its MD5 (cAmazonS3Wrapper), committed
-        /// (CommitAddFileSetBackup). Gives back the MD5.
+        /// (CommitAddFileSetBackup); its smart type is PICTURES, as the scan (PCScanner) gives a photo. Gives back the MD5.
         /// </summary>
         public string BackUp(string sPhoto)
         {
@@ -73,7 +73,7 @@ namespace PhotoOrganizer.Tests.Backup
             string sMd5 = cGlobalSettings.oFileHashAlgorithm.GetMd5Hash(sPhoto, ref nLength);
             long nPathHash = (long)Crc64New.Compute(0L, Encoding.Unicode.GetBytes(sPhoto.ToLower()));
             List<cUploadFileInfo> lsUploads = new List<cUploadFileInfo> { new cUploadFileInfo { sFilePath = sPhoto, sFilePathToUpload = sPhoto, sFileHash = sMd5, nFileSize = nLength, FilePathHash = nPathHash } };
-            List<cFileCollection> lsSet = new List<cFileCollection> { new cFileCollection { din = Path.GetDirectoryName(sPhoto), lsf = new List<cFileDetail> { new cFileDetail { fna = Path.GetFileName(sPhoto), fmd = sMd5, fsz = nLength, fpc = nPathHash, dtm = DateTime.UtcNow } } } };
+            List<cFileCollection> lsSet = new List<cFileCollection> { new cFileCollection { din = Path.GetDirectoryName(sPhoto), lsf = new List<cFileDetail> { new cFileDetail { fna = Path.GetFileName(sPhoto), fmd = sMd5, fsz = nLength, fpc = nPathHash, dtm = DateTime.UtcNow, smt = (short)cClientEnum.eSmartOptions.PICTURES } } } };
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.AddFileSetForBackup(lsSet, nLength, ref lsUploads, null));
             Assert.True(lsUploads[0].nFileId > 0);
             Assert.Equal(eErrorCodes.SUCCESS, new cAmazonS3Wrapper().UploadFile(sPhoto, sMd5, sMd5, nLength, (int)eUploadType.AmazonS3, sPhoto, 0, null, () => "", s => { }, () => { }, () => { }));

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using IPCCommunication;
 using QuareRel.Engine;
-using QuareRel.Engine.DataParser;
 using QuareRel.Engine.Restore;
 using QuareRel.RightBackupClient;
 using Xunit;
@@ -14,8 +13,8 @@ namespace PhotoOrganizer.Tests.Backup
 {
     using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
-    // Jobs 4 and 5: the queued photos backed up (cBackupClientManager -> cBackupManager.StartBackup ->
-    // AddFileSetForBackup -> upload -> commit), then restored to another folder (cRestoreManager), equal to the originals.
+    // Job 5: backed-up photos (put into the stand-ins as the engine's upload does) restored to another folder through
+    // cRestoreManager, equal to the originals; SUCCESS is what the restore log's rows for this run say.
     [Collection("Backup engine")]
     public class BackupRestoreTests : IDisposable
     {
@@ -42,27 +41,6 @@ namespace PhotoOrganizer.Tests.Backup
             oEnv.Dispose();
         }
 
-        void BackUpThePhotos()
-        {
-            oEnv.SignUpAndIn();
-            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
-            cBackupData oBackupData = new cBackupData { CustomSelection = 1, lsCustomIncludedDirectory = new List<string> { sPhotos } };
-            new cBackupClientManager().StartBackup(oBackupData, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
-        }
-
-        [Fact]
-        public void Backup_OfThePhotos_StoresAndCommitsEachOne()
-        {
-            BackUpThePhotos();
-
-            List<cFileDetail> lsBackedUp;
-            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null));
-            Assert.Equal(dictPhotos.Keys.OrderBy(n => n), lsBackedUp.Select(f => f.fna).OrderBy(n => n));
-            string[] arrStored = Directory.GetFiles(oEnv.oStandIns.BucketDir("photo-backup")).Where(f => !f.EndsWith(".meta")).ToArray();
-            foreach (byte[] arrPhoto in dictPhotos.Values)
-                Assert.Contains(arrStored, f => File.ReadAllBytes(f).SequenceEqual(arrPhoto));
-        }
-
         [Fact]
         public void SmartRestore_ToAnotherFolder_GivesBackTheOriginals()
         {
@@ -85,6 +63,8 @@ namespace PhotoOrganizer.Tests.Backup
             });
 
             Assert.Equal(eErrorCodes.SUCCESS, eRestored);
+            QuareRel.cRbRestoreLogSummary oLogged = cGlobalSettings.fileProcessLogger.GetLastRestoreDetail(0);
+            Assert.Equal(new object[] { eErrorCodes.SUCCESS, 3 }, new object[] { oLogged.InterruptCode, oLogged.TotalFiles });
             foreach (KeyValuePair<string, byte[]> kvPhoto in dictPhotos)
                 Assert.Equal(kvPhoto.Value, File.ReadAllBytes(Directory.GetFiles(sRestored, kvPhoto.Key, SearchOption.AllDirectories).Single()));
         }

@@ -1088,6 +1088,8 @@ namespace QuareRel.Engine.Data
                     }
 
                     sCommand = sCommand + " Insert into " + sTableName + "(" + sFieldNames + ") Values (" + sValues + ");";
+                    // Without the max id the new row's id is read back, so the caller gets it in SpyId.
+                    if (!getMaxId) sCommand = sCommand + " SELECT last_insert_rowid();";
                     oSQliteCommand = oSQliteConnection.CreateCommand();
                     oSQliteCommand.CommandText = sCommand;
                     // A timeout of 0 lets the batch wait indefinitely rather than fail on a slow

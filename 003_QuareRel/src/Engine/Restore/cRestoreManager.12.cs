@@ -136,6 +136,7 @@ namespace QuareRel.Engine.Restore
             oRow["FileId"] = oItem.ufi;
             oRow["Crc"] = (long)Crc64New.Compute(0, Encoding.Unicode.GetBytes((oItem.RestoreActualPath ?? string.Empty).ToLower()));
             oRow["Status"] = (int)oItem.Status;
+            oRow["SummaryId"] = nSummaryId;
             oTable.Rows.Add(oRow);
             if (oItem.Status == cEnums.eErrorCodes.SUCCESS)
             {

@@ -373,7 +373,7 @@ namespace QuareRel.Engine.Restore
 
                     // {3} and {4} select the summary row by SummaryId. The remaining arguments
                     // fill the end time, added count, size, deleted count, 0 and the result count.
-                    String strCmd = cGlobalSettings.cPlatform.TEXT_SQL_RESTORE_LOG_FINAL + cGlobalSettings.cPlatform.TEXT_WHERE_CLAUSE + @"'{3}' = '{4}'";
+                    String strCmd = cGlobalSettings.cPlatform.TEXT_SQL_RESTORE_LOG_FINAL + cGlobalSettings.cPlatform.TEXT_WHERE_CLAUSE + @"{3} = '{4}'";
                     cGlobalSettings.fileProcessLogger.oDbfRestore.ExecuteQuery(String.Format(strCmd, LogType.Summary.ToString(), RBProcessSummaryColumnNames.EndTime.ToString(), cGlobalSettings.GetDateTimeInGlobalFormat(cGlobalSettings.GetUTCDateString(""), false, false),
                     RBProcessSummaryColumnNames.SummaryId.ToString(), nSummaryId, AddedCount, RestoreSize, DeletedCount, 0, mcollRestoreFiles.Count));
                 }
