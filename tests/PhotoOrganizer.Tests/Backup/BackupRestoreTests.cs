@@ -14,7 +14,8 @@ namespace PhotoOrganizer.Tests.Backup
     using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
     // Job 5: backed-up photos (put into the stand-ins as the engine's upload does) restored to another folder through
-    // cRestoreManager, equal to the originals; SUCCESS is what the restore log's rows for this run say.
+    // cRestoreManager (smart: by type; custom: a folder picked in the restore tree), equal to the originals; SUCCESS is
+    // what the restore log's rows for this run say.
     [Collection("Backup engine")]
     public class BackupRestoreTests : IDisposable
     {
@@ -41,8 +42,11 @@ namespace PhotoOrganizer.Tests.Backup
             oEnv.Dispose();
         }
 
-        [Fact]
-        public void SmartRestore_ToAnotherFolder_GivesBackTheOriginals()
+        /// <summary>
+        /// Backs the photos up, gives the restore request for this machine to another folder (completed by
+        /// fncRequest), runs it and checks that the restored files equal the originals and the restore log says so.
+        /// </summary>
+        void RestoreToAnotherFolder(Func<cRestoreManager, stCustomRestoreData, eErrorCodes> fncRestore, Action<stCustomRestoreData> fncRequest)
         {
             oEnv.SignUpAndIn();
             oEnv.AsInitLoginDetails();
@@ -52,21 +56,47 @@ namespace PhotoOrganizer.Tests.Backup
             Directory.CreateDirectory(sRestored);
             List<cUserMachines> lsMachines;
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserMachines(cGlobalSettings.nUserId, out lsMachines));
-
-            eErrorCodes eRestored = new cRestoreManager().StartSmartRestore(new stCustomRestoreData
+            stCustomRestoreData oRequest = new stCustomRestoreData
             {
                 UserMachineId = cGlobalSettings.nUserMachineId,
                 CurrentMachine = lsMachines.Single(m => m.umi == cGlobalSettings.nUserMachineId),
                 restoreOption = cClientEnum.RestoreOptions.RestoreToCustomLocation,
-                RestoreFolderPath = sRestored,
-                SmartSelectionSettings = new List<int> { (int)QuareRel.RightBackupClient.cEnums.eSmartOptions.PICTURES }
-            });
+                RestoreFolderPath = sRestored
+            };
+            fncRequest(oRequest);
 
-            Assert.Equal(eErrorCodes.SUCCESS, eRestored);
+            Assert.Equal(eErrorCodes.SUCCESS, fncRestore(new cRestoreManager(), oRequest));
             QuareRel.cRbRestoreLogSummary oLogged = cGlobalSettings.fileProcessLogger.GetLastRestoreDetail(0);
             Assert.Equal(new object[] { eErrorCodes.SUCCESS, 3 }, new object[] { oLogged.InterruptCode, oLogged.TotalFiles });
             foreach (KeyValuePair<string, byte[]> kvPhoto in dictPhotos)
                 Assert.Equal(kvPhoto.Value, File.ReadAllBytes(Directory.GetFiles(sRestored, kvPhoto.Key, SearchOption.AllDirectories).Single()));
+        }
+
+        [Fact]
+        public void SmartRestore_ToAnotherFolder_GivesBackTheOriginals()
+        {
+            RestoreToAnotherFolder((oManager, oRequest) => oManager.StartSmartRestore(oRequest),
+                oRequest => oRequest.SmartSelectionSettings = new List<int> { (int)QuareRel.RightBackupClient.cEnums.eSmartOptions.PICTURES });
+        }
+
+        [Fact]
+        public void CustomRestore_OfTheBackedUpFolder_ToAnotherFolder_GivesBackTheOriginals()
+        {
+            RestoreToAnotherFolder((oManager, oRequest) => oManager.StartCustomRestore(oRequest), oRequest =>
+            {
+                // The folder as the restore tree finds it: from the machine's root down, one level a call.
+                cUserDir oFolder = null;
+                string sRoot = Path.GetPathRoot(sPhotos);
+                foreach (string sName in new[] { sRoot }.Concat(sPhotos.Substring(sRoot.Length).Split(Path.DirectorySeparatorChar)))
+                {
+                    List<cUserDir> lsLevel;
+                    Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserDirectoryTreeList(new cDirTree { umi = oRequest.UserMachineId, did = oFolder == null ? 0 : oFolder.did }, out lsLevel));
+                    oFolder = lsLevel.Single(d => d.dna == sName);
+                }
+                oRequest.oRestoreType = cClientEnum.RESTORE_TYPE.RESTORE_CUSTOM;
+                oRequest.TopNodeText = cGlobalSettings.cStringConstant.MyComputerNodeText;
+                oRequest.oIncludedDirectoryList = new List<cPathAndDirId> { new cPathAndDirId { sDirectoryPath = sPhotos, nDirId = oFolder.did.Value, nUserDirId = oFolder.udi.Value, nLevel = oFolder.lvl.Value, dno = oFolder.dno, userDir = oFolder, bChecked = true } };
+            });
         }
     }
 }

@@ -184,8 +184,10 @@ namespace QuareRel.Engine.Restore
         }
 
         /// <summary>
-        /// Restores each folder the user chose (oIncludedDirectoryList) with its subfolders and files. No included
-        /// folders means there is nothing to restore, which counts as success.
+        /// Restores each folder the user chose (oIncludedDirectoryList) with its subfolders and files through
+        /// RestorePathIfNotRestored (a folder restored already is skipped; restored to a custom location, it goes
+        /// below RestoreFolderPath), until one fails or the restore is stopped. No included folders means there is
+        /// nothing to restore, which counts as success.
         /// </summary>
         public cEnums.eErrorCodes CreateRestoreFileListFromFolders(stCustomRestoreData oCustomRestoreData, ref cEnums.eErrorCodes refOperationStatus)
         {
@@ -194,11 +196,7 @@ namespace QuareRel.Engine.Restore
                 return retcode;
             foreach (cPathAndDirId oDir in oCustomRestoreData.oIncludedDirectoryList)
             {
-                if (cGlobalSettings.bIsRestoreStop)
-                    break;
-                retcode = RestoreDirectory(oCustomRestoreData, ref refOperationStatus, oDir.nDirId, oDir.nUserDirId, oDir.nLevel, oDir.sDirectoryPath,
-                    string.IsNullOrEmpty(oDir.dno) ? SqlHierarchyId.Null : SqlHierarchyId.Parse(oDir.dno), true, oDir.userDir, null, oDir);
-                if (retcode != cEnums.eErrorCodes.SUCCESS && CheckIfOperationBreakRequired(retcode))
+                if (!RestorePathIfNotRestored(oDir, oCustomRestoreData, ref retcode, ref refOperationStatus))
                     break;
             }
             return retcode;

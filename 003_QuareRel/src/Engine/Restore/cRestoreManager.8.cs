@@ -82,7 +82,7 @@ namespace QuareRel.Engine.Restore
                 sRestorePath = PathEx.CombineAndRemoveEndVolumeSeparatorChar(restoreData.RestoreFolderPath, sDirectoryPath, restoreData.restoreOption != cClientEnum.RestoreOptions.RestoreToCustomLocation);
             }
             eRestoreError = this.RestoreDirectory(restoreData, ref eDownloadError, x.nDirId, x.nUserDirId, x.nLevel, sRestorePath, SqlHierarchyId.Parse(x.dno), true, x.userDir, null, x);
-            if (cEnums.eErrorCodes.RestoreDirectorySuccess != eRestoreError)
+            if (cEnums.eErrorCodes.SUCCESS != eRestoreError)
             {
                 return false;
             }
@@ -263,7 +263,7 @@ namespace QuareRel.Engine.Restore
                 // The folder's own name is appended to the rebuilt ancestor path to form its
                 // target.
                 eRestoreError = this.RestoreDirectory(restoreData, ref eDownloadError, Convert.ToInt32(userDirs.did), Convert.ToInt32(userDirs.udi), level, PathEx.CombineAndRemoveEndVolumeSeparatorChar(sBasePath, userDirs.dna, restoreData.restoreOption != cClientEnum.RestoreOptions.RestoreToCustomLocation), restoreLocationHierarchyId, false, userDirs, parentUserDirs, pathAndDir);
-                if (cEnums.eErrorCodes.RestoreDirectorySuccess != eRestoreError)
+                if (cEnums.eErrorCodes.SUCCESS != eRestoreError)
                 {
                     cGlobalSettings.oLogger.WriteLogVerbose("Error Restore, File Details not fetched Directory:" + sBasePath, false);
                     return false;
