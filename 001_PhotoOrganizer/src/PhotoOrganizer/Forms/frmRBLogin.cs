@@ -1,11 +1,15 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using QuareRel.RightBackupClient;
 using PhotoOrganizer.UserControls;
 using PhotoOrganizer.UserControls.Wizard;
 
 namespace PhotoOrganizer.Forms
 {
+    using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
+
     /// <summary>
     /// Borderless sign-in form; the wizard border fills the client area and is added last, so it
     /// sits at the back of the z-order behind the picture, labels, panel and button.
@@ -27,6 +31,26 @@ namespace PhotoOrganizer.Forms
         public frmRBLogin()
         {
             InitializeComponent();
+            ucField2.txtValue.UseSystemPasswordChar = true;
+            btnLogin.Click += btnLogin_Click;
+        }
+
+        /// <summary>
+        /// Signs in through cServer.UserLogin with the email (first field) and password (second field); the
+        /// login sends no user name. On success the form closes with OK, else the service's answer is shown.
+        /// </summary>
+        private void btnLogin_Click(object sender, EventArgs e)
+        {
+            eErrorCodes eRetVal = QuareRel.Engine.Settings.cGlobalSettings.oServer.UserLogin(new cUserDetail { eml = ucField1.txtValue.Text, pwd = ucField2.txtValue.Text, mcn = Environment.MachineName });
+            if (eRetVal == eErrorCodes.SUCCESS)
+            {
+                DialogResult = DialogResult.OK;
+                Close();
+            }
+            else
+            {
+                MessageBoxEx.Show(this, eRetVal.ToString(), cGlobal.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
         }
 
         /// <summary>
