@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using IPCCommunication;
+using PhotoOrganizer.UserControls;
 using QuareRel.Engine;
 using QuareRel.Engine.Restore;
 using QuareRel.RightBackupClient;
@@ -15,7 +19,7 @@ namespace PhotoOrganizer.Tests.Backup
 
     // Job 5: backed-up photos (put into the stand-ins as the engine's upload does) restored to another folder through
     // cRestoreManager (smart: by type; custom: a folder picked in the restore tree), equal to the originals; SUCCESS is
-    // what the restore log's rows for this run say.
+    // what the restore log's rows for this run say. The stop button of ucRestoreProgress stops a running restore.
     [Collection("Backup engine")]
     public class BackupRestoreTests : IDisposable
     {
@@ -43,29 +47,46 @@ namespace PhotoOrganizer.Tests.Backup
         }
 
         /// <summary>
-        /// Backs the photos up, gives the restore request for this machine to another folder (completed by
-        /// fncRequest), runs it and checks that the restored files equal the originals and the restore log says so.
+        /// Backs the photos up and gives the request to restore this machine's backup to another folder (sRestored).
         /// </summary>
-        void RestoreToAnotherFolder(Func<cRestoreManager, stCustomRestoreData, eErrorCodes> fncRestore, Action<stCustomRestoreData> fncRequest)
+        stCustomRestoreData BackUpAndAskForARestore(out string sRestored)
         {
             oEnv.SignUpAndIn();
             oEnv.AsInitLoginDetails();
             foreach (string sName in dictPhotos.Keys)
                 oEnv.BackUp(Path.Combine(sPhotos, sName));
-            string sRestored = Path.Combine(oEnv.sRoot, "Restored");
+            sRestored = Path.Combine(oEnv.sRoot, "Restored");
             Directory.CreateDirectory(sRestored);
             List<cUserMachines> lsMachines;
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserMachines(cGlobalSettings.nUserId, out lsMachines));
-            stCustomRestoreData oRequest = new stCustomRestoreData
+            return new stCustomRestoreData
             {
                 UserMachineId = cGlobalSettings.nUserMachineId,
                 CurrentMachine = lsMachines.Single(m => m.umi == cGlobalSettings.nUserMachineId),
                 restoreOption = cClientEnum.RestoreOptions.RestoreToCustomLocation,
                 RestoreFolderPath = sRestored
             };
-            fncRequest(oRequest);
+        }
 
-            Assert.Equal(eErrorCodes.SUCCESS, fncRestore(new cRestoreManager(), oRequest));
+        /// <summary>The photos folder picked in the restore tree: found from the machine's root down, one level a call.</summary>
+        void PickThePhotosFolder(stCustomRestoreData oRequest)
+        {
+            cUserDir oFolder = null;
+            string sRoot = Path.GetPathRoot(sPhotos);
+            foreach (string sName in new[] { sRoot }.Concat(sPhotos.Substring(sRoot.Length).Split(Path.DirectorySeparatorChar)))
+            {
+                List<cUserDir> lsLevel;
+                Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserDirectoryTreeList(new cDirTree { umi = oRequest.UserMachineId, did = oFolder == null ? 0 : oFolder.did }, out lsLevel));
+                oFolder = lsLevel.Single(d => d.dna == sName);
+            }
+            oRequest.oRestoreType = cClientEnum.RESTORE_TYPE.RESTORE_CUSTOM;
+            oRequest.TopNodeText = cGlobalSettings.cStringConstant.MyComputerNodeText;
+            oRequest.oIncludedDirectoryList = new List<cPathAndDirId> { new cPathAndDirId { sDirectoryPath = sPhotos, nDirId = oFolder.did.Value, nUserDirId = oFolder.udi.Value, nLevel = oFolder.lvl.Value, dno = oFolder.dno, userDir = oFolder, bChecked = true } };
+        }
+
+        /// <summary>The restored photos equal the originals, and the restore log's summary says all were restored.</summary>
+        void AssertAllRestored(string sRestored)
+        {
             QuareRel.cRbRestoreLogSummary oLogged = cGlobalSettings.fileProcessLogger.GetLastRestoreDetail(0);
             Assert.Equal(new object[] { eErrorCodes.SUCCESS, 3 }, new object[] { oLogged.InterruptCode, oLogged.TotalFiles });
             foreach (KeyValuePair<string, byte[]> kvPhoto in dictPhotos)
@@ -75,28 +96,58 @@ namespace PhotoOrganizer.Tests.Backup
         [Fact]
         public void SmartRestore_ToAnotherFolder_GivesBackTheOriginals()
         {
-            RestoreToAnotherFolder((oManager, oRequest) => oManager.StartSmartRestore(oRequest),
-                oRequest => oRequest.SmartSelectionSettings = new List<int> { (int)QuareRel.RightBackupClient.cEnums.eSmartOptions.PICTURES });
+            string sRestored;
+            stCustomRestoreData oRequest = BackUpAndAskForARestore(out sRestored);
+            oRequest.SmartSelectionSettings = new List<int> { (int)QuareRel.RightBackupClient.cEnums.eSmartOptions.PICTURES };
+
+            Assert.Equal(eErrorCodes.SUCCESS, new cRestoreManager().StartSmartRestore(oRequest));
+            AssertAllRestored(sRestored);
         }
 
         [Fact]
         public void CustomRestore_OfTheBackedUpFolder_ToAnotherFolder_GivesBackTheOriginals()
         {
-            RestoreToAnotherFolder((oManager, oRequest) => oManager.StartCustomRestore(oRequest), oRequest =>
+            string sRestored;
+            stCustomRestoreData oRequest = BackUpAndAskForARestore(out sRestored);
+            PickThePhotosFolder(oRequest);
+
+            Assert.Equal(eErrorCodes.SUCCESS, new cRestoreManager().StartCustomRestore(oRequest));
+            AssertAllRestored(sRestored);
+        }
+
+        [Fact]
+        public void CancelOnTheRestoreProgress_StopsTheRestoreAfterThePhotoInHand()
+        {
+            string sRestored;
+            stCustomRestoreData oRequest = BackUpAndAskForARestore(out sRestored);
+            PickThePhotosFolder(oRequest);
+            ucFooter oFooter = new ucFooter();
+            using (Form oWindow = new Form())
+            using (ManualResetEvent evtOneRestored = new ManualResetEvent(false))
+            using (ManualResetEvent evtCancelled = new ManualResetEvent(false))
             {
-                // The folder as the restore tree finds it: from the machine's root down, one level a call.
-                cUserDir oFolder = null;
-                string sRoot = Path.GetPathRoot(sPhotos);
-                foreach (string sName in new[] { sRoot }.Concat(sPhotos.Substring(sRoot.Length).Split(Path.DirectorySeparatorChar)))
+                oWindow.Controls.Add(oFooter.oRestoreProgress);
+                oWindow.Show();
+                // The restore runs beside the window, as the program runs it; it waits after the first photo until the
+                // stop button is pressed.
+                cRestoreManager oManager = new cRestoreManager();
+                oManager.evtRestoreProgress += (sender, e) =>
                 {
-                    List<cUserDir> lsLevel;
-                    Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserDirectoryTreeList(new cDirTree { umi = oRequest.UserMachineId, did = oFolder == null ? 0 : oFolder.did }, out lsLevel));
-                    oFolder = lsLevel.Single(d => d.dna == sName);
-                }
-                oRequest.oRestoreType = cClientEnum.RESTORE_TYPE.RESTORE_CUSTOM;
-                oRequest.TopNodeText = cGlobalSettings.cStringConstant.MyComputerNodeText;
-                oRequest.oIncludedDirectoryList = new List<cPathAndDirId> { new cPathAndDirId { sDirectoryPath = sPhotos, nDirId = oFolder.did.Value, nUserDirId = oFolder.udi.Value, nLevel = oFolder.lvl.Value, dno = oFolder.dno, userDir = oFolder, bChecked = true } };
-            });
+                    if (e.FilesUploadedDownloaded == 1 && !evtOneRestored.WaitOne(0))
+                    {
+                        evtOneRestored.Set();
+                        evtCancelled.WaitOne(30000);
+                    }
+                };
+                Task<eErrorCodes> tRestore = Task.Run(() => oManager.StartCustomRestore(oRequest));
+                while (!evtOneRestored.WaitOne(10) && !tRestore.IsCompleted)
+                    Application.DoEvents();
+                oFooter.oRestoreProgress.btnCancelRestore.PerformClick();
+                evtCancelled.Set();
+
+                Assert.Equal(eErrorCodes.SUCCESS, tRestore.Result);
+            }
+            Assert.Single(Directory.GetFiles(sRestored, "*.jpg", SearchOption.AllDirectories));
         }
     }
 }

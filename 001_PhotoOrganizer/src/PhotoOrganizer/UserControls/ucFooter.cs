@@ -30,6 +30,7 @@ namespace PhotoOrganizer.UserControls
 
             oBackupProgress = new ucBackupProgress() { Dock = DockStyle.Fill };
             oRestoreProgress = new ucRestoreProgress() { Dock = DockStyle.Fill };
+            oRestoreProgress.btnCancelRestore.Click += (sender, e) => StopRestore();
             oBackupCancelComplete = new ucBackupCancelComplete() { Dock = DockStyle.Fill };
             oNagMessages = new ucNagMessages() { Dock = DockStyle.Fill };
             oBestResultsMessage = new ucBestResultsMessage() { Dock = DockStyle.Fill };

@@ -27,7 +27,8 @@ namespace QuareRel.Engine.Restore
         private List<cFileAndDeltaDetail> oFilesDownloadFailed = new List<cFileAndDeltaDetail>();
         private cEnums.eErrorCodes uploadResult = cEnums.eErrorCodes.SUCCESS;
         private long iPreviousFileSize;
-        private long iCompletedDownloadsCount;
+        // The files restored so far, the count the progress sends (FilesUploadedDownloaded) under its other name.
+        private long iCompletedDownloadsCount { get { return lonTotalRestoredFilesFound; } set { lonTotalRestoredFilesFound = value; } }
         private long restoredsize;
         private long nTotalFilesToRestore;
         private int nLastFetchedDirId;
