@@ -448,7 +448,8 @@ namespace PhotoOrganizerCore
         /// </summary>
         public static string GetTempPath(string sDriveRoot, bool bCreate)
         {
-            if (string.IsNullOrEmpty(sDriveRoot))
+            // Off Windows the root ("/") is no drive a user may write to: the user's temp folder is used.
+            if (string.IsNullOrEmpty(sDriveRoot) || sDriveRoot == Path.DirectorySeparatorChar.ToString())
                 return GetTempPath();
             string sPath = Path.Combine(sDriveRoot, "PhotoOrganizerTemp");
             if (bCreate && !Directory.Exists(sPath))
