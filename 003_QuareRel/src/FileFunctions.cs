@@ -560,6 +560,13 @@ public static class FileFunctions
 
 		try
 		{
+			// Mono has no Windows accounts or ACLs to read: there a folder whose entries can be
+			// listed is reachable, and the same exceptions below tell why one is not.
+			if (Path.DirectorySeparatorChar != '\\')
+			{
+				Directory.GetFileSystemEntries(folder);
+				return cEnums.eErrorCodes.SUCCESS;
+			}
  
 			SecurityIdentifier sid = new NTAccount(WindowsIdentity.GetCurrent().Name).Translate(typeof(SecurityIdentifier)) as SecurityIdentifier;
 

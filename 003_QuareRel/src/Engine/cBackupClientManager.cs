@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using QuareRel.Engine.Backup;
 using QuareRel.Engine.DataParser;
+using QuareRel.Engine.Scanner;
 using QuareRel.Engine.Settings;
 
 namespace QuareRel.Engine
@@ -35,7 +37,23 @@ namespace QuareRel.Engine
         {
             try
             {
-                var eRetVal = oBackupManager.StartBackup(oBackupData, null, eScanBackupType, eScanBackupType);
+                // The backup reads the per-drive, per-option scan files: the selection is scanned first,
+                // which also tells the drives and smart options it found.
+                Dictionary<string, cClientEnum.eSmartOptions> smartOptionsPlusDrive = new Dictionary<string, cClientEnum.eSmartOptions>();
+                if (oBackupData != null)
+                {
+                    // The scan sorts all four path lists; a selection that names only some of them
+                    // gets empty ones for the rest.
+                    oBackupData.lsCustomIncludedDirectory = oBackupData.lsCustomIncludedDirectory ?? new List<string>();
+                    oBackupData.lsCustomExcludedDirectory = oBackupData.lsCustomExcludedDirectory ?? new List<string>();
+                    oBackupData.lsCustomIncludedFile = oBackupData.lsCustomIncludedFile ?? new List<string>();
+                    oBackupData.lsCustomExcludedFile = oBackupData.lsCustomExcludedFile ?? new List<string>();
+                    new PCScanner().ScanDirectories(oBackupData, ref smartOptionsPlusDrive, eScanBackupType, false);
+                    // The scan takes any selection as a custom backup; a selection with no type is one.
+                    if (oBackupData.BackupType == 0)
+                        oBackupData.BackupType = (int)IPCCommunication.eBackupSelType.CustomBackup;
+                }
+                var eRetVal = oBackupManager.StartBackup(oBackupData, smartOptionsPlusDrive, eScanBackupType, eScanBackupType);
                 cGlobalSettings.oLogger?.WriteLogVerbose(string.Format("cBackupClientManager.StartBackup {0}: {1}", eScanBackupType, eRetVal), false);
             }
             catch (Exception ex)

@@ -82,7 +82,7 @@ namespace QuareRel.Engine.Backup
         /// </summary>
         private bool IsDirectoryEntryToBeRemoved(KeyValuePair<string, cDirectoryFileItem> directoryPlusFileArray, ref int nDeletedFiles, ref int nFailedFiles, ref bool isDriveDictionaryUpdated)
         {
-            cEnums.eErrorCodes directoryStatus = FileFunctions.GetDirectoryStatus(FileFunctions.AddBackSlash(directoryPlusFileArray.Key));
+            cEnums.eErrorCodes directoryStatus = FileFunctions.GetDirectoryStatus(NativeMethods.ToLocalPath(FileFunctions.AddBackSlash(directoryPlusFileArray.Key)));
             if (directoryStatus == cEnums.eErrorCodes.SUCCESS)
                 return false;
             isDriveDictionaryUpdated = true;

@@ -89,7 +89,7 @@ namespace QuareRel.Engine.Backup
 
                     // A folder that no longer exists is skipped as a whole. Its file items are
                     // left with whatever status they already carried.
-                    if (!Directory.Exists(FileFunctions.AddBackSlash(currentDir.Key)))
+                    if (!Directory.Exists(NativeMethods.ToLocalPath(FileFunctions.AddBackSlash(currentDir.Key))))
                     {
                         // if folder might be deleted
                         currentDir.Value.fileItems.All(obj => { return true; });
@@ -129,7 +129,7 @@ namespace QuareRel.Engine.Backup
                             file.CurrentDeltaFileSize = 0;
                             file.CurrentDeltaFileHash = string.Empty;
 
-                            sFileToUploadOld = PathEx.Combine(FileFunctions.AddBackSlash(currentDir.Key), file.FileName);
+                            sFileToUploadOld = NativeMethods.ToLocalPath(PathEx.Combine(FileFunctions.AddBackSlash(currentDir.Key), file.FileName));
                             // The baseline hash is the newest entry in the Delta list when one
                             // exists, otherwise the hash of the full upload. An empty result means
                             // the file has never been backed up, and later branches use that to

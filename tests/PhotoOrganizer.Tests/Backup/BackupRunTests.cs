@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using QuareRel.Engine;
+using QuareRel.Engine.DataParser;
+using QuareRel.RightBackupClient;
+using Xunit;
+using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
+
+namespace PhotoOrganizer.Tests.Backup
+{
+    using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
+
+    // Job 4: the queued photos backed up (cBackupClientManager -> cBackupManager.StartBackup -> AddFileSetForBackup ->
+    // upload -> commit): each photo stands in the store and the service lists it as committed.
+    [Collection("Backup engine")]
+    public class BackupRunTests : IDisposable
+    {
+        readonly BackupJobEnv oEnv = new BackupJobEnv();
+        readonly string sPhotos;
+        readonly Dictionary<string, byte[]> dictPhotos = new Dictionary<string, byte[]>();
+
+        public BackupRunTests()
+        {
+            sPhotos = Path.Combine(oEnv.sRoot, "Photos");
+            Directory.CreateDirectory(sPhotos);
+            Random oRandom = new Random(3);
+            foreach (string sName in new[] { "beach.jpg", "party.jpg", "snow.jpg" })
+            {
+                byte[] arrPhoto = new byte[5 * 1024 * 1024 + 1 + dictPhotos.Count * 7000];
+                oRandom.NextBytes(arrPhoto);
+                File.WriteAllBytes(Path.Combine(sPhotos, sName), arrPhoto);
+                dictPhotos[sName] = arrPhoto;
+            }
+        }
+
+        public void Dispose()
+        {
+            oEnv.Dispose();
+        }
+
+        [Fact]
+        public void Backup_OfThePhotos_StoresAndCommitsEachOne()
+        {
+            oEnv.SignUpAndIn();
+            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+            cBackupData oBackupData = new cBackupData { CustomSelection = 1, lsCustomIncludedDirectory = new List<string> { sPhotos } };
+            new cBackupClientManager().StartBackup(oBackupData, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
+
+            List<cFileDetail> lsBackedUp;
+            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null));
+            Assert.Equal(dictPhotos.Keys.OrderBy(n => n), lsBackedUp.Select(f => f.fna).OrderBy(n => n));
+            string[] arrStored = Directory.GetFiles(oEnv.oStandIns.BucketDir("photo-backup")).Where(f => !f.EndsWith(".meta")).ToArray();
+            foreach (byte[] arrPhoto in dictPhotos.Values)
+                Assert.Contains(arrStored, f => File.ReadAllBytes(f).SequenceEqual(arrPhoto));
+        }
+    }
+}
