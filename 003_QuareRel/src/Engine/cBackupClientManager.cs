@@ -21,6 +21,15 @@ namespace QuareRel.Engine
             oBackupManager = new cBackupManager();
         }
 
+        /// <summary>
+        /// The progress of the running backup, as the backup manager sends it (the footer shows it).
+        /// </summary>
+        public event delBackupProgress evtBackupProgress
+        {
+            add { oBackupManager.evtBackupProgress += value; }
+            remove { oBackupManager.evtBackupProgress -= value; }
+        }
+
         public void StartBackup(cBackupData oBackupData, cClientEnum.SCAN_BACKUP_TYPE eScanBackupType, bool bRunInThread)
         {
             if (!bRunInThread)
@@ -35,6 +44,10 @@ namespace QuareRel.Engine
 
         private void RunBackup(cBackupData oBackupData, cClientEnum.SCAN_BACKUP_TYPE eScanBackupType)
         {
+            // A stop left from an earlier run does not end this one; the footer's stop cancels this token.
+            cGlobalSettings.bIsBackupStop = false;
+            cGlobalSettings.cancellationTokenSource = new CancellationTokenSource();
+            cGlobalSettings.bIsBackupGoingOn = true;
             try
             {
                 // The backup reads the per-drive, per-option scan files: the selection is scanned first,
@@ -59,6 +72,11 @@ namespace QuareRel.Engine
             catch (Exception ex)
             {
                 cGlobalSettings.oLogger?.WriteLogException("cBackupClientManager.StartBackup", ex, false);
+            }
+            finally
+            {
+                cGlobalSettings.bIsBackupGoingOn = false;
+                oBackupManager.SendProgressEventToUI(cGlobalSettings.IsCancellationRequested(false) ? IPCCommunication.eProgressType.ProgressStop : IPCCommunication.eProgressType.ProgressComplete);
             }
         }
     }

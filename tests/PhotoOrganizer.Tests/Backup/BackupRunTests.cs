@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using PhotoOrganizer.UserControls;
 using QuareRel.Engine;
 using QuareRel.Engine.DataParser;
 using QuareRel.RightBackupClient;
@@ -54,6 +56,48 @@ namespace PhotoOrganizer.Tests.Backup
             string[] arrStored = Directory.GetFiles(oEnv.oStandIns.BucketDir("photo-backup")).Where(f => !f.EndsWith(".meta")).ToArray();
             foreach (byte[] arrPhoto in dictPhotos.Values)
                 Assert.Contains(arrStored, f => File.ReadAllBytes(f).SequenceEqual(arrPhoto));
+        }
+
+        [Fact]
+        public void Backup_CancelledFromTheFootersProgress_StoresNothingAndEndsOnTheCancelNote()
+        {
+            oEnv.SignUpAndIn();
+            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+            using (Form oWindow = new Form())
+            {
+                ucFooter oFooter = new ucFooter { Dock = DockStyle.Bottom };
+                oWindow.Controls.Add(oFooter);
+                oWindow.Show();
+                // The backup runs on its own thread as the window starts it; the user presses the progress' cancel
+                // button as soon as the footer shows it, and the run ends with its last progress (stop or complete).
+                bool bEnded = false;
+                delBackupProgress oPressCancel = (sender, oProgress) =>
+                {
+                    bEnded = oProgress.oProgressType == IPCCommunication.eProgressType.ProgressStop || oProgress.oProgressType == IPCCommunication.eProgressType.ProgressComplete;
+                    oFooter.Invoke(new Action(() =>
+                    {
+                        if (oFooter.pnl_bk_left_progress.Controls.Contains(oFooter.oBackupProgress))
+                            oFooter.oBackupProgress.btnCancelBackup.PerformClick();
+                    }));
+                };
+                cGlobalSettings.oBackupClientManager.evtBackupProgress += oPressCancel;
+                try
+                {
+                    cGlobalSettings.oBackupClientManager.StartBackup(new cBackupData { lsCustomIncludedDirectory = new List<string> { sPhotos } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, true);
+                    for (int i = 0; i < 3000 && !bEnded; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                }
+                finally
+                {
+                    cGlobalSettings.oBackupClientManager.evtBackupProgress -= oPressCancel;
+                }
+
+                Assert.True(oFooter.pnl_bk_left_progress.Controls.Contains(oFooter.oBackupCancelComplete));
+                Assert.False(cGlobalSettings.bIsBackupGoingOn);
+            }
+            List<cFileDetail> lsBackedUp;
+            cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null);
+            Assert.Empty(lsBackedUp ?? new List<cFileDetail>());
+            Assert.False(Directory.Exists(oEnv.oStandIns.BucketDir("photo-backup")) && Directory.GetFiles(oEnv.oStandIns.BucketDir("photo-backup")).Any());
         }
     }
 }

@@ -33,6 +33,10 @@ namespace PhotoOrganizer.UserControls
             oBackupCancelComplete = new ucBackupCancelComplete() { Dock = DockStyle.Fill };
             oNagMessages = new ucNagMessages() { Dock = DockStyle.Fill };
             oBestResultsMessage = new ucBestResultsMessage() { Dock = DockStyle.Fill };
+            oBackupProgress.btnCancelBackup.Click += (sender, e) => StopBackup();
+            // The backup's progress reaches the footer while it is on screen (the engine waits for the UI thread).
+            HandleCreated += (sender, e) => QuareRel.Engine.Settings.cGlobalSettings.oBackupClientManager.evtBackupProgress += OnBackupProgress;
+            HandleDestroyed += (sender, e) => QuareRel.Engine.Settings.cGlobalSettings.oBackupClientManager.evtBackupProgress -= OnBackupProgress;
             ResetFooter();
         }
 
@@ -68,8 +72,8 @@ namespace PhotoOrganizer.UserControls
         }
 
         /// <summary>
-        /// Asks the running backup to stop (the engine polls the flag and a paused backup is let
-        /// go so it can see it) and shows the cancel note.
+        /// Asks the running backup to stop (its cancellation token, which the engine polls; a paused
+        /// backup is let go so it can see it) and shows the cancel note.
         /// </summary>
         public void StopBackup()
         {
@@ -78,8 +82,34 @@ namespace PhotoOrganizer.UserControls
                 return;
             }
             QuareRel.Engine.Settings.cGlobalSettings.bIsBackupStop = true;
+            QuareRel.Engine.Settings.cGlobalSettings.cancellationTokenSource?.Cancel();
             QuareRel.Engine.Settings.cGlobalSettings.BackupPauseObject.Set();
             ShowInFooter(oBackupCancelComplete);
+        }
+
+        /// <summary>
+        /// The backup's progress in the footer: the overall percentage and the files done of all,
+        /// the cancel note when it stopped, the idle footer once it completed.
+        /// </summary>
+        private void OnBackupProgress(object sender, IPCCommunication.stCompleteProgress oProgress)
+        {
+            if (oProgress.oProgressType == IPCCommunication.eProgressType.ProgressComplete)
+            {
+                ResetFooter();
+                return;
+            }
+            if (oProgress.oProgressType == IPCCommunication.eProgressType.ProgressStop)
+            {
+                ShowInFooter(oBackupCancelComplete);
+                return;
+            }
+            ShowInFooter(oBackupProgress);
+            this.UIThread(() =>
+            {
+                oBackupProgress.pbBackUp.MaxValue = 100;
+                oBackupProgress.pbBackUp.Value = (int)oProgress.OverallProgress;
+                oBackupProgress.lblBackupCount.Text = string.Format("{0} / {1}", oProgress.FilesUploadedDownloaded, oProgress.TotalFiles);
+            });
         }
 
         /// <summary>
