@@ -46,7 +46,7 @@ namespace QuareRel.Engine
         {
             // A stop left from an earlier run does not end this one; the footer's stop cancels this token.
             cGlobalSettings.bIsBackupStop = false;
-            cGlobalSettings.cancellationTokenSource = new CancellationTokenSource();
+            CancellationTokenSource oCancel = cGlobalSettings.cancellationTokenSource = new CancellationTokenSource();
             cGlobalSettings.bIsBackupGoingOn = true;
             try
             {
@@ -76,7 +76,10 @@ namespace QuareRel.Engine
             finally
             {
                 cGlobalSettings.bIsBackupGoingOn = false;
-                oBackupManager.SendProgressEventToUI(cGlobalSettings.IsCancellationRequested(false) ? IPCCommunication.eProgressType.ProgressStop : IPCCommunication.eProgressType.ProgressComplete);
+                oBackupManager.SendProgressEventToUI(oCancel.IsCancellationRequested ? IPCCommunication.eProgressType.ProgressStop : IPCCommunication.eProgressType.ProgressComplete);
+                // A stop of this run ends no later work (uploads, restores) that polls the same token.
+                if (cGlobalSettings.cancellationTokenSource == oCancel)
+                    cGlobalSettings.cancellationTokenSource = null;
             }
         }
     }
