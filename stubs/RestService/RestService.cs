@@ -189,8 +189,10 @@ namespace RestService
                     }
                 case "GetDirTreeByLevelList":
                     {
+                        // The folders below the one named (below the root for none), down to the level asked.
                         cDirTree oTree = Read<cDirTree>(arrBody);
-                        return DirTree(oTree, d => d.Level == (oTree.lvl ?? 1) && (oTree.did.GetValueOrDefault() == 0 || d.ParentId == oTree.did));
+                        cStoreDir oTop = oTree == null ? null : oStore.Dirs.FirstOrDefault(d => d.MachineId == oTree.umi && d.Id == oTree.did);
+                        return DirTree(oTree, d => d.Level <= (oTree.lvl ?? 1) && (oTop == null ? oTree.did.GetValueOrDefault() == 0 : d.Id != oTop.Id && d.Node.StartsWith(oTop.Node, StringComparison.Ordinal)));
                     }
                 case "GetDirTreeByNodeList":
                     {

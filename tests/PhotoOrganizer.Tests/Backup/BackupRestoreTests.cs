@@ -18,7 +18,7 @@ namespace PhotoOrganizer.Tests.Backup
     using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
     // Job 5: backed-up photos (put into the stand-ins as the engine's upload does) restored to another folder through
-    // cRestoreManager (smart: by type; custom: a folder picked in the restore tree), equal to the originals; SUCCESS is
+    // cRestoreManager (smart: by type; custom: a folder picked in the restore tree, with its subfolder), equal to the originals; SUCCESS is
     // what the restore log's rows for this run say. The stop button of ucRestoreProgress stops a running restore.
     [Collection("Backup engine")]
     public class BackupRestoreTests : IDisposable
@@ -32,7 +32,9 @@ namespace PhotoOrganizer.Tests.Backup
             sPhotos = Path.Combine(oEnv.sRoot, "Photos");
             Directory.CreateDirectory(sPhotos);
             Random oRandom = new Random(3);
-            foreach (string sName in new[] { "beach.jpg", "party.jpg", "snow.jpg" })
+            // Photos by their path below the photos folder; one stands in a subfolder.
+            Directory.CreateDirectory(Path.Combine(sPhotos, "Trip"));
+            foreach (string sName in new[] { "beach.jpg", "party.jpg", "snow.jpg", Path.Combine("Trip", "hike.jpg") })
             {
                 byte[] arrPhoto = new byte[5 * 1024 * 1024 + 1 + dictPhotos.Count * 7000];
                 oRandom.NextBytes(arrPhoto);
@@ -84,13 +86,22 @@ namespace PhotoOrganizer.Tests.Backup
             oRequest.oIncludedDirectoryList = new List<cPathAndDirId> { new cPathAndDirId { sDirectoryPath = sPhotos, nDirId = oFolder.did.Value, nUserDirId = oFolder.udi.Value, nLevel = oFolder.lvl.Value, dno = oFolder.dno, userDir = oFolder, bChecked = true } };
         }
 
-        /// <summary>The restored photos equal the originals, and the restore log's summary says all were restored.</summary>
+        /// <summary>
+        /// The restored photos equal the originals and stand as they stood (the subfolder's photo in a subfolder of the
+        /// same name below the others; a smart restore names the folders as the service's smart list does, lower-cased,
+        /// which Windows does not tell apart), and the restore log's summary says all were restored.
+        /// </summary>
         void AssertAllRestored(string sRestored)
         {
             QuareRel.cRbRestoreLogSummary oLogged = cGlobalSettings.fileProcessLogger.GetLastRestoreDetail(0);
-            Assert.Equal(new object[] { eErrorCodes.SUCCESS, 3 }, new object[] { oLogged.InterruptCode, oLogged.TotalFiles });
+            Assert.Equal(new object[] { eErrorCodes.SUCCESS, dictPhotos.Count }, new object[] { oLogged.InterruptCode, oLogged.TotalFiles });
+            string sRestoredPhotos = Path.GetDirectoryName(Directory.GetFiles(sRestored, "beach.jpg", SearchOption.AllDirectories).Single());
             foreach (KeyValuePair<string, byte[]> kvPhoto in dictPhotos)
-                Assert.Equal(kvPhoto.Value, File.ReadAllBytes(Directory.GetFiles(sRestored, kvPhoto.Key, SearchOption.AllDirectories).Single()));
+            {
+                string sFile = Directory.GetFiles(sRestored, Path.GetFileName(kvPhoto.Key), SearchOption.AllDirectories).Single();
+                Assert.Equal(kvPhoto.Key, sFile.Substring(sRestoredPhotos.Length + 1), ignoreCase: true);
+                Assert.Equal(kvPhoto.Value, File.ReadAllBytes(sFile));
+            }
         }
 
         [Fact]

@@ -170,11 +170,12 @@ namespace PhotoOrganizerCore
         public static class cPlatform
         {
             public const string TEXT_WHERE_CLAUSE = " WHERE ";
-            // Restore log: the list of files a restore is given, the blank RestoreLog row set, and the summary row's final counts.
+            // Restore log: the list of files a restore is given, the blank RestoreLog row set, and the summary row's final counts
+            // (added to at the end of each folder's file list, as a restore runs one list a folder).
             public const string TEXT_NEW_LINE_RESTORE_FILES = "Files to restore:";
             public const string TEXT_FILE_IN_DOWNLOAD_LIST = "{0} file(s) in {1}";
             public const string TEXT_SQL_RESTORE_LOG_BLANK = "SELECT * FROM {0} WHERE 1 = 0";
-            public const string TEXT_SQL_RESTORE_LOG_FINAL = "UPDATE {0} SET {1} = '{2}', SuccessFiles = {5}, Failed = {7}, Unprocessed = {8}, TotalFiles = {9}";
+            public const string TEXT_SQL_RESTORE_LOG_FINAL = "UPDATE {0} SET {1} = '{2}', SuccessFiles = SuccessFiles + {5}, Failed = Failed + {7}, Unprocessed = Unprocessed + {8}, TotalFiles = TotalFiles + {9}";
         }
 
         public static string GetSchedulerName()
