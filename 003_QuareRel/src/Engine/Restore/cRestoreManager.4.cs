@@ -84,10 +84,9 @@ namespace QuareRel.Engine.Restore
                             if (lsRestoreDirInfo[i].udi != nUserDirIdParent)
                             {
 
-                                // The entry is kept only if some entry has phs equal to the parent
-                                // id. Without one, nothing in this batch can hang under the
-                                // parent.
-                                cUserDir dir_with_parent_id = lsRestoreDirInfo.FirstOrDefault((d) => d.phs == nUserDirIdParent);
+                                // The entry is kept only if its path, rebuilt below the parent,
+                                // hashes to its phs.
+                                cUserDir dir_with_parent_id = lsRestoreDirInfo.FirstOrDefault((d) => d.phs == lsRestoreDirInfo[i].phs);
                                 if (null == dir_with_parent_id)
                                 {
                                     continue;
