@@ -207,17 +207,18 @@ namespace PhotoOrganizer
         /// </summary>
         public enum eOpenHelpMenuItem
         {
-            None = 0,
             WHAT_GIVES_APP_HIGH_GLOSS,
             Results,
             ucResult,
             ucResultThumb,
-            // The photo grid is also the view ucResult's close-me event shows again.
+            // The photo grid is also the view ucResult's close-me event shows again, and the
+            // moments grid (SelectMomentTypeView sets None).
             CloseMe_Views = ucResultThumb,
-            eOpenThumbnailsView,
-            eOpenGrpTableView,
-            // The details table and the photo grid under the names ResultViewActions and
-            // ucAddPhotosToAlbum give them.
+            None = ucResultThumb,
+            // The details table and the photo grid under the names ResultViewActions,
+            // ucAddPhotosToAlbum and the duplicate header give them.
+            eOpenThumbnailsView = ucResultThumb,
+            eOpenGrpTableView = ucResult,
             eResult = ucResult,
             SearchViewItem = ucResult,
             eSearchResult = ucResultThumb,

@@ -214,6 +214,54 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.Equal(6, oMainForm.oResult.imageListView1.Items.Count);
         }
 
+        [Fact]
+        public void DeleteFromTheMomentsGrid_DeletesTheSelectedPhoto()
+        {
+            StartWithDuplicates();
+            oMainForm.oOptionsTree.SelectTreeNode(PhotoOrganizer.UserControls.UpdatedTreeView.ucOptionsTree.MOMENTS_NODE_ID);
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Invoke(oMainForm.oResultBar, "btnMonthView_Click");
+            for (int i = 0; i < 50; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            DeleteSelectedAndCheck();
+        }
+
+        [Fact]
+        public void DeleteFromTheDuplicateHeadersThumbnailsView_DeletesTheSelectedPhoto()
+        {
+            StartWithDuplicates();
+            ToolStripMenuItem oThumbnails = new ToolStripMenuItem { Tag = cClientEnum.eOpenHelpMenuItem.eOpenThumbnailsView };
+            Invoke(oMainForm.oResult.oDuplicateHeader, "contextMenuStrip1_ItemClicked", null, new ToolStripItemClickedEventArgs(oThumbnails));
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            DeleteSelectedAndCheck();
+        }
+
+        // The grid's first photo selected and deleted through the main window's Delete; its
+        // confirmation is answered OK and the result message closed.
+        private void DeleteSelectedAndCheck()
+        {
+            RegistryTool.totalFileDeleted = 0;
+            Manina.Windows.Forms.ImageListViewItem oItem = oMainForm.oResult.imageListView1.Items.First();
+            string sPath = oItem.FileName;
+            oItem.Selected = true;
+            using (Timer oTimer = new Timer { Interval = 100 })
+            {
+                oTimer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmCustomMessageBox || f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        if (f is frmCustomMessageBox)
+                            ((frmCustomMessageBox)f).ContinueProcess = true;
+                        f.Close();
+                    }
+                };
+                oTimer.Start();
+                oMainForm.DeleteImages(null, EventArgs.Empty);
+                for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            }
+            Assert.False(File.Exists(sPath));
+            Assert.Equal(5, Directory.GetFiles(Path.Combine(sRoot, "Organized Photos"), "*.jpg", SearchOption.AllDirectories).Length);
+        }
+
         private static void Invoke(object oTarget, string sMethod, params object[] args)
         {
             MethodInfo oMethod = oTarget.GetType().GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
