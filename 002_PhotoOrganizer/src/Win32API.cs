@@ -188,6 +188,7 @@ namespace PhotoOrganizer
                     FileName = findData.cFileName,
                     FileSize = NativeMethodsExtensions.ToFileSize ((long)findData.nFileSizeHigh, (long)findData.nFileSizeLow),
                     FileExt = Path.GetExtension (findData.cFileName).ToLower (),
+                    CreationTime = NativeMethodsExtensions.ToDateTime (findData.ftCreationTime),
                     LastWriteTime = NativeMethodsExtensions.ToDateTime (findData.ftLastWriteTime)
                 };
 

@@ -710,7 +710,7 @@ namespace PhotoOrganizer.Organize
         {
             DateTime CaptureDate = default(DateTime);
 
-            if (fileInfo.exifInfo != null)
+            if (fileInfo.exifInfo != null && fileInfo.exifInfo.CaptureDate != DateTime.MinValue)
             {
                 CaptureDate = fileInfo.exifInfo.CaptureDate;
             } else {
