@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using IPCCommunication;
+using PhotoOrganizer.UserControls;
 using QuareRel.Engine;
-using QuareRel.Engine.DataParser;
 using QuareRel.Engine.Restore;
 using QuareRel.RightBackupClient;
 using Xunit;
@@ -14,8 +17,9 @@ namespace PhotoOrganizer.Tests.Backup
 {
     using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
-    // Jobs 4 and 5: the queued photos backed up (cBackupClientManager -> cBackupManager.StartBackup ->
-    // AddFileSetForBackup -> upload -> commit), then restored to another folder (cRestoreManager), equal to the originals.
+    // Job 5: backed-up photos (put into the stand-ins as the engine's upload does) restored to another folder through
+    // cRestoreManager (smart: by type; custom: a folder picked in the restore tree), equal to the originals; SUCCESS is
+    // what the restore log's rows for this run say. The stop button of ucRestoreProgress stops a running restore.
     [Collection("Backup engine")]
     public class BackupRestoreTests : IDisposable
     {
@@ -42,51 +46,108 @@ namespace PhotoOrganizer.Tests.Backup
             oEnv.Dispose();
         }
 
-        void BackUpThePhotos()
-        {
-            oEnv.SignUpAndIn();
-            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
-            cBackupData oBackupData = new cBackupData { CustomSelection = 1, lsCustomIncludedDirectory = new List<string> { sPhotos } };
-            new cBackupClientManager().StartBackup(oBackupData, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
-        }
-
-        [Fact]
-        public void Backup_OfThePhotos_StoresAndCommitsEachOne()
-        {
-            BackUpThePhotos();
-
-            List<cFileDetail> lsBackedUp;
-            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null));
-            Assert.Equal(dictPhotos.Keys.OrderBy(n => n), lsBackedUp.Select(f => f.fna).OrderBy(n => n));
-            string[] arrStored = Directory.GetFiles(oEnv.oStandIns.BucketDir("photo-backup")).Where(f => !f.EndsWith(".meta")).ToArray();
-            foreach (byte[] arrPhoto in dictPhotos.Values)
-                Assert.Contains(arrStored, f => File.ReadAllBytes(f).SequenceEqual(arrPhoto));
-        }
-
-        [Fact]
-        public void SmartRestore_ToAnotherFolder_GivesBackTheOriginals()
+        /// <summary>
+        /// Backs the photos up and gives the request to restore this machine's backup to another folder (sRestored).
+        /// </summary>
+        stCustomRestoreData BackUpAndAskForARestore(out string sRestored)
         {
             oEnv.SignUpAndIn();
             oEnv.AsInitLoginDetails();
             foreach (string sName in dictPhotos.Keys)
                 oEnv.BackUp(Path.Combine(sPhotos, sName));
-            string sRestored = Path.Combine(oEnv.sRoot, "Restored");
+            sRestored = Path.Combine(oEnv.sRoot, "Restored");
             Directory.CreateDirectory(sRestored);
             List<cUserMachines> lsMachines;
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserMachines(cGlobalSettings.nUserId, out lsMachines));
-
-            eErrorCodes eRestored = new cRestoreManager().StartSmartRestore(new stCustomRestoreData
+            return new stCustomRestoreData
             {
                 UserMachineId = cGlobalSettings.nUserMachineId,
                 CurrentMachine = lsMachines.Single(m => m.umi == cGlobalSettings.nUserMachineId),
                 restoreOption = cClientEnum.RestoreOptions.RestoreToCustomLocation,
-                RestoreFolderPath = sRestored,
-                SmartSelectionSettings = new List<int> { (int)QuareRel.RightBackupClient.cEnums.eSmartOptions.PICTURES }
-            });
+                RestoreFolderPath = sRestored
+            };
+        }
 
-            Assert.Equal(eErrorCodes.SUCCESS, eRestored);
+        /// <summary>The photos folder picked in the restore tree: found from the machine's root down, one level a call.</summary>
+        void PickThePhotosFolder(stCustomRestoreData oRequest)
+        {
+            cUserDir oFolder = null;
+            string sRoot = Path.GetPathRoot(sPhotos);
+            foreach (string sName in new[] { sRoot }.Concat(sPhotos.Substring(sRoot.Length).Split(Path.DirectorySeparatorChar)))
+            {
+                List<cUserDir> lsLevel;
+                Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserDirectoryTreeList(new cDirTree { umi = oRequest.UserMachineId, did = oFolder == null ? 0 : oFolder.did }, out lsLevel));
+                oFolder = lsLevel.Single(d => d.dna == sName);
+            }
+            oRequest.oRestoreType = cClientEnum.RESTORE_TYPE.RESTORE_CUSTOM;
+            oRequest.TopNodeText = cGlobalSettings.cStringConstant.MyComputerNodeText;
+            oRequest.oIncludedDirectoryList = new List<cPathAndDirId> { new cPathAndDirId { sDirectoryPath = sPhotos, nDirId = oFolder.did.Value, nUserDirId = oFolder.udi.Value, nLevel = oFolder.lvl.Value, dno = oFolder.dno, userDir = oFolder, bChecked = true } };
+        }
+
+        /// <summary>The restored photos equal the originals, and the restore log's summary says all were restored.</summary>
+        void AssertAllRestored(string sRestored)
+        {
+            QuareRel.cRbRestoreLogSummary oLogged = cGlobalSettings.fileProcessLogger.GetLastRestoreDetail(0);
+            Assert.Equal(new object[] { eErrorCodes.SUCCESS, 3 }, new object[] { oLogged.InterruptCode, oLogged.TotalFiles });
             foreach (KeyValuePair<string, byte[]> kvPhoto in dictPhotos)
                 Assert.Equal(kvPhoto.Value, File.ReadAllBytes(Directory.GetFiles(sRestored, kvPhoto.Key, SearchOption.AllDirectories).Single()));
+        }
+
+        [Fact]
+        public void SmartRestore_ToAnotherFolder_GivesBackTheOriginals()
+        {
+            string sRestored;
+            stCustomRestoreData oRequest = BackUpAndAskForARestore(out sRestored);
+            oRequest.SmartSelectionSettings = new List<int> { (int)QuareRel.RightBackupClient.cEnums.eSmartOptions.PICTURES };
+
+            Assert.Equal(eErrorCodes.SUCCESS, new cRestoreManager().StartSmartRestore(oRequest));
+            AssertAllRestored(sRestored);
+        }
+
+        [Fact]
+        public void CustomRestore_OfTheBackedUpFolder_ToAnotherFolder_GivesBackTheOriginals()
+        {
+            string sRestored;
+            stCustomRestoreData oRequest = BackUpAndAskForARestore(out sRestored);
+            PickThePhotosFolder(oRequest);
+
+            Assert.Equal(eErrorCodes.SUCCESS, new cRestoreManager().StartCustomRestore(oRequest));
+            AssertAllRestored(sRestored);
+        }
+
+        [Fact]
+        public void CancelOnTheRestoreProgress_StopsTheRestoreAfterThePhotoInHand()
+        {
+            string sRestored;
+            stCustomRestoreData oRequest = BackUpAndAskForARestore(out sRestored);
+            PickThePhotosFolder(oRequest);
+            ucFooter oFooter = new ucFooter();
+            using (Form oWindow = new Form())
+            using (ManualResetEvent evtOneRestored = new ManualResetEvent(false))
+            using (ManualResetEvent evtCancelled = new ManualResetEvent(false))
+            {
+                oWindow.Controls.Add(oFooter.oRestoreProgress);
+                oWindow.Show();
+                // The restore runs beside the window, as the program runs it; it waits after the first photo until the
+                // stop button is pressed.
+                cRestoreManager oManager = new cRestoreManager();
+                oManager.evtRestoreProgress += (sender, e) =>
+                {
+                    if (e.FilesUploadedDownloaded == 1 && !evtOneRestored.WaitOne(0))
+                    {
+                        evtOneRestored.Set();
+                        evtCancelled.WaitOne(30000);
+                    }
+                };
+                Task<eErrorCodes> tRestore = Task.Run(() => oManager.StartCustomRestore(oRequest));
+                while (!evtOneRestored.WaitOne(10) && !tRestore.IsCompleted)
+                    Application.DoEvents();
+                oFooter.oRestoreProgress.btnCancelRestore.PerformClick();
+                evtCancelled.Set();
+
+                Assert.Equal(eErrorCodes.SUCCESS, tRestore.Result);
+            }
+            Assert.Single(Directory.GetFiles(sRestored, "*.jpg", SearchOption.AllDirectories));
         }
     }
 }

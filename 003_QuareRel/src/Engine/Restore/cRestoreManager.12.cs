@@ -27,7 +27,8 @@ namespace QuareRel.Engine.Restore
         private List<cFileAndDeltaDetail> oFilesDownloadFailed = new List<cFileAndDeltaDetail>();
         private cEnums.eErrorCodes uploadResult = cEnums.eErrorCodes.SUCCESS;
         private long iPreviousFileSize;
-        private long iCompletedDownloadsCount;
+        // The files restored so far, the count the progress sends (FilesUploadedDownloaded) under its other name.
+        private long iCompletedDownloadsCount { get { return lonTotalRestoredFilesFound; } set { lonTotalRestoredFilesFound = value; } }
         private long restoredsize;
         private long nTotalFilesToRestore;
         private int nLastFetchedDirId;
@@ -136,6 +137,7 @@ namespace QuareRel.Engine.Restore
             oRow["FileId"] = oItem.ufi;
             oRow["Crc"] = (long)Crc64New.Compute(0, Encoding.Unicode.GetBytes((oItem.RestoreActualPath ?? string.Empty).ToLower()));
             oRow["Status"] = (int)oItem.Status;
+            oRow["SummaryId"] = nSummaryId;
             oTable.Rows.Add(oRow);
             if (oItem.Status == cEnums.eErrorCodes.SUCCESS)
             {
@@ -183,8 +185,10 @@ namespace QuareRel.Engine.Restore
         }
 
         /// <summary>
-        /// Restores each folder the user chose (oIncludedDirectoryList) with its subfolders and files. No included
-        /// folders means there is nothing to restore, which counts as success.
+        /// Restores each folder the user chose (oIncludedDirectoryList) with its subfolders and files through
+        /// RestorePathIfNotRestored (a folder restored already is skipped; restored to a custom location, it goes
+        /// below RestoreFolderPath), until one fails or the restore is stopped. No included folders means there is
+        /// nothing to restore, which counts as success.
         /// </summary>
         public cEnums.eErrorCodes CreateRestoreFileListFromFolders(stCustomRestoreData oCustomRestoreData, ref cEnums.eErrorCodes refOperationStatus)
         {
@@ -193,11 +197,7 @@ namespace QuareRel.Engine.Restore
                 return retcode;
             foreach (cPathAndDirId oDir in oCustomRestoreData.oIncludedDirectoryList)
             {
-                if (cGlobalSettings.bIsRestoreStop)
-                    break;
-                retcode = RestoreDirectory(oCustomRestoreData, ref refOperationStatus, oDir.nDirId, oDir.nUserDirId, oDir.nLevel, oDir.sDirectoryPath,
-                    string.IsNullOrEmpty(oDir.dno) ? SqlHierarchyId.Null : SqlHierarchyId.Parse(oDir.dno), true, oDir.userDir, null, oDir);
-                if (retcode != cEnums.eErrorCodes.SUCCESS && CheckIfOperationBreakRequired(retcode))
+                if (!RestorePathIfNotRestored(oDir, oCustomRestoreData, ref retcode, ref refOperationStatus))
                     break;
             }
             return retcode;
