@@ -204,6 +204,9 @@ namespace PhotoOrganizer
             {
                 oTransDialog.Hide();
             }
+            // Mono enables the forms a modal dialog disabled only on that dialog's FormClosed, which a dialog
+            // hidden before it is closed (frmRevert when its run ends) never sends.
+            Enabled = true;
             Activate();
         }
 
