@@ -314,8 +314,10 @@ namespace Manina.Windows.Forms
             base.Columns.Add("Name", 240);
             Items = new ImageListViewItemCollection(this);
             Groups = new ImageListViewGroupCollection(this);
+            // The selection is read from each item's own flag: Mono's cached list of selected indices can keep an
+            // item that was deselected (disabled) while the list was being changed.
             SelectedItems = new ImageListViewItemView(
-                () => base.SelectedItems.Cast<ListViewItem>().Select(l => (ImageListViewItem)l.Tag),
+                () => Items.Where(i => i.Lvi.Selected),
                 () => base.SelectedItems.Clear());
             VisibleItems = new ImageListViewItemView(
                 () => Items.Where(i => IsOnScreen(i.Lvi)), null);
