@@ -76,10 +76,11 @@ namespace QuareRel.Engine
             finally
             {
                 cGlobalSettings.bIsBackupGoingOn = false;
-                oBackupManager.SendProgressEventToUI(oCancel.IsCancellationRequested ? IPCCommunication.eProgressType.ProgressStop : IPCCommunication.eProgressType.ProgressComplete);
-                // A stop of this run ends no later work (uploads, restores) that polls the same token.
+                // A stop of this run ends no later work (uploads, restores) that polls the same token, even one
+                // started as soon as the last progress arrives.
                 if (cGlobalSettings.cancellationTokenSource == oCancel)
                     cGlobalSettings.cancellationTokenSource = null;
+                oBackupManager.SendProgressEventToUI(oCancel.IsCancellationRequested ? IPCCommunication.eProgressType.ProgressStop : IPCCommunication.eProgressType.ProgressComplete);
             }
         }
     }
