@@ -81,6 +81,25 @@ namespace PhotoOrganizer.Tests.Backup
             return sMd5;
         }
 
+        /// <summary>
+        /// Writes one photo of random bytes a name (a path below sFolder) a little over 5 MB, so each goes up in parts;
+        /// gives back each name's bytes.
+        /// </summary>
+        public static Dictionary<string, byte[]> WritePhotos(string sFolder, params string[] arrNames)
+        {
+            Dictionary<string, byte[]> dictPhotos = new Dictionary<string, byte[]>();
+            Random oRandom = new Random(3);
+            foreach (string sName in arrNames)
+            {
+                byte[] arrPhoto = new byte[5 * 1024 * 1024 + 1 + dictPhotos.Count * 7000];
+                oRandom.NextBytes(arrPhoto);
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(sFolder, sName)));
+                File.WriteAllBytes(Path.Combine(sFolder, sName), arrPhoto);
+                dictPhotos[sName] = arrPhoto;
+            }
+            return dictPhotos;
+        }
+
         public void Dispose()
         {
             oStandIns.Dispose();

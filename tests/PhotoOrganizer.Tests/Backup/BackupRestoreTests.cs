@@ -25,22 +25,13 @@ namespace PhotoOrganizer.Tests.Backup
     {
         readonly BackupJobEnv oEnv = new BackupJobEnv();
         readonly string sPhotos;
-        readonly Dictionary<string, byte[]> dictPhotos = new Dictionary<string, byte[]>();
+        readonly Dictionary<string, byte[]> dictPhotos;
 
         public BackupRestoreTests()
         {
             sPhotos = Path.Combine(oEnv.sRoot, "Photos");
-            Directory.CreateDirectory(sPhotos);
-            Random oRandom = new Random(3);
             // Photos by their path below the photos folder; one stands in a subfolder.
-            Directory.CreateDirectory(Path.Combine(sPhotos, "Trip"));
-            foreach (string sName in new[] { "beach.jpg", "party.jpg", "snow.jpg", Path.Combine("Trip", "hike.jpg") })
-            {
-                byte[] arrPhoto = new byte[5 * 1024 * 1024 + 1 + dictPhotos.Count * 7000];
-                oRandom.NextBytes(arrPhoto);
-                File.WriteAllBytes(Path.Combine(sPhotos, sName), arrPhoto);
-                dictPhotos[sName] = arrPhoto;
-            }
+            dictPhotos = BackupJobEnv.WritePhotos(sPhotos, "beach.jpg", "party.jpg", "snow.jpg", Path.Combine("Trip", "hike.jpg"));
         }
 
         public void Dispose()
