@@ -61,7 +61,7 @@ namespace PhotoOrganizer.Forms
             // Reading Handle creates the window handle right away, so the native hook is attached
             // before the form is shown.
             mw.AssignHandle(this.Handle);
-            mw.CaptureChanged += mw_CaptureChanged;
+            mw.CaptureChanged += mw_CaptureChangedOnce;
 
             this.FormBorderStyle = FormBorderStyle.None;
 
@@ -104,42 +104,60 @@ namespace PhotoOrganizer.Forms
 
                 // The tests run in order and the first button that contains the cursor wins.
                 // Disabled buttons are tested here too.
-                if (this.RectangleToScreen(new Rectangle(btnPreview.Location, btnPreview.Size)).Contains(Cursor.Position))
+                if (pnlButtons.RectangleToScreen(new Rectangle(btnPreview.Location, btnPreview.Size)).Contains(Cursor.Position))
                 {
                     btnPreview_Click(null, null);
                     return;
                 }
-                if (this.RectangleToScreen(new Rectangle(btnOpen.Location, btnOpen.Size)).Contains(Cursor.Position))
+                if (pnlButtons.RectangleToScreen(new Rectangle(btnOpen.Location, btnOpen.Size)).Contains(Cursor.Position))
                 {
                     btnOpen_Click(null, null);
                     return;
                 }
-                if (this.RectangleToScreen(new Rectangle(btnProperties.Location, btnProperties.Size)).Contains(Cursor.Position))
+                if (pnlButtons.RectangleToScreen(new Rectangle(btnProperties.Location, btnProperties.Size)).Contains(Cursor.Position))
                 {
                     btnProperties_Click(null, null);
                     return;
                 }
-                if (this.RectangleToScreen(new Rectangle(btnDelete.Location, btnDelete.Size)).Contains(Cursor.Position))
+                if (pnlButtons.RectangleToScreen(new Rectangle(btnDelete.Location, btnDelete.Size)).Contains(Cursor.Position))
                 {
                     btnDelete_Click(null, null);
                     return;
                 }
-                if (this.RectangleToScreen(new Rectangle(btnShowInMoments.Location, btnShowInMoments.Size)).Contains(Cursor.Position))
+                if (pnlButtons.RectangleToScreen(new Rectangle(btnShowInMoments.Location, btnShowInMoments.Size)).Contains(Cursor.Position))
                 {
                     btnShowInMoments_Click(null, null);
                     return;
                 }
-                if (this.RectangleToScreen(new Rectangle(btnMakeKeyPhoto.Location, btnMakeKeyPhoto.Size)).Contains(Cursor.Position))
+                if (pnlButtons.RectangleToScreen(new Rectangle(btnMakeKeyPhoto.Location, btnMakeKeyPhoto.Size)).Contains(Cursor.Position))
                 {
                     btnMakeKeyPhoto_Click(null, null);
                     return;
                 }
-                if (this.RectangleToScreen(new Rectangle(btnRemoveFromAlbum.Location, btnRemoveFromAlbum.Size)).Contains(Cursor.Position))
+                if (pnlButtons.RectangleToScreen(new Rectangle(btnRemoveFromAlbum.Location, btnRemoveFromAlbum.Size)).Contains(Cursor.Position))
                 {
                     btnRemoveFromAlbum_Click(null, null);
                 }
             }
         }
+
+        /// <summary>
+        /// A click is handled once: the capture changes that its own action brings (a message box,
+        /// Close and Dispose release the capture) are no new click, nor is any change once the
+        /// menu is closing or disposed.
+        /// </summary>
+        private void mw_CaptureChangedOnce()
+        {
+            if (bInCaptureChanged || this.Disposing || this.IsDisposed)
+            {
+                return;
+            }
+            bInCaptureChanged = true;
+            try { mw_CaptureChanged(); }
+            finally { bInCaptureChanged = false; }
+        }
+
+        private bool bInCaptureChanged;
 
         private void btnPreview_Click(object b, EventArgs e)
         {

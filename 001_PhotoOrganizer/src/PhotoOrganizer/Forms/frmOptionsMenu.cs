@@ -63,7 +63,7 @@ namespace PhotoOrganizer.Forms
 			this.selectedItem = item;
 			this.captureWatcher = new CaptureWatcher();
 			this.captureWatcher.AssignHandle(base.Handle);
-			this.captureWatcher.OnChanged += new CaptureChanged(this.HandleCaptureChanged);
+			this.captureWatcher.OnChanged += new CaptureChanged(this.HandleCaptureChangedOnce);
 			this.FormBorderStyle = FormBorderStyle.None;
 			// The region uses the form size at this point; resizing later does not update the
 			// rounded corners.
@@ -108,7 +108,7 @@ namespace PhotoOrganizer.Forms
 					
 					// Buttons are hit-tested by hand because the click that lost capture never
 					// reaches them.
-					if (base.RectangleToScreen(new System.Drawing.Rectangle(this.btnFitImage.Location, this.btnFitImage.Size)).Contains(Cursor.Position))
+					if (this.pnlOption.RectangleToScreen(new System.Drawing.Rectangle(this.btnFitImage.Location, this.btnFitImage.Size)).Contains(Cursor.Position))
 					{
 						
 						
@@ -118,7 +118,7 @@ namespace PhotoOrganizer.Forms
 						this.btnFitImage_Click(null, null);
 					}
 					
-					else if (base.RectangleToScreen(new System.Drawing.Rectangle(this.btnOpenWith.Location, this.btnOpenWith.Size)).Contains(Cursor.Position))
+					else if (this.pnlOption.RectangleToScreen(new System.Drawing.Rectangle(this.btnOpenWith.Location, this.btnOpenWith.Size)).Contains(Cursor.Position))
 					{
 						
 						
@@ -126,7 +126,7 @@ namespace PhotoOrganizer.Forms
 						this.btnOpenWith_Click(null, null);
 					}
 					
-					else if (base.RectangleToScreen(new System.Drawing.Rectangle(this.btnProperties.Location, this.btnProperties.Size)).Contains(Cursor.Position))
+					else if (this.pnlOption.RectangleToScreen(new System.Drawing.Rectangle(this.btnProperties.Location, this.btnProperties.Size)).Contains(Cursor.Position))
 					{
 						
 						
@@ -134,7 +134,7 @@ namespace PhotoOrganizer.Forms
 						this.btnProperties_Click(null, null);
 					}
 					
-					else if (base.RectangleToScreen(new System.Drawing.Rectangle(this.btnOpenFolder.Location, this.btnOpenFolder.Size)).Contains(Cursor.Position))
+					else if (this.pnlOption.RectangleToScreen(new System.Drawing.Rectangle(this.btnOpenFolder.Location, this.btnOpenFolder.Size)).Contains(Cursor.Position))
 					{
 						
 						
@@ -144,6 +144,24 @@ namespace PhotoOrganizer.Forms
 				}
 			}
 		}
+
+		/// <summary>
+		/// A click is handled once: the capture changes that its own action brings (a message box,
+		/// Close and Dispose release the capture) are no new click, nor is any change once the
+		/// menu is closing or disposed.
+		/// </summary>
+		private void HandleCaptureChangedOnce()
+		{
+			if (this.bInCaptureChanged || base.Disposing || base.IsDisposed)
+			{
+				return;
+			}
+			this.bInCaptureChanged = true;
+			try { this.HandleCaptureChanged(); }
+			finally { this.bInCaptureChanged = false; }
+		}
+
+		private bool bInCaptureChanged;
 
 		private void btnFitImage_Click(object b, EventArgs e)
 		{
