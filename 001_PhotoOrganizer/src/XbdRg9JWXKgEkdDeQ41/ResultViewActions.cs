@@ -555,8 +555,10 @@ namespace XbdRg9JWXKgEkdDeQ41
                PhotoOrganizer.cGlobal.sqliteLogger.UpdateAlbumNameForAlbum(renamingItem.AlbumName, (int)renamingItem.Tag);
                PhotoOrganizer.AppForms.oOptions.oOptionsTree.ModifyAlbumNodeName(renamingItem.AlbumName, (int)renamingItem.Tag);
             }
-            PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Controls.Remove(sender);
+            // Detached before the Remove: removing the focused box raises Leave again (under Mono),
+            // which would rename once more.
             sender.Leave -= new EventHandler(RenameTextBox_Leave);
+            PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.Controls.Remove(sender);
          }
       }
 
