@@ -813,10 +813,15 @@ namespace PhotoOrganizer.UserControls
 
         /// <summary>
         /// Full-screen display runs on a named background thread, so the double-click handler
-        /// returns at once.
+        /// returns at once. In the albums view the double click opens the album instead.
         /// </summary>
         private void imageListView1_ItemDoubleClick(object sender, EventArgs e)
         {
+            if (imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.ePhotoAlbums)
+            {
+                XbdRg9JWXKgEkdDeQ41.ResultViewActions.ImageListView_ItemDoubleClick(sender, (ItemClickEventArgs)e);
+                return;
+            }
             ThreadStart starter = () => DisplayFullscreenImage(null);
             new System.Threading.Thread(starter) { Name = "DisplayImageThread" }.Start();
         }
