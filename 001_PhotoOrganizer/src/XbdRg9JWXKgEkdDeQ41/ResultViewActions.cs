@@ -1339,26 +1339,25 @@ namespace XbdRg9JWXKgEkdDeQ41
                {
                   foreach (Manina.Windows.Forms.ImageListViewItem item in PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems)
                   {
-                     var exifValue = Convert.ToInt32(item.Tag);
+                     // The tile's FileExifId, as the other views write it (Tag holds the
+                     // listImageFileInfo key here).
+                     var exifValue = item.exifId;
                      if (isFavEnable)
                      {
                         if (!PhotoOrganizer.cGlobal.listFavorite.ContainsKey(item.FileName))
-                        { PhotoOrganizer.cGlobal.listFavorite.Add(item.FileName, exifValue); }
+                        { PhotoOrganizer.cGlobal.listFavorite.Add(item.FileName, exifValue); FileExifId.Add(item.FileName, exifValue); }
                         item.favourite = true;
                      }
                      else
                      {
                         if (PhotoOrganizer.cGlobal.listFavorite.ContainsKey(item.FileName))
-                        { PhotoOrganizer.cGlobal.listFavorite.Remove(item.FileName); }
+                        { PhotoOrganizer.cGlobal.listFavorite.Remove(item.FileName); FileExifId.Add(item.FileName, exifValue); }
                         item.favourite = false;
                      }
                      if (exifList == null)
                      {
                         exifList = new List<int>();
                      }
-                     // Dictionary.Add throws if two selected items share a path. The catch then
-                     // skips the database update.
-                     FileExifId.Add(item.FileName, exifValue);
                   }
                }
                else

@@ -594,7 +594,9 @@ namespace PhotoOrganizer.UserControls
                                 // selection over.
                                 thumb.Selected = false;
                                 thumb.Enabled = !file.isLocked;
-                                thumb.favourite = file.isFavorite;
+                                // The heart follows the favourites list (the Favorite table), as
+                                // in the other views; an album tile has no path.
+                                thumb.favourite = file.fileItem.FullPath != null ? cGlobal.listFavorite.ContainsKey(file.fileItem.FullPath) : file.isFavorite;
                                 thumb.DateTaken = file.exifInfo.CaptureDate;
                                 thumb.DateModified = file.fileItem.LastWriteTime;
                                 thumb.FileSize = file.fileItem.FileSize;
