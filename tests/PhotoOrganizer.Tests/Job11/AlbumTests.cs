@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using PhotoOrganizer.ClassDictionary;
 using Xunit;
 
 namespace PhotoOrganizer.Tests.Job11
@@ -15,18 +14,14 @@ namespace PhotoOrganizer.Tests.Job11
             return albumsNode.Nodes.Cast<TreeNode>().Select(x => x.Text).ToArray();
         }
 
-        // frmCreateAlbum: the album picked in its list (the all-photos entry names a new one), the name typed, OK.
-        private void CreateAlbumDialog(string sAlbum, string sName)
+        // The albums view, the album's rename started from its menu: the grid's rename box.
+        private TextBox RenameBox(string sAlbum)
         {
-            Answer("frmCreateAlbum", f =>
-            {
-                ComboBox cboAlbum = (ComboBox)f.Controls.Find("cboAlbum", true)[0];
-                cboAlbum.SelectedIndex = cboAlbum.Items.Cast<cAlbum>().ToList().FindIndex(x => x.AlbumName == sAlbum);
-                f.Controls.Find("txt_album_name", true)[0].Text = sName;
-                ((Button)f.Controls.Find("btnOk", true)[0]).PerformClick();
-            });
-            oMainForm.ShowCreateAlbum();
+            oMainForm.oOptionsTree.SelectTreeNode(4);
             Pump(1500);
+            SelectOnly(sAlbum);
+            oMainForm.mnuRenameAlbum_Click(null, null);
+            return Grid.Controls.OfType<TextBox>().Single();
         }
 
         // The album steps as the window runs them, after an organize run: a new album from photos
@@ -74,11 +69,7 @@ namespace PhotoOrganizer.Tests.Job11
             Assert.Equal(new[] { "Trip", "trip (1)" }, Rows("SELECT AlbumName FROM Albums ORDER BY AlbumId"));
 
             // The albums view: rename Trip in the grid's box.
-            oMainForm.oOptionsTree.SelectTreeNode(4);
-            Pump(1500);
-            SelectOnly("Trip");
-            oMainForm.mnuRenameAlbum_Click(null, null);
-            TextBox txtRename = Grid.Controls.OfType<TextBox>().Single();
+            TextBox txtRename = RenameBox("Trip");
             txtRename.Text = "Holiday";
             typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(txtRename, new object[] { EventArgs.Empty });
             Assert.Equal(new[] { "Holiday", "trip (1)" }, Rows("SELECT AlbumName FROM Albums ORDER BY AlbumId"));
@@ -115,6 +106,27 @@ namespace PhotoOrganizer.Tests.Job11
             Assert.Equal(new[] { "trip (1)" }, AlbumNodes());
             Assert.Equal(new[] { "trip (1)" }, Grid.Items.Select(x => x.Text));
             Assert.True(Grid.Visible);
+        }
+
+        // A rename in the albums view to a name that is taken gets the first free number, once: the
+        // box's Leave, raised again when the focused box is removed, renamed a second time.
+        [Fact]
+        public void AlbumRename_ToTakenName_GetsFirstFreeNumber()
+        {
+            string sAllPhotos = cGlobal.getAlbumvalue().AlbumName;
+            foreach (string sName in new[] { "holiday", "trip" })
+            {
+                CreateAlbumDialog(sAllPhotos, sName);
+                Tile("IMG_0000.jpg").Checked = true;
+                ((Button)oMainForm.oResult.ucAddPhotosToAlbum1.Controls.Find("btnAddPhotosToAlbum", true)[0]).PerformClick();
+                Pump(2500);
+            }
+            TextBox txtRename = RenameBox("trip");
+            txtRename.Text = "holiday";
+            oMainForm.oOptionsTree.treeView.Focus();
+            Pump(500);
+            Assert.Equal(new[] { "holiday", "holiday (1)" }, Rows("SELECT AlbumName FROM Albums ORDER BY AlbumId"));
+            Assert.Equal(new[] { "holiday", "holiday (1)" }, AlbumNodes());
         }
     }
 }

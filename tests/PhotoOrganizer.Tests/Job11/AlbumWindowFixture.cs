@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Manina.Windows.Forms;
+using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizerCore;
 
@@ -94,6 +95,20 @@ namespace PhotoOrganizer.Tests.Job11
         protected void Answer(string sFormType, Action<Form> oAction)
         {
             listAnswers.Add(Tuple.Create(sFormType, oAction));
+        }
+
+        // frmCreateAlbum: the album picked in its list (the all-photos entry names a new one), the name typed, OK.
+        protected void CreateAlbumDialog(string sAlbum, string sName)
+        {
+            Answer("frmCreateAlbum", f =>
+            {
+                ComboBox cboAlbum = (ComboBox)f.Controls.Find("cboAlbum", true)[0];
+                cboAlbum.SelectedIndex = cboAlbum.Items.Cast<cAlbum>().ToList().FindIndex(x => x.AlbumName == sAlbum);
+                f.Controls.Find("txt_album_name", true)[0].Text = sName;
+                ((Button)f.Controls.Find("btnOk", true)[0]).PerformClick();
+            });
+            oMainForm.ShowCreateAlbum();
+            Pump(1500);
         }
 
         protected ImageListView Grid { get { return oMainForm.oResult.imageListView1; } }

@@ -34,5 +34,26 @@ namespace PhotoOrganizer.Tests.Job11
             Assert.False(Tile("IMG_0001.jpg").favourite);
             Assert.False(cGlobal.listFavorite.ContainsKey(Tile("IMG_0001.jpg").FileName));
         }
+
+        // In an album's view the heart shows the photo's real state, and marking the selection there
+        // writes one Favorite row a photo, with its exif id, whichever view marked it before.
+        [Fact]
+        public void FavouriteIcon_InAlbumView_OneRowAPhoto()
+        {
+            ClickFavouriteIcon("IMG_0001.jpg");
+            CreateAlbumDialog(cGlobal.getAlbumvalue().AlbumName, "Trip");
+            Tile("IMG_0001.jpg").Checked = true;
+            Tile("IMG_0002.jpg").Checked = true;
+            ((Button)oMainForm.oResult.ucAddPhotosToAlbum1.Controls.Find("btnAddPhotosToAlbum", true)[0]).PerformClick();
+            Pump(2500);
+            Assert.Equal("Trip", oMainForm.oOptionsTree.treeView.SelectedNode.Text);
+            Assert.True(Tile("IMG_0001.jpg").favourite);
+            Assert.False(Tile("IMG_0002.jpg").favourite);
+
+            SelectOnly("IMG_0001.jpg");
+            Tile("IMG_0002.jpg").Selected = true;
+            ClickFavouriteIcon("IMG_0002.jpg");
+            Assert.Equal(new[] { "2|IMG_0001.jpg", "3|IMG_0002.jpg" }, Rows("SELECT * FROM Favorite ORDER BY ExifId"));
+        }
     }
 }
