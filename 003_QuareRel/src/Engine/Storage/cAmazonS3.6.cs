@@ -409,6 +409,8 @@ namespace QuareRel.Engine.Storage
                             FilePath = sFilePath,
                             MD5Digest = Md5HexToBase64(sFileMd5),
                         };
+                        // The whole-file MD5 the download checks, as the multipart upload stores it.
+                        request.Metadata.Add(cGlobalSettings.AWS_FILE_HASH_METADATA_NAME, sFileMd5);
                         // The storage class is converted through its string value into the SDK's
                         // storage class type.
                         request.StorageClass = S3StorageClass.FindValue(StorageClass.Value);

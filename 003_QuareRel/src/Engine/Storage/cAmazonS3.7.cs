@@ -177,7 +177,7 @@ namespace QuareRel.Engine.Storage
                         //so that no other process can modify the local file
                         using (FileStream fstream = new FileStream(sFilePath,
                                                                     FileMode.OpenOrCreate, FileAccess.Write,
-                                                                    FileShare.None))
+                                                                    FileShare.Read))
                         {
                             //Reapply ownership permissions
                             cFsNtfsHelper.applyLocalOwnerAndOwnersPermissions(sFilePath);
@@ -231,6 +231,8 @@ namespace QuareRel.Engine.Storage
 
                             if (bVerifyMd5)
                             {
+                                // The hash reads the file this stream still holds open (shared for reading).
+                                fstream.Flush();
                                 string sDownLoadedFileMD5 = getLocalFileHash(sFilePath);
                                 // The stored checksum may arrive wrapped in double quotes, which
                                 // are trimmed before comparing against the lowercase local hash.
