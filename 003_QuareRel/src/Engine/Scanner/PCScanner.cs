@@ -1094,7 +1094,7 @@ namespace QuareRel.Engine.Scanner
                             {
                                 Item.SmartType = (short)cClientEnum.eSmartOptions.DOCUMENTS;
                             }
-                            else if (cGlobalSettings.scannerRules.smartRules.PicturePattern.IsMatch(Item.FileName))
+                            else if (cGlobalSettings.scannerRules.PicturePattern.IsMatch(Item.FileName))
                             {
                                 Item.SmartType = (short)cClientEnum.eSmartOptions.PICTURES;
                             }
@@ -1157,7 +1157,7 @@ namespace QuareRel.Engine.Scanner
                 }
 
                 //--=== GET PICTURE PATH init
-                cScanData.SplitDataOnTypes(ref oScanData.DtAllFiles, ref oScanData.DtPics, cGlobalSettings.scannerRules.smartRules.PicturePattern);
+                cScanData.SplitDataOnTypes(ref oScanData.DtAllFiles, ref oScanData.DtPics, cGlobalSettings.scannerRules.PicturePattern);
                 if (cGlobalSettings.IsCancellationRequested())
                 {
                     return cEnums.eErrorCodes.SUCCESS;

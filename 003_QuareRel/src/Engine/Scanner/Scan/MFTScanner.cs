@@ -715,7 +715,7 @@ namespace QuareRel.Engine.Scanner.Scan
         internal bool IsOtherCategoryFile(string fileName)
         {
             return !(cGlobalSettings.scannerRules.smartRules.DocumentsPattern.IsMatch(fileName) ||
-                    cGlobalSettings.scannerRules.smartRules.PicturePattern.IsMatch(fileName) ||
+                    cGlobalSettings.scannerRules.PicturePattern.IsMatch(fileName) ||
                     cGlobalSettings.scannerRules.smartRules.MusicPattern.IsMatch(fileName) ||
                     cGlobalSettings.scannerRules.smartRules.VideoPattern.IsMatch(fileName) ||
                     cGlobalSettings.scannerRules.smartRules.FinancialPattern.IsMatch(fileName) ||
