@@ -35,12 +35,18 @@ namespace PhotoOrganizer.Tests.Backup
         }
 
         [Fact]
-        public void Backup_OfThePhotos_StoresAndCommitsEachOne()
+        public void Backup_OfThePhotos_StoresAndCommitsEachOne_AndItsProgressCountsThem()
         {
             oEnv.SignUpAndIn();
             Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
             cBackupData oBackupData = new cBackupData { CustomSelection = 1, lsCustomIncludedDirectory = new List<string> { sPhotos } };
-            new cBackupClientManager().StartBackup(oBackupData, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
+            cBackupClientManager oManager = new cBackupClientManager();
+            IPCCommunication.stCompleteProgress oLastUpload = null;
+            oManager.evtBackupProgress += (sender, oProgress) => { if (oProgress.oProgressType == IPCCommunication.eProgressType.ProgressUploadDownload) oLastUpload = oProgress; };
+            oManager.StartBackup(oBackupData, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
+
+            // The files done of all, as the footer shows them, once the last photo is up.
+            Assert.Equal(new long[] { dictPhotos.Count, dictPhotos.Count }, new long[] { oLastUpload.FilesUploadedDownloaded, oLastUpload.TotalFiles });
 
             List<cFileDetail> lsBackedUp;
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null));

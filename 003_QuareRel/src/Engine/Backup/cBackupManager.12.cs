@@ -155,7 +155,11 @@ namespace QuareRel.Engine.Backup
             List<cSmartItem> lsCommitDelta = new List<cSmartItem>();
             cAmazonS3Wrapper oTransfer = new cAmazonS3Wrapper();
             oTransfer.Progress += new delBackupProgress((sender, oProgress) => SendProgressEventToUI(eProgressType.ProgressUploadDownload, cEnums.eErrorCodes.NONE, oProgress));
-            foreach (cUploadFileInfo oFile in _lstInCloudTaskDetails.Where(x => !x.bUploadSucess && x.nFileId > 0 && x.UploadFileStaus != eUploadFileStaus.DeleteFile))
+            List<cUploadFileInfo> lsUploads = _lstInCloudTaskDetails.Where(x => !x.bUploadSucess && x.nFileId > 0 && x.UploadFileStaus != eUploadFileStaus.DeleteFile).ToList();
+            // The progress counts (SendProgressEventToUI): the bunch's files that need no upload are done at once, each
+            // uploaded one as its upload ends.
+            CompletedUploadSizeCount += dt.Values.Sum(x => x.fileItems.Count) - lsUploads.Count;
+            foreach (cUploadFileInfo oFile in lsUploads)
             {
                 if (cGlobalSettings.IsCancellationRequested(false))
                     return cEnums.eErrorCodes.BACKUP_CANCELLED;
@@ -164,6 +168,8 @@ namespace QuareRel.Engine.Backup
                 cEnums.eErrorCodes eUpload = oTransfer.UploadFile(oFile.sFilePathToUpload, oFile.sFileHash, oFile.sFileHash, oFile.nFileSize, Convert.ToInt32(eUploadType.AmazonS3), oFile.sFilePath, 3,
                     SendProgressEventToUIAboutInternet, null, null, null, () => SendProgressEventToUIAboutPowerModeChange(eProgressType.ProgressUploadDownload), cGlobalSettings.sBucketName, "");
                 cGlobalSettings.oLoggerRBFileLog.WriteLogVerbose(string.Format("StartFilesBackup: {0}, hash {1}, file id {2}: {3}", oFile.sFilePath, oFile.sFileHash, oFile.nFileId, eUpload), false);
+                UploadingFilesCount++;
+                SendProgressEventToUI(eProgressType.ProgressUploadDownload, eUpload);
                 if (eUpload != cEnums.eErrorCodes.SUCCESS)
                     continue;
                 oFile.bUploadSucess = true;

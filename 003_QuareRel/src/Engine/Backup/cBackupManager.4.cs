@@ -49,6 +49,7 @@ namespace QuareRel.Engine.Backup
                 // Resets the size that was just copied from customBackupData, so the running total
                 // starts at zero for this run and the UI gets 0 for size and count.
                 nTotalFileSize = 0;
+                UploadingFilesCount = CompletedUploadSizeCount = 0;
                 SendTotalFileSizeProgressToUI(0);
                 SendTotalFileCountProgressToUI(0);
                 /************************* FileProcessLogger changes end *******************************/
