@@ -41,6 +41,7 @@ namespace PhotoOrganizer
             eErrorCodes errorCode = eErrorCodes.SUCCESS;
             cClientEnum.eFirstScanStatus firstScanStatus = cClientEnum.eFirstScanStatus.NotStarted;
             eErrorCodes result = eErrorCodes.FAILED;
+            ScannerRules oRulesBefore = cGlobalSettings.scannerRules;
             try
             {
                 if (bUseLocks)
@@ -118,8 +119,8 @@ namespace PhotoOrganizer
                             cGlobalSettings.oLogger.WriteLogVerbose("Writing Running status to file: " + firstScanStatus +
                                 " Name:" + Constant.SCAN_DIRECTORIES_INPUT, false, true);
 
-                            // Fresh rules are created for this run and set back to null in
-                            // finally. The scan methods below read them through cGlobalSettings,
+                            // Fresh rules are created for this run; finally gives back the rules
+                            // found before it. The scan methods below read them through cGlobalSettings,
                             // so they must only run inside StartScan.
                             cGlobalSettings.scannerRules = new ScannerRules(1, 1);
                             // The handler is added on every call that reaches this point and is
@@ -191,7 +192,7 @@ namespace PhotoOrganizer
             }
             finally
             {
-                cGlobalSettings.scannerRules = null;
+                cGlobalSettings.scannerRules = oRulesBefore;
                 // The event is set on every exit, including the lock-failure and disk-space
                 // returns, so waiters are always released. If the lock was never taken, the
                 // release is attempted anyway.

@@ -475,10 +475,9 @@ namespace PhotoOrganizer
             bool bRetValue = true;
             try
             {
-                // The global token is replaced by an already cancelled one. Code that reads
-                // cGlobalSettings.cancellationTokenSource afterwards sees cancellation.
-                cGlobalSettings.cancellationTokenSource = new CancellationTokenSource();
-                cGlobalSettings.cancellationTokenSource.Cancel();
+                // The running work's token is cancelled; no cancelled token is left behind for the
+                // work that starts next (the organizer summary upload this close starts).
+                cGlobalSettings.cancellationTokenSource?.Cancel();
                 cGlobalSettings.abortOrganize = true;
                 if (cGlobal.CurrentWizardView != eWizardView.eViewAddingPhotos)
                 {

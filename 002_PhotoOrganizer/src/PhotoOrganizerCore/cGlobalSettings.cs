@@ -807,7 +807,8 @@ namespace PhotoOrganizerCore
 
         public static string GetOrganizeSummaryPath()
         {
-            return CombinePaths(G_APP_USER_DATA, nUserMachineId, "PhotoOrganizerDatabase");
+            // The folder InitPath placed the organizer's files in; a later sign-in changes nUserMachineId, not where they are.
+            return string.IsNullOrEmpty(xmlOrganizeSettings) ? CombinePaths(G_APP_USER_DATA, nUserMachineId, "PhotoOrganizerDatabase") : Path.GetDirectoryName(xmlOrganizeSettings);
         }
 
         public static string GetOrganizeSettingsXmlPath()

@@ -17,20 +17,30 @@ namespace PhotoOrganizer.Tests.Backup
     public class OrganizerSummaryUploadTests : IDisposable
     {
         readonly BackupJobEnv oEnv = new BackupJobEnv();
+        string sSummaryFile;
 
         public void Dispose()
         {
+            if (sSummaryFile != null)
+                File.Delete(sSummaryFile);
             oEnv.Dispose();
         }
 
         [Fact]
-        public void OrganizerSummary_IsZippedAndStoredUnderTheUsersKey()
+        public void OrganizerSummary_OfARunBeforeSignIn_IsZippedAndStoredUnderTheUsersKey()
         {
+            // The program's start places the organizer's files while no one is signed in (InitPath, machine -1).
+            cGlobalSettings.nUserMachineId = -1;
+            PhotoOrganizerCore.cGlobalSettings.InitPath();
+            sSummaryFile = Path.Combine(PhotoOrganizerCore.cGlobalSettings.GetOrganizeSummaryPath(), "OrganizeSummary.xml");
+            File.WriteAllText(sSummaryFile, "<summary moved=\"3\" />");
             oEnv.SignUpAndIn();
-            oEnv.AsInitLoginDetails();
-            string sSummary = PhotoOrganizerCore.cGlobalSettings.GetOrganizeSummaryPath();
-            Directory.CreateDirectory(sSummary);
-            File.WriteAllText(Path.Combine(sSummary, "OrganizeSummary.xml"), "<summary moved=\"3\" />");
+            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+            // An organize run: its scan (Scan.StartScan, here with no folders saved for it, so it ends at once through the
+            // same finally), then the close of its summary page, which cancels the wizard's work and starts the upload.
+            new Scan().StartScan(new QuareRel.Engine.DataParser.cBackupData(), cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, null);
+            using (frmWizard oWizard = new frmWizard())
+                oWizard.BeforeCloseWizard();
 
             string sCopy = cBackupSmartData.CopyPhotoOrganizeInfoToAWS();
             Assert.Equal(eErrorCodes.SUCCESS, cBackupSmartData.UploadUserPhotoOrganizerInfoToAWS(sCopy));

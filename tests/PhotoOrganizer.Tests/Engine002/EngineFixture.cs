@@ -41,7 +41,7 @@ namespace PhotoOrganizer.Tests.Engine002
             cGlobalSettings.nUserMachineId = 1;
             cGlobalSettings._G_APP_USER_DATA = Path.Combine(sRoot, "appdata");
             // InitAll names the log files after the entry assembly, which a test run does not have.
-            string sDbFolder = cGlobalSettings.GetOrganizeSummaryPath();
+            string sDbFolder = cGlobalSettings.GetUserRevertLogDbStoredPath();
             Directory.CreateDirectory(sDbFolder);
             cGlobalSettings.oLogger = new MyLogger.cLogger(Path.Combine(sRoot, "logs"), "Engine_Logs.txt", "Engine");
             cGlobalSettings.oLoggerRBFileLog = new MyLogger.cLogger(Path.Combine(sRoot, "logs"), "Engine_RBFileLogs.txt", "Revert");
