@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using QuareRel.Engine.Backup;
 using QuareRel.RightBackupClient;
 using Xunit;
@@ -10,7 +11,8 @@ namespace PhotoOrganizer.Tests.Backup
     using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
     // The plan's limits stay in force on a trial account: a file set past the quota is refused as a whole, and a
-    // file past the plan's file size is dropped from the uploads (cServer.AddFileSetForBackup).
+    // file past the plan's file size is dropped from the uploads (cServer.AddFileSetForBackup); the client refuses to
+    // upload a file past the plan's file size itself (ScannerRules.IsFileSizeAllowedToUpload).
     [Collection("Backup engine")]
     public class PlanChecksTests : IDisposable
     {
@@ -38,6 +40,22 @@ namespace PhotoOrganizer.Tests.Backup
             lsUploads = new List<cUploadFileInfo> { new cUploadFileInfo { FilePathHash = 42, nFileSize = 200L << 20 } };
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.AddFileSetForBackup(Set(200L << 20), 200L << 20, ref lsUploads, null));
             Assert.Empty(lsUploads);
+        }
+
+        [Fact]
+        public void Upload_PastThePlansFileSize_IsRefusedByTheClient()
+        {
+            oEnv.SignUpAndIn();
+            // The sign-in's settings keep the plan's file size limit (BackupUserMaxFileSize).
+            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+            string sSummary = Path.Combine(oEnv.sRoot, "Summary");
+            Directory.CreateDirectory(sSummary);
+            byte[] arrBig = new byte[cGlobalSettings.nUploadFileSizeLimitForTrial + 1];
+            new Random(7).NextBytes(arrBig);
+            File.WriteAllBytes(Path.Combine(sSummary, "big.db"), arrBig);
+
+            Assert.Equal(eErrorCodes.CLIENT_FAILED, QuareRel.Engine.cBackupSmartData.UploadUserPhotoOrganizerInfoToAWS(sSummary));
+            Assert.False(Directory.Exists(oEnv.oStandIns.BucketDir("photo-backup")));
         }
     }
 }

@@ -49,9 +49,14 @@ namespace PhotoOrganizer
             return true;
         }
 
+        /// <summary>
+        /// The plan's file size limit (BackupUserMaxFileSize, kept at sign-in in nUploadFileSizeLimitForTrial) where it
+        /// has one, else what the storage takes.
+        /// </summary>
         public bool IsFileSizeAllowedToUpload(long nFileSize)
         {
-            return nFileSize > 0 && nFileSize <= MAX_UPLOAD_FILE_SIZE;
+            long nLimit = PhotoOrganizerCore.cGlobalSettings.nUploadFileSizeLimitForTrial;
+            return nFileSize > 0 && nFileSize <= (nLimit > 0 ? nLimit : MAX_UPLOAD_FILE_SIZE);
         }
 
         #region File list filters
