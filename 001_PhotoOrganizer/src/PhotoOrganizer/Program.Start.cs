@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using PhotoOrganizer.Sqlite;
+using QuareRel;
 using QuareRel.Engine;
 
 namespace PhotoOrganizer
@@ -72,6 +73,10 @@ namespace PhotoOrganizer
             cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false);
             cGlobal.sqliteLogger.GetDestinationPathFromDB(ref cGlobal.listOrganizedPath);
             cGlobal.sqliteLogger.LoadSqlitefavoriteList(ref cGlobal.listFavorite);
+            // The backup queue (organize runs waiting for backup), as its file holds it: the footer's queue button shows it.
+            cBackupQueueData oQueue = new cBackupQueueData();
+            if (cBackupQueueDataXML.GetFromXML(ref oQueue))
+                oQueue.BackupQueueDataItems.Distinct(x => x.nLastScanId).ToList().ForEach(x => QuareRel.Engine.Settings.cGlobalSettings.BackupQueueData.TryAdd(x));
 
             // 7. The main window; Main runs it once the splash screen is gone.
             frmMainForm oMainForm = new frmMainForm();

@@ -2,11 +2,14 @@ using TalreLinUI.Properties;
 using PhotoOrganizer.util.herlper;
 using PhotoOrganizerCore;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using QuareRel;
+using TalreLinUI.PhotoOrganizerUI.UserControls;
 
 namespace PhotoOrganizer.Forms
 {
@@ -19,7 +22,17 @@ namespace PhotoOrganizer.Forms
         public frmBackupQueue()
         {
             InitializeComponent();
-
+            // One row a queued organize run, named by its scan id (which the row's remove button
+            // reads); the window grows by each row, so it opens as tall as its rows.
+            foreach (cBackupQueueDataItem oItem in QuareRel.Engine.Settings.cGlobalSettings.BackupQueueData ?? new BlockingCollection<cBackupQueueDataItem>())
+            {
+                ucBackupQueueItem oRow = new ucBackupQueueItem { Name = oItem.nLastScanId.ToString() };
+                oRow.lblPhotosCount.Text = string.Format("{0}: {1} ({2})", QuareRel.Engine.cResourceManager.LoadString("Photos_organized"), oItem.nTotalFileCount, oItem.nTotalFileSize.ToFileSize());
+                oRow.lblOrganizedTime.Text = oItem.OrganizeTime.ToString();
+                flowLayoutPanel1.Controls.Add(oRow);
+                Height += oRow.Height + oRow.Margin.Vertical;
+            }
+            btnClearBackupQueue.Click += btnClearBackupQueue_Click;
         }
         #endregion
 
@@ -58,6 +71,17 @@ namespace PhotoOrganizer.Forms
             }
         }
 
+
+        /// <summary>
+        /// Empties the queue, in its file and here; the idle footer then hides the queue button.
+        /// </summary>
+        private void btnClearBackupQueue_Click(object sender, EventArgs e)
+        {
+            cBackupQueueDataXML.SaveToXML(new cBackupQueueData());
+            QuareRel.Engine.Settings.cGlobalSettings.BackupQueueData = new BlockingCollection<cBackupQueueDataItem>();
+            Close();
+            AppForms.oOptions.oFooter.ResetFooter();
+        }
 
         private void frmBackupQueue_FormClosed(object sender, FormClosedEventArgs e)
         {

@@ -128,9 +128,9 @@ namespace PhotoOrganizer.UserControls
         }
 
         /// <summary>
-        /// Opens the backup queue window again above the queue button; location is in the main
-        /// border, its Y measured up from the border's bottom. bIdle tells that no backup progress
-        /// is in the footer: then the window opens only while the queue holds items.
+        /// Opens the backup queue window again, on screen just above the queue button (measured where
+        /// it is on screen: location, from the callers, measures it inside its panel). bIdle tells that
+        /// no backup progress is in the footer: then the window opens only while the queue holds items.
         /// </summary>
         public void OpenHideBackupQueue(bool bIdle, Point location)
         {
@@ -147,8 +147,8 @@ namespace PhotoOrganizer.UserControls
             }
             oMainForm.ofrmBackupQueue = new frmBackupQueue();
             oMainForm.ofrmBackupQueue.StartPosition = FormStartPosition.Manual;
-            Point borderBottomLeft = oMainForm.mainBorder.PointToScreen(new Point(0, oMainForm.mainBorder.Height));
-            oMainForm.ofrmBackupQueue.Location = new Point(borderBottomLeft.X + location.X, borderBottomLeft.Y - location.Y - oMainForm.ofrmBackupQueue.Height);
+            Point buttonTopLeft = btnShowBackupQueue.PointToScreen(Point.Empty);
+            oMainForm.ofrmBackupQueue.Location = new Point(buttonTopLeft.X, buttonTopLeft.Y - oMainForm.ofrmBackupQueue.Height);
             oMainForm.ofrmBackupQueue.Show(oMainForm);
         }
 

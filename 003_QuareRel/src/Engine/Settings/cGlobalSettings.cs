@@ -394,7 +394,8 @@ namespace PhotoOrganizerCore
         public static string GetUserSignatureDbStoredPath() { return Path.Combine(GetUserDBFolder(), "Signatures.db"); }
         public static string GetUserMPUDbStoredPath() { return Path.Combine(GetUserDBFolder(), "MPU.db"); }
         public static string GetUserBackupDataPath() { return Path.Combine(GetUserDBFolder(), "BackupData.xml"); }
-        public static string GetUserBackupQueueDataPath() { return Path.Combine(GetUserDBFolder(), "BackupQueueData.xml"); }
+        /// <summary>The queue file is the user's, not a machine's: the organizer, signed in or not, and the backup engine share it.</summary>
+        public static string GetUserBackupQueueDataPath() { return Path.Combine(G_APP_USER_DATA, "BackupQueueData.xml"); }
         public static string GetUserWatchDataPath() { return Path.Combine(GetUserDBFolder(), "WatchData.xml"); }
         public static string GetServerHashCollection() { return Path.Combine(GetUserDBFolder(), "ServerHashCollection.xml"); }
         public static string GetUserSmartBackupRulesPath() { return Path.Combine(GetUserDBFolder(), "SmartBackupRules.xml"); }
