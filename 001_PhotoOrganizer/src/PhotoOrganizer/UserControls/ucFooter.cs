@@ -128,8 +128,8 @@ namespace PhotoOrganizer.UserControls
         }
 
         /// <summary>
-        /// Opens the backup queue window again, on screen just above the queue button (measured where
-        /// it is on screen: location, from the callers, measures it inside its panel). bIdle tells that
+        /// Opens the backup queue window again, on screen just above the queue button, right edges
+        /// aligned (measured where it is on screen: location, from the callers, measures it inside its panel). bIdle tells that
         /// no backup progress is in the footer: then the window opens only while the queue holds items.
         /// </summary>
         public void OpenHideBackupQueue(bool bIdle, Point location)
@@ -148,7 +148,7 @@ namespace PhotoOrganizer.UserControls
             oMainForm.ofrmBackupQueue = new frmBackupQueue();
             oMainForm.ofrmBackupQueue.StartPosition = FormStartPosition.Manual;
             Point buttonTopLeft = btnShowBackupQueue.PointToScreen(Point.Empty);
-            oMainForm.ofrmBackupQueue.Location = new Point(buttonTopLeft.X, buttonTopLeft.Y - oMainForm.ofrmBackupQueue.Height);
+            oMainForm.ofrmBackupQueue.Location = new Point(buttonTopLeft.X + btnShowBackupQueue.Width - oMainForm.ofrmBackupQueue.Width, buttonTopLeft.Y - oMainForm.ofrmBackupQueue.Height);
             oMainForm.ofrmBackupQueue.Show(oMainForm);
         }
 
