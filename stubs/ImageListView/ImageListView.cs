@@ -227,6 +227,8 @@ namespace Manina.Windows.Forms
             foreach (ImageListViewItem item in mItems)
                 mOwner.RemoveItem(item);
             mItems.Clear();
+            // The groups (and their headers) are those of the items shown: they go with them.
+            mOwner.Groups.Clear();
         }
 
         public bool Contains(ImageListViewItem item) { return mItems.Contains(item); }

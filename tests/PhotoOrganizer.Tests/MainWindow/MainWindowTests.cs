@@ -27,23 +27,11 @@ namespace PhotoOrganizer.Tests.MainWindow
             // One photo with a date taken, one without: that one stands under its file's date.
             string sPhoto1 = WritePhoto(Path.Combine(sRoot, "Organized Photos", "2019", "IMG_0001.jpg"), new DateTime(2020, 1, 1));
             string sPhoto2 = WritePhoto(Path.Combine(sRoot, "Organized Photos", "2021", "IMG_0002.jpg"), dtWritten);
-
-            cGlobal.InitAll();
-            Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
-            cSqliteLogger oLogger = new cSqliteLogger();
-            oLogger.InitDB();
-            oLogger.osqlDBWriter.CloseDbConnection();
-            oLogger.oDbfRevert.CloseDbConnection();
-            using (SQLiteConnection oConnection = new SQLiteConnection("Data Source=" + cGlobalSettings.GetPhotosDBPath()))
+            StartWithOrganizedPhotos(o =>
             {
-                oConnection.Open();
-                AddOrganizedPhoto(oConnection, 1, sPhoto1, dtTaken);
-                AddOrganizedPhoto(oConnection, 2, sPhoto2, null);
-            }
-
-            oMainForm = Program.Start(new string[0]);
-            oMainForm.Show();
-            Application.DoEvents();
+                AddOrganizedPhoto(o, 1, sPhoto1, dtTaken);
+                AddOrganizedPhoto(o, 2, sPhoto2, null);
+            });
 
             TreeNode momentsNode = oMainForm.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Single(p => ((cOptionsTree)p.Tag).NodeId == 8);
             Assert.Equal(new[] { "2021", "2019" }, momentsNode.Nodes.Cast<TreeNode>().Select(p => p.Text));
@@ -51,6 +39,24 @@ namespace PhotoOrganizer.Tests.MainWindow
             Assert.Equal(dtTaken.ToString("MMMM"), monthNode.Text);
             Assert.Equal(new[] { "14" }, monthNode.Nodes.Cast<TreeNode>().Select(p => p.Text));
             Assert.Equal(new[] { "2" }, momentsNode.Nodes[0].Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Select(p => p.Text));
+        }
+
+        // A day node shows its photo under a header of that day, though the photo's ExifInfo id (5)
+        // is not the key the window loaded it under (1).
+        [Fact]
+        public void DayNode_ShowsAPhotoWhoseExifIdIsNotItsKey_UnderItsDate()
+        {
+            cGlobalSettings._G_APP_USER_DATA = sRoot;
+            DateTime dtTaken = new DateTime(2019, 3, 14, 9, 30, 0);
+            string sPhoto = WritePhoto(Path.Combine(sRoot, "Organized Photos", "2019", "IMG_0001.jpg"), new DateTime(2020, 1, 1));
+            StartWithOrganizedPhotos(o => AddOrganizedPhoto(o, 5, sPhoto, dtTaken));
+
+            TreeNode momentsNode = oMainForm.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Single(p => ((cOptionsTree)p.Tag).NodeId == 8);
+            oMainForm.oOptionsTree.treeView.SelectedNode = momentsNode.Nodes[0].Nodes[0].Nodes[0];
+            for (int i = 0; i < 50; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+            Assert.Equal(new[] { sPhoto }, oMainForm.oResult.imageListView1.Items.Select(x => x.FileName));
+            Assert.StartsWith(dtTaken.ToString("dd MMMM yyyy"), oMainForm.oResult.imageListView1.Groups.Single().Description);
         }
 
         // A scheduled or silent scan (/silentscan) starts the program without its window in front:
@@ -69,6 +75,26 @@ namespace PhotoOrganizer.Tests.MainWindow
             Assert.True(cGlobal.m_bSilentApp);
             Assert.True(oMainForm.minimizedToTray);
             Assert.False(oMainForm.Visible);
+        }
+
+        // The media database holding the photos the action adds, then the window started on it.
+        private void StartWithOrganizedPhotos(Action<SQLiteConnection> addPhotos)
+        {
+            cGlobal.InitAll();
+            Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
+            cSqliteLogger oLogger = new cSqliteLogger();
+            oLogger.InitDB();
+            oLogger.osqlDBWriter.CloseDbConnection();
+            oLogger.oDbfRevert.CloseDbConnection();
+            using (SQLiteConnection oConnection = new SQLiteConnection("Data Source=" + cGlobalSettings.GetPhotosDBPath()))
+            {
+                oConnection.Open();
+                addPhotos(oConnection);
+            }
+
+            oMainForm = Program.Start(new string[0]);
+            oMainForm.Show();
+            Application.DoEvents();
         }
 
         private static string WritePhoto(string sPath, DateTime dtLastWrite)

@@ -8,6 +8,7 @@ using Manina.Windows.Forms;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
 using photo.ClassDictionary;
+using PhotoOrganizer.UserControls.UpdatedTreeView;
 
 namespace PhotoOrganizer.UserControls
 {
@@ -118,10 +119,10 @@ namespace PhotoOrganizer.UserControls
                             // the year format is "yyyy".
                             var displayStr = string.Format(
                                 "{0}_Year_{1}_-_{2}_Year_{3}",
-                                arrFiles.FirstOrDefault().exifInfo.CaptureDate.ToString(cGlobal.DateNodeDayFormat),
-                                arrFiles.FirstOrDefault().exifInfo.CaptureDate.ToString(cGlobal.DateNodeYearFormat),
-                                arrFiles.Last().exifInfo.CaptureDate.ToString(cGlobal.DateNodeDayFormat),
-                                arrFiles.Last().exifInfo.CaptureDate.ToString(cGlobal.DateNodeYearFormat));
+                                arrFiles.FirstOrDefault().exifInfo.CaptureDate.ToString(cGlobalSettings.DateNodeDayFormat),
+                                arrFiles.FirstOrDefault().exifInfo.CaptureDate.ToString(cGlobalSettings.DateNodeYearFormat),
+                                arrFiles.Last().exifInfo.CaptureDate.ToString(cGlobalSettings.DateNodeDayFormat),
+                                arrFiles.Last().exifInfo.CaptureDate.ToString(cGlobalSettings.DateNodeYearFormat));
                             // The whole collection is sent as one group with index 1 that is both
                             // first and last.
                             ShowImageListViewItemToUser(arrFiles.Select(af => af.id), 1, true, true, displayStr,
@@ -140,10 +141,10 @@ namespace PhotoOrganizer.UserControls
                             }
                             if (imageListView1.CurrentView == PhotoOrganizerView.Thumbnails)
                             {
-                                // Groups by calendar day, newest day first; every missing date
-                                // falls into the same day bucket.
+                                // Groups by calendar day, newest day first, the day the tree files
+                                // the photo under (its file's date when it has no date taken).
                                 KeyValList = (from pic in cGlobal.listImageFileInfo
-                                              group pic by pic.Value.exifInfo.CaptureDate.Date
+                                              group pic by ucOptionsTree.GetMomentDate(pic.Value).Date
                                                   into grp
                                                   orderby grp.Key descending
                                                   select grp);
@@ -173,14 +174,14 @@ namespace PhotoOrganizer.UserControls
                                             // DateTime.MinValue and MaxValue mark photos with no
                                             // capture date; their group gets the "time not
                                             // specified" title instead of a date.
-                                            if (firstOrDefault.exifInfo.CaptureDate == DateTime.MinValue ||
-                                                firstOrDefault.exifInfo.CaptureDate == DateTime.MaxValue)
+                                            if (group.Key == DateTime.MinValue ||
+                                                group.Key == DateTime.MaxValue.Date)
                                                 groupDate = cResourceManager.LoadString("Time_is_not_specified");
                                             else
                                                 groupDate =
-                                                    string.Format("{0} {1}",
-                                                        firstOrDefault.exifInfo.CaptureDate.ToString(cGlobal.DateNodeDayFormat),
-                                                        firstOrDefault.exifInfo.CaptureDate.ToString(cGlobal.DateNodeYearFormat));
+                                                    string.Format("{0} {1} {2}",
+                                                        group.Key.ToString(cGlobalSettings.DateNodeDayFormat), group.Key.ToString(cGlobalSettings.DateNodeMonthFormat),
+                                                        group.Key.ToString(cGlobalSettings.DateNodeYearFormat));
                                         }
 
                                         // The two booleans sent with each group mean first and
@@ -239,9 +240,9 @@ namespace PhotoOrganizer.UserControls
                                     // year group as enumerated, not the year's latest date. For
                                     // distinct years the order is still newest year first.
                                     var yearGroupedList = (from pic in cGlobal.listImageFileInfo
-                                                           group pic by pic.Value.exifInfo.CaptureDate.Year
+                                                           group pic by ucOptionsTree.GetMomentDate(pic.Value).Year
                                                                into grp
-                                                               orderby grp.First().Value.exifInfo.CaptureDate descending
+                                                               orderby ucOptionsTree.GetMomentDate(grp.First().Value) descending
                                                                select grp);
 
                                     // totalCount starts as the number of years and is raised
@@ -257,9 +258,9 @@ namespace PhotoOrganizer.UserControls
                                     foreach (var yearGroup in yearGroupedList)
                                     {
                                         var monthGroupedList = (from pic in yearGroup
-                                                                group pic by pic.Value.exifInfo.CaptureDate.Month
+                                                                group pic by ucOptionsTree.GetMomentDate(pic.Value).Month
                                                                     into grp
-                                                                    orderby grp.First().Value.exifInfo.CaptureDate descending
+                                                                    orderby ucOptionsTree.GetMomentDate(grp.First().Value) descending
                                                                     select grp);
                                         // The total is only complete after the last year's months
                                         // are counted. So, while an earlier year is handled, j can
@@ -274,19 +275,19 @@ namespace PhotoOrganizer.UserControls
                                             j++;
                                             // Within a month, photos are shown oldest first, while
                                             // months and years come newest first.
-                                            sortedGroup = group.OrderBy(x => x.Value.exifInfo.CaptureDate);
+                                            sortedGroup = group.OrderBy(x => ucOptionsTree.GetMomentDate(x.Value));
                                             var firstItem = sortedGroup.FirstOrDefault();
                                             // firstItem is a KeyValuePair, so FirstOrDefault on an
                                             // empty group would give a null Value; grouping never
                                             // yields empty groups, so Value is set here.
                                             if (firstItem.Value.exifInfo != null)
                                             {
-                                                if (firstItem.Value.exifInfo.CaptureDate == DateTime.MinValue ||
-                                                    firstItem.Value.exifInfo.CaptureDate == DateTime.MaxValue)
+                                                if (ucOptionsTree.GetMomentDate(firstItem.Value) == DateTime.MinValue ||
+                                                    ucOptionsTree.GetMomentDate(firstItem.Value) == DateTime.MaxValue)
                                                     groupDate = cResourceManager.LoadString("Time_is_not_specified");
                                                 else
-                                                    groupDate = firstItem.Value.exifInfo.CaptureDate.ToString(cGlobal.DateNodeMonthFormat) + " " +
-                                                                firstItem.Value.exifInfo.CaptureDate.ToString(cGlobal.DateNodeYearFormat);
+                                                    groupDate = ucOptionsTree.GetMomentDate(firstItem.Value).ToString(cGlobalSettings.DateNodeMonthFormat) + " " +
+                                                                ucOptionsTree.GetMomentDate(firstItem.Value).ToString(cGlobalSettings.DateNodeYearFormat);
                                             }
 
                                             if (totalCount == j)
@@ -352,8 +353,8 @@ namespace PhotoOrganizer.UserControls
                                     // ordering runs before grouping and GroupBy keeps the order of
                                     // first appearance.
                                     var eMDGroupedList = (from pic in cGlobal.listImageFileInfo
-                                                          orderby pic.Value.exifInfo.CaptureDate.Year descending
-                                                          group pic by pic.Value.exifInfo.CaptureDate.Year);
+                                                          orderby ucOptionsTree.GetMomentDate(pic.Value).Year descending
+                                                          group pic by ucOptionsTree.GetMomentDate(pic.Value).Year);
 
                                     // Every group here is a whole year, so the year count is the
                                     // final total and the last flag is set only on the last year.
@@ -364,11 +365,11 @@ namespace PhotoOrganizer.UserControls
                                     foreach (var group in eMDGroupedList)
                                     {
                                         j++;
-                                        sortedGroup = group.OrderBy(x => x.Value.exifInfo.CaptureDate);
+                                        sortedGroup = group.OrderBy(x => ucOptionsTree.GetMomentDate(x.Value));
                                         var firstItem = sortedGroup.FirstOrDefault();
                                         if (firstItem.Value.exifInfo != null)
                                         {
-                                            if (firstItem.Value.exifInfo.CaptureDate == DateTime.MinValue || firstItem.Value.exifInfo.CaptureDate == DateTime.MaxValue)
+                                            if (ucOptionsTree.GetMomentDate(firstItem.Value) == DateTime.MinValue || ucOptionsTree.GetMomentDate(firstItem.Value) == DateTime.MaxValue)
                                             {
                                                 groupDate = cResourceManager.LoadString("Time_is_not_specified");
                                             }
@@ -377,7 +378,7 @@ namespace PhotoOrganizer.UserControls
                                                 // The year title uses only the year format, so
                                                 // photos without a date get the special title rather
                                                 // than year 1 or 9999.
-                                                groupDate = firstItem.Value.exifInfo.CaptureDate.ToString(cGlobal.DateNodeYearFormat);
+                                                groupDate = ucOptionsTree.GetMomentDate(firstItem.Value).ToString(cGlobalSettings.DateNodeYearFormat);
                                             }
                                         }
                                         // sortedGroup is always set just above, so this null check

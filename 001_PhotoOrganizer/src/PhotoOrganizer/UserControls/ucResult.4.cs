@@ -15,6 +15,7 @@ namespace PhotoOrganizer.UserControls
   using System.Threading;
   using System.Windows.Forms;
   using photo.ClassDictionary;
+  using UpdatedTreeView;
 
   public partial class ucResult : UserControl
   {
@@ -418,19 +419,19 @@ namespace PhotoOrganizer.UserControls
           switch (oDateTakenNode.dateType)
           {
             case csDateTakenNodeInfo.eDatePartType.All:
-              // Groups are keyed by the full capture timestamp, not only the date, and are ordered
-              // newest first. Each later case narrows the set to the chosen year, month or day
-              // first.
-              oGroupedListByMonth = cGlobal.listImageFileInfo.GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
+              // One group a day, newest first, by the date the tree files the photo under (its date
+              // taken, or its file's date when it has none). Each later case narrows the set to the
+              // chosen year, month or day first.
+              oGroupedListByMonth = cGlobal.listImageFileInfo.GroupBy(s => ucOptionsTree.GetMomentDate(s.Value).Date).OrderByDescending(g => g.Key);
               break;
             case csDateTakenNodeInfo.eDatePartType.Year:
-              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dateTime.Year).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
+              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => ucOptionsTree.GetMomentDate(s.Value).Year == oDateTakenNode.dateTime.Year).GroupBy(s => ucOptionsTree.GetMomentDate(s.Value).Date).OrderByDescending(g => g.Key);
               break;
             case csDateTakenNodeInfo.eDatePartType.Month:
-              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dateTime.Year && s.Value.exifInfo.CaptureDate.Month == oDateTakenNode.dateTime.Month).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
+              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => ucOptionsTree.GetMomentDate(s.Value).Year == oDateTakenNode.dateTime.Year && ucOptionsTree.GetMomentDate(s.Value).Month == oDateTakenNode.dateTime.Month).GroupBy(s => ucOptionsTree.GetMomentDate(s.Value).Date).OrderByDescending(g => g.Key);
               break;
             case csDateTakenNodeInfo.eDatePartType.Day:
-              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => s.Value.exifInfo.CaptureDate.Year == oDateTakenNode.dateTime.Year && s.Value.exifInfo.CaptureDate.Month == oDateTakenNode.dateTime.Month && s.Value.exifInfo.CaptureDate.Day == oDateTakenNode.dateTime.Day).GroupBy(s => s.Value.exifInfo.CaptureDate).OrderByDescending(g => g.Key);
+              oGroupedListByMonth = cGlobal.listImageFileInfo.Where(s => ucOptionsTree.GetMomentDate(s.Value).Date == oDateTakenNode.dateTime.Date).GroupBy(s => ucOptionsTree.GetMomentDate(s.Value).Date).OrderByDescending(g => g.Key);
               break;
           }
 
@@ -467,28 +468,27 @@ namespace PhotoOrganizer.UserControls
               // Within a group the photos are ordered oldest first. The first one supplies the
               // header date.
               var list = (from kvp in eachGroup
-                          select kvp.Value).OrderBy(l => l.exifInfo.CaptureDate);
+                          select kvp.Value).OrderBy(l => ucOptionsTree.GetMomentDate(l));
 
               if (list.FirstOrDefault().exifInfo != null)
               {
                 // DateTime.MinValue and MaxValue both mean there is no usable capture date, so the
                 // "ExifUnavailable" label is shown instead of a date.
-                if (list.FirstOrDefault().exifInfo.CaptureDate == DateTime.MinValue || list.FirstOrDefault().exifInfo.CaptureDate == DateTime.MaxValue)
+                if (eachGroup.Key == DateTime.MinValue || eachGroup.Key == DateTime.MaxValue.Date)
                 {
                   dateKey = cResourceManager.LoadString("ExifUnavailable");
                 }
                 else
                 {
-                  dateKey = string.Format("{0} {1}", list.FirstOrDefault().exifInfo.CaptureDate.ToString(cGlobal.DateNodeDayFormat), list.FirstOrDefault().exifInfo.CaptureDate.ToString(cGlobal.DateNodeYearFormat));
+                  dateKey = string.Format("{0} {1} {2}", eachGroup.Key.ToString(cGlobalSettings.DateNodeDayFormat), eachGroup.Key.ToString(cGlobalSettings.DateNodeMonthFormat), eachGroup.Key.ToString(cGlobalSettings.DateNodeYearFormat));
 
                 }
               }
               else
               {
 
-                // Without EXIF info the header is made from DateTime.MinValue's day and year
-                // formats.
-                dateKey = string.Format("{0} {1}", DateTime.MinValue.ToString(cGlobal.DateNodeDayFormat), DateTime.MinValue.ToString(cGlobal.DateNodeYearFormat));
+                // Without EXIF info the header is the day the group stands for (the file's date).
+                dateKey = string.Format("{0} {1} {2}", eachGroup.Key.ToString(cGlobalSettings.DateNodeDayFormat), eachGroup.Key.ToString(cGlobalSettings.DateNodeMonthFormat), eachGroup.Key.ToString(cGlobalSettings.DateNodeYearFormat));
               }
 
 
@@ -499,7 +499,7 @@ namespace PhotoOrganizer.UserControls
               // Only the first group is sent with FirstTime set.
               if (firstTime)
               {
-                ShowImageListViewItemToUser(list.Select(l => l.exifInfo.FileExifId),
+                ShowImageListViewItemToUser(list.Select(l => l.key),
                                             pos,
                                             true,
                                             (pos == totalGroup),
@@ -514,7 +514,7 @@ namespace PhotoOrganizer.UserControls
               }
               else
               {
-                ShowImageListViewItemToUser(list.Select(l => l.exifInfo.FileExifId),
+                ShowImageListViewItemToUser(list.Select(l => l.key),
                                             pos,
                                             false,
                                             (pos == totalGroup),

@@ -112,7 +112,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         /// The date a photo sits under in the moments: the date taken, or the file's last write
         /// time when the photo has none.
         /// </summary>
-        private static DateTime GetMomentDate(cImageFileInfo oImageFileInfo)
+        internal static DateTime GetMomentDate(cImageFileInfo oImageFileInfo)
         {
             if (oImageFileInfo.exifInfo == null || oImageFileInfo.exifInfo.CaptureDate == DateTime.MinValue)
             {
