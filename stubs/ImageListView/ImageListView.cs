@@ -563,10 +563,13 @@ namespace Manina.Windows.Forms
             {
                 if (value == mThumbs.ImageSize || value.Width < 1 || value.Height < 1)
                     return;
+                // Inside an update, so that the tiles are laid out again for the new size.
+                BeginUpdate();
                 mThumbs.Images.Clear();
                 mThumbs.ImageSize = new Size(Math.Min(256, value.Width), Math.Min(256, value.Height));
                 foreach (ImageListViewItem i in Items)
                     LoadThumbnail(i);
+                EndUpdate();
             }
         }
 

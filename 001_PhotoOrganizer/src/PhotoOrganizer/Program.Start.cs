@@ -73,7 +73,9 @@ namespace PhotoOrganizer
             cGlobal.sqliteLogger.GetDestinationPathFromDB(ref cGlobal.listOrganizedPath);
             cGlobal.sqliteLogger.LoadSqlitefavoriteList(ref cGlobal.listFavorite);
 
-            // 7. The main window; Main runs it once the splash screen is gone.
+            // 7. The main window; Main runs it once the splash screen is gone. No wizard page is on
+            // show then (the views menus of the main window act on the wizard's while one is).
+            cGlobal.CurrentWizardView = cClientEnum.eWizardView.eViewNone;
             frmMainForm oMainForm = new frmMainForm();
             if (cGlobal.m_bSilentApp)
             {

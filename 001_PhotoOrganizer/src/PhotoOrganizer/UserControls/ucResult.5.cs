@@ -171,14 +171,15 @@ namespace PhotoOrganizer.UserControls
                                         }
                                 }
                                 break;
-                            // Tiles and Thumbnails use one fixed square size for their view,
-                            // whatever thumbnail size is selected and whatever the window state.
+                            // Tiles use one fixed square size, whatever thumbnail size is
+                            // selected and whatever the window state; Thumbnails (the moments by
+                            // day) the square of the selected size.
                             case Manina.Windows.Forms.PhotoOrganizerView.Tiles:
                                 iThumbInt = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuViewThumbDetails.stringValueOfDescAttr());
                                 currentViewSize = new Size(iThumbInt, iThumbInt);
                                 break;
                             case Manina.Windows.Forms.PhotoOrganizerView.Thumbnails:
-                                iThumbInt = Convert.ToInt16(cClientEnum.eOpenThumbnailMenuItem.mnuViewThumbThumbnails.stringValueOfDescAttr());
+                                iThumbInt = Convert.ToInt16(cGlobal.thumbnailViewSelected.stringValueOfDescAttr());
                                 currentViewSize = new Size(iThumbInt, iThumbInt);
                                 break;
                             // These views share the gallery size table, with the same
