@@ -794,13 +794,13 @@ namespace PhotoOrganizer
                     {
                     AppForms.oOptions.LaunchAndRefresh();
                     }
-                // Replaces the control instance, so the summary labels set below go to a new
-                // control that has not been added to a panel here.
+                // A new summary control each run; a completed run puts it on the window below.
                 AppForms.oWizard.oWizardOrganized                = new ucWizardOrganized();
                 cGlobal.CurrentWizardView                        = eWizardView.eVieworganizedResult;
                 ucWizBorder.ucWizFooter.ShowFooterButton();
                 oWizardOrganized.lblSummaryPoint1.Text           = AppResources.LoadString("COMPARE_SUMMARY");
                 oWizardOrganized.lblSummaryCount1.Text           = totalSelected.ToString();
+                oWizardOrganized.lblSummaryPoint2.Text           = AppResources.LoadString("Photos_organized");
                 // Example: 10 new and 3 already organized shows 13.
                 oWizardOrganized.lblSummaryCount2.Text           = (TotalNewCount + alreadyOrganized).ToString();
                 oWizardOrganized.lblSummaryCount3.Text           = alreadyOrganized.ToString(); 
@@ -814,6 +814,11 @@ namespace PhotoOrganizer
                 if( eOrganizeStatus == ORGANIZE_FINAL_STATUS.DONE)
                     {
                     ows.lblCurrentlyScanningText.Text            = AppResources.LoadString("SCAN_CANCELLED_TEXT");
+                    }
+                else if (eOrganizeStatus == ORGANIZE_FINAL_STATUS.COMPLETED)
+                    {
+                    // A finished run ends on its summary page instead of the progress page.
+                    ucWizBorder.addContolsOnMainPanel(oWizardOrganized);
                     }
                 else if(eOrganizeStatus == ORGANIZE_FINAL_STATUS.ABORTED)
                     {

@@ -430,7 +430,7 @@ namespace PhotoOrganizer.UserControls.Wizard
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.White;
             this.Controls.Add(this.panelMain);
-            this.Name = "";
+            this.Name = "ucWizardOrganized";
             this.Size = new Size(750, 365);
             this.panelMain.ResumeLayout(false);
             this.panelMain.PerformLayout();
