@@ -864,6 +864,7 @@ namespace PhotoOrganizer
                 // summary.
                 ucWizBorder.ucWizFooter.btnBack.Enabled = ucWizBorder.ucWizFooter.btnNext.Enabled= ucWizBorder.btn_close.Enabled = true;
                 ows.lblPhotosOrganizedCount.Text = (TotalNewCount+ alreadyOrganized).ToString();
+                ows.lblObjectScannedCount.Text = ScanRefreshCounter.ToString();
             }catch(Exception ex)
             {
                 cGlobalSettings.oLogger.WriteLogException("PHOTORGANIZER_ORGANIZED_COMPLETED_WINDOW", ex, false);
@@ -1444,6 +1445,8 @@ namespace PhotoOrganizer
             {
                 if (stopWatch != null)
                 {
+                    // The clock's label shows the time it stopped at (a run under a second never ticks).
+                    ows.lblScanTimeElapsed.Text = stopWatch.GetTimeSpanEx();
                     timeCounter = 0;
                     clockStop = true;
                     stopWatch.Stop();
