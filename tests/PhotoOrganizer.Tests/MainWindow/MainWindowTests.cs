@@ -41,6 +41,26 @@ namespace PhotoOrganizer.Tests.MainWindow
             Assert.Equal(new[] { "2" }, momentsNode.Nodes[0].Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Select(p => p.Text));
         }
 
+        // The media database holding the photos the action adds, then the window started on it.
+        private void StartWithOrganizedPhotos(Action<SQLiteConnection> addPhotos)
+        {
+            cGlobal.InitAll();
+            Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
+            cSqliteLogger oLogger = new cSqliteLogger();
+            oLogger.InitDB();
+            oLogger.osqlDBWriter.CloseDbConnection();
+            oLogger.oDbfRevert.CloseDbConnection();
+            using (SQLiteConnection oConnection = new SQLiteConnection("Data Source=" + cGlobalSettings.GetPhotosDBPath()))
+            {
+                oConnection.Open();
+                addPhotos(oConnection);
+            }
+
+            oMainForm = Program.Start(new string[0]);
+            oMainForm.Show();
+            Application.DoEvents();
+        }
+
         // A day node shows its photo under a header of that day, though the photo's ExifInfo id (5)
         // is not the key the window loaded it under (1).
         [Fact]
@@ -75,26 +95,6 @@ namespace PhotoOrganizer.Tests.MainWindow
             Assert.True(cGlobal.m_bSilentApp);
             Assert.True(oMainForm.minimizedToTray);
             Assert.False(oMainForm.Visible);
-        }
-
-        // The media database holding the photos the action adds, then the window started on it.
-        private void StartWithOrganizedPhotos(Action<SQLiteConnection> addPhotos)
-        {
-            cGlobal.InitAll();
-            Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
-            cSqliteLogger oLogger = new cSqliteLogger();
-            oLogger.InitDB();
-            oLogger.osqlDBWriter.CloseDbConnection();
-            oLogger.oDbfRevert.CloseDbConnection();
-            using (SQLiteConnection oConnection = new SQLiteConnection("Data Source=" + cGlobalSettings.GetPhotosDBPath()))
-            {
-                oConnection.Open();
-                addPhotos(oConnection);
-            }
-
-            oMainForm = Program.Start(new string[0]);
-            oMainForm.Show();
-            Application.DoEvents();
         }
 
         private static string WritePhoto(string sPath, DateTime dtLastWrite)
