@@ -227,6 +227,8 @@ namespace Manina.Windows.Forms
             foreach (ImageListViewItem item in mItems)
                 mOwner.RemoveItem(item);
             mItems.Clear();
+            // The groups (and their headers) are those of the items shown: they go with them.
+            mOwner.Groups.Clear();
         }
 
         public bool Contains(ImageListViewItem item) { return mItems.Contains(item); }
@@ -561,10 +563,13 @@ namespace Manina.Windows.Forms
             {
                 if (value == mThumbs.ImageSize || value.Width < 1 || value.Height < 1)
                     return;
+                // Inside an update, so that the tiles are laid out again for the new size.
+                BeginUpdate();
                 mThumbs.Images.Clear();
                 mThumbs.ImageSize = new Size(Math.Min(256, value.Width), Math.Min(256, value.Height));
                 foreach (ImageListViewItem i in Items)
                     LoadThumbnail(i);
+                EndUpdate();
             }
         }
 

@@ -78,7 +78,9 @@ namespace PhotoOrganizer
             if (cBackupQueueDataXML.GetFromXML(ref oQueue))
                 oQueue.BackupQueueDataItems.Distinct(x => x.nLastScanId).ToList().ForEach(x => QuareRel.Engine.Settings.cGlobalSettings.BackupQueueData.TryAdd(x));
 
-            // 7. The main window; Main runs it once the splash screen is gone.
+            // 7. The main window; Main runs it once the splash screen is gone. No wizard page is on
+            // show then (the views menus of the main window act on the wizard's while one is).
+            cGlobal.CurrentWizardView = cClientEnum.eWizardView.eViewNone;
             frmMainForm oMainForm = new frmMainForm();
             if (cGlobal.m_bSilentApp)
             {

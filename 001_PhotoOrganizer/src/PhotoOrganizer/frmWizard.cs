@@ -793,13 +793,13 @@ namespace PhotoOrganizer
                     {
                     AppForms.oOptions.LaunchAndRefresh();
                     }
-                // Replaces the control instance, so the summary labels set below go to a new
-                // control that has not been added to a panel here.
+                // A new summary control each run; a completed run puts it on the window below.
                 AppForms.oWizard.oWizardOrganized                = new ucWizardOrganized();
                 cGlobal.CurrentWizardView                        = eWizardView.eVieworganizedResult;
                 ucWizBorder.ucWizFooter.ShowFooterButton();
                 oWizardOrganized.lblSummaryPoint1.Text           = AppResources.LoadString("COMPARE_SUMMARY");
                 oWizardOrganized.lblSummaryCount1.Text           = totalSelected.ToString();
+                oWizardOrganized.lblSummaryPoint2.Text           = AppResources.LoadString("Photos_organized");
                 // Example: 10 new and 3 already organized shows 13.
                 oWizardOrganized.lblSummaryCount2.Text           = (TotalNewCount + alreadyOrganized).ToString();
                 oWizardOrganized.lblSummaryCount3.Text           = alreadyOrganized.ToString(); 
@@ -813,6 +813,11 @@ namespace PhotoOrganizer
                 if( eOrganizeStatus == ORGANIZE_FINAL_STATUS.DONE)
                     {
                     ows.lblCurrentlyScanningText.Text            = AppResources.LoadString("SCAN_CANCELLED_TEXT");
+                    }
+                else if (eOrganizeStatus == ORGANIZE_FINAL_STATUS.COMPLETED)
+                    {
+                    // A finished run ends on its summary page instead of the progress page.
+                    ucWizBorder.addContolsOnMainPanel(oWizardOrganized);
                     }
                 else if(eOrganizeStatus == ORGANIZE_FINAL_STATUS.ABORTED)
                     {
@@ -858,6 +863,7 @@ namespace PhotoOrganizer
                 // summary.
                 ucWizBorder.ucWizFooter.btnBack.Enabled = ucWizBorder.ucWizFooter.btnNext.Enabled= ucWizBorder.btn_close.Enabled = true;
                 ows.lblPhotosOrganizedCount.Text = (TotalNewCount+ alreadyOrganized).ToString();
+                ows.lblObjectScannedCount.Text = ScanRefreshCounter.ToString();
             }catch(Exception ex)
             {
                 cGlobalSettings.oLogger.WriteLogException("PHOTORGANIZER_ORGANIZED_COMPLETED_WINDOW", ex, false);
@@ -1438,6 +1444,8 @@ namespace PhotoOrganizer
             {
                 if (stopWatch != null)
                 {
+                    // The clock's label shows the time it stopped at (a run under a second never ticks).
+                    ows.lblScanTimeElapsed.Text = stopWatch.GetTimeSpanEx();
                     timeCounter = 0;
                     clockStop = true;
                     stopWatch.Stop();
