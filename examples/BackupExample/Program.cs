@@ -39,9 +39,6 @@ namespace BackupExample
             Console.WriteLine("UserLogin: {0}", cGlobalSettings.oServer.UserLogin(new cUserDetail { eml = sEmail, pwd = sPassword, mcn = Environment.MachineName }));
             Console.WriteLine("InitLoginDetails: {0} (user {1}, machine {2}, bucket {3}, file size limit {4})", QuareRel.Engine.Settings.cSettings.InitLoginDetails(false),
                 cGlobalSettings.nUserId, cGlobalSettings.nUserMachineId, cGlobalSettings.sBucketName, cGlobalSettings.nUploadFileSizeLimitForTrial);
-            // The store's credentials, fetched as the engine's restore does (cServer.GetS3Credential): nothing in the backup
-            // fetches them, and without them no upload goes through.
-            Console.WriteLine("GetS3Credential: {0}", cGlobalSettings.oServer.GetS3Credential(null));
 
             // 2. The summary of the last organize run, uploaded as frmWizard does when backup is on.
             string sSummaryCopy = cBackupSmartData.CopyPhotoOrganizeInfoToAWS();

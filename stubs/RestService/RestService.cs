@@ -165,8 +165,7 @@ namespace RestService
                     return UserConfig(oStore.Users.FirstOrDefault(u => u.Id == Arg(a, 0)), Arg(a, 2) == 1);
                 case "GetUserMachines": return Machines(Arg(a, 0));
                 case "GetAmazonCredentials":
-                    // Session credentials for the S3 stand-in, which takes any; they name the caller and expire in an hour.
-                    return new cS3Crendentials { err = (int)cEnums.eErrorCodes.SUCCESS, ack = "standin-" + oRequest.Headers["UserId"], sck = Guid.NewGuid().ToString("N"), tok = Guid.NewGuid().ToString("N"), exd = DateTime.UtcNow.AddHours(1), bkn = BucketName };
+                    return Credentials(oRequest.Headers["UserId"]);
                 case "UpdateMachineInfo": return UpdateMachineInfo(Arg(a, 0), Read<cUserDetail>(arrBody));
                 case "BeginFileSetBackup": return BeginFileSetBackup(Arg(a, 0), Arg(a, 1), Arg(a, 2), Arg(a, 3), LongArg(a, 4), Read<List<cFileCollection>>(arrBody), false);
                 case "BeginDeltaFileSetBackup": return BeginFileSetBackup(Arg(a, 0), Arg(a, 1), Arg(a, 2), Arg(a, 3), LongArg(a, 4), Read<List<cFileCollection>>(arrBody), true);
@@ -323,6 +322,12 @@ namespace RestService
             return oMachine;
         }
 
+        /// <summary>Session credentials for the S3 stand-in, which takes any; they name the caller and expire in an hour.</summary>
+        static cS3Crendentials Credentials(object oUserId)
+        {
+            return new cS3Crendentials { err = (int)cEnums.eErrorCodes.SUCCESS, ack = "standin-" + oUserId, sck = Guid.NewGuid().ToString("N"), tok = Guid.NewGuid().ToString("N"), exd = DateTime.UtcNow.AddHours(1), bkn = BucketName };
+        }
+
         static cList UserConfig(cStoreUser oUser, bool bWithMachines)
         {
             if (oUser == null)
@@ -345,6 +350,11 @@ namespace RestService
             Add(cEnums.eSettingKey.EmailVerified, false);
             Add(cEnums.eSettingKey.EmailSentStatus, EmailNotSent);
             Add(cEnums.eSettingKey.BucketName, BucketName);
+            // The store's session credentials come with the user's settings, under the keys the client keeps them by.
+            cS3Crendentials oCredentials = Credentials(oUser.Id);
+            Add(cEnums.eSettingKey.AWSAccessKey, oCredentials.ack);
+            Add(cEnums.eSettingKey.AWSSecretKey, oCredentials.sck);
+            Add(cEnums.eSettingKey.AWSSessionToken, oCredentials.tok);
             Add(cEnums.eSettingKey.WebserverRetryUrl, sOwnUrl);
             if (!string.IsNullOrEmpty(sS3Url))
                 Add(cEnums.eSettingKey.AWSRetryUrl, sS3Url);

@@ -42,12 +42,11 @@ namespace PhotoOrganizer.Tests.Backup
             return new cUserDetail { usn = "Ann", eml = "ann@example.org", pwd = sPassword, mcn = "desk", mct = (short)QuareRel.RightBackupClient.cEnums.eMachineType.PC, hh = "test-machine" };
         }
 
-        /// <summary>Registers and signs in Ann, and fetches the store's credentials as the engine does before a transfer.</summary>
+        /// <summary>Registers and signs in Ann (the sign-in brings the store's credentials).</summary>
         public void SignUpAndIn()
         {
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserRegister(User("secret")));
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserLogin(User("secret")));
-            Assert.True(cGlobalSettings.oServer.GetS3Credential(null));
         }
 
         /// <summary>
