@@ -96,7 +96,7 @@ namespace PhotoOrganizer.Tests.Job12
         }
 
         [Fact]
-        public void OrganizeLog_ShowsEachRunWithItsCountsAndTimes()
+        public void OrganizeLog_ShowsEachRunsCountsAndTimesBesideTheirCaptions()
         {
             TwoRuns();
             // The log reads the language from the backup settings. Made with a signed-in machine id,
@@ -105,26 +105,37 @@ namespace PhotoOrganizer.Tests.Job12
             cGlobalSettings.nUserMachineId = 0;
             Assert.NotNull(cGlobalSettings.oScanSettings);
             cGlobalSettings.nUserMachineId = nUserMachineId;
+            // Its language, as the start sequence sets it (the form sizes its fonts by it).
+            ScanEngine.cGlobal.LoadStringsFromINI();
             using (frmOrganizeLog oLog = new frmOrganizeLog())
             {
                 oLog.Show();
-                Func<string, string> text = name => oLog.Controls.Find(name, true)[0].Text;
+                TableLayoutPanel oTable = (TableLayoutPanel)oLog.Controls.Find("tableLayoutPanel1", true)[0];
+                // The text in the table cell to the right of the named caption label.
+                Func<string, string> beside = caption =>
+                {
+                    TableLayoutPanelCellPosition oCell = oTable.GetPositionFromControl(oLog.Controls.Find(caption, true)[0]);
+                    Control oValue = oTable.GetControlFromPosition(oCell.Column + 1, oCell.Row);
+                    return oValue == null ? null : oValue.Text;
+                };
                 BindingNavigator oNavigator = (BindingNavigator)oLog.Controls.Find("bDNavigator", true)[0];
 
-                // The first run: 1 found, 1 copied, none moved; its times as dates.
-                Assert.Equal("1", text("lbltotalfound"));
-                Assert.Equal("1", text("lbltotalorganized"));
-                Assert.Equal("0", text("lblfilesmoved"));
-                Assert.Equal("0", text("lbltotalrenamed"));
-                DateTime dtStart;
-                Assert.True(DateTime.TryParse(text("lblDateText"), out dtStart), text("lblDateText"));
+                // The first run: 1 found, none duplicated, a copy so none moved; its start and end as
+                // dates; the folder it organized into.
+                Assert.Equal("1", beside("lblTotalMediaFilesFound"));
+                Assert.Equal("0", beside("lblTotalMediaFilesDuplicated"));
+                Assert.Equal("0", beside("label5"));
+                DateTime dtStart, dtEnd;
+                Assert.True(DateTime.TryParse(beside("lbldate"), out dtStart), beside("lbldate"));
                 Assert.Equal(DateTime.Now.Year, dtStart.Year);
+                Assert.True(DateTime.TryParse(beside("lblTime"), out dtEnd), beside("lblTime"));
+                Assert.Equal(oSettings.Folder.Destination, beside("lblDestPath"));
 
                 // Paging on to the second run: 1 found, 1 moved.
                 oNavigator.MoveNextItem.PerformClick();
                 Assert.Equal("2", oNavigator.PositionItem.Text);
-                Assert.Equal("1", text("lbltotalfound"));
-                Assert.Equal("1", text("lblfilesmoved"));
+                Assert.Equal("1", beside("lblTotalMediaFilesFound"));
+                Assert.Equal("1", beside("label5"));
                 oLog.Close();
             }
         }

@@ -200,8 +200,8 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     Binding scanTimeBinding = new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.Status.ToString());
                     scanTimeBinding.Format += ((object parentobj, ConvertEventArgs lv_e) =>
                     {
-                        // A ScanTime of 0 shows "Unknown". Any other value shows "Canceled".
-                        lv_e.Value = Convert.ToInt32(lv_e.Value) == 0 ?  cResourceManager.LoadString("Unknown") : cResourceManager.LoadString("Canceled");
+                        // A Status of 0 shows "Unknown", a completed run "Completed". Any other value shows "Canceled".
+                        lv_e.Value = Convert.ToInt32(lv_e.Value) == 0 ?  cResourceManager.LoadString("Unknown") : Convert.ToInt32(lv_e.Value) == (int)global::PhotoOrganizer.cClientEnum.ORGANIZE_FINAL_STATUS.COMPLETED ? cResourceManager.LoadString("Completed") : cResourceManager.LoadString("Canceled");
                     }
                     );
                     this.lblDuration.DataBindings.Add(scanTimeBinding);
@@ -209,7 +209,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                     Binding moveActionBinding = new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.Status.ToString());
                     moveActionBinding.Format += ((object parentobj, ConvertEventArgs lv_e) =>
                     {
-                        lv_e.Value = Convert.ToInt32(lv_e.Value) == 0 ?  cResourceManager.LoadString("Unknown") : cResourceManager.LoadString("Canceled");
+                        lv_e.Value = Convert.ToInt32(lv_e.Value) == 0 ?  cResourceManager.LoadString("Unknown") : Convert.ToInt32(lv_e.Value) == (int)global::PhotoOrganizer.cClientEnum.ORGANIZE_FINAL_STATUS.COMPLETED ? cResourceManager.LoadString("Completed") : cResourceManager.LoadString("Canceled");
                     }
                     );
                     this.groupBox1.DataBindings.Add(moveActionBinding);
@@ -228,6 +228,8 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                         }
                      );
                      this.lblDur.DataBindings.Add(DurationBind);
+                    // The folder the run organized into, beside its caption lblDestPath.
+                    this.lblInfo.DataBindings.Add(new Binding("Text", this.bindingSource, SqliteEnums.ScanHistoryColumnNames.DestinationFolder.ToString()));
                             
                     // The summary is ordered by the Scan column, so the file grid first shows the
                     // run whose id is in column 0 of the first row.
@@ -319,12 +321,14 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 object scanitemStatus = dsItems.Tables[SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString()].Rows[i][SqliteEnums.OrganizeHistoryColumnNames.IsAlreadyOrganized.ToString()];
                                 if (scanitemStatus != null)
                                 {
-                                    // Only the three known statuses are replaced by localized
-                                    // text. Any other value keeps its stored number.
+                                    // The known statuses are replaced by localized text; a file
+                                    // stored as processed (0, InsertOrganizeHistoryToDB) is organized.
+                                    // Any other value keeps its stored number.
                                     switch ((global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS)Convert.ToInt32(scanitemStatus))
                                     {
                                         case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.AUTO_RENAMED:
                                             scanitemStatus = cResourceManager.LoadString("Renamed"); break;
+                                        case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.PROCESSED:
                                         case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.Organized:
                                             scanitemStatus =  cResourceManager.LoadString("Organized"); break;
                                         case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.Duplicated:
@@ -599,7 +603,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
             // 
             this.groupBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.groupBox1.Controls.Add(this.tableLayoutPanel1);
-            this.groupBox1.Controls.Add(this.lblInfo);
+            this.tableLayoutPanel1.Controls.Add(this.lblInfo, 4, 4);
             this.groupBox1.Font = new Font(FontFamily.GenericSansSerif, 15.75f, FontStyle.Regular, GraphicsUnit.Pixel);
             this.groupBox1.Location = new Point(13, 62);
             this.groupBox1.Name = "groupBox1";
@@ -618,23 +622,23 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 26.32208f));
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 24.01312f));
             this.tableLayoutPanel1.Controls.Add(this.lbldate, 0, 0);
-            this.tableLayoutPanel1.Controls.Add(this.lbltotalduplicated, 1, 0);
-            this.tableLayoutPanel1.Controls.Add(this.lblDuration, 3, 0);
+            this.tableLayoutPanel1.Controls.Add(this.lbltotalduplicated, 4, 3);
+            this.tableLayoutPanel1.Controls.Add(this.lblDuration, 1, 2);
             this.tableLayoutPanel1.Controls.Add(this.lbltotalerrors, 4, 0);
             this.tableLayoutPanel1.Controls.Add(this.lblSourcePath, 0, 4);
             this.tableLayoutPanel1.Controls.Add(this.lblTime, 0, 1);
             this.tableLayoutPanel1.Controls.Add(this.message, 0, 2);
             this.tableLayoutPanel1.Controls.Add(this.label5, 0, 3);
-            this.tableLayoutPanel1.Controls.Add(this.lbltotalorganized, 1, 3);
-            this.tableLayoutPanel1.Controls.Add(this.lbltotalfound, 1, 4);
-            this.tableLayoutPanel1.Controls.Add(this.lbltotalrenamed, 1, 2);
-            this.tableLayoutPanel1.Controls.Add(this.lblfilesmoved, 1, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lbltotalorganized, 4, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lbltotalfound, 4, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lbltotalrenamed, 3, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lblfilesmoved, 1, 3);
             this.tableLayoutPanel1.Controls.Add(this.lblDestPath, 3, 4);
-            this.tableLayoutPanel1.Controls.Add(this.lblDur, 4, 4);
+            this.tableLayoutPanel1.Controls.Add(this.lblDur, 3, 0);
             this.tableLayoutPanel1.Controls.Add(this.lblTotalMediaFilesDuplicated, 3, 3);
-            this.tableLayoutPanel1.Controls.Add(this.lblTimeText, 4, 3);
+            this.tableLayoutPanel1.Controls.Add(this.lblTimeText, 1, 1);
             this.tableLayoutPanel1.Controls.Add(this.lblTotalMediaFilesFound, 3, 2);
-            this.tableLayoutPanel1.Controls.Add(this.lblDateText, 4, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lblDateText, 1, 0);
             this.tableLayoutPanel1.Location = new Point(11, 37);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowCount = 5;
