@@ -180,7 +180,9 @@ namespace PhotoOrganizer.Forms
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            this.Capture = true;
+            // Taken once the click that opened the menu is done: under Mono the photo grid releases
+            // the pointer grab at the end of that click, whoever holds it.
+            this.BeginInvoke((Action)(() => this.Capture = true));
         }
 
         private void btnOpen_Click(object b, EventArgs e)
@@ -618,7 +620,9 @@ namespace PhotoOrganizer.Forms
             /// </summary>
             protected override void WndProc(ref Message m)
             {
-                if (m.Msg == 0x0215)//WM_CAPTURECHANGED-Message
+                // Under Mono a mouse-up (WM_LBUTTONUP, WM_RBUTTONUP) comes here after the form has
+                // released the capture, which Mono does not always report; on Windows it comes before.
+                if (m.Msg == 0x0215 || m.Msg == 0x0202 || m.Msg == 0x0205)//WM_CAPTURECHANGED-Message
                 {
                     // Throws if no handler has been attached.
                     CaptureChanged();

@@ -31,8 +31,10 @@ namespace PhotoOrganizer.Forms
 			{
 				int msg = b.Msg;
 				// 533 is WM_CAPTURECHANGED; the form loses mouse capture when the user clicks, so
-				// this is where clicks inside and outside the menu are detected.
-				if (msg == 533)
+				// this is where clicks inside and outside the menu are detected. Under Mono a mouse-up
+				// (514, 517) comes here after the form has released the capture, which Mono does not
+				// always report; on Windows it comes before.
+				if (msg == 533 || msg == 514 || msg == 517)
 				{
 					this.OnChanged();
 				}
@@ -182,8 +184,9 @@ namespace PhotoOrganizer.Forms
 		{
 			base.OnShown(e);
 			// Taking capture once shown routes the next mouse click to this form wherever it
-			// lands.
-			base.Capture = true;
+			// lands. It is taken once the click that opened the menu is done: under Mono the photo
+			// grid releases the pointer grab at the end of that click, whoever holds it.
+			base.BeginInvoke((Action)(() => base.Capture = true));
 		}
 
 		private void btnOpenWith_Click(object b, EventArgs e)
