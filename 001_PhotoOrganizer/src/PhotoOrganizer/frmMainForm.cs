@@ -104,6 +104,9 @@ namespace PhotoOrganizer
             mainBorder.GetBtn_Help.Click += (s, e) => cmsHelp.Show(mainBorder.GetBtn_Help, 0, mainBorder.GetBtn_Help.Height);
             mainBorder.addContolsOnMainPanel(splitContainer);
             mainBorder.addContolsOnMainPanel(oFooter);
+            // The jobs the progress window runs (frmProgress, LoadPhotosForView) report to it.
+            oResult.objScanPhotos.OnScanProgress += objScanPhotos_OnScanProgress;
+            oResult.objScanPhotos.OnScanCompleted += objScanPhotos_OnScanCompleted;
         }
 
         #region Events
@@ -111,6 +114,9 @@ namespace PhotoOrganizer
         private void frmMainForm_Load(object sender, EventArgs e)
         {
             mainBorder.BaseHandle = Handle;
+            // The main window is in front and no wizard page (the result views show their counts
+            // on the main window's headers, not on the wizard's).
+            cGlobal.CurrentWizardView = cClientEnum.eWizardView.eViewNone;
             oOptionsTree.InitLoad(true);
             oOptionsTree.CreateDateTakenTreeNodes(true);
             oOptionsTree.CreateFolderNodes(true);
@@ -122,6 +128,28 @@ namespace PhotoOrganizer
         {
             notifyIcon.Visible = false;
             AppForms.oOptions = null;
+        }
+
+        /// <summary>
+        /// A job's progress goes to the progress window's bar.
+        /// </summary>
+        private void objScanPhotos_OnScanProgress(string sMessage, int iPercentage, string sCounter, string sProgressInfo, bool bShowScanBar)
+        {
+            this.UIThread(() =>
+            {
+                if (fProgress != null && !fProgress.IsDisposed)
+                {
+                    fProgress.percentage = iPercentage;
+                }
+            });
+        }
+
+        /// <summary>
+        /// A job that is done closes the progress window it ran in.
+        /// </summary>
+        private void objScanPhotos_OnScanCompleted(string sMessageHeader, string sMessageDesc, bool bMoveToResultsTab, int iPercentage)
+        {
+            this.UIThread(CloseProgressOfDoneJob);
         }
 
         private void notifyIcon_DoubleClick(object sender, EventArgs e)
@@ -457,6 +485,20 @@ namespace PhotoOrganizer
             fProgress.progressType = eProgressType;
             Progress_Show(fProgress, true, true, true);
             Progress_Close(fProgress);
+        }
+
+        /// <summary>
+        /// Closes the progress window of a job that is done. Its closing reads as the user's (Mono
+        /// gives UserClosing for a close from code), which raises the abort flag; the job is over,
+        /// so the flag goes down again.
+        /// </summary>
+        public void CloseProgressOfDoneJob()
+        {
+            if (fProgress != null && fProgress.Visible)
+            {
+                Progress_Close(fProgress);
+                cGlobal.abortNow = false;
+            }
         }
 
         /// <summary>

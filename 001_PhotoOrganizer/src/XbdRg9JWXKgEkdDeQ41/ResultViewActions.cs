@@ -606,6 +606,8 @@ namespace XbdRg9JWXKgEkdDeQ41
          var arg = new Manina.Windows.Forms.ItemEventfavouriteArgs(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.SelectedItems[0]);
          arg.Item.favourite = false;
          PhotoOrganizer.AppForms.oOptions.oResult.imageListView1_ItemfavouriteIconClick(PhotoOrganizer.AppForms.oOptions.oResult.imageListView1, arg);
+         // The favourites view shows the favourites left.
+         PhotoOrganizer.AppForms.oOptions.oOptionsTree.ReSelectTreeNode();
       }
 
       public static void mnuRemoveFromAlbum_Click(object sender, EventArgs e)
@@ -751,10 +753,10 @@ namespace XbdRg9JWXKgEkdDeQ41
                runningCount++;
                PhotoOrganizer.eFuncRetVal IsOperationCompleted = PhotoOrganizer.eFuncRetVal.SUCCESS;
                int fileKey;
-               // In the all-photos and album-photos views the incoming id is a FileExifId and must
-               // be mapped to its listImageFileInfo key. In other views it already is that key.
-               // When nothing matches, FirstOrDefault gives key 0.
-               if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAllPhotos || PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAlbumPhotos)
+               // In the all-photos, album-photos and favourites views the incoming id is a FileExifId
+               // and must be mapped to its listImageFileInfo key. In other views it already is that
+               // key. When nothing matches, FirstOrDefault gives key 0.
+               if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAllPhotos || PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eAlbumPhotos || PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eFavourites)
                { fileKey = (from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == exifId select p).FirstOrDefault().Key; }
                else
                { fileKey = exifId; }
@@ -792,6 +794,8 @@ namespace XbdRg9JWXKgEkdDeQ41
                      // because IsOperationCompleted stays at success only when an item was found
                      // and recycled.
                      PhotoOrganizer.cGlobal.MediaFilePathToFileId.TryRemove(item.FileName, out fileId);
+                     // The organize history keeps the photo as deleted.
+                     PhotoOrganizer.cGlobal.sqliteLogger.osqlDBWriter.updateData(PhotoOrganizer.Sqlite.SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString(), new[] { PhotoOrganizer.Sqlite.SqliteEnums.OrganizeHistoryColumnNames.Deleted.ToString() }, new byte[] { 2 }, new object[] { 1 }, PhotoOrganizer.Sqlite.SqliteEnums.OrganizeHistoryColumnNames.DestinationFile + " = @" + PhotoOrganizer.Sqlite.SqliteEnums.OrganizeHistoryColumnNames.DestinationFile, new[] { PhotoOrganizer.Sqlite.SqliteEnums.OrganizeHistoryColumnNames.DestinationFile.ToString() }, new byte[] { 1 }, new object[] { item.FileName });
                      PhotoOrganizer.RegistryTool.totalFileDeleted++;
                      deletedImages.Add(fileExifId);
                      PhotoOrganizer.cGlobal.listImageFileInfo.TryRemove(fileKey, out imageGroupItem);

@@ -29,6 +29,15 @@ namespace PhotoOrganizer.Tests.Job10
         // Folders a and b each hold copies of the same three photos: three groups of two.
         private void StartWithDuplicates()
         {
+            StartLibrary(3);
+            new cMd5Engine().buildDupesList(0, 0);
+            oMainForm.oOptionsTree.LoadDupliacteResult(true);
+            Application.DoEvents();
+        }
+
+        // The window started on folders a and b, each holding copies of the same nPhotos photos.
+        private void StartLibrary(int nPhotos)
+        {
             cGlobalSettings._G_APP_USER_DATA = sRoot;
             cGlobal.listProtectedFolders = new Dictionary<string, int>();
             cGlobal.folderPaths = null;
@@ -44,7 +53,7 @@ namespace PhotoOrganizer.Tests.Job10
                 int iId = 1;
                 foreach (string sFolder in new[] { "a", "b" })
                 {
-                    for (int i = 1; i <= 3; i++)
+                    for (int i = 1; i <= nPhotos; i++)
                     {
                         string sPath = WritePhoto(Path.Combine(sRoot, "Organized Photos", sFolder, "IMG_000" + i + ".jpg"), i);
                         AddOrganizedPhoto(oConnection, iId++, sPath, new DateTime(2019, 3, i, 9, 0, 0), 1000 + i);
@@ -54,9 +63,20 @@ namespace PhotoOrganizer.Tests.Job10
             oMainForm = Program.Start(new string[0]);
             oMainForm.Show();
             Application.DoEvents();
-            new cMd5Engine().buildDupesList(0, 0);
-            oMainForm.oOptionsTree.LoadDupliacteResult(true);
-            Application.DoEvents();
+        }
+
+        // The tree's duplicates node runs the comparison in the progress window, which closes when
+        // it is done, and shows the groups under the duplicate header.
+        [Fact]
+        public void DuplicatesNode_TwoCopies_ShowAsOneGroupOfTwo()
+        {
+            StartLibrary(1);
+            oMainForm.oOptionsTree.SelectTreeNode(PhotoOrganizer.UserControls.UpdatedTreeView.ucOptionsTree.DUPLICATES_NODE_ID);
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+            Assert.Equal(new[] { "1", "1" }, oMainForm.oResult.imageListView1.Items.Select(x => x.group));
+            Assert.True(oMainForm.oResult.oDuplicateHeader.Visible);
+            Assert.False(oMainForm.fProgress.Visible);
         }
 
         [Fact]

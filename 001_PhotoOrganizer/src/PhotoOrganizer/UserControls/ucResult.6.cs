@@ -231,12 +231,17 @@ namespace PhotoOrganizer.UserControls
         }
 
         /// <summary>
-        /// Deletes the selected photos (within what the licence allows).
+        /// Deletes the marked photos (within what the licence allows) in the delete progress
+        /// window, whose cancel stops the run.
         /// </summary>
         private void ctmDeleteImages_Click(object sender, EventArgs e)
         {
-            if (allowToDelete())
-                startDeleting(false);
+            List<cImageFileInfo> listMarked = cGlobal.listImageFileInfo.Values.Where(x => x.isMark).ToList();
+            if (allowToDelete() && listMarked.Count > 0)
+            {
+                AppForms.oOptions.oDeleteProgress = new TalreLinUI.PhotoOrganizerUI.Forms.frmPODeleteProgress(listMarked.Select(x => x.key).ToList(), false, listMarked.Select(x => x.fileItem.FullPath).ToList());
+                AppForms.oOptions.Progress_Show(AppForms.oOptions.oDeleteProgress, true, true, true);
+            }
         }
 
         /// <summary>

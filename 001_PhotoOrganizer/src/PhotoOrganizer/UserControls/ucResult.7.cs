@@ -614,10 +614,15 @@ namespace PhotoOrganizer.UserControls
         }
 
         /// <summary>
-        /// Opens the add-photos bar over the results.
+        /// Opens the add-photos bar over the results while photos are being picked for an album
+        /// (from Create album until the bar's add or cancel); the duplicate header asks for it too.
         /// </summary>
         private void openNow()
         {
+            if (!AppForms.oOptions.oOptionsTree.CreateAlbumIconClicked)
+            {
+                return;
+            }
             ucAddPhotosToAlbum1.Visible = true;
             ucAddPhotosToAlbum1.BringToFront();
             ucAddPhotosToAlbum1.SetAddOrContinueButtonText();

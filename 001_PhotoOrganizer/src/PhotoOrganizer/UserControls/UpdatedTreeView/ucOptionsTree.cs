@@ -30,6 +30,14 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         public const int FOLDERS_NODE_ID = 6;
 
         /// <summary>
+        /// Node ids of the favourites, the duplicates and the last import; each opens its view
+        /// through frmMainForm.LoadPhotosForView with its progress type.
+        /// </summary>
+        public const int FAVOURITES_NODE_ID = 3;
+        public const int DUPLICATES_NODE_ID = 5;
+        public const int LAST_IMPORT_NODE_ID = 7;
+
+        /// <summary>
         /// Ids of the year, month, day and album nodes start here, above the primary ids.
         /// </summary>
         private int iNodeId = 1000;
@@ -75,11 +83,17 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
                 if (cGlobal.listOptionsTree.Count == 0)
                 {
                     cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = MOMENTS_NODE_ID, NodeText = cResourceManager.LoadString("cArray_All_Photos"), NodeType = cEnums.eNodeType.ePrimaryTreeNode, ParentNode = 0 });
+                    cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = LAST_IMPORT_NODE_ID, NodeText = cResourceManager.LoadString("cArray_Last_Import"), NodeType = cEnums.eNodeType.ePrimaryTreeNode, ParentNode = 0 });
+                    cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = FAVOURITES_NODE_ID, NodeText = cResourceManager.LoadString("cArray_Favourites"), NodeType = cEnums.eNodeType.ePrimaryTreeNode, ParentNode = 0 });
+                    cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = DUPLICATES_NODE_ID, NodeText = cResourceManager.LoadString("cArray_Duplicates"), NodeType = cEnums.eNodeType.ePrimaryTreeNode, ParentNode = 0 });
                     cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = ALBUMS_NODE_ID, NodeText = cResourceManager.LoadString("cMediaFormatConvert_Albums"), NodeType = cEnums.eNodeType.ePrimaryTreeNode, ParentNode = 0 });
                     cGlobal.listOptionsTree.Add(new cOptionsTree { NodeId = FOLDERS_NODE_ID, NodeText = cResourceManager.LoadString("FrmFilterUserControl059"), NodeType = cEnums.eNodeType.Shared, ParentNode = 0, ImageIndex = 12 });
                 }
 
                 treeView.BeginUpdate();
+                // Mono's Clear removes the nodes one by one and selects the next each time, which
+                // would load every primary node's view (the duplicates' comparison too).
+                treeView.SelectedNode = null;
                 treeView.Nodes.Clear();
                 foreach (cOptionsTree oNode in cGlobal.listOptionsTree.Where(x => x.ParentNode == 0))
                 {
@@ -365,7 +379,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
         }
 
         /// <summary>
-        /// True while the selected node is the albums node or one album.
+        /// True while the selected node is the albums node, one album or the favourites.
         /// </summary>
         public bool IsAlbumOrFavImages()
         {
@@ -375,7 +389,7 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
                 return false;
             }
             cOptionsTree oNode = (cOptionsTree)node.Tag;
-            return oNode.NodeId == ALBUMS_NODE_ID || oNode.ParentNode == ALBUMS_NODE_ID;
+            return oNode.NodeId == ALBUMS_NODE_ID || oNode.ParentNode == ALBUMS_NODE_ID || oNode.NodeId == FAVOURITES_NODE_ID;
         }
 
         /// <summary>
@@ -449,9 +463,14 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
             TreeNode node = treeView.SelectedNode;
             frmMainForm oMainForm = AppForms.oOptions;
             // The loads started here call this again when they finish (to bring the tree up to
-            // date); that call returns at once instead of loading again.
+            // date); that call returns at once instead of loading again, and closes the progress
+            // window of a load shown there (LoadPhotosForView).
             if (node == null || oMainForm == null || oMainForm.oResult == null || bInAfterSelectUpdates)
             {
+                if (bInAfterSelectUpdates)
+                {
+                    oMainForm.CloseProgressOfDoneJob();
+                }
                 return;
             }
             bInAfterSelectUpdates = true;
@@ -463,6 +482,9 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
                 // The grid's view follows the node: one album's photos, or the view it opened with (the
                 // albums view sets its own as it loads), so its menus act on what is shown.
                 oMainForm.oResult.imageListView1.CurrentView = oNode.ParentNode == ALBUMS_NODE_ID ? Manina.Windows.Forms.PhotoOrganizerView.AlbumImages : Manina.Windows.Forms.PhotoOrganizerView.People;
+                // The header and the table follow the progress type: the duplicates' only while
+                // the duplicates node is shown.
+                oMainForm.progressType = ProgressType.Scan;
                 if (oNode.NodeInfoObject is csDateTakenNodeInfo || oNode.NodeId == MOMENTS_NODE_ID)
                 {
                     // The moments open by day; the result bar regroups them by month and year.
@@ -502,6 +524,27 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
                 {
                     oMainForm.oResult.StartLoadImagesForSelectedTimePeriod(new csDateTakenNodeInfo { dateType = csDateTakenNodeInfo.eDatePartType.All, dateTime = DateTime.MinValue });
                 }
+                else if (oNode.NodeId == FAVOURITES_NODE_ID)
+                {
+                    // The favourites' tiles carry their exif id (ShowImageListViewItemToUser).
+                    oMainForm.oResult.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.Favourites;
+                    oMainForm.LoadPhotosForView(ProgressType.Favorite);
+                    oMainForm.oResult.ShowImageListViewItemToUser(cGlobal.listImageFileInfo.Where(x => cGlobal.listFavorite.ContainsKey(x.Value.fileItem.FullPath)).Select(x => x.Key), 1, true, true, oNode.NodeText);
+                }
+                else if (oNode.NodeId == DUPLICATES_NODE_ID)
+                {
+                    // The comparison groups the library's photos and shows the groups (ScanPhotosEx.startCompare).
+                    oMainForm.LoadPhotosForView(ProgressType.ScanDuplicates);
+                }
+                else if (oNode.NodeId == LAST_IMPORT_NODE_ID)
+                {
+                    // The photos the last organize run wrote (its ScanId in OrganizeHistory).
+                    oMainForm.oResult.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.RecentlyAdded;
+                    oMainForm.LoadPhotosForView(ProgressType.LastRecords);
+                    Dictionary<int, string> dictLastImport = new Dictionary<int, string>();
+                    cGlobal.sqliteLogger.GetLastImportRecordsFromDB(ref dictLastImport);
+                    oMainForm.oResult.ShowImageListViewItemToUser(dictLastImport.Values.Where(x => cGlobal.MediaFilePathToFileId.ContainsKey(x)).Select(x => cGlobal.MediaFilePathToFileId[x]), 1, true, true, oNode.NodeText);
+                }
                 oMainForm.oResultBar.ShowResultBarPanel();
             }
             catch (Exception ex)
@@ -511,6 +554,12 @@ namespace PhotoOrganizer.UserControls.UpdatedTreeView
             finally
             {
                 bInAfterSelectUpdates = false;
+            }
+            // A node selected while the load ran (the comparison selects all photos when it finds
+            // no duplicates) is loaded now.
+            if (treeView.SelectedNode != node)
+            {
+                AfterSelectUpdates();
             }
         }
 
