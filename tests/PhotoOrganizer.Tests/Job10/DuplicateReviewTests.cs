@@ -212,6 +212,27 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.Equal(2, cGlobal.listPriority[iKey].priority);
         }
 
+        // A protected folder added in the selection assistant (its path typed in its own case) is
+        // kept in the protected folders file and read back from it as at a start.
+        [Fact]
+        public void ProtectedFolder_AddedInTheSelectionAssistant_IsReadBack()
+        {
+            StartLibrary(1);
+            string sFolder = Path.Combine(sRoot, "Organized Photos", "b");
+            string sProtectedFile = PhotoOrganizerCore.cGlobalSettings.xmlProtectedFoldersPath;
+            PhotoOrganizerCore.cGlobalSettings.xmlProtectedFoldersPath = Path.Combine(sRoot, "ProtectedFiles.xml");
+            FormMarkFiles oForm = new FormMarkFiles();
+            oMainForm.oFormMarkFiles = oForm;
+            oForm.Show(oMainForm);
+            oForm.Controls.Find("tb_ProtectedFolders", true)[0].Text = sFolder;
+            Invoke(oForm, "btnNewRuleForProtectedFolders_Click");
+
+            cGlobal.listProtectedFolders = null;
+            xmlProtected.xmlToList();
+            PhotoOrganizerCore.cGlobalSettings.xmlProtectedFoldersPath = sProtectedFile;
+            Assert.Equal(new[] { (sFolder + Path.DirectorySeparatorChar).ToLower() }, cGlobal.listProtectedFolders.Keys);
+        }
+
         [Fact]
         public void MomentsByDayMonthYear_ResultBarRegroupsTheGrid()
         {

@@ -289,7 +289,7 @@ namespace PhotoOrganizer.Forms
                 // The path gets a trailing backslash and is lowercased, so the duplicate check
                 // below compares paths in the same form.
                 string sProtectedFolderPath = tbAddNewFolder.Text.Trim().AddBackSlash().ToLower();
-                if (string.IsNullOrEmpty(sProtectedFolderPath) || !Directory.Exists(sProtectedFolderPath) || sProtectedFolderPath.Length < 2)
+                if (string.IsNullOrEmpty(sProtectedFolderPath) || !Directory.Exists(tbAddNewFolder.Text.Trim()) || sProtectedFolderPath.Length < 2)
                 {
                     MessageBoxEx.Show(this, "The selected folder is not valid.", cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -400,7 +400,8 @@ namespace PhotoOrganizer.Forms
         {
             try
             {
-                string sProtectedFolderPath = tb_ProtectedFolders.Text.Trim().ToLower();
+                // The folder is looked up in its own case (addProtectedFolder lowercases what it keeps).
+                string sProtectedFolderPath = tb_ProtectedFolders.Text.Trim();
                 if (string.IsNullOrEmpty(sProtectedFolderPath))
                     return;
                 bool includeSubFolders = cb_includeSubFoldersProtected.Checked;
