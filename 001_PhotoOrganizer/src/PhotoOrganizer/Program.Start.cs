@@ -60,8 +60,10 @@ namespace PhotoOrganizer
             }
             TalreLinUI.SplashScreen.UdpateStatusText(cResourceManager.LoadString("PLEASE_WAIT_TEXT"));
 
-            // 5. The organize settings and the scan folders.
+            // 5. The organize settings and the scan folders, and the protected folders that
+            // auto-mark leaves alone (FormMarkFiles keeps them).
             cGlobal.LoadSettings();
+            xmlProtected.xmlToList();
 
             // 6. The media database, and the photos already organized with their destinations.
             cGlobal.sqliteLogger = new cSqliteLogger();

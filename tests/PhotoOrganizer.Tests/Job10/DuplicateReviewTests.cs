@@ -213,24 +213,34 @@ namespace PhotoOrganizer.Tests.Job10
         }
 
         // A protected folder added in the selection assistant (its path typed in its own case) is
-        // kept in the protected folders file and read back from it as at a start.
+        // kept in the protected folders file, and the program started again reads it back.
         [Fact]
-        public void ProtectedFolder_AddedInTheSelectionAssistant_IsReadBack()
+        public void ProtectedFolder_AddedInTheSelectionAssistant_IsReadBackAfterARestart()
         {
             StartLibrary(1);
             string sFolder = Path.Combine(sRoot, "Organized Photos", "b");
-            string sProtectedFile = PhotoOrganizerCore.cGlobalSettings.xmlProtectedFoldersPath;
-            PhotoOrganizerCore.cGlobalSettings.xmlProtectedFoldersPath = Path.Combine(sRoot, "ProtectedFiles.xml");
+            // The file lies in the user's data folder, made here for the test and taken away after.
+            string sDataFolder = Path.GetDirectoryName(PhotoOrganizerCore.cGlobalSettings.xmlProtectedFoldersPath);
+            bool bDataFolderBefore = Directory.Exists(sDataFolder);
+            Directory.CreateDirectory(sDataFolder);
+            File.Delete(PhotoOrganizerCore.cGlobalSettings.xmlProtectedFoldersPath);
             FormMarkFiles oForm = new FormMarkFiles();
             oMainForm.oFormMarkFiles = oForm;
             oForm.Show(oMainForm);
             oForm.Controls.Find("tb_ProtectedFolders", true)[0].Text = sFolder;
             Invoke(oForm, "btnNewRuleForProtectedFolders_Click");
 
+            oMainForm.Close();
+            cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
             cGlobal.listProtectedFolders = null;
-            xmlProtected.xmlToList();
-            PhotoOrganizerCore.cGlobalSettings.xmlProtectedFoldersPath = sProtectedFile;
-            Assert.Equal(new[] { (sFolder + Path.DirectorySeparatorChar).ToLower() }, cGlobal.listProtectedFolders.Keys);
+            oMainForm = Program.Start(new string[0]);
+            string[] arrProtected = cGlobal.listProtectedFolders.Keys.ToArray();
+            File.Delete(PhotoOrganizerCore.cGlobalSettings.xmlProtectedFoldersPath);
+            if (!bDataFolderBefore)
+            {
+                Directory.Delete(sDataFolder, true);
+            }
+            Assert.Equal(new[] { (sFolder + Path.DirectorySeparatorChar).ToLower() }, arrProtected);
         }
 
         [Fact]
