@@ -20,6 +20,8 @@ namespace PhotoOrganizer.Tests.MainWindow
             {
                 cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(sQuery);
             }
+            // The photo grid, the view a start opens (a test before may leave another).
+            cGlobal.CurrentView = cClientEnum.eOpenHelpMenuItem.ucResultThumb;
             Restart();
         }
 
