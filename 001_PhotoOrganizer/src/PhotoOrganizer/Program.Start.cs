@@ -80,9 +80,7 @@ namespace PhotoOrganizer
             if (cBackupQueueDataXML.GetFromXML(ref oQueue))
                 oQueue.BackupQueueDataItems.Distinct(x => x.nLastScanId).ToList().ForEach(x => QuareRel.Engine.Settings.cGlobalSettings.BackupQueueData.TryAdd(x));
 
-            // 7. The main window; Main runs it once the splash screen is gone. No wizard page is on
-            // show then (the views menus of the main window act on the wizard's while one is).
-            cGlobal.CurrentWizardView = cClientEnum.eWizardView.eViewNone;
+            // 7. The main window; Main runs it once the splash screen is gone.
             frmMainForm oMainForm = new frmMainForm();
             if (cGlobal.m_bSilentApp)
             {
