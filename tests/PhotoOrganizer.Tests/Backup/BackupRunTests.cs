@@ -57,6 +57,20 @@ namespace PhotoOrganizer.Tests.Backup
         }
 
         [Fact]
+        public void Backup_OfAFolderWithPhotosAndAnotherFile_BacksUpEveryFile()
+        {
+            // The scan maps the drive to PICTURES | CUSTOM_SELECTION (the other file): the backup takes each option of the two.
+            File.WriteAllText(Path.Combine(sPhotos, "notes.txt"), "hi");
+            oEnv.SignUpAndIn();
+            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+            new cBackupClientManager().StartBackup(new cBackupData { lsCustomIncludedDirectory = new List<string> { sPhotos } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
+
+            List<cFileDetail> lsBackedUp;
+            cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null);
+            Assert.Equal(dictPhotos.Keys.Concat(new[] { "notes.txt" }).OrderBy(n => n), (lsBackedUp ?? new List<cFileDetail>()).Select(f => f.fna).OrderBy(n => n));
+        }
+
+        [Fact]
         public void Backup_CancelledFromTheFootersProgress_StoresNothingAndEndsOnTheCancelNote()
         {
             oEnv.SignUpAndIn();

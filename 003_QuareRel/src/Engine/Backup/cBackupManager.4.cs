@@ -132,7 +132,7 @@ namespace QuareRel.Engine.Backup
                     {
                         //Drive/DirectoryPath Relationship With Smart Selection
                         Dictionary<string, cClientEnum.eSmartOptions> oPathAndSmartSelectionOptions = smartOptionsPlusDrive
-                                                                                                        .Where(xx => xx.Value.Equals(item))
+                                                                                                        .Where(xx => EnumUtils.IsFlagSet(xx.Value, item))
                                                                                                         .ToDictionary(each => each.Key, each => each.Value);
 
                         // For a custom app run, an item with no drive or path mapped to it in
