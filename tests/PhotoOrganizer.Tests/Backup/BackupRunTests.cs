@@ -63,11 +63,16 @@ namespace PhotoOrganizer.Tests.Backup
             File.WriteAllText(Path.Combine(sPhotos, "notes.txt"), "hi");
             oEnv.SignUpAndIn();
             Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
-            new cBackupClientManager().StartBackup(new cBackupData { lsCustomIncludedDirectory = new List<string> { sPhotos } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
+            cBackupClientManager oManager = new cBackupClientManager();
+            IPCCommunication.stCompleteProgress oLastUpload = null;
+            oManager.evtBackupProgress += (sender, oProgress) => { if (oProgress.oProgressType == IPCCommunication.eProgressType.ProgressUploadDownload) oLastUpload = oProgress; };
+            oManager.StartBackup(new cBackupData { lsCustomIncludedDirectory = new List<string> { sPhotos } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
 
             List<cFileDetail> lsBackedUp;
             cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null);
             Assert.Equal(dictPhotos.Keys.Concat(new[] { "notes.txt" }).OrderBy(n => n), (lsBackedUp ?? new List<cFileDetail>()).Select(f => f.fna).OrderBy(n => n));
+            // The progress counts the files of both options, done of all.
+            Assert.Equal(new long[] { dictPhotos.Count + 1, dictPhotos.Count + 1 }, new long[] { oLastUpload.FilesUploadedDownloaded, oLastUpload.TotalFiles });
         }
 
         [Fact]

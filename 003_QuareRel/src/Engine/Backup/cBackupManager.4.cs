@@ -368,13 +368,13 @@ namespace QuareRel.Engine.Backup
                                         if (fileToBeuploadedDictionary.IsNullOrEmpty())
                                             fileToBeuploadedDictionary = new Dictionary<string, cDirectoryFileItem>();
 
-                                        // nTotalFiles is overwritten with this drive's filtered
-                                        // count. It no longer holds the total passed in with
-                                        // customBackupData.
-                                        nTotalFiles = filteredFileDictionary.Values.Sum(x => x.fileItems.Count); //BACKLOG-15080:
                                         // Starts from the files already waiting in the block, so a
                                         // block never goes past fifty.
                                         int nLastScanFileCount = (int)fileToBeuploadedDictionary.GetTotalValuesCount();
+                                        // nTotalFiles is overwritten with the run's files met so far (it no
+                                        // longer holds the total passed in with customBackupData): those done,
+                                        // those waiting in the block from the options before, and this drive's.
+                                        nTotalFiles = UploadingFilesCount + CompletedUploadSizeCount + nLastScanFileCount + filteredFileDictionary.Values.Sum(x => x.fileItems.Count); //BACKLOG-15080:
                                         foreach (var pair in filteredFileDictionary)
                                         {
                                             //#24512: If user click on Stop button from UI
