@@ -335,8 +335,25 @@ namespace Manina.Windows.Forms
         internal ListViewGroupCollection BaseGroups { get { return base.Groups; } }
         internal ListViewItem FocusedListItem { get { return base.FocusedItem; } set { base.FocusedItem = value; } }
 
-        /// <summary>Photos marked for the automatic selection, by path and exif id.</summary>
+        /// <summary>The marked photos, by path (with their key or exif id): their tiles show checked.</summary>
         public Dictionary<string, int> AutoMarkImageList { get; set; }
+        private bool mShowingMarks;
+
+        /// <summary>Repaints the grid, its tiles checked as AutoMarkImageList holds them.</summary>
+        public new void Invalidate(bool invalidateChildren)
+        {
+            mShowingMarks = true;
+            foreach (ImageListViewItem item in Items)
+                ShowMark(item);
+            mShowingMarks = false;
+            base.Invalidate(invalidateChildren);
+        }
+
+        private void ShowMark(ImageListViewItem item)
+        {
+            if (AutoMarkImageList != null)
+                item.Lvi.Checked = AutoMarkImageList.ContainsKey(item.FileName);
+        }
 
         /// <summary>The item under the mouse, or null.</summary>
         public ImageListViewItem HoveredItem
@@ -360,6 +377,7 @@ namespace Manina.Windows.Forms
                 {
                     item.Owner = this;
                     LoadThumbnail(item);
+                    ShowMark(item);
                     if (!string.IsNullOrEmpty(item.group))
                     {
                         ImageListViewGroup g = Groups[item.group];
@@ -535,6 +553,7 @@ namespace Manina.Windows.Forms
 
         private void ApplyView()
         {
+            base.CheckBoxes = mShowCheckBoxes || mView == PhotoOrganizerView.DuplicateView;
             switch (mView)
             {
                 case PhotoOrganizerView.GridDetail:
@@ -573,7 +592,9 @@ namespace Manina.Windows.Forms
             }
         }
 
-        public bool ShowCheckBoxes { get { return CheckBoxes; } set { CheckBoxes = value; } }
+        /// <summary>Check boxes show when asked, and in the duplicate view, where the photos are marked.</summary>
+        public bool ShowCheckBoxes { get { return CheckBoxes; } set { mShowCheckBoxes = value; ApplyView(); } }
+        private bool mShowCheckBoxes;
         public bool AutoRotateThumbnails { get; set; }
         public Font GroupHeaderTextFont { get; set; }
         public Font GroupHeaderFont { get; set; }
@@ -621,7 +642,7 @@ namespace Manina.Windows.Forms
         {
             base.OnItemChecked(e);
             ImageListViewItem item = e.Item.Tag as ImageListViewItem;
-            if (item != null && ItemCheckBoxClick != null)
+            if (item != null && ItemCheckBoxClick != null && !mShowingMarks)
                 ItemCheckBoxClick(this, new ItemEventArgs(item));
         }
 

@@ -208,11 +208,25 @@ namespace BrightIdeasSoftware
             return true;
         }
 
+        /// <summary>The background, the row's check box in the first column of a list with check boxes, then the text.</summary>
         public virtual void Render(Graphics g, Rectangle r)
         {
             using (SolidBrush b = new SolidBrush(GetBackgroundColor()))
                 g.FillRectangle(b, r);
+            if (ListView != null && ListView.CheckBoxes && ListItem != null && Column != null && Column.Index == 0)
+            {
+                DrawCheckBox(g, r);
+                r = new Rectangle(r.X + 18, r.Y, Math.Max(0, r.Width - 18), r.Height);
+            }
             DrawText(g, r, GetText());
+        }
+
+        /// <summary>The row's check box at the left of r.</summary>
+        protected void DrawCheckBox(Graphics g, Rectangle r)
+        {
+            CheckBoxRenderer.DrawCheckBox(g, new Point(r.X + 2, r.Y + Math.Max(0, (r.Height - 13) / 2)), ListItem.Checked
+                ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal
+                : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
         }
 
         public virtual string GetText()
@@ -263,10 +277,7 @@ namespace BrightIdeasSoftware
                 g.FillRectangle(b, r);
             if (ListItem == null)
                 return;
-            Point p = new Point(r.X + 2, r.Y + Math.Max(0, (r.Height - 13) / 2));
-            CheckBoxRenderer.DrawCheckBox(g, p, ListItem.Checked
-                ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal
-                : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+            DrawCheckBox(g, r);
         }
 
         public override void DrawText(Graphics g, Rectangle r, string txt)

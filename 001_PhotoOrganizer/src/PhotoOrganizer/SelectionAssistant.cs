@@ -491,6 +491,18 @@ namespace PhotoOrganizer
 
 
         /// <summary>
+        /// The marks of the duplicate table back into the cache, whose marks the grid and the
+        /// table show.
+        /// </summary>
+        public static void UpdateListFromDB()
+        {
+            using (SQLiteDataReader oMarks = cGlobal.sqliteLogger.osqlDBWriter.SelectDataReader("SELECT Key, IsMark FROM DupImageFileLog"))
+                while (oMarks.Read())
+                    if (cGlobal.listImageFileInfo.ContainsKey(Convert.ToInt32(oMarks[0])))
+                        cGlobal.listImageFileInfo[Convert.ToInt32(oMarks[0])].isMark = Convert.ToInt32(oMarks[1]) > 0;
+        }
+
+        /// <summary>
         /// Reads the totals for photos, groups, marked photos and marked size into cGlobal. A
         /// positive group id limits the counts to that group.
         /// </summary>

@@ -84,15 +84,12 @@ namespace PhotoOrganizer.Tests.Job10
         {
             StartWithDuplicates();
             Assert.Equal(6, oMainForm.oResult.imageListView1.Items.Count);
-            ToolStripMenuItem oTableView = new ToolStripMenuItem { Tag = cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView };
-            Invoke(oMainForm.oResult.oDuplicateHeader, "contextMenuStrip1_ItemClicked", null, new ToolStripItemClickedEventArgs(oTableView));
-            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
 
             Assert.True(oMainForm.oResult.ResultObjectListView.Visible);
             // Each group is a header row, its two photos and a footer row.
             Assert.Equal(12, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
-            ContextMenuStrip cms = (ContextMenuStrip)typeof(PhotoOrganizer.UserControls.ucResultObjectViewList).GetField("cmsResult", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(oMainForm.oResult.ResultObjectListView);
-            cms.Tag = cGlobal.listImageFileInfo.Values.First();
+            TableMenuOn(cGlobal.listImageFileInfo.Values.First());
             Invoke(oMainForm.oResult.ResultObjectListView, "objFilterToolStripMenuItem_Click");
             for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             Assert.Equal(4, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
@@ -108,9 +105,7 @@ namespace PhotoOrganizer.Tests.Job10
             oMainForm.oResult.imageListView1.Items.First(x => x.group == "1").Selected = true;
             oMainForm.oResult.imageListView1.Items.First(x => x.group == "2").Selected = true;
             Invoke(oMainForm.oResult, "btnRefine_Click");
-            ToolStripMenuItem oTableView = new ToolStripMenuItem { Tag = cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView };
-            Invoke(oMainForm.oResult.oDuplicateHeader, "contextMenuStrip1_ItemClicked", null, new ToolStripItemClickedEventArgs(oTableView));
-            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
 
             Assert.Equal(2, cGlobal.listImageFileInfo.Values.Select(x => x.groupNumber).Distinct().Count());
             // A group of four and a group of two, each with its header and footer row.
@@ -130,6 +125,27 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.All(dictMarks, x => Assert.Equal(x.Key.Contains(Path.DirectorySeparatorChar + "a" + Path.DirectorySeparatorChar), x.Value));
             SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
             Assert.Equal(3, cGlobal.TotalDuplicateMarkPhotos);
+            // The marks show in the grid's check boxes and, switched, in the table's.
+            Assert.True(oMainForm.oResult.imageListView1.ShowCheckBoxes);
+            Assert.Equal(dictMarks, oMainForm.oResult.imageListView1.Items.ToDictionary(x => x.FileName, x => x.Checked));
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
+            Assert.Equal(dictMarks, TableMarks());
+        }
+
+        // The table's own mark menu (files of folder a) marks the duplicate table; the table and,
+        // switched back, the grid show those marks.
+        [Fact]
+        public void MarkFilesOfFolderInTheTable_TheMarksShowInTheTableAndInTheGrid()
+        {
+            StartWithDuplicates();
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
+            TableMenuOn(cGlobal.listImageFileInfo.Values.First(x => x.filePath.Contains(Path.DirectorySeparatorChar + "a" + Path.DirectorySeparatorChar)));
+            Invoke(oMainForm.oResult.ResultObjectListView, "objMarkSelectedToolStripMenuItem_Click");
+
+            Dictionary<string, bool> dictInFolderA = cGlobal.listImageFileInfo.Values.ToDictionary(x => x.filePath, x => x.filePath.Contains(Path.DirectorySeparatorChar + "a" + Path.DirectorySeparatorChar));
+            Assert.Equal(dictInFolderA, TableMarks());
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenThumbnailsView);
+            Assert.Equal(dictInFolderA, oMainForm.oResult.imageListView1.Items.ToDictionary(x => x.FileName, x => x.Checked));
         }
 
         [Fact]
@@ -280,9 +296,7 @@ namespace PhotoOrganizer.Tests.Job10
         public void DeleteFromTheDuplicateHeadersThumbnailsView_DeletesTheSelectedPhoto()
         {
             StartWithDuplicates();
-            ToolStripMenuItem oThumbnails = new ToolStripMenuItem { Tag = cClientEnum.eOpenHelpMenuItem.eOpenThumbnailsView };
-            Invoke(oMainForm.oResult.oDuplicateHeader, "contextMenuStrip1_ItemClicked", null, new ToolStripItemClickedEventArgs(oThumbnails));
-            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenThumbnailsView);
             DeleteSelectedAndCheck();
         }
 
@@ -311,6 +325,26 @@ namespace PhotoOrganizer.Tests.Job10
             }
             Assert.False(File.Exists(sPath));
             Assert.Equal(5, Directory.GetFiles(Path.Combine(sRoot, "Organized Photos"), "*.jpg", SearchOption.AllDirectories).Length);
+        }
+
+        // The duplicate header's view menu switches to the grid (thumbnails) or the table.
+        private void ShowView(cClientEnum.eOpenHelpMenuItem eView)
+        {
+            Invoke(oMainForm.oResult.oDuplicateHeader, "contextMenuStrip1_ItemClicked", null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem { Tag = eView }));
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
+        // The table's row menu opened on this photo (its handlers read the photo from its Tag).
+        private void TableMenuOn(cImageFileInfo oPhoto)
+        {
+            ((ContextMenuStrip)typeof(PhotoOrganizer.UserControls.ucResultObjectViewList).GetField("cmsResult", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(oMainForm.oResult.ResultObjectListView)).Tag = oPhoto;
+        }
+
+        // The table's file rows: path and check box.
+        private Dictionary<string, bool> TableMarks()
+        {
+            ListView oTable = (ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1;
+            return Enumerable.Range(0, oTable.Items.Count).Select(i => (BrightIdeasSoftware.OLVListItem)oTable.Items[i]).Where(x => ((cImageFileInfo)x.RowObject).itemtype == 0).ToDictionary(x => ((cImageFileInfo)x.RowObject).filePath, x => x.Checked);
         }
 
         private static void Invoke(object oTarget, string sMethod, params object[] args)

@@ -25,7 +25,8 @@ namespace PhotoOrganizer.UserControls
 
         #region View All
         /// <summary>
-        /// Rebuilds the path-to-key map the list view reads when it paints marks. Only the paint is
+        /// Rebuilds the path-to-key map of the marked photos, which the list view reads when it
+        /// paints marks (the check box handlers add and remove its paths as they mark). Only the paint is
         /// redone and no items are reloaded, so the parameter has no effect on what happens here.
         /// </summary>
         public void RefreshImageListView(bool bUpdateCheckBoxStateOnly = true)
@@ -34,10 +35,7 @@ namespace PhotoOrganizer.UserControls
             {
                 // The marks the selection assistant wrote to the duplicate table come back into
                 // the photo list first.
-                using (System.Data.SQLite.SQLiteDataReader oMarks = cGlobal.sqliteLogger.osqlDBWriter.SelectDataReader("SELECT Key, IsMark FROM DupImageFileLog"))
-                    while (oMarks.Read())
-                        if (cGlobal.listImageFileInfo.ContainsKey(Convert.ToInt32(oMarks[0])))
-                            cGlobal.listImageFileInfo[Convert.ToInt32(oMarks[0])].isMark = Convert.ToInt32(oMarks[1]) > 0;
+                SelectionAssistant.UpdateListFromDB();
                 // The map is cleared rather than replaced when it already exists, so the list view
                 // keeps the same dictionary instance.
                 if (imageListView1.AutoMarkImageList == null)
@@ -54,8 +52,8 @@ namespace PhotoOrganizer.UserControls
                     {
                         // Paths are normalised with Path.GetFullPath before the lookup and the
                         // insert. Two records that resolve to the same full path therefore keep
-                        // only the first key. Records without a file item are skipped.
-                        if (p.Value.fileItem != null &&
+                        // only the first key. Records without a file item, or not marked, are skipped.
+                        if (p.Value.fileItem != null && p.Value.isMark &&
                            !imageListView1.AutoMarkImageList.Keys.Contains(Path.GetFullPath(p.Value.fileItem.FullPath)))
                         {
                             imageListView1.AutoMarkImageList.Add(Path.GetFullPath(p.Value.fileItem.FullPath), p.Value.key);

@@ -43,6 +43,11 @@ namespace PhotoOrganizer.UserControls
                     AppForms.oOptions.oResult.ResultObjectListView.BringToFront();
                     AppForms.oOptions.oResult.ResultObjectListView.RefreshResults();
                 }
+                else if (AppForms.oOptions.progressType == ProgressType.ScanDuplicates)
+                {
+                    // The grid's tiles show the marks made meanwhile (in the table as well).
+                    AppForms.oOptions.oResult.RefreshImageListView(true);
+                }
 
                 if (this.imageListView1.CurrentView == PhotoOrganizerView.Details ||
                    this.imageListView1.CurrentView == PhotoOrganizerView.Calendar ||

@@ -1226,6 +1226,8 @@ namespace PhotoOrganizer.UserControls
                     IEnumerable<ImageListViewItem> items = null;
                     if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.DuplicateView)
                     {
+                        // The rows show the marks of the duplicate table, where the marking wrote them.
+                        SelectionAssistant.UpdateListFromDB();
                         // In duplicate view the unfiltered list is ordered by the numeric value of
                         // the group string, so group "10" follows "9" rather than "1". A filter
                         // applies only when both queryFilters is set and the group id is positive.
@@ -1566,7 +1568,7 @@ namespace PhotoOrganizer.UserControls
             ObjectListView1.AllColumns.Add(colImageHeight);
             ((ListView)ObjectListView1).AllowColumnReorder = true;
             ObjectListView1.CheckBoxes = true;
-            ((ObjectListView)ObjectListView1).CheckedAspectName = "IsChecked";
+            ((ObjectListView)ObjectListView1).CheckedAspectName = "isMark";
             ((ObjectListView)ObjectListView1).Columns.AddRange(new ColumnHeader[10] { colPicIndex, colPicObj, olvColumn2, colFileName, OLVColumn1, colCreated, colSize, Filetype, colImageWidth, colImageHeight });
             ((Control)ObjectListView1).Cursor = Cursors.Default;
             ((Control)ObjectListView1).Dock = DockStyle.Fill;
