@@ -342,11 +342,22 @@ namespace Manina.Windows.Forms
         /// <summary>Repaints the grid, its tiles checked as AutoMarkImageList holds them.</summary>
         public new void Invalidate(bool invalidateChildren)
         {
+            ShowMarks();
+            base.Invalidate(invalidateChildren);
+        }
+
+        public override void Refresh()
+        {
+            ShowMarks();
+            base.Refresh();
+        }
+
+        private void ShowMarks()
+        {
             mShowingMarks = true;
             foreach (ImageListViewItem item in Items)
                 ShowMark(item);
             mShowingMarks = false;
-            base.Invalidate(invalidateChildren);
         }
 
         private void ShowMark(ImageListViewItem item)

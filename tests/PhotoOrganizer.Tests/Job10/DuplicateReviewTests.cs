@@ -159,6 +159,8 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.All(cGlobal.listImageFileInfo.Values, x => Assert.Equal(x.folderPath != sFolderB, x.isMark));
             SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
             Assert.Equal(3, cGlobal.TotalDuplicateMarkPhotos);
+            // The grid shows the marks.
+            Assert.All(oMainForm.oResult.imageListView1.Items, x => Assert.Equal(Path.GetDirectoryName(x.FileName) != sFolderB, x.Checked));
         }
 
         [Fact]
