@@ -26,7 +26,9 @@ namespace PhotoOrganizer.HashEngine
         private const double EARTH_RADIUS_KM = 6371.0;
 
         /// <summary>
-        /// Forgets the groups of an earlier compare, so no earlier time or GPS tolerance carries over.
+        /// Forgets the groups of an earlier compare, so no earlier time or GPS tolerance carries over;
+        /// a photo in no duplicate group keeps no group number (another view's, which the marking
+        /// would take for a duplicate group).
         /// </summary>
         public void reset()
         {
@@ -37,6 +39,7 @@ namespace PhotoOrganizer.HashEngine
             {
                 oInfo.match = 0;
                 oInfo.DuplicatesGroupIndex = -1;
+                oInfo.groupNumber = 0;
                 oInfo.parent = null;
                 oInfo.PhotoCountInGroup = 0;
             }

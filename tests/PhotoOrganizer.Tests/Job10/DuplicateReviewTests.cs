@@ -148,6 +148,31 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.Equal(dictInFolderA, oMainForm.oResult.imageListView1.Items.ToDictionary(x => x.FileName, x => x.Checked));
         }
 
+        // After a delete left one copy alone and the month view numbered every photo's group 1,
+        // the duplicates node shows two groups; marking one photo in the table marks that photo
+        // only (the delete takes every marked photo, shown or not).
+        [Fact]
+        public void MarkInTheTable_AfterAnotherView_MarksNoPhotoOutsideTheDuplicates()
+        {
+            StartLibrary(3);
+            string sMarked = Path.Combine(sRoot, "Organized Photos", "a", "IMG_0002.jpg");
+            File.Delete(Path.Combine(sRoot, "Organized Photos", "a", "IMG_0001.jpg"));
+            cGlobal.listImageFileInfo.Clear();
+            cGlobal.MediaFilePathToFileId.Clear();
+            cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false, 0);
+            oMainForm.oOptionsTree.SelectTreeNode(PhotoOrganizer.UserControls.UpdatedTreeView.ucOptionsTree.MOMENTS_NODE_ID);
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Invoke(oMainForm.oResultBar, "btnMonthView_Click");
+            for (int i = 0; i < 50; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            oMainForm.oOptionsTree.SelectTreeNode(PhotoOrganizer.UserControls.UpdatedTreeView.ucOptionsTree.DUPLICATES_NODE_ID);
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
+            TableMenuOn(cGlobal.listImageFileInfo.Values.First(x => x.filePath == sMarked));
+            Invoke(oMainForm.oResult.ResultObjectListView, "objMarkThisFileToolStripMenuItem_Click");
+
+            Assert.Equal(new[] { sMarked }, cGlobal.listImageFileInfo.Values.Where(x => x.isMark).Select(x => x.filePath));
+        }
+
         [Fact]
         public void AutoMark_KeepsThePhotoInTheFolderOfHighestPriority()
         {
