@@ -1,17 +1,15 @@
 using System;
-using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using PhotoOrganizer;
 using PhotoOrganizer.ClassDictionary;
-using PhotoOrganizer.Organize;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizerCore;
-using QuareRel.Engine.DataParser;
 using Xunit;
 
 namespace PhotoOrganizer.Tests.Engine002
@@ -21,8 +19,7 @@ namespace PhotoOrganizer.Tests.Engine002
 
     /// <summary>
     /// A fresh user-data folder, database and settings for each test, set up the way the program's
-    /// start does it (cGlobalSettings paths, the SQLite logger), and the wizard's import steps as
-    /// frmWizard.StartScanImportPhotos runs them.
+    /// start does it (cGlobalSettings paths, the SQLite logger), and the organize wizard's run over it.
     /// </summary>
     public abstract class EngineFixture : IDisposable
     {
@@ -51,6 +48,7 @@ namespace PhotoOrganizer.Tests.Engine002
             cGlobalSettings.xmlProtectedFoldersPath = Path.Combine(sDbFolder, "ProtectedFiles.xml");
             cGlobalSettings.abortOrganize = false;
             cGlobalSettings.pauseOrganize = false;
+            cGlobalSettings.listExcludedFolder = null;
 
             cGlobalSettings.sqliteLogger = new cSqliteLogger();
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.sqliteLogger.InitDB());
@@ -61,9 +59,15 @@ namespace PhotoOrganizer.Tests.Engine002
         }
 
         private readonly int nUserMachineIdBefore;
+        private frmMainForm oMainForm;
+        private frmWizard oWizard;
 
         public void Dispose()
         {
+            if (oWizard != null)
+                oWizard.Close();
+            if (oMainForm != null)
+                oMainForm.Close();
             cGlobalSettings.nUserMachineId = nUserMachineIdBefore;
             cGlobalSettings.FreeSqliteObjects(false);
             try { Directory.Delete(sRoot, true); } catch (Exception) { }
@@ -124,45 +128,44 @@ namespace PhotoOrganizer.Tests.Engine002
         }
 
         /// <summary>
-        /// frmWizard.ScanThread and StartScanImportPhotos: the scan input saved to its XML, the
-        /// temp table dropped, Scan.StartScan, then LoadSqliteToDictionary.
+        /// The program's start over this folder (the main window, in English) and the organize wizard opened over it,
+        /// once a test.
         /// </summary>
-        protected eErrorCodes ScanAndLoad(List<string> lsIncluded, List<string> lsExcluded,
-            out ConcurrentDictionary<int, cImageFileInfo> ImportCountList, out ConcurrentDictionary<string, int> tempMediaPaths)
+        protected frmWizard OpenWizard()
         {
-            cBackupData backupData = new cBackupData();
-            backupData.IsSystemScan = 0;
-            backupData.lsCustomIncludedDirectory = lsIncluded;
-            backupData.lsCustomExcludedDirectory = lsExcluded;
-            cBackupDataXML.SaveToXML(backupData, cGlobalSettings.GetScanDirectoriesDetailsFilePath());
-
-            cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
-            Scan oScan = new Scan();
-            eErrorCodes eScanErrcode = oScan.StartScan(backupData, cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, oSettings);
-
-            ImportCountList = new ConcurrentDictionary<int, cImageFileInfo>();
-            tempMediaPaths = new ConcurrentDictionary<string, int>();
-            cGlobalSettings.sqliteLogger.LoadSqliteToDictionary(false, ref ImportCountList, ref tempMediaPaths);
-            cGlobalSettings.sqliteLogger.osqlDBWriter.DropTable(SqliteEnums.MediaDatabaseLogType.TempTable.ToString());
-            return eScanErrcode;
+            if (oWizard == null)
+            {
+                oMainForm = Program.Start(new string[0]);
+                // The program reads its language file from its own folder; a test run starts in the
+                // runner's folder, so the same file is read from the test's folder.
+                ScanEngine.Utils.cIniFile oIni = new ScanEngine.Utils.cIniFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EN_US.ini"));
+                foreach (string sSection in oIni.GetSectionNames())
+                    foreach (var oEntry in oIni.GetSectionValuesAsList(sSection))
+                        ScanEngine.cGlobal.dResStrings[oEntry.Key.ToUpper()] = oEntry.Value;
+                oMainForm.Show();
+                Application.DoEvents();
+                oWizard = new frmWizard();
+                oWizard.Show();
+                Application.DoEvents();
+            }
+            return oWizard;
         }
 
         /// <summary>
-        /// The wizard's whole import: scan and load, hashes, exact duplicates out.
+        /// The wizard's run over the photos folder with oSettings, as its last page starts it: the settings become
+        /// cGlobal.oOrganizeSettings, then frmWizard.ScanThread (StartScanImportPhotos: scan, hashes and EXIF, exact
+        /// duplicates out, Organize, the run's ScanHistory and OrganizeHistory rows). Gives back the organized count;
+        /// nScanId is the run's ScanHistory row.
         /// </summary>
-        protected ConcurrentDictionary<int, cImageFileInfo> Import(out cDuplicateHistory oOrganize, out int nScanned)
+        protected int RunWizard(out int nScanId)
         {
-            ConcurrentDictionary<int, cImageFileInfo> ImportCountList;
-            ConcurrentDictionary<string, int> tempMediaPaths;
-            Assert.Equal(eErrorCodes.SUCCESS, ScanAndLoad(new List<string> { sPhotos }, new List<string>(), out ImportCountList, out tempMediaPaths));
-            nScanned = ImportCountList.Count;
-            ScanPhotos oScanPhotos = new ScanPhotos();
-            oScanPhotos.evtImportProgress += (s, e) => { };
-            oScanPhotos.ReadAllHashes(ref ImportCountList, ref tempMediaPaths);
-            oOrganize = new cDuplicateHistory();
-            oOrganize.DuplicatePhotos = new List<cDupicateGroups>();
-            oScanPhotos.RemoveExactPhotos(ref ImportCountList, oOrganize);
-            return ImportCountList;
+            OpenWizard();
+            cGlobal.oOrganizeSettings = oSettings;
+            cGlobal.listScanPath.Clear();
+            cGlobal.listScanPath.Add(new cScanPaths { strPath = sPhotos, pathType = cEnums.ePathType.eFolder, isSelected = true });
+            oWizard.ScanThread(false);
+            nScanId = (int)typeof(frmWizard).GetField("iResultLogId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oWizard);
+            return oWizard.TotalOrganizedPhotos;
         }
 
         protected static System.Data.DataTable Select(cSQliteFunction oDb, string sQuery)

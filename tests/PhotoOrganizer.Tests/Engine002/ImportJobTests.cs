@@ -1,67 +1,54 @@
 using System;
-using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using PhotoOrganizer;
-using PhotoOrganizer.Organize;
-using PhotoOrganizer.Sqlite;
 using PhotoOrganizerCore;
 using Xunit;
 
 namespace PhotoOrganizer.Tests.Engine002
 {
     /// <summary>
-    /// The wizard's import through the engine: scan, hashes and EXIF, exact duplicates.
+    /// The wizard's import, as its run records it: the scan, hashes and EXIF into ExifInfo, exact duplicates.
     /// </summary>
     [Collection("Engine002")]
     public class ImportJobTests : EngineFixture
     {
         [Fact]
-        public void Scan_TakesIncludedPicturesAboveMinimumSize_AndLoadsThem()
+        public void Scan_TakesPicturesAboveMinimumSize_AndLoadsThem()
         {
             string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 48, null, 1);
             string b = MakeJpeg(Path.Combine(sPhotos, "sub", "b.jpg"), 48, null, 2);
-            MakeJpeg(Path.Combine(sPhotos, "excluded", "c.jpg"), 48, null, 3);
             MakeJpeg(Path.Combine(sPhotos, "small.jpg"), 4, null, 4);
             File.WriteAllText(Path.Combine(sPhotos, "notes.txt"), new string('x', 5000));
             DateTime dtWritten = new DateTime(2020, 5, 6, 7, 8, 9);
             File.SetLastWriteTime(a, dtWritten);
             oSettings.MinFileSize = new FileInfo(a).Length / 2;
 
-            ConcurrentDictionary<int, cImageFileInfo> ImportCountList;
-            ConcurrentDictionary<string, int> tempMediaPaths;
-            eErrorCodes eScan = ScanAndLoad(new List<string> { sPhotos }, new List<string> { Path.Combine(sPhotos, "excluded") }, out ImportCountList, out tempMediaPaths);
+            int nScanId;
+            Assert.Equal(2, RunWizard(out nScanId));
 
-            Assert.Equal(eErrorCodes.SUCCESS, eScan);
-            Assert.Equal(new[] { a, b }.OrderBy(x => x), ImportCountList.Values.Select(x => x.fileItem.FullPath).OrderBy(x => x));
-            cImageFileInfo oA = ImportCountList.Values.Single(x => x.fileItem.FullPath == a);
-            Assert.Equal(new FileInfo(a).Length, oA.fileItem.FileSize);
+            DataTable dt = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT FilePath, FileSize, LastWriteTime FROM ExifInfo");
+            Assert.Equal(new[] { a, b }.OrderBy(x => x), dt.Rows.Cast<DataRow>().Select(r => (string)r["FilePath"]).OrderBy(x => x));
+            DataRow rA = dt.Rows.Cast<DataRow>().Single(r => (string)r["FilePath"] == a);
+            Assert.Equal(new FileInfo(a).Length, Convert.ToInt64(rA["FileSize"]));
             // TempTable keeps seconds since 1970, so the write time comes back whole.
-            Assert.Equal(dtWritten, oA.fileItem.LastWriteTime);
-            Assert.False(oA.bFileFoundInDb);
+            Assert.Equal((long)dtWritten.Subtract(new DateTime(1970, 1, 1)).TotalSeconds, Convert.ToInt64(rA["LastWriteTime"]));
         }
 
         [Fact]
-        public void ReadAllHashes_StoresCaptureDatesAndCrcsInExifInfo()
+        public void Import_StoresCaptureDatesAndCrcsInExifInfo_AndKeepsOneOfEachDuplicateGroup()
         {
             DateTime dtTaken = new DateTime(2019, 3, 4, 10, 11, 12);
             string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);
-            string b = Path.Combine(sPhotos, "b.jpg");
+            string b = Path.Combine(sPhotos, "sub", "b.jpg");
+            Directory.CreateDirectory(Path.GetDirectoryName(b));
             File.Copy(a, b);
             string c = MakeJpeg(Path.Combine(sPhotos, "c.jpg"), 40, null, 3);
 
-            ConcurrentDictionary<int, cImageFileInfo> ImportCountList;
-            ConcurrentDictionary<string, int> tempMediaPaths;
-            Assert.Equal(eErrorCodes.SUCCESS, ScanAndLoad(new List<string> { sPhotos }, new List<string>(), out ImportCountList, out tempMediaPaths));
-            ScanPhotos oScanPhotos = new ScanPhotos();
-            int nReports = 0;
-            oScanPhotos.evtImportProgress += (s, e) => nReports++;
-            oScanPhotos.ReadAllHashes(ref ImportCountList, ref tempMediaPaths);
+            int nScanId;
+            Assert.Equal(2, RunWizard(out nScanId));
 
-            Assert.True(nReports > 0);
-            DataTable dt = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT FilePath, CaptureDate, CRC FROM ExifInfo");
+            DataTable dt = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT Id, FilePath, CaptureDate, CRC FROM ExifInfo");
             Assert.Equal(3, dt.Rows.Count);
             long nTaken = (long)dtTaken.Subtract(new DateTime(1970, 1, 1)).TotalSeconds;
             DataRow rA = dt.Rows.Cast<DataRow>().Single(r => (string)r["FilePath"] == a);
@@ -70,36 +57,25 @@ namespace PhotoOrganizer.Tests.Engine002
             // Files of equal size get a CRC; the copy has the same CRC as its original.
             Assert.NotEqual(0, Convert.ToInt32(rA["CRC"]));
             Assert.Equal(Convert.ToInt32(rA["CRC"]), Convert.ToInt32(rB["CRC"]));
-            Assert.All(ImportCountList.Values, x => Assert.True(x.exifInfo.FileExifId > 0));
 
-            // A second load finds the files in ExifInfo with their dates.
-            Assert.Equal(eErrorCodes.SUCCESS, ScanAndLoad(new List<string> { sPhotos }, new List<string>(), out ImportCountList, out tempMediaPaths));
-            cImageFileInfo oA = ImportCountList.Values.Single(x => x.fileItem.FullPath == a);
-            Assert.True(oA.bFileFoundInDb);
-            Assert.False(oA.bFileModified);
-            Assert.Equal(dtTaken, oA.exifInfo.CaptureDate);
-        }
+            // Three found, one of the copy and its original kept out of the organize as a duplicate, with the kept
+            // one's destination; each row holds its photo's ExifInfo id.
+            DataRow rScan = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT ScanCount, DuplicateFound FROM ScanHistory WHERE Id = " + nScanId).Rows[0];
+            Assert.Equal(new[] { 3, 1 }, new[] { Convert.ToInt32(rScan[0]), Convert.ToInt32(rScan[1]) });
+            DataRow[] rows = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, DestinationFile, FileExifId, IsDuplicate, ExcludeOrganize FROM OrganizeHistory WHERE ScanId = " + nScanId).Rows.Cast<DataRow>().ToArray();
+            Assert.Equal(new[] { a, b, c }.OrderBy(x => x), rows.Select(r => (string)r["SourceFile"]).OrderBy(x => x));
+            DataRow rDup = Assert.Single(rows, r => Convert.ToInt32(r["IsDuplicate"]) == 1);
+            Assert.Equal(1, Convert.ToInt32(rDup["ExcludeOrganize"]));
+            DataRow rKept = rows.Single(r => (string)r["SourceFile"] == ((string)rDup["SourceFile"] == a ? b : a));
+            Assert.Equal(rKept["DestinationFile"], rDup["DestinationFile"]);
+            Assert.All(rows, r => Assert.True(Convert.ToInt32(r["FileExifId"]) > 0));
 
-        [Fact]
-        public void RemoveExactPhotos_KeepsOneOfEachDuplicateGroup()
-        {
-            string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, new DateTime(2019, 3, 4), 1);
-            string b = Path.Combine(sPhotos, "sub", "b.jpg");
-            Directory.CreateDirectory(Path.GetDirectoryName(b));
-            File.Copy(a, b);
-            MakeJpeg(Path.Combine(sPhotos, "c.jpg"), 40, null, 3);
-
-            cDuplicateHistory oOrganize;
-            int nScanned;
-            ConcurrentDictionary<int, cImageFileInfo> ImportCountList = Import(out oOrganize, out nScanned);
-
-            Assert.Equal(3, nScanned);
-            Assert.Equal(2, ImportCountList.Count);
-            cDupicateGroups oGroup = Assert.Single(oOrganize.DuplicatePhotos);
-            DuplicateOrganizeInfo oDup = Assert.Single(oGroup.DupOrginalPathInfo);
-            string sKept = ImportCountList.Values.Single(x => x.GroupNumberDuplicate == oGroup.GroupNumber).fileItem.FullPath;
-            Assert.Equal(new[] { a, b }.OrderBy(x => x), new[] { sKept, oDup.DupOrginalPath }.OrderBy(x => x));
-            Assert.True(oDup.excludOrganize);
+            // A second run finds the files in ExifInfo, under their ids, with their dates.
+            RunWizard(out nScanId);
+            Assert.Equal(3, Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT Id FROM ExifInfo").Rows.Count);
+            DataRow rAgain = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, FileExifId, CaptureDate FROM OrganizeHistory WHERE IsDuplicate = 0 AND SourceFile <> '" + c + "' AND ScanId = " + nScanId).Rows[0];
+            Assert.Equal(Convert.ToInt32(dt.Rows.Cast<DataRow>().Single(r => r["FilePath"].Equals(rAgain[0]))["Id"]), Convert.ToInt32(rAgain[1]));
+            Assert.Equal(nTaken, Convert.ToInt64(rAgain[2]));
         }
     }
 }

@@ -15,7 +15,7 @@ using Xunit;
 namespace PhotoOrganizer.Tests.Engine002
 {
     /// <summary>
-    /// Organize and Revert as frmWizard and frmRevert run them, with their history rows and XML.
+    /// Organize as the wizard runs it, and Revert as frmRevert runs it, with their history rows and XML.
     /// </summary>
     [Collection("Engine002")]
     public class OrganizeJobTests : EngineFixture
@@ -23,31 +23,6 @@ namespace PhotoOrganizer.Tests.Engine002
         static readonly DateTime dtTaken = new DateTime(2019, 3, 4, 10, 11, 12);
 
         string PhotoOrganizerFolder { get { return PathEx.Combine(oSettings.Folder.Destination, cGlobalSettings.PhotoOrganizerFolderCore); } }
-
-        /// <summary>
-        /// frmWizard.StartScanImportPhotos after the import: Organize, then the ScanHistory and
-        /// OrganizeHistory rows.
-        /// </summary>
-        int Organize(out int nAlreadyOrganized, out int nScanId)
-        {
-            cDuplicateHistory oOrganize;
-            int counter;
-            ConcurrentDictionary<int, cImageFileInfo> ImportCountList = Import(out oOrganize, out counter);
-            OrganizePhotos organize = new OrganizePhotos();
-            organize.evtRenameOrganize += (s, r) => r;
-            int totalDuplicatesMoved = 0;
-            cClientEnum.ORGANIZE_FINAL_STATUS oResultStatus = cClientEnum.ORGANIZE_FINAL_STATUS.READY_FOR_ORGANIZE;
-            int orgnizedCount = organize.Organize(ref ImportCountList, oOrganize, oSettings, ref totalDuplicatesMoved, ref oResultStatus);
-            Assert.Equal(cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_COMPLETED, oResultStatus);
-
-            ScanPhotos oScanPhotos = new ScanPhotos();
-            int TotalDuplicatesFound = counter - ImportCountList.Count;
-            nScanId = oScanPhotos.InsertScanHistoryToDB(DateTime.Now, DateTime.Now, counter, TotalDuplicatesFound,
-                oSettings.IsMovePhotos ? 0 : orgnizedCount, oSettings.IsMovePhotos ? orgnizedCount : 0, oSettings, totalDuplicatesMoved, (int)oResultStatus, ImportCountList.Count);
-            oScanPhotos.InsertOrganizeHistoryToDB(nScanId, ImportCountList.Values, oOrganize, oSettings);
-            nAlreadyOrganized = totalDuplicatesMoved;
-            return orgnizedCount;
-        }
 
         [Theory]
         [InlineData(cEnums.SubFolderFormat.Date, cEnums.FileNameType.None, false)]
@@ -68,8 +43,8 @@ namespace PhotoOrganizer.Tests.Engine002
             oSettings.CustomFile1.Option2.OptionNumber = (int)cEnums.CustomFileOptions.SequentialNumber;
             oSettings.IsMovePhotos = bMove;
 
-            int nAlready, nScanId;
-            Assert.Equal(2, Organize(out nAlready, out nScanId));
+            int nScanId;
+            Assert.Equal(2, RunWizard(out nScanId));
 
             string sDate = dtTaken.Date.ToString(cSettingFunctions.GetCurrentDatePattern((cEnums.ShootingDateFormat)oSettings.Folder.Dateformat,
                 (cEnums.ShootingDateDelimiter)oSettings.Folder.Delimiter, (cEnums.ShootingDatePattern)oSettings.Folder.Datepattern));
@@ -105,6 +80,7 @@ namespace PhotoOrganizer.Tests.Engine002
             DataTable dtScan = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT * FROM ScanHistory");
             DataRow rScan = Assert.Single(dtScan.Rows.Cast<DataRow>());
             Assert.Equal(nScanId, Convert.ToInt32(rScan["Id"]));
+            Assert.Equal((int)cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_COMPLETED, Convert.ToInt32(rScan["Status"]));
             Assert.Equal(2, Convert.ToInt32(rScan[bMove ? "OrganizeMoved" : "OrganizeCopied"]));
             Assert.Equal(oSettings.Folder.Destination, Convert.ToString(rScan["DestinationFolder"]));
             DataTable dtOrganize = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, DestinationFile, IsAlreadyOrganized FROM OrganizeHistory WHERE ScanId = " + nScanId);
@@ -116,8 +92,8 @@ namespace PhotoOrganizer.Tests.Engine002
             if (!bMove)
             {
                 // A second run finds both photos already organized and copies nothing.
-                Organize(out nAlready, out nScanId);
-                Assert.Equal(2, nAlready);
+                RunWizard(out nScanId);
+                Assert.Equal(2, Convert.ToInt32(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT AlreadyOrganized FROM ScanHistory WHERE Id = " + nScanId).Rows[0][0]));
                 Assert.Equal(organized, Directory.GetFiles(sExpectedFolder, "*.jpg").Select(Path.GetFileName).OrderBy(x => x));
                 Assert.All(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT IsAlreadyOrganized FROM OrganizeHistory WHERE ScanId = " + nScanId).Rows.Cast<DataRow>(),
                     r => Assert.Equal(1, Convert.ToInt32(r[0])));
@@ -132,8 +108,8 @@ namespace PhotoOrganizer.Tests.Engine002
             sPhotos = Path.Combine(sRoot, "Holiday Photos");
             MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);
             MakeJpeg(Path.Combine(sPhotos, "Sub", "B.jpg"), 36, dtTaken, 2);
-            int nAlready, nScanId;
-            Assert.Equal(2, Organize(out nAlready, out nScanId));
+            int nScanId;
+            Assert.Equal(2, RunWizard(out nScanId));
             Assert.Equal(new[] { "B.jpg", "a.jpg" }, Directory.GetFiles(PhotoOrganizerFolder, "*.jpg", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(x => x, StringComparer.Ordinal));
         }
 
@@ -143,8 +119,8 @@ namespace PhotoOrganizer.Tests.Engine002
             string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);
             string b = MakeJpeg(Path.Combine(sPhotos, "sub", "b.jpg"), 36, dtTaken, 2);
             oSettings.IsMovePhotos = true;
-            int nAlready, nScanId;
-            Assert.Equal(2, Organize(out nAlready, out nScanId));
+            int nScanId;
+            Assert.Equal(2, RunWizard(out nScanId));
             Assert.False(File.Exists(a));
 
             // frmRevert: the folders of OrganizedFiles.xml, less the organize folder's name.

@@ -1,10 +1,8 @@
 using System;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using PhotoOrganizer;
-using PhotoOrganizer.Sqlite;
-using PhotoOrganizerCore;
+using PhotoOrganizer.Tests.Engine002;
 using Xunit;
 
 namespace PhotoOrganizer.Tests.PhotoOrganizerUI
@@ -22,32 +20,8 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
     /// the parts the user gives into the folder path.
     /// </summary>
     [Collection("PhotoOrganizerUI")]
-    public class WizardTests : IDisposable
+    public class WizardTests : EngineFixture
     {
-        private readonly string sRoot = Path.Combine(Path.GetTempPath(), "WizardTests_" + Guid.NewGuid().ToString("N"));
-        private frmMainForm oMainForm;
-        private frmWizard oWizard;
-
-        private frmWizard OpenWizard()
-        {
-            cGlobalSettings._G_APP_USER_DATA = sRoot;
-            cGlobal.InitAll();
-            Directory.CreateDirectory(Path.GetDirectoryName(cGlobalSettings.GetPhotosDBPath()));
-            oMainForm = Program.Start(new string[0]);
-            // The program reads its language file from its own folder; a test run starts in the
-            // runner's folder, so the same file is read from the test's folder.
-            ScanEngine.Utils.cIniFile oIni = new ScanEngine.Utils.cIniFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EN_US.ini"));
-            foreach (string sSection in oIni.GetSectionNames())
-                foreach (var oEntry in oIni.GetSectionValuesAsList(sSection))
-                    ScanEngine.cGlobal.dResStrings[oEntry.Key.ToUpper()] = oEntry.Value;
-            oMainForm.Show();
-            Application.DoEvents();
-            oWizard = new frmWizard();
-            oWizard.Show();
-            Application.DoEvents();
-            return oWizard;
-        }
-
         private static T Field<T>(object o, string sName)
         {
             return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
@@ -84,17 +58,6 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
                 Assert.Equal(DateTime.Now.ToString("yyyy") + "Trips", Field<Label>(dialog, "lblCustom1").Text);
                 dialog.Close();
             }
-        }
-
-        public void Dispose()
-        {
-            if (oWizard != null)
-                oWizard.Close();
-            if (oMainForm != null)
-                oMainForm.Close();
-            if (cGlobal.sqliteLogger != null && cGlobal.sqliteLogger.osqlDBWriter != null)
-                cGlobal.sqliteLogger.osqlDBWriter.CloseDbConnection();
-            try { Directory.Delete(sRoot, true); } catch (IOException) { }
         }
     }
 }
