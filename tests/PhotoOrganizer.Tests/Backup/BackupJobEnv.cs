@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
-using QuareRel.Engine.Backup;
-using QuareRel.Engine.Utility;
 using QuareRel.RightBackupClient;
 using Xunit;
 using cGlobalSettings = QuareRel.Engine.Settings.cGlobalSettings;
@@ -47,37 +44,6 @@ namespace PhotoOrganizer.Tests.Backup
         {
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserRegister(User("secret")));
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.UserLogin(User("secret")));
-        }
-
-        /// <summary>
-        /// What cSettings.InitLoginDetails sets at start from the stored sign-in (the bucket the service named, the
-        /// scanner rules). Set here as it would: the engine cannot store the sign-in on this machine yet (its settings
-        /// database is opened with a password, and Debian's SQLite has no sqlite3_key; Login.ini goes through
-        /// kernel32's profile calls). The scanner rules are the organizer's (the wizard's), which need no settings table.
-        /// </summary>
-        public void AsInitLoginDetails()
-        {
-            cGlobalSettings.sBucketName = "photo-backup";
-            cGlobalSettings.scannerRules = new PhotoOrganizer.ScannerRules(1, 1);
-        }
-
-        /// <summary>
-        /// Backs one photo up as cBackupManager does for each file set: announced to the service (AddFileSetForBackup,
-        /// which gives it its id), uploaded to the store under its MD5 (cAmazonS3Wrapper), committed
-        /// (CommitAddFileSetBackup); its smart type is PICTURES, as the scan (PCScanner) gives a photo. Gives back the MD5.
-        /// </summary>
-        public string BackUp(string sPhoto)
-        {
-            long nLength = 0;
-            string sMd5 = cGlobalSettings.oFileHashAlgorithm.GetMd5Hash(sPhoto, ref nLength);
-            long nPathHash = (long)Crc64New.Compute(0L, Encoding.Unicode.GetBytes(sPhoto.ToLower()));
-            List<cUploadFileInfo> lsUploads = new List<cUploadFileInfo> { new cUploadFileInfo { sFilePath = sPhoto, sFilePathToUpload = sPhoto, sFileHash = sMd5, nFileSize = nLength, FilePathHash = nPathHash } };
-            List<cFileCollection> lsSet = new List<cFileCollection> { new cFileCollection { din = Path.GetDirectoryName(sPhoto), lsf = new List<cFileDetail> { new cFileDetail { fna = Path.GetFileName(sPhoto), fmd = sMd5, fsz = nLength, fpc = nPathHash, dtm = DateTime.UtcNow, smt = (short)cClientEnum.eSmartOptions.PICTURES } } } };
-            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.AddFileSetForBackup(lsSet, nLength, ref lsUploads, null));
-            Assert.True(lsUploads[0].nFileId > 0);
-            Assert.Equal(eErrorCodes.SUCCESS, new cAmazonS3Wrapper().UploadFile(sPhoto, sMd5, sMd5, nLength, (int)eUploadType.AmazonS3, sPhoto, 0, null, () => "", s => { }, () => { }, () => { }));
-            Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oServer.CommitAddFileSetBackup(new List<cSmartItem> { new cSmartItem { ufi = lsUploads[0].nFileId } }, null));
-            return sMd5;
         }
 
         /// <summary>

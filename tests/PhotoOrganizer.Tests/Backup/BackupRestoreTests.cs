@@ -17,7 +17,7 @@ namespace PhotoOrganizer.Tests.Backup
 {
     using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
-    // Job 5: backed-up photos (put into the stand-ins as the engine's upload does; for the smart restore by the engine's backup run, whose scan types them) restored to another folder through
+    // Job 5: photos backed up by the engine's backup run (whose scan types them) restored to another folder through
     // cRestoreManager (smart: by type; custom: a folder picked in the restore tree, with its subfolder), equal to the originals; SUCCESS is
     // what the restore log's rows for this run say. The stop button of ucRestoreProgress stops a running restore.
     [Collection("Backup engine")]
@@ -40,23 +40,14 @@ namespace PhotoOrganizer.Tests.Backup
         }
 
         /// <summary>
-        /// Backs the photos up (with bBackupRun through the engine's backup run, as the program starts it, which scans
-        /// the folder and types each file) and gives the request to restore this machine's backup to another folder (sRestored).
+        /// Backs the photos up through the engine's backup run, as the program starts it (it scans the folder and types
+        /// each file), and gives the request to restore this machine's backup to another folder (sRestored).
         /// </summary>
-        stCustomRestoreData BackUpAndAskForARestore(out string sRestored, bool bBackupRun = false)
+        stCustomRestoreData BackUpAndAskForARestore(out string sRestored)
         {
             oEnv.SignUpAndIn();
-            if (bBackupRun)
-            {
-                Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
-                new cBackupClientManager().StartBackup(new QuareRel.Engine.DataParser.cBackupData { lsCustomIncludedDirectory = new List<string> { sPhotos } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
-            }
-            else
-            {
-                oEnv.AsInitLoginDetails();
-                foreach (string sName in dictPhotos.Keys)
-                    oEnv.BackUp(Path.Combine(sPhotos, sName));
-            }
+            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+            new cBackupClientManager().StartBackup(new QuareRel.Engine.DataParser.cBackupData { lsCustomIncludedDirectory = new List<string> { sPhotos } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
             sRestored = Path.Combine(oEnv.sRoot, "Restored");
             Directory.CreateDirectory(sRestored);
             List<cUserMachines> lsMachines;
@@ -108,7 +99,7 @@ namespace PhotoOrganizer.Tests.Backup
         public void SmartRestore_ToAnotherFolder_GivesBackTheOriginals()
         {
             string sRestored;
-            stCustomRestoreData oRequest = BackUpAndAskForARestore(out sRestored, true);
+            stCustomRestoreData oRequest = BackUpAndAskForARestore(out sRestored);
             oRequest.SmartSelectionSettings = new List<int> { (int)QuareRel.RightBackupClient.cEnums.eSmartOptions.PICTURES };
 
             Assert.Equal(eErrorCodes.SUCCESS, new cRestoreManager().StartSmartRestore(oRequest));
