@@ -113,15 +113,18 @@ namespace PhotoOrganizer.Tests.Engine002
             Assert.Equal(new[] { "B.jpg", "a.jpg" }, Directory.GetFiles(PhotoOrganizerFolder, "*.jpg", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(x => x, StringComparer.Ordinal));
         }
 
-        [Fact]
-        public void Revert_PutsMovedPhotosBack_AndLogsTheRun()
+        /// <summary>A moved photo is copied back; of a copied one, whose source is still there, the copy goes.</summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void Revert_PutsThePhotosBack_AndLogsTheRun(bool bMove)
         {
             string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);
             string b = MakeJpeg(Path.Combine(sPhotos, "sub", "b.jpg"), 36, dtTaken, 2);
-            oSettings.IsMovePhotos = true;
+            oSettings.IsMovePhotos = bMove;
             int nScanId;
             Assert.Equal(2, RunWizard(out nScanId));
-            Assert.False(File.Exists(a));
+            Assert.Equal(!bMove, File.Exists(a));
 
             // frmRevert: the folders of OrganizedFiles.xml, less the organize folder's name.
             OrganizedFolders oFolders = null;
@@ -155,6 +158,7 @@ namespace PhotoOrganizer.Tests.Engine002
             DataTable dtLog = Select(cGlobalSettings.sqliteLogger.oDbfRevert, "SELECT * FROM RevertLog");
             Assert.Equal(new[] { a, b }, dtLog.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["DestinationLocation"])).OrderBy(x => x));
             Assert.All(dtLog.Rows.Cast<DataRow>(), r => Assert.Equal(revertStatsId, Convert.ToInt32(r["SummaryId"])));
+            Assert.All(dtLog.Rows.Cast<DataRow>(), r => Assert.Equal((int)(bMove ? cRevertFileInfo.FILE_REVERT_STATUS.COPIED : cRevertFileInfo.FILE_REVERT_STATUS.ALREADY_EXISTS), Convert.ToInt32(r["Status"])));
             Assert.Equal(1, Convert.ToInt32(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT IsReverted FROM ScanHistory WHERE Id = " + nScanId).Rows[0][0]));
         }
     }
