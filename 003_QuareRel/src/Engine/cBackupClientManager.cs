@@ -30,20 +30,23 @@ namespace QuareRel.Engine
             remove { oBackupManager.evtBackupProgress -= value; }
         }
 
-        public void StartBackup(cBackupData oBackupData, cClientEnum.SCAN_BACKUP_TYPE eScanBackupType, bool bRunInThread)
+        /// <summary>
+        /// Runs a backup and gives back its result (the backup manager's); a run on its own thread gives NONE, its
+        /// result goes to the log.
+        /// </summary>
+        public RightBackupClient.cEnums.eErrorCodes StartBackup(cBackupData oBackupData, cClientEnum.SCAN_BACKUP_TYPE eScanBackupType, bool bRunInThread)
         {
             if (!bRunInThread)
-            {
-                RunBackup(oBackupData, eScanBackupType);
-                return;
-            }
+                return RunBackup(oBackupData, eScanBackupType);
             Thread oThread = new Thread(() => RunBackup(oBackupData, eScanBackupType));
             oThread.IsBackground = true;
             oThread.Start();
+            return RightBackupClient.cEnums.eErrorCodes.NONE;
         }
 
-        private void RunBackup(cBackupData oBackupData, cClientEnum.SCAN_BACKUP_TYPE eScanBackupType)
+        private RightBackupClient.cEnums.eErrorCodes RunBackup(cBackupData oBackupData, cClientEnum.SCAN_BACKUP_TYPE eScanBackupType)
         {
+            RightBackupClient.cEnums.eErrorCodes eRetVal = RightBackupClient.cEnums.eErrorCodes.FAILED;
             // A stop left from an earlier run does not end this one; the footer's stop cancels this token.
             cGlobalSettings.bIsBackupStop = false;
             CancellationTokenSource oCancel = cGlobalSettings.cancellationTokenSource = new CancellationTokenSource();
@@ -66,7 +69,7 @@ namespace QuareRel.Engine
                     if (oBackupData.BackupType == 0)
                         oBackupData.BackupType = (int)IPCCommunication.eBackupSelType.CustomBackup;
                 }
-                var eRetVal = oBackupManager.StartBackup(oBackupData, smartOptionsPlusDrive, eScanBackupType, eScanBackupType);
+                eRetVal = oBackupManager.StartBackup(oBackupData, smartOptionsPlusDrive, eScanBackupType, eScanBackupType);
                 cGlobalSettings.oLogger?.WriteLogVerbose(string.Format("cBackupClientManager.StartBackup {0}: {1}", eScanBackupType, eRetVal), false);
             }
             catch (Exception ex)
@@ -82,6 +85,7 @@ namespace QuareRel.Engine
                     cGlobalSettings.cancellationTokenSource = null;
                 oBackupManager.SendProgressEventToUI(oCancel.IsCancellationRequested ? IPCCommunication.eProgressType.ProgressStop : IPCCommunication.eProgressType.ProgressComplete);
             }
+            return eRetVal;
         }
     }
 }
