@@ -387,9 +387,10 @@ namespace QuareRel.Engine.Backup
                 Dictionary<string, cDirectoryFileItem> dtAllFiles = DtAllFiles;
                 foreach(var kvp in dtUploadBunch)
                 {
-                    // Uploaded items are taken out of the master list. Every key in the bunch must
-                    // also exist in DtAllFiles, or the indexer throws.
-                    kvp.Value.fileItems.ForEach(fileItem => dtAllFiles[kvp.Key].fileItems.Remove(fileItem));
+                    // Uploaded items are taken out of the master list where it holds their folder;
+                    // the bunch may hold folders of an earlier smart option that this list lacks.
+                    if (dtAllFiles.ContainsKey(kvp.Key))
+                        kvp.Value.fileItems.ForEach(fileItem => dtAllFiles[kvp.Key].fileItems.Remove(fileItem));
                 }
 
                 if (bIsUsingFilesBunch)
