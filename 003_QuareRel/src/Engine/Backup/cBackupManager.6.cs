@@ -190,6 +190,17 @@ namespace QuareRel.Engine.Backup
                                             continue;
                                         }
                                         {
+                                            // The plan's file size limit, checked per file as the single-file upload
+                                            // does: a file past it is skipped, neither hashed nor sent (a zero-size
+                                            // file, no upload there, passes).
+                                            if (nFileSize > 0 && cGlobalSettings.scannerRules.IsFileSizeAllowedToUpload(nFileSize) == false)
+                                            {
+                                                nTotalFilesSkippedForSize += 1;
+                                                file.Status = ((int)eFileProcessingLog.STORAGE_LIMIT_EXCEEDED);
+                                                cGlobalSettings.oLogger.WriteLogVerbose(cMultiLang.GetString("UPLOAD_ACTION5") + sFileToUploadOld, false);
+                                                continue;
+                                            }
+
                                             // This early quota check applies only to files never
                                             // backed up before, and it runs before hashing. A
                                             // changed file that was backed up earlier is checked
