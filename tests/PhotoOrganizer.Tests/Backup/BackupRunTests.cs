@@ -60,19 +60,44 @@ namespace PhotoOrganizer.Tests.Backup
         public void Backup_OfAFolderWithPhotosAndAnotherFile_BacksUpEveryFile()
         {
             // The scan maps the drive to PICTURES | CUSTOM_SELECTION (the other file): the backup takes each option of the two.
+            // A photo in a subfolder puts a folder in the pictures' bunch that the other option's list lacks.
             File.WriteAllText(Path.Combine(sPhotos, "notes.txt"), "hi");
+            Directory.CreateDirectory(Path.Combine(sPhotos, "lake"));
+            File.Move(Path.Combine(sPhotos, "snow.jpg"), Path.Combine(sPhotos, "lake", "snow.jpg"));
             oEnv.SignUpAndIn();
             Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
             cBackupClientManager oManager = new cBackupClientManager();
             IPCCommunication.stCompleteProgress oLastUpload = null;
             oManager.evtBackupProgress += (sender, oProgress) => { if (oProgress.oProgressType == IPCCommunication.eProgressType.ProgressUploadDownload) oLastUpload = oProgress; };
-            oManager.StartBackup(new cBackupData { lsCustomIncludedDirectory = new List<string> { sPhotos } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
+            Assert.Equal(eErrorCodes.SUCCESS, oManager.StartBackup(new cBackupData { lsCustomIncludedDirectory = new List<string> { sPhotos } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false));
 
             List<cFileDetail> lsBackedUp;
             cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null);
             Assert.Equal(dictPhotos.Keys.Concat(new[] { "notes.txt" }).OrderBy(n => n), (lsBackedUp ?? new List<cFileDetail>()).Select(f => f.fna).OrderBy(n => n));
             // The progress counts the files of both options, done of all.
             Assert.Equal(new long[] { dictPhotos.Count + 1, dictPhotos.Count + 1 }, new long[] { oLastUpload.FilesUploadedDownloaded, oLastUpload.TotalFiles });
+        }
+
+        [Fact]
+        public void Backup_OfAFilePastThePlansFileSize_SkipsItAndSendsNothing()
+        {
+            oEnv.SignUpAndIn();
+            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+            // One byte past the plan's limit (BackupUserMaxFileSize), written sparse: nothing reads its bytes.
+            string sBig = Path.Combine(oEnv.sRoot, "Videos");
+            Directory.CreateDirectory(sBig);
+            using (FileStream oStream = File.Create(Path.Combine(sBig, "big.mov")))
+                oStream.SetLength(cGlobalSettings.nUploadFileSizeLimitForTrial + 1);
+            cBackupClientManager oManager = new cBackupClientManager();
+            IPCCommunication.stCompleteProgress oLast = null;
+            oManager.evtBackupProgress += (sender, oProgress) => oLast = oProgress;
+
+            Assert.Equal(eErrorCodes.SUCCESS, oManager.StartBackup(new cBackupData { lsCustomIncludedDirectory = new List<string> { sBig } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false));
+            Assert.Equal(1, oLast.nFilesSkipped);
+            List<cFileDetail> lsBackedUp;
+            cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null);
+            Assert.Empty(lsBackedUp ?? new List<cFileDetail>());
+            Assert.False(Directory.Exists(oEnv.oStandIns.BucketDir("photo-backup")) && Directory.GetFiles(oEnv.oStandIns.BucketDir("photo-backup")).Any());
         }
 
         [Fact]
