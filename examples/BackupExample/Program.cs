@@ -21,7 +21,8 @@ namespace BackupExample
     {
         static int Main(string[] args)
         {
-            if (args.Length < 2)
+            // The arguments and the folder are checked before anything signs in: two or four arguments, an existing folder.
+            if ((args.Length != 2 && args.Length != 4) || !Directory.Exists(args[0]))
             {
                 Console.WriteLine("usage: BackupExample.exe FOLDER RESTORE_FOLDER [EMAIL PASSWORD]");
                 return 2;
@@ -29,8 +30,10 @@ namespace BackupExample
             string sFolder = Path.GetFullPath(args[0]), sRestoreTo = Path.GetFullPath(args[1]);
             string sEmail = args.Length > 2 ? args[2] : "ann@example.org", sPassword = args.Length > 3 ? args[3] : "secret";
 
-            // The program's own start: its paths and loggers.
+            // The program's own start: its paths and loggers, and the organizer's photos database (its runs' scan history).
             PhotoOrganizerCore.cGlobalSettings.InitAll();
+            PhotoOrganizerCore.cGlobalSettings.sqliteLogger = new PhotoOrganizer.Sqlite.cSqliteLogger();
+            PhotoOrganizerCore.cGlobalSettings.sqliteLogger.InitDB();
 
             // 1. Register, sign in (a wrong password first), and load the stored sign-in.
             cUserDetail oUser = new cUserDetail { usn = sEmail.Split('@')[0], eml = sEmail, pwd = sPassword, mcn = Environment.MachineName, mct = (short)QuareRel.RightBackupClient.cEnums.eMachineType.PC };
@@ -45,12 +48,15 @@ namespace BackupExample
             Console.WriteLine("CopyPhotoOrganizeInfoToAWS: {0}", sSummaryCopy);
             Console.WriteLine("UploadUserPhotoOrganizerInfoToAWS: {0}", cBackupSmartData.UploadUserPhotoOrganizerInfoToAWS(sSummaryCopy));
 
-            // 3. The folder queued for backup, as an organize run queues its photos (one run: scan id 1).
+            // 3. The folder queued for backup, as an organize run queues its photos: under the organizer's last scan id (its
+            // last run's id in ScanHistory, as the wizard's run gets it from InsertScanHistoryToDB); the queue window shows
+            // one row a run.
+            int nScanId = PhotoOrganizerCore.cGlobalSettings.sqliteLogger.GetLastScanId();
             FileInfo[] arrFiles = new DirectoryInfo(sFolder).GetFiles("*", SearchOption.AllDirectories);
-            cBackupQueueDataXML.AddToQueue(new cBackupQueueDataItem { nLastScanId = 1, nTotalFileCount = arrFiles.Length, nTotalFileSize = arrFiles.Sum(f => f.Length), OrganizeTime = DateTime.Now });
-            Console.WriteLine("AddToQueue: {0} files, {1} bytes", arrFiles.Length, arrFiles.Sum(f => f.Length));
+            cBackupQueueDataXML.AddToQueue(new cBackupQueueDataItem { nLastScanId = nScanId, nTotalFileCount = arrFiles.Length, nTotalFileSize = arrFiles.Sum(f => f.Length), OrganizeTime = DateTime.Now });
+            Console.WriteLine("AddToQueue: scan id {0}, {1} files, {2} bytes", nScanId, arrFiles.Length, arrFiles.Sum(f => f.Length));
 
-            // 4. The backup of the folder, with its progress.
+            // 4. The backup of the folder, with its progress and its result.
             string sLastProgress = null;
             cGlobalSettings.oBackupClientManager.evtBackupProgress += (sender, oProgress) =>
             {
@@ -59,7 +65,7 @@ namespace BackupExample
                 if (sProgress != sLastProgress)
                     Console.WriteLine(sLastProgress = sProgress);
             };
-            cGlobalSettings.oBackupClientManager.StartBackup(new cBackupData { lsCustomIncludedDirectory = new List<string> { sFolder } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
+            Console.WriteLine("StartBackup: {0}", cGlobalSettings.oBackupClientManager.StartBackup(new cBackupData { lsCustomIncludedDirectory = new List<string> { sFolder } }, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false));
 
             // 5. Restores into another folder: smart (the pictures), then custom (the folder picked in the restore tree).
             List<cUserMachines> lsMachines;
