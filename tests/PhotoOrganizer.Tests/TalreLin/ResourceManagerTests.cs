@@ -29,5 +29,15 @@ namespace PhotoOrganizer.Tests.TalreLin
                 File.Delete(sIni);
             }
         }
+
+        [Fact]
+        public void LoadString_KeepsTheLeadingSpaceTheShippedIniQuotes()
+        {
+            // The month and year group headers put the count right before this text ("7 photos of your collection.").
+            cResourceManager.LoadStringsFromIni(new cLanguageSettings(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EN_US.ini"), "English", "English", "Restart", "Setup/English.mofo", 10,
+                PhotoOrganizer.cClientEnum.LanguageIdentifier.English_US, null, "English"));
+
+            Assert.Equal(" photos of your collection.", cResourceManager.LoadString("_photos_of_your_collection."));
+        }
     }
 }
