@@ -35,17 +35,21 @@ namespace PhotoOrganizer
         }
 
         /// <summary>
-        /// State of one organized file; stored as a number in the organize log.
+        /// State of one organized file during a run (PROCESSED until the run reaches it). The organize log
+        /// stores its own numbers, which the names from Organized on read: OrganizeHistory.IsAlreadyOrganized
+        /// (0 processed, 1 already organized, 2 unknown), and Duplicated for a row flagged IsDuplicate.
         /// </summary>
         public enum ORGANIZE_ITEM_STATUS
         {
             PROCESSED = 0,
             NEW_ORGANIZED = 1,
-            Organized = NEW_ORGANIZED,
             ALREADY_ORGANIZED = 2,
-            Duplicated = ALREADY_ORGANIZED,
             AUTO_RENAMED = 3,
-            ORGANIZE_SKIPPED = 4
+            ORGANIZE_SKIPPED = 4,
+            Organized = 0,
+            AlreadyOrganized = 1,
+            Unknown = 2,
+            Duplicated = 5
         }
 
         /// <summary>

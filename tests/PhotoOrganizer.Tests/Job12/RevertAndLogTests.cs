@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using PhotoOrganizer.Tests.Engine002;
 using TalreLinUI.PhotoOrganizerUI.Forms;
@@ -54,6 +55,39 @@ namespace PhotoOrganizer.Tests.Job12
                 Assert.Equal("2", oNavigator.PositionItem.Text);
                 Assert.Equal("1", beside("lblTotalMediaFilesFound"));
                 Assert.Equal("1", beside("label5"));
+                oLog.Close();
+            }
+        }
+
+        [Fact]
+        public void OrganizeLog_ActionSaysWhatTheEngineRecorded()
+        {
+            // A copy run of a photo and its exact copy, then a second run over the same photos.
+            int nScanId;
+            string sPhoto = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, new DateTime(2018, 1, 2), 1);
+            File.Copy(sPhoto, Path.Combine(sPhotos, "b.jpg"));
+            RunWizard(out nScanId);
+            RunWizard(out nScanId);
+            using (frmOrganizeLog oLog = new frmOrganizeLog())
+            {
+                oLog.Show();
+                DataGridView oGrid = (DataGridView)oLog.Controls.Find("dgVU", true)[0];
+                BindingNavigator oNavigator = (BindingNavigator)oLog.Controls.Find("bDNavigator", true)[0];
+                // The grid is filled from a pool thread, back through the form's BeginInvoke.
+                Func<string[]> actions = () =>
+                {
+                    for (int i = 0; i < 200 && oGrid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow) < 2; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    return oGrid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[2].Value)).OrderBy(x => x).ToArray();
+                };
+
+                Assert.Equal(new[] { "Duplicated", "Organized" }, actions());
+                oGrid.DataSource = null;
+                oNavigator.MoveNextItem.PerformClick();
+                Assert.Equal(new[] { "Already organized", "Duplicated" }, actions());
                 oLog.Close();
             }
         }

@@ -301,16 +301,19 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                 {
                     try
                     {
-                        // nSummaryId is an int, so only digits are formatted into the SQL text.
+                        // nSummaryId is an int, so only digits are formatted into the SQL text. A duplicate's
+                        // status is read as Duplicated, whatever IsAlreadyOrganized says of its group.
                         DataSet dsItems =  cGlobalSettings.sqliteLogger.osqlDBWriter.SelectData(
-                                        string.Format("SELECT {4}, {5}, {6} FROM {0} WHERE {1} = {2} ORDER BY {3} ASC",
+                                        string.Format("SELECT {4}, {5}, CASE WHEN {7} = 1 THEN '{8}' ELSE {6} END AS {6} FROM {0} WHERE {1} = {2} ORDER BY {3} ASC",
                                         SqliteEnums.MediaDatabaseLogType.OrganizeHistory,
                                         SqliteEnums.OrganizeHistoryColumnNames.ScanId,
                                         nSummaryId,
                                         SqliteEnums.OrganizeHistoryColumnNames.OrganizeTime,
                                         SqliteEnums.OrganizeHistoryColumnNames.SourceFile,
                                         SqliteEnums.OrganizeHistoryColumnNames.DestinationFile,
-                                        SqliteEnums.OrganizeHistoryColumnNames.IsAlreadyOrganized),
+                                        SqliteEnums.OrganizeHistoryColumnNames.IsAlreadyOrganized,
+                                        SqliteEnums.OrganizeHistoryColumnNames.IsDuplicate,
+                                        (int)global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.Duplicated),
                                         SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString());
 
                         for (int i = 0; i < dsItems.Tables[SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString()].Rows.Count; ++i)
@@ -321,16 +324,19 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                                 object scanitemStatus = dsItems.Tables[SqliteEnums.MediaDatabaseLogType.OrganizeHistory.ToString()].Rows[i][SqliteEnums.OrganizeHistoryColumnNames.IsAlreadyOrganized.ToString()];
                                 if (scanitemStatus != null)
                                 {
-                                    // The known statuses are replaced by localized text; a file
-                                    // stored as processed (0, InsertOrganizeHistoryToDB) is organized.
-                                    // Any other value keeps its stored number.
+                                    // The known statuses are replaced by localized text, read as
+                                    // InsertOrganizeHistoryToDB stores them (0 processed, 1 already
+                                    // organized, 2 unknown). Any other value keeps its stored number.
                                     switch ((global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS)Convert.ToInt32(scanitemStatus))
                                     {
                                         case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.AUTO_RENAMED:
                                             scanitemStatus = cResourceManager.LoadString("Renamed"); break;
-                                        case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.PROCESSED:
                                         case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.Organized:
                                             scanitemStatus =  cResourceManager.LoadString("Organized"); break;
+                                        case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.AlreadyOrganized:
+                                            scanitemStatus = cResourceManager.LoadString("AlreadyOrganized"); break;
+                                        case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.Unknown:
+                                            scanitemStatus = cResourceManager.LoadString("Unknown"); break;
                                         case global::PhotoOrganizer.cClientEnum.ORGANIZE_ITEM_STATUS.Duplicated:
                                             scanitemStatus = cResourceManager.LoadString("Duplicated");break;
                                     }
