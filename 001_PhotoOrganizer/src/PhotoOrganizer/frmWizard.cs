@@ -83,6 +83,10 @@ namespace PhotoOrganizer
         public   bool                      bPhotoRenamed = false;
         int                      timeCounter           = 0;
         bool                     clockStop             = false;
+        /// <summary>
+        /// Set by CloseWaitAndWizard. A wait dialog whose task comes after the close is not shown.
+        /// </summary>
+        bool                     bWizardClosed         = false;
         private System.ComponentModel.IContainer components;
         public ucWizardBorder    ucWizBorder;
         public ucWizardProgress  ucWizProgress;
@@ -1620,12 +1624,15 @@ namespace PhotoOrganizer
         }
 
         /// <summary>
-        /// Modal wait dialog on the main window. It stays until CloseWaitAndWizard closes it.
+        /// Modal wait dialog on the main window. It stays until CloseWaitAndWizard closes it, and
+        /// is not shown once that has run.
         /// </summary>
         private void ShowWaitDialog()
         {
             try
             {
+                if (bWizardClosed)
+                    return;
                 AppForms.oOptions.oWait = new frmWait(AppResources.LoadString("PLEASE_WAIT_TEXT"));
                 AppForms.oOptions.oWait.StartPosition = FormStartPosition.CenterParent;
                 AppForms.oOptions.Progress_Show_Trans2(this, this);
@@ -1639,13 +1646,14 @@ namespace PhotoOrganizer
         }
 
         /// <summary>
-        /// Closes the wait dialog only if it is still visible, then closes the wizard. The
-        /// FormClosing handler stops the clock.
+        /// Closes the wait dialog if it is visible (one not shown yet stays unshown), then closes
+        /// the wizard. The FormClosing handler stops the clock.
         /// </summary>
         private void CloseWaitAndWizard()
         {
             try
             {
+                bWizardClosed = true;
                 if (AppForms.oOptions.oWait != null && AppForms.oOptions.oWait.Visible)
                 {
                     AppForms.oOptions.oWait.Close();

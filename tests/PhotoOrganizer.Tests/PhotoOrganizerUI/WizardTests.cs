@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using PhotoOrganizer;
@@ -58,6 +59,35 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
                 Assert.Equal(DateTime.Now.ToString("yyyy") + "Trips", Field<Label>(dialog, "lblCustom1").Text);
                 dialog.Close();
             }
+        }
+
+        // The close's wait dialog, when its task comes late (after the wizard has closed), is not
+        // shown: nothing would close it and the main window would stay behind "Please wait...".
+        [Fact]
+        public void Close_WaitDialogAfterTheClose_IsNotLeftOpen()
+        {
+            OpenWizard();
+            frmWizard wizard = new frmWizard();
+            bool bWaitShown = false;
+            Timer oTimer = new Timer { Interval = 200 };
+            oTimer.Tick += (s, e) =>
+            {
+                // The wizard's close, as the task of its Close button ends it; then any wait dialog.
+                if (wizard.Visible)
+                    typeof(frmWizard).GetMethod("CloseWaitAndWizard", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, null);
+                foreach (Form oWait in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "frmWait" && f.Visible).ToList())
+                {
+                    bWaitShown = true;
+                    oWait.Close();
+                }
+            };
+            // Shown as the main window shows it: a dialog, whose close keeps the form.
+            oTimer.Start();
+            AppForms.oOptions.Progress_Show(wizard, true, true, true);
+            typeof(frmWizard).GetMethod("ShowWaitDialog", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, null);
+            oTimer.Stop();
+
+            Assert.False(bWaitShown);
         }
     }
 }
