@@ -431,14 +431,17 @@ namespace Manina.Windows.Forms
             string path = key;
             if (item.favourite)
                 key += "|favourite";
+            // An album tile (the albums view) stands for an album, not a photo: it has no heart.
+            if (mView == PhotoOrganizerView.Albums)
+                key += "|album";
             if (!mThumbs.Images.ContainsKey(key))
-                mThumbs.Images.Add(key, MakeThumbnail(path, mThumbs.ImageSize, AutoRotateThumbnails, item.favourite));
+                mThumbs.Images.Add(key, MakeThumbnail(path, mThumbs.ImageSize, AutoRotateThumbnails, item.favourite, mView != PhotoOrganizerView.Albums));
             item.ThumbnailImage = mThumbs.Images[key];
             item.Lvi.ImageKey = key;
         }
 
         /// <summary>The file's thumbnail centred on a tile of the given size (a framed blank tile when the file is no image).</summary>
-        private static Image MakeThumbnail(string path, Size size, bool autoRotate, bool favourite)
+        private static Image MakeThumbnail(string path, Size size, bool autoRotate, bool favourite, bool heart)
         {
             Bitmap tile = new Bitmap(size.Width, size.Height);
             using (Graphics g = Graphics.FromImage(tile))
@@ -455,16 +458,16 @@ namespace Manina.Windows.Forms
                     using (img)
                         g.DrawImage(img, (size.Width - img.Width) / 2, (size.Height - img.Height) / 2, img.Width, img.Height);
                 }
-                DrawTileIcons(g, size, favourite);
+                DrawTileIcons(g, size, favourite, heart);
             }
             return tile;
         }
 
         /// <summary>
-        /// The tile's icons, where a click raises their events: favourite (a heart, top left),
-        /// options (three dots, top right) and export (an arrow, bottom right).
+        /// The tile's icons, where a click raises their events: favourite (a heart, top left; none on
+        /// an album tile), options (three dots, top right) and export (an arrow, bottom right).
         /// </summary>
-        private static void DrawTileIcons(Graphics g, Size size, bool favourite)
+        private static void DrawTileIcons(Graphics g, Size size, bool favourite, bool heart)
         {
             if (size.Width < IconSize * 3 || size.Height < IconSize * 2)
                 return;
@@ -476,6 +479,8 @@ namespace Manina.Windows.Forms
                 Rectangle fav = new Rectangle(0, 0, IconSize, IconSize);
                 Rectangle opt = new Rectangle(size.Width - IconSize, 0, IconSize, IconSize);
                 Rectangle exp = new Rectangle(size.Width - IconSize, size.Height - IconSize, IconSize, IconSize);
+                if (!heart)
+                    g.SetClip(fav, System.Drawing.Drawing2D.CombineMode.Exclude);
                 foreach (Rectangle r in new[] { fav, opt, exp })
                     g.FillEllipse(back, r);
                 // Heart: two circles and a point.
@@ -668,7 +673,7 @@ namespace Manina.Windows.Forms
             Rectangle icon = lvi.GetBounds(ItemBoundsPortion.Icon);
             if (base.View == View.LargeIcon && e.Button == MouseButtons.Left)
             {
-                if (new Rectangle(icon.Left, icon.Top, IconSize, IconSize).Contains(e.Location))
+                if (mView != PhotoOrganizerView.Albums && new Rectangle(icon.Left, icon.Top, IconSize, IconSize).Contains(e.Location))
                 {
                     // The icon flips the tile's favourite first; the handlers read the new state.
                     item.favourite = !item.favourite;

@@ -55,5 +55,22 @@ namespace PhotoOrganizer.Tests.Job11
             ClickFavouriteIcon("IMG_0002.jpg");
             Assert.Equal(new[] { "2|IMG_0001.jpg", "3|IMG_0002.jpg" }, Rows("SELECT * FROM Favorite ORDER BY ExifId"));
         }
+
+        // An album tile in the albums view is an album, not a photo: a click where a photo's heart
+        // sits writes no favourite (it wrote its cover with exif id 0).
+        [Fact]
+        public void FavouriteIcon_InAlbumsView_WritesNothing()
+        {
+            CreateAlbumDialog(cGlobal.getAlbumvalue().AlbumName, "Trip");
+            Tile("IMG_0001.jpg").Checked = true;
+            ((Button)oMainForm.oResult.ucAddPhotosToAlbum1.Controls.Find("btnAddPhotosToAlbum", true)[0]).PerformClick();
+            Pump(2500);
+            oMainForm.oOptionsTree.SelectTreeNode(4);
+            Pump(1500);
+
+            ClickFavouriteIcon("Trip");
+            Assert.Empty(Rows("SELECT * FROM Favorite"));
+            Assert.False(Tile("Trip").favourite);
+        }
     }
 }
