@@ -236,7 +236,8 @@ namespace BrightIdeasSoftware
 
         public virtual Color GetBackgroundColor()
         {
-            if (IsItemSelected && ListView != null)
+            // An unfocused list that hides its selection draws its selected rows as the others.
+            if (IsItemSelected && ListView != null && (ListView.Focused || !ListView.HideSelection))
                 return ListView.Focused ? SystemColors.Highlight : ListView.UnfocusedHighlightBackgroundColor;
             if (ListItem != null && ListItem.BackColor != Color.Empty)
                 return ListItem.BackColor;
@@ -245,7 +246,7 @@ namespace BrightIdeasSoftware
 
         public virtual Color GetForegroundColor()
         {
-            if (IsItemSelected && ListView != null)
+            if (IsItemSelected && ListView != null && (ListView.Focused || !ListView.HideSelection))
                 return ListView.Focused ? SystemColors.HighlightText : ListView.UnfocusedHighlightForegroundColor;
             return ListItem != null ? ListItem.ForeColor : TextColor;
         }
@@ -811,10 +812,12 @@ namespace BrightIdeasSoftware
             Invalidate();
         }
 
-        /// <summary>The list shows these objects from now on (a new source over them).</summary>
+        /// <summary>The rows of these objects are made again from them; the list and its selection stay.</summary>
         public virtual void UpdateObjects(ICollection modelObjects)
         {
-            SetObjects(modelObjects);
+            foreach (object model in modelObjects)
+                mCache.Remove(IndexOfModel(model));
+            Invalidate();
         }
 
         protected override void OnRetrieveVirtualItem(RetrieveVirtualItemEventArgs e)

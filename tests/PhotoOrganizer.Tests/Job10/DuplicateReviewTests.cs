@@ -188,6 +188,23 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.All(oMainForm.oResult.imageListView1.Items, x => Assert.Equal(Path.GetDirectoryName(x.FileName) != sFolderB, x.Checked));
         }
 
+        // Auto-mark with the table showing ticks the table's rows in place: the group rows and the
+        // selected row stay.
+        [Fact]
+        public void AutoMarkWithTheTableShowing_TicksTheTableRowsInPlace()
+        {
+            StartWithDuplicates();
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
+            BrightIdeasSoftware.VirtualObjectListView oTable = oMainForm.oResult.ResultObjectListView.ObjectListView1;
+            object oSelected = oTable.SelectedObjects[0];
+            Assert.DoesNotContain(true, TableMarks().Values);
+            oMainForm.oResult.oDuplicateHeader.btn_autoMark_Click(null, EventArgs.Empty);
+
+            Assert.Equal(12, ((ListView)oTable).Items.Count);
+            Assert.Equal(cGlobal.listImageFileInfo.Values.ToDictionary(x => x.filePath, x => x.isMark), TableMarks());
+            Assert.Same(oSelected, oTable.SelectedObjects[0]);
+        }
+
         [Fact]
         public void LockedPhoto_IsNotAutoMarked()
         {
