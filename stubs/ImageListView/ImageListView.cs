@@ -25,9 +25,9 @@ namespace Manina.Windows.Forms
         Duplicate, Favourite, Favourites, FavouritePeople, Folder, Folders, Person, Photos, Place,
         Places, RecentlyAdded, Search,
         VIEW_DETAILS, VIEW_FOLDERS, VIEW_GALLERY, VIEW_THUMBNAILS, VIEW_TILES, VIEW_TIMELINE,
-        eAllPhotos, eDuplicatePhotos, eMarkedToDelete, eSearchedImages,
-        // The albums grid, one album's photos and the favourites under the names ResultViewActions gives them.
-        ePhotoAlbums = Albums, eAlbumPhotos = AlbumImages, eFavourites = Favourites,
+        eAllPhotos, eMarkedToDelete, eSearchedImages,
+        // The albums grid, one album's photos, the favourites and the duplicates under the names ResultViewActions gives them.
+        ePhotoAlbums = Albums, eAlbumPhotos = AlbumImages, eFavourites = Favourites, eDuplicatePhotos = DuplicateView,
         // The moments by day, month and year: as the result bar names them, as the grouping
         // (ucResult.objScanPhotos_onGroupCreated) and the tile options icon switch on them, as
         // RefreshMethod marks them loaded, and as ResultViewActions names them.

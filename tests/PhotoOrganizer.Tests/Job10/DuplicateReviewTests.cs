@@ -205,6 +205,20 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.Same(oSelected, oTable.SelectedObjects[0]);
         }
 
+        // A tile's tick marks its photo as the mark menus do: the table and the database show it.
+        [Fact]
+        public void TickATile_MarksThatPhotoInTheTableAndTheDatabase()
+        {
+            StartWithDuplicates();
+            Manina.Windows.Forms.ImageListViewItem oItem = oMainForm.oResult.imageListView1.Items.Last();
+            oItem.Checked = true;
+
+            SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
+            Assert.Equal(1, cGlobal.TotalDuplicateMarkPhotos);
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
+            Assert.Equal(cGlobal.listImageFileInfo.Values.ToDictionary(x => x.filePath, x => x.filePath == oItem.FileName), TableMarks());
+        }
+
         [Fact]
         public void LockedPhoto_IsNotAutoMarked()
         {

@@ -92,8 +92,10 @@ namespace PhotoOrganizer.UserControls
                                     imgIndex = cGlobal.gThumbID = cp
                                 };
                                 item.Localtion = cGlobal.listImageFileInfo[cp].filePath;
-                                // The key and the group, as the grid's actions and the table read them.
+                                // The key, the photo's EXIF id and the group, as the grid's actions,
+                                // its check box and the table read them.
                                 item.Tag = cp;
+                                item.exifId = cGlobal.listImageFileInfo[cp].exifInfo.FileExifId;
                                 item.group = cGlobal.listImageFileInfo[cp].groupNumber.ToString();
                                 cGlobal.ImageItemsList.Add(item);
                             });
