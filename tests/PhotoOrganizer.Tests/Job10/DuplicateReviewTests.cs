@@ -188,6 +188,37 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.All(oMainForm.oResult.imageListView1.Items, x => Assert.Equal(Path.GetDirectoryName(x.FileName) != sFolderB, x.Checked));
         }
 
+        // Auto-mark with the table showing ticks the table's rows in place: the group rows and the
+        // selected row stay.
+        [Fact]
+        public void AutoMarkWithTheTableShowing_TicksTheTableRowsInPlace()
+        {
+            StartWithDuplicates();
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
+            BrightIdeasSoftware.VirtualObjectListView oTable = oMainForm.oResult.ResultObjectListView.ObjectListView1;
+            object oSelected = oTable.SelectedObjects[0];
+            Assert.DoesNotContain(true, TableMarks().Values);
+            oMainForm.oResult.oDuplicateHeader.btn_autoMark_Click(null, EventArgs.Empty);
+
+            Assert.Equal(12, ((ListView)oTable).Items.Count);
+            Assert.Equal(cGlobal.listImageFileInfo.Values.ToDictionary(x => x.filePath, x => x.isMark), TableMarks());
+            Assert.Same(oSelected, oTable.SelectedObjects[0]);
+        }
+
+        // A tile's tick marks its photo as the mark menus do: the table and the database show it.
+        [Fact]
+        public void TickATile_MarksThatPhotoInTheTableAndTheDatabase()
+        {
+            StartWithDuplicates();
+            Manina.Windows.Forms.ImageListViewItem oItem = oMainForm.oResult.imageListView1.Items.Last();
+            oItem.Checked = true;
+
+            SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
+            Assert.Equal(1, cGlobal.TotalDuplicateMarkPhotos);
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
+            Assert.Equal(cGlobal.listImageFileInfo.Values.ToDictionary(x => x.filePath, x => x.filePath == oItem.FileName), TableMarks());
+        }
+
         [Fact]
         public void LockedPhoto_IsNotAutoMarked()
         {
