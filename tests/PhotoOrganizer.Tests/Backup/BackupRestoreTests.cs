@@ -109,18 +109,7 @@ namespace PhotoOrganizer.Tests.Backup
         [Fact]
         public void CustomRestore_OfTheBackedUpFolder_ToAnotherFolder_GivesBackTheOriginals()
         {
-            string sRestored;
-            stCustomRestoreData oRequest = BackUpAndAskForARestore(out sRestored);
-            PickThePhotosFolder(oRequest);
-
-            Assert.Equal(eErrorCodes.SUCCESS, new cRestoreManager().StartCustomRestore(oRequest));
-            AssertAllRestored(sRestored);
-        }
-
-        [Fact]
-        public void CustomRestore_OfAPhotoUnder5MB_GivesItBack()
-        {
-            // A photo under 5 MB goes up in one part and comes down whole, its MD5 checked against the stored one.
+            // Among the photos, one under 5 MB goes up in one part and comes down whole, its MD5 checked against the stored one.
             byte[] arrSmall = new byte[300 * 1024];
             new Random(5).NextBytes(arrSmall);
             File.WriteAllBytes(Path.Combine(sPhotos, "small.jpg"), arrSmall);

@@ -35,18 +35,12 @@ namespace PhotoOrganizer.Tests.Backup
         }
 
         [Fact]
-        public void Backup_OfThePhotos_StoresAndCommitsEachOne_AndItsProgressCountsThem()
+        public void Backup_OfThePhotos_StoresAndCommitsEachOne()
         {
             oEnv.SignUpAndIn();
             Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
             cBackupData oBackupData = new cBackupData { CustomSelection = 1, lsCustomIncludedDirectory = new List<string> { sPhotos } };
-            cBackupClientManager oManager = new cBackupClientManager();
-            IPCCommunication.stCompleteProgress oLastUpload = null;
-            oManager.evtBackupProgress += (sender, oProgress) => { if (oProgress.oProgressType == IPCCommunication.eProgressType.ProgressUploadDownload) oLastUpload = oProgress; };
-            oManager.StartBackup(oBackupData, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false);
-
-            // The files done of all, as the footer shows them, once the last photo is up.
-            Assert.Equal(new long[] { dictPhotos.Count, dictPhotos.Count }, new long[] { oLastUpload.FilesUploadedDownloaded, oLastUpload.TotalFiles });
+            Assert.Equal(eErrorCodes.SUCCESS, new cBackupClientManager().StartBackup(oBackupData, cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_APP_CUSTOM, false));
 
             List<cFileDetail> lsBackedUp;
             Assert.Equal(eErrorCodes.SUCCESS, cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null));
@@ -74,7 +68,7 @@ namespace PhotoOrganizer.Tests.Backup
             List<cFileDetail> lsBackedUp;
             cGlobalSettings.oRbRestClient.GetUserSmartFilesList(cGlobalSettings.nUserMachineId, 0, 500, new cGetSMTInput(), out lsBackedUp, null);
             Assert.Equal(dictPhotos.Keys.Concat(new[] { "notes.txt" }).OrderBy(n => n), (lsBackedUp ?? new List<cFileDetail>()).Select(f => f.fna).OrderBy(n => n));
-            // The progress counts the files of both options, done of all.
+            // The files done of all, as the footer shows them, once the last file is up: the files of both options.
             Assert.Equal(new long[] { dictPhotos.Count + 1, dictPhotos.Count + 1 }, new long[] { oLastUpload.FilesUploadedDownloaded, oLastUpload.TotalFiles });
         }
 

@@ -17,7 +17,7 @@ namespace PhotoOrganizer.Tests.Engine002
 
             Assert.Equal(1, nFirst);
             Assert.Equal(2, nSecond);
-            Assert.Equal("Two", Convert.ToString(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT AlbumName FROM Albums WHERE AlbumId = " + nSecond).Rows[0][0]));
+            Assert.Equal("Two", Convert.ToString(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT AlbumName FROM Albums", "AlbumId = @AlbumId", "AlbumId", nSecond).Rows[0][0]));
         }
     }
 }

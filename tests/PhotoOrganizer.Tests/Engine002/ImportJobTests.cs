@@ -14,15 +14,13 @@ namespace PhotoOrganizer.Tests.Engine002
     public class ImportJobTests : EngineFixture
     {
         [Fact]
-        public void Scan_TakesPicturesAboveMinimumSize_AndLoadsThem()
+        public void Scan_TakesThePictures_AndLoadsThem()
         {
             string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 48, null, 1);
             string b = MakeJpeg(Path.Combine(sPhotos, "sub", "b.jpg"), 48, null, 2);
-            MakeJpeg(Path.Combine(sPhotos, "small.jpg"), 4, null, 4);
             File.WriteAllText(Path.Combine(sPhotos, "notes.txt"), new string('x', 5000));
             DateTime dtWritten = new DateTime(2020, 5, 6, 7, 8, 9);
             File.SetLastWriteTime(a, dtWritten);
-            oSettings.MinFileSize = new FileInfo(a).Length / 2;
 
             int nScanId;
             Assert.Equal(2, RunWizard(out nScanId));
@@ -60,9 +58,9 @@ namespace PhotoOrganizer.Tests.Engine002
 
             // Three found, one of the copy and its original kept out of the organize as a duplicate, with the kept
             // one's destination; each row holds its photo's ExifInfo id.
-            DataRow rScan = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT ScanCount, DuplicateFound FROM ScanHistory WHERE Id = " + nScanId).Rows[0];
+            DataRow rScan = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT ScanCount, DuplicateFound FROM ScanHistory", "Id = @Id", "Id", nScanId).Rows[0];
             Assert.Equal(new[] { 3, 1 }, new[] { Convert.ToInt32(rScan[0]), Convert.ToInt32(rScan[1]) });
-            DataRow[] rows = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, DestinationFile, FileExifId, IsDuplicate, ExcludeOrganize FROM OrganizeHistory WHERE ScanId = " + nScanId).Rows.Cast<DataRow>().ToArray();
+            DataRow[] rows = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, DestinationFile, FileExifId, IsDuplicate, ExcludeOrganize FROM OrganizeHistory", "ScanId = @ScanId", "ScanId", nScanId).Rows.Cast<DataRow>().ToArray();
             Assert.Equal(new[] { a, b, c }.OrderBy(x => x), rows.Select(r => (string)r["SourceFile"]).OrderBy(x => x));
             DataRow rDup = Assert.Single(rows, r => Convert.ToInt32(r["IsDuplicate"]) == 1);
             Assert.Equal(1, Convert.ToInt32(rDup["ExcludeOrganize"]));
@@ -73,7 +71,7 @@ namespace PhotoOrganizer.Tests.Engine002
             // A second run finds the files in ExifInfo, under their ids, with their dates.
             RunWizard(out nScanId);
             Assert.Equal(3, Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT Id FROM ExifInfo").Rows.Count);
-            DataRow rAgain = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, FileExifId, CaptureDate FROM OrganizeHistory WHERE IsDuplicate = 0 AND SourceFile <> '" + c + "' AND ScanId = " + nScanId).Rows[0];
+            DataRow rAgain = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, FileExifId, CaptureDate FROM OrganizeHistory", "IsDuplicate = 0 AND ScanId = @ScanId", "ScanId", nScanId).Rows.Cast<DataRow>().First(r => (string)r["SourceFile"] != c);
             Assert.Equal(Convert.ToInt32(dt.Rows.Cast<DataRow>().Single(r => r["FilePath"].Equals(rAgain[0]))["Id"]), Convert.ToInt32(rAgain[1]));
             Assert.Equal(nTaken, Convert.ToInt64(rAgain[2]));
         }

@@ -32,7 +32,7 @@ namespace PhotoOrganizer.Tests.Engine002
         [InlineData(cEnums.SubFolderFormat.CustomFolder1, cEnums.FileNameType.DatePrefixNumber, false)]
         [InlineData(cEnums.SubFolderFormat.Date, cEnums.FileNameType.CameraModelNumber, false)]
         [InlineData(cEnums.SubFolderFormat.YearDate, cEnums.FileNameType.customFile1, false)]
-        public void Organize_PutsPhotosInTheLayoutAndNames_AndSkipsThemOnTheSecondRun(cEnums.SubFolderFormat eLayout, cEnums.FileNameType eName, bool bMove)
+        public void Organize_PutsPhotosInTheLayoutAndNames(cEnums.SubFolderFormat eLayout, cEnums.FileNameType eName, bool bMove)
         {
             string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);
             string b = MakeJpeg(Path.Combine(sPhotos, "sub", "b.jpg"), 36, dtTaken.AddHours(1), 2);
@@ -83,21 +83,11 @@ namespace PhotoOrganizer.Tests.Engine002
             Assert.Equal((int)cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_COMPLETED, Convert.ToInt32(rScan["Status"]));
             Assert.Equal(2, Convert.ToInt32(rScan[bMove ? "OrganizeMoved" : "OrganizeCopied"]));
             Assert.Equal(oSettings.Folder.Destination, Convert.ToString(rScan["DestinationFolder"]));
-            DataTable dtOrganize = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, DestinationFile, IsAlreadyOrganized FROM OrganizeHistory WHERE ScanId = " + nScanId);
+            DataTable dtOrganize = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, DestinationFile, IsAlreadyOrganized FROM OrganizeHistory", "ScanId = @ScanId", "ScanId", nScanId);
             Assert.Equal(new[] { a, b }, dtOrganize.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["SourceFile"])).OrderBy(x => x));
             Assert.All(dtOrganize.Rows.Cast<DataRow>(), r => Assert.True(File.Exists(Convert.ToString(r["DestinationFile"]))));
             // 0: organized by this run.
             Assert.All(dtOrganize.Rows.Cast<DataRow>(), r => Assert.Equal(0, Convert.ToInt32(r["IsAlreadyOrganized"])));
-
-            if (!bMove)
-            {
-                // A second run finds both photos already organized and copies nothing.
-                RunWizard(out nScanId);
-                Assert.Equal(2, Convert.ToInt32(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT AlreadyOrganized FROM ScanHistory WHERE Id = " + nScanId).Rows[0][0]));
-                Assert.Equal(organized, Directory.GetFiles(sExpectedFolder, "*.jpg").Select(Path.GetFileName).OrderBy(x => x));
-                Assert.All(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT IsAlreadyOrganized FROM OrganizeHistory WHERE ScanId = " + nScanId).Rows.Cast<DataRow>(),
-                    r => Assert.Equal(1, Convert.ToInt32(r[0])));
-            }
         }
 
         [Fact]
@@ -159,7 +149,7 @@ namespace PhotoOrganizer.Tests.Engine002
             Assert.Equal(new[] { a, b }, dtLog.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["DestinationLocation"])).OrderBy(x => x));
             Assert.All(dtLog.Rows.Cast<DataRow>(), r => Assert.Equal(revertStatsId, Convert.ToInt32(r["SummaryId"])));
             Assert.All(dtLog.Rows.Cast<DataRow>(), r => Assert.Equal((int)(bMove ? cRevertFileInfo.FILE_REVERT_STATUS.COPIED : cRevertFileInfo.FILE_REVERT_STATUS.ALREADY_EXISTS), Convert.ToInt32(r["Status"])));
-            Assert.Equal(1, Convert.ToInt32(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT IsReverted FROM ScanHistory WHERE Id = " + nScanId).Rows[0][0]));
+            Assert.Equal(1, Convert.ToInt32(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT IsReverted FROM ScanHistory", "Id = @Id", "Id", nScanId).Rows[0][0]));
         }
     }
 }

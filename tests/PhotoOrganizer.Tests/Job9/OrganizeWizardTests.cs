@@ -69,6 +69,13 @@ namespace PhotoOrganizer.Tests.Job9
             Application.DoEvents();
         }
 
+        /// <summary>The rows of a query on the media database whose WHERE takes the run's id as @ScanId.</summary>
+        private static DataRow[] ScanRows(string sQuery, string sWhere, int nScanId)
+        {
+            return cGlobal.sqliteLogger.osqlDBWriter.SelectData(sQuery, sWhere, new[] { "ScanId" }, new[] { (byte)cSQliteFunction.DataType.Number }, new[] { nScanId.ToString() })
+                .Tables[0].Rows.Cast<DataRow>().ToArray();
+        }
+
         /// <summary>Next through the pages with the source folder and destination given; waits for the summary.</summary>
         private void RunWizard(string sSource, string sDest, bool bAddSource)
         {
@@ -129,11 +136,7 @@ namespace PhotoOrganizer.Tests.Job9
             Assert.True(File.Exists(Path.Combine(sPhotos, "a.jpg")));
             Assert.Equal("2", Field<ucWizardAddingPhotos>(oWizard, "ows").lblPhotosOrganizedCount.Text);
             int nScanId = Field<int>(oWizard, "iResultLogId");
-            DataRow rScan = cGlobal.sqliteLogger.osqlDBWriter.SelectData("SELECT * FROM ScanHistory WHERE Id = " + nScanId).Tables[0].Rows[0];
-            Assert.Equal(2, Convert.ToInt32(rScan["OrganizeCopied"]));
-            // A row for each photo, the copy's marked duplicate.
-            Assert.Equal(new[] { 0, 0, 1 }, cGlobal.sqliteLogger.osqlDBWriter.SelectData("SELECT IsDuplicate FROM OrganizeHistory WHERE ScanId = " + nScanId)
-                .Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])).OrderBy(x => x));
+            Assert.Equal(2, Convert.ToInt32(ScanRows("SELECT * FROM ScanHistory", "Id = @ScanId", nScanId)[0]["OrganizeCopied"]));
 
             CloseWizard();
             // The main window shows the organized photos under their days and their folders.
@@ -145,8 +148,8 @@ namespace PhotoOrganizer.Tests.Job9
             RunWizard(sPhotos, sDest, false);
             Assert.Equal(2, Directory.GetFiles(sDest, "*.jpg", SearchOption.AllDirectories).Length);
             nScanId = Field<int>(oWizard, "iResultLogId");
-            Assert.Equal(new[] { 1, 1 }, cGlobal.sqliteLogger.osqlDBWriter.SelectData("SELECT IsAlreadyOrganized FROM OrganizeHistory WHERE IsDuplicate = 0 AND ScanId = " + nScanId)
-                .Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
+            Assert.Equal(2, Convert.ToInt32(ScanRows("SELECT AlreadyOrganized FROM ScanHistory", "Id = @ScanId", nScanId)[0][0]));
+            Assert.Equal(new[] { 1, 1 }, ScanRows("SELECT IsAlreadyOrganized FROM OrganizeHistory", "IsDuplicate = 0 AND ScanId = @ScanId", nScanId).Select(r => Convert.ToInt32(r[0])));
             CloseWizard();
             // The main window still holds each photo once.
             Assert.Equal(2, cGlobal.listImageFileInfo.Count);

@@ -16,7 +16,7 @@ namespace PhotoOrganizer.Tests.MainWindow
 
         public OptionsTreeNodeTests()
         {
-            foreach (string sQuery in new[] { "INSERT INTO ScanHistory (Id) VALUES (1), (2)", "UPDATE OrganizeHistory SET ScanId = 2 WHERE FileExifId = 1", "INSERT INTO Favorite VALUES (1, '" + sPhotos[0] + "')" })
+            foreach (string sQuery in new[] { "INSERT INTO ScanHistory (Id) VALUES (1), (2)", "UPDATE OrganizeHistory SET ScanId = 2 WHERE FileExifId = 1", "INSERT INTO Favorite SELECT Id, FilePath FROM ExifInfo WHERE Id = 1" })
             {
                 cGlobal.sqliteLogger.osqlDBWriter.ExecuteQuery(sQuery);
             }
@@ -58,17 +58,23 @@ namespace PhotoOrganizer.Tests.MainWindow
         public void DeleteInTheFavourites_DeletesThatPhoto_AndMarksItDeleted()
         {
             RegistryTool.totalFileDeleted = 0;
-            OpenNode(ucOptionsTree.FAVOURITES_NODE_ID);
-            SelectOnly("IMG_0000.jpg");
-            Answer("frmCustomMessageBox", f => { ((frmCustomMessageBox)f).ContinueProcess = true; f.Close(); });
-            Answer("MessageBoxForm", f => f.Close());
-            oMainForm.DeleteImages(null, EventArgs.Empty);
-            Pump(1500);
+            try
+            {
+                OpenNode(ucOptionsTree.FAVOURITES_NODE_ID);
+                SelectOnly("IMG_0000.jpg");
+                Answer("frmCustomMessageBox", f => { ((frmCustomMessageBox)f).ContinueProcess = true; f.Close(); });
+                Answer("MessageBoxForm", f => f.Close());
+                oMainForm.DeleteImages(null, EventArgs.Empty);
+                Pump(1500);
 
-            Assert.False(File.Exists(sPhotos[0]));
-            Assert.Equal(new[] { "1|1", "2|0", "3|0" }, Rows("SELECT FileExifId, Deleted FROM OrganizeHistory ORDER BY FileExifId"));
-            Assert.Empty(Rows("SELECT * FROM Favorite"));
-            RegistryTool.totalFileDeleted = nDeletedBefore;
+                Assert.False(File.Exists(sPhotos[0]));
+                Assert.Equal(new[] { "1|1", "2|0", "3|0" }, Rows("SELECT FileExifId, Deleted FROM OrganizeHistory ORDER BY FileExifId"));
+                Assert.Empty(Rows("SELECT * FROM Favorite"));
+            }
+            finally
+            {
+                RegistryTool.totalFileDeleted = nDeletedBefore;
+            }
         }
     }
 }
