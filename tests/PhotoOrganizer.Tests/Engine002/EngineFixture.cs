@@ -174,7 +174,7 @@ namespace PhotoOrganizer.Tests.Engine002
         }
 
         /// <summary>A query whose WHERE takes one number as the parameter @sName, through the program's own parameterized select.</summary>
-        protected static System.Data.DataTable Select(cSQliteFunction oDb, string sQuery, string sWhere, string sName, int nValue)
+        protected internal static System.Data.DataTable Select(cSQliteFunction oDb, string sQuery, string sWhere, string sName, int nValue)
         {
             return oDb.SelectData(sQuery, sWhere, new[] { sName }, new[] { (byte)cSQliteFunction.DataType.Number }, new[] { nValue.ToString() }).Tables[0];
         }

@@ -69,11 +69,10 @@ namespace PhotoOrganizer.Tests.Job9
             Application.DoEvents();
         }
 
-        /// <summary>The rows of a query on the media database whose WHERE takes the run's id as @ScanId.</summary>
+        // The engine tests' parameterized select on the media database (the run's id as @ScanId).
         private static DataRow[] ScanRows(string sQuery, string sWhere, int nScanId)
         {
-            return cGlobal.sqliteLogger.osqlDBWriter.SelectData(sQuery, sWhere, new[] { "ScanId" }, new[] { (byte)cSQliteFunction.DataType.Number }, new[] { nScanId.ToString() })
-                .Tables[0].Rows.Cast<DataRow>().ToArray();
+            return Engine002.EngineFixture.Select(cGlobal.sqliteLogger.osqlDBWriter, sQuery, sWhere, "ScanId", nScanId).Rows.Cast<DataRow>().ToArray();
         }
 
         /// <summary>Next through the pages with the source folder and destination given; waits for the summary.</summary>
