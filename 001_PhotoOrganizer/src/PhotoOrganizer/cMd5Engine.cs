@@ -48,7 +48,11 @@ namespace PhotoOrganizer.HashEngine
         public void ReadAllHashes()
         {
             RaiseProgress(0);
-            new ScanPhotos().ReadAllHashes(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId);
+            ScanPhotos oScanPhotos = new ScanPhotos();
+            // ScanPhotos raises evtImportProgress without a null check; it is not forwarded to
+            // RaiseProgress (the compare runs on the UI thread).
+            oScanPhotos.evtImportProgress += delegate { };
+            oScanPhotos.ReadAllHashes(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId);
             RaiseProgress(50);
         }
 

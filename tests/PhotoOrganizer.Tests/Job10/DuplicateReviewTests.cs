@@ -30,12 +30,14 @@ namespace PhotoOrganizer.Tests.Job10
         private void StartWithDuplicates()
         {
             StartLibrary(3);
+            new cMd5Engine().ReadAllHashes();
             new cMd5Engine().buildDupesList(0, 0);
             oMainForm.oOptionsTree.LoadDupliacteResult(true);
             Application.DoEvents();
         }
 
-        // The window started on folders a and b, each holding copies of the same nPhotos photos.
+        // The window started on folders a and b, each holding copies of the same nPhotos photos (b's
+        // dated an hour later, past the compare's time match: only their checksums group them).
         private void StartLibrary(int nPhotos)
         {
             cGlobalSettings._G_APP_USER_DATA = sRoot;
@@ -56,7 +58,7 @@ namespace PhotoOrganizer.Tests.Job10
                     for (int i = 1; i <= nPhotos; i++)
                     {
                         string sPath = WritePhoto(Path.Combine(sRoot, "Organized Photos", sFolder, "IMG_000" + i + ".jpg"), i);
-                        AddOrganizedPhoto(oConnection, iId++, sPath, new DateTime(2019, 3, i, 9, 0, 0), 1000 + i);
+                        AddOrganizedPhoto(oConnection, iId++, sPath, new DateTime(2019, 3, i, sFolder == "a" ? 9 : 10, 0, 0));
                     }
                 }
             }
@@ -66,15 +68,16 @@ namespace PhotoOrganizer.Tests.Job10
         }
 
         // The tree's duplicates node runs the comparison in the progress window, which closes when
-        // it is done, and shows the groups under the duplicate header.
+        // it is done, and shows the groups under the duplicate header; ten copies pass the read's
+        // progress point (its 9th file), and each copy is in its group.
         [Fact]
-        public void DuplicatesNode_TwoCopies_ShowAsOneGroupOfTwo()
+        public void DuplicatesNode_FivePhotosTwoCopiesEach_ShowAsFiveGroupsOfTwo()
         {
-            StartLibrary(1);
+            StartLibrary(5);
             oMainForm.oOptionsTree.SelectTreeNode(PhotoOrganizer.UserControls.UpdatedTreeView.ucOptionsTree.DUPLICATES_NODE_ID);
             for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
 
-            Assert.Equal(new[] { "1", "1" }, oMainForm.oResult.imageListView1.Items.Select(x => x.group));
+            Assert.Equal(new[] { 2, 2, 2, 2, 2 }, oMainForm.oResult.imageListView1.Items.GroupBy(x => x.group).Select(x => x.Count()));
             Assert.True(oMainForm.oResult.oDuplicateHeader.Visible);
             Assert.False(oMainForm.fProgress.Visible);
         }
@@ -89,6 +92,9 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.True(oMainForm.oResult.ResultObjectListView.Visible);
             // Each group is a header row, its two photos and a footer row.
             Assert.Equal(12, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
+            ListView oTable = (ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1;
+            Assert.Equal(new[] { "Group: 1 | Member found: 2", "Group: 2 | Member found: 2", "Group: 3 | Member found: 2" },
+                         Enumerable.Range(0, 12).Select(i => (cImageFileInfo)((BrightIdeasSoftware.OLVListItem)oTable.Items[i]).RowObject).Where(x => x.itemtype == -2).Select(x => x.groupTextLeft + " | " + x.groupTextRight));
             TableMenuOn(cGlobal.listImageFileInfo.Values.First());
             Invoke(oMainForm.oResult.ResultObjectListView, "objFilterToolStripMenuItem_Click");
             for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
@@ -427,20 +433,19 @@ namespace PhotoOrganizer.Tests.Job10
             return (long)(dt - new DateTime(1970, 1, 1)).TotalSeconds;
         }
 
-        // One ExifInfo row (with the checksum the organize run read) and its OrganizeHistory row.
-        private static void AddOrganizedPhoto(SQLiteConnection oConnection, int iId, string sPath, DateTime dtTaken, int nCrc)
+        // One ExifInfo row (no checksum read) and its OrganizeHistory row.
+        private static void AddOrganizedPhoto(SQLiteConnection oConnection, int iId, string sPath, DateTime dtTaken)
         {
             FileInfo oFile = new FileInfo(sPath);
             using (SQLiteCommand oCommand = oConnection.CreateCommand())
             {
                 oCommand.CommandText = "INSERT INTO ExifInfo (Id, FilePath, CaptureDate, CreationTime, LastWriteTime, FileSize, GpsLatitude, GpsLongitude, PixelWidth, PixelHeight, DpiWidth, DpiHeight, Orientation, CameraModel, CameraMaker, ISO, CRC) " +
-                                       "VALUES (@id, @path, @taken, @written, @written, @size, 0.0, 0.0, 8, 8, 72, 72, '1', '', '', '', @crc)";
+                                       "VALUES (@id, @path, @taken, @written, @written, @size, 0.0, 0.0, 8, 8, 72, 72, '1', '', '', '', 0)";
                 oCommand.Parameters.AddWithValue("@id", iId);
                 oCommand.Parameters.AddWithValue("@path", sPath);
                 oCommand.Parameters.AddWithValue("@taken", Seconds(dtTaken));
                 oCommand.Parameters.AddWithValue("@written", Seconds(oFile.LastWriteTime));
                 oCommand.Parameters.AddWithValue("@size", oFile.Length);
-                oCommand.Parameters.AddWithValue("@crc", nCrc);
                 oCommand.ExecuteNonQuery();
             }
             using (SQLiteCommand oCommand = oConnection.CreateCommand())

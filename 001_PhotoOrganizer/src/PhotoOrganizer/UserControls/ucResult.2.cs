@@ -97,6 +97,8 @@ namespace PhotoOrganizer.UserControls
                                 item.Tag = cp;
                                 item.exifId = cGlobal.listImageFileInfo[cp].exifInfo.FileExifId;
                                 item.group = cGlobal.listImageFileInfo[cp].groupNumber.ToString();
+                                item.groupTextLeft = "Group: " + item.group;
+                                item.groupTextRight = "Member found: " + arrfg.childrenKey.Count;
                                 cGlobal.ImageItemsList.Add(item);
                             });
                         }
