@@ -1657,6 +1657,10 @@ namespace PhotoOrganizer
                 if (AppForms.oOptions.oWait != null && AppForms.oOptions.oWait.Visible)
                 {
                     AppForms.oOptions.oWait.Close();
+                    // Mono refuses that close while the wizard has the focus; a dialog result ends the
+                    // dialog all the same and enables the wizard again, so that its own close goes on.
+                    if (AppForms.oOptions.oWait.Visible)
+                        AppForms.oOptions.oWait.DialogResult = DialogResult.OK;
                 }
                 Close();
             }

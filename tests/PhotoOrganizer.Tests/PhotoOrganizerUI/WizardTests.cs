@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using PhotoOrganizer;
 using PhotoOrganizer.Tests.Engine002;
@@ -88,6 +89,40 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
             oTimer.Stop();
 
             Assert.False(bWaitShown);
+        }
+
+        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr pName);
+        [DllImport("libX11")] private static extern int XSetInputFocus(IntPtr pDisplay, IntPtr pWindow, int nRevertTo, IntPtr nTime);
+        [DllImport("libX11")] private static extern int XCloseDisplay(IntPtr pDisplay);
+
+        // The close while the wait dialog is up and the wizard has the keyboard focus (as a click in
+        // it gives it, to type): the dialog and the wizard both end, freeing the main window.
+        [Fact]
+        public void Close_WaitDialogUpWhileTheWizardHasTheFocus_EndsBoth()
+        {
+            OpenWizard();
+            frmWizard wizard = new frmWizard();
+            Action<string> Call = sName => typeof(frmWizard).GetMethod(sName, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, null);
+            bool bHung = false, bClosing = false;
+            wizard.FormClosing += (s, e) => bClosing = true;
+            Timer oShow = new Timer { Interval = 200 }, oClose = new Timer { Interval = 500 }, oWatch = new Timer { Interval = 8000 };
+            oShow.Tick += (s, e) => { oShow.Stop(); oClose.Start(); oWatch.Start(); Call("ShowWaitDialog"); };
+            oClose.Tick += (s, e) =>
+            {
+                oClose.Stop();
+                IntPtr pDisplay = XOpenDisplay(IntPtr.Zero);
+                XSetInputFocus(pDisplay, wizard.Handle, 1, IntPtr.Zero);
+                XCloseDisplay(pDisplay);
+                Call("CloseWaitAndWizard");
+            };
+            // Left open, both are hidden (which ends their dialogs) so that the test ends.
+            oWatch.Tick += (s, e) => { oWatch.Stop(); bHung = true; AppForms.oOptions.oWait.Hide(); wizard.Hide(); };
+            oShow.Start();
+            AppForms.oOptions.Progress_Show(wizard, true, true, true);
+            oWatch.Stop();
+
+            Assert.False(bHung);
+            Assert.True(bClosing);
         }
     }
 }

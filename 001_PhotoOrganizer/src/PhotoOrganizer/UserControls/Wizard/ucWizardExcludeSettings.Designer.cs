@@ -138,7 +138,6 @@ namespace PhotoOrganizer.UserControls.Wizard
 			this.domainUpDownFileSize.Size = new System.Drawing.Size(41, 22);
 			this.domainUpDownFileSize.TabIndex = 47;
 			this.domainUpDownFileSize.Text = "KB";
-			this.domainUpDownFileSize.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.domainUpDownFileSize.TextChanged += new System.EventHandler(this.domainUpDownFileSize_TextChanged);
 			// 
 			// numericUpDownMinFileSize
@@ -152,7 +151,6 @@ namespace PhotoOrganizer.UserControls.Wizard
 			this.numericUpDownMinFileSize.Name = "numericUpDownMinFileSize";
 			this.numericUpDownMinFileSize.Size = new System.Drawing.Size(51, 22);
 			this.numericUpDownMinFileSize.TabIndex = 46;
-			this.numericUpDownMinFileSize.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.numericUpDownMinFileSize.Value = new decimal(new int[] {
 			20,
 			0,
