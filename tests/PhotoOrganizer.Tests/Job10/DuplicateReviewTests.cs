@@ -91,8 +91,8 @@ namespace PhotoOrganizer.Tests.Job10
 
             Assert.True(oMainForm.oResult.ResultObjectListView.Visible);
             // Each group is a header row, its two photos and a footer row.
-            Assert.Equal(12, ((ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1).Items.Count);
             ListView oTable = (ListView)oMainForm.oResult.ResultObjectListView.ObjectListView1;
+            Assert.Equal(12, oTable.Items.Count);
             Assert.Equal(new[] { "Group: 1 | Member found: 2", "Group: 2 | Member found: 2", "Group: 3 | Member found: 2" },
                          Enumerable.Range(0, 12).Select(i => (cImageFileInfo)((BrightIdeasSoftware.OLVListItem)oTable.Items[i]).RowObject).Where(x => x.itemtype == -2).Select(x => x.groupTextLeft + " | " + x.groupTextRight));
             TableMenuOn(cGlobal.listImageFileInfo.Values.First());
