@@ -1445,7 +1445,8 @@ namespace XbdRg9JWXKgEkdDeQ41
       /// <summary>
       /// Keeps AutoMarkImageList, keyed by path, in step with the checkbox. In the duplicates view
       /// the mark is also passed to SelectionAssistant by the item's key (its Tag). The mark status
-      /// is updated through the listImageFileInfo key found for the item's exif id.
+      /// is updated through the listImageFileInfo key found for the item's path (copies of one
+      /// photo share its exif id).
       /// </summary>
       public static void objImageListView_ItemCheckBoxClick(object sender, Manina.Windows.Forms.ItemEventArgs e)
       {
@@ -1464,7 +1465,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                   PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Add(e.Item.FileName, expropertyitemId);
                   if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
                   { PhotoOrganizer.SelectionAssistant.MarkUnmarkFileOfName(1, Convert.ToInt32(e.Item.Tag)); }
-                  PhotoOrganizerHelpers.HashTableFunctions.updateMarkStatus((from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == expropertyitemId select p.Key).FirstOrDefault(), e.Item.Checked);
+                  PhotoOrganizerHelpers.HashTableFunctions.updateMarkStatus((from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.fileItem.FullPath == e.Item.FileName select p.Key).FirstOrDefault(), e.Item.Checked);
                }
             }
             else
@@ -1474,7 +1475,7 @@ namespace XbdRg9JWXKgEkdDeQ41
                   PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.AutoMarkImageList.Remove(e.Item.FileName);
                   if (PhotoOrganizer.AppForms.oOptions.oResult.imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.eDuplicatePhotos)
                   { PhotoOrganizer.SelectionAssistant.MarkUnmarkFileOfName(0, Convert.ToInt32(e.Item.Tag)); }
-                  PhotoOrganizerHelpers.HashTableFunctions.updateMarkStatus((from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.exifInfo.FileExifId == expropertyitemId select p.Key).FirstOrDefault(), e.Item.Checked);
+                  PhotoOrganizerHelpers.HashTableFunctions.updateMarkStatus((from p in PhotoOrganizer.cGlobal.listImageFileInfo where p.Value.fileItem.FullPath == e.Item.FileName select p.Key).FirstOrDefault(), e.Item.Checked);
                }
             }
             // In the duplicates view without checkboxes, a multi-selection collapses to the item

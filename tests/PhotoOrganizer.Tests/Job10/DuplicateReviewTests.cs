@@ -27,9 +27,9 @@ namespace PhotoOrganizer.Tests.Job10
         private readonly string sPriorityBefore = RegistryTool.priorityOrder;
 
         // Folders a and b each hold copies of the same three photos: three groups of two.
-        private void StartWithDuplicates()
+        private void StartWithDuplicates(bool bOneExifRow = false)
         {
-            StartLibrary(3);
+            StartLibrary(3, bOneExifRow);
             new cMd5Engine().ReadAllHashes();
             new cMd5Engine().buildDupesList(0, 0);
             oMainForm.oOptionsTree.LoadDupliacteResult(true);
@@ -37,8 +37,9 @@ namespace PhotoOrganizer.Tests.Job10
         }
 
         // The window started on folders a and b, each holding copies of the same nPhotos photos (b's
-        // dated an hour later, past the compare's time match: only their checksums group them).
-        private void StartLibrary(int nPhotos)
+        // dated an hour later, past the compare's time match: only their checksums group them). With
+        // bOneExifRow b's copies share a's ExifInfo rows, as copies organized from one source do.
+        private void StartLibrary(int nPhotos, bool bOneExifRow = false)
         {
             cGlobalSettings._G_APP_USER_DATA = sRoot;
             cGlobal.listProtectedFolders = new Dictionary<string, int>();
@@ -58,7 +59,8 @@ namespace PhotoOrganizer.Tests.Job10
                     for (int i = 1; i <= nPhotos; i++)
                     {
                         string sPath = WritePhoto(Path.Combine(sRoot, "Organized Photos", sFolder, "IMG_000" + i + ".jpg"), i);
-                        AddOrganizedPhoto(oConnection, iId++, sPath, new DateTime(2019, 3, i, sFolder == "a" ? 9 : 10, 0, 0));
+                        bool bCopy = bOneExifRow && sFolder == "b";
+                        AddOrganizedPhoto(oConnection, bCopy ? i : iId++, sPath, new DateTime(2019, 3, i, sFolder == "a" ? 9 : 10, 0, 0), !bCopy);
                     }
                 }
             }
@@ -69,10 +71,13 @@ namespace PhotoOrganizer.Tests.Job10
 
         // The tree's duplicates node runs the comparison in the progress window, which closes when
         // it is done, and shows the groups under the duplicate header; ten copies pass the read's
-        // progress point (its 9th file), and each copy is in its group.
+        // progress point (its 9th file), and each copy is in its group. The header, in the English
+        // texts shipped beside the program, shows the count of copies beside its caption.
         [Fact]
         public void DuplicatesNode_FivePhotosTwoCopiesEach_ShowAsFiveGroupsOfTwo()
         {
+            QuareRel.Engine.cResourceManager.LoadStringsFromIni(new QuareRel.Engine.cLanguageSettings(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EN_US.ini"), "English", "English", "Restart", "Setup/English.mofo", 10,
+                PhotoOrganizer.cClientEnum.LanguageIdentifier.English_US, null, "English"));
             StartLibrary(5);
             oMainForm.oOptionsTree.SelectTreeNode(PhotoOrganizer.UserControls.UpdatedTreeView.ucOptionsTree.DUPLICATES_NODE_ID);
             for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
@@ -80,6 +85,8 @@ namespace PhotoOrganizer.Tests.Job10
             Assert.Equal(new[] { 2, 2, 2, 2, 2 }, oMainForm.oResult.imageListView1.Items.GroupBy(x => x.group).Select(x => x.Count()));
             Assert.True(oMainForm.oResult.oDuplicateHeader.Visible);
             Assert.False(oMainForm.fProgress.Visible);
+            Assert.Equal("10 files", oMainForm.oResult.oDuplicateHeader.lblDuplicateCount.Text);
+            Assert.True(oMainForm.oResult.oDuplicateHeader.lblDuplicateCount.Left >= oMainForm.oResult.oDuplicateHeader.lblDupliacteFound.Right);
         }
 
         [Fact]
@@ -221,6 +228,19 @@ namespace PhotoOrganizer.Tests.Job10
 
             SelectionAssistant.UpdateAndShowDuplicateCountFromDB();
             Assert.Equal(1, cGlobal.TotalDuplicateMarkPhotos);
+            ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
+            Assert.Equal(cGlobal.listImageFileInfo.Values.ToDictionary(x => x.filePath, x => x.filePath == oItem.FileName), TableMarks());
+        }
+
+        // Copies of one source share its ExifInfo row: a tick on the second copy's tile marks that
+        // copy, not the first, as the table shows.
+        [Fact]
+        public void TickATile_CopiesShareOneExifRow_MarksThatCopy()
+        {
+            StartWithDuplicates(true);
+            Manina.Windows.Forms.ImageListViewItem oItem = oMainForm.oResult.imageListView1.Items.Last(x => x.FileName.Contains(Path.DirectorySeparatorChar + "b" + Path.DirectorySeparatorChar));
+            oItem.Checked = true;
+
             ShowView(cClientEnum.eOpenHelpMenuItem.eOpenGrpTableView);
             Assert.Equal(cGlobal.listImageFileInfo.Values.ToDictionary(x => x.filePath, x => x.filePath == oItem.FileName), TableMarks());
         }
@@ -433,10 +453,11 @@ namespace PhotoOrganizer.Tests.Job10
             return (long)(dt - new DateTime(1970, 1, 1)).TotalSeconds;
         }
 
-        // One ExifInfo row (no checksum read) and its OrganizeHistory row.
-        private static void AddOrganizedPhoto(SQLiteConnection oConnection, int iId, string sPath, DateTime dtTaken)
+        // One ExifInfo row (no checksum read; none with bExifRow false) and its OrganizeHistory row.
+        private static void AddOrganizedPhoto(SQLiteConnection oConnection, int iId, string sPath, DateTime dtTaken, bool bExifRow = true)
         {
             FileInfo oFile = new FileInfo(sPath);
+            if (bExifRow)
             using (SQLiteCommand oCommand = oConnection.CreateCommand())
             {
                 oCommand.CommandText = "INSERT INTO ExifInfo (Id, FilePath, CaptureDate, CreationTime, LastWriteTime, FileSize, GpsLatitude, GpsLongitude, PixelWidth, PixelHeight, DpiWidth, DpiHeight, Orientation, CameraModel, CameraMaker, ISO, CRC) " +

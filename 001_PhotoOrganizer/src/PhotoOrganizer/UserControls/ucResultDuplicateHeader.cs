@@ -81,6 +81,9 @@ namespace PhotoOrganizer.UserControls
 			this.lblDupliacteFound.Font = cGlobal.gfntSegoeUI14;
 			this.lblScannedCount.Font = cGlobal.gfntSegoeUI14SemiBold;
 			this.lblDuplicateCount.Font = cGlobal.gfntSegoeUI14SemiBold;
+			// The count stands after its caption, which the language's text and font make wider
+			// than the Designer's.
+			this.lblDuplicateCount.Left = this.lblDupliacteFound.Right;
 		}
 
 		/// <summary>
