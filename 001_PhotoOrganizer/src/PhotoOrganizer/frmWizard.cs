@@ -1034,6 +1034,9 @@ namespace PhotoOrganizer
                     AppForms.oOptions.Progress_Show_Trans2(this, this);
                     message.lbl_message.Text = string.Format(AppResources.LoadString("CONFIRM_RENAME"), AppForms.oWizard.oRenameOrganize.sNewFileName, Path.GetFileName(AppForms.oWizard.oRenameOrganize.sCurrentFileName));
                     message.ShowDialog(this);
+                    oRenameOrganize.bRenameFile = message.ContinueProcess;
+                    oRenameOrganize.bRenameAllFiles = message.ContinueProcess && message.KeepChoice;
+                    oRenameOrganize.bDoNotRenameAllFiles = !message.ContinueProcess && message.KeepChoice;
                     AppForms.oOptions.Progress_Close_trans2();
                 }
                 catch (Exception ex)

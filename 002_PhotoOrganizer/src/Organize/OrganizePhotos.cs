@@ -490,6 +490,7 @@ namespace PhotoOrganizer.Organize
                                     kvp.Value.OrganizedStatus = cClientEnum.ORGANIZE_ITEM_STATUS.ALREADY_ORGANIZED;
                                 } else
                                 {
+                                    kvp.Value.OrganizedStatus = cClientEnum.ORGANIZE_ITEM_STATUS.NEW_ORGANIZED;
                                     bNameChanged = false;
                                 }
 

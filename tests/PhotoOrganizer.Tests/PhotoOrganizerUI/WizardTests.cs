@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using PhotoOrganizer;
+using PhotoOrganizer.Forms;
 using PhotoOrganizer.Tests.Engine002;
 using Xunit;
 
@@ -123,6 +125,42 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
 
             Assert.False(bHung);
             Assert.True(bClosing);
+        }
+
+        // Organized again with the prefix-and-counter names: the prompt for each photo already there,
+        // answered with "Remember my choice" ticked, is asked once; OK renames all three and the library
+        // holds them under their new names, Cancel keeps the names; the wizard is usable after it.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void OrganizeAgainWithNewNames_RememberedAnswer_RenamesOrKeepsAll(bool bOk)
+        {
+            for (int i = 0; i < 3; i++)
+                MakeJpeg(Path.Combine(sPhotos, "p" + i + ".jpg"), 32, new DateTime(2019, 3, 4, 10, 11, i), i + 1);
+            int nScanId, nAsked = 0;
+            Assert.Equal(3, RunWizard(out nScanId));
+            oSettings.FileName.FileNameType.EnumIndex = (int)cEnums.FileNameType.PrefixNumber;
+            oSettings.FileName.FilePrefix = "ff";
+            Timer oTimer = new Timer { Interval = 100 };
+            oTimer.Tick += (s, e) =>
+            {
+                foreach (frmCustomMessageBox oPrompt in Application.OpenForms.OfType<frmCustomMessageBox>().Where(f => f.Visible).ToList())
+                {
+                    nAsked++;
+                    ((CheckBox)oPrompt.Controls.Find("checkBox", true)[0]).Checked = true;
+                    (bOk ? oPrompt.btn_ok : oPrompt.btn_cancel).PerformClick();
+                }
+            };
+            oTimer.Start();
+            RunWizard(out nScanId);
+            oTimer.Stop();
+
+            Assert.Equal(1, nAsked);
+            Assert.True(AppForms.oWizard.Enabled);
+            string[] names = Directory.GetFiles(oSettings.Folder.Destination, "*.jpg", SearchOption.AllDirectories).ToArray();
+            Assert.Equal(3, names.Count(x => Path.GetFileName(x).StartsWith(bOk ? "ff" : "p")));
+            cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false, 0);
+            Assert.Equal(names.OrderBy(x => x), cGlobal.listImageFileInfo.Values.Select(x => x.fileItem.FullPath).OrderBy(x => x));
         }
     }
 }

@@ -24,6 +24,10 @@ namespace PhotoOrganizer.Forms
         /// communicates whether the User click ok button or not.*
         /// </summary>
         public bool ContinueProcess = false;
+        /// <summary>
+        /// whether "Remember my choice" was ticked while the message was up.
+        /// </summary>
+        public bool KeepChoice = false;
 
         /// <summary>Creates the params.</summary>
         /// <value>The params.</value>
@@ -122,8 +126,9 @@ namespace PhotoOrganizer.Forms
             // type.
             MessageBoxTag = null;
             checkBox.Checked = false;
-            // Dispose closes the form and drops its components; ContinueProcess and MessageBoxTag
-            // remain readable on the disposed instance for the caller.
+            // The button's DialogResult has already closed the dialog (Mono enables its owner again
+            // only then); Dispose drops its components; ContinueProcess, KeepChoice and
+            // MessageBoxTag remain readable on the disposed instance for the caller.
             Dispose();
         }
 
@@ -215,6 +220,7 @@ namespace PhotoOrganizer.Forms
                 if (MessageBoxTag.HasValue)
                 {
                     int tag = MessageBoxTag.Value;
+                    KeepChoice = checkBox.Checked;
                 }
             }
             catch (Exception ex)
@@ -263,7 +269,7 @@ namespace PhotoOrganizer.Forms
             // 
             btn_ok.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             btn_ok.DecreaseFontSizeAccordingToContent = true;
-            btn_ok.DialogResult = DialogResult.None;
+            btn_ok.DialogResult = DialogResult.OK;
             btn_ok.DisabledFont = null;
             btn_ok.DisabledForeColor = Color.Empty;
             btn_ok.DisabledIcon = null;
