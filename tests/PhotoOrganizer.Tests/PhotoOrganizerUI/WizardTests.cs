@@ -157,10 +157,10 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
 
             Assert.Equal(1, nAsked);
             Assert.True(AppForms.oWizard.Enabled);
-            string[] names = Directory.GetFiles(oSettings.Folder.Destination, "*.jpg", SearchOption.AllDirectories).ToArray();
-            Assert.Equal(3, names.Count(x => Path.GetFileName(x).StartsWith(bOk ? "ff" : "p")));
+            string[] arrNames = Directory.GetFiles(oSettings.Folder.Destination, "*.jpg", SearchOption.AllDirectories);
+            Assert.Equal(3, arrNames.Count(x => Path.GetFileName(x).StartsWith(bOk ? "ff" : "p")));
             cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false, 0);
-            Assert.Equal(names.OrderBy(x => x), cGlobal.listImageFileInfo.Values.Select(x => x.fileItem.FullPath).OrderBy(x => x));
+            Assert.Equal(arrNames.OrderBy(x => x), cGlobal.listImageFileInfo.Values.Select(x => x.fileItem.FullPath).OrderBy(x => x));
         }
     }
 }
