@@ -298,8 +298,8 @@ namespace PhotoOrganizer.Forms
                 var folders = lbFolders.Items.Cast<string>().ToList();
                 var temp = folders.FindIndex(x => x.AddBackSlash().ToLower() == sProtectedFolderPath);
                 // If the folder is already in the list, it moves to the top, so no duplicate entry
-                // is made. A new folder is inserted at the top. Neither case changes
-                // cGlobal.folderPaths here.
+                // is made. A new folder is inserted at the top. cGlobal.folderPaths is changed the
+                // same way, so its indexes keep matching the list box.
                 if (temp >= 0)
                 {
                     int foundOnIndex = temp;
@@ -308,6 +308,11 @@ namespace PhotoOrganizer.Forms
                     {
                         lbFolders.Items.RemoveAt(foundOnIndex);
                         lbFolders.Items.Insert(0, itemFound);
+                        if (cGlobal.folderPaths != null)
+                        {
+                            cGlobal.folderPaths.RemoveAt(foundOnIndex);
+                            cGlobal.folderPaths.Insert(0, itemFound.ToString());
+                        }
                         lbFolders.SelectedIndex = 0;
                         folderselect = itemFound.ToString();
                     }
@@ -320,6 +325,8 @@ namespace PhotoOrganizer.Forms
                 else
                 {
                     lbFolders.Items.Insert(0, sProtectedFolderPath);
+                    if (cGlobal.folderPaths != null)
+                        cGlobal.folderPaths.Insert(0, sProtectedFolderPath);
                     folderselect = sProtectedFolderPath;
                 }
                 if (!string.IsNullOrEmpty(folderselect))
@@ -539,13 +546,14 @@ namespace PhotoOrganizer.Forms
                         dgv_AutoMark.Rows[i].Tag = item.Key;
                         dgv_AutoMark.Rows[i].Cells[3].ReadOnly = (true);
                     }
-                    // i counts only the rows added without error. If a rule throws after its row
-                    // was added, the next rule's Tag and cells are written to the wrong row.
+                    // i counts the rows added. If a rule throws, the catch sets i from the grid's
+                    // row count, so the next rule's Tag and cells go to the right row.
                     i++;
                 }
                 catch (Exception ex)
                 {
                     PhotoOrganizerCore.cGlobalSettings.oLogger.WriteLogException("LoadAutoMark", ex, false);
+                    i = dgv_AutoMark.Rows.Count;
                 }
             }
             // AutoMarkPreferences is rebuilt from listPriority, not from the grid, so it stays
