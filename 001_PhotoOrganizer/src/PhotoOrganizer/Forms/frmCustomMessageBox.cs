@@ -56,12 +56,14 @@ namespace PhotoOrganizer.Forms
             BackColor = Color.White;
 
             // Runs only in the two-argument constructor; the parameterless one leaves control text
-            // untranslated and BackColor at the designer value. msgHeading and message are not
-            // read here, so callers set lbl_message themselves.
+            // untranslated and BackColor at the designer value. msgHeading and message are applied
+            // after translation so the caller's text is shown as given.
             foreach (Control ctrl in panelMainControls.Controls)
             {
                 ctrl.ToTranslate();
             }
+            Text = msgHeading;
+            lbl_message.Text = message;
         }
         #endregion
 
