@@ -62,13 +62,13 @@ namespace PhotoOrganizer.Forms
                     // Retaken first so the next click outside still raises a capture change and
                     // closes the menu.
                     Capture = true;
-                    if (new Rectangle(btnOpen.Location, btnOpen.Size).Contains(PointToClient(Cursor.Position)))
+                    if (btnOpen.Enabled && new Rectangle(btnOpen.Location, btnOpen.Size).Contains(PointToClient(Cursor.Position)))
                     {
                         // Handlers get null sender and args; they must not read either.
                         btnOpen_Click(null, null);
                         return;
                     }
-                    if (new Rectangle(btnRename.Location, btnRename.Size).Contains(PointToClient(Cursor.Position)))
+                    if (btnRename.Enabled && new Rectangle(btnRename.Location, btnRename.Size).Contains(PointToClient(Cursor.Position)))
                     {
                         btnRename_Click(null, null);
                         return;
