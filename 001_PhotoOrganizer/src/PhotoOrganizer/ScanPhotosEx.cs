@@ -254,7 +254,7 @@ namespace PhotoOrganizer
         {
             if (String.Compare(directoryName, folderName, true) == 0)
             {
-                return IndexFileInfo;
+                return IndexFileInfo - 1;
             }
             else
             {
