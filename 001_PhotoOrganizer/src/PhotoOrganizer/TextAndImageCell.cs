@@ -74,9 +74,8 @@ namespace PhotoOrganizer
                 if (m_oImage != value)
                 {
                     m_oImage = value;
-                    // value.Size is read without a null check, so clearing the image with null
-                    // does not work through this setter.
-                    this.m_oImageSize = value.Size;
+                    // A null value clears the image and leaves an empty size.
+                    this.m_oImageSize = value != null ? value.Size : system.Drawing.Size.Empty;
                     system.Windows.Forms.Padding inheritedPadding = this.InheritedStyle.Padding;
                     // Padding goes on this cell's own Style, so only this cell's text is shifted
                     // right by the image width.
