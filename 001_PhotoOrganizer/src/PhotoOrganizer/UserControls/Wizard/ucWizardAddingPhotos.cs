@@ -47,8 +47,8 @@ namespace PhotoOrganizer.UserControls.Wizard
         /// </summary>
         private void SetControlsText()
         {
-            lblDetailsHeader.Text = cResourceManager.LoadString("Photos_found");
-            lblStatusHeader.Text = cResourceManager.LoadString("Photos_organized");
+            lblDetailsHeader.Text = cResourceManager.LoadString("Details");
+            lblStatusHeader.Text = cResourceManager.LoadString("Status");
             // The "{0}:" pattern adds a colon after each row caption, for example "Objects
             // scanned:".
             lblObjectScannedText.Text = string.Format("{0}:", cResourceManager.LoadString("Objects_scanned"));
