@@ -123,11 +123,11 @@ namespace PhotoOrganizer.UserControls.Wizard
 
                     if(cGlobal.CurrentWizardView == cClientEnum.eWizardView.ORGANIZE_LOG)
                     {                      
-                        lblFooterMessage.Text = string.Format("strMessageAfterOrganizationCommands", cResourceManager.LoadString("strOrganizeAndBackupNow"));
+                        lblFooterMessage.Text = string.Format(cResourceManager.LoadString("strMessageAfterOrganizationCommands"), cResourceManager.LoadString("strOrganizeAndBackupNow"));
                     }
                     else
                     {
-                        lblFooterMessage.Text = string.Format("strMessageAfterRevertCommands", cResourceManager.LoadString("strRevertAndBackupNow"));
+                        lblFooterMessage.Text = string.Format(cResourceManager.LoadString("strMessageAfterRevertCommands"), cResourceManager.LoadString("strRevertAndBackupNow"));
                     }                    
                     break;
 
