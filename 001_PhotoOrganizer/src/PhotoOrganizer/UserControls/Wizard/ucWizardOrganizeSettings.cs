@@ -343,11 +343,11 @@ namespace PhotoOrganizer.UserControls.Wizard
 						this.cb_Delimiter.Enabled = ContainDate;
 						this.cb_subfolderDateFormat.Enabled = this.cb_subfolderDatePatern.Enabled = false;
 						break;
-					// The second custom position shows slot 2 when slot 2 is set, otherwise slot
-					// 3.
+					// The second custom position shows slot 2 when slots 1 and 2 are both set,
+					// otherwise slot 3.
 					case cEnums.SubFolderFormat.MY_OWN2:
 						bool ContainDate2 = false;
-						if (!string.IsNullOrEmpty(cGlobal.CustomFolderString2))
+						if (!string.IsNullOrEmpty(cGlobal.CustomFolderString2) && !string.IsNullOrEmpty(cGlobal.CustomFolderString1))
 						{
 							AppForms.oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex = (int)cEnums.SubFolderFormat.MY_OWN2;
 							cSettingFunctions.GetCustomFolderSampleString(AppForms.oWizard.localOrganizeSettings.CustomFolder2, AppForms.oWizard.localOrganizeSettings);
