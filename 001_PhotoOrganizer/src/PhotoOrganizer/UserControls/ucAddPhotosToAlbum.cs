@@ -486,7 +486,7 @@ namespace PhotoOrganizer.UserControls
                                             // FirstOrDefault gives 0 when no file info matches the
                                             // tag, so every such item shares key 0. Only the first
                                             // of them is recorded.
-                                            var id = cGlobal.listImageFileInfo.Where(x => x.Key == Convert.ToInt32(item.Tag)).Select(x => x.Value.exifInfo.FileExifId).FirstOrDefault();
+                                            var id = cGlobal.listImageFileInfo.Where(x => x.Key == Convert.ToInt32(item.Tag)).Select(x => x.Value.exifInfo != null ? x.Value.exifInfo.FileExifId : 0).FirstOrDefault();
                                             if (!tempindexdictionary.ContainsKey(id))
                                             {
                                                 tempindexdictionary.Add(id, item.Index);
