@@ -699,9 +699,9 @@ namespace PhotoOrganizer.UserControls
                     }
                     if (e.Item.Checked)
                     {
-                        // Checking sets the counter to 1 rather than adding to it. Unchecking
+                        // Checking adds one to the counter. Unchecking
                         // lowers it but never below zero.
-                        cGlobal.CountPhotosForSelection = 1;
+                        cGlobal.CountPhotosForSelection += 1;
                         // The key is checked before Add, so checking an item twice does not throw.
                         if (!cGlobal.dictMarkedPhotos.ContainsKey(e.Item.Text))
                         {
@@ -772,7 +772,7 @@ namespace PhotoOrganizer.UserControls
                 {
                     // Removes from the view and from the global item list together, so the two
                     // stay the same size.
-                    foreach (ImageListViewItem item in imageListView1.SelectedItems)
+                    foreach (ImageListViewItem item in imageListView1.SelectedItems.Cast<ImageListViewItem>().ToList())
                     {
                         imageListView1.Items.Remove(item);
                         cGlobal.ImageItemsList.Remove(item);
