@@ -529,6 +529,7 @@ namespace PhotoOrganizer.UserControls
                 if (!cGlobal.listImageFileInfo[singlefileinfo.key].isMark)
                     return;
                 SelectionAssistant.MarkUnmarkFileOfName(0, singlefileinfo.key, ResultObjectListView.DuplicateGroupFileIDFiltered);
+                cGlobal.listImageFileInfo[singlefileinfo.key].isMark = false;
                 // The auto-mark list is keyed by full path. The entry is dropped so a later
                 // auto-mark pass does not mark this file again. The null check covers the case
                 // where no auto-mark has run yet.
