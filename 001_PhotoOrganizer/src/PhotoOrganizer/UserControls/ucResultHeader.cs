@@ -36,6 +36,9 @@ namespace PhotoOrganizer.UserControls
         /// </summary>
         private char[] invalidText = new char[] { '*', '+', '?', '{', '}' };
 
+        private readonly object searchLock = new object();
+        private int searchVersion;
+
         /// <summary>
         /// When false, a delayed text change does not start a search. It is cleared before the box
         /// is emptied by code and set again when the box receives focus.
@@ -176,8 +179,8 @@ namespace PhotoOrganizer.UserControls
                         mi.CheckState = CheckState.Unchecked;
                 }
 
-                // CheckOnClick flips the check before sortItem_Click runs. This does not matter
-                // because the menu is rebuilt from the global state on the next open.
+                // CheckOnClick flips the check before sortItem_Click runs. For a base entry,
+                // sortItem_Click then leaves only the clicked base entry checked.
                 mi.CheckOnClick = true;
                 mi.Tag = item;
                 mi.Click += new EventHandler(sortItem_Click);
@@ -275,6 +278,12 @@ namespace PhotoOrganizer.UserControls
                 else
                 {
                     cGlobal.SortViewSelected = p.Item;
+                    foreach (ToolStripItem t in (sender as ToolStripMenuItem).Owner.Items)
+                    {
+                        ToolStripMenuItem m = t as ToolStripMenuItem;
+                        if (m != null && ((cSortMenuItem)m.Tag).Item != cClientEnum.eOpenSortMenuItem.SortByReverseSort)
+                            m.Checked = (m == sender);
+                    }
                 }
 
                 cClientEnum.eOpenSortMenuItem itemSelected = p.Item;
@@ -421,13 +430,14 @@ namespace PhotoOrganizer.UserControls
                     
                     // Only the day part is compared, so photos taken on the same day at different
                     // times share a group.
-                    if (keyItem.exifInfo.CaptureDate.Date != PreviousDate.Date)
+                    DateTime groupDate = keyItem.exifInfo.CaptureDate == DateTime.MinValue || keyItem.exifInfo.CaptureDate == DateTime.MaxValue ? keyItem.fileItem.LastWriteTime : keyItem.exifInfo.CaptureDate;
+                    if (groupDate.Date != PreviousDate.Date)
                     {
                         GroupNumber++;
-                        PreviousDate = keyItem.exifInfo.CaptureDate.Date;
+                        PreviousDate = groupDate.Date;
                     }
                     // The caption uses the long date pattern of the current culture ("D").
-                    item.groupTextLeft = keyItem.exifInfo.CaptureDate.Date.ToString("D");
+                    item.groupTextLeft = groupDate.Date.ToString("D");
                     break;
                 case cClientEnum.eOpenSortMenuItem.SortByModifiedDate:
                     
@@ -794,11 +804,16 @@ namespace PhotoOrganizer.UserControls
             if (!callTextChangedEvent)
                 return;
 
+            int version = Interlocked.Increment(ref searchVersion);
             new Thread(() =>
             {
                 try
                 {
-                    ShowSearchResult(SearchString);
+                    lock (searchLock)
+                    {
+                        if (version == searchVersion)
+                            ShowSearchResult(SearchString);
+                    }
                 }
                 catch (Exception exceppt)
                 {
