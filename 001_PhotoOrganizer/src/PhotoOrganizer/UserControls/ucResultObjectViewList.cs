@@ -1272,7 +1272,7 @@ namespace PhotoOrganizer.UserControls
                                     // footers.
                                     cImageFileInfo header = new cImageFileInfo
                                     {
-                                        groupNumber = ((imageItem.group == string.Empty) ? 0 : Convert.ToInt16(imageItem.group)),
+                                        groupNumber = ((imageItem.group == string.Empty) ? 0 : Convert.ToInt32(imageItem.group)),
                                         itemnumber = num,
                                         itemtype = -2,
                                         PhotoCountInGroup = group.Count(),
