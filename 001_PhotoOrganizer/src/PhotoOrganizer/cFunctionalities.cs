@@ -41,8 +41,8 @@ namespace PhotoOrganizer
                     }
                 };
 
-                // All() stops at the first path that returns false, so one missing organized
-                // folder skips every later path in the list, not just itself.
+                // All() stops at the first path that returns false, so the lambda always returns
+                // true and a missing organized folder is skipped on its own.
                 cGlobal.listOrganizedPath.All(p =>
                 {
                     if (Directory.Exists(p))
@@ -50,7 +50,7 @@ namespace PhotoOrganizer
                         addChildNodes(objTreeNodes, p, false);
                         return true;
                     }
-                    return false;
+                    return true;
                 });
 
             }
@@ -188,6 +188,10 @@ namespace PhotoOrganizer
                         var objImgInfo = cGlobal.listImageFileInfo.Where(p => p.Value.fileItem.FullPath.Equals(filePath)).FirstOrDefault();
                         node = new TreeNode(pathFolder.Name) { Tag = new cOptionsTree { NodeId = ++folderID, NodeText = pathFolder.Name, ParentNode = 6, NodeType = cEnums.eNodeType.Shared, ImageIndex = 13, NodeInfoObject = new csFolderNodeInfo { folderPath = pathFolder.FullName, lastModifiedDate = objImgInfo.Value.exifInfo.CaptureDate } } };
                     }
+                    else
+                    {
+                        node = new TreeNode(pathFolder.Name) { Tag = new cOptionsTree { NodeId = ++folderID, NodeText = pathFolder.Name, ParentNode = 6, NodeType = cEnums.eNodeType.Shared, ImageIndex = 13, NodeInfoObject = new csFolderNodeInfo { folderPath = pathFolder.FullName, lastModifiedDate = DateTime.MaxValue } } };
+                    }
                 }
                 foreach (var childFolder in pathFolder.GetDirectories())
                 {
@@ -214,9 +218,8 @@ namespace PhotoOrganizer
                                 TreeNode childNode = null;
                                 if (isSplitted)
                                 {
-                                    // When the node stays null, as when the first file's path is
-                                    // missing from MediaFilePathToFileId, the Add below throws and
-                                    // the exception is logged.
+                                    // A child whose branch failed comes back null and is not
+                                    // added below.
                                     childNode = createAllDirectories(childFolder, true, null, parentPath);
                                 }
                                 else
