@@ -1718,7 +1718,7 @@ namespace PhotoOrganizer
                 REG_WindowsErrorReporting_DontShowUI = (int)Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\Windows Error Reporting", "DontShowUI", 0);
                 // The new value is written only after the old one has been read; if the read
                 // throws, nothing is written.
-                Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\Windows Error Reporting", "DontShowUI", 0, RegistryValueKind.DWord);
+                Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\Windows Error Reporting", "DontShowUI", 1, RegistryValueKind.DWord);
             }
             catch (Exception ex)
             {
@@ -1746,9 +1746,9 @@ namespace PhotoOrganizer
         /// <returns></returns>
         public static int GetBitmapSize()
         {
-            // gpsValue is reused here as the bitmap size level. Its default of 2 maps through
+            // bitMapSizeValue is used here as the bitmap size level. Its default of 2 maps through
             // GetBitmapSizeEx.
-            return GetBitmapSizeEx((cEnums.eBitmapSize)gpsValue);
+            return GetBitmapSizeEx((cEnums.eBitmapSize)bitMapSizeValue);
         }
 
         /// <summary>
