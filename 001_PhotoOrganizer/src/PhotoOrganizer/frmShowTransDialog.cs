@@ -67,7 +67,7 @@ namespace PhotoOrganizer
             ShowProgressForm.StartPosition = FormStartPosition.CenterParent;
             // The overlay must be shown before it becomes Owner, so the progress window stays
             // above the dimmed layer and centres on it.
-            Show(owner);
+            if (!Visible) Show(owner);
             ShowProgressForm.Owner = this;
             ShowProgressForm.Show(this, sMessage, ShowFixerAvi, sAviName, ShowCloseButton);
             // Gives both windows a chance to paint before the caller goes on with work on this
