@@ -77,7 +77,7 @@ namespace PhotoOrganizer
         }
 
         /// <summary>
-        /// Unlike frmShowTransDialog, opacity is left at the designer's 0.6 and Show is called even
+        /// Unlike frmShowTransDialog, opacity is left at the designer's 0.6 and Show is skipped
         /// when already visible.
         /// </summary>
         public void Show(IWin32Window owner, ref Form oDisplayForm, bool ShowAsDialog)
@@ -89,7 +89,7 @@ namespace PhotoOrganizer
 
                 // With ShowAsDialog the next line blocks until oDisplayForm closes; the overlay
                 // stays shown after that.
-                Show(owner);
+                if (!Visible) Show(owner);
 
                 if (ShowAsDialog) oDisplayForm.ShowDialog(this);
                 else oDisplayForm.Show(this);
