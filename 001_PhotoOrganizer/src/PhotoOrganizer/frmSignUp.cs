@@ -29,8 +29,8 @@ namespace PhotoOrganizer
 
         private void frmSignUp_Load(object sender, EventArgs e)
         {
-            // The body is empty; only SuspendLayout and ResumeLayout run, on a worker thread.
-            Task.Factory.StartNew(() =>
+            // The body is empty; only SuspendLayout and ResumeLayout run, queued on the UI thread.
+            BeginInvoke((Action)(() =>
                 {
                     SuspendLayout();
                     try
@@ -41,7 +41,7 @@ namespace PhotoOrganizer
                     {
                         ResumeLayout();
                     }
-                });
+                }));
 
             // The handle is stored on load; before that the header drag does nothing.
             BaseHandle = Handle;
