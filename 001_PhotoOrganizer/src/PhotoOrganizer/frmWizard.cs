@@ -504,11 +504,14 @@ namespace PhotoOrganizer
                 // dictionaries and rebuilds the trees. Otherwise nothing changes.
                 if ((cGlobal.listImageFileInfo == null || cGlobal.listImageFileInfo.Count <= 0) && TotalOrganizedPhotos <= 0 && !bPhotoRenamed)
                 {
-                    AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
-                    if (AppForms.oOptions.WindowState == FormWindowState.Normal && AppForms.oOptions.Height != Screen.PrimaryScreen.WorkingArea.Height)
+                    AppForms.oOptions.oOptionsTree.UIThread(() =>
                     {
-                        AppForms.oOptions.btnMaximize_Click(this, null);
-                    }
+                        AppForms.oOptions.oOptionsTree.SelectTreeNode(8);
+                        if (AppForms.oOptions.WindowState == FormWindowState.Normal && AppForms.oOptions.Height != Screen.PrimaryScreen.WorkingArea.Height)
+                        {
+                            AppForms.oOptions.btnMaximize_Click(this, null);
+                        }
+                    });
                 }
                 else if (TotalOrganizedPhotos > 0 || bPhotoRenamed)
                 {
@@ -1338,9 +1341,8 @@ namespace PhotoOrganizer
                             {
                                 oResultStatus = ORGANIZE_FINAL_STATUS.READY_FOR_ORGANIZE;
                             }
-                            // cGlobal.listImageFileInfo is read without a null check. A null value
-                            // jumps to the catch and skips the summary.
-                            if (cGlobal.listImageFileInfo.Count == 0 && ImportCountList.Count > 0)
+                            // A null cGlobal.listImageFileInfo is treated as an empty library.
+                            if ((cGlobal.listImageFileInfo == null || cGlobal.listImageFileInfo.Count == 0) && ImportCountList.Count > 0)
                             {
                                 bPhotoRenamed = true;
                             }
@@ -1353,6 +1355,10 @@ namespace PhotoOrganizer
                         catch (Exception ex)
                         {
                             cGlobalSettings.oLogger.WriteLogException("START_SCAN_PHOTOS", ex, false);
+                            AppForms.oWizard.UIThread(() => AppForms.oWizard.LoadOrganizedWindow(ImportCountList.Count, (orgnizedCount - totalDuplicatesMoved), totalDuplicatesMoved, 0, ORGANIZE_FINAL_STATUS.ABORTED));
+                            totalOrganizeCount = orgnizedCount;
+                            currentScanId       = resultLogId;
+                            return eErrorCodes.UNKNOWN_ERROR;
                         }
                         finally
                         {
