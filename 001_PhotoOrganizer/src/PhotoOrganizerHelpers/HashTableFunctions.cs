@@ -443,7 +443,7 @@ namespace PhotoOrganizerHelpers
                 }
 
                 //Get index of the destination group
-                int iIndexToUse = cGlobal.listImageFileInfo.Where(p => p.Value.groupNumber == toDupGroupIndex).FirstOrDefault().Key;
+                int iIndexToUse = cGlobal.listImageFileInfo.Where(p => p.Value.groupNumber == toDupGroupIndex && !keysInGroup.Contains(p.Key)).FirstOrDefault().Key;
 
                 //Insert Images into group where destination index is same as dest GroupNumber
                 cGlobal.arrAllFilesGrouping.Where(p => p.childrenKey.Contains(iIndexToUse)).FirstOrDefault().childrenKey.AddRange(keysInGroup);
