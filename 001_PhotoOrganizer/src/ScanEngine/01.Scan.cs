@@ -785,9 +785,9 @@ namespace ScanEngine
                                                                                         , "<QUERY_STRING_ENCRYPTION_KEY>");
 
                     // On the auto-login path the result is sInput plus "login/do?dat=...". sInput
-                    // already ends with "?" or "&" here, so the login path is appended after that
-                    // separator.
-                    sVisitorInfo = String.Format("{0}login/do?dat={1}", sInput, strEncoded);
+                    // already ends with "?" or "&" here, so that separator is trimmed before the
+                    // login path is appended.
+                    sVisitorInfo = String.Format("{0}login/do?dat={1}", sInput.TrimEnd('?', '&'), strEncoded);
                 }
                 else
                 {

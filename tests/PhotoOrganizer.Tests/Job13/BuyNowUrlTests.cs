@@ -20,11 +20,11 @@ namespace PhotoOrganizer.Tests.Job13
             QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsRegistered = false;
             QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsExpired = bExpired;
 
-            string sUrl = ScanEngine.cGlobal.CombineUrl("http://127.0.0.1/buy", cClientEnum.eAutoLoginType.BuyNow, eDiscountOffers.None, eUTM_BTN_TYPE.None);
+            string sUrl = ScanEngine.cGlobal.CombineUrl("http://127.0.0.1/buy/", cClientEnum.eAutoLoginType.BuyNow, eDiscountOffers.None, eUTM_BTN_TYPE.None);
             QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsRegistered = bWasRegistered;
             QuareRel.Engine.Settings.cGlobalSettings.cRegDetails.IsExpired = bWasExpired;
 
-            Assert.StartsWith("http://127.0.0.1/buy?login/do?dat=", sUrl);
+            Assert.StartsWith("http://127.0.0.1/buy/login/do?dat=", sUrl);
             string sDat = sUrl.Substring(sUrl.IndexOf("dat=", StringComparison.Ordinal) + 4);
             return EncryptDecryptQueryString.Decrypt(sDat, "<QUERY_STRING_ENCRYPTION_KEY>");
         }
