@@ -808,12 +808,12 @@ namespace ScanEngine.Utils
 
                 if (SkipFirstLineIfFileExists)
                 {
-                    // With the flag set, reading starts at byte 78. The buffer is still sized to
-                    // the whole file length.
+                    // With the flag set, reading starts at byte 78. The buffer is sized to
+                    // the bytes that remain from there.
                     fileStream.Position = 78;
                 }
-                fileContents = new byte[fileStream.Length];
-                binaryReader.Read(fileContents, 0, (int) fileStream.Length);
+                fileContents = new byte[Math.Max(0L, fileStream.Length - fileStream.Position)];
+                binaryReader.Read(fileContents, 0, fileContents.Length);
 
                 binaryReader.Close();
                 fileStream.Close();
@@ -900,7 +900,7 @@ namespace ScanEngine.Utils
                             }
 
                             var fileInfo = new FileInfo(m_CustomFilePath);
-                            fileInfo.Create();
+                            fileInfo.Create().Close();
                             blnRetVal = true;
                         }
                     }
@@ -1280,7 +1280,7 @@ namespace ScanEngine.Utils
 
                 var oBinaryWriter = new BinaryWriter(fileStream);
 
-                oBinaryWriter.Write(Convert.ToString(msg));
+                oBinaryWriter.Write(Convert.ToString(msg).ToCharArray());
                 oBinaryWriter.Close();
                 fileStream.Close();
             }
