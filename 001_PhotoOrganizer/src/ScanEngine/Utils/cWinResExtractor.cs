@@ -106,7 +106,7 @@ namespace ScanEngine.Utils
 				    System.Runtime.InteropServices.Marshal.Copy(pResource, bytesPNG, 0, (int)imageSize);
 	 
 				    //Create a memory stream from the EXE/DLL PNG array
-				    using (MemoryStream m = new MemoryStream(bytesPNG))
+				    MemoryStream m = new MemoryStream(bytesPNG);
 				    {
 					    //Create an image with the MemoryStream
 					    resBmp = (Bitmap)Image.FromStream(m);
@@ -179,7 +179,7 @@ namespace ScanEngine.Utils
                     System.Runtime.InteropServices.Marshal.Copy(pResource, bytesPNG, 0, (int)imageSize);
 
                     //Create a memory stream from the EXE/DLL PNG array
-                    using (MemoryStream m = new MemoryStream(bytesPNG))
+                    MemoryStream m = new MemoryStream(bytesPNG);
                     {
                         //Create an image with the MemoryStream
                         resImage = Image.FromStream(m);
