@@ -49,14 +49,16 @@ namespace System.Windows.Forms
         {
             get
             {
-                // Uses the base TreeNode path, so this needs the node to be attached to a TreeView
-                // with a TopNode.
+                // Uses the base TreeNode path, so this needs the node to be attached to a TreeView.
                 string e = base.FullPath;
-                string dir = TreeView.TopNode.Text.ToLower();
+                TreeNode root = this;
+                while (root.Parent != null)
+                    root = root.Parent;
+                string dir = root.Text.ToLower();
 
-                // The top node's text is lowercased here, so it is stripped only when the path
+                // The root node's text is lowercased here, so it is stripped only when the path
                 // holds it in lower case.
-                return e.Replace(dir + Path.DirectorySeparatorChar, "").Replace(this.TreeView.TopNode.Text.ToLower(), "");
+                return e.Replace(dir + Path.DirectorySeparatorChar, "").Replace(root.Text.ToLower(), "");
             }
         }
 
