@@ -333,7 +333,10 @@ namespace System.Windows.Forms
                 if (!(e.X <= e.Node.Bounds.Left - iconWidth &&
                     e.X >= e.Node.Bounds.Left - (iconWidth + 16)) && 
                     e.Button != MouseButtons.None)
+                {
+                    m_bIsCheckedButSelectedNode = false;
                     return;
+                }
             }
 
             MyNode Node = (MyNode)e.Node;
