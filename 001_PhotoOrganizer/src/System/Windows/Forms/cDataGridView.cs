@@ -122,7 +122,7 @@ namespace System.Windows.Forms
             else
                 tableLeftX = 1;
 
-            if (Columns.Count > 0)
+            if (Columns.Count > 0 && FirstDisplayedScrollingColumnIndex >= 0)
             {
                 int hiddenW = FirstDisplayedScrollingColumnHiddenWidth;
                 int i = FirstDisplayedScrollingColumnIndex;
