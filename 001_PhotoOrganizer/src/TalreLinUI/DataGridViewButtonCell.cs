@@ -144,14 +144,15 @@ namespace TalreLinUI
         }			
 
         /// <summary>
-        /// The base constructor has already called LoadImages by now, so these defaults take effect
-        /// only when LoadImages runs again.
+        /// The base constructor has already called LoadImages by now, before these defaults were
+        /// set, so LoadImages runs again here to put them in place.
         /// </summary>
         public DataGridViewImageButtonAddCell()
         {
             normalImage = TalreLinUI.Properties.Resources.about_icon;
             disabledImage = TalreLinUI.Properties.Resources.about_icon;
             hotImage = TalreLinUI.Properties.Resources.about_icon;
+            LoadImages();
         }
     }
 
