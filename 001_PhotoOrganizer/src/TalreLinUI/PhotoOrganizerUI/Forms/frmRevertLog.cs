@@ -372,6 +372,8 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                         // before CellMouseClick.
                         if (System.IO.File.Exists(sPath) && e.Button == MouseButtons.Right)
                         {
+                            dv.ClearSelection();
+                            gvRow.Cells[e.ColumnIndex].Selected = true;
                             this.contextMenu.Show(dgvRevertLog, this.ptMouseLocation);
                         }
                     }
