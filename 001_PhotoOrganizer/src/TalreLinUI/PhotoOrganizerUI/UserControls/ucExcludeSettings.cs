@@ -91,6 +91,8 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
                                 csXmlOperations.removeXmlElement(foundScanpath.strPath);
 
                             }
+                            else
+                                blProceed = false;
                         }
                         else
                         {
@@ -193,9 +195,9 @@ namespace TalreLinUI.PhotoOrganizerUI.UserControls
             {
                 cGlobalSettings.oLogger.WriteLogException("LoadExcludedFolderList()", ex, false);
             }
-            // Runs after the try block, so with an empty list or after a caught error Rows[0]
-            // throws an ArgumentOutOfRangeException that nothing here catches.
-            this.dgv_ExcludedFolders.Rows[0].Selected=true;
+            // Runs after the try block; the first row is selected only when the grid has rows.
+            if (this.dgv_ExcludedFolders.Rows.Count > 0)
+                this.dgv_ExcludedFolders.Rows[0].Selected=true;
         }
         private void btnAddFolder_Click(object sender, EventArgs e)
         {
