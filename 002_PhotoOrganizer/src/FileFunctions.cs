@@ -136,7 +136,7 @@ namespace PhotoOrganizer
 
         public static bool PathHasInValidCharacters(this string path)
         {
-            return path.IndexOfAny(Path.GetInvalidFileNameChars()) > -1 || path.IndexOfAny(Path.GetInvalidPathChars()) > -1;
+            return path.IndexOfAny(Path.GetInvalidPathChars()) > -1 || Path.GetFileName(path).IndexOfAny(Path.GetInvalidFileNameChars()) > -1;
         }
 
         /// <summary>
@@ -409,7 +409,7 @@ namespace PhotoOrganizer
                         FileSystemRights Flags = rule.FileSystemRights;
                         Console.WriteLine(Flags);
 
-                        switch (Flags)
+                        switch (Flags & FileSystemRights.ReadAndExecute)
                         {
                             case FileSystemRights.Read:
                             case FileSystemRights.ReadAndExecute:
@@ -458,7 +458,7 @@ namespace PhotoOrganizer
                         FileSystemRights Flags = rule.FileSystemRights;
                         Console.WriteLine(Flags);
 
-                        switch (Flags)
+                        switch (Flags & FileSystemRights.ReadAndExecute)
                         {
                             case FileSystemRights.Read:
                             case FileSystemRights.ReadAndExecute:
@@ -776,7 +776,10 @@ namespace PhotoOrganizer
                     foreach (DirectoryInfo subdir in dirs)
                     {
                         string temppath = Path.Combine(destDirName, subdir.Name);
-                        DirectoryCopy(subdir.FullName, temppath, copySubDirs);
+                        if (!DirectoryCopy(subdir.FullName, temppath, copySubDirs))
+                        {
+                            return false;
+                        }
                     }
                 }
 
