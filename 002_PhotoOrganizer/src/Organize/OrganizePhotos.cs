@@ -62,7 +62,7 @@ namespace PhotoOrganizer.Organize
                     // file-name number and restarts at 0 each time the capture day changes, so
                     // numbering is per day only because equal days arrive next to each other in
                     // this order.
-                    foreach (KeyValuePair<int, cImageFileInfo> kvp in listImageFileInfo.OrderByDescending(p => p.Value.exifInfo.CaptureDate.Date))
+                    foreach (KeyValuePair<int, cImageFileInfo> kvp in listImageFileInfo.OrderByDescending(p => p.Value.exifInfo == null ? DateTime.MinValue : p.Value.exifInfo.CaptureDate.Date))
                     {
                         OrganizeDetails organizepathdetails = null;
                         try
@@ -78,8 +78,8 @@ namespace PhotoOrganizer.Organize
                             }
 
 
-                            // This null check comes after exifInfo has already been read, both in
-                            // the sort key and on the line above. A null exifInfo therefore throws
+                            // This null check comes after exifInfo has already been read on the
+                            // line above. A null exifInfo therefore throws
                             // first and ends in the catch, which marks the file ORGANIZE_SKIPPED
                             // instead of reaching this continue.
                             if (kvp.Value.exifInfo == null)
@@ -465,7 +465,7 @@ namespace PhotoOrganizer.Organize
                             }
 
                             // Only newly copied or moved files get a record. The conflict and
-                            // rename flags are cleared only on the conflict path, which keeps them
+                            // rename flags are cleared on the conflict path, which keeps them
                             // from carrying over to the next file.
                             if (!bNameConflict)
                             {
@@ -540,6 +540,8 @@ namespace PhotoOrganizer.Organize
                             eOrganizeFinalStatus = cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_PARTIAL;
                             kvp.Value.OrganizedStatus = cClientEnum.ORGANIZE_ITEM_STATUS.ORGANIZE_SKIPPED;
                             progressCount++;
+                            bNameConflict = false;
+                            bNameChanged = false;
                             // A failed file still gets a proposed name. Callers then have a
                             // FileName to report for skipped items.
                             if (String.IsNullOrEmpty(kvp.Value.FileName))
@@ -560,9 +562,8 @@ namespace PhotoOrganizer.Organize
                     }
 
                     // Each folder is ordered by its first record's capture date. A folder with an
-                    // empty ImageDetail list throws here, and the outer catch then skips saving
-                    // all of the XML.
-                    var sortedDirs = dicDirectories.OrderByDescending(p => p.Value.ImageDetail[0].CaptureDate);
+                    // empty ImageDetail list sorts last.
+                    var sortedDirs = dicDirectories.OrderByDescending(p => p.Value.ImageDetail.Count > 0 ? p.Value.ImageDetail[0].CaptureDate : DateTime.MinValue);
                     var mDestinationPath = new DestinationPaths();
 
                     mDestinationPath.DestinationPath = FileFunctions.RemoveEndBackSlash(PhotoOrganizerFolder);
@@ -617,7 +618,7 @@ namespace PhotoOrganizer.Organize
                     // The abort flag is checked once more so a cancel raised during the XML save
                     // is still reported as cancelled. The duplicate-delete step is then skipped by
                     // the early return.
-                    if (cGlobalSettings.abortOrganize)
+                    if (cGlobalSettings.abortOrganize || eOrganizeFinalStatus == cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_CANCELED)
                     {
                         cGlobalSettings.abortOrganize = false;
                         eOrganizeFinalStatus = cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_CANCELED;
@@ -627,6 +628,10 @@ namespace PhotoOrganizer.Organize
                 catch (Exception ex)
                 {
                     cGlobalSettings.oLogger.WriteLogException("Organize file", ex, false);
+                    if (eOrganizeFinalStatus != cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_CANCELED)
+                    {
+                        eOrganizeFinalStatus = cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_PARTIAL;
+                    }
                 }
                 finally
                 {
@@ -686,8 +691,8 @@ namespace PhotoOrganizer.Organize
                 cGlobalSettings.oLogger.WriteLogException("Organize file", ex, false);
             }
 
-            // Any status that is not cancelled or partial becomes completed. That includes runs
-            // whose outer block failed and was only logged. A partial run that inserted nothing
+            // Any status that is not cancelled or partial becomes completed. A run whose main
+            // block failed is reported as partial. A partial run that inserted nothing
             // becomes failed.
             if (eOrganizeFinalStatus != cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_CANCELED && eOrganizeFinalStatus != cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_PARTIAL)
             {
