@@ -683,7 +683,7 @@ namespace PhotoOrganizerCore
         #region Image Size Specific
         public static int GetBitmapSize()
         {
-            return GetBitmapSizeEx((eBitmapSize)gpsValue);
+            return GetBitmapSizeEx((eBitmapSize)bitMapSizeValue);
         }
 
         /// <summary>
