@@ -107,7 +107,7 @@ namespace PhotoOrganizer
                             if (OnFindFirstFile != null)
                                 OnFindFirstFile(path, true);
 
-                            if (!cGlobalSettings.scannerRules.IsDirectoryIgnored(path) && !cGlobalSettings.scannerRules.IsDirectoryAttributesIgnored(path, findData.dwFileAttributes))
+                            if (cGlobalSettings.scannerRules == null || (!cGlobalSettings.scannerRules.IsDirectoryIgnored(path) && !cGlobalSettings.scannerRules.IsDirectoryAttributesIgnored(path, findData.dwFileAttributes)))
                             {
                                 // Continuing here moves on to the next entry and still reaches
                                 // FindNextFile in the loop condition.
