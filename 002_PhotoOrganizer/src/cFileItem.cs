@@ -46,10 +46,10 @@ namespace PhotoOrganizer
         }
 
         /// <summary>
-        /// This shares the element name FE with FileExt, so the two properties map to the same XML
+        /// This has its own element name, distinct from FileExt, so each property maps to a separate XML
         /// element name.
         /// </summary>
-        [XmlElement(@"FE")]
+        [XmlElement(@"FP")]
         public string FullPath
         {
             get;
