@@ -552,7 +552,7 @@ namespace PhotoOrganizer
                             // The comparison is exact and case-sensitive against "True", the form
                             // written by Convert.ToString and XElement for bool values.
                             ScanPath.isSelected = Path.Element("Selected").Value.ToString().Equals(bool.TrueString) ? true : false;
-                            ScanPath.isImported = Path.Element("Imported").Value.ToString().Equals(bool.FalseString) ? true : false;
+                            ScanPath.isImported = Path.Element("Imported").Value.ToString().Equals(bool.TrueString) ? true : false;
 
                             // Type is stored in the file but is not read back into cScanPaths.
                             ScanPath.strPath = Path.Element("Url").Value.ToString();
@@ -702,9 +702,9 @@ namespace PhotoOrganizer
                     if (alterImport == true)
                     {
                         // Every child of the root is visited here. One without an Imported
-                        // element, such as an Import_Path entry, throws, the whole change is
-                        // dropped, and nothing is saved.
-                        Path.Element("Imported").Value = Convert.ToString(true);
+                        // element, such as an Import_Path entry, is skipped.
+                        if (Path.Element("Imported") != null)
+                            Path.Element("Imported").Value = Convert.ToString(true);
                     }
                     else if (Path.Element("Url").Value == pathSelected)
                     {
