@@ -46,8 +46,8 @@ namespace PhotoOrganizer
         }
 
         /// <summary>
-        /// Appends a Folder entry and saves. Duplicate paths are not checked, and a duplicate later
-        /// makes xmlToList throw when it adds the same key.
+        /// Appends a Folder entry and saves. Duplicate paths are not checked; xmlToList keeps the
+        /// last entry for a repeated path.
         /// </summary>
         public static void addXmlElement(string protectedPath, int includeSubFolders)
         {
@@ -177,7 +177,7 @@ namespace PhotoOrganizer
                             
 
                         // Add to list:
-                        PhotoOrganizerCore.cGlobalSettings.listProtectedFolders.Add(path, includeSubFolders );
+                        PhotoOrganizerCore.cGlobalSettings.listProtectedFolders[path] = includeSubFolders;
                     }
                 }
 
