@@ -228,6 +228,7 @@ namespace QuareRel
                         }
 
                         oProxy.Proxy = oProxySettings;
+                        ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
                         cGlobalSettings.oLoggerRBServerRequest.WriteLogVerbose(@"ConnectToServiceForPost : FunctionName : {0} : sOtherParams : {1}", FunctionName, sOtherParams);
 
                         ServicePointManager.ServerCertificateValidationCallback += ValidateServerCertificate;
@@ -484,6 +485,7 @@ namespace QuareRel
 
                         cGlobalSettings.oLoggerRBServerRequest.WriteLogVerbose(@"ConnectToServiceForGet : URL " + string.Format("{0}{1}{2}", cRbRestClient.sURL, FunctionName, sOtherParams), true);
                         oProxy.Proxy = oProxySettings;
+                        ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
                         ServicePointManager.ServerCertificateValidationCallback += ValidateServerCertificate;
                         System.Net.Cache.HttpRequestCachePolicy noCachePolicy = new System.Net.Cache.HttpRequestCachePolicy(System.Net.Cache.HttpRequestCacheLevel.NoCacheNoStore);
                         oProxy.CachePolicy = noCachePolicy;
