@@ -107,11 +107,14 @@ namespace QuareRel.Engine.Backup
                 };
                 t_UploadFile.Start();
 
-                // The wait's return value is not kept here, so a resume is reported through
-                // PowerModeResume rather than through the result.
-                this.WaitUntilThreadOpperationComplete<cEnums.eErrorCodes>(t_UploadFile, PowerModeResume, string.Format("do{{}}while following ({0}, {1}, {2}, {3}, {4}, {5}, {6})", sUploadFilePath, DisplayPath, sFileMd5, nUploadFileSize, nUploadType, NoOfRetry, serviceURL));
-                // Cancellation overrides whatever result the worker produced.
-                if (cGlobalSettings.IsCancellationRequested())
+                // A resume seen by the wait is reported through PowerModeResume.
+                cEnums.eErrorCodes sOutput = this.WaitUntilThreadOpperationComplete<cEnums.eErrorCodes>(t_UploadFile, PowerModeResume, string.Format("do{{}}while following ({0}, {1}, {2}, {3}, {4}, {5}, {6})", sUploadFilePath, DisplayPath, sFileMd5, nUploadFileSize, nUploadType, NoOfRetry, serviceURL));
+                if (sOutput == cEnums.eErrorCodes.CLIENT_SYSTEM_POWERMODE_RESUME)
+                {
+                    PowerModeResume?.Invoke();
+                }
+                // Cancellation overrides the worker's result unless the wait ended on a system resume.
+                if (cGlobalSettings.IsCancellationRequested() && sOutput != cEnums.eErrorCodes.CLIENT_SYSTEM_POWERMODE_RESUME)
                 {
                     m_eRet = cEnums.eErrorCodes.BACKUP_CANCELLED;
                 }
@@ -304,9 +307,9 @@ namespace QuareRel.Engine.Backup
                 string sDownloadedVersionID = string.Empty;
                 CurrentProgress = 0;
                 sCurrentFile = _sCurrentFile;
-                // Downloads use the global bucket and default endpoint for initialization.
-                // _sBucketName reaches only the single-request path.
-                oDownloadServices = InitializeAmazonS3(NoOfRetry, WebRequestType.GET);
+                // Downloads use the given bucket (or the global one when empty) and the default
+                // endpoint for initialization.
+                oDownloadServices = InitializeAmazonS3(NoOfRetry, WebRequestType.GET, _sBucketName);
                 oDownloadServices.Progress += new delProgress(m_oUploadServices_Progress);
 
                 // Same 5 MB cut-off as uploads. Files above it are fetched in parts, and files at
