@@ -414,7 +414,7 @@ namespace QuareRel.Engine.Backup
 								cGlobalSettings.oLogger.WriteLogVerbose("Returning from enumBackupDirInfo() because StartFilesBackup()", false);
 
 								//put to the settings file
-								var filesToUpload = fileUploadInfo.Where(k => k.sFilePath.ToUpper().Contains(cGlobalSettings.oScanSettings.sScanningDrive.ToUpper()) && k.bUploadSucess == true);
+								var filesToUpload = fileUploadInfo.Where(k => k.sFilePath.ToUpper().Contains(cGlobalSettings.oScanSettings.sScanningDrive.ToUpper()) && k.bUploadSucess == true && k.bIsFolder != true);
 								// Successful folder uploads add to the stored size but not to the
 								// stored file count.
 								var folders = fileUploadInfo.Where(k => k.bIsFolder == true && k.bUploadSucess == true);
