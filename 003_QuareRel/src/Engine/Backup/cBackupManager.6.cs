@@ -368,6 +368,7 @@ namespace QuareRel.Engine.Backup
                                                     cGlobalSettings.oLogger.WriteLogVerbose("DoBackUp ... " + sFileToUploadOld + ". Absent in db, Found local. Local: " + sFileHash, false);
 
                                                     eUploadStatus = eUploadFileStaus.NewFile;
+                                                    bIsDelta = true;
                                                     sFileToUpload = sFileToUploadOld;
                                                     file.OriginalFileHash = sFileHash;
                                                     file.signatureLength = signatureLength;
