@@ -663,7 +663,7 @@ namespace PhotoOrganizer.Sqlite
                         }
                         else if (byFieldType[byValue] == (byte)DataType.DateTime)
                         {
-                            dbcmd.Parameters.Add("@" + sFieldName[byValue], System.Data.DbType.Currency).Value = System.Convert.ToDateTime(sFieldValue[byValue]);
+                            dbcmd.Parameters.Add("@" + sFieldName[byValue], System.Data.DbType.DateTime).Value = System.Convert.ToDateTime(sFieldValue[byValue]);
                         }
                     }
 
@@ -1216,7 +1216,7 @@ namespace PhotoOrganizer.Sqlite
                             }
                             else
                             {
-                                dbcmd.Parameters.Add("@" + System.Convert.ToString(sFieldName[byValue]), System.Data.DbType.Currency).Value = System.Convert.ToDateTime(sFieldValue[byValue]);
+                                dbcmd.Parameters.Add("@" + System.Convert.ToString(sFieldName[byValue]), System.Data.DbType.DateTime).Value = System.Convert.ToDateTime(sFieldValue[byValue]);
                             }
                         }
                         else if (System.Convert.ToString(sFieldType[byValue]) == "4")
@@ -1373,7 +1373,7 @@ namespace PhotoOrganizer.Sqlite
                             }
                             else
                             {
-                                dbcmd.Parameters.Add("@" + System.Convert.ToString(sFieldName[byValue]), System.Data.DbType.Currency).Value = System.Convert.ToDateTime(sFieldValue[byValue]);
+                                dbcmd.Parameters.Add("@" + System.Convert.ToString(sFieldName[byValue]), System.Data.DbType.DateTime).Value = System.Convert.ToDateTime(sFieldValue[byValue]);
                             }
                         }
                         else if (System.Convert.ToString(sFieldType[byValue]) == "4")
@@ -1585,7 +1585,7 @@ namespace PhotoOrganizer.Sqlite
                     }
                     else if (aFieldTypes[byValue] == 3)
                     {
-                        dbcmd.Parameters.Add("@" + aFieldNames[byValue], System.Data.DbType.Currency).Value = System.Convert.ToDateTime(aFieldValues[byValue]);
+                        dbcmd.Parameters.Add("@" + aFieldNames[byValue], System.Data.DbType.DateTime).Value = System.Convert.ToDateTime(aFieldValues[byValue]);
                     }
                     else if (aFieldTypes[byValue] == 4)
                     {
@@ -1615,7 +1615,7 @@ namespace PhotoOrganizer.Sqlite
                     }
                     else if (aWhereFieldTypes[byValue] == 3)
                     {
-                        dbcmd.Parameters.Add("@" + aWhereFieldNames[byValue], System.Data.DbType.Currency).Value = aWhereFieldValues[byValue];
+                        dbcmd.Parameters.Add("@" + aWhereFieldNames[byValue], System.Data.DbType.DateTime).Value = aWhereFieldValues[byValue];
                     }
                     else if (aWhereFieldTypes[byValue] == 4)
                     {
@@ -1691,7 +1691,7 @@ namespace PhotoOrganizer.Sqlite
                     }
                     else if (aFieldTypes[byValue] == 3)
                     {
-                        dbcmd.Parameters.Add("@" + System.Convert.ToString(aFieldNames[byValue]), System.Data.DbType.Currency).Value = System.Convert.ToDateTime(aFieldValues[byValue]);
+                        dbcmd.Parameters.Add("@" + System.Convert.ToString(aFieldNames[byValue]), System.Data.DbType.DateTime).Value = System.Convert.ToDateTime(aFieldValues[byValue]);
                     }
                 }
 

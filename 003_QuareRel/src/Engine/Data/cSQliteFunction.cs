@@ -330,7 +330,9 @@ namespace QuareRel.Engine.Data
         public string CreateConnectionString(string DatabasePath, string databaseName, bool IsCompressed, bool CreateNew, string sUserName, string sPassword)
         {
             // Full path of database with all required options
-            string connectionString = string.Format("Data Source={0};Version=3;New={1};Compress={2};UseUTF16Encoding=True;", PathEx.Combine(DatabasePath, databaseName), CreateNew, IsCompressed);
+            string connectionString = bUseEncryption
+                ? string.Format("Data Source={0};Version=3;New={1};Compress={2};UseUTF16Encoding=True;UserID={3};Password={4};", PathEx.Combine(DatabasePath, databaseName), CreateNew, IsCompressed, sUserName, sPassword)
+                : string.Format("Data Source={0};Version=3;New={1};Compress={2};UseUTF16Encoding=True;", PathEx.Combine(DatabasePath, databaseName), CreateNew, IsCompressed);
 
             return connectionString;
         }
@@ -411,6 +413,8 @@ namespace QuareRel.Engine.Data
             catch (System.Exception exp)
             {
                 QuareRel.Engine.Settings.cGlobalSettings.oLogger.WriteLogException("MJI1xYK5r0CdQeUPbn7y", exp);
+                if (this.oConnection.State == System.Data.ConnectionState.Open)
+                    this.oConnection.Close();
             }
             finally
             {
@@ -555,7 +559,7 @@ namespace QuareRel.Engine.Data
                         }
                         else if (byFieldType[i] == (byte)DataType.DateTime)
                         {
-                            oSQliteCommand.Parameters.Add("@" + sFieldName[i], System.Data.DbType.Currency).Value = System.Convert.ToDateTime(sFieldValue[i]);
+                            oSQliteCommand.Parameters.Add("@" + sFieldName[i], System.Data.DbType.DateTime).Value = System.Convert.ToDateTime(sFieldValue[i]);
                         }
                     }
                     this.oSQliteDataAdapter = new System.Data.SQLite.SQLiteDataAdapter(oSQliteCommand);
@@ -610,7 +614,7 @@ namespace QuareRel.Engine.Data
                 oda.Fill(ds);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    uiCount = System.Convert.ToUInt16(ds.Tables[0].Rows[0]["CNT"]);
+                    uiCount = System.Convert.ToUInt32(ds.Tables[0].Rows[0]["CNT"]);
                 }
                 ds.Clear();
                 return uiCount;
@@ -992,7 +996,7 @@ namespace QuareRel.Engine.Data
                             }
                             else
                             {
-                                oSQliteCommand.Parameters.Add("@" + System.Convert.ToString(sFieldName[i]), System.Data.DbType.Currency).Value = System.Convert.ToDateTime(sFieldValue[i]);
+                                oSQliteCommand.Parameters.Add("@" + System.Convert.ToString(sFieldName[i]), System.Data.DbType.DateTime).Value = System.Convert.ToDateTime(sFieldValue[i]);
                             }
                         }
                         else if (System.Convert.ToString((DataType)sFieldType[i]) == "Long")
@@ -1064,7 +1068,7 @@ namespace QuareRel.Engine.Data
                 if (getMaxId)
                 {
                     sFieldNames = sMasterid + ",";
-                    sValues = " @" + sMasterid + " ,";
+                    sValues = " (Select ifnull(max(" + sMasterid + "), 0) + 1 from " + sTableName + ") ,";
                 }
                 for (int c = 0; c < sFieldValue.Length; c++)
                 {
@@ -1133,7 +1137,7 @@ namespace QuareRel.Engine.Data
                             }
                             else
                             {
-                                oSQliteCommand.Parameters.Add("@" + System.Convert.ToString(sFieldName[i]), System.Data.DbType.Currency).Value = System.Convert.ToDateTime(sFieldValue[i]);
+                                oSQliteCommand.Parameters.Add("@" + System.Convert.ToString(sFieldName[i]), System.Data.DbType.DateTime).Value = System.Convert.ToDateTime(sFieldValue[i]);
                             }
                         }
                         else if (System.Convert.ToString((DataType)sFieldType[i]) == "Long")
@@ -1292,7 +1296,7 @@ namespace QuareRel.Engine.Data
                     }
                     else if (aFieldTypes[i] == (byte)DataType.DateTime)
                     {
-                        oSQliteCommand.Parameters.Add("@" + aFieldNames[i], System.Data.DbType.Currency).Value = System.Convert.ToDateTime(aFieldValues[i]);
+                        oSQliteCommand.Parameters.Add("@" + aFieldNames[i], System.Data.DbType.DateTime).Value = System.Convert.ToDateTime(aFieldValues[i]);
                     }
                     else if (aFieldTypes[i] == (byte)DataType.Long)
                     {
@@ -1317,7 +1321,7 @@ namespace QuareRel.Engine.Data
                     }
                     else if (aWhereFieldTypes[i] == (byte)DataType.DateTime)
                     {
-                        oSQliteCommand.Parameters.Add("@" + aWhereFieldNames[i], System.Data.DbType.Currency).Value = aWhereFieldValues[i];
+                        oSQliteCommand.Parameters.Add("@" + aWhereFieldNames[i], System.Data.DbType.DateTime).Value = aWhereFieldValues[i];
                     }
                     else if (aWhereFieldTypes[i] == (byte)DataType.Long)
                     {
@@ -1381,7 +1385,7 @@ namespace QuareRel.Engine.Data
                     }
                     else if (aFieldTypes[i] == (byte)DataType.DateTime)
                     {
-                        oSQliteCommand.Parameters.Add("@" + System.Convert.ToString(aFieldNames[i]), System.Data.DbType.Currency).Value = System.Convert.ToDateTime(aFieldValues[i]);
+                        oSQliteCommand.Parameters.Add("@" + System.Convert.ToString(aFieldNames[i]), System.Data.DbType.DateTime).Value = System.Convert.ToDateTime(aFieldValues[i]);
                     }
                 }
                 if (sTableName != "")
