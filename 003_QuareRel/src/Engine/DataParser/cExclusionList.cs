@@ -41,12 +41,12 @@ namespace QuareRel.Engine.DataParser
 
                 // GetAttributes throws when sFullPath does not exist, so only existing paths can
                 // be classified.
-                bool bIsFolder = (System.IO.File.GetAttributes(sFullPath) & FileAttributes.Directory) == FileAttributes.Directory;
+                bool bIsFolder = (System.IO.File.GetAttributes(sFullPath) & FileAttributes.Directory) == FileAttributes.Directory && Directory.Exists(sTempValue);
                 sName = (Path.GetFileName(sTempValue));
                 sPath = (Path.GetDirectoryName(sTempValue));
                 if (bIsFolder)
                 {
-                    exclItem.Path = sFullPath.ToLower();
+                    exclItem.Path = sTempValue.ToLower();
                     exclItem.includeSub = 1;
                     exclItem.type = Convert.ToInt32((int)cClientEnum.eExclusionItemType.FOLDER);
                     exclItem.mask = string.Empty;
@@ -88,7 +88,7 @@ namespace QuareRel.Engine.DataParser
             sFullFilePath = sFullFilePath.ToLower();
 
             //populate fileextensions
-            string sCurrentExt = "*" + Path.GetExtension(sFullFilePath);
+            string sCurrentExt = Path.GetExtension(sFullFilePath).TrimStart('.');
 
             try
             {
@@ -102,7 +102,7 @@ namespace QuareRel.Engine.DataParser
                         case cClientEnum.eExclusionItemType.FOLDER:
 
                             //always lowcase
-                            if (sFullFilePath.Contains(oRow.Path.ToLower()))
+                            if ((sFullFilePath + "\\").Contains(oRow.Path.ToLower().TrimEnd('\\') + "\\"))
                             {
                                 bIsExcluded = true;
                             }
@@ -326,9 +326,9 @@ namespace QuareRel.Engine.DataParser
 
                 sPath = sPath.ToLower();
 
-                // A nonexistent path, or a wildcard path such as "c:\data\*.log", makes
-                // GetAttributes throw, and the method then returns false.
-                bool bIsFolder = (System.IO.File.GetAttributes(sPath) & FileAttributes.Directory) == FileAttributes.Directory;
+                // A nonexistent path makes GetAttributes throw, and the method then returns false.
+                // A wildcard path such as "c:\data\*.log" is not read and is treated as an extension.
+                bool bIsFolder = !Path.GetFileName(sPath).Contains("*") && (System.IO.File.GetAttributes(sPath) & FileAttributes.Directory) == FileAttributes.Directory;
                 sTemp = Path.GetFileName(sPath);
                 if (bIsFolder)
                 {
