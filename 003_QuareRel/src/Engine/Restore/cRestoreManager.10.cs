@@ -131,7 +131,7 @@ namespace QuareRel.Engine.Restore
                         {
                             return false;
                         }
-                        return true;
+                        return !this.CheckIfOperationBreakRequired(this.uploadResult);
                     }
                    
                 }
@@ -412,12 +412,12 @@ namespace QuareRel.Engine.Restore
                     }
                     if (cGlobalSettings.bIsRestoreStop) return false;
                     // As above, clock skew ends the run, while any other delta failure lets the
-                    // next file proceed.
+                    // next file proceed unless a break is required.
                     if (uploadResult == eErrorCodes.AMZ_RequestTimeTooSkewed)
                     {
                         return false;
                     }
-                    return true;
+                    return !this.CheckIfOperationBreakRequired(uploadResult);
                     
                 }
                 else
