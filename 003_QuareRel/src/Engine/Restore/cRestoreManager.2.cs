@@ -85,7 +85,7 @@ namespace QuareRel.Engine.Restore
                     cGlobalSettings.RestorePauseObject.WaitOne();
                 if (cGlobalSettings.bIsRestoreStop)
                 {
-                    return cEnums.eErrorCodes.SUCCESS;
+                    return rbRetCode = cEnums.eErrorCodes.SUCCESS;
                 }
 
                 // These collections are cleared because they belong to the class, and results from
@@ -111,7 +111,7 @@ namespace QuareRel.Engine.Restore
                     cGlobalSettings.RestorePauseObject.WaitOne();
                 if (cGlobalSettings.bIsRestoreStop)
                 {
-                    return cEnums.eErrorCodes.SUCCESS;
+                    return rbRetCode = cEnums.eErrorCodes.SUCCESS;
                 }
 
                 // Starts empty so the category query excludes nothing when the desktop phase is
@@ -127,7 +127,7 @@ namespace QuareRel.Engine.Restore
                         cGlobalSettings.RestorePauseObject.WaitOne();
                     if (cGlobalSettings.bIsRestoreStop)
                     {
-                        return cEnums.eErrorCodes.SUCCESS;
+                        return rbRetCode = cEnums.eErrorCodes.SUCCESS;
                     }
 
                     // The checksum is taken over the lower-cased UTF-16 bytes of the path. The
@@ -142,7 +142,7 @@ namespace QuareRel.Engine.Restore
                             cGlobalSettings.RestorePauseObject.WaitOne();
                         if (cGlobalSettings.bIsRestoreStop)
                         {
-                            return cEnums.eErrorCodes.SUCCESS;
+                            return rbRetCode = cEnums.eErrorCodes.SUCCESS;
                         }
 
                         // Fetches one record at a time, starting after iStartID.
@@ -245,7 +245,7 @@ namespace QuareRel.Engine.Restore
                         cGlobalSettings.RestorePauseObject.WaitOne();
                     if (cGlobalSettings.bIsRestoreStop)
                     {
-                        return cEnums.eErrorCodes.SUCCESS;
+                        return rbRetCode = cEnums.eErrorCodes.SUCCESS;
                     }
 
                     if (oSmartRestore.SmartSelectionSettings == null || oSmartRestore.SmartSelectionSettings.Count == 0)
@@ -261,7 +261,7 @@ namespace QuareRel.Engine.Restore
                         cGlobalSettings.RestorePauseObject.WaitOne();
                     if (cGlobalSettings.bIsRestoreStop)
                     {
-                        return cEnums.eErrorCodes.SUCCESS;
+                        return rbRetCode = cEnums.eErrorCodes.SUCCESS;
                     }
 
                     if (oDirFound == null)
@@ -342,10 +342,15 @@ namespace QuareRel.Engine.Restore
                             rbRetCode = cEnums.eErrorCodes.SUCCESS;
                             break;
                         }
-                        // Goes to the next page without any cursor change. iStartID was reset to 0
-                        // above, so the same first page is requested again.
+                        // Goes to the next page, skipping the files on this one. The cursor is
+                        // set from this page the same way as at the end of the loop.
                         if (rbRetCode != cEnums.eErrorCodes.SUCCESS || oListUserDir == null || oListUserDir.Count == 0)
                         {
+                            if (oRestoredFiles.Count >= 500)
+                                iStartID = oRestoredFiles.Max(oFile => oFile.did);
+                            oRestoredFiles = null;
+                            if (iStartID <= 0)
+                                break;
                             continue;
                         }
 
@@ -404,6 +409,8 @@ namespace QuareRel.Engine.Restore
                         else
                         {
                             oUserDir = oDirFound.FirstOrDefault(o => o.did == oFiles.Key);
+                            if (oUserDir == null)
+                                continue;
                             try
                             {
                                 if (!string.IsNullOrEmpty(oUserDir.dno))
@@ -505,7 +512,7 @@ namespace QuareRel.Engine.Restore
                                 cGlobalSettings.RestorePauseObject.WaitOne();
                             if (cGlobalSettings.bIsRestoreStop)
                             {
-                                return cEnums.eErrorCodes.SUCCESS;
+                                return rbRetCode = cEnums.eErrorCodes.SUCCESS;
                             }
 
                             cEnums.eErrorCodes dtaError = cEnums.eErrorCodes.FAILED;
@@ -522,7 +529,7 @@ namespace QuareRel.Engine.Restore
                                 cGlobalSettings.RestorePauseObject.WaitOne();
                             if (cGlobalSettings.bIsRestoreStop)
                             {
-                                return cEnums.eErrorCodes.SUCCESS;
+                                return rbRetCode = cEnums.eErrorCodes.SUCCESS;
                             }
                         }
                     }

@@ -183,7 +183,7 @@ namespace QuareRel.Engine.Restore
                 {
                     // A stop before the list is built counts as success, so the UI shows Complete,
                     // not Failed.
-                    return cEnums.eErrorCodes.SUCCESS;
+                    return retCode = cEnums.eErrorCodes.SUCCESS;
                 }
 
                 // The cloud status is passed by ref, but only the engine code decides the return
