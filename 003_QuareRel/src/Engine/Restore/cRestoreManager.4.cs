@@ -149,16 +149,16 @@ namespace QuareRel.Engine.Restore
                     // decides include or exclude.
                     var union_previous_current_include_exclude_list = (oCustomRestoreData.oExcludedDirectoryList.Union(oCustomRestoreData.oIncludedDirectoryList)).OrderByDescending(r => r.phs).ToList();
 
-                    lsRestoreDirInfo.All(r =>
+                    li = lsRestoreDirInfo.Where(r =>
                     {
                         bool bFound = false;
                         foreach (cPathAndDirId v in union_previous_current_include_exclude_list)
                         {
                             if (v.phs < r.phs)
                             {
-                                if (r.sUserOSFilePath.Length <= v.sDirectoryPath.Length)
+                                if (r.sUserOSFilePath.Length < v.sDirectoryPath.Length)
                                 {
-                                    bFound = false;
+                                    continue;
                                 }
                                 if (r.sUserOSFilePath.Substring(0, v.sDirectoryPath.Length) == v.sDirectoryPath)
                                 {
@@ -176,7 +176,7 @@ namespace QuareRel.Engine.Restore
                         {
                             return false;
                         }
-                    });
+                    }).Select(r => r.udi.Value).ToList();
                 }
                 else
                 {
