@@ -304,15 +304,19 @@ namespace QuareRel.Engine.Restore
                     // The file stem is cut so that directory + stem + '~' + 4 digits + extension
                     // fits within MAX_PATH minus one. Example: MAX_PATH 260, directory 200, ".txt"
                     // gives a stem of 260 - 200 - 4 - 5 - 1 = 50 characters, then "~1234".
-                    // Substring throws if that length is negative or longer than the stem.
-                    string fileName = $@"{Path.GetFileNameWithoutExtension(sFileName).Substring(0, cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1)}~{newRanPart}";
+                    // A length of zero or less leaves the name empty, and the stem is never cut
+                    // past its own length.
+                    var sStem = Path.GetFileNameWithoutExtension(sFileName);
+                    int nStemLength = cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1;
+                    string fileName = nStemLength > 0 ? $@"{sStem.Substring(0, Math.Min(nStemLength, sStem.Length))}~{newRanPart}" : string.Empty;
 
                     // An empty stem after cutting means the directory alone leaves no room, so the
                     // directory is shortened and the length is recomputed.
                     if (string.IsNullOrEmpty(fileName))
                     {
                         dirPath = GetShortDirPathForLongDir(dirPath);
-                        fileName = $@"{Path.GetFileNameWithoutExtension(sFileName).Substring(0, cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1)}~{newRanPart}";
+                        nStemLength = cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1;
+                        fileName = nStemLength > 0 ? $@"{sStem.Substring(0, Math.Min(nStemLength, sStem.Length))}~{newRanPart}" : string.Empty;
                     }
 
                     if (string.IsNullOrEmpty(fileName))
@@ -372,12 +376,15 @@ namespace QuareRel.Engine.Restore
                     var dirPath = sRestoreFilePath.Replace(sFileName, "");
                     var fileExt = Path.GetExtension(sFileName);
                     var newRanPart = GetRandomNumber(1000, 9999).ToString();
-                    string fileName = $@"{Path.GetFileNameWithoutExtension(sFileName).Substring(0, cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1)}~{newRanPart}";
+                    var sStem = Path.GetFileNameWithoutExtension(sFileName);
+                    int nStemLength = cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1;
+                    string fileName = nStemLength > 0 ? $@"{sStem.Substring(0, Math.Min(nStemLength, sStem.Length))}~{newRanPart}" : string.Empty;
 
                     if (string.IsNullOrEmpty(fileName))
                     {
                         dirPath = GetShortDirPathForLongDir(dirPath);
-                        fileName = $@"{Path.GetFileNameWithoutExtension(sFileName).Substring(0, cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1)}~{newRanPart}";
+                        nStemLength = cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1;
+                        fileName = nStemLength > 0 ? $@"{sStem.Substring(0, Math.Min(nStemLength, sStem.Length))}~{newRanPart}" : string.Empty;
                     }
 
                     if (string.IsNullOrEmpty(fileName))
