@@ -214,7 +214,7 @@ namespace QuareRel.Engine.Restore
             }
             else
             {
-                if (restoreLocationHierarchyId == SqlHierarchyId.Null)
+                if (restoreLocationHierarchyId.IsNull)
                 {
                     bRestoreLevelExceeded = true;
                 }
