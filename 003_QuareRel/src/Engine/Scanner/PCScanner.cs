@@ -140,6 +140,7 @@ namespace QuareRel.Engine.Scanner
             }
             finally
             {
+                m_bIsScanCancelled = true;
                 // If GetLocalDrives throws, lDrives is still null here and this Clear throws from
                 // the finally block.
                 lDrives.Clear();
@@ -846,9 +847,9 @@ namespace QuareRel.Engine.Scanner
                 {
                     useAPIScan = true;
                     // For non-custom scans, system files are scanned only on the system drive,
-                    // e.g. SystemRoot "C:\Windows" gives "c:\windows\" compared with the drive
+                    // e.g. SystemRoot "C:\Windows" gives root "c:\" compared with the drive
                     // name.
-                    bIsSystemFileScanRequired = (Environment.GetEnvironmentVariable("SystemRoot").ToLower() + @"\").ToLower() == drive.ToLower();
+                    bIsSystemFileScanRequired = Path.GetPathRoot(Environment.GetEnvironmentVariable("SystemRoot")).ToLower() == drive.ToLower();
                 }
                 else{
                     // Custom selections use the MFT scanner unless the Win32 API scan is forced,
@@ -1038,6 +1039,7 @@ namespace QuareRel.Engine.Scanner
             // re-read and saved lists are compared against the scan.
             bool bIsIncrementalScan = scanBackupType == cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_24HOUR_SCHEDULE
                                         || scanBackupType == cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_REFRESH_SCAN_DATA;
+            cEnums.eErrorCodes eSaveError = cEnums.eErrorCodes.SUCCESS;
             try
             {
                 cGlobalSettings.oLogger.WriteLogVerbose(@" Total Number Of Iterable 1 by 1 FilesFound: " + dir, false);
@@ -1144,8 +1146,8 @@ namespace QuareRel.Engine.Scanner
 
                     cGlobalSettings.oLogger.WriteLogVerbose(@" DtAllFile minus(-) DtDesktops:- Number Of Files Found:-Begin -->> for dir = " + dir, false);
 
-                    SaveToXml(dir, cClientEnum.eSmartOptions.DESKTOP, bIsScanCustom, ref oScanData.DtDesktops,
-                        ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType);
+                    eSaveError = KeepFirstError(eSaveError, SaveToXml(dir, cClientEnum.eSmartOptions.DESKTOP, bIsScanCustom, ref oScanData.DtDesktops,
+                        ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType));
 
 #endregion
                     cGlobalSettings.oLogger.WriteLogVerbose(@" eSmartOptions.DESKTOP SPLIT ACTION ENDED " + dir, false);
@@ -1170,8 +1172,8 @@ namespace QuareRel.Engine.Scanner
                     return cEnums.eErrorCodes.SUCCESS;
                 }
 
-                SaveToXml(dir, cClientEnum.eSmartOptions.PICTURES, bIsScanCustom, ref oScanData.DtPics,
-                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType);
+                eSaveError = KeepFirstError(eSaveError, SaveToXml(dir, cClientEnum.eSmartOptions.PICTURES, bIsScanCustom, ref oScanData.DtPics,
+                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType));
 
                 //--=== GET MUSIC PATH init
                 if (cGlobalSettings.IsCancellationRequested())
@@ -1192,8 +1194,8 @@ namespace QuareRel.Engine.Scanner
                     return cEnums.eErrorCodes.SUCCESS;
                 }
 
-                SaveToXml(dir, cClientEnum.eSmartOptions.MUSIC, bIsScanCustom, ref oScanData.DtMusic,
-                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType);
+                eSaveError = KeepFirstError(eSaveError, SaveToXml(dir, cClientEnum.eSmartOptions.MUSIC, bIsScanCustom, ref oScanData.DtMusic,
+                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType));
 
                 //--=== GET DOCUMENT PATH init
 
@@ -1215,8 +1217,8 @@ namespace QuareRel.Engine.Scanner
                     return cEnums.eErrorCodes.SUCCESS;
                 }
 
-                SaveToXml(dir, cClientEnum.eSmartOptions.DOCUMENTS, bIsScanCustom, ref oScanData.DtDocs,
-                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType);
+                eSaveError = KeepFirstError(eSaveError, SaveToXml(dir, cClientEnum.eSmartOptions.DOCUMENTS, bIsScanCustom, ref oScanData.DtDocs,
+                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType));
 
 
                 //--=== GET VIDEOS PATH init
@@ -1238,8 +1240,8 @@ namespace QuareRel.Engine.Scanner
                     return cEnums.eErrorCodes.SUCCESS;
                 }
 
-                SaveToXml(dir, cClientEnum.eSmartOptions.VIDEOS, bIsScanCustom, ref oScanData.DtVideos,
-                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType);
+                eSaveError = KeepFirstError(eSaveError, SaveToXml(dir, cClientEnum.eSmartOptions.VIDEOS, bIsScanCustom, ref oScanData.DtVideos,
+                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType));
 
                 //--=== GET EBOOK PDF PATH
                 if (cGlobalSettings.IsCancellationRequested())
@@ -1260,8 +1262,8 @@ namespace QuareRel.Engine.Scanner
                     return cEnums.eErrorCodes.SUCCESS;
                 }
 
-                SaveToXml(dir, cClientEnum.eSmartOptions.EBOOKs_AND_PDFs, bIsScanCustom, ref oScanData.DtEbooks,
-                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType);
+                eSaveError = KeepFirstError(eSaveError, SaveToXml(dir, cClientEnum.eSmartOptions.EBOOKs_AND_PDFs, bIsScanCustom, ref oScanData.DtEbooks,
+                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType));
 
                 //--=== GET FINANCIAL DATA PATH
                 if (cGlobalSettings.IsCancellationRequested())
@@ -1282,8 +1284,8 @@ namespace QuareRel.Engine.Scanner
                     return cEnums.eErrorCodes.SUCCESS;
                 }
 
-                SaveToXml(dir, cClientEnum.eSmartOptions.FINANCIALS, bIsScanCustom, ref oScanData.DtFinance,
-                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType);
+                eSaveError = KeepFirstError(eSaveError, SaveToXml(dir, cClientEnum.eSmartOptions.FINANCIALS, bIsScanCustom, ref oScanData.DtFinance,
+                            ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType));
 
 
                 // DtOther refers to the same dictionary as DtAllFiles, not a copy, so clearing or
@@ -1298,8 +1300,8 @@ namespace QuareRel.Engine.Scanner
 
                     UpdateSmartTypeFileSizes(ref oScanData.DtOther, cClientEnum.eSmartOptions.CUSTOM_SELECTION, bScanAndFilterDifferenceOnly, bIsIncrementalScan);
 
-                    SaveToXml(dir, cClientEnum.eSmartOptions.CUSTOM_SELECTION, bIsScanCustom, ref oScanData.DtOther,
-                                ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType);
+                    eSaveError = KeepFirstError(eSaveError, SaveToXml(dir, cClientEnum.eSmartOptions.CUSTOM_SELECTION, bIsScanCustom, ref oScanData.DtOther,
+                                ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType));
                 }
                 else if (bIsScanCustom == eBackupSelType.CustomBackup)
                 {
@@ -1308,8 +1310,8 @@ namespace QuareRel.Engine.Scanner
                         return cEnums.eErrorCodes.SUCCESS;
                     }
 
-                    SaveToXml(dir, cClientEnum.eSmartOptions.CUSTOM_SELECTION, bIsScanCustom, ref oScanData.DtOther,
-                                ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType);
+                    eSaveError = KeepFirstError(eSaveError, SaveToXml(dir, cClientEnum.eSmartOptions.CUSTOM_SELECTION, bIsScanCustom, ref oScanData.DtOther,
+                                ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType));
                 }
                 else if(scanBackupType == cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_REFRESH_SCAN_DATA || scanBackupType == cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_INITIATED_BY_24HOUR_SCHEDULE)
                 {
@@ -1322,8 +1324,8 @@ namespace QuareRel.Engine.Scanner
                         return cEnums.eErrorCodes.SUCCESS;
                     }
 
-                    SaveToXml(dir, cClientEnum.eSmartOptions.CUSTOM_SELECTION, bIsScanCustom, ref oScanData.DtOther,
-                                ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType);
+                    eSaveError = KeepFirstError(eSaveError, SaveToXml(dir, cClientEnum.eSmartOptions.CUSTOM_SELECTION, bIsScanCustom, ref oScanData.DtOther,
+                                ref smartDataFoundFor, ref nTotalFiles, bScanAndFilterDifferenceOnly, scanBackupType));
                 }
 
                 if (cGlobalSettings.IsCancellationRequested())
@@ -1341,7 +1343,7 @@ namespace QuareRel.Engine.Scanner
                         RaiseSizeProgressEvent(dir, bIsScanCustom);
                         break;
                 }
-                return cEnums.eErrorCodes.SUCCESS;
+                return eSaveError;
             }
             catch (Exception ex)
             {
@@ -1349,6 +1351,11 @@ namespace QuareRel.Engine.Scanner
 
             }
             return cEnums.eErrorCodes.FAILED;
+        }
+
+        private static cEnums.eErrorCodes KeepFirstError(cEnums.eErrorCodes eCurrent, cEnums.eErrorCodes eNext)
+        {
+            return eCurrent != cEnums.eErrorCodes.SUCCESS ? eCurrent : eNext;
         }
 
         #region SizeCalculation
