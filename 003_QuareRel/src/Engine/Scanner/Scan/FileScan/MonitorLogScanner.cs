@@ -94,13 +94,13 @@ namespace QuareRel.Engine.Scanner.Scan.FileScan
       refbackupData = null;
       cBackupData backupData = null;
 
+      // Bail out before taking the lock if another scan holds it or a scan is running. The
+      // caller gets FAILED and nothing is read or deleted.
+      if (cGlobalSettings.LockMonitorScan.RecursiveWriteCount > 0 || cGlobalSettings.bIsScanGoingOn)
+        return cEnums.eErrorCodes.FAILED;
+
       try
       {
-        // Bail out before taking the lock if another scan holds it or a scan is running. The
-        // caller gets FAILED and nothing is read or deleted.
-        if (cGlobalSettings.LockMonitorScan.RecursiveWriteCount > 0 || cGlobalSettings.bIsScanGoingOn)
-          return cEnums.eErrorCodes.FAILED;
-
         cGlobalSettings.LockMonitorScan.EnterWriteLock();
 
         MonitorXmlsToBeDeletedAtEnd = new List<string>();
@@ -125,12 +125,13 @@ namespace QuareRel.Engine.Scanner.Scan.FileScan
           try
           {
             // lstData is reused across files. A file whose deserialize returns false is skipped
-            // and not queued for deletion. A file that throws still falls through and is queued.
+            // and not queued for deletion. A file that throws is also skipped and not queued.
             if (!_serializer.DeserializeFromXML<RBMonitor.QueueItem>(ref lstData, sFile)) continue;
           }
           catch (Exception ecp)
           {
             cGlobalSettings.oLogger.WriteLogException("MonitorLogScanner: ScanAndBackupMonitorLogs", ecp);
+            continue;
           }
 
           if (lstData != null && lstData.Count > 0)
