@@ -475,7 +475,6 @@ namespace QuareRel.Engine.Scanner.Scan
                     pinvoke.Clear();
 
                     string[] log = usr_res.Select(x => string.Join(",", x.Value.Select(y => string.Format("{0}, {1}, {2}, {3}, {4}, {5}", y.FileReferenceNumber, y.ParentFileReferenceNumber, y.Usn, y.Reason, new DateTime((long)y.TimeStamp, DateTimeKind.Utc).ToString(), y.FileName)).ToArray())).ToArray();
-                    File.WriteAllLines(@"dump" + System.IO.Path.GetRandomFileName() + ".txt", log);
 
                     // The result is checked only after usr_res has been used, so a false result
                     // from ReadUSN with usr_res null throws in the line above and is reported
