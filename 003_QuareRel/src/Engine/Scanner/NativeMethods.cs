@@ -151,7 +151,7 @@ namespace QuareRel.Engine.Scanner
         }
 
         /// <summary>
-        /// Win32ApiScanner releases its find handle with CloseHandle; here that releases it as FindClose does.
+        /// Elsewhere than Windows a find handle given to CloseHandle is released as FindClose does.
         /// </summary>
         public static bool CloseHandle(IntPtr hObject)
         {

@@ -165,7 +165,7 @@ namespace QuareRel.Engine.Scanner
             {
                 // The find handle is closed on every path, including after an exception.
                 if (findHandle != INVALID_HANDLE_VALUE)
-                    NativeMethods.CloseHandle(findHandle);
+                    NativeMethods.FindClose(findHandle);
             }
             // Reached only after an exception has been logged.
             return (false);
