@@ -48,11 +48,10 @@ namespace QuareRel.Engine.Settings
         /// <returns></returns>
         public static string TValueOf<T>(Enum value)
         {
-            // The cast to DBFileNameAttribute[] throws InvalidCastException unless T is
-            // DBFileNameAttribute.
-            var attrs = (DBFileNameAttribute[])value.GetType().GetField(value.ToString()).
+            // Reads the Value property of the first attribute of type T.
+            var attrs = value.GetType().GetField(value.ToString()).
                                                      GetCustomAttributes(typeof(T), false);
-            return (attrs.Length > 0) ? attrs[0].Value : value.ToString();
+            return (attrs.Length > 0) ? Convert.ToString(attrs[0].GetType().GetProperty("Value").GetValue(attrs[0], null)) : value.ToString();
         }
 
         /// <summary>
