@@ -170,12 +170,13 @@ namespace QuareRel.Engine.Settings
                                 break;
                             case PowerLineStatus.Online://this is power plug mode
 
-                                // Stops polling on mains power. GetBatteryPluggedState is only
-                                // logged here and not raised with true.
+                                // Stops polling on mains power and reports true to
+                                // GetBatteryPluggedState.
                                 StopMonitor();
                                 if (GetBatteryPluggedState is not null)
                                 {
                                     cGlobalSettings.oLogger.WriteLogVerbose(string.Format("cBatteryMonitor: " + this + " . Power status changed to : {0}", SystemInformation.PowerStatus.PowerLineStatus), false);
+                                    GetBatteryPluggedState(true);
                                 }
                                 break;
                             case PowerLineStatus.Unknown:
