@@ -136,10 +136,11 @@ namespace QuareRel.Engine.Storage
         /// </summary>
         public void Dispose()
         {
-            // Disposing the queue and token source while the worker is blocked in Take makes Take
+            // Cancelling the token source wakes the worker if it is blocked in Take and makes Take
             // throw, which ends the loop through the general catch.
             _sender = null;
 
+            cancellationTokenSource.Cancel();
             cancellationTokenSource.TryDispose();
             cancellationTokenSource = null;
 
