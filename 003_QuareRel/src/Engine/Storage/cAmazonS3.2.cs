@@ -337,9 +337,10 @@ namespace QuareRel.Engine.Storage
                                                 sFilePath, sKeyName, stream.Position, item.FilePosition, item.PartSize,
                                                 MD5_Local, CHKS_Local, nCurrentRetry, item.PartNumber);
                                             // Reaching here means the part call returned without
-                                            // throwing, so the retry loop ends for this part.
-                                            rtVal = cEnums.eErrorCodes.AMZ_OPERATION_STARTED;
-                                            break;
+                                            // throwing. The retry loop ends for this part only if
+                                            // the call reported success.
+                                            if (rtVal == cEnums.eErrorCodes.AMZ_OPERATION_STARTED)
+                                                break;
                                         }
                                         catch (Exception ex)
                                         {
