@@ -321,6 +321,7 @@ namespace QuareRel.Engine.Storage
 
                     while (filePosition < nFileSize)
                     {
+                        nError = eErrorCodes.AMZ_FAILED;
                         if (cGlobalSettings.IsCancellationRequested(false))
                             break;
 
@@ -410,9 +411,9 @@ namespace QuareRel.Engine.Storage
                                         this.m_CurrentOperationStatus.PercentDone = 0;
                                         this.m_CurrentOperationStatus.Status = eOperationState.Partial;
 
-                                        // Each ETag is appended followed by ';', so this list
-                                        // always ends with the separator.
-                                        sTempUploadedEtagIds = sTempUploadedEtagIds + up1Response.ETag + ";" ;
+                                        // Each ETag is joined to the list with ';' between
+                                        // entries, as in InitiateMultiPartFileUpload.
+                                        sTempUploadedEtagIds = string.IsNullOrEmpty(sTempUploadedEtagIds) ? up1Response.ETag : sTempUploadedEtagIds + ";" + up1Response.ETag;
                                         if (this.Progress != null)
                                             this.Progress(this, this.m_CurrentOperationStatus);
 
