@@ -129,10 +129,12 @@ namespace QuareRel.Engine.Storage
                                 cGlobalSettings.RestorePauseObject.WaitOne();
                             }
 
-                            // A stop leaves the loop early without setting bRetryFailed, so the
-                            // code below still reports the operation as Completed.
+                            // A stop leaves the loop early and sets bRetryFailed, so the code
+                            // below returns a failure instead of reporting Completed.
                             if (cGlobalSettings.bIsRestoreStop)
                             {
+                                eResult = cEnums.eErrorCodes.AMZ_FAILED;
+                                bRetryFailed = true;
                                 break;
                             }
 
