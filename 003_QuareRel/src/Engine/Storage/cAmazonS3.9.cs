@@ -263,7 +263,7 @@ namespace QuareRel.Engine.Storage
                     };
                     try
                     {
-                        initiateMultipartUploadRequest.Metadata.Add("x-amz-meta-x-amz-meta-orig_enc_size", text2);
+                        initiateMultipartUploadRequest.Metadata.Add("x-amz-meta-orig_enc_size", text2);
                         initiateMultipartUploadRequest.Metadata.Add("x-amz-meta-dataqueue-partsize", state.owner.PART_SIZE.ToString());
                         initiateMultipartUploadRequest.Headers["x-amz-storage-class"] = "rrs";
                         initiateMultipartUploadResponse = s3AmzClient.InitiateMultipartUpload(initiateMultipartUploadRequest);
@@ -391,7 +391,7 @@ namespace QuareRel.Engine.Storage
                                 uploadPartResponse = new UploadPartResponse();
                                 try
                                 {
-                                    uploadPartResponse.ETag = array[i];
+                                    uploadPartResponse.ETag = array[i].Trim();
                                     uploadPartResponse.PartNumber = i + 1;
                                     list.Add(uploadPartResponse);
                                 }
@@ -450,7 +450,7 @@ namespace QuareRel.Engine.Storage
                         Key = strKey,
                         UploadId = uploadId
                     });
-                    owner.ProcessAmazonException(ex);
+                    errorCode = owner.ProcessAmazonException(ex);
                 }
                 catch (WebException ex)
                 {
@@ -465,7 +465,7 @@ namespace QuareRel.Engine.Storage
                         UploadId = uploadId
                     });
                     bool flag = false;
-                    owner.ProcessWebException(ex, ref flag);
+                    errorCode = owner.ProcessWebException(ex, ref flag);
                 }
                 finally
                 {
