@@ -717,7 +717,7 @@ namespace QuareRel.Engine.Updator
                             else
                             {
                                 eReturnStatus = cClientEnum.eDownloadStatus.PartialDownload;
-                                break;
+                                return eReturnStatus;
                             }
                         }
                         else
@@ -1208,7 +1208,7 @@ namespace QuareRel.Engine.Updator
                 oUpdateProgressClass.Progress = nProgress;
                 oUpdateProgressClass.ScanItem = sScanItem;
                 oUpdateProgressClass.StartTime = DateTime.Now;
-                oShowUpdateTotalProgress(oUpdateProgressClass);
+                oShowUpdateTotalInitializedEvent(oUpdateProgressClass, boPrintOnNewLine);
             }
         }
 
