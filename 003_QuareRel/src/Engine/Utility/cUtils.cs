@@ -241,7 +241,7 @@ namespace QuareRel.Engine.Utility
                         if (info.Name == "iSourceSHID")
                         {
                             // The value's text is parsed as a hierarchy path, e.g. "/1/3/"; a null
-                            // value throws here and ends the fill with the rows added so far.
+                            // value throws here and ends the fill.
                             var value = info.GetValue(entity, null).ToString();
                             var iSourcePath = new SqlHierarchyId();
                             iSourcePath = SqlHierarchyId.Parse(value);
@@ -256,9 +256,10 @@ namespace QuareRel.Engine.Utility
             }
             catch (Exception ex)
             {
-                // A failure stops the loop, so the returned table holds only the rows completed
-                // before the bad entity.
+                // A failure stops the loop and is passed on to the caller after logging, so no
+                // partly filled table is returned.
                 cGlobalSettings.oLogger.WriteLogException("ListToDataSetSHID", ex);
+                throw;
             }
 
             return dataTable;
