@@ -211,6 +211,10 @@ namespace QuareRel.Engine
             {
                 cGlobalSettings.oLogger.WriteLogException("WaitUntilConnectedToInternet", ex);
             }
+            finally
+            {
+                _internetEvent = null;
+            }
          }
     }
 }
