@@ -122,10 +122,6 @@ namespace QuareRel.Engine
                 // Number of failed calls so far
                 int nFailedCallSequenceAccessor = 0;
 
-                // This overwrites the parameter with zero, so the fail-count stop condition below
-                // never applies.
-                StopTimerAfterFailedCalls = 0;
-
                 bIsStopped = false;
 
                 Reset();
