@@ -447,8 +447,7 @@ namespace QuareRel
             Exception ex = null;
 
             // The worker writes r and ex through the closure; they are read only after Join
-            // returns or the thread has been aborted, so the caller sees the worker's result or
-            // its exception.
+            // returns in time, so the caller sees the worker's result or its exception.
             Thread t = new Thread(() =>
             {
                 try
@@ -465,13 +464,14 @@ namespace QuareRel
 
             // On timeout the worker is aborted and then polled for up to 20 one-millisecond joins
             // so it can unwind; after that the method returns without waiting further, giving
-            // default(R) unless the worker had already finished or thrown.
+            // default(R).
             if (!t.Join(timeout))
             {
                 t.Abort();
                 for (int i = 0; !t.Join(1) && i < 20; i++)
                 {
                 }
+                return default(R);
             }
 
             if (ex != null)
@@ -494,7 +494,8 @@ namespace QuareRel
             {
                 timer.Dispose();
                 action();
-            }, null, delay, TimeSpan.FromMilliseconds(-1));
+            }, null, Timeout.Infinite, Timeout.Infinite);
+            timer.Change(delay, TimeSpan.FromMilliseconds(-1));
         }
 
         /// <summary>
@@ -512,7 +513,8 @@ namespace QuareRel
                 {
                     action();
                 }
-            }, null, delay, TimeSpan.FromMilliseconds(-1));
+            }, null, Timeout.Infinite, Timeout.Infinite);
+            timer.Change(delay, TimeSpan.FromMilliseconds(-1));
 
             return timer;
         }
@@ -530,7 +532,8 @@ namespace QuareRel
                 // moves the action back onto the context's thread, such as the UI thread of a
                 // form.
                 context.Post(ignore2 => action(), null);
-            }, null, delay, TimeSpan.FromMilliseconds(-1));
+            }, null, Timeout.Infinite, Timeout.Infinite);
+            timer.Change(delay, TimeSpan.FromMilliseconds(-1));
         }
 
         public static bool StartTimer(this System.Timers.Timer timer)
