@@ -446,9 +446,8 @@ public static class FileFunctions
 
 
 	/// <summary>
-	/// True only when some rule for the current user's SID is exactly Read, ReadAndExecute or
-	/// ReadData. Combined flag values such as FullControl or Modify fall to the default case and do
-	/// not count.
+	/// True only when some rule for the current user's SID includes ReadData, alone or in a
+	/// combined value such as FullControl or Modify.
 	/// </summary>
 	public static bool DirectoryCanListFiles(string folder)
 	{
@@ -470,7 +469,7 @@ public static class FileFunctions
 					FileSystemRights fileSystemRights = rule.FileSystemRights;
 					Console.WriteLine(fileSystemRights);
 
-					switch (fileSystemRights)
+					switch (fileSystemRights & FileSystemRights.ReadData)
 					{
 						case FileSystemRights.Read:
 						case FileSystemRights.ReadAndExecute:
@@ -524,7 +523,7 @@ public static class FileFunctions
 					FileSystemRights fileSystemRights = rule.FileSystemRights;
 					Console.WriteLine(fileSystemRights);
 
-					switch (fileSystemRights)
+					switch (fileSystemRights & FileSystemRights.ReadData)
 					{
 						case FileSystemRights.Read:
 						case FileSystemRights.ReadAndExecute:
@@ -896,9 +895,10 @@ public static class FileFunctions
                 foreach (DirectoryInfo subdir in dirs)
                 {
                     string temppath = Path.Combine(destDirName, subdir.Name);
-                    // Recursion failures are logged inside the nested call and its false return is
-                    // ignored, so the outer copy can still return true.
-                    DirectoryCopy(subdir.FullName, temppath, copySubDirs);
+                    // Recursion failures are logged inside the nested call and make the outer copy
+                    // return false.
+                    if (!DirectoryCopy(subdir.FullName, temppath, copySubDirs))
+                        return false;
                 }
 
             }
