@@ -7,7 +7,7 @@ using Engine = QuareRel.Engine;
 /// <summary>
 /// Wraps the native rsync wrapper: builds a signature of a local file and a delta against a stored
 /// signature, both as temporary files under the global temp path. Methods return the native result
-/// code, or -1 if an exception occurs before the native call.
+/// code, or -1 if an exception occurs.
 /// </summary>
 public class RSyncCaller
 {
@@ -70,7 +70,7 @@ public class RSyncCaller
 
                 oStream = File.OpenRead(sFileSigPath);
                 // Convert.ToInt32 throws OverflowException for signatures over 2 GB; the catch
-                // then returns the result code, which is already zero.
+                // then returns -1.
                 nSigLength = Convert.ToInt32(oStream.Length);
 
 
@@ -93,7 +93,7 @@ public class RSyncCaller
         catch (Exception oEx)
         {
             Engine.Settings.cGlobalSettings.oLogger.WriteLogException("Function GetFileSignature - sFilePath : " + sFilePath, oEx);
-            return nResult;
+            return -1;
         }
         finally
         {
@@ -171,7 +171,7 @@ public class RSyncCaller
         catch (Exception oEx)
         {
             Engine.Settings.cGlobalSettings.oLogger.WriteLogException("Function GetFileDelta - sFilePath : " + sFilePath, oEx);
-            return nResult;
+            return -1;
         }
         finally
         {
