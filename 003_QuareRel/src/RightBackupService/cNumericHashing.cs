@@ -14,7 +14,7 @@ namespace RightBackupService
         //Knuth's Multiplicative method:
         public static Int64 KnuthMultiplicativeMethod(Int64 SecretKey)
         {
-   	        return (SecretKey * 2654435761 % 2) ^ 32;
+   	        return (SecretKey * 2654435761) % 4294967296;
         }
 
 
