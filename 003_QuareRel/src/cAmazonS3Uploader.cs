@@ -102,6 +102,10 @@ namespace QuareRel
 						// points at the copy, and the cleanup in finally depends on that.
 						File.Copy(sFilePathToUpload, sTempPath);
 						sFilePathToUpload = sTempPath;
+						if (string.IsNullOrEmpty(sFileHash))
+						{
+							sFileHash = cGlobalSettings.oFileHashAlgorithm.GetMd5Hash(sFilePathToUpload, ref nFileSize);
+						}
 
                         fs = File.Open(sFilePathToUpload, FileMode.Open, FileAccess.Read, FileShare.Read);
 						bDeleteFileAfterComplete = true;
