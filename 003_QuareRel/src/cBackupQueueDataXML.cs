@@ -68,19 +68,45 @@ namespace QuareRel
 		{
 			try
 			{
+				using (Mutex mutex = new Mutex(false, MutexName))
+				{
+				bool bOwned = false;
+				try
+				{
+				try
+				{
+					bOwned = mutex.WaitOne(TimeSpan.FromSeconds(10), false);
+				}
+				catch (AbandonedMutexException)
+				{
+					bOwned = true;
+				}
 				cBackupQueueData oBackupQueueData = new cBackupQueueData();
 				// GetFromXML sets the reference to null before it reads. So the fresh instance
 				// built above is always replaced, and the result is null when the file is missing
 				// or cannot be read.
-				GetFromXML(ref oBackupQueueData);
-				// When there is no readable queue file, the new item starts a new queue holding
-				// only that item.
+				bool bRead = GetFromXML(ref oBackupQueueData);
+				// When there is no queue file, the new item starts a new queue holding
+				// only that item. A queue file that exists but cannot be read is left untouched.
 				if (oBackupQueueData == null)
 				{
+					if (!bRead && File.Exists(cGlobalSettings.GetUserBackupQueueDataPath()))
+					{
+						return;
+					}
 					oBackupQueueData = new cBackupQueueData();
 				}
 				oBackupQueueData.BackupQueueDataItems.Add(item);
 				SaveToXML(oBackupQueueData);
+				}
+				finally
+				{
+					if (bOwned)
+					{
+						mutex.ReleaseMutex();
+					}
+				}
+				}
 			}
 			catch (Exception ex)
 			{
@@ -96,6 +122,19 @@ namespace QuareRel
 		{
 			try
 			{
+				using (Mutex mutex = new Mutex(false, MutexName))
+				{
+				bool bOwned = false;
+				try
+				{
+				try
+				{
+					bOwned = mutex.WaitOne(TimeSpan.FromSeconds(10), false);
+				}
+				catch (AbandonedMutexException)
+				{
+					bOwned = true;
+				}
 				cBackupQueueData oBackupQueueData = new cBackupQueueData();
 				GetFromXML(ref oBackupQueueData);
 				// When there is nothing stored, there is nothing to remove, so the file is left
@@ -108,6 +147,15 @@ namespace QuareRel
 				// matches, the same queue is saved back unchanged.
 				oBackupQueueData.BackupQueueDataItems.RemoveAll((cBackupQueueDataItem x) => x.nLastScanId == nLastScanId);
 				SaveToXML(oBackupQueueData);
+				}
+				finally
+				{
+					if (bOwned)
+					{
+						mutex.ReleaseMutex();
+					}
+				}
+				}
 			}
 			catch (Exception ex)
 			{
