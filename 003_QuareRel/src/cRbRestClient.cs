@@ -613,11 +613,16 @@ namespace QuareRel
         public QuareRel.RightBackupClient.cEnums.eErrorCodes GetUserDirectoryTree(int usermachineid, int directoryid, List<cUserDir> dsRes)
         {
             QuareRel.RightBackupClient.cEnums.eErrorCodes errCode = QuareRel.RightBackupClient.cEnums.eErrorCodes.SUCCESS;
-            dsRes = null;
+            if (dsRes != null)
+                dsRes.Clear();
             try
             {
                 ConnectService<int, List<cUserDir>> ClientService = new ConnectService<int, List<cUserDir>>(_ClientProxy);
-                dsRes = ClientService.ConnectToServiceForGet(cEnums.eServerFunc.GetDirTreeList.ToString(), string.Format("/{0}/{1}/", usermachineid, directoryid), out errCode, false, null);
+                List<cUserDir> lsResult = ClientService.ConnectToServiceForGet(cEnums.eServerFunc.GetDirTreeList.ToString(), string.Format("/{0}/{1}/", usermachineid, directoryid), out errCode, false, null);
+                if (dsRes != null && lsResult != null)
+                {
+                    dsRes.AddRange(lsResult);
+                }
             }
             catch (Exception ee)
             {
