@@ -175,6 +175,25 @@ namespace PhotoOrganizer.Tests.Job9
             Assert.False(oWizard.ucWizBorder.ucWizFooter.btnNext.Enabled);
         }
 
+        // Custom folders 2 and 3 set, 1 empty: the list holds them as its first and second custom
+        // entries, and the second entry organizes by folder 3.
+        [Fact]
+        public void CustomFolders2And3_TheSecondCustomEntry_IsFolder3()
+        {
+            string sPhotos = Path.Combine(sRoot, "photos");
+            Directory.CreateDirectory(sPhotos);
+            OpenWizardOverMain();
+            oWizard.localOrganizeSettings.CustomFolder2.Option1.Customtext = "Two";
+            oWizard.localOrganizeSettings.CustomFolder3.Option1.Customtext = "Three";
+            oWizard.oWizardHome.rb_ScanFolder.Checked = true;
+            Assert.Equal("", oWizard.oWizardHome.addValidScanPath(new[] { sPhotos }));
+            Next();
+            oWizard.oWizardOrganizeSettings.cb_subfolderFormat.SelectedIndex = (int)cEnums.SubFolderFormat.MY_OWN2;
+
+            Assert.Equal("Three", oWizard.oWizardOrganizeSettings.cb_subfolderFormat.SelectedItem);
+            Assert.Equal((int)cEnums.SubFolderFormat.MY_OWN3, oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex);
+        }
+
         /// <summary>A click in the first row of the sources grid, in the column of that header.</summary>
         private void ClickGridColumn(string sHeader)
         {
