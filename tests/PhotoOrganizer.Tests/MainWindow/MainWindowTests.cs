@@ -41,6 +41,26 @@ namespace PhotoOrganizer.Tests.MainWindow
             Assert.Equal(new[] { "2" }, momentsNode.Nodes[0].Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Select(p => p.Text));
         }
 
+        // An organized folder that is gone (deleted or moved away) leaves the folders node with the
+        // organized folders listed after it all the same.
+        [Fact]
+        public void Start_FoldersNodeListsTheOrganizedFolders_ThoughAnEarlierOneIsGone()
+        {
+            cGlobalSettings._G_APP_USER_DATA = sRoot;
+            string sOrganized = Path.Combine(sRoot, "Organized Photos");
+            string sPhoto = WritePhoto(Path.Combine(sOrganized, "2019", "IMG_0001.jpg"), new DateTime(2020, 1, 1));
+            StartWithOrganizedPhotos(o =>
+            {
+                AddOrganizedPhoto(o, 1, sPhoto, new DateTime(2019, 3, 14, 9, 30, 0));
+                // OrganizedFiles.xml as organize runs into two destinations leave it; the first is gone.
+                OrganizedFolders oFolders = new OrganizedFolders { DestinationPaths = new[] { Path.Combine(sRoot, "Gone"), sOrganized }.Select(p => new DestinationPaths { DestinationPath = p }).ToList() };
+                csXmlOperations.SaveOrganizedFoldersToXML(oFolders, cGlobalSettings.xmlOrganizedFoldersFile);
+            });
+
+            TreeNode foldersNode = oMainForm.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Single(p => ((cOptionsTree)p.Tag).NodeId == 6);
+            Assert.Equal(new[] { "Organized Photos" }, foldersNode.Nodes.Cast<TreeNode>().Select(p => ((cOptionsTree)p.Tag).NodeText));
+        }
+
         // The media database holding the photos the action adds, then the window started on it.
         private void StartWithOrganizedPhotos(Action<SQLiteConnection> addPhotos)
         {
