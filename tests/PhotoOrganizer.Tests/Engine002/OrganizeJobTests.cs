@@ -103,6 +103,26 @@ namespace PhotoOrganizer.Tests.Engine002
             Assert.Equal(new[] { "B.jpg", "a.jpg" }, Directory.GetFiles(PhotoOrganizerFolder, "*.jpg", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(x => x, StringComparer.Ordinal));
         }
 
+        /// <summary>
+        /// The main window's organize (cMd5Engine.OragnizeImages) hands over cGlobal's photo list, where a photo whose
+        /// EXIF could not be read has no EXIF info: that photo is skipped, the others are organized.
+        /// </summary>
+        [Fact]
+        public void Organize_BesideAPhotoWithNoExifInfo_OrganizesTheOthers()
+        {
+            string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 32, dtTaken, 1);
+            string b = MakeJpeg(Path.Combine(sPhotos, "b.jpg"), 36, dtTaken, 2);
+            ConcurrentDictionary<int, cImageFileInfo> listImageFileInfo = new ConcurrentDictionary<int, cImageFileInfo>();
+            listImageFileInfo[1] = new cImageFileInfo { fileItem = new cFileItem { FullPath = a, FileName = "a.jpg", FileExt = ".jpg", FileSize = new FileInfo(a).Length }, exifInfo = new cExifInfo(a) };
+            listImageFileInfo[2] = new cImageFileInfo { fileItem = new cFileItem { FullPath = b, FileName = "b.jpg", FileExt = ".jpg", FileSize = new FileInfo(b).Length } };
+            int nAlreadyOrganized = 0;
+            cClientEnum.ORGANIZE_FINAL_STATUS eStatus = cClientEnum.ORGANIZE_FINAL_STATUS.READY_FOR_ORGANIZE;
+            new OrganizePhotos().Organize(ref listImageFileInfo, new cDuplicateHistory(), oSettings, ref nAlreadyOrganized, ref eStatus);
+
+            Assert.Equal(new[] { "a.jpg" }, Directory.GetFiles(PhotoOrganizerFolder, "*.jpg", SearchOption.AllDirectories).Select(Path.GetFileName));
+            Assert.Equal(cClientEnum.ORGANIZE_FINAL_STATUS.ORGANIZE_PARTIAL, eStatus);
+        }
+
         /// <summary>A moved photo is copied back; of a copied one, whose source is still there, the copy goes.</summary>
         [Theory]
         [InlineData(true)]
