@@ -53,6 +53,21 @@ namespace PhotoOrganizer.Tests.Backup
         }
 
         [Fact]
+        public void Queue_TakesEveryRun_QueuedByTwoRunsAtOnce()
+        {
+            // Two organize runs queue their photos at the same time: none of their entries is lost.
+            System.Threading.Tasks.Parallel.For(0, 2, nRun =>
+            {
+                for (int i = 0; i < 20; i++)
+                    cBackupQueueDataXML.AddToQueue(new cBackupQueueDataItem { nLastScanId = nRun * 100 + i, nTotalFileCount = 1, nTotalFileSize = 100 });
+            });
+
+            cBackupQueueData oQueue = new cBackupQueueData();
+            Assert.True(cBackupQueueDataXML.GetFromXML(ref oQueue));
+            Assert.Equal(40, oQueue.BackupQueueDataItems.Count);
+        }
+
+        [Fact]
         public void QueueWindow_ListsEachQueuedRunAboveItsButton_AndARowsRemoveTakesItOut()
         {
             cBackupQueueDataXML.AddToQueue(new cBackupQueueDataItem { nLastScanId = 1, nTotalFileCount = 5, nTotalFileSize = 25 << 20, OrganizeTime = DateTime.Now });
