@@ -313,7 +313,7 @@ namespace PhotoOrganizer.UserControls
 
         #region Create image list view item for showing on the screen
 
-        // ShowImageListViewItemToUser is ucResult.3.cs's: it builds the items and their groups.
+        // ShowImageListViewItemToUser is ucResult.ShowResults.cs's: it builds the items and their groups.
 
         #endregion Create image list view item for showing on the screen
 
