@@ -1,6 +1,0 @@
-namespace QuareRel.Engine.Restore
-{
-    public partial class cRestoreManager
-    {
-    }
-}
