@@ -6,6 +6,6 @@ runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.e
 dll=tests/PhotoOrganizer.Tests/bin/Debug/net48/PhotoOrganizer.Tests.dll
 export MONO_IOMAP=all
 rc=0
-xvfb-run -a mono $runner $dll -noclass PhotoOrganizer.Tests.Job11.AlbumTests || rc=1
-xvfb-run -a mono $runner $dll -class PhotoOrganizer.Tests.Job11.AlbumTests || rc=1
+xvfb-run -a mono $runner $dll -noclass PhotoOrganizer.Tests.Albums.AlbumTests || rc=1
+xvfb-run -a mono $runner $dll -class PhotoOrganizer.Tests.Albums.AlbumTests || rc=1
 exit $rc

@@ -10,7 +10,7 @@ namespace PhotoOrganizer.Tests.MainWindow
     // The favourites and last import nodes of the options tree, on the album fixture's library
     // after a second organize run that wrote IMG_0000 alone (the loader's keys then differ from the
     // exif ids), with IMG_0000 a favourite.
-    public class OptionsTreeNodeTests : Job11.AlbumWindowFixture
+    public class OptionsTreeNodeTests : Albums.AlbumWindowFixture
     {
         private readonly int nDeletedBefore = RegistryTool.totalFileDeleted;
 

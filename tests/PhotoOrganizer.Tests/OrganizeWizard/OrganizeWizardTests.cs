@@ -11,7 +11,7 @@ using PhotoOrganizer.UserControls.Wizard;
 using PhotoOrganizerCore;
 using Xunit;
 
-namespace PhotoOrganizer.Tests.Job9
+namespace PhotoOrganizer.Tests.OrganizeWizard
 {
     /// <summary>
     /// The organize wizard run from its pages, as a user runs it from the main window's Import:

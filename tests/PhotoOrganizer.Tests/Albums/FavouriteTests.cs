@@ -3,7 +3,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
-namespace PhotoOrganizer.Tests.Job11
+namespace PhotoOrganizer.Tests.Albums
 {
     public class FavouriteTests : AlbumWindowFixture
     {

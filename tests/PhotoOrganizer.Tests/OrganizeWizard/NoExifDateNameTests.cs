@@ -4,7 +4,7 @@ using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizer.Tests.Engine002;
 using Xunit;
 
-namespace PhotoOrganizer.Tests.Job9
+namespace PhotoOrganizer.Tests.OrganizeWizard
 {
     /// <summary>
     /// A photo with no EXIF capture date, organized with date-based file names as the wizard runs it.

@@ -1,7 +1,7 @@
 using Microsoft.Win32;
 using Xunit;
 
-namespace PhotoOrganizer.Tests.Job13
+namespace PhotoOrganizer.Tests.Shared
 {
     /// <summary>
     /// The language chosen in the registry decides the INI loaded; with none chosen, or one whose

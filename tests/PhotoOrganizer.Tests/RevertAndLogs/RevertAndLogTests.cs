@@ -6,7 +6,7 @@ using PhotoOrganizer.Tests.Engine002;
 using TalreLinUI.PhotoOrganizerUI.Forms;
 using Xunit;
 
-namespace PhotoOrganizer.Tests.Job12
+namespace PhotoOrganizer.Tests.RevertAndLogs
 {
     /// <summary>
     /// Two organize runs of the wizard into one destination, a copy and then a move; then what

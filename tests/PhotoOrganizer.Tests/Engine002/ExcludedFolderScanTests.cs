@@ -1,9 +1,8 @@
 using System;
 using System.IO;
-using PhotoOrganizer.Tests.Engine002;
 using Xunit;
 
-namespace PhotoOrganizer.Tests.Job13
+namespace PhotoOrganizer.Tests.Engine002
 {
     /// <summary>
     /// Settings, File filters: a folder added to the excluded folders is left out of the next scan.

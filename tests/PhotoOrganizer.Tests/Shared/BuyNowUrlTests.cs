@@ -3,7 +3,7 @@ using PhotoOrganizer;
 using QuareRel;
 using Xunit;
 
-namespace PhotoOrganizer.Tests.Job13
+namespace PhotoOrganizer.Tests.Shared
 {
     /// <summary>
     /// The purchase link that BuyNow and RenewNow hand to the browser: the page with the login data

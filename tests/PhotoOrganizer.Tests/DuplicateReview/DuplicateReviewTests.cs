@@ -14,7 +14,7 @@ using PhotoOrganizer.Sqlite;
 using PhotoOrganizerCore;
 using Xunit;
 
-namespace PhotoOrganizer.Tests.Job10
+namespace PhotoOrganizer.Tests.DuplicateReview
 {
     // After an organize run, the main window shows the duplicate groups (cMd5Engine and
     // ucOptionsTree.LoadDupliacteResult, as ScanPhotosEx.StartCompare runs them); the user marks,

@@ -9,7 +9,7 @@ using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizer.Sqlite;
 using PhotoOrganizerCore;
 
-namespace PhotoOrganizer.Tests.Job11
+namespace PhotoOrganizer.Tests.Albums
 {
     /// <summary>
     /// The main window after an organize run: three photos of 14-16 March 2019 in the media

@@ -4,7 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
-namespace PhotoOrganizer.Tests.Job11
+namespace PhotoOrganizer.Tests.Albums
 {
     public class AlbumTests : AlbumWindowFixture
     {
