@@ -18,7 +18,7 @@ namespace PhotoOrganizer.Tests.Albums
     /// </summary>
     public abstract class AlbumWindowFixture : IDisposable
     {
-        protected readonly string sRoot = Path.Combine(Path.GetTempPath(), "job11_" + Guid.NewGuid().ToString("N"));
+        protected readonly string sRoot = Path.Combine(Path.GetTempPath(), "albums_" + Guid.NewGuid().ToString("N"));
         protected readonly string[] sPhotos = new string[3];
         protected frmMainForm oMainForm;
         private readonly List<Tuple<string, Action<Form>>> listAnswers = new List<Tuple<string, Action<Form>>>();

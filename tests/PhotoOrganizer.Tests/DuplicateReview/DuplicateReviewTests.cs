@@ -21,7 +21,7 @@ namespace PhotoOrganizer.Tests.DuplicateReview
     // deletes and sets the auto-mark priorities there.
     public class DuplicateReviewTests : IDisposable
     {
-        private readonly string sRoot = Path.Combine(Path.GetTempPath(), "Job10_" + Guid.NewGuid().ToString("N"));
+        private readonly string sRoot = Path.Combine(Path.GetTempPath(), "DuplicateReview_" + Guid.NewGuid().ToString("N"));
         private frmMainForm oMainForm;
         private readonly int nDeletedBefore = RegistryTool.totalFileDeleted;
         private readonly string sPriorityBefore = RegistryTool.priorityOrder;

@@ -20,7 +20,7 @@ namespace PhotoOrganizer.Tests.OrganizeWizard
     [Collection("PhotoOrganizerUI")]
     public class OrganizeWizardTests : IDisposable
     {
-        private readonly string sRoot = Path.Combine(Path.GetTempPath(), "job9_" + Guid.NewGuid().ToString("N"));
+        private readonly string sRoot = Path.Combine(Path.GetTempPath(), "wizard_" + Guid.NewGuid().ToString("N"));
         private frmMainForm oMainForm;
         private frmWizard oWizard;
         private readonly string sConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
