@@ -15,7 +15,7 @@ namespace PhotoOrganizer.Tests.Backup
     [CollectionDefinition("Backup engine", DisableParallelization = true)]
     public class BackupEngineCollection { }
 
-    // Job 3: the backup queue (frmBackupQueue, ucBackupQueueItem) kept in BackupQueueData.xml: photos queued by
+    // The backup queue (frmBackupQueue, ucBackupQueueItem) kept in BackupQueueData.xml: photos queued by
     // organize runs, one run's entry removed from its item, the queue cleared; the footer's Queue window lists the
     // queued runs above its button, and a row's remove button takes its run out.
     [Collection("Backup engine")]

@@ -17,7 +17,7 @@ namespace PhotoOrganizer.Tests.Backup
 {
     using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
-    // Job 5: photos backed up by the engine's backup run (whose scan types them) restored to another folder through
+    // Photos backed up by the engine's backup run (whose scan types them) restored to another folder through
     // cRestoreManager (smart: by type; custom: a folder picked in the restore tree, with its subfolder), equal to the originals; SUCCESS is
     // what the restore log's rows for this run say. The stop button of ucRestoreProgress stops a running restore.
     [Collection("Backup engine")]

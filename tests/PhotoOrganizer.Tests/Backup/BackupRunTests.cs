@@ -14,7 +14,7 @@ namespace PhotoOrganizer.Tests.Backup
 {
     using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
-    // Job 4: the queued photos backed up (cBackupClientManager -> cBackupManager.StartBackup -> AddFileSetForBackup ->
+    // The queued photos backed up (cBackupClientManager -> cBackupManager.StartBackup -> AddFileSetForBackup ->
     // upload -> commit): each photo stands in the store and the service lists it as committed.
     [Collection("Backup engine")]
     public class BackupRunTests : IDisposable

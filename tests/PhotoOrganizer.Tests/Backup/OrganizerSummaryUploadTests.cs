@@ -11,7 +11,7 @@ namespace PhotoOrganizer.Tests.Backup
 {
     using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
-    // Job 2: after an organize run with the backup option on, the organizer summary is zipped and uploaded
+    // After an organize run with the backup option on, the organizer summary is zipped and uploaded
     // (frmWizard: CopyPhotoOrganizeInfoToAWS, then UploadUserPhotoOrganizerInfoToAWS) and stands in the store.
     [Collection("Backup engine")]
     public class OrganizerSummaryUploadTests : IDisposable

@@ -10,7 +10,7 @@ namespace PhotoOrganizer.Tests.Backup
 {
     using eErrorCodes = QuareRel.RightBackupClient.cEnums.eErrorCodes;
 
-    // Job 1 through the window: frmRBLogin's email and password typed, its button clicked; a wrong password is
+    // Signing in through the window: frmRBLogin's email and password typed, its button clicked; a wrong password is
     // answered with the service's code in a message box and signs no one in, the right one signs Ann in and closes.
     [Collection("Backup engine")]
     public class RBLoginFormTests : IDisposable
