@@ -600,7 +600,7 @@ namespace PhotoOrganizer
                             {
                                 FileName = oFileInfo.Name,
                                 FileSize = (oFileInfo.Exists ? oFileInfo.Length : 0),
-                                FileExt = Path.GetExtension(oFileInfo.Name.ToLower())   // Bug#1145 Handle extension in lower case for uniformity
+                                FileExt = Path.GetExtension(oFileInfo.Name.ToLower())   // Handle extension in lower case for uniformity
                             };
                             string directory = FileFunctions.RemoveEndBackSlash(oFileInfo.DirectoryName).ToLower();
                             if (oScanData.DtAllFiles.ContainsKey(directory))

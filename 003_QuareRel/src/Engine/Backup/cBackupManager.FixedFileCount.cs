@@ -63,7 +63,7 @@ namespace QuareRel.Engine.Backup
                 }
 
                 nSystemFilesSkipped = 0;
-                bool bIncludeSmartFilesSelection = false;        //BACKLOG-3941
+                bool bIncludeSmartFilesSelection = false;
                 bool bIgnoreSmartSelectionOptions = false;
                 bool bSkipSelectedSmartFiles = false;
                 // These three filters are the same for every item and drive. fpsdol and ofpsdol
@@ -200,7 +200,7 @@ namespace QuareRel.Engine.Backup
                                 if (convertedFilesPerDrive != null)
                                     convertedFilesPerDrive.Clear();
 
-                                //BACKLOG-13247: CHECK if SPACE AVAILABLE on CLIENT AVAILABLE
+                                //CHECK if SPACE AVAILABLE on CLIENT AVAILABLE
                                 if (!cWin32APIs.IsMinDiskAvalaible())
                                 {
                                     cGlobalSettings.oLogger.WriteLogVerbose("Not Sufficient Disk Space To Process Non System PC Backup.", false);
@@ -251,7 +251,6 @@ namespace QuareRel.Engine.Backup
                                         cGlobalSettings.fileProcessLogger.SetConfigurationValue(RBProcessSummaryColumnNames.DeletedFiles, nDeletedFiles, nSummaryId, false);
                                         cGlobalSettings.fileProcessLogger.SetConfigurationValue(RBProcessSummaryColumnNames.Unprocessed, nTotalUnProcessedFiles, nSummaryId, false);
                                     }
-                                    //BACKLOG:52002
                                     if (nTotalFiles > 0 && nFailedFiles > 0)
                                     {
                                         nTotalUnProcessedFiles -= nFailedFiles;
@@ -374,10 +373,10 @@ namespace QuareRel.Engine.Backup
                                         // nTotalFiles is overwritten with the run's files met so far (it no
                                         // longer holds the total passed in with customBackupData): those done,
                                         // those waiting in the block from the options before, and this drive's.
-                                        nTotalFiles = UploadingFilesCount + CompletedUploadSizeCount + nLastScanFileCount + filteredFileDictionary.Values.Sum(x => x.fileItems.Count); //BACKLOG-15080:
+                                        nTotalFiles = UploadingFilesCount + CompletedUploadSizeCount + nLastScanFileCount + filteredFileDictionary.Values.Sum(x => x.fileItems.Count);
                                         foreach (var pair in filteredFileDictionary)
                                         {
-                                            //#24512: If user click on Stop button from UI
+                                            //If user click on Stop button from UI
                                             if (cGlobalSettings.IsCancellationRequested(false))
                                             {
                                                 return eErrorCodes.SUCCESS;
@@ -427,7 +426,7 @@ namespace QuareRel.Engine.Backup
                                                     fileToBeuploadedDictionary[pair.Key].fileItems.AddRange(pair.Value.fileItems.Take(nDifferenceAfterAdding).ToList());
                                                     pair.Value.fileItems.RemoveRange(0, nDifferenceAfterAdding);
                                                     nLastScanFileCount += nDifferenceAfterAdding;
-                                                    //#24512: If user click on Stop button from UI
+                                                    //If user click on Stop button from UI
                                                     if (cGlobalSettings.IsCancellationRequested(false))
                                                     {
                                                         return eErrorCodes.SUCCESS;
