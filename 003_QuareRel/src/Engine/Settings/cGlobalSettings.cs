@@ -111,11 +111,11 @@ namespace PhotoOrganizerCore
         /// Minutes an update INI that was read stays good, rounds and wait (ms) between rounds of
         /// reading it, and the rounds and tries of a download.
         /// </summary>
-        public static int KJZvw4bYBe2 = 60;
-        public static int xEkvwL8rNYg = 3;
-        public static int CebvwXx4LlZ = 5 * 1000;
-        public static int i7JvwMDGkB1 = 3;
-        public static int ICfvwHbIAqC = 3;
+        public static int nUpdateIniCacheMinutes = 60;
+        public static int nUpdateIniReadRounds = 3;
+        public static int nUpdateRetryWaitMs = 5 * 1000;
+        public static int nUpdateDownloadRounds = 3;
+        public static int nUpdateDownloadTries = 3;
         #endregion
 
         #region Monitor and scan

@@ -193,7 +193,7 @@ namespace QuareRel.Engine.Updator
             {
                 if (LsLastUpdateCheckedStatus.Count > 0)
                 {
-                    if (DateTime.Now.Subtract(LsLastUpdateCheckedStatus[0].LastCheckTime).TotalMinutes < cGlobalSettings.KJZvw4bYBe2)
+                    if (DateTime.Now.Subtract(LsLastUpdateCheckedStatus[0].LastCheckTime).TotalMinutes < cGlobalSettings.nUpdateIniCacheMinutes)
                     {
                         sIniDetails = LsLastUpdateCheckedStatus[0].IniDetails;
                         boFoundListedIni = true;
@@ -248,7 +248,7 @@ namespace QuareRel.Engine.Updator
 
                 if (!boFoundIni)
                 {
-                    for (int i = 0; i < cGlobalSettings.xEkvwL8rNYg; i++)
+                    for (int i = 0; i < cGlobalSettings.nUpdateIniReadRounds; i++)
                     {
                         foreach (string sURL in LsProactiveUrl)
                         {
@@ -269,7 +269,7 @@ namespace QuareRel.Engine.Updator
                         }
                         if (boFoundIni)
                             break;
-                        Thread.Sleep(cGlobalSettings.CebvwXx4LlZ);
+                        Thread.Sleep(cGlobalSettings.nUpdateRetryWaitMs);
                     }
                 }
 
@@ -505,9 +505,9 @@ namespace QuareRel.Engine.Updator
                     else
                     {
                         bool boMakeDownload = false;
-                        for (int i = 1; i <= cGlobalSettings.i7JvwMDGkB1; i++)
+                        for (int i = 1; i <= cGlobalSettings.nUpdateDownloadRounds; i++)
                         {
-                            for (int j = 0; j < cGlobalSettings.ICfvwHbIAqC; j++)
+                            for (int j = 0; j < cGlobalSettings.nUpdateDownloadTries; j++)
                             {
                                 if (LsUpdates.Count == 0)
                                 {
@@ -561,13 +561,13 @@ namespace QuareRel.Engine.Updator
                                 }
 
                                 cGlobalSettings.oLogger.WriteLog(j9KkdnbGEv7uWtALJOet.j7FCndbGiHUijefViyQa.wV3bGrONdTO(~-344389768 ^ 344347207) + j, false);
-                                Thread.Sleep(cGlobalSettings.CebvwXx4LlZ); //Let it recover a little
+                                Thread.Sleep(cGlobalSettings.nUpdateRetryWaitMs); //Let it recover a little
                             }
 
                             if (!boMakeDownload || boIsSucessfullDownload)
                                 break;
 
-                            if (i < cGlobalSettings.i7JvwMDGkB1)
+                            if (i < cGlobalSettings.nUpdateDownloadRounds)
                             {
                                 cGlobalSettings.oLogger.WriteLogVerbose("Retrying Download using :" + ((i % 2 == 0) ? cClientEnum.eCheckForUpdateType.Check_Primary_Server.ToString()
                                  : cClientEnum.eCheckForUpdateType.Check_Alternate_Server_1.ToString()), false);
@@ -579,7 +579,7 @@ namespace QuareRel.Engine.Updator
                                     eServerTypeLastCheck = GetDownloadServer(eServerTypeLastCheck);
                                     if (LsLastUpdateCheckedStatus.Count > 0)
                                     {
-                                        if (DateTime.Now.Subtract(LsLastUpdateCheckedStatus[0].LastCheckTime).TotalMinutes < cGlobalSettings.KJZvw4bYBe2)
+                                        if (DateTime.Now.Subtract(LsLastUpdateCheckedStatus[0].LastCheckTime).TotalMinutes < cGlobalSettings.nUpdateIniCacheMinutes)
                                         {
                                             eServerTypeLastCheck = GetDownloadServer(cGlobalSettings.GetUrlServerType(LsLastUpdateCheckedStatus[0].IniFoundFromURL));
                                         }
