@@ -53,7 +53,7 @@ namespace QuareRel
         /// <summary>
         /// The SHA-1 of the file as lower-case hex (checked against an update's SHA-1).
         /// </summary>
-        public string CbtvFDhiQaP(string sFilePath)
+        public string GetSha1Hash(string sFilePath)
         {
             using (SHA1 oSha1 = SHA1.Create())
             using (FileStream fs = File.Open(sFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))

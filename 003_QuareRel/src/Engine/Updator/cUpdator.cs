@@ -752,7 +752,7 @@ namespace QuareRel.Engine.Updator
             {
                 if (System.IO.File.Exists(oCurrentUpdateFile.LocalDownloadPath))
                 {
-                    if (cGlobalSettings.oFileHashAlgorithm.CbtvFDhiQaP(oCurrentUpdateFile.LocalDownloadPath).ToLower() == oCurrentUpdateFile.UpdateSha1.ToLower())
+                    if (cGlobalSettings.oFileHashAlgorithm.GetSha1Hash(oCurrentUpdateFile.LocalDownloadPath).ToLower() == oCurrentUpdateFile.UpdateSha1.ToLower())
                     {
                         boRetValue = true;
                     }
