@@ -23,7 +23,7 @@ namespace QuareRel.Engine.Storage
                 // Progress is forwarded only while an operation is active and the flag is set;
                 // listeners receive a copy, so later changes to the live status do not change what
                 // they hold.
-                if (m_CurrentOperationStatus == null || !aUavwnsBOnr)
+                if (m_CurrentOperationStatus == null || !bIsTransferRunning)
                 {
                     return;
                 }
@@ -53,12 +53,12 @@ namespace QuareRel.Engine.Storage
             try
             {
                 // Without the settings file no resume count is known and zero is returned.
-                if (System.IO.File.Exists(nZlvwmIemoR))
+                if (System.IO.File.Exists(sResumeIniFilePath))
                 {
-                    if (MuVvwQ189yF == null)
-                        MuVvwQ189yF = new cIniFile(nZlvwmIemoR);
+                    if (oResumeIniFile == null)
+                        oResumeIniFile = new cIniFile(sResumeIniFilePath);
 
-                    string strBytesCount = MuVvwQ189yF.IniReadValue(FileMetaData.ST_DOWNLOADEDBYTESCOUNT, FileMetaData.ST_LASTPARTCOMPLETED);
+                    string strBytesCount = oResumeIniFile.IniReadValue(FileMetaData.ST_DOWNLOADEDBYTESCOUNT, FileMetaData.ST_LASTPARTCOMPLETED);
 
                     int iResumablePartNumber = 0;
 
@@ -79,12 +79,12 @@ namespace QuareRel.Engine.Storage
         {
             try
             {
-                if (MuVvwQ189yF == null)
-                    MuVvwQ189yF = new cIniFile(nZlvwmIemoR);
+                if (oResumeIniFile == null)
+                    oResumeIniFile = new cIniFile(sResumeIniFilePath);
 
                 // The count is stored under the same section and key that getDownloadedBytesCount
                 // reads.
-                MuVvwQ189yF.IniWriteValue(FileMetaData.ST_DOWNLOADEDBYTESCOUNT, FileMetaData.ST_LASTPARTCOMPLETED, downloadedBytesCount.ToString());
+                oResumeIniFile.IniWriteValue(FileMetaData.ST_DOWNLOADEDBYTESCOUNT, FileMetaData.ST_LASTPARTCOMPLETED, downloadedBytesCount.ToString());
                 return true;
             }
             catch (Exception xEx)
@@ -145,8 +145,8 @@ namespace QuareRel.Engine.Storage
                 }
                 long nFileSize = 0;
                 string _sBucketName_ = _sBucketName;
-                nZlvwmIemoR = getIniFileFullFilepath(sFilePath);
-                MuVvwQ189yF = new cIniFile(nZlvwmIemoR);
+                sResumeIniFilePath = getIniFileFullFilepath(sFilePath);
+                oResumeIniFile = new cIniFile(sResumeIniFilePath);
 
                 // The stored size replaces the caller's size only when the lookup succeeds;
                 // otherwise the caller's value is used for pre-sizing and checking.
@@ -308,7 +308,7 @@ namespace QuareRel.Engine.Storage
                     m_CurrentOperationStatus.TryDispose();
                     m_CurrentOperationStatus = null;
                 }
-                MuVvwQ189yF = null;
+                oResumeIniFile = null;
             }
             return eReturnCode;
         }
@@ -317,7 +317,7 @@ namespace QuareRel.Engine.Storage
         {
             try
             {
-                if (m_CurrentOperationStatus == null || !aUavwnsBOnr)
+                if (m_CurrentOperationStatus == null || !bIsTransferRunning)
                 {
                     return;
                 }

@@ -197,7 +197,7 @@ namespace QuareRel.Engine.Storage
                                                 // This flag is raised only while a ranged transfer
                                                 // is in flight, and the finally block lowers it
                                                 // again.
-                                                aUavwnsBOnr = true;
+                                                bIsTransferRunning = true;
                                                 eResult = AmazonInvoke(sKeyName, true, (s3) =>
                                                 {
                                                     // nResumePosition is reset to the start of this
@@ -228,7 +228,7 @@ namespace QuareRel.Engine.Storage
                                             {
                                                 ExtensionMethodsClass.TryDispose(oResponse);
                                                 oResponse = null;
-                                                aUavwnsBOnr = false;
+                                                bIsTransferRunning = false;
                                             }
                                         }
                                     }
@@ -362,9 +362,9 @@ namespace QuareRel.Engine.Storage
 
                         try
                         {
-                            if (File.Exists(nZlvwmIemoR))
+                            if (File.Exists(sResumeIniFilePath))
                             {
-                                File.Delete(nZlvwmIemoR);
+                                File.Delete(sResumeIniFilePath);
                             }
                         }
                         catch (Exception ex)
@@ -401,7 +401,7 @@ namespace QuareRel.Engine.Storage
                     oRequest = null;
                     ExtensionMethodsClass.TryDispose(oResponse);
                     oResponse = null;
-                    MuVvwQ189yF = null;
+                    oResumeIniFile = null;
                 }
             }
             catch (Exception ex)

@@ -19,7 +19,7 @@ namespace QuareRel.Engine.Storage
         /// <summary>
         /// Set while a transfer runs, so that its progress callbacks are passed on.
         /// </summary>
-        private volatile bool aUavwnsBOnr;
+        private volatile bool bIsTransferRunning;
 
         /// <summary>
         /// Set while the parts of a multipart upload are being sent.
@@ -29,8 +29,8 @@ namespace QuareRel.Engine.Storage
         /// <summary>
         /// The resume file of the current download (beside the downloaded file) and its reader.
         /// </summary>
-        private string nZlvwmIemoR;
-        private cIniFile MuVvwQ189yF;
+        private string sResumeIniFilePath;
+        private cIniFile oResumeIniFile;
 
         public S3StorageClass StorageClass = S3StorageClass.Standard;
 
@@ -95,11 +95,11 @@ namespace QuareRel.Engine.Storage
         {
             try
             {
-                MuVvwQ189yF = null;
+                oResumeIniFile = null;
                 if (File.Exists(sFilePath))
                     File.Delete(sFilePath);
-                if (!string.IsNullOrEmpty(nZlvwmIemoR) && File.Exists(nZlvwmIemoR))
-                    File.Delete(nZlvwmIemoR);
+                if (!string.IsNullOrEmpty(sResumeIniFilePath) && File.Exists(sResumeIniFilePath))
+                    File.Delete(sResumeIniFilePath);
             }
             catch (Exception ex)
             {

@@ -170,7 +170,7 @@ namespace QuareRel.Engine.Storage
                                 }
                                 // Set before UploadPart so progress events for this part are
                                 // reported.
-                                this.aUavwnsBOnr = true;
+                                this.bIsTransferRunning = true;
 
                                 // Upload part and add response to our list.
                                 UploadPartResponse up1Response = aS3.UploadPart(uploadRequest);
@@ -390,7 +390,7 @@ namespace QuareRel.Engine.Storage
                                         hCurrentFileStream.Position = filePosition;
                                     }
 
-                                    this.aUavwnsBOnr = true;
+                                    this.bIsTransferRunning = true;
                                     using ((up1Response = aS3.UploadPart(uploadRequest)) as IDisposable)
                                     {
                                         // Only the needed fields are copied into a new response
@@ -495,7 +495,7 @@ namespace QuareRel.Engine.Storage
                                 uploadRequest = null;
                                 // Cleared after every attempt so progress events outside an active
                                 // UploadPart call are ignored.
-                                this.aUavwnsBOnr = false;
+                                this.bIsTransferRunning = false;
                             }
 
                             if (nDelayBeforeRetryInMiliseconds > 0)
@@ -611,7 +611,7 @@ namespace QuareRel.Engine.Storage
             try
             {
                 // Progress is ignored when no status exists or no part upload is in progress.
-                if (this.m_CurrentOperationStatus == null || !this.aUavwnsBOnr)
+                if (this.m_CurrentOperationStatus == null || !this.bIsTransferRunning)
                     return;
 
                 // Process event
