@@ -15,7 +15,6 @@ using PhotoOrganizer.UserControls.UpdatedTreeView;
 using PhotoOrganizerCore;
 using QuareRel.Engine;
 using TalreLinUI.PhotoOrganizerUI.Forms;
-using XbdRg9JWXKgEkdDeQ41;
 
 namespace PhotoOrganizer
 {

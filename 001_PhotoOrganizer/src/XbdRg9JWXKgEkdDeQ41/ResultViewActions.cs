@@ -11,7 +11,7 @@ using System.Threading;
 using System.Windows.Forms;
 using photo.ClassDictionary;
 
-namespace XbdRg9JWXKgEkdDeQ41
+namespace PhotoOrganizer
 {
    /// <summary>
    /// Static handlers for the photo grid (ImageListView) and the result list (ObjectListView).

@@ -46,7 +46,7 @@ namespace PhotoOrganizer.Tests.MainWindow
 
             SelectOnly("IMG_0000.jpg");
             // The favourites view's tile menu item (ResultViewActions is internal).
-            typeof(frmMainForm).Assembly.GetType("XbdRg9JWXKgEkdDeQ41.ResultViewActions").GetMethod("mnuRemoveFromFavourites_Click").Invoke(null, new object[] { null, EventArgs.Empty });
+            typeof(frmMainForm).Assembly.GetType("PhotoOrganizer.ResultViewActions").GetMethod("mnuRemoveFromFavourites_Click").Invoke(null, new object[] { null, EventArgs.Empty });
             Pump(1000);
             Assert.Empty(Grid.Items);
             Assert.Empty(Rows("SELECT * FROM Favorite"));

@@ -169,7 +169,7 @@ namespace PhotoOrganizer.Forms
 		{
 			if (this.btnFitImage.Enabled)
 			{
-				XbdRg9JWXKgEkdDeQ41.ResultViewActions.mnuShow_Click(null, null);
+				PhotoOrganizer.ResultViewActions.mnuShow_Click(null, null);
 				this.Close();
 			}
 		}
@@ -177,7 +177,7 @@ namespace PhotoOrganizer.Forms
 		private void btnOpenFolder_Click(object b, EventArgs e)
 		{
 			this.Close();
-			XbdRg9JWXKgEkdDeQ41.ResultViewActions.mnuOpen_Click(null, null);
+			PhotoOrganizer.ResultViewActions.mnuOpen_Click(null, null);
 		}
 
 		protected override void OnShown(EventArgs e)
@@ -193,7 +193,7 @@ namespace PhotoOrganizer.Forms
 		{
 			if (this.btnOpenWith.Enabled)
 			{
-				XbdRg9JWXKgEkdDeQ41.ResultViewActions.mnuShow_Click(null, null);
+				PhotoOrganizer.ResultViewActions.mnuShow_Click(null, null);
 				this.Close();
 			}
 		}
@@ -202,7 +202,7 @@ namespace PhotoOrganizer.Forms
 		{
 			if (this.btnProperties.Enabled)
 			{
-				XbdRg9JWXKgEkdDeQ41.ResultViewActions.mnuProperties_Click(null, null);
+				PhotoOrganizer.ResultViewActions.mnuProperties_Click(null, null);
 				this.Close();
 			}
 		}

@@ -257,7 +257,7 @@ namespace PhotoOrganizer.UserControls
             this.imageListView1.ItemOptionsIconClick += new Manina.Windows.Forms.ItemOptionsIconClickEventHandler(this.imageListView1_ItemOptionsIconClick);
             this.imageListView1.ExportIconClick += new Manina.Windows.Forms.ExportIconClickEventHandler(this.imageListView1_ExportIconClick);
             this.imageListView1.ItemCheckBoxClick += new Manina.Windows.Forms.ItemCheckBoxClickEventHandler(this.imageListView1_ItemChecked);
-            this.imageListView1.ItemCheckBoxClick += new Manina.Windows.Forms.ItemCheckBoxClickEventHandler(XbdRg9JWXKgEkdDeQ41.ResultViewActions.objImageListView_ItemCheckBoxClick);
+            this.imageListView1.ItemCheckBoxClick += new Manina.Windows.Forms.ItemCheckBoxClickEventHandler(PhotoOrganizer.ResultViewActions.objImageListView_ItemCheckBoxClick);
             this.imageListView1.ItemDoubleClick += new Manina.Windows.Forms.ItemDoubleClickEventHandler(this.imageListView1_ItemDoubleClick);
             this.imageListView1.SelectionChanged += new System.EventHandler(this.imageListView1_SelectionChanged);
             this.imageListView1.DisplayWaitMessage += new Manina.Windows.Forms.DisplayWaitMessageEventHandler(this.imageListView1_DisplayWaitMessage);

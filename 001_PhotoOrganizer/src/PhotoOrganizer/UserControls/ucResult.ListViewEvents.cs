@@ -679,7 +679,7 @@ namespace PhotoOrganizer.UserControls
                 imageListView1_ItemMouseClick(sender, e);
                 return;
             }
-            XbdRg9JWXKgEkdDeQ41.ResultViewActions.ImageListView_ItemClick(sender, e);
+            PhotoOrganizer.ResultViewActions.ImageListView_ItemClick(sender, e);
         }
 
 
@@ -767,7 +767,7 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                XbdRg9JWXKgEkdDeQ41.ResultViewActions.ImageListView_ItemFavouriteIconClick(sender, e);
+                PhotoOrganizer.ResultViewActions.ImageListView_ItemFavouriteIconClick(sender, e);
                 if (imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.Pictures)
                 {
                     // Removes from the view and from the global item list together, so the two
@@ -820,7 +820,7 @@ namespace PhotoOrganizer.UserControls
         {
             if (imageListView1.CurrentView == Manina.Windows.Forms.PhotoOrganizerView.ePhotoAlbums)
             {
-                XbdRg9JWXKgEkdDeQ41.ResultViewActions.ImageListView_ItemDoubleClick(sender, (ItemClickEventArgs)e);
+                PhotoOrganizer.ResultViewActions.ImageListView_ItemDoubleClick(sender, (ItemClickEventArgs)e);
                 return;
             }
             ThreadStart starter = () => DisplayFullscreenImage(null);
@@ -842,7 +842,7 @@ namespace PhotoOrganizer.UserControls
                         sFileName = imageListView1.SelectedItems[0].FileName;
                 });
                 if (!string.IsNullOrEmpty(sFileName))
-                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.OpenFile(sFileName);
+                    PhotoOrganizer.ResultViewActions.OpenFile(sFileName);
             }
             catch (Exception ex)
             {

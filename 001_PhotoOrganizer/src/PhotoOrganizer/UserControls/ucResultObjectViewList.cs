@@ -1435,11 +1435,11 @@ namespace PhotoOrganizer.UserControls
                 }
                 if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.AlbumView)
                 {
-                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.SelectAlbumNode(cImageFileInfo.key, cImageFileInfo.fileItem.FileName);
+                    PhotoOrganizer.ResultViewActions.SelectAlbumNode(cImageFileInfo.key, cImageFileInfo.fileItem.FileName);
                 }
                 else
                 {
-                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.OpenFile(cImageFileInfo.fileItem.FullPath);
+                    PhotoOrganizer.ResultViewActions.OpenFile(cImageFileInfo.fileItem.FullPath);
                 }
             }
             catch (Exception ex)

@@ -15,7 +15,7 @@ namespace QuareRelWrapper
         /// </summary>
         public static void SendItemRescan(List<string> FilePaths, bool removeFromAlbum)
         {
-            XbdRg9JWXKgEkdDeQ41.ResultViewActions.RemovePhotosFromAlbum(FilePaths, removeFromAlbum);
+            PhotoOrganizer.ResultViewActions.RemovePhotosFromAlbum(FilePaths, removeFromAlbum);
         }
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace QuareRelWrapper
         /// </summary>
         public static void SendReverseItemRescan(List<string> FilePaths, List<int> n64)
         {
-            XbdRg9JWXKgEkdDeQ41.ResultViewActions.RemoveFromFavourites(FilePaths, n64);
+            PhotoOrganizer.ResultViewActions.RemoveFromFavourites(FilePaths, n64);
         }
     }
 }

@@ -69,7 +69,7 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
                         {
                             // Only a real delete calls the engine. When removing from an album,
                             // result keeps its initial Success value and n64 stays null.
-                            result = XbdRg9JWXKgEkdDeQ41.ResultViewActions.DeletePhotos(this.selectedkeys, out n64);
+                            result = PhotoOrganizer.ResultViewActions.DeletePhotos(this.selectedkeys, out n64);
                         }
 
                         if (result == eFuncRetVal.SUCCESS)
@@ -214,8 +214,8 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
 
                     // Both interrupt flags are reset on every path, so the next delete or album
                     // removal does not start already cancelled.
-                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelAlbumRemove = false;
-                    XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelDelete = false;
+                    PhotoOrganizer.ResultViewActions.CancelAlbumRemove = false;
+                    PhotoOrganizer.ResultViewActions.CancelDelete = false;
                     if (PhotoOrganizer.AppForms.oOptions.oDateWiseGroup != null)
                     {
                         // Marks the date grouping as stale so it is rebuilt after photos were
@@ -262,11 +262,11 @@ namespace TalreLinUI.PhotoOrganizerUI.Forms
         {
             if (removeFromAlbum)
             {
-                XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelAlbumRemove = true;
+                PhotoOrganizer.ResultViewActions.CancelAlbumRemove = true;
             }
             else
             {
-                XbdRg9JWXKgEkdDeQ41.ResultViewActions.CancelDelete = true;
+                PhotoOrganizer.ResultViewActions.CancelDelete = true;
             }
             PhotoOrganizer.AppForms.oOptions.oResultBar.UpdateItemCountOnResultBar();
         }
