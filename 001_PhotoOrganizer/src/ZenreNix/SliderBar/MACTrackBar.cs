@@ -1,4 +1,4 @@
-namespace ZenreNix.SliderBar
+namespace XComponent.SliderBar
 {
     using System.ComponentModel;
     using System.Windows.Forms;
@@ -7,7 +7,7 @@ namespace ZenreNix.SliderBar
     /// The slider bar: a track bar whose design-time handles and properties MACTrackBarDesigner
     /// trims (AutoSize keeps its thickness, so only the length axis resizes).
     /// </summary>
-    [Designer(typeof(ZenreNix.SliderBar.Designer.MACTrackBarDesigner))]
+    [Designer(typeof(XComponent.SliderBar.Designer.MACTrackBarDesigner))]
     public class MACTrackBar : TrackBar
     {
     }

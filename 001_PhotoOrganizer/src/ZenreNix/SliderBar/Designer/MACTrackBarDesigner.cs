@@ -1,4 +1,4 @@
-namespace ZenreNix.SliderBar.Designer
+namespace XComponent.SliderBar.Designer
 {
     using System.Collections;
     using System.ComponentModel;
