@@ -1498,9 +1498,9 @@ namespace PhotoOrganizer.UserControls
         {
             try
             {
-                string text = Convert.ToString(e.NewValue);
-                string text3 = text;
-                if (string.IsNullOrEmpty(text))
+                string sNewName = Convert.ToString(e.NewValue);
+                string sAlbumName = sNewName;
+                if (string.IsNullOrEmpty(sNewName))
                 {
                     e.NewValue = e.Value;
                     return;
@@ -1515,14 +1515,14 @@ namespace PhotoOrganizer.UserControls
                     cImageFileInfo cImageFileInfo = (cImageFileInfo)e.RowObject;
                     albumID = cImageFileInfo.key;
                 }
-                text3 = AppFunctions.CreateUniqueAlbumName(text3, 0, cGlobal.listAlbums);
+                sAlbumName = AppFunctions.CreateUniqueAlbumName(sAlbumName, 0, cGlobal.listAlbums);
                 if (cGlobal.listAlbums.Where((cAlbum x) => x.AlbumId == albumID).Count() > 0)
                 {
                     // Only the first album with this id is renamed in memory.
-                    cGlobal.listAlbums.Where((cAlbum x) => x.AlbumId == albumID).FirstOrDefault().AlbumName = text3;
+                    cGlobal.listAlbums.Where((cAlbum x) => x.AlbumId == albumID).FirstOrDefault().AlbumName = sAlbumName;
                 }
-                cGlobal.sqliteLogger.UpdateAlbumNameForAlbum(text3, albumID);
-                AppForms.oOptions.oOptionsTree.ModifyAlbumNodeName(text3, albumID);
+                cGlobal.sqliteLogger.UpdateAlbumNameForAlbum(sAlbumName, albumID);
+                AppForms.oOptions.oOptionsTree.ModifyAlbumNodeName(sAlbumName, albumID);
             }
             catch (Exception ex)
             {
