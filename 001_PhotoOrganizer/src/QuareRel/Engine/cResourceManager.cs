@@ -12,7 +12,7 @@ namespace QuareRel.Engine
   public class cResourceManager
   {
     private static ScanEngine.Utils.CUtils sErr = new ScanEngine.Utils.CUtils();
-    private static cIniFile ff = (cIniFile) null;
+    private static cIniFile oLanguageIni = (cIniFile) null;
     private static Dictionary<string, string> dictUserDefaults = new Dictionary<string, string>();
 
     private static string GetMainLangIni()
@@ -26,12 +26,12 @@ namespace QuareRel.Engine
     }
 
     /// <summary>
-    /// ff is static, so constructing any instance redirects every later call that reads ff to this
+    /// oLanguageIni is static, so constructing any instance redirects every later call that reads oLanguageIni to this
     /// file.
     /// </summary>
     public cResourceManager()
     {
-      cResourceManager.ff = new cIniFile(cResourceManager.GetMainLangIni());
+      cResourceManager.oLanguageIni = new cIniFile(cResourceManager.GetMainLangIni());
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ namespace QuareRel.Engine
     /// </summary>
     public cResourceManager(cLanguageSettings oLanguageSettings)
     {
-      cResourceManager.ff = new cIniFile(cResourceManager.GetIniPath(oLanguageSettings));
+      cResourceManager.oLanguageIni = new cIniFile(cResourceManager.GetIniPath(oLanguageSettings));
     }
 
     public void ShiftString()
@@ -57,8 +57,8 @@ namespace QuareRel.Engine
     {
       try
       {
-        cResourceManager.ff = new cIniFile(PathEx.Combine(Application.StartupPath, oLanguageSettings.IniName));
-        foreach (string sectionName in cResourceManager.ff.GetSectionNames())
+        cResourceManager.oLanguageIni = new cIniFile(PathEx.Combine(Application.StartupPath, oLanguageSettings.IniName));
+        foreach (string sectionName in cResourceManager.oLanguageIni.GetSectionNames())
         {
           try
           {
@@ -67,7 +67,7 @@ namespace QuareRel.Engine
             // upper-cases its argument, finds them. If two entries still share an upper-cased key
             // after the Distinct step, ToDictionary throws. The catch below then logs the error
             // and skips only that section, and dResStrings keeps what earlier sections added.
-            cGlobal.dResStrings = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(ExtensionMethods.Distinct<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) Enumerable.OrderBy<KeyValuePair<string, string>, string>(Enumerable.Union<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) cGlobal.dResStrings, Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cResourceManager.ff.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (x => x.Key.ToUpper())), (Func<KeyValuePair<string, string>, string>) (x => x.Key.ToUpper())), (Func<KeyValuePair<string, string>, string>) (item => item.Key.ToUpper()), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
+            cGlobal.dResStrings = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(ExtensionMethods.Distinct<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) Enumerable.OrderBy<KeyValuePair<string, string>, string>(Enumerable.Union<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) cGlobal.dResStrings, Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cResourceManager.oLanguageIni.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (x => x.Key.ToUpper())), (Func<KeyValuePair<string, string>, string>) (x => x.Key.ToUpper())), (Func<KeyValuePair<string, string>, string>) (item => item.Key.ToUpper()), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
           }
           catch (Exception ex)
           {
@@ -106,20 +106,20 @@ namespace QuareRel.Engine
 
     public static void SetPhoneNo()
     {
-      object disable = Settings.cGlobalSettings.GetCommonAppDataRootRegistryValue(Constants.SupportPhoneRegValue, (object) string.Empty);
-      if (disable == null)
+      object oPhoneNo = Settings.cGlobalSettings.GetCommonAppDataRootRegistryValue(Constants.SupportPhoneRegValue, (object) string.Empty);
+      if (oPhoneNo == null)
         return;
-      string str = disable.ToString();
+      string sPhoneNo = oPhoneNo.ToString();
       // With an empty or absent registry value, the texts from the INI file stay as they are. The
       // table must already hold SupportPhoneKey for the override to happen.
-      if (string.IsNullOrEmpty(str) || cGlobal.dResStrings == null || !cGlobal.dResStrings.ContainsKey(Constants.SupportPhoneKey))
+      if (string.IsNullOrEmpty(sPhoneNo) || cGlobal.dResStrings == null || !cGlobal.dResStrings.ContainsKey(Constants.SupportPhoneKey))
         return;
       // The display text gets the prefix and the bare-number entry does not. For example, registry
       // value "123" gives SupportPhonePrefix + "123" and "123".
-      cGlobal.dResStrings[Constants.SupportPhoneKey] = Constants.SupportPhonePrefix + str;
+      cGlobal.dResStrings[Constants.SupportPhoneKey] = Constants.SupportPhonePrefix + sPhoneNo;
       // The indexer adds this key when it is absent, so only SupportPhoneKey needs to exist
       // beforehand.
-      cGlobal.dResStrings[Constants.SupportPhoneNumberKey] = str;
+      cGlobal.dResStrings[Constants.SupportPhoneNumberKey] = sPhoneNo;
     }
 
     public static void findDuplicates()
@@ -130,21 +130,21 @@ namespace QuareRel.Engine
       {
         // The seed is empty, so the result starts with a separator. For example, keys A and B give
         // sep+"A"+sep+"B".
-        string str1 = Enumerable.Aggregate<string, string>((IEnumerable<string>) grouping, "", (Func<string, string, string>) ((s, v) => s + Constants.DuplicateKeySeparator + v));
-        string str2 = Constants.DuplicateValuesLabel + str1 + Constants.DuplicateKeyLabel + grouping.Key;
-        stringBuilder.AppendLine(str2);
+        string sKeys = Enumerable.Aggregate<string, string>((IEnumerable<string>) grouping, "", (Func<string, string, string>) ((s, v) => s + Constants.DuplicateKeySeparator + v));
+        string sLine = Constants.DuplicateValuesLabel + sKeys + Constants.DuplicateKeyLabel + grouping.Key;
+        stringBuilder.AppendLine(sLine);
       }
     }
 
     public void CreateOtherLanguageFROMRCP_INI()
     {
-      string[] sectionNames = cResourceManager.ff.GetSectionNames();
-      Dictionary<string, string> dictionary1 = new Dictionary<string, string>();
+      string[] sectionNames = cResourceManager.oLanguageIni.GetSectionNames();
+      Dictionary<string, string> dReferenceStrings = new Dictionary<string, string>();
       foreach (string sectionName in sectionNames)
       {
         // Only the Default section supplies the reference keys. Other sections are ignored.
         if (sectionName == "Default")
-          dictionary1 = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dictionary1, Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cResourceManager.ff.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
+          dReferenceStrings = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dReferenceStrings, Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cResourceManager.oLanguageIni.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
       }
       foreach (string file in Directory.GetFiles(Constants.LanguageFilesFolder, Constants.LanguageFilePattern))
       {
@@ -152,36 +152,36 @@ namespace QuareRel.Engine
         string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(file);
         // The language name is the part of the file name before the separator. If a file name
         // lacks the separator, IndexOf returns -1 and Substring throws.
-        string str = fileNameWithoutExtension.Substring(0, fileNameWithoutExtension.IndexOf(Constants.LanguageNameSeparator));
+        string sLanguage = fileNameWithoutExtension.Substring(0, fileNameWithoutExtension.IndexOf(Constants.LanguageNameSeparator));
         // First throws if no source INI for that language exists, which stops the whole run.
-        cIniFile cIniFile = new cIniFile(Enumerable.First<string>((IEnumerable<string>) Directory.GetFiles(Constants.RcpIniFolder, str + Constants.SourceIniSuffix)));
-        string[] sectionNames1 = cIniFile.GetSectionNames();
+        cIniFile cIniFile = new cIniFile(Enumerable.First<string>((IEnumerable<string>) Directory.GetFiles(Constants.RcpIniFolder, sLanguage + Constants.SourceIniSuffix)));
+        string[] translationSectionNames = cIniFile.GetSectionNames();
         singleFile07.MatchCollection = new Dictionary<string, string>();
-        foreach (string sectionName in sectionNames1)
+        foreach (string sectionName in translationSectionNames)
           singleFile07.MatchCollection = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>(Enumerable.Distinct<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) singleFile07.MatchCollection), Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cIniFile.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
         singleFile07.NewDictionary = new Dictionary<string, string>();
         // All is used only to visit every pair. CopyMatching always returns true, so no pair is
         // skipped. The result holds only reference keys that the translation also has, with the
         // translated values.
-        Enumerable.All<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dictionary1, new Func<KeyValuePair<string, string>, bool>(singleFile07.CopyMatching));
-        string str1 = file.Replace(Constants.LanguageFileSourceTag, Constants.LanguageFileTargetTag);
+        Enumerable.All<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dReferenceStrings, new Func<KeyValuePair<string, string>, bool>(singleFile07.CopyMatching));
+        string sTargetFile = file.Replace(Constants.LanguageFileSourceTag, Constants.LanguageFileTargetTag);
         // An existing target file is kept, and only the matched keys are overwritten in it.
-        if (!File.Exists(str1))
-          File.Copy(file, str1);
+        if (!File.Exists(sTargetFile))
+          File.Copy(file, sTargetFile);
         foreach (KeyValuePair<string, string> keyValuePair in singleFile07.NewDictionary)
-          cWin32APIs.IniWriteValue(Constants.RcpSectionName, keyValuePair.Key, keyValuePair.Value, str1);
+          cWin32APIs.IniWriteValue(Constants.RcpSectionName, keyValuePair.Key, keyValuePair.Value, sTargetFile);
       }
     }
 
     public void CreateOtherLanguageFROMADU_INI()
     {
-      string[] sectionNames = cResourceManager.ff.GetSectionNames();
-      Dictionary<string, string> dictionary1 = new Dictionary<string, string>();
+      string[] sectionNames = cResourceManager.oLanguageIni.GetSectionNames();
+      Dictionary<string, string> dReferenceStrings = new Dictionary<string, string>();
       foreach (string sectionName in sectionNames)
       {
         // Only the section named by AduSectionName supplies the reference keys.
         if (sectionName == Constants.AduSectionName)
-          dictionary1 = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dictionary1, Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cResourceManager.ff.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
+          dReferenceStrings = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dReferenceStrings, Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cResourceManager.oLanguageIni.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
       }
       foreach (string file in Directory.GetFiles(Constants.LanguageFilesFolder, Constants.LanguageFilePattern))
       {
@@ -189,82 +189,82 @@ namespace QuareRel.Engine
         string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(file);
         // This is the same name split as in the other builders: the file name must contain the
         // separator.
-        string str = fileNameWithoutExtension.Substring(0, fileNameWithoutExtension.IndexOf(Constants.LanguageNameSeparator));
-        cIniFile cIniFile = new cIniFile(Enumerable.First<string>((IEnumerable<string>) Directory.GetFiles(Constants.AduIniFolder, str + Constants.SourceIniSuffix)));
-        string[] sectionNames1 = cIniFile.GetSectionNames();
+        string sLanguage = fileNameWithoutExtension.Substring(0, fileNameWithoutExtension.IndexOf(Constants.LanguageNameSeparator));
+        cIniFile cIniFile = new cIniFile(Enumerable.First<string>((IEnumerable<string>) Directory.GetFiles(Constants.AduIniFolder, sLanguage + Constants.SourceIniSuffix)));
+        string[] translationSectionNames = cIniFile.GetSectionNames();
         singleFile06.MatchCollection = new Dictionary<string, string>();
-        foreach (string sectionName in sectionNames1)
+        foreach (string sectionName in translationSectionNames)
           singleFile06.MatchCollection = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>(Enumerable.Distinct<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) singleFile06.MatchCollection), Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cIniFile.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
         singleFile06.NewDictionary = new Dictionary<string, string>();
-        Enumerable.All<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dictionary1, new Func<KeyValuePair<string, string>, bool>(singleFile06.CopyMatching));
-        string str1 = file.Replace(Constants.LanguageFileSourceTag, Constants.LanguageFileTargetTag);
-        if (!File.Exists(str1))
-          File.Copy(file, str1);
+        Enumerable.All<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dReferenceStrings, new Func<KeyValuePair<string, string>, bool>(singleFile06.CopyMatching));
+        string sTargetFile = file.Replace(Constants.LanguageFileSourceTag, Constants.LanguageFileTargetTag);
+        if (!File.Exists(sTargetFile))
+          File.Copy(file, sTargetFile);
         foreach (KeyValuePair<string, string> keyValuePair in singleFile06.NewDictionary)
-          cWin32APIs.IniWriteValue(Constants.AduSectionName, keyValuePair.Key, keyValuePair.Value, str1);
+          cWin32APIs.IniWriteValue(Constants.AduSectionName, keyValuePair.Key, keyValuePair.Value, sTargetFile);
       }
     }
 
     public void CreateOtherLanguageFROMPB_INI()
     {
-      string[] sectionNames = cResourceManager.ff.GetSectionNames();
-      Dictionary<string, string> dictionary1 = new Dictionary<string, string>();
+      string[] sectionNames = cResourceManager.oLanguageIni.GetSectionNames();
+      Dictionary<string, string> dReferenceStrings = new Dictionary<string, string>();
       foreach (string sectionName in sectionNames)
       {
         if (sectionName == Constants.PbSectionName)
-          dictionary1 = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dictionary1, Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cResourceManager.ff.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
+          dReferenceStrings = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dReferenceStrings, Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cResourceManager.oLanguageIni.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
       }
       foreach (string file in Directory.GetFiles(Constants.LanguageFilesFolder, Constants.LanguageFilePattern))
       {
         cResourceManager.SingleFile08 singleFile08 = new cResourceManager.SingleFile08();
         string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(file);
-        string str = fileNameWithoutExtension.Substring(0, fileNameWithoutExtension.IndexOf(Constants.LanguageNameSeparator));
+        string sLanguage = fileNameWithoutExtension.Substring(0, fileNameWithoutExtension.IndexOf(Constants.LanguageNameSeparator));
         // This builder looks up PB sources with their own suffix, not SourceIniSuffix.
-        cIniFile cIniFile = new cIniFile(Enumerable.First<string>((IEnumerable<string>) Directory.GetFiles(Constants.PbIniFolder, str + Constants.PbIniSuffix)));
-        string[] sectionNames1 = cIniFile.GetSectionNames();
+        cIniFile cIniFile = new cIniFile(Enumerable.First<string>((IEnumerable<string>) Directory.GetFiles(Constants.PbIniFolder, sLanguage + Constants.PbIniSuffix)));
+        string[] translationSectionNames = cIniFile.GetSectionNames();
         singleFile08.MatchCollection = new Dictionary<string, string>();
-        foreach (string sectionName in sectionNames1)
+        foreach (string sectionName in translationSectionNames)
           singleFile08.MatchCollection = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>(Enumerable.Distinct<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) singleFile08.MatchCollection), Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cIniFile.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
         singleFile08.NewDictionary = new Dictionary<string, string>();
-        Enumerable.All<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dictionary1, new Func<KeyValuePair<string, string>, bool>(singleFile08.CopyMatching));
+        Enumerable.All<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dReferenceStrings, new Func<KeyValuePair<string, string>, bool>(singleFile08.CopyMatching));
         // AddMissing must run after CopyMatching. Then translated values win, and keys with no
         // translation fall back to the reference text.
-        Enumerable.All<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dictionary1, new Func<KeyValuePair<string, string>, bool>(singleFile08.AddMissing));
+        Enumerable.All<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dReferenceStrings, new Func<KeyValuePair<string, string>, bool>(singleFile08.AddMissing));
         // The target name comes from the PB source tag, so files without that tag map onto
         // themselves.
-        string str1 = file.Replace(Constants.PbLanguageFileSourceTag, Constants.LanguageFileTargetTag);
-        if (!File.Exists(str1))
-          File.Copy(file, str1);
+        string sTargetFile = file.Replace(Constants.PbLanguageFileSourceTag, Constants.LanguageFileTargetTag);
+        if (!File.Exists(sTargetFile))
+          File.Copy(file, sTargetFile);
         foreach (KeyValuePair<string, string> keyValuePair in singleFile08.NewDictionary)
-          cWin32APIs.IniWriteValue(Constants.PbSectionName, keyValuePair.Key, keyValuePair.Value, str1);
+          cWin32APIs.IniWriteValue(Constants.PbSectionName, keyValuePair.Key, keyValuePair.Value, sTargetFile);
       }
     }
 
     public void AddMissingStringFROMADU_INI()
     {
-      string[] sectionNames = cResourceManager.ff.GetSectionNames();
-      Dictionary<string, string> dictionary1 = new Dictionary<string, string>();
+      string[] sectionNames = cResourceManager.oLanguageIni.GetSectionNames();
+      Dictionary<string, string> dReferenceStrings = new Dictionary<string, string>();
       foreach (string sectionName in sectionNames)
       {
         if (sectionName == Constants.AduSectionName)
-          dictionary1 = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dictionary1, Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cResourceManager.ff.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
+          dReferenceStrings = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dReferenceStrings, Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cResourceManager.oLanguageIni.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
       }
       // Only the single MissingStringKey entry is carried forward. On an empty or absent section,
       // the dictionary is empty and nothing is written.
-      dictionary1 = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Where<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dictionary1, (Func<KeyValuePair<string, string>, bool>) (x => x.Key == Constants.MissingStringKey)), (Func<KeyValuePair<string, string>, string>) (x => x.Key), (Func<KeyValuePair<string, string>, string>) (x => x.Value));
+      dReferenceStrings = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Where<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dReferenceStrings, (Func<KeyValuePair<string, string>, bool>) (x => x.Key == Constants.MissingStringKey)), (Func<KeyValuePair<string, string>, string>) (x => x.Key), (Func<KeyValuePair<string, string>, string>) (x => x.Value));
       foreach (string file in Directory.GetFiles(Constants.MissingStringsFolder, Constants.LanguageFilePattern))
       {
         cResourceManager.SingleFile05 singleFile05 = new cResourceManager.SingleFile05();
         string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(file);
         // The language prefix selects the matching ADU translation file.
-        string str = fileNameWithoutExtension.Substring(0, fileNameWithoutExtension.IndexOf(Constants.LanguageNameSeparator));
-        cIniFile cIniFile = new cIniFile(Enumerable.First<string>((IEnumerable<string>) Directory.GetFiles(Constants.AduIniFolder, str + Constants.SourceIniSuffix)));
-        string[] sectionNames1 = cIniFile.GetSectionNames();
+        string sLanguage = fileNameWithoutExtension.Substring(0, fileNameWithoutExtension.IndexOf(Constants.LanguageNameSeparator));
+        cIniFile cIniFile = new cIniFile(Enumerable.First<string>((IEnumerable<string>) Directory.GetFiles(Constants.AduIniFolder, sLanguage + Constants.SourceIniSuffix)));
+        string[] translationSectionNames = cIniFile.GetSectionNames();
         singleFile05.NewDictionary = new Dictionary<string, string>();
-        foreach (string sectionName in sectionNames1)
+        foreach (string sectionName in translationSectionNames)
           singleFile05.NewDictionary = Enumerable.ToDictionary<KeyValuePair<string, string>, string, string>(Enumerable.Union<KeyValuePair<string, string>>(Enumerable.Distinct<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) singleFile05.NewDictionary), Enumerable.Select<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>(Enumerable.GroupBy<KeyValuePair<string, string>, string>((IEnumerable<KeyValuePair<string, string>>) cIniFile.GetSectionValuesAsList(sectionName), (Func<KeyValuePair<string, string>, string>) (x => x.Key)), (Func<IGrouping<string, KeyValuePair<string, string>>, KeyValuePair<string, string>>) (y => Enumerable.First<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) y)))), (Func<KeyValuePair<string, string>, string>) (item => item.Key), (Func<KeyValuePair<string, string>, string>) (item => item.Value));
         singleFile05.ToWriteDictionary = new Dictionary<string, string>();
-        Enumerable.All<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dictionary1, new Func<KeyValuePair<string, string>, bool>(singleFile05.CopyMatching));
+        Enumerable.All<KeyValuePair<string, string>>((IEnumerable<KeyValuePair<string, string>>) dReferenceStrings, new Func<KeyValuePair<string, string>, bool>(singleFile05.CopyMatching));
         // Values are written into the file just enumerated in the missing-strings folder, not into
         // a copy.
         foreach (KeyValuePair<string, string> keyValuePair in singleFile05.ToWriteDictionary)
@@ -274,8 +274,8 @@ namespace QuareRel.Engine
 
     public void WriteNewINI()
     {
-      string[] sectionNames = cResourceManager.ff.GetSectionNames();
-      // The whole table goes into the first section of ff. This throws if ff has no sections. The
+      string[] sectionNames = cResourceManager.oLanguageIni.GetSectionNames();
+      // The whole table goes into the first section of oLanguageIni. This throws if oLanguageIni has no sections. The
       // keys are written upper-cased, as loaded.
       foreach (KeyValuePair<string, string> keyValuePair in cGlobal.dResStrings)
         cWin32APIs.IniWriteValue(sectionNames[0], keyValuePair.Key, keyValuePair.Value, PathEx.Combine(Application.StartupPath, Constants.NewIniFileName));
