@@ -58,8 +58,7 @@ public partial class cRestoreManager
 		// The percentage is clamped at 100.
 		this.lonOverAllProgress = this.lonOverAllProgress > 100L ? 100L : this.lonOverAllProgress;
 		this.SendProgressEventToUI(IPCCommunication.eProgressType.ProgressUploadDownload, cEnums.eErrorCodes.SUCCESS);
-		cEnums.eErrorCodes result2 = cEnums.eErrorCodes.SUCCESS;
-		return result2;
+		return cEnums.eErrorCodes.SUCCESS;
 		}
 
 		// Picks the delta entry with the latest mdt. Entries with a null mdt sort last. If there
@@ -71,8 +70,7 @@ public partial class cRestoreManager
 		}
 		if (cGlobalSettings.bIsRestoreStop)
 		{
-			cEnums.eErrorCodes result3 = cEnums.eErrorCodes.SUCCESS;
-			return result3;
+			return cEnums.eErrorCodes.SUCCESS;
 		}
 		if (fileDetail != null) {//Found latest version of the file in delta
 		// Delta entries whose id starts with the chosen id are dropped from the list, so that
@@ -91,8 +89,7 @@ public partial class cRestoreManager
 		oOperationStatus = this.DownloadFile(tempDownloadPath, fileDetail.fmd, fileDetail.fsz.Value, sTargetPath);
 		if (oOperationStatus != cEnums.eErrorCodes.SUCCESS) {
 		cGlobalSettings.oLogger.WriteLogVerbose(	"DownloadFile from delta failed: tempDownloadPath:{0}, sTargetPath:{1}, oOperationStatus:{2}",	new object[]{tempDownloadPath,sTargetPath,oOperationStatus});
-		cEnums.eErrorCodes result4 = oOperationStatus;
-		return result4;
+		return oOperationStatus;
 		}
 		} else {
 		tempDownloadPath = Path.GetPathRoot(pathOrDrive);
@@ -105,16 +102,14 @@ public partial class cRestoreManager
 		oOperationStatus = this.DownloadFile(tempDownloadPath, cfdAndDeltaDetail.oFileDetail.fmd, cfdAndDeltaDetail.oFileDetail.daz.Value, sTargetPath);
 		if (oOperationStatus != cEnums.eErrorCodes.SUCCESS) {
 		cGlobalSettings.oLogger.WriteLogVerbose("DownloadFile from oFileDetail failed: tempDownloadPath:{0}, sTargetPath:{1}, oOperationStatus:{2}",new object[]{tempDownloadPath,sTargetPath,oOperationStatus});
-		cEnums.eErrorCodes result5 = oOperationStatus;
-		return result5;
+		return oOperationStatus;
 		}
 		}
 		if (cGlobalSettings.bIsRestorePause) {
 		cGlobalSettings.RestorePauseObject.WaitOne();
 		}
 		if (cGlobalSettings.bIsRestoreStop) {
-		cEnums.eErrorCodes result3 = cEnums.eErrorCodes.SUCCESS;
-		return result3;
+		return cEnums.eErrorCodes.SUCCESS;
 		}
 		if (cGlobalSettings.bIsRestorePause) {
 		cGlobalSettings.RestorePauseObject.WaitOne();
