@@ -419,9 +419,9 @@ namespace PhotoOrganizer.UserControls
                         AppForms.oOptions.oResult.objScanPhotos_onGroupCreated(0.99f, false);
                         SelectionAssistant.UpdateDBFromList(true);
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
-                        cGlobalSettings.oLogger.WriteLogException("uCResultObjectViewList_Task.Run : objCompareGroups_Click", ex2, false);
+                        cGlobalSettings.oLogger.WriteLogException("uCResultObjectViewList_Task.Run : objCompareGroups_Click", ex, false);
                     }
                 }, list);
             }
@@ -1088,9 +1088,9 @@ namespace PhotoOrganizer.UserControls
                         AppForms.oOptions.oResult.objScanPhotos_onGroupCreated(0.99f, false);
                         SelectionAssistant.UpdateDBFromList(true);
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
-                        cGlobalSettings.oLogger.WriteLogException("uCResultObjectViewList_Task.Run : bmiCompareGroups_Click", ex2, false);
+                        cGlobalSettings.oLogger.WriteLogException("uCResultObjectViewList_Task.Run : bmiCompareGroups_Click", ex, false);
                     }
                 }, otherGroups);
             }

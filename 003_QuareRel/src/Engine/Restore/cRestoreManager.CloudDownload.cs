@@ -135,8 +135,8 @@ public partial class cRestoreManager
 		this.lonOverAllProgress = this.lonTotalRestoredFilesFound * 100L / this.GetTotalFilesCountToRestore();
 		this.lonOverAllProgress = this.lonOverAllProgress > 100L ? 100L : this.lonOverAllProgress;
 		this.SendProgressEventToUI(IPCCommunication.eProgressType.ProgressUploadDownload, cEnums.eErrorCodes.SUCCESS);
-		} catch (Exception ex2) {
-		cGlobalSettings.oLogger.WriteLogException("Error: RestoreFileFromCloud - ", ex2);
+		} catch (Exception ex) {
+		cGlobalSettings.oLogger.WriteLogException("Error: RestoreFileFromCloud - ", ex);
 		oOperationStatus = cEnums.eErrorCodes.CLIENT_FAILED;
 		}
 		return oOperationStatus;

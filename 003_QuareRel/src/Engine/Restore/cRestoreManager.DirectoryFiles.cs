@@ -292,9 +292,9 @@ namespace QuareRel.Engine.Restore
                 // at the first callback that returns false, and exceptions are only logged.
                 directory.Value.All((IPCCommunication.cFileAndDeltaDetail oDownloadFileDetails) => reportFailedFile(directory, oDownloadFileDetails, errCode));
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLogException("", ex2);
+                cGlobalSettings.oLogger.WriteLogException("", ex);
             }
         }
     }

@@ -1040,9 +1040,9 @@ namespace QuareRel.Engine.Settings
                     rstVal = false;
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                cGlobalSettings.oLogger.WriteLog(string.Format("ERROR: {0} - Err {1}", this, ex2.Message), false);
+                cGlobalSettings.oLogger.WriteLog(string.Format("ERROR: {0} - Err {1}", this, ex.Message), false);
                 rstVal = false;
             }
             return rstVal;
@@ -1331,7 +1331,7 @@ namespace QuareRel.Engine.Settings
                         rk1.SetValue(cEnums.eSettingKey.Language.ToString(), _LanguageID, RegistryValueKind.DWord);
                     }
                 }
-                catch (Exception ex1) { cGlobalSettings.oLogger.WriteLog(string.Format("ERROR: {0} - Err {1}", this, ex1.Message), false); }
+                catch (Exception ex) { cGlobalSettings.oLogger.WriteLog(string.Format("ERROR: {0} - Err {1}", this, ex.Message), false); }
 
                 try
                 {
@@ -1350,7 +1350,7 @@ namespace QuareRel.Engine.Settings
                         }
                     }
                 }
-                catch (Exception ex2) { cGlobalSettings.oLogger.WriteLog(string.Format("ERROR: {0} - Err {1}", this, ex2.Message), false); }
+                catch (Exception ex) { cGlobalSettings.oLogger.WriteLog(string.Format("ERROR: {0} - Err {1}", this, ex.Message), false); }
             }
             catch (Exception ex)
             {
@@ -1379,7 +1379,7 @@ namespace QuareRel.Engine.Settings
                         LanguageCode = LanguageCodeValue;
                     }
                 }
-                catch (Exception ex1) { cGlobalSettings.oLogger.WriteLog(string.Format("ERROR: {0} - Err {1}", this, ex1.Message), false); }
+                catch (Exception ex) { cGlobalSettings.oLogger.WriteLog(string.Format("ERROR: {0} - Err {1}", this, ex.Message), false); }
 
                 RegistryKey rk2 = Registry.CurrentUser.OpenSubKey(cGlobalSettings.VersionIndependentCommonRootRegKeyNoHive + "\\" + cEnums.eRegSubKeysIndependentOfVersion.Backup.ToString(), false);
                 if (rk2 != null)

@@ -153,9 +153,9 @@ namespace QuareRel.Engine.Storage
                                         if (this.Progress != null)
                                             this.Progress(this, hClonedOperationStatus);
                                     }
-                                    catch (Exception ex1)
+                                    catch (Exception ex)
                                     {
-                                        cGlobalSettings.oLogger.WriteLog("" + ex1.Message, false);
+                                        cGlobalSettings.oLogger.WriteLog("" + ex.Message, false);
                                     }
                                 });
 
