@@ -175,7 +175,7 @@ namespace QuareRel.Engine.Backup
             public int q8Sv0Ik9YIs;
             public int Q90v0cevqx0;
             public int bMAv0aAgEGe;
-            public cBackupManager GyTv0HmIfYi;
+            public cBackupManager oBackupManager;
         }
 
         private sealed class cw
@@ -195,7 +195,7 @@ namespace QuareRel.Engine.Backup
                 row[BackupLogColumnNames.LogDate.ToString()] = DateTime.Now;
                 row[BackupLogColumnNames.FilePath.ToString()] = PathEx.Combine(this.hOwv0LsI1tM.Key, x.FileName);
                 row[BackupLogColumnNames.Status.ToString()] = x.Status.ToString();
-                row[BackupLogColumnNames.SummaryId.ToString()] = this.ElGv04LuJjW.GyTv0HmIfYi.nSummaryId;
+                row[BackupLogColumnNames.SummaryId.ToString()] = this.ElGv04LuJjW.oBackupManager.nSummaryId;
                 row[BackupLogColumnNames.FileSize.ToString()] = x.FileSize;
                 cGlobalSettings.fileProcessLogger.oDbfBackup.oDsUpdate.Tables[0].Rows.Add(row);
                 switch (x.Status)
@@ -275,7 +275,7 @@ namespace QuareRel.Engine.Backup
             public string WidvBuJgtMq;
             public string lCXvBv6xixQ;
             public eUploadFileStaus hCtvBb7XNi7;
-            public cBackupManager ETPvBJ7lmTC;
+            public cBackupManager oBackupManager;
             public Func<cFileItem, bool> grDvBVa7mM8;
             public Action kQ4vBRN3Q8c;
 
@@ -298,34 +298,34 @@ namespace QuareRel.Engine.Backup
             /// </summary>
             internal void aF7v00WqB0g(bool bInternetFound)
             {
-                this.ETPvBJ7lmTC.SendProgressEventToUIAboutInternet(IPCCommunication.eProgressType.ProgressAnalyze, bInternetFound);
+                this.oBackupManager.SendProgressEventToUIAboutInternet(IPCCommunication.eProgressType.ProgressAnalyze, bInternetFound);
             }
 
             internal void LgIv0BREhhb(bool bInternetFound)
             {
-                this.ETPvBJ7lmTC.SendProgressEventToUIAboutInternet(IPCCommunication.eProgressType.ProgressAnalyze, bInternetFound);
+                this.oBackupManager.SendProgressEventToUIAboutInternet(IPCCommunication.eProgressType.ProgressAnalyze, bInternetFound);
             }
 
             internal void Bdvv0YmdP5E(bool bInternetFound)
             {
-                this.ETPvBJ7lmTC.SendProgressEventToUIAboutInternet(IPCCommunication.eProgressType.ProgressAnalyze, bInternetFound);
+                this.oBackupManager.SendProgressEventToUIAboutInternet(IPCCommunication.eProgressType.ProgressAnalyze, bInternetFound);
             }
 
             internal void ddTv05x0mbh(bool bInternetFound)
             {
-                this.ETPvBJ7lmTC.SendProgressEventToUIAboutInternet(IPCCommunication.eProgressType.ProgressAnalyze, bInternetFound);
+                this.oBackupManager.SendProgressEventToUIAboutInternet(IPCCommunication.eProgressType.ProgressAnalyze, bInternetFound);
             }
 
             internal void t6Cv0zeMvKT()
             {
-                this.ETPvBJ7lmTC.SendProgressEventToUIAboutPowerModeChange(IPCCommunication.eProgressType.ProgressUploadDownload);
+                this.oBackupManager.SendProgressEventToUIAboutPowerModeChange(IPCCommunication.eProgressType.ProgressUploadDownload);
             }
         }
 
         private sealed class cy
         {
             public short GVFvBsqejS8;
-            public cBackupManager A74vBtfp2VQ;
+            public cBackupManager oBackupManager;
 
             /// <summary>
             /// Marks the filtered items of one directory. The return value lets the outer All stop
@@ -352,7 +352,7 @@ namespace QuareRel.Engine.Backup
                 // not 10. CustomType is reset in either case.
                 item.Status = (eBackupStatus.CanWeMarkFileUploaded(item.Status) && (item.Status != 10)) ? this.parent.GVFvBsqejS8 : item.Status;
                 item.CustomType = 0;
-                if ((item.IsWatchItem == 1) && (cEnums.eErrorCodes.SUCCESS != this.parent.A74vBtfp2VQ.cUmvDAsdjCH(this.directoryEntry.Key, ref item)))
+                if ((item.IsWatchItem == 1) && (cEnums.eErrorCodes.SUCCESS != this.parent.oBackupManager.cUmvDAsdjCH(this.directoryEntry.Key, ref item)))
                 {
                     item.IsWatchItem = 1;
                 }
@@ -360,20 +360,20 @@ namespace QuareRel.Engine.Backup
                 // and before AddDelta records the item.
                 item.UploadedFileHash = item.CurrentFileHash;
                 item.FileSize = item.CurrentFileSize;
-                this.parent.A74vBtfp2VQ.AddDelta(this.directoryEntry.Key, ref item);
+                this.parent.oBackupManager.AddDelta(this.directoryEntry.Key, ref item);
                 return !cGlobalSettings.IsCancellationRequested(false);
             }
         }
 
         private sealed partial class db
         {
-            public cBackupManager MejvBTCwGCj;
-            public cEnums.eErrorCodes Ql0vBO3ie2g;
-            public Dictionary<string, cDirectoryFileItem> YV7vBq3yVa3;
+            public cBackupManager oBackupManager;
+            public cEnums.eErrorCodes bHasUploadSuccess;
+            public Dictionary<string, cDirectoryFileItem> mystore;
             public string EUvvBpiV8WG;
-            public FileStream l8lvBAPxWL5;
-            public List<cEnums.eErrorCodes> Im1vBZAZfPV;
-            public cAmazonS3Wrapper tpTvBg9yctU;
+            public FileStream oFs;
+            public List<cEnums.eErrorCodes> lstUploadResult;
+            public cAmazonS3Wrapper oAmazonWrapper;
             public Action yG2vBlPSg39;
             public Action<bool> UwUvBfhlnfj;
             public Action WGAvB9C2Aqv;
