@@ -483,7 +483,7 @@ namespace QuareRel.Engine.Restore
                                                        }
                                                    }
 
-                                                   oCurFilterListGrp.Je4ybneJCw6 = new List<KeyValuePair<string, cUserDir>>();
+                                                   oCurFilterListGrp.dirsWithRelativePath = new List<KeyValuePair<string, cUserDir>>();
                                                    string strPathRelativeToASubDir = "";
 
                                                    // A relative prefix is only built when the mapped
@@ -499,7 +499,7 @@ namespace QuareRel.Engine.Restore
                                                    {
                                                        oCurFilterListGrp.dirs.All(delegate(cUserDir q)
                                                        {
-                                                           oCurFilterListGrp.Je4ybneJCw6.Add(new KeyValuePair<string, cUserDir>(PathEx.Combine(strPathRelativeToASubDir, q.dna), q));
+                                                           oCurFilterListGrp.dirsWithRelativePath.Add(new KeyValuePair<string, cUserDir>(PathEx.Combine(strPathRelativeToASubDir, q.dna), q));
                                                            return true;
                                                        });
                                                    }
@@ -701,7 +701,7 @@ namespace QuareRel.Engine.Restore
                                 }
                             }
 
-                            oCurFilterListGrp.Je4ybneJCw6 = new List<KeyValuePair<string, cUserDir>>();
+                            oCurFilterListGrp.dirsWithRelativePath = new List<KeyValuePair<string, cUserDir>>();
                             string strPathRelativeToASubDir = "";
 
                             if (DirPath.StartsWith(oCustomRestoreData.RestoreFolderPath.TrimEnd(Path.DirectorySeparatorChar), StringComparison.InvariantCultureIgnoreCase) &&
@@ -714,7 +714,7 @@ namespace QuareRel.Engine.Restore
                             {
                                 oCurFilterListGrp.dirs.All(delegate(cUserDir q)
                                 {
-                                    oCurFilterListGrp.Je4ybneJCw6.Add(new KeyValuePair<string, cUserDir>(PathEx.Combine(strPathRelativeToASubDir, q.dna), q));
+                                    oCurFilterListGrp.dirsWithRelativePath.Add(new KeyValuePair<string, cUserDir>(PathEx.Combine(strPathRelativeToASubDir, q.dna), q));
                                     return true;
                                 });
                             }
