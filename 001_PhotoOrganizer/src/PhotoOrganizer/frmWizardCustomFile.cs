@@ -16,9 +16,9 @@ namespace PhotoOrganizer
         private ContextMenu contextMenu1;
         private String[] OrganizeFileName = new String[] { cResourceManager.LoadString(ResourceStringResolver.Resolve(-1364213779 ^ -1364261525)), cResourceManager.LoadString(ResourceStringResolver.Resolve(1388418382 << 1 ^ -1518104530)), cResourceManager.LoadString(ResourceStringResolver.Resolve(1601202701 ^ 1601229035)), cResourceManager.LoadString(ResourceStringResolver.Resolve(-1570055150 ^ -1570085068)), cResourceManager.LoadString(ResourceStringResolver.Resolve(-1227527185 + -668662762 ^ -1896166559)), cResourceManager.LoadString(ResourceStringResolver.Resolve(-656849174 ^ -328172587 ^ 883525277)) };
         private int CustomFileSelectedIndex;
-        private bool tab1Gui;
-        private bool tab2Gui;
-        private bool tab3Gui;
+        private bool bTab1HadPattern;
+        private bool bTab2HadPattern;
+        private bool bTab3HadPattern;
 
         #endregion
 
@@ -184,12 +184,12 @@ namespace PhotoOrganizer
                 
                 lblCustomFile1.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(cGlobal.oOrganizeSettings.CustomFile1, AppForms.oWizard.localOrganizeSettings, 4, 1);
             
-                // tab1Gui records that the saved pattern produced a preview when the dialog
+                // bTab1HadPattern records that the saved pattern produced a preview when the dialog
                 // loaded. It is never set back to false. ok() therefore accepts an empty preview
                 // on this tab later, for example after the clear button, while a tab that started
                 // empty needs a non-empty preview.
                 if (!string.IsNullOrEmpty(lblCustomFile1.Text)){
-                    tab1Gui = true;
+                    bTab1HadPattern = true;
                 }
             }
             catch (Exception ex)
@@ -209,7 +209,7 @@ namespace PhotoOrganizer
             try
             {
                 // Same loading rules as resetCustomFile1, applied to pattern 2, its boxes and
-                // tab2Gui.
+                // bTab2HadPattern.
                 if (cGlobal.oOrganizeSettings.CustomFile2 == null)
                 {
                     cGlobal.oOrganizeSettings.CustomFile2 = new ClassDictionary.cCustomFile();
@@ -260,7 +260,7 @@ namespace PhotoOrganizer
 
                 lblCustomFile2.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(cGlobal.oOrganizeSettings.CustomFile2, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 if (!string.IsNullOrEmpty(lblCustomFile2.Text)){
-                    tab2Gui = true;
+                    bTab2HadPattern = true;
                 }
             
             }
@@ -278,7 +278,7 @@ namespace PhotoOrganizer
             try
             {
                 // Same loading rules as resetCustomFile1, applied to pattern 3, its boxes and
-                // tab3Gui.
+                // bTab3HadPattern.
                 if (cGlobal.oOrganizeSettings.CustomFile3 == null)
                 {
                     cGlobal.oOrganizeSettings.CustomFile3 = new ClassDictionary.cCustomFile();
@@ -328,7 +328,7 @@ namespace PhotoOrganizer
                 
                 lblCustomFile3.Text = ClassDictionary.cSettingFunctions.GetCustomFileNameSampleString(cGlobal.oOrganizeSettings.CustomFile3, AppForms.oWizard.localOrganizeSettings, 4, 1);
                 if (!string.IsNullOrEmpty(lblCustomFile3.Text)){
-                    tab3Gui = true;
+                    bTab3HadPattern = true;
                 }
             }
             catch (Exception ex)
@@ -1200,17 +1200,17 @@ namespace PhotoOrganizer
                     // An empty preview passes only on a tab that had a pattern at load, which lets
                     // the user confirm a cleared pattern. Otherwise OK does nothing and shows no
                     // message.
-                    if ((AppFunctions.IsEmptyOrWhiteSpace(errorMsg)) && !tab1Gui){
+                    if ((AppFunctions.IsEmptyOrWhiteSpace(errorMsg)) && !bTab1HadPattern){
                         return;
                     }
                     break;
                 case 1:
-                    if ((AppFunctions.IsEmptyOrWhiteSpace(errorMsg)) && !tab2Gui){
+                    if ((AppFunctions.IsEmptyOrWhiteSpace(errorMsg)) && !bTab2HadPattern){
                         return;
                     }
                     break;
                 case 2:
-                    if ((AppFunctions.IsEmptyOrWhiteSpace(errorMsg)) && !tab3Gui){
+                    if ((AppFunctions.IsEmptyOrWhiteSpace(errorMsg)) && !bTab3HadPattern){
                         return;
                     }
                     break;
