@@ -265,6 +265,19 @@ namespace QuareRel.Engine.Restore
         }
 
         /// <summary>
+        /// The file stem cut so that directory + stem + '~' + 4 digits + extension fits within
+        /// MAX_PATH minus one, then '~' and the digits. Example: MAX_PATH 260, directory 200, ".txt"
+        /// gives a stem of 260 - 200 - 4 - 5 - 1 = 50 characters, then "~1234". A length of zero or
+        /// less gives an empty name, and the stem is never cut past its own length.
+        /// </summary>
+        private static string GetShortFileName(string sFileName, string dirPath, string fileExt, string newRanPart)
+        {
+            var sStem = Path.GetFileNameWithoutExtension(sFileName);
+            int nStemLength = cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1;
+            return nStemLength > 0 ? $@"{sStem.Substring(0, Math.Min(nStemLength, sStem.Length))}~{newRanPart}" : string.Empty;
+        }
+
+        /// <summary>
         /// Returns file path to be restored considering pathvalidatin logic
         /// </summary>
         /// <param Name="oCustomRestoreData">Restore option specified by the user</param>
@@ -301,22 +314,14 @@ namespace QuareRel.Engine.Restore
                     var dirPath = sRestoreFilePath.Replace(sFileName, "");
                     var fileExt = Path.GetExtension(sFileName);
                     var newRanPart = GetRandomNumber(1000, 9999).ToString();
-                    // The file stem is cut so that directory + stem + '~' + 4 digits + extension
-                    // fits within MAX_PATH minus one. Example: MAX_PATH 260, directory 200, ".txt"
-                    // gives a stem of 260 - 200 - 4 - 5 - 1 = 50 characters, then "~1234".
-                    // A length of zero or less leaves the name empty, and the stem is never cut
-                    // past its own length.
-                    var sStem = Path.GetFileNameWithoutExtension(sFileName);
-                    int nStemLength = cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1;
-                    string fileName = nStemLength > 0 ? $@"{sStem.Substring(0, Math.Min(nStemLength, sStem.Length))}~{newRanPart}" : string.Empty;
+                    string fileName = GetShortFileName(sFileName, dirPath, fileExt, newRanPart);
 
                     // An empty stem after cutting means the directory alone leaves no room, so the
                     // directory is shortened and the length is recomputed.
                     if (string.IsNullOrEmpty(fileName))
                     {
                         dirPath = GetShortDirPathForLongDir(dirPath);
-                        nStemLength = cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1;
-                        fileName = nStemLength > 0 ? $@"{sStem.Substring(0, Math.Min(nStemLength, sStem.Length))}~{newRanPart}" : string.Empty;
+                        fileName = GetShortFileName(sFileName, dirPath, fileExt, newRanPart);
                     }
 
                     if (string.IsNullOrEmpty(fileName))
@@ -376,15 +381,12 @@ namespace QuareRel.Engine.Restore
                     var dirPath = sRestoreFilePath.Replace(sFileName, "");
                     var fileExt = Path.GetExtension(sFileName);
                     var newRanPart = GetRandomNumber(1000, 9999).ToString();
-                    var sStem = Path.GetFileNameWithoutExtension(sFileName);
-                    int nStemLength = cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1;
-                    string fileName = nStemLength > 0 ? $@"{sStem.Substring(0, Math.Min(nStemLength, sStem.Length))}~{newRanPart}" : string.Empty;
+                    string fileName = GetShortFileName(sFileName, dirPath, fileExt, newRanPart);
 
                     if (string.IsNullOrEmpty(fileName))
                     {
                         dirPath = GetShortDirPathForLongDir(dirPath);
-                        nStemLength = cGlobalSettings.MAX_PATH - dirPath.Length - fileExt.Length - (newRanPart.Length + 1) - 1;
-                        fileName = nStemLength > 0 ? $@"{sStem.Substring(0, Math.Min(nStemLength, sStem.Length))}~{newRanPart}" : string.Empty;
+                        fileName = GetShortFileName(sFileName, dirPath, fileExt, newRanPart);
                     }
 
                     if (string.IsNullOrEmpty(fileName))
