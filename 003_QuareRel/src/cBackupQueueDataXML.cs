@@ -68,19 +68,8 @@ namespace QuareRel
 		{
 			try
 			{
-				using (Mutex mutex = new Mutex(false, MutexName))
+				ChangeQueue(() =>
 				{
-				bool bOwned = false;
-				try
-				{
-				try
-				{
-					bOwned = mutex.WaitOne(TimeSpan.FromSeconds(10), false);
-				}
-				catch (AbandonedMutexException)
-				{
-					bOwned = true;
-				}
 				cBackupQueueData oBackupQueueData = new cBackupQueueData();
 				// GetFromXML sets the reference to null before it reads. So the fresh instance
 				// built above is always replaced, and the result is null when the file is missing
@@ -98,15 +87,7 @@ namespace QuareRel
 				}
 				oBackupQueueData.BackupQueueDataItems.Add(item);
 				SaveToXML(oBackupQueueData);
-				}
-				finally
-				{
-					if (bOwned)
-					{
-						mutex.ReleaseMutex();
-					}
-				}
-				}
+				});
 			}
 			catch (Exception ex)
 			{
@@ -122,19 +103,8 @@ namespace QuareRel
 		{
 			try
 			{
-				using (Mutex mutex = new Mutex(false, MutexName))
+				ChangeQueue(() =>
 				{
-				bool bOwned = false;
-				try
-				{
-				try
-				{
-					bOwned = mutex.WaitOne(TimeSpan.FromSeconds(10), false);
-				}
-				catch (AbandonedMutexException)
-				{
-					bOwned = true;
-				}
 				cBackupQueueData oBackupQueueData = new cBackupQueueData();
 				GetFromXML(ref oBackupQueueData);
 				// When there is nothing stored, there is nothing to remove, so the file is left
@@ -147,21 +117,45 @@ namespace QuareRel
 				// matches, the same queue is saved back unchanged.
 				oBackupQueueData.BackupQueueDataItems.RemoveAll((cBackupQueueDataItem x) => x.nLastScanId == nLastScanId);
 				SaveToXML(oBackupQueueData);
-				}
-				finally
-				{
-					if (bOwned)
-					{
-						mutex.ReleaseMutex();
-					}
-				}
-				}
+				});
 			}
 			catch (Exception ex)
 			{
 				cGlobalSettings.oLogger.WriteLogException(j9KkdnbGEv7uWtALJOet.j7FCndbGiHUijefViyQa.wV3bGrONdTO(-181218452 ^ -181212252), ex);
 			}
 		}
+
+        /// <summary>
+        /// Runs a read, change and save of the queue while holding the queue file's mutex, so two
+        /// runs that change the queue at once do not overwrite each other's change. The mutex is
+        /// released only when the wait took it (or found it abandoned).
+        /// </summary>
+        private static void ChangeQueue(Action oChange)
+        {
+            using (Mutex mutex = new Mutex(false, MutexName))
+            {
+                bool bOwned = false;
+                try
+                {
+                    try
+                    {
+                        bOwned = mutex.WaitOne(TimeSpan.FromSeconds(10), false);
+                    }
+                    catch (AbandonedMutexException)
+                    {
+                        bOwned = true;
+                    }
+                    oChange();
+                }
+                finally
+                {
+                    if (bOwned)
+                    {
+                        mutex.ReleaseMutex();
+                    }
+                }
+            }
+        }
 
         /// <summary>
         /// Writes the whole queue to the per-user path, replacing what is there. The result is true
