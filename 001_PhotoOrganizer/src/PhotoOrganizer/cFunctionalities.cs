@@ -180,18 +180,18 @@ namespace PhotoOrganizer
                     // supplies the capture date; a folder with no files gives a null path here,
                     // and the exception is logged below and null is returned.
                     string filePath = Directory.GetFiles(pathFolder.FullName, "*.*", SearchOption.AllDirectories).FirstOrDefault();
+                    // A folder whose first file is not in the library gets its node all the same,
+                    // dated DateTime.MaxValue.
+                    DateTime lastModifiedDate = DateTime.MaxValue;
                     if (cGlobal.MediaFilePathToFileId.ContainsKey(filePath))
                     {
                         int fileID = cGlobal.MediaFilePathToFileId[filePath];
                         // The capture date is looked up by comparing full paths exactly, so a case
                         // or separator difference from the stored path finds no entry.
                         var objImgInfo = cGlobal.listImageFileInfo.Where(p => p.Value.fileItem.FullPath.Equals(filePath)).FirstOrDefault();
-                        node = new TreeNode(pathFolder.Name) { Tag = new cOptionsTree { NodeId = ++folderID, NodeText = pathFolder.Name, ParentNode = 6, NodeType = cEnums.eNodeType.Shared, ImageIndex = 13, NodeInfoObject = new csFolderNodeInfo { folderPath = pathFolder.FullName, lastModifiedDate = objImgInfo.Value.exifInfo.CaptureDate } } };
+                        lastModifiedDate = objImgInfo.Value.exifInfo.CaptureDate;
                     }
-                    else
-                    {
-                        node = new TreeNode(pathFolder.Name) { Tag = new cOptionsTree { NodeId = ++folderID, NodeText = pathFolder.Name, ParentNode = 6, NodeType = cEnums.eNodeType.Shared, ImageIndex = 13, NodeInfoObject = new csFolderNodeInfo { folderPath = pathFolder.FullName, lastModifiedDate = DateTime.MaxValue } } };
-                    }
+                    node = new TreeNode(pathFolder.Name) { Tag = new cOptionsTree { NodeId = ++folderID, NodeText = pathFolder.Name, ParentNode = 6, NodeType = cEnums.eNodeType.Shared, ImageIndex = 13, NodeInfoObject = new csFolderNodeInfo { folderPath = pathFolder.FullName, lastModifiedDate = lastModifiedDate } } };
                 }
                 foreach (var childFolder in pathFolder.GetDirectories())
                 {
