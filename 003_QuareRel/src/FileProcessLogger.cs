@@ -101,7 +101,7 @@ namespace QuareRel
             try
             {
                 oDbfBackup.CreateConnection(cGlobalSettings.GetUserBackupLogDbStoredPath());
-                oDbfBackup.ExecuteQuery(String.Format( "CREATE TABLE IF NOT EXISTS {0} (RowID INTEGER PRIMARY KEY AUTOINCREMENT, FileId INTEGER NOT NULL, Crc INTEGER NOT NULL, Status INTEGER NOT NULL)", LogType.BackupLog.ToString()));
+                oDbfBackup.ExecuteQuery(String.Format( "CREATE TABLE IF NOT EXISTS {0} (RowID INTEGER PRIMARY KEY AUTOINCREMENT, FileId INTEGER NOT NULL, Crc INTEGER NOT NULL, Status INTEGER NOT NULL, SummaryId INTEGER)", LogType.BackupLog.ToString()));
                 // Summary columns and their SQL types are built from the enum, with each type
                 // taken from the member's description attribute; adding a member adds a column
                 // only when the table is first created, because CREATE TABLE IF NOT EXISTS leaves

@@ -95,6 +95,27 @@ namespace PhotoOrganizer.Tests.Backup
         }
 
         [Fact]
+        public void BackupLog_OfAFreshDatabase_TellsARunWithAFailedFile()
+        {
+            // A run's rows go to the backup log as the restore log's do (by the run's summary id); one file failed.
+            cGlobalSettings.SetUserDBPath();
+            QuareRel.FileProcessLogger oLogger = new QuareRel.FileProcessLogger();
+            Assert.Equal(eErrorCodes.SUCCESS, oLogger.InitDB());
+            oLogger.oDbfBackup.FillBlankDataSet("Select * from BackupLog");
+            foreach (eErrorCodes eStatus in new[] { eErrorCodes.SUCCESS, eErrorCodes.CLIENT_BACKUP_FAILED })
+            {
+                System.Data.DataRow oRow = oLogger.oDbfBackup.oDsUpdate.Tables[0].NewRow();
+                oRow["FileId"] = (int)eStatus + 1;
+                oRow["Crc"] = 5;
+                oRow["Status"] = (int)eStatus;
+                oRow["SummaryId"] = 7;
+                oLogger.oDbfBackup.oDsUpdate.Tables[0].Rows.Add(oRow);
+            }
+            Assert.True(oLogger.oDbfBackup.UpdateViaDataSet());
+            Assert.True(oLogger.IsBackupLogHasMultipleErrorCodes(7));
+        }
+
+        [Fact]
         public void Backup_CancelledFromTheFootersProgress_StoresNothingAndEndsOnTheCancelNote()
         {
             oEnv.SignUpAndIn();
