@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using IPCCommunication;
 using PhotoOrganizer.UserControls;
 using QuareRel.Engine;
+using QuareRel.Engine.Backup;
 using QuareRel.Engine.Restore;
 using QuareRel.RightBackupClient;
 using Xunit;
@@ -120,6 +121,17 @@ namespace PhotoOrganizer.Tests.Backup
 
             Assert.Equal(eErrorCodes.SUCCESS, new cRestoreManager().StartCustomRestore(oRequest));
             AssertAllRestored(sRestored);
+        }
+
+        [Fact]
+        public void DownloadCompleteFile_OfAMissingPhoto_TwiceOnOneStoreClient_GivesAnErrorCodeEachTime()
+        {
+            oEnv.SignUpAndIn();
+            Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+            QuareRel.Engine.Storage.cAmazonS3 oStore = new cAmazonS3Wrapper().InitializeAmazonS3(1, WebRequestType.GET);
+            string sStatus = string.Empty;
+            for (int i = 0; i < 2; i++)
+                Assert.NotEqual(eErrorCodes.SUCCESS, oStore.DownloadCompleteFile(Path.Combine(oEnv.sRoot, "missing.jpg"), "missing.jpg", ref sStatus, true, 1000, null, () => { }));
         }
 
         [Fact]

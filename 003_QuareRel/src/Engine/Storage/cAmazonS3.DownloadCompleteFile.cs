@@ -147,6 +147,9 @@ namespace QuareRel.Engine.Storage
                 string _sBucketName_ = _sBucketName;
                 sResumeIniFilePath = getIniFileFullFilepath(sFilePath);
                 oResumeIniFile = new cIniFile(sResumeIniFilePath);
+                // Each call makes its own status, as the other calls do: the finally below released
+                // the one of the call before.
+                m_CurrentOperationStatus = new structOperationStatus();
 
                 // The stored size replaces the caller's size only when the lookup succeeds;
                 // otherwise the caller's value is used for pre-sizing and checking.
@@ -285,8 +288,7 @@ namespace QuareRel.Engine.Storage
                 sStatus = xEx.Message;
                 cGlobalSettings.oLogger.WriteLog(String.Format("cAmazonS3.DownloadCompleteFile() {0}", sStatus), false);
                 eReturnCode = ProcessBaseException(xEx);
-                // This assumes m_CurrentOperationStatus was already created; an exception thrown
-                // before that point reaches this line while it is still null.
+                // The status made at the start of the call, or the download's own once the object answered.
                 m_CurrentOperationStatus.Status = eOperationState.Error;
                 m_CurrentOperationStatus.RunningStatus = eRunningOperationState.NotRunning;
                 if (Progress != null)
