@@ -150,6 +150,7 @@ namespace QuareRel.Engine.Backup
                     }
                     return true;
                 });
+                nResult = QuareRel.RightBackupClient.cEnums.eErrorCodes.SUCCESS;
             }
             catch (Exception ee)
             {
