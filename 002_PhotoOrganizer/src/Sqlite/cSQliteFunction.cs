@@ -1828,12 +1828,13 @@ namespace PhotoOrganizer.Sqlite
 
         public DateTime getDateTime()
         {
-            ds = SelectData("SELECT DATENOW AS DATENOW");
+            ds = SelectData("SELECT datetime('now','localtime') AS DATENOW");
             return System.Convert.ToDateTime(ds.Tables[0].Rows[0]["DATENOW"]);
         }
 
         /// <summary>
-        /// Falls back to the local clock only when a SQLiteException reaches this method.
+        /// Selects the byte as a number, which is no date (nor is an empty DataSet from a failed
+        /// query), so it falls back to the local clock.
         /// </summary>
         public DateTime getDateTime(byte byDateFormat)
         {
@@ -1843,7 +1844,7 @@ namespace PhotoOrganizer.Sqlite
 
                 return System.Convert.ToDateTime(ds.Tables[0].Rows[0]["DATENOW"]);
             }
-            catch(SQLiteException)
+            catch(Exception)
             {
                 return DateTime.Now;
             }

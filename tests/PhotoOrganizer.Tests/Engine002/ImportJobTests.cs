@@ -75,5 +75,13 @@ namespace PhotoOrganizer.Tests.Engine002
             Assert.Equal(Convert.ToInt32(dt.Rows.Cast<DataRow>().Single(r => r["FilePath"].Equals(rAgain[0]))["Id"]), Convert.ToInt32(rAgain[1]));
             Assert.Equal(nTaken, Convert.ToInt64(rAgain[2]));
         }
+
+        // The photos database's clock, with and without a format byte: a time near the local clock, not an exception.
+        [Fact]
+        public void GetDateTime_GivesTheLocalTime()
+        {
+            foreach (DateTime dtNow in new[] { cGlobalSettings.sqliteLogger.osqlDBWriter.getDateTime(), cGlobalSettings.sqliteLogger.osqlDBWriter.getDateTime(0) })
+                Assert.True(Math.Abs((dtNow - DateTime.Now).TotalMinutes) < 1);
+        }
     }
 }

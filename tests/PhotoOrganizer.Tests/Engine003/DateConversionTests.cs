@@ -19,5 +19,14 @@ namespace PhotoOrganizer.Tests.Engine003
             Assert.False(cDateConversion.StringToDate("12/31/2023 23:59:59", out dtDate));
             Assert.Equal(DateTime.MinValue, dtDate);
         }
+
+        // The settings database's clock with a format byte: a time near the local clock, not an exception.
+        [Fact]
+        public void GetDateTimeWithAFormat_GivesTheLocalTime()
+        {
+            Engine003Env.Init();
+            DateTime dtNow = new QuareRel.Engine.Data.cSQliteFunction("Data Source=:memory:").getDateTime(0);
+            Assert.True(Math.Abs((dtNow - DateTime.Now).TotalMinutes) < 1);
+        }
     }
 }

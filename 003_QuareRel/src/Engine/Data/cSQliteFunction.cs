@@ -1480,11 +1480,12 @@ namespace QuareRel.Engine.Data
             try
             {
                 // The byte is concatenated as a number literal, so the query selects that number
-                // as Now.
+                // as Now. A number is no date (nor is an empty DataSet from a failed query), so the
+                // local clock is returned.
                 ds = this.SelectData("select " + byDateFormat + " Now");
                 return Convert.ToDateTime(ds.Tables[0].Rows[0]["Now"]);
             }
-            catch (System.Data.SQLite.SQLiteException)
+            catch (Exception)
             {
                 return System.DateTime.Now;
             }
