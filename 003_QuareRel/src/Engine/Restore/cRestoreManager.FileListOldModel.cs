@@ -468,10 +468,9 @@ namespace QuareRel.Engine.Restore
                                                        nDirGroupId = nGrpId,
                                                        dirs = new List<cUserDir>(oFilterListGrp)
                                                    };
-                                                   // The list grows during foreach here, which throws
-                                                   // InvalidOperationException as soon as a subfolder
-                                                   // is added. The outer catch logs that.
-                                                   foreach (var nd in oCurFilterListGrp.dirs)
+                                                   // The subfolders are added to the group's copy while
+                                                   // the given list is walked.
+                                                   foreach (var nd in oFilterListGrp)
                                                    {
                                                        if (nd.iSubDirCount != null && nd.iSubDirCount.HasValue && nd.iSubDirCount.Value > 0)
                                                        {
@@ -541,7 +540,7 @@ namespace QuareRel.Engine.Restore
                                                FilterListDirs = FilterListDirs.OrderBy(d => d.dno).ToList().Distinct(d => d.puididFolder).ToList();
                                                FilterListDirs.ForEach(delegate(cUserDir p4467)
                                                {
-                                                   FilterParentDirectories(oCustomRestoreData, nUserDirIdParent, bRestoreParentDirectoryFilesAlso, FilterListDirs, DirectoryPathFileBackedupFrom, p_hierarchyId, p4467, RestoredUserDirs, p, null, ref _baseDir, ref  DirectoryPathFileBackedupFrom, ref filePathCrc);
+                                                   FilterParentDirectories(oCustomRestoreData, nUserDirIdParent, bRestoreParentDirectoryFilesAlso, FilterListDirs, DirectoryPathFileBackedupFrom, p_hierarchyId, p4467, RestoredUserDirs, p, p4467, ref _baseDir, ref  DirectoryPathFileBackedupFrom, ref filePathCrc);
                                                });
                                            }
                                        }
@@ -650,8 +649,6 @@ namespace QuareRel.Engine.Restore
                 SqlHierarchyId p_hierarchyId = SqlHierarchyId.Null;
                 try
                 {
-                    // Callers here pass null for dirToRestore, so this line throws
-                    // NullReferenceException before the try ends.
                     if (!string.IsNullOrEmpty(dirToRestore.dno))
                     {
                         p_hierarchyId = SqlHierarchyId.Parse(dirToRestore.dno);
@@ -689,7 +686,7 @@ namespace QuareRel.Engine.Restore
                                 nDirGroupId = nGrpId,
                                 dirs = new List<cUserDir>(oFilterListGrp)
                             };
-                            foreach (var nd in oCurFilterListGrp.dirs)
+                            foreach (var nd in oFilterListGrp)
                             {
                                 if (nd.iSubDirCount != null && nd.iSubDirCount.HasValue && nd.iSubDirCount.Value > 0)
                                 {
@@ -752,12 +749,13 @@ namespace QuareRel.Engine.Restore
                 if (FilterListDirs.Count > 0)
                 {
                     FilterListDirs = FilterListDirs.OrderBy(p => p.dno).ToList().Distinct(p => p.puididFolder).ToList();
-                    FilterListDirs.ForEach(delegate(cUserDir p4467)
+                    FilterListDirs.Where(d => d.dno != dirToRestore.dno).ToList().ForEach(delegate(cUserDir p4467)
                     {
                         long nSubDirCrc = 0;
-                        // Each recursive call gets its own CRC variable, so a child's CRC never
+                        // Each recursive call walks one subfolder (the folder itself is left out,
+                        // so the walk ends) and gets its own CRC variable, so a child's CRC never
                         // overwrites the caller's filePathCrc.
-                        FilterParentDirectories(oCustomRestoreData, nUserDirIdParent, bRestoreParentDirectoryFilesAlso, FilterListDirs, DirPath, p_hierarchyId, p4467, RestoredUserDirs, baseInput, null, ref sBaseDir, ref sDirectoryPath, ref nSubDirCrc);
+                        FilterParentDirectories(oCustomRestoreData, nUserDirIdParent, bRestoreParentDirectoryFilesAlso, FilterListDirs, DirPath, p_hierarchyId, p4467, RestoredUserDirs, baseInput, p4467, ref sBaseDir, ref sDirectoryPath, ref nSubDirCrc);
                     });
                 }
 
