@@ -470,9 +470,6 @@ namespace QuareRel.Engine.Scanner.Scan
                     string[] filterTypes = new string[] { "BackupSelectionForm" };
 
                     bool result = pinvoke.ReadUSN(out usr, out usr_res, filterTypes);
-                    // Clear is called on pinvoke straight after reading, and nothing later in this
-                    // method uses pinvoke again.
-                    pinvoke.Clear();
 
                     string[] log = usr_res.Select(x => string.Join(",", x.Value.Select(y => string.Format("{0}, {1}, {2}, {3}, {4}, {5}", y.FileReferenceNumber, y.ParentFileReferenceNumber, y.Usn, y.Reason, new DateTime((long)y.TimeStamp, DateTimeKind.Utc).ToString(), y.FileName)).ToArray())).ToArray();
 
@@ -560,10 +557,16 @@ namespace QuareRel.Engine.Scanner.Scan
                         if ((!bCheckForDirPath) && (cGlobalSettings.IsOtherCategoryEnabled() == false) && IsOtherCategoryFile(filename))
                             continue;
 
-                        // fullpath is never rebuilt from parent references in this method, so it
-                        // stays empty and the IsNullOrEmpty check skips every record. No file
-                        // items are added.
+                        // Iteratively navigate the folders up to the root, as ScanMFT does, from
+                        // the record's parent reference through pinvoke.Directories.
                         string fullpath = string.Empty;
+                        MFTScan.FileNameAndParentFrn parent;
+                        ulong nParentFrn = value.ParentFileReferenceNumber;
+                        while (pinvoke.Directories.TryGetValue(nParentFrn, out parent))
+                        {
+                            fullpath = PathEx.Combine(parent.Name, fullpath);
+                            nParentFrn = parent.ParentFrn;
+                        }
 
                         int index = 0;
                         // index is always 0, so this block always runs.
@@ -680,6 +683,7 @@ namespace QuareRel.Engine.Scanner.Scan
                 {
                     cGlobalSettings.BackupPauseObject.WaitOne();
                 }
+                pinvoke.Clear();
                 FileFunctions.TraceTime("MFLP2");
 
             }
