@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -127,6 +128,32 @@ namespace PhotoOrganizer.Tests.Albums
             Pump(500);
             Assert.Equal(new[] { "holiday", "holiday (1)" }, Rows("SELECT AlbumName FROM Albums ORDER BY AlbumId"));
             Assert.Equal(new[] { "holiday", "holiday (1)" }, AlbumNodes());
+        }
+
+        // Two album photos selected: the photo menu disables Make key photo, and a click on it
+        // changes no cover.
+        [Fact]
+        public void AlbumPhotoMenu_DisabledButton_RunsNothing()
+        {
+            CreateAlbumDialog(cGlobal.getAlbumvalue().AlbumName, "Trip");
+            Tile("IMG_0002.jpg").Checked = true;
+            Tile("IMG_0001.jpg").Checked = true;
+            ((Button)oMainForm.oResult.ucAddPhotosToAlbum1.Controls.Find("btnAddPhotosToAlbum", true)[0]).PerformClick();
+            Pump(2500);
+            SelectOnly("IMG_0001.jpg");
+            Tile("IMG_0002.jpg").Selected = true;
+            using (Forms.frmOptionsAlbumImages oMenu = new Forms.frmOptionsAlbumImages(Tile("IMG_0001.jpg")))
+            {
+                oMenu.Show(oMainForm);
+                Pump(500);
+                Control btnKey = (Control)typeof(Forms.frmOptionsAlbumImages).GetField("btnMakeKeyPhoto", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oMenu);
+                Assert.False(btnKey.Enabled);
+                Cursor.Position = btnKey.PointToScreen(new Point(btnKey.Width / 2, btnKey.Height / 2));
+                oMenu.Capture = false;
+                typeof(Forms.frmOptionsAlbumImages).GetMethod("mw_CaptureChangedOnce", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oMenu, null);
+                Pump(500);
+            }
+            Assert.Equal(new[] { "IMG_0002.jpg" }, Rows("SELECT AlbumCoverPath FROM Albums"));
         }
     }
 }

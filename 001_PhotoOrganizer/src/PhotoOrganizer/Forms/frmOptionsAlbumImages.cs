@@ -103,18 +103,18 @@ namespace PhotoOrganizer.Forms
                 this.Capture = true;
 
                 // The tests run in order and the first button that contains the cursor wins.
-                // Disabled buttons are tested here too.
-                if (pnlButtons.RectangleToScreen(new Rectangle(btnPreview.Location, btnPreview.Size)).Contains(Cursor.Position))
+                // A button disabled at load (several photos selected) runs nothing.
+                if (btnPreview.Enabled && pnlButtons.RectangleToScreen(new Rectangle(btnPreview.Location, btnPreview.Size)).Contains(Cursor.Position))
                 {
                     btnPreview_Click(null, null);
                     return;
                 }
-                if (pnlButtons.RectangleToScreen(new Rectangle(btnOpen.Location, btnOpen.Size)).Contains(Cursor.Position))
+                if (btnOpen.Enabled && pnlButtons.RectangleToScreen(new Rectangle(btnOpen.Location, btnOpen.Size)).Contains(Cursor.Position))
                 {
                     btnOpen_Click(null, null);
                     return;
                 }
-                if (pnlButtons.RectangleToScreen(new Rectangle(btnProperties.Location, btnProperties.Size)).Contains(Cursor.Position))
+                if (btnProperties.Enabled && pnlButtons.RectangleToScreen(new Rectangle(btnProperties.Location, btnProperties.Size)).Contains(Cursor.Position))
                 {
                     btnProperties_Click(null, null);
                     return;
@@ -124,12 +124,12 @@ namespace PhotoOrganizer.Forms
                     btnDelete_Click(null, null);
                     return;
                 }
-                if (pnlButtons.RectangleToScreen(new Rectangle(btnShowInMoments.Location, btnShowInMoments.Size)).Contains(Cursor.Position))
+                if (btnShowInMoments.Enabled && pnlButtons.RectangleToScreen(new Rectangle(btnShowInMoments.Location, btnShowInMoments.Size)).Contains(Cursor.Position))
                 {
                     btnShowInMoments_Click(null, null);
                     return;
                 }
-                if (pnlButtons.RectangleToScreen(new Rectangle(btnMakeKeyPhoto.Location, btnMakeKeyPhoto.Size)).Contains(Cursor.Position))
+                if (btnMakeKeyPhoto.Enabled && pnlButtons.RectangleToScreen(new Rectangle(btnMakeKeyPhoto.Location, btnMakeKeyPhoto.Size)).Contains(Cursor.Position))
                 {
                     btnMakeKeyPhoto_Click(null, null);
                     return;
