@@ -51,9 +51,9 @@ namespace PhotoOrganizer.UserControls
           {
             DateTime dateTaken;
 
-            // A capture date of DateTime.MinValue means there is no EXIF date, so the file's last
-            // write time decides the day group.
-            if (cGlobal.listImageFileInfo[Id].exifInfo.CaptureDate == DateTime.MinValue)
+            // No EXIF yet, or a capture date of DateTime.MinValue, means there is no EXIF date, so
+            // the file's last write time decides the day group.
+            if (cGlobal.listImageFileInfo[Id].exifInfo == null || cGlobal.listImageFileInfo[Id].exifInfo.CaptureDate == DateTime.MinValue)
             {
               dateTaken = cGlobal.listImageFileInfo[Id].fileItem.LastWriteTime;
             }
@@ -85,7 +85,7 @@ namespace PhotoOrganizer.UserControls
 
               });
             }
-            else if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.VIEW_THUMBNAILS)
+            else if (AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.VIEW_THUMBNAILS || AppForms.oOptions.oResult.imageListView1.CurrentView == PhotoOrganizerView.VIEW_TILES)
             {
               // to get the index of the last item in the list
               // to capture the date to check in the list of dates
@@ -190,8 +190,9 @@ namespace PhotoOrganizer.UserControls
             this.UIThread(() =>
             {
             });
-            // The folder path is lower-cased before it is looked up in the group keys.
-            string currentItemImageFolder = System.IO.Path.GetDirectoryName(cGlobal.listImageFileInfo[Id].fileItem.FullPath).ToLower();
+            // The folder path is looked up as the group keys hold it: each item's folder as
+            // ConvertImageFileInfoIntoListViewItem writes it into groupTextLeft.
+            string currentItemImageFolder = System.IO.Path.GetDirectoryName(cGlobal.listImageFileInfo[Id].fileItem.FullPath);
             TreeNode location_treenode = AppForms.oOptions.oOptionsTree.treeView.Nodes.Cast<TreeNode>().Where(l => l.Text == cResourceManager.LoadString("loc")).SingleOrDefault();
             if (currentItemImageFolder.Contains(winformLanguageName) || locationTreeNodeIndex == location_treenode.Index)
             {

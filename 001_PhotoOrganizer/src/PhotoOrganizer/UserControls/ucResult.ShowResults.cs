@@ -556,9 +556,10 @@ namespace PhotoOrganizer.UserControls
 						DateTime capTime = default(DateTime);
 
 
-						// A MinValue capture date is treated as no date, and the file's last write
-						// time places it in the date tree instead.
-						if (cGlobal.listImageFileInfo[count + i].exifInfo.CaptureDate == DateTime.MinValue)
+						// A file whose exif is still pending in a batch, or a MinValue capture date,
+						// is treated as no date, and the file's last write time places it in the date
+						// tree instead.
+						if (cGlobal.listImageFileInfo[count + i].exifInfo == null || cGlobal.listImageFileInfo[count + i].exifInfo.CaptureDate == DateTime.MinValue)
 						{
 							capTime = cGlobal.listImageFileInfo[count + i].fileItem.LastWriteTime;
 						}
