@@ -194,6 +194,37 @@ namespace PhotoOrganizer.Tests.OrganizeWizard
             Assert.Equal((int)cEnums.SubFolderFormat.MY_OWN3, oWizard.localOrganizeSettings.Folder.SubFolder.EnumIndex);
         }
 
+        // Two names excluded on the exclusions page, then the first deleted: it leaves the settings
+        // (and so the saved list) as well as the grid.
+        [Fact]
+        public void ExcludedNames_TheFirstDeleted_LeavesTheSettings()
+        {
+            string sPhotos = Path.Combine(sRoot, "photos");
+            Directory.CreateDirectory(sPhotos);
+            OpenWizardOverMain();
+            oWizard.oWizardHome.rb_ScanFolder.Checked = true;
+            Assert.Equal("", oWizard.oWizardHome.addValidScanPath(new[] { sPhotos }));
+            Next();
+            Field<TextBox>(oWizard.oWizardOrganizeSettings, "textboxDestPath").Text = sRoot;
+            Next();
+            Next();
+            Assert.Equal(cClientEnum.eWizardView.eViewExcludeSettings, cGlobal.CurrentWizardView);
+            ucWizardExcludeSettings oPage = Field<ucWizardExcludeSettings>(oWizard, "owes");
+            foreach (string sName in new[] { "aaa", "bbb" })
+            {
+                Field<TextBox>(oPage, "textBoxExcludeFileName").Text = sName;
+                Call(oPage, "bt_AddExcludeFile_Click", oPage, EventArgs.Empty);
+            }
+            DataGridView grid = Field<DataGridView>(oPage, "dgv_ExcludeFile");
+            grid.ClearSelection();
+            grid.Rows[0].Selected = true;
+            Call(oPage, "bt_DeleteExcludedFile_Click", oPage, EventArgs.Empty);
+
+            Assert.Equal(new[] { "bbb.*" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+            Assert.Equal("bbb.*", oWizard.localOrganizeSettings.ExcludedFileNames);
+            Assert.Equal("bbb.*", cGlobal.oOrganizeSettings.ExcludedFileNames);
+        }
+
         /// <summary>A click in the first row of the sources grid, in the column of that header.</summary>
         private void ClickGridColumn(string sHeader)
         {

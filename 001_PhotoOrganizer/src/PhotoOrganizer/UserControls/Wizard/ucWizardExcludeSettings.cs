@@ -626,13 +626,14 @@ namespace PhotoOrganizer.UserControls.Wizard
 					// read the names from.
 					for (int i = 0; i < dgv_ExcludeFile.SelectedRows.Count; i++)
 					{
-						// Each name is removed together with its leading comma. Then a stray comma
-						// left at either end is trimmed from both copies.
+						// A comma is put before the list, so the first name has a leading comma
+						// too, and each name is removed together with its leading comma. Then a
+						// stray comma left at either end is trimmed from both copies.
 						AppForms.oWizard.localOrganizeSettings.ExcludedFileNames =
-							AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.Replace(string.Format(",{0}", dgv_ExcludeFile.SelectedRows[i].Cells[0].Value.ToString()), "");
+							string.Format(",{0}", AppForms.oWizard.localOrganizeSettings.ExcludedFileNames).Replace(string.Format(",{0}", dgv_ExcludeFile.SelectedRows[i].Cells[0].Value.ToString()), "");
 
 						cGlobal.oOrganizeSettings.ExcludedFileNames =
-							cGlobal.oOrganizeSettings.ExcludedFileNames.Replace(string.Format(",{0}", dgv_ExcludeFile.SelectedRows[i].Cells[0].Value.ToString()), "");
+							string.Format(",{0}", cGlobal.oOrganizeSettings.ExcludedFileNames).Replace(string.Format(",{0}", dgv_ExcludeFile.SelectedRows[i].Cells[0].Value.ToString()), "");
 						if (AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.EndsWith(","))
 						{
 							AppForms.oWizard.localOrganizeSettings.ExcludedFileNames = AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.Remove(AppForms.oWizard.localOrganizeSettings.ExcludedFileNames.Length - 1);
@@ -731,7 +732,11 @@ namespace PhotoOrganizer.UserControls.Wizard
 			}
 			try
 			{
-				dgv_ExcludedFolders.ClearSelection();
+				// Only a selection the grid makes itself (a row added from the buttons) is
+				// cleared: a row the user picks, by a click or a key, stays selected for the
+				// delete button.
+				if (Control.MouseButtons == MouseButtons.None && !dgv_ExcludedFolders.Focused)
+					dgv_ExcludedFolders.ClearSelection();
 			}
 			catch (Exception ex)
 			{
@@ -747,7 +752,11 @@ namespace PhotoOrganizer.UserControls.Wizard
 			}
 			try
 			{
-				dgv_ExcludeFile.ClearSelection();
+				// Only a selection the grid makes itself (a row added from the buttons) is
+				// cleared: a row the user picks, by a click or a key, stays selected for the
+				// delete button.
+				if (Control.MouseButtons == MouseButtons.None && !dgv_ExcludeFile.Focused)
+					dgv_ExcludeFile.ClearSelection();
 			}
 			catch (Exception ex)
 			{
