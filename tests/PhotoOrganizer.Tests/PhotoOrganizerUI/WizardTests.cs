@@ -42,6 +42,18 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
             Assert.Equal("Select a location", wizard.ucWizProgress.lblSelectLocation.Text);
         }
 
+        // The sources grid's menu: each caption names what its item does (open the location, tick
+        // every source, untick every source, remove the row, remove every row).
+        [Fact]
+        public void SourcesMenu_CaptionsNameTheirActions()
+        {
+            frmWizard wizard = OpenWizard();
+            ContextMenuStrip menu = Field<ContextMenuStrip>(wizard.oWizardHome, "contextMenuFileFolder");
+
+            Assert.Equal(new[] { "Open Location", "Include All", "Exclude All", "Delete", "Clear All" },
+                menu.Items.OfType<ToolStripMenuItem>().Select(x => x.Text));
+        }
+
         [Fact]
         public void CustomFolder_PartsBecomeTheFolderPath()
         {

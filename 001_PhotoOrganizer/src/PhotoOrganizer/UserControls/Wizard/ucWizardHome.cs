@@ -79,11 +79,11 @@ namespace PhotoOrganizer.UserControls.Wizard
             btnSelectFolder.Text = cResourceManager.LoadString("Select Folder");
             btnSelectFile.Text = cResourceManager.LoadString("Select File");
             lblTitle.Text = cResourceManager.LoadString("Select Scan Source");
-            tsmiOpenLocation.Text = cResourceManager.LoadString("Edit Name");
-            tsmiIncludeAll.Text = cResourceManager.LoadString("Browse");
-            tsmiExcludeAll.Text = cResourceManager.LoadString("Edit Path");
+            tsmiOpenLocation.Text = cResourceManager.LoadString("Open Location");
+            tsmiIncludeAll.Text = cResourceManager.LoadString("Include All");
+            tsmiExcludeAll.Text = cResourceManager.LoadString("Exclude All");
             tsmiRemove.Text = cResourceManager.LoadString("Delete");
-            tsmiClearAll.Text = cResourceManager.LoadString("Set as Cover");
+            tsmiClearAll.Text = cResourceManager.LoadString("Clear All");
         }
 
         public void LoadFonts()
