@@ -109,6 +109,21 @@ namespace PhotoOrganizer.Tests.Albums
             Assert.True(Grid.Visible);
         }
 
+        // A new album made from the search view (the table, shown with the photos) takes the photo
+        // selected in it.
+        [Fact]
+        public void CreateAlbum_FromTheSearchView_TakesTheSelectedPhoto()
+        {
+            cGlobal.CurrentView = cClientEnum.eOpenHelpMenuItem.SearchViewItem;
+            oMainForm.oResult.ResultObjectListView.Visible = true;
+            oMainForm.oResult.ResultObjectListView.ObjectListView1.SetObjects(cGlobal.listImageFileInfo.Values.OrderBy(x => x.fileItem.FullPath).ToList());
+            oMainForm.oResult.ResultObjectListView.ObjectListView1.SelectedIndices.Add(1);
+            CreateAlbumDialog(cGlobal.getAlbumvalue().AlbumName, "Search");
+            Pump(2500);
+            cGlobal.CurrentView = cClientEnum.eOpenHelpMenuItem.ucResultThumb;
+            Assert.Equal(new[] { "1|IMG_0001.jpg" }, Rows("SELECT * FROM AlbumImages"));
+        }
+
         // A rename in the albums view to a name that is taken gets the first free number, once: the
         // box's Leave, raised again when the focused box is removed, renamed a second time.
         [Fact]

@@ -270,8 +270,8 @@ namespace PhotoOrganizer.UserControls
                 #endregion
                 selectedFileExifIds = new List<string>();
 
-                // In the search view the loop below only casts each selected object and adds
-                // nothing. In that case the keys come only from the list the caller passed in.
+                // In the search view the paths of the selected rows are added to the list the
+                // caller passed in.
                 if (isAlreadySelected)
                 {
                     try
@@ -284,6 +284,7 @@ namespace PhotoOrganizer.UserControls
                                     for (int i = 0; i < AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects.Count; i++)
                                     {
                                         var item = (cImageFileInfo)AppForms.oOptions.oResult.ResultObjectListView.ObjectListView1.SelectedObjects[i];
+                                        selectedImagesKeys.Add(item.fileItem.FullPath);
                                     }
                                 }
                                 break;
