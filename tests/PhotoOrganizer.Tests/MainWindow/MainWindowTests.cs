@@ -99,6 +99,25 @@ namespace PhotoOrganizer.Tests.MainWindow
             Assert.StartsWith(dtTaken.ToString("dd MMMM yyyy"), oMainForm.oResult.imageListView1.Groups.Single().Description);
         }
 
+        // A search typed with a parenthesis, as in a copy's name, finds that photo by its name.
+        [Fact]
+        public void Search_WithAParenthesis_FindsThePhotoByName()
+        {
+            cGlobalSettings._G_APP_USER_DATA = sRoot;
+            string sPhoto1 = WritePhoto(Path.Combine(sRoot, "Organized Photos", "2019", "IMG_0001.jpg"), new DateTime(2020, 1, 1));
+            string sPhoto2 = WritePhoto(Path.Combine(sRoot, "Organized Photos", "2019", "IMG_0001 (1).jpg"), new DateTime(2020, 1, 1));
+            StartWithOrganizedPhotos(o =>
+            {
+                AddOrganizedPhoto(o, 1, sPhoto1, new DateTime(2019, 3, 14));
+                AddOrganizedPhoto(o, 2, sPhoto2, new DateTime(2019, 3, 14));
+            });
+
+            oMainForm.oResult.oResultHeader.txtSearch.Text = "(1";
+            for (int i = 0; i < 100; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+            Assert.Equal(new[] { sPhoto2 }, oMainForm.oResult.imageListView1.Items.Select(x => x.FileName));
+        }
+
         // A scheduled or silent scan (/silentscan) starts the program without its window in front:
         // the main window goes to the notification area as soon as it shows.
         [Fact]

@@ -31,10 +31,11 @@ namespace PhotoOrganizer.UserControls
 
         /// <summary>
         /// Characters that get a backslash before the search text is used as a regular expression,
-        /// so that typing them does not make the pattern invalid. Other regex metacharacters are
-        /// not in this list and keep their regex meaning.
+        /// so that typing them does not make the pattern invalid. The backslash comes first, so the
+        /// backslashes added for the others are not doubled. Other regex metacharacters are not in
+        /// this list and keep their regex meaning.
         /// </summary>
-        private char[] invalidText = new char[] { '*', '+', '?', '{', '}' };
+        private char[] invalidText = new char[] { '\\', '*', '+', '?', '{', '}', '(', ')', '[', ']' };
 
         private readonly object searchLock = new object();
         private int searchVersion;
