@@ -1088,13 +1088,13 @@ namespace PhotoOrganizer.Sqlite
                     while (dtReader.Read())
                     {
                         var imageFileInfo = new cImageFileInfo();
-                        var filePath = "";
+                        var filePath = Convert.ToString(dtReader[SqliteEnums.OrganizeHistoryColumnNames.DestinationFile.ToString()]);
 
                         var flag = Convert.ToInt32(dtReader[SqliteEnums.ExifInfoColumnsNames.Id.ToString()]);
                         if (exifIDs.Contains(flag) && filePath != "" && File.Exists(filePath))
                         {
                             var tempLastWriteDate = new DateTime(1970, 1, 1);
-                            long dtLastWriteTime = dtReader.GetInt64((int)SqliteEnums.ExifInfoColumnsNames.LastWriteTime);
+                            long dtLastWriteTime = Convert.ToInt64(dtReader[SqliteEnums.ExifInfoColumnsNames.LastWriteTime.ToString()]);
 
                             tempLastWriteDate = tempLastWriteDate.AddSeconds(dtLastWriteTime - 1L).Date == DateTime.MaxValue.Date ? DateTime.MaxValue : tempLastWriteDate.AddSeconds(dtLastWriteTime);
 

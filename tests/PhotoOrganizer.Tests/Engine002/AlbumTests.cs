@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
 using PhotoOrganizer.ClassDictionary;
 using PhotoOrganizerCore;
 using Xunit;
@@ -18,6 +21,23 @@ namespace PhotoOrganizer.Tests.Engine002
             Assert.Equal(1, nFirst);
             Assert.Equal(2, nSecond);
             Assert.Equal("Two", Convert.ToString(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT AlbumName FROM Albums", "AlbumId = @AlbumId", "AlbumId", nSecond).Rows[0][0]));
+        }
+
+        // An organized photo's EXIF id gives back its organized copy, with the file's write time.
+        [Fact]
+        public void GetExifRecordsFromExifIDs_GivesTheOrganizedCopy()
+        {
+            DateTime dtWritten = new DateTime(2020, 5, 6, 7, 8, 9);
+            File.SetLastWriteTime(MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 48, null, 1), dtWritten);
+            int nScanId;
+            RunWizard(out nScanId);
+            DataRow oRow = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT FileExifId, DestinationFile FROM OrganizeHistory").Rows[0];
+
+            List<cImageFileInfo> listRecords = cGlobalSettings.sqliteLogger.getExifRecordsFromExifIDs(new[] { Convert.ToInt32(oRow[0]) }, null);
+
+            cImageFileInfo oRecord = Assert.Single(listRecords);
+            Assert.Equal((string)oRow[1], oRecord.fileItem.FullPath);
+            Assert.Equal(dtWritten, oRecord.fileItem.LastWriteTime);
         }
     }
 }
