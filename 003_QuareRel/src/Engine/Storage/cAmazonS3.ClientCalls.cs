@@ -282,6 +282,63 @@ namespace QuareRel.Engine.Storage
         public static string sConfiguredServiceURL = System.Configuration.ConfigurationManager.AppSettings["S3ServiceURL"];
 
         /// <summary>
+        /// The config a client is built with: the region, the proxy (with the configured limits and
+        /// timeouts unless the caller asks for the defaults), the store's address and the app id.
+        /// </summary>
+        private AmazonS3Config GetClientConfig(bool bUseDefaultTimeOutProperties)
+        {
+            AmazonS3Config clientConfig = null;
+            // Enable public proxy settings where host + port are provided
+            if (m_UseProxy)
+            {
+                // Buffer size, connection limit and timeouts are applied only on the proxy
+                // path. Without a proxy, the SDK defaults are kept.
+                clientConfig = new AmazonS3Config
+                {
+                    RegionEndpoint = RegionEndpoint.USEast1,
+                    ProxyHost = m_ProxyHost,
+                    ProxyPort = m_ProxyPort,
+                    ProxyCredentials = new NetworkCredential(m_UserName, m_Passoword),
+                    BufferSize = this.BufferSize
+                };
+                // When the caller asks for default timeouts, the configured limits are not
+                // applied even on the proxy path.
+                if (!bUseDefaultTimeOutProperties)
+                {
+                    clientConfig.ConnectionLimit = ConnectionLimit;
+                    clientConfig.MaxIdleTime = MaxServicePointIdleTime;
+                    clientConfig.Timeout = Timeout;
+                    clientConfig.ReadWriteTimeout = ReadWriteTimeout;
+                }
+            }
+            else
+            {
+                clientConfig = new AmazonS3Config
+                {
+                    RegionEndpoint = RegionEndpoint.USEast1
+                };
+            }
+
+
+            // Where the caller names no store, app.config's S3ServiceURL does (path-style URLs).
+            if (string.IsNullOrEmpty(ServiceURL))
+                ServiceURL = sConfiguredServiceURL;
+            // A non-empty ServiceURL is set after the region, so requests go to that endpoint
+            // instead of the default one.
+            if (!string.IsNullOrEmpty(ServiceURL))
+            {
+                clientConfig.ServiceURL = ServiceURL;
+                clientConfig.ForcePathStyle = true;
+            }
+
+            // Appends the application version to the SDK user agent string for each client
+            // created.
+            clientConfig.ClientAppId = string.Format("StormTransfer/{0}",
+                cGlobalSettings.GetApplicationVersion());
+            return clientConfig;
+        }
+
+        /// <summary>
         /// Builds a client for one action and runs it, returning the action's result. The config,
         /// credentials and client are released in the finally block even when the action throws.
         /// </summary>
@@ -305,53 +362,7 @@ namespace QuareRel.Engine.Storage
                     return eErrorCodes.AMZ_OPERATION_NOT_STARTED;
                 }
 
-                // Enable public proxy settings where host + port are provided
-                if (m_UseProxy)
-                {
-                    // Buffer size, connection limit and timeouts are applied only on the proxy
-                    // path. Without a proxy, the SDK defaults are kept.
-                    clientConfig = new AmazonS3Config
-                    {
-                        RegionEndpoint = RegionEndpoint.USEast1,
-                        ProxyHost = m_ProxyHost,
-                        ProxyPort = m_ProxyPort,
-                        ProxyCredentials = new NetworkCredential(m_UserName, m_Passoword),
-                        BufferSize = this.BufferSize
-                    };
-                    // When the caller asks for default timeouts, the configured limits are not
-                    // applied even on the proxy path.
-                    if (!bUseDefaultTimeOutProperties)
-                    {
-                        clientConfig.ConnectionLimit = ConnectionLimit;
-                        clientConfig.MaxIdleTime = MaxServicePointIdleTime;
-                        clientConfig.Timeout = Timeout;
-                        clientConfig.ReadWriteTimeout = ReadWriteTimeout;
-                    }
-                }
-                else
-                {
-                    clientConfig = new AmazonS3Config
-                    {
-                        RegionEndpoint = RegionEndpoint.USEast1
-                    };
-                }
-
-
-                // Where the caller names no store, app.config's S3ServiceURL does (path-style URLs).
-                if (string.IsNullOrEmpty(ServiceURL))
-                    ServiceURL = sConfiguredServiceURL;
-                // A non-empty ServiceURL is set after the region, so requests go to that endpoint
-                // instead of the default one.
-                if (!string.IsNullOrEmpty(ServiceURL))
-                {
-                    clientConfig.ServiceURL = ServiceURL;
-                    clientConfig.ForcePathStyle = true;
-                }
-
-                // Appends the application version to the SDK user agent string for each client
-                // created.
-                clientConfig.ClientAppId = string.Format("StormTransfer/{0}",
-                    cGlobalSettings.GetApplicationVersion());
+                clientConfig = GetClientConfig(bUseDefaultTimeOutProperties);
                 // The credentials are disposed only if their runtime type implements IDisposable;
                 // the finally block tries to dispose them again.
                 using ((credentials = InitAWSCredentials(sAccessKeyID, sSecretKey, sSessionToken)) as IDisposable)

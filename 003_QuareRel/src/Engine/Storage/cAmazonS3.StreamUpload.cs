@@ -55,9 +55,9 @@ namespace QuareRel.Engine.Storage
                 // cannot read it again after this method returns.
                 using (var streamToUpload = eUploadObjectStreamRequest.InputStream)
                 { 
-                    // The client is built from the stored keys for the region, through the proxy when
-                    // one is set; Cleanup below disposes it.
-                    s3AmzClient = new AmazonS3Client(InitAWSCredentials(sAccessKeyID, sSecretKey, sSessionToken), m_UseProxy ? new AmazonS3Config { RegionEndpoint = RegionEndpoint.USEast1, ProxyHost = m_ProxyHost, ProxyPort = m_ProxyPort, ProxyCredentials = new System.Net.NetworkCredential(m_UserName, m_Passoword) } : new AmazonS3Config { RegionEndpoint = RegionEndpoint.USEast1 });
+                    // The client is built from the stored keys with the config AmazonInvoke's clients
+                    // get; Cleanup below disposes it.
+                    s3AmzClient = new AmazonS3Client(InitAWSCredentials(sAccessKeyID, sSecretKey, sSessionToken), GetClientConfig(false));
                     // The stream is hashed and verified up to five times. The break at the end of
                     // the body stops after the first pass whose hash verifies, whether or not the
                     // upload itself succeeded.
