@@ -301,8 +301,7 @@ namespace QuareRel.Engine.Restore
                 lFilteredRestoreFiles = new List<cFileAndDeltaDetail>();
 
                 // When the exclude list is present, files whose extension passes
-                // CheckIfExcludeExtension are added here. The same files are added again by line
-                // 286, so they can appear twice.
+                // CheckIfExcludeExtension are added here; otherwise all files are added below.
                 if (oCustomRestoreData.oRestoreType == cClientEnum.RESTORE_TYPE.RESTORE_CUSTOM
                         && oCustomRestoreData.oExcludeFilesList != null)
                 {
@@ -336,7 +335,9 @@ namespace QuareRel.Engine.Restore
                 // The counters start from the total already queued plus the files in these lists.
                 // For example, 10 already queued plus lists of 3 and 4 gives 17.
                 SetRestoreInitialCounters(GetTotalFilesCountToRestore() + RestoreFiles.Sum(x => x.Value.Count));
-                RestoreFiles.ToList().All(x => { lFilteredRestoreFiles.AddRange(x.Value); return true; });
+                if (oCustomRestoreData.oRestoreType != cClientEnum.RESTORE_TYPE.RESTORE_CUSTOM
+                        || oCustomRestoreData.oExcludeFilesList == null)
+                    RestoreFiles.ToList().All(x => { lFilteredRestoreFiles.AddRange(x.Value); return true; });
                 refOperationStatus = eReturnStatus = RestoreFilesOfDirectories(oCustomRestoreData, RestoreFiles, b_useCustomRestoreDataSettings);
 
                 // A failure that does not require a break is not the result of the whole call.

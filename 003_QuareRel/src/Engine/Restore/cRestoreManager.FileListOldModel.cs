@@ -177,11 +177,11 @@ namespace QuareRel.Engine.Restore
                                 }
 
 
-                            // Only keys that are already present are extended here. The first row
-                            // for a file never adds its key, so the steps below need it to exist
-                            // already.
-                            if (dicRestore.ContainsKey(item.lsFileHistory[ictr].MC_File_ID))
+                            // The first row for a file adds its key, which the steps below
+                            // extend; later rows that share the MC_File_ID leave it as it is.
+                            if (!dicRestore.ContainsKey(item.lsFileHistory[ictr].MC_File_ID))
                             {
+                                dicRestore.Add(item.lsFileHistory[ictr].MC_File_ID, new List<cFileAndDeltaDetail>());
                                 dicRestore[item.lsFileHistory[ictr].MC_File_ID]
                                 .Add(new cFileAndDeltaDetail
                                 {
@@ -286,11 +286,10 @@ namespace QuareRel.Engine.Restore
                                                                   item.lsFileHistory[ictr].MC_File_ID),
                                         lastFileOperation = item.lsFileOperation != null ? item.lsFileOperation.FirstOrDefault() : null
                                     });
-                                    // The index here is ictr+1, which lies past the end of
-                                    // lsFileHistory on the last version. If any delta matched
-                                    // above, this throws.
+                                    // The last version has no next row, so the next version
+                                    // number is this one plus 1, as in the filter above.
                                     dicRestore[item.lsFileHistory[ictr].MC_File_ID] =
-                                            item.lsDelta.Where(p => p.dDeltaEntryID.Value > 0 && p.cfhVersionNo.Value == (item.lsFileHistory[ictr+1].cfhVersionNo.Value)).OrderBy(u => u.dDeltaEntryID.Value).ToList().Select(k =>
+                                            item.lsDelta.Where(p => p.dDeltaEntryID.Value > 0 && p.cfhVersionNo.Value == (item.lsFileHistory[ictr].cfhVersionNo.Value + 1)).OrderBy(u => u.dDeltaEntryID.Value).ToList().Select(k =>
                                         new cFileAndDeltaDetail()
                                         {
                                             fileHistory = item.lsFileHistory[ictr],
