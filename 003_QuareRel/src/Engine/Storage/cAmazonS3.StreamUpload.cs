@@ -139,8 +139,9 @@ namespace QuareRel.Engine.Storage
                             // last is exactly PART_SIZE, and the last takes the remainder.
                             while (filePosition < eUploadObjectStreamRequest.InputStream.Length)
                             {
-                                // All parts share the same input stream. Each part reads only its
-                                // own range through FilePosition and PartSize.
+                                // All parts share the same input stream. The SDK ignores FilePosition
+                                // for a stream and reads PartSize bytes from its position, so each
+                                // upload below first seeks the stream to the part's FilePosition.
                                 UploadPartRequest uploadRequest = new UploadPartRequest
                                 {
                                     PartSize = Math.Min(PART_SIZE, (eUploadObjectStreamRequest.InputStream.Length - filePosition)), FilePosition = filePosition,
@@ -222,6 +223,7 @@ namespace QuareRel.Engine.Storage
                                 {
                                     try
                                     {
+                                        streamToUpload.Position = uploadPartRequestLocal.FilePosition;
                                         tmpMultiPartResponse = s3AmzClient.UploadPart(uploadPartRequestLocal);
                                     }
                                     catch (Exception ex)
@@ -275,13 +277,20 @@ namespace QuareRel.Engine.Storage
                             // then disposes nothing.
                             System.IDisposable tmpDispose = s3AmzClient.CompleteMultipartUpload(completeRequest) as System.IDisposable;
 
+                            // S3 gives a multipart object the ETag GetETagForMultipartUpload builds
+                            // (the MD5 of the parts' MD5 digests, then "-" and the part count), not
+                            // the MD5 of the whole stream, so the parts are hashed again for it.
+                            string sMultipartETag;
+                            using (cFileHashAlgorithm oPartHashAlgorithm = new cFileHashAlgorithm())
+                                sMultipartETag = GetETagForMultipartUpload(uploadUploadPartRequests.Select(x => oPartHashAlgorithm.ComputeHash(streamToUpload, x.FilePosition, x.PartSize)).ToList(), totalParts);
+
                             using (tmpDispose)
                             {
                                 // The upload counts as a success only when the completion ETag,
-                                // with its surrounding quotes trimmed, equals the local MD5 and
-                                // the server reports AES256 encryption. Anything else is recorded
-                                // as AMZ_FAILED.
-                                if (((Amazon.S3.Model.CompleteMultipartUploadResponse)tmpDispose).ETag.Trim('"').IsEqualTo(md5Hash) && ServerSideEncryptionMethod.AES256.Value.ToLower() == ((Amazon.S3.Model.CompleteMultipartUploadResponse)tmpDispose).ServerSideEncryptionMethod.Value.ToLower())
+                                // with its surrounding quotes trimmed, equals the multipart ETag of
+                                // the local parts and the server reports AES256 encryption.
+                                // Anything else is recorded as AMZ_FAILED.
+                                if (((Amazon.S3.Model.CompleteMultipartUploadResponse)tmpDispose).ETag.Trim('"').IsEqualTo(sMultipartETag) && ServerSideEncryptionMethod.AES256.Value.ToLower() == ((Amazon.S3.Model.CompleteMultipartUploadResponse)tmpDispose).ServerSideEncryptionMethod.Value.ToLower())
                                 {
                                     eUploadResult.ReturnCode = cEnums.eErrorCodes.SUCCESS;
                                     QuareRel.Engine.Settings.cGlobalSettings.oLogger.WriteLogVerbose(string.Format("[s3Upload] Successfully uploaded stream backupsetId/formatedFileId {0}/{1}, LocalHashMD5 {2}; MultiPartResponseMD5 {3}", s3uploadStatusIndicator.BackupSetId, s3uploadStatusIndicator.FormatedFileId, md5Hash, ((Amazon.S3.Model.CompleteMultipartUploadResponse)tmpDispose).ETag.Trim('"')));
