@@ -95,6 +95,27 @@ namespace PhotoOrganizer.Tests.Backup
         }
 
         [Fact]
+        public void StoreClient_TakesTheSavedProxy_AndTheAccountKeepsItsOwnName()
+        {
+            // The proxy saved in the settings is what each of the backup's store clients is made with.
+            oEnv.SignUpAndIn();
+            Assert.True(cGlobalSettings.oScanSettings.SetInternetSettings(true, false, "proxy.example.org", 3128, true, "joe", "pw"));
+            QuareRel.Engine.Storage.cAmazonS3 oClient = new QuareRel.Engine.Backup.cAmazonS3Wrapper().InitializeAmazonS3(0, QuareRel.Engine.Backup.WebRequestType.PUT);
+            Assert.Equal(new object[] { true, "proxy.example.org", 3128, "joe", "pw" }, new object[] { oClient.UseProxy, oClient.ProxyHost, oClient.ProxyPort, oClient.UserName, oClient.Passoword });
+            Dictionary<string, object> dictSettings;
+            Assert.True(cGlobalSettings.oScanSettings.GetSettings(out dictSettings));
+            Assert.Equal("Ann", dictSettings[QuareRel.RightBackupClient.cEnums.eSettingKey.UserName.ToString()]);
+        }
+
+        [Fact]
+        public void SetConfigurationValue_StoresTheUsedSpace()
+        {
+            oEnv.SignUpAndIn();
+            cGlobalSettings.oScanSettings.SetConfigurationValue(QuareRel.RightBackupClient.cEnums.eSettingKey.UsedSpace, 4096L);
+            Assert.Equal(4096L, cGlobalSettings.oScanSettings.GetUsedSpace());
+        }
+
+        [Fact]
         public void BackupLog_OfAFreshDatabase_TellsARunWithAFailedFile()
         {
             // A run's rows go to the backup log as the restore log's do (by the run's summary id); one file failed.

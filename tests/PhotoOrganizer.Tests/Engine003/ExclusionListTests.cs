@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using QuareRel.Engine.DataParser;
 using Xunit;
 
@@ -22,6 +23,23 @@ namespace PhotoOrganizer.Tests.Engine003
             Assert.True(oList.IsPathExcluded(@"C:\Temp\sub\x.jpg", PhotoOrganizer.cClientEnum.eExclusionItemType.FOLDER));
             Assert.False(oList.IsPathExcluded(@"C:\Temporary\x.jpg", PhotoOrganizer.cClientEnum.eExclusionItemType.FOLDER));
             Assert.True(oList.IsPathExcluded(@"C:\Photos\._IMG_1.jpg", PhotoOrganizer.cClientEnum.eExclusionItemType.FILE));
+        }
+
+        [Fact]
+        public void AddAutoExclusion_PutsTheFileInTheBackupsRules_AndDeleteAutoExclusionTakesItOut()
+        {
+            using (Backup.BackupJobEnv oEnv = new Backup.BackupJobEnv())
+            {
+                oEnv.SignUpAndIn();
+                Assert.True(QuareRel.Engine.Settings.cSettings.InitLoginDetails(false));
+                string sPhoto = Path.Combine(oEnv.sRoot, "beach.jpg");
+                File.WriteAllText(sPhoto, "photo");
+
+                Assert.True(new cExclusionList().AddAutoExclusion(sPhoto));
+                Assert.Contains(sPhoto.ToLower(), QuareRel.Engine.Settings.cGlobalSettings.scannerRules.ExcludedFilesList);
+                Assert.True(new cExclusionList().DeleteAutoExclusion(sPhoto));
+                Assert.DoesNotContain(sPhoto.ToLower(), QuareRel.Engine.Settings.cGlobalSettings.scannerRules.ExcludedFilesList);
+            }
         }
     }
 }

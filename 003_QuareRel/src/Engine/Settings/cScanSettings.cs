@@ -491,9 +491,12 @@ namespace QuareRel.Engine.Settings
 
                 if (File.Exists(cGlobalSettings.GetUserSettingDBPath()))
                 {
-                    DataSet ds = oSqliteFunc.SelectData("Select Language,ScheduleType,ScheduleWeekDay,BackupType,BackupCustomFolder, " +
-                             "MultiLocationNotify,ExitOnWindowClose,AllowedBackupWhenPowerIsLow, " +
-                             "LowBatteryPrecentageNotify,RestoreOriginalPathUnavailable FROM BackupSetting");
+                    // The proxy values are Key/Value rows of the Settings table (see SetInternetSettings): they come
+                    // back as the one settings row (settingid 1) read below, or as no row when none is stored.
+                    DataSet ds = oSqliteFunc.SelectData("Select 1 as settingid, Value as UseProxy, (Select Value from Settings where Key='AutoDetectIESettings') as AutoDetectIESettings, " +
+                             "(Select Value from Settings where Key='IpAddress') as IpAddress, (Select Value from Settings where Key='Port') as Port, " +
+                             "(Select Value from Settings where Key='UseAuthentication') as UseAuthentication, (Select Value from Settings where Key='ProxyUserName') as UserName, " +
+                             "(Select Value from Settings where Key='ProxyPassword') as Password FROM Settings where Key='UseProxy'");
 
                     if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
@@ -565,24 +568,24 @@ namespace QuareRel.Engine.Settings
         }
 
         /// <summary>
-        /// Only the row with the highest settingid is updated. An empty table (max 0) gets a new
-        /// row instead. Single quotes are doubled so that a name or password containing an
-        /// apostrophe still forms valid SQL. Null strings are stored as empty.
+        /// Each value is a Key/Value row of the Settings table: its row is updated, or added when
+        /// the key has none yet. The proxy's user name and password go under ProxyUserName and
+        /// ProxyPassword, apart from the account's own. Null strings are stored as empty.
         /// </summary>
         public bool SetInternetSettings(bool UseProxy, bool AutoDetectIESettings, string IPAddress, int Port, bool UseAuthentication, string userName, string sPassword)
         {
             bool rVal = false;
             try
             {
-                uint maxRow = oSqliteFunc.getMax("settingId", "Settings");
-                if (maxRow > 0)
+                string[] arrKeys = { "UseProxy", "AutoDetectIESettings", "IpAddress", "Port", "UseAuthentication", "ProxyUserName", "ProxyPassword" };
+                string[] arrValues = { UseProxy.ToString(), AutoDetectIESettings.ToString(), IPAddress ?? string.Empty, Port.ToString(), UseAuthentication.ToString(), userName ?? string.Empty, sPassword ?? string.Empty };
+                for (int i = 0; i < arrKeys.Length; i++)
                 {
-                    oSqliteFunc.ExecuteQuery(string.Format("Update Settings set UseProxy={0},AutoDetectIESettings ={1},IpAddress=\'{2}\',Port={3},UseAuthentication={4},UserName=\'{5}\',Password=\'{6}\' Where settingid={7}", Convert.ToInt32(UseProxy), Convert.ToInt32(AutoDetectIESettings), (IPAddress ?? string.Empty).Replace("'", "''"), Port, Convert.ToInt32(UseAuthentication), (userName ?? string.Empty).Replace("'", "''"), (sPassword ?? string.Empty).Replace("'", "''"), maxRow));
-                }
-                else
-                {
-                    //Insert
-                    oSqliteFunc.insertData("Settings", new string[] { "UseProxy", "AutoDetectIESettings", "IpAddress", "Port", "UseAuthentication", "UserName", "Password" }, new byte[] { 2, 2, 1, 1, 2, 1, 1 }, new string[] { UseProxy.ToString(), AutoDetectIESettings.ToString(), IPAddress, Port.ToString(), UseAuthentication.ToString(), userName, sPassword });
+                    if (oSqliteFunc.updateData("Settings", new string[] { "Value" }, new byte[] { 1 }, new object[] { arrValues[i] }, "Key = @Key", new string[] { "Key" }, new byte[] { 1 }, new object[] { arrKeys[i] }) == 0)
+                    {
+                        //Insert
+                        oSqliteFunc.insertData("Settings", new string[] { "Key", "Value" }, new byte[] { 1, 1 }, new string[] { arrKeys[i], arrValues[i] });
+                    }
                 }
                 rVal = true;
             }
@@ -856,8 +859,8 @@ namespace QuareRel.Engine.Settings
                                             new string[] { "Value" },
                                             new byte[] { 1 },
                                             new object[] { Value.ToString() },
-                                            "Key",
-                                            new string[] { "Equal" },
+                                            "Key = @Key",
+                                            new string[] { "Key" },
                                             new byte[] { 1 },
                                             new string[] { sKey.ToString() }
                                         );
@@ -1414,7 +1417,8 @@ namespace QuareRel.Engine.Settings
 
             try
             {
-                ds = oSqliteFunc.SelectData(String.Format("Select * from {0}", eSettingDBTable.UserExclusionList.ToString()));
+                // The table's E columns are named as ExclusionColumn names them, which is what the readers look up.
+                ds = oSqliteFunc.SelectData(String.Format("Select esettingId as Id, EPath as Path, EIncludesub as includeSub, EType as type, EMask as mask from {0}", eSettingDBTable.UserExclusionList.ToString()));
                 if (ds.Tables.Count > 0)
                 {
                     // A copy is returned so that disposing the DataSet below does not affect the
@@ -1440,10 +1444,10 @@ namespace QuareRel.Engine.Settings
             try
             {
 
-                // Skipping the Id name lets the primary key be assigned automatically. The four
-                // type codes match Path, includeSub, type and mask in that order.
+                // Leaving out esettingId lets the primary key be assigned automatically. The four
+                // type codes match EPath, EIncludesub, EType and EMask in that order.
                 oSqliteFunc.insertData(eSettingDBTable.UserExclusionList.ToString(),
-                Enum.GetNames(typeof(ExclusionColumn)).Skip(1).ToArray(), new byte[] { 1, 2, 2, 1 }, new string[] { Item.Path, Item.includeSub.ToString(), Item.type.ToString(), Item.mask });
+                new string[] { "EPath", "EIncludesub", "EType", "EMask" }, new byte[] { 1, 2, 2, 1 }, new string[] { Item.Path, Item.includeSub.ToString(), Item.type.ToString(), Item.mask });
 
                 bRtVal = true;
             }
@@ -1463,7 +1467,7 @@ namespace QuareRel.Engine.Settings
 
                 // Every row with this path is removed, whatever its includeSub value.
                 oSqliteFunc.deleteData(eSettingDBTable.UserExclusionList.ToString(),
-                "EPath", new string[] { "Equal" }, new byte[] { 1 }, new string[] { Item.Path });
+                "EPath = @EPath", new string[] { "EPath" }, new byte[] { 1 }, new string[] { Item.Path });
 
                 bRtVal = true;
             }
