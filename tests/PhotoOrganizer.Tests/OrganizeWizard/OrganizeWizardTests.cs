@@ -199,17 +199,7 @@ namespace PhotoOrganizer.Tests.OrganizeWizard
         [Fact]
         public void ExcludedNames_TheFirstDeleted_LeavesTheSettings()
         {
-            string sPhotos = Path.Combine(sRoot, "photos");
-            Directory.CreateDirectory(sPhotos);
-            OpenWizardOverMain();
-            oWizard.oWizardHome.rb_ScanFolder.Checked = true;
-            Assert.Equal("", oWizard.oWizardHome.addValidScanPath(new[] { sPhotos }));
-            Next();
-            Field<TextBox>(oWizard.oWizardOrganizeSettings, "textboxDestPath").Text = sRoot;
-            Next();
-            Next();
-            Assert.Equal(cClientEnum.eWizardView.eViewExcludeSettings, cGlobal.CurrentWizardView);
-            ucWizardExcludeSettings oPage = Field<ucWizardExcludeSettings>(oWizard, "owes");
+            ucWizardExcludeSettings oPage = OpenExclusionsPage();
             foreach (string sName in new[] { "aaa", "bbb" })
             {
                 Field<TextBox>(oPage, "textBoxExcludeFileName").Text = sName;
@@ -223,6 +213,65 @@ namespace PhotoOrganizer.Tests.OrganizeWizard
             Assert.Equal(new[] { "bbb.*" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
             Assert.Equal("bbb.*", oWizard.localOrganizeSettings.ExcludedFileNames);
             Assert.Equal("bbb.*", cGlobal.oOrganizeSettings.ExcludedFileNames);
+        }
+
+        // The minimum size in MB: 5 typed (into the box's edit part, Controls[1]) and the box left is
+        // kept (the MB minimum is 1, not 20).
+        [Fact]
+        public void MinimumSize_FiveMB_IsKept()
+        {
+            ucWizardExcludeSettings oPage = OpenExclusionsPage();
+            oPage.domainUpDownFileSize.SelectedIndex = 1;
+            ((TextBox)oPage.numericUpDownMinFileSize.Controls[1]).Text = "5";
+            Assert.Equal(0, WithMessageBoxesClosed(() => Call(oPage, "numericUpDownMinFileSize_Leave", oPage, EventArgs.Empty)));
+            Assert.Equal(5m, oPage.numericUpDownMinFileSize.Value);
+            Assert.Equal(5L * 1024 * 1024, oWizard.localOrganizeSettings.MinFileSize);
+        }
+
+        // Text that is no number (pasted into the size box) gets the message and goes back to 20.
+        [Fact]
+        public void MinimumSize_PastedLetters_AreResetTo20()
+        {
+            ucWizardExcludeSettings oPage = OpenExclusionsPage();
+            ((TextBox)oPage.numericUpDownMinFileSize.Controls[1]).Text = "xyz";
+            Assert.Equal(1, WithMessageBoxesClosed(() => Call(oPage, "numericUpDownMinFileSize_Leave", oPage, EventArgs.Empty)));
+            Assert.Equal("20", oPage.numericUpDownMinFileSize.Text);
+        }
+
+        /// <summary>The wizard over a source folder, Next up to the exclusions page.</summary>
+        private ucWizardExcludeSettings OpenExclusionsPage()
+        {
+            string sPhotos = Path.Combine(sRoot, "photos");
+            Directory.CreateDirectory(sPhotos);
+            OpenWizardOverMain();
+            oWizard.oWizardHome.rb_ScanFolder.Checked = true;
+            Assert.Equal("", oWizard.oWizardHome.addValidScanPath(new[] { sPhotos }));
+            Next();
+            Field<TextBox>(oWizard.oWizardOrganizeSettings, "textboxDestPath").Text = sRoot;
+            Next();
+            Next();
+            Assert.Equal(cClientEnum.eWizardView.eViewExcludeSettings, cGlobal.CurrentWizardView);
+            return Field<ucWizardExcludeSettings>(oWizard, "owes");
+        }
+
+        /// <summary>Runs the step while a timer closes each message box it shows; gives how many it showed.</summary>
+        private static int WithMessageBoxesClosed(Action oStep)
+        {
+            int nBoxes = 0;
+            using (Timer oTimer = new Timer { Interval = 100 })
+            {
+                oTimer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        nBoxes++;
+                        f.Close();
+                    }
+                };
+                oTimer.Start();
+                oStep();
+            }
+            return nBoxes;
         }
 
         /// <summary>A click in the first row of the sources grid, in the column of that header.</summary>

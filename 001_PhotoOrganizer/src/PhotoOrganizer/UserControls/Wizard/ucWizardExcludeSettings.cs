@@ -16,7 +16,8 @@ namespace PhotoOrganizer.UserControls.Wizard
 		public ucWizardExcludeSettings()
 		{
 			InitializeComponent();
-			// These are the bounds enforced by the Leave handler on the typed minimum size.
+			// These are the bounds enforced by the Leave handler on the typed minimum size
+			// (in MB the lower bound is 1).
 			MaxFileSize = 1023;
 			MinFileSize = 20;
 			SetControlProperties();
@@ -374,12 +375,12 @@ namespace PhotoOrganizer.UserControls.Wizard
 			{
 				return;
 			}
-			if (numericUpDownMinFileSize.Text == "")
+			if (!int.TryParse(numericUpDownMinFileSize.Text, out _))
 			{
 				MessageBox.Show(AppForms.oWizard, QuareRel.Engine.cResourceManager.LoadString("PleaseEnterValidDuration"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				// The raw Text is checked because typed text may not yet be committed to Value.
-				// Empty text is reset to 20, and values outside 20 to 1023 are clamped to the
-				// nearest bound.
+				// Empty or non-numeric text (pasted, say) is reset to 20, and values outside the
+				// unit's range (20 to 1023 for KB, 1 to 1023 for MB) are clamped to 1023 or 20.
 				numericUpDownMinFileSize.Value = this.MinFileSize;
 				numericUpDownMinFileSize.Text = numericUpDownMinFileSize.Value.ToString();
 			}
@@ -389,7 +390,7 @@ namespace PhotoOrganizer.UserControls.Wizard
 				numericUpDownMinFileSize.Value = this.MaxFileSize;
 				numericUpDownMinFileSize.Text = numericUpDownMinFileSize.Value.ToString();
 			}
-			else if (Convert.ToInt32(numericUpDownMinFileSize.Text) < this.MinFileSize)
+			else if (Convert.ToInt32(numericUpDownMinFileSize.Text) < (domainUpDownFileSize.SelectedIndex == 1 ? 1 : this.MinFileSize))
 			{
 				MessageBox.Show(AppForms.oWizard, QuareRel.Engine.cResourceManager.LoadString("PleaseEnterValidDuration"), cGlobal.GetProductNameFromDesc(), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				numericUpDownMinFileSize.Value = this.MinFileSize;
