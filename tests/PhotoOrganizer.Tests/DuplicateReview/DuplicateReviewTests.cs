@@ -262,6 +262,49 @@ namespace PhotoOrganizer.Tests.DuplicateReview
             Assert.Equal(2, cGlobal.TotalDuplicateMarkPhotos);
         }
 
+        // The lock menu again on the locked photo, selected, unlocks it: its tile is enabled
+        // again, wherever the mouse is (here over no tile).
+        [Fact]
+        public void UnlockSelectedPhoto_ItsTileIsEnabledAgain()
+        {
+            StartWithDuplicates();
+            Manina.Windows.Forms.ImageListViewItem oItem = oMainForm.oResult.imageListView1.Items.First();
+            cImageFileInfo oPhoto = cGlobal.listImageFileInfo[Convert.ToInt32(oItem.Tag)];
+            Cursor.Position = Point.Empty;
+            for (int i = 0; i < 2; i++)
+            {
+                oItem.Selected = true;
+                oMainForm.oResult.SetSelectionAssistantContextMenu(oPhoto);
+                Invoke(oMainForm.oResult, "Lock_CheckedChanged");
+            }
+
+            Assert.False(oPhoto.isLocked);
+            Assert.True(oItem.Enabled);
+        }
+
+        // Locking two photos and unlocking the first stores the first unlocked and the second
+        // locked in the duplicate log.
+        [Fact]
+        public void UnlockOneOfTwoLockedPhotos_TheLogKeepsTheOtherLocked()
+        {
+            StartWithDuplicates();
+            cImageFileInfo[] arrPhotos = oMainForm.oResult.imageListView1.Items.Take(2).Select(x => cGlobal.listImageFileInfo[Convert.ToInt32(x.Tag)]).ToArray();
+            foreach (int i in new[] { 0, 1, 0 })
+            {
+                oMainForm.oResult.imageListView1.Items[i].Selected = true;
+                oMainForm.oResult.SetSelectionAssistantContextMenu(arrPhotos[i]);
+                Invoke(oMainForm.oResult, "Lock_CheckedChanged");
+            }
+
+            using (SQLiteConnection oConnection = new SQLiteConnection("Data Source=" + cGlobalSettings.GetPhotosDBPath()))
+            using (SQLiteCommand oCommand = new SQLiteCommand("SELECT IsLocked FROM DupImageFileLog WHERE Key = @key", oConnection))
+            {
+                oConnection.Open();
+                oCommand.Parameters.AddWithValue("@key", 0);
+                Assert.Equal(new long[] { 0, 1 }, arrPhotos.Select(x => { oCommand.Parameters["@key"].Value = x.key; return (long)oCommand.ExecuteScalar(); }));
+            }
+        }
+
         [Fact]
         public void ProtectFolder_ItsPhotosAreNotAutoMarked()
         {

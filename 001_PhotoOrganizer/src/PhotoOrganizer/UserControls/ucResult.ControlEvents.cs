@@ -250,8 +250,7 @@ namespace PhotoOrganizer.UserControls
                         else
                         {
                             cGlobal.listImageFileInfo[itemId].isLocked = false;
-                            // This re-enables the hovered item, not the selected item at i.
-                            imageListView1.HoveredItem.Enabled = true;
+                            imageListView1.SelectedItems[i].Enabled = true;
 
                             if (AppForms.oOptions.LockedItems.Contains(itemId))
                             {
@@ -265,9 +264,10 @@ namespace PhotoOrganizer.UserControls
                         selectedIndexes.Add(itemId);
                     }
 
-                    // The locked flag becomes 1 or 0 and is passed with the whole LockedItems
-                    // list, not only the items changed here.
-                    SelectionAssistant.LockUnLockFiles((thumbnailInfo.isLocked ? 1 : 0), AppForms.oOptions.LockedItems);
+                    // The locked flag becomes 1 or 0 for the clicked item and the selected items
+                    // changed here.
+                    selectedIndexes.Add(thumbnailInfo.key);
+                    SelectionAssistant.LockUnLockFiles((thumbnailInfo.isLocked ? 1 : 0), selectedIndexes);
 
                     SelectionAssistant.UpdateAndShowDuplicateCountFromDB(this.ResultObjectListView.DuplicateGroupFileIDFiltered);
 
