@@ -244,8 +244,8 @@ namespace PhotoOrganizer.UserControls
             foreach (cImageFileInfo info in listImageFileInfo)
             {
                 // Only images whose parent folder still exists get a details row.
-                // Directory.GetParent returns null for a root path, which makes ToString throw.
-                if (System.IO.Directory.Exists(System.IO.Directory.GetParent(info.folderPath).ToString()))
+                // Directory.GetParent returns null for a root path, which is then checked itself.
+                if (System.IO.Directory.Exists(System.IO.Directory.GetParent(info.folderPath)?.ToString() ?? info.folderPath))
                 {
                     // An image's albums are the ones whose AlbumId equals the image key.
                     var Albums = cGlobal.settings_json.AlbumCollection.Where(x => x.AlbumId == info.key).ToList();

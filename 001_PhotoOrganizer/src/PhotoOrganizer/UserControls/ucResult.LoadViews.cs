@@ -149,11 +149,10 @@ namespace PhotoOrganizer.UserControls
                 for (int i = position_virtualItemImageListView + 1; i < imageListView1.Items.Count; i++)
                 {
                   imageListView1.Items[i].group = (Convert.ToInt32(imageListView1.Items[i].group) + 1).ToString();
-                  // Cached entries are renumbered only where the list index also exists as a key
-                  // in listImageFileInfo.
-                  if (cGlobal.listImageFileInfo.ContainsKey(i))
+                  // Each item's record is found by the listImageFileInfo key its Tag holds.
+                  if (imageListView1.Items[i].Tag is int iKey && cGlobal.listImageFileInfo.ContainsKey(iKey))
                   {
-                    cGlobal.listImageFileInfo[i].groupNumber = cGlobal.listImageFileInfo[i].groupNumber + 1;
+                    cGlobal.listImageFileInfo[iKey].groupNumber = cGlobal.listImageFileInfo[iKey].groupNumber + 1;
                   }
                 }
               }

@@ -188,7 +188,7 @@ namespace PhotoOrganizer.UserControls
 									oItem.DateTaken = imageInfo.exifInfo == null ? DateTime.MaxValue : imageInfo.exifInfo.CaptureDate;
 									oItem.DateModified = imageInfo.fileItem.LastWriteTime;
 									oItem.FileSize = imageInfo.fileItem.FileSize;
-									oItem.Dimensions = new Size(imageInfo.exifInfo.ImageDimension.Width, imageInfo.exifInfo.ImageDimension.Height);
+									oItem.Dimensions = imageInfo.exifInfo == null ? Size.Empty : new Size(imageInfo.exifInfo.ImageDimension.Width, imageInfo.exifInfo.ImageDimension.Height);
 									// While the add-to-album panel is open, photos already in the
 									// chosen album are shown disabled so they cannot be added
 									// twice.
@@ -506,6 +506,7 @@ namespace PhotoOrganizer.UserControls
 							Filetype = string.Format(filePathOfImageFiles[i].Extension.Substring(1, filePathOfImageFiles[i].Extension.Length - 1).ToUpper() + cResourceManager.LoadString("cSearch_Btn_File")),
 							fileSizeWithUnit = AppFunctions.StrFormatByteSize(filePathOfImageFiles[i].Length),
 							folderPath = FileFunctions.AddBackSlash(filePathOfImageFiles[i].DirectoryName),
+							fileItem = new cFileItem() { FullPath = filePathOfImageFiles[i].FullName, FileName = filePathOfImageFiles[i].Name, FileExt = filePathOfImageFiles[i].Extension, FileSize = filePathOfImageFiles[i].Length, CreationTime = filePathOfImageFiles[i].CreationTime, LastWriteTime = filePathOfImageFiles[i].LastWriteTime },
 							isFavorite = false
 						});
 
