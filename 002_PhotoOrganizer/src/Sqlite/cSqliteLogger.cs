@@ -532,9 +532,9 @@ namespace PhotoOrganizer.Sqlite
                         // FileSize, +2 is CreationTime and +3 is LastWriteTime. Reordering either
                         // enum shifts all of these indexes.
                         var filePath = dt.GetString(colExifInfoColumnsMax);
-                        // The row counter is post-incremented here, so the dictionary keys below
-                        // start at 1.
-                        MediaFilePathToFileId.TryAdd(filePath, rowcount++);
+                        // The row counter is pre-incremented here, so the path map and the
+                        // dictionary keys below share the same key, starting at 1.
+                        MediaFilePathToFileId.TryAdd(filePath, ++rowcount);
 
                         int keyValue = rowcount;
                         listImageFileInfo[keyValue] = new cImageFileInfo();
@@ -944,10 +944,9 @@ namespace PhotoOrganizer.Sqlite
                             {
                                 DateTime tempLastWriteDate = new DateTime(1970, 1, 1);
                                 long dtLastWriteTime = dt.GetInt64(4);
-                                // In this method the sentinel check compares against MinValue, so
-                                // a stored sentinel decodes to a date near year 9999 instead of
-                                // MaxValue.
-                                tempLastWriteDate = tempLastWriteDate.AddSeconds(dtLastWriteTime - 1L).Date == DateTime.MinValue.Date ? DateTime.MinValue : tempLastWriteDate.AddSeconds(dtLastWriteTime);
+                                // A stored sentinel (MaxValue - 1970-01-01 in seconds) decodes to
+                                // MaxValue, as the writers store an unknown date.
+                                tempLastWriteDate = tempLastWriteDate.AddSeconds(dtLastWriteTime - 1L).Date == DateTime.MaxValue.Date ? DateTime.MaxValue : tempLastWriteDate.AddSeconds(dtLastWriteTime);
                                 if (listImageFileInfo[keyValue].fileItem.LastWriteTime.Date != tempLastWriteDate.Date)
                                 {
                                     listImageFileInfo[keyValue].bFileModified = true;
@@ -964,7 +963,7 @@ namespace PhotoOrganizer.Sqlite
                                     listImageFileInfo[keyValue].exifInfo.VerticalResolution = dt.GetFloat(11);
                                     DateTime tempCaptureDate = new DateTime(1970, 1, 1);
                                     long dtCaptureDate = dt.GetInt64(2);
-                                    tempCaptureDate = tempCaptureDate.AddSeconds(dtCaptureDate - 1L).Date == DateTime.MinValue.Date ? DateTime.MinValue : tempCaptureDate.AddSeconds(dtCaptureDate);
+                                    tempCaptureDate = tempCaptureDate.AddSeconds(dtCaptureDate - 1L).Date == DateTime.MaxValue.Date ? DateTime.MaxValue : tempCaptureDate.AddSeconds(dtCaptureDate);
 
                                     if (tempCaptureDate == DateTime.MaxValue)
                                     {
@@ -993,7 +992,7 @@ namespace PhotoOrganizer.Sqlite
                         // the stored date is MinValue or MaxValue.
                         DateTime dateAsFileName = new DateTime(1970, 1, 1);
                         long dt2 = dt.GetInt64(2);
-                        dateAsFileName = dateAsFileName.AddSeconds(dt2 - 1L).Date == DateTime.MinValue.Date ? DateTime.MinValue : dateAsFileName.AddSeconds(dt2);
+                        dateAsFileName = dateAsFileName.AddSeconds(dt2 - 1L).Date == DateTime.MaxValue.Date ? DateTime.MaxValue : dateAsFileName.AddSeconds(dt2);
                         
                         if (dateAsFileName == DateTime.MaxValue || dateAsFileName == DateTime.MinValue)
                         {
@@ -1307,17 +1306,16 @@ namespace PhotoOrganizer.Sqlite
                         DateTime tempCaptureDate = new DateTime(1970, 1, 1);
                         long dtCaptureDateTicks = dt.GetInt64(2);
 
-                        // Decoding compares with MinValue here, so a stored sentinel becomes a
-                        // date near year 9999 and not MaxValue. The fallback below therefore only
-                        // applies to a real MaxValue.
-                        tempCaptureDate = tempCaptureDate.AddSeconds(dtCaptureDateTicks - 1L).Date == DateTime.MinValue.Date ? DateTime.MinValue : tempCaptureDate.AddSeconds(dtCaptureDateTicks);
+                        // A stored sentinel decodes to MaxValue, so the fallback below applies
+                        // to an unknown capture date.
+                        tempCaptureDate = tempCaptureDate.AddSeconds(dtCaptureDateTicks - 1L).Date == DateTime.MaxValue.Date ? DateTime.MaxValue : tempCaptureDate.AddSeconds(dtCaptureDateTicks);
                         exifInfo.CaptureDate = tempCaptureDate;
                     }
 
                     {
                         DateTime tempLastWriteDate = new DateTime(1970, 1, 1);
                         long dtLastWriteTimeTicks = dt.GetInt64(4);
-                        tempLastWriteDate = tempLastWriteDate.AddSeconds(dtLastWriteTimeTicks - 1L).Date == DateTime.MinValue.Date ? DateTime.MinValue : tempLastWriteDate.AddSeconds(dtLastWriteTimeTicks);
+                        tempLastWriteDate = tempLastWriteDate.AddSeconds(dtLastWriteTimeTicks - 1L).Date == DateTime.MaxValue.Date ? DateTime.MaxValue : tempLastWriteDate.AddSeconds(dtLastWriteTimeTicks);
                         exifInfo.dateModified = tempLastWriteDate;
                         if (exifInfo.CaptureDate == DateTime.MaxValue)
                         {
@@ -1403,13 +1401,13 @@ namespace PhotoOrganizer.Sqlite
 
                         // Each matching entry adds one WHEN branch. For example, ids 7 and 9 give
                         // "WHEN 7 THEN a WHEN 9 THEN b", and the same ids go into the IN list.
-                        sCaptureTimeUpdate = sCaptureTimeUpdate + " WHEN " + exif + " THEN " + capTime;
-                        sVerticalResolutionUpdate = sVerticalResolutionUpdate + " WHEN " + exif + " THEN " + listImageFileInfo[fileExifId].exifInfo.VerticalResolution;
-                        sHorizontalResolution = sHorizontalResolution + " WHEN " + exif + " THEN " + listImageFileInfo[fileExifId].exifInfo.HorizontalResolution;
+                        sCaptureTimeUpdate = sCaptureTimeUpdate + " WHEN " + exif + " THEN " + capTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        sVerticalResolutionUpdate = sVerticalResolutionUpdate + " WHEN " + exif + " THEN " + listImageFileInfo[fileExifId].exifInfo.VerticalResolution.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        sHorizontalResolution = sHorizontalResolution + " WHEN " + exif + " THEN " + listImageFileInfo[fileExifId].exifInfo.HorizontalResolution.ToString(System.Globalization.CultureInfo.InvariantCulture);
                         sFileSizeUpdate = sFileSizeUpdate + " WHEN " + exif + " THEN " + listImageFileInfo[fileExifId].fileItem.FileSize;
-                        sGpsLatitudeUpdate = sGpsLatitudeUpdate + " WHEN " + exif + " THEN " + listImageFileInfo[fileExifId].exifInfo.latitudeDegree;
-                        sGpsLongitudeUpdate = sGpsLongitudeUpdate + " WHEN " + exif + " THEN " + listImageFileInfo[fileExifId].exifInfo.longitudeDegree;
-                        sLastWriteTimeUpdate = sLastWriteTimeUpdate + " WHEN " + exif + " THEN " + lattime;
+                        sGpsLatitudeUpdate = sGpsLatitudeUpdate + " WHEN " + exif + " THEN " + listImageFileInfo[fileExifId].exifInfo.latitudeDegree.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        sGpsLongitudeUpdate = sGpsLongitudeUpdate + " WHEN " + exif + " THEN " + listImageFileInfo[fileExifId].exifInfo.longitudeDegree.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        sLastWriteTimeUpdate = sLastWriteTimeUpdate + " WHEN " + exif + " THEN " + lattime.ToString(System.Globalization.CultureInfo.InvariantCulture);
                         // Orientation is the only text value. Its quotes are doubled so the
                         // literal stays inside the SQL string.
                         sOrientationUpdate = sOrientationUpdate + " WHEN " + exif + " THEN '" + (listImageFileInfo[fileExifId].exifInfo.Orientation ?? "").Replace("'", "''") + "'";

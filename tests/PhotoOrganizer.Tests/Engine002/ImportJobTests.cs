@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -74,6 +76,34 @@ namespace PhotoOrganizer.Tests.Engine002
             DataRow rAgain = Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT SourceFile, FileExifId, CaptureDate FROM OrganizeHistory", "IsDuplicate = 0 AND ScanId = @ScanId", "ScanId", nScanId).Rows.Cast<DataRow>().First(r => (string)r["SourceFile"] != c);
             Assert.Equal(Convert.ToInt32(dt.Rows.Cast<DataRow>().Single(r => r["FilePath"].Equals(rAgain[0]))["Id"]), Convert.ToInt32(rAgain[1]));
             Assert.Equal(nTaken, Convert.ToInt64(rAgain[2]));
+        }
+
+        // The scan's temp table loaded back: the path map gives the key the path's entry sits under.
+        [Fact]
+        public void LoadSqliteToDictionary_MapsEachPathToItsEntry()
+        {
+            string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 16, null, 1);
+            var dtFiles = new Dictionary<string, cDirectoryFileItem> { { sPhotos, new cDirectoryFileItem(0, new List<cFileItem> { new cFileItem { FileName = "a.jpg", FileSize = new FileInfo(a).Length, CreationTime = DateTime.Now, LastWriteTime = DateTime.Now } }) } };
+            cGlobalSettings.sqliteLogger.FillTempTableWithScannedPath(ref dtFiles, true);
+            var listFiles = new ConcurrentDictionary<int, cImageFileInfo>();
+            var mapPaths = new ConcurrentDictionary<string, int>();
+            cGlobalSettings.sqliteLogger.LoadSqliteToDictionary(false, ref listFiles, ref mapPaths);
+            Assert.Equal(a, listFiles[mapPaths[a]].fileItem.FullPath);
+        }
+
+        // A photo without an EXIF date is stored with the unknown-date sentinel; loaded back it takes its write time.
+        [Fact]
+        public void LoadSqliteToTempDictionary_GivesAnUndatedPhotoItsWriteTime()
+        {
+            string a = MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 16, null, 1);
+            DateTime dtWritten = new DateTime(2020, 5, 6, 7, 8, 9);
+            File.SetLastWriteTime(a, dtWritten);
+            int nScanId;
+            RunWizard(out nScanId);
+
+            var dictExif = new Dictionary<string, cExifInfo>();
+            cGlobalSettings.sqliteLogger.LoadSqliteToTempDictionary(ref dictExif);
+            Assert.Equal(dtWritten, dictExif[a].CaptureDate);
         }
 
         // The photos database's clock, with and without a format byte: a time near the local clock, not an exception.
