@@ -191,7 +191,7 @@ namespace QuareRel
                     string strDeleteQuery = String.Format("{0} = {1}", FileProcessLogger.eMPUTblColumnNames.MPUId.ToString(), ID);
                     if (oDbfMPU.getCount(FileProcessLogger.MPUTable, FileProcessLogger.eMPUTblColumnNames.MPUId.ToString(), strDeleteQuery) > 0)
                     {
-                        oDbfMPU.updateData(FileProcessLogger.MPUTable, new string[] { FileProcessLogger.eMPUTblColumnNames.MPUResumeData.ToString() }, new byte[] { (byte)cSQliteFunction.DataType.Binary }, new Object[] { Encoding.Unicode.GetBytes(mpuResumeData) }, String.Format("{0}", FileProcessLogger.eMPUTblColumnNames.MPUId), new string[] { FileProcessLogger.eMPUTblColumnNames.MPUId.ToString() }, new byte[] { (byte)cSQliteFunction.DataType.Number }, new Object[] { ID });
+                        oDbfMPU.updateData(FileProcessLogger.MPUTable, new string[] { FileProcessLogger.eMPUTblColumnNames.MPUResumeData.ToString() }, new byte[] { (byte)cSQliteFunction.DataType.Binary }, new Object[] { Encoding.Unicode.GetBytes(mpuResumeData) }, String.Format("{0} = @{0}", FileProcessLogger.eMPUTblColumnNames.MPUId), new string[] { FileProcessLogger.eMPUTblColumnNames.MPUId.ToString() }, new byte[] { (byte)cSQliteFunction.DataType.Number }, new Object[] { ID });
                         bInsertDataBlock = false;
                     }
                 }
@@ -280,7 +280,7 @@ namespace QuareRel
                     // keeps the value from the first insert.
                     if (oDbfSignatures.getCount(FileProcessLogger.SignatureTable, FileProcessLogger.eSignatureTblColumnNames.FileId.ToString(), strDeleteQuery) > 0)
                     {
-                        oDbfSignatures.updateData(FileProcessLogger.SignatureTable, new string[] { FileProcessLogger.eSignatureTblColumnNames.Signature.ToString(), FileProcessLogger.eSignatureTblColumnNames.SignatureLength.ToString()}, new byte[] { (byte)cSQliteFunction.DataType.Binary, (byte)cSQliteFunction.DataType.Long }, new Object[] { big_Sig, SigLength}, String.Format("{0}", FileProcessLogger.eSignatureTblColumnNames.FileId), new string[] { FileProcessLogger.eSignatureTblColumnNames.FileId.ToString() }, new byte[] { (byte)cSQliteFunction.DataType.Number }, new Object[] { nFileid });
+                        oDbfSignatures.updateData(FileProcessLogger.SignatureTable, new string[] { FileProcessLogger.eSignatureTblColumnNames.Signature.ToString(), FileProcessLogger.eSignatureTblColumnNames.SignatureLength.ToString()}, new byte[] { (byte)cSQliteFunction.DataType.Binary, (byte)cSQliteFunction.DataType.Long }, new Object[] { big_Sig, SigLength}, String.Format("{0} = @{0}", FileProcessLogger.eSignatureTblColumnNames.FileId), new string[] { FileProcessLogger.eSignatureTblColumnNames.FileId.ToString() }, new byte[] { (byte)cSQliteFunction.DataType.Number }, new Object[] { nFileid });
                         bInsertDataBlock = false;
                     }
                 }
