@@ -59,6 +59,35 @@ namespace PhotoOrganizer.Tests.RevertAndLogs
             }
         }
 
+        // The revert window closed right after its run starts: the run stops and is recorded before
+        // the window reloads the photo lists and closes.
+        [Fact]
+        public void Revert_ClosedWhileRunning_RecordsTheStoppedRun()
+        {
+            int nScanId;
+            MakeJpeg(Path.Combine(sPhotos, "r.jpg"), 32, new DateTime(2018, 1, 2), 1);
+            RunWizard(out nScanId);
+            cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false, 0);
+            Forms.frmRevert oRevert = AppForms.oOptions.ofrmRevert = new Forms.frmRevert();
+            oRevert.Show();
+            Application.DoEvents();
+            // This run's destination ticked in the folder list, then Revert and at once the close button.
+            DataGridView dgvPaths = (DataGridView)oRevert.Controls.Find("dgv_sourcepath", true)[0];
+            DataGridViewRow oRow = dgvPaths.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[1].Value).StartsWith(sRoot));
+            typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dgvPaths, new object[] { new DataGridViewCellEventArgs(0, oRow.Index) });
+            ((Button)oRevert.Controls.Find("btnNext", true)[0]).PerformClick();
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(oRevert.btn_close, new object[] { EventArgs.Empty });
+            // Until the window is gone, then a second more for a run still going.
+            for (int i = 0, nAfter = 0; i < 300 && nAfter < 50; i++, nAfter += oRevert.IsDisposed ? 1 : 0)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(oRevert.IsDisposed);
+            Assert.Equal(new[] { "1" }, Select(PhotoOrganizerCore.cGlobalSettings.sqliteLogger.oDbfRevert, "SELECT TotalFiles FROM " + Sqlite.SqliteEnums.RevertLogDatabaseType.Summary)
+                .Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToString(r[0])).ToArray());
+        }
+
         [Fact]
         public void OrganizeLog_ActionSaysWhatTheEngineRecorded()
         {

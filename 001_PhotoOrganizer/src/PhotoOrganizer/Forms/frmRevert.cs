@@ -29,6 +29,7 @@ namespace PhotoOrganizer.Forms
         private UserControls.Wizard.ucWizardReverting ucWizardReverting1;
         private UserControls.Wizard.ucWizardOrganized ucWizardOrganized1;
         private List<cRevertFileInfo> listRevert;
+        private Thread tRevert;
         private cStopWatch clock;
         private bool stopTime;
         public stRevertAlternatePath oArgRevertAlternatePath;
@@ -159,8 +160,8 @@ namespace PhotoOrganizer.Forms
             try
             {
                 // While a revert is running, closing raises abortRevert and marks the view
-                // Completed so RevertDone below refreshes the library. From the Normal view
-                // RevertDone does nothing.
+                // Completed so RevertDone below refreshes the library once the worker has
+                // stopped. From the Normal view RevertDone does nothing.
                 if (revertView == cClientEnum.eRevertView.Reverting)
                 {
                     cGlobalSettings.abortRevert = true;
@@ -172,6 +173,10 @@ namespace PhotoOrganizer.Forms
                 // the please-wait message can paint meanwhile.
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
+                    if (tRevert != null)
+                    {
+                        tRevert.Join();
+                    }
                     RevertDone();
                     ControlExtensions.UIThread(AppForms.oOptions, delegate
                     {
@@ -419,6 +424,7 @@ namespace PhotoOrganizer.Forms
                     Thread t = new Thread(new ThreadStart(threadJobRevert));
                     t.Name = "Revert";
                     t.Start();
+                    tRevert = t;
                     revertView = cClientEnum.eRevertView.Reverting;
                     ChangeButtonText(revertView);
                     break;
