@@ -683,6 +683,7 @@ namespace PhotoOrganizer
                 Filetype = string.Format(fi.Extension.Substring(1, fi.Extension.Length - 1).ToUpper() + " File", new object[0]), 
                 fileSizeWithUnit = AppFunctions.StrFormatByteSize(fi.Length), 
                 folderPath = FileFunctions.AddBackSlash(fi.DirectoryName),
+                fileItem = new cFileItem() { FullPath = fi.FullName, FileName = fi.Name, FileExt = fi.Extension, FileSize = fi.Length, CreationTime = fi.CreationTime, LastWriteTime = fi.LastWriteTime },
                 isFavorite = false,
                 scanDirPath = currentScanDir
             });
