@@ -302,8 +302,9 @@ namespace QuareRel.Engine.Restore
 
                 // When the exclude list is present, files whose extension passes
                 // CheckIfExcludeExtension are added here; otherwise all files are added below.
-                if (oCustomRestoreData.oRestoreType == cClientEnum.RESTORE_TYPE.RESTORE_CUSTOM
-                        && oCustomRestoreData.oExcludeFilesList != null)
+                bool bFilterByExtension = oCustomRestoreData.oRestoreType == cClientEnum.RESTORE_TYPE.RESTORE_CUSTOM
+                        && oCustomRestoreData.oExcludeFilesList != null;
+                if (bFilterByExtension)
                 {
                     RestoreFiles.All(
                         dicRestoreFiles =>
@@ -335,8 +336,7 @@ namespace QuareRel.Engine.Restore
                 // The counters start from the total already queued plus the files in these lists.
                 // For example, 10 already queued plus lists of 3 and 4 gives 17.
                 SetRestoreInitialCounters(GetTotalFilesCountToRestore() + RestoreFiles.Sum(x => x.Value.Count));
-                if (oCustomRestoreData.oRestoreType != cClientEnum.RESTORE_TYPE.RESTORE_CUSTOM
-                        || oCustomRestoreData.oExcludeFilesList == null)
+                if (!bFilterByExtension)
                     RestoreFiles.ToList().All(x => { lFilteredRestoreFiles.AddRange(x.Value); return true; });
                 refOperationStatus = eReturnStatus = RestoreFilesOfDirectories(oCustomRestoreData, RestoreFiles, b_useCustomRestoreDataSettings);
 
