@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -173,6 +174,26 @@ namespace PhotoOrganizer.Tests.PhotoOrganizerUI
             Assert.Equal(3, arrNames.Count(x => Path.GetFileName(x).StartsWith(bOk ? "ff" : "p")));
             cGlobal.sqliteLogger.LoadOrganizedToDictionary(ref cGlobal.listImageFileInfo, ref cGlobal.MediaFilePathToFileId, false, 0);
             Assert.Equal(arrNames.OrderBy(x => x), cGlobal.listImageFileInfo.Values.Select(x => x.fileItem.FullPath).OrderBy(x => x));
+        }
+
+        // A checked folder whose only recorded file is gone, with one subfolder: the subfolder
+        // keeps the folder's check, so the tri-state folder tree shows the folder partial.
+        [Fact]
+        public void FolderTree_CheckedFolderWithOneSubfolder_IsShownPartial()
+        {
+            MyTriStateTreeView tree = new MyTriStateTreeView { CheckBoxes = true };
+            MyNode node = new MyNode("photos") { Tag = new TreeNodeTagData() };
+            tree.Nodes.Add(node);
+            node.AddVisibleNode(new MyNode("2019") { Tag = new TreeNodeTagData() });
+            string sDir = "photos" + Path.DirectorySeparatorChar;
+            tree.DirectoryStateIndex = new Dictionary<string, TreeNodeDirectoryData> { { sDir, new TreeNodeDirectoryData { Checked = true } } };
+            tree.FilesStateIndex = new Dictionary<string, QuareRel.SerializableDictionary<string, bool>> { { sDir, new QuareRel.SerializableDictionary<string, bool> { { "gone.jpg", true } } } };
+
+            tree.OnTreeNodeAddedWithDisabledTreeNodeClickEvent(node, null, sDir);
+
+            Assert.Equal(2, node.StateImageIndex);
+            Assert.True(node.Checked);
+            Assert.True(tree.bHasSubDirectories(node));
         }
     }
 }

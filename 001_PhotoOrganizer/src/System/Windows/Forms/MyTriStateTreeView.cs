@@ -944,9 +944,9 @@ namespace System.Windows.Forms
             if (Node.Nodes.Count > 1)
                 return true;
 
-            // A single child named "Loading." with no Tag is the placeholder of an unexpanded
-            // folder, so subfolders are assumed to exist.
-            if (Node.Nodes.Count == 1 && Node.Nodes[0].Text == "Loading." && Node.Nodes[0].Tag == null)
+            // A single child is a subfolder when it carries its tag data; one named "Loading." with
+            // no Tag is the placeholder of an unexpanded folder, so subfolders are assumed to exist.
+            if (Node.Nodes.Count == 1 && (Node.Nodes[0].Tag != null || Node.Nodes[0].Text == "Loading."))
                 return true;
 
             return false;
