@@ -33,13 +33,14 @@ namespace QuareRel.Engine.Restore
         {
             nLastUserfileid = 0;
             Dictionary<string, List<cFileAndDeltaDetail>> dicRestore = new Dictionary<string, List<cFileAndDeltaDetail>>();
-            // Only the machine id, restore option and target folder are copied here; RestoreFiles
-            // starts empty and is refilled for every file below.
+            // The machine id, restore option, target folder and the caller's restore list are
+            // copied here; RestoreFiles is refilled for every file below.
             oCustRestoreData = new stCustomRestoreData
                                     {
                                         UserMachineId = oSmartRestore.UserMachineId,
                                         restoreOption = oSmartRestore.restoreOption,
                                         RestoreFolderPath = oSmartRestore.RestoreFolderPath,
+                                        RestoreFiles = oSmartRestore.RestoreFiles,
 
                                     };
             // The out parameter cannot be captured by the anonymous delegate, so a local copy is
@@ -160,7 +161,7 @@ namespace QuareRel.Engine.Restore
                         for (Int16 ictr = 0; ictr < item.lsFileHistory.Count; ictr++)
                         {
                             if (oRestoreData.RestoreFiles != null)
-                                for (var i = 0; i < oRestoreData.RestoreFiles.Count; i++)
+                                for (var i = 0; i < oRestoreData.RestoreFiles.Count && i < lstResNew.Count; i++)
                                 {
                                     // Paths are converted to UTF-8 only when the global flag says
                                     // the stored data needs it.
@@ -193,9 +194,9 @@ namespace QuareRel.Engine.Restore
                                                               item.lsFileHistory[ictr].MC_File_ID),
                                     lastFileOperation = item.lsFileOperation != null ? item.lsFileOperation.FirstOrDefault() : null
                                 });
-                                // This assignment replaces the list, so the entry added just above
-                                // is dropped. Only deltas whose dDeltaEntryID is 0 are kept.
-                                dicRestore[item.lsFileHistory[ictr].MC_File_ID] =
+                                // The deltas whose dDeltaEntryID is 0 follow the entry added just
+                                // above.
+                                dicRestore[item.lsFileHistory[ictr].MC_File_ID].AddRange(
                                     item.lsDelta.Where(p=>p.dDeltaEntryID.Value == 0).OrderBy(u=>u.dDeltaEntryID.Value).ToList().Select(k =>
                                     new cFileAndDeltaDetail()
                                     {
@@ -208,7 +209,7 @@ namespace QuareRel.Engine.Restore
                                                                   item.lsFileHistory[ictr].MC_File_ID),
                                         lastFileOperation  = item.lsFileOperation != null ? item.lsFileOperation.FirstOrDefault() : null
                                     })
-                                    .ToList();
+                                    .ToList());
                             }
 
                             // Before the last version, the deltas tagged with the next version
@@ -220,9 +221,9 @@ namespace QuareRel.Engine.Restore
                                                     oDeltas.cfhVersionNo == item.lsFileHistory[ictr + 1].cfhVersionNo
                                                 select oDeltas;
 
-                                // Each pass rebuilds the whole list, so only the result of the
-                                // final pass stays.
-                                foreach (var oDeltaInfo in lstDeltas)
+                                // Runs once when there are such deltas: the version's entry, then
+                                // the deltas, are added to what the file's list holds already.
+                                if (lstDeltas.Any())
                                 {
                                     dicRestore[item.lsFileHistory[ictr].MC_File_ID]
                                     .Add(new cFileAndDeltaDetail
@@ -237,7 +238,7 @@ namespace QuareRel.Engine.Restore
                                     });
                                     // Keeps deltas of the next version whose entry id is above 0,
                                     // in entry id order.
-                                    dicRestore[item.lsFileHistory[ictr].MC_File_ID] =
+                                    dicRestore[item.lsFileHistory[ictr].MC_File_ID].AddRange(
                                         item.lsDelta.Where(p => p.dDeltaEntryID.Value > 0 && p.cfhVersionNo.Value == (item.lsFileHistory[ictr + 1].cfhVersionNo.Value)).OrderBy(u => u.dDeltaEntryID.Value).ToList().Select(k =>
                                         new cFileAndDeltaDetail()
                                         {
@@ -251,7 +252,7 @@ namespace QuareRel.Engine.Restore
                                                                       item.lsFileHistory[ictr].MC_File_ID),
                                             lastFileOperation  = item.lsFileOperation != null ? item.lsFileOperation.FirstOrDefault() : null
                                         })
-                                        .ToList();
+                                        .ToList());
                                 }
                             }
                             else
@@ -273,7 +274,7 @@ namespace QuareRel.Engine.Restore
                                             return false;
                                         });
 
-                                foreach (var oDeltaInfo in lstDeltas)
+                                if (lstDeltas.Any())
                                 {
                                     dicRestore[item.lsFileHistory[ictr].MC_File_ID]
                                     .Add(new cFileAndDeltaDetail
@@ -288,7 +289,7 @@ namespace QuareRel.Engine.Restore
                                     });
                                     // The last version has no next row, so the next version
                                     // number is this one plus 1, as in the filter above.
-                                    dicRestore[item.lsFileHistory[ictr].MC_File_ID] =
+                                    dicRestore[item.lsFileHistory[ictr].MC_File_ID].AddRange(
                                             item.lsDelta.Where(p => p.dDeltaEntryID.Value > 0 && p.cfhVersionNo.Value == (item.lsFileHistory[ictr].cfhVersionNo.Value + 1)).OrderBy(u => u.dDeltaEntryID.Value).ToList().Select(k =>
                                         new cFileAndDeltaDetail()
                                         {
@@ -301,7 +302,7 @@ namespace QuareRel.Engine.Restore
                                                                   item.lsFileHistory[ictr].MC_File_ID),
                                             lastFileOperation  = item.lsFileOperation != null ? item.lsFileOperation.FirstOrDefault() : null
                                         })
-                                        .ToList();
+                                        .ToList());
                                 }
                             }
 
@@ -315,13 +316,15 @@ namespace QuareRel.Engine.Restore
                     lstResNew.Clear();
                 }
 
-                // Paths are blanked after each file so the next file does not reuse them.
-                for (var i = 0; i < oRestoreData.RestoreFiles.Count; i++)
-                {
-                    if (!String.IsNullOrEmpty(oRestoreData.RestoreFiles[i].sPath))
-                        oRestoreData.RestoreFiles[i].sPath = "";
+                // Paths are blanked after each file so the next file does not reuse them; the
+                // caller's own list, taken as the default, keeps its paths.
+                if (oRestoreData.RestoreFiles != oSmartRestore.RestoreFiles)
+                    for (var i = 0; i < oRestoreData.RestoreFiles.Count; i++)
+                    {
+                        if (!String.IsNullOrEmpty(oRestoreData.RestoreFiles[i].sPath))
+                            oRestoreData.RestoreFiles[i].sPath = "";
 
-                }
+                    }
             });
 
             if (dicRestore != null)
