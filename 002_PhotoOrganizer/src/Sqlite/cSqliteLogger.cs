@@ -1893,9 +1893,8 @@ namespace PhotoOrganizer.Sqlite
 
                     DateTime timeStampAlbumModifiedDate = new DateTime(1970, 1, 1);
                     long dt3 = dt.GetInt64(3);
-                    // Unlike the create date above, this check compares the full timestamp rather
-                    // than the date.
-                    timeStampAlbumModifiedDate = timeStampAlbumModifiedDate.AddSeconds(dt3 - 1L) == DateTime.MaxValue ? DateTime.MaxValue : timeStampAlbumModifiedDate.AddSeconds(Convert.ToInt64(dt3));
+                    // As for the create date above, a stored sentinel decodes to MaxValue.
+                    timeStampAlbumModifiedDate = timeStampAlbumModifiedDate.AddSeconds(dt3 - 1L).Date == DateTime.MaxValue.Date ? DateTime.MaxValue : timeStampAlbumModifiedDate.AddSeconds(Convert.ToInt64(dt3));
                     o.ModifiedDate = timeStampAlbumModifiedDate;
 
                     listAlbums.Add(o);

@@ -23,6 +23,18 @@ namespace PhotoOrganizer.Tests.Engine002
             Assert.Equal("Two", Convert.ToString(Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT AlbumName FROM Albums", "AlbumId = @AlbumId", "AlbumId", nSecond).Rows[0][0]));
         }
 
+        // An album saved without a modified date stores the unknown-date sentinel, which loads back as MaxValue.
+        [Fact]
+        public void LoadSqliteAlbumsList_GivesTheUnknownModifiedDateAsMaxValue()
+        {
+            cGlobalSettings.sqliteLogger.InsertAlbumInList(new cAlbum { AlbumName = "One", AlbumCoverPath = "", CreateDate = DateTime.Now, ModifiedDate = DateTime.MinValue });
+            List<cAlbum> listAlbums = new List<cAlbum>();
+
+            cGlobalSettings.sqliteLogger.LoadSqliteAlbumsList(ref listAlbums);
+
+            Assert.Equal(DateTime.MaxValue, Assert.Single(listAlbums).ModifiedDate);
+        }
+
         // An organized photo's EXIF id gives back its organized copy, with the file's write time.
         [Fact]
         public void GetExifRecordsFromExifIDs_GivesTheOrganizedCopy()

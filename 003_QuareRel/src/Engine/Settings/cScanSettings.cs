@@ -1755,6 +1755,7 @@ namespace QuareRel.Engine.Settings
                     }
 
                     service.RootFolder.Tasks[cGlobalSettings.GetSchedulerName()].Enabled = Enabled;
+                    rVal = true;
                 }
 
                 service.Dispose();
