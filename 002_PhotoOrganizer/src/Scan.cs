@@ -149,11 +149,15 @@ namespace PhotoOrganizer
                                 case cClientEnum.SCAN_BACKUP_TYPE.SCAN_BACKUP_REFRESH_SCAN_DATA:
                                 break;
                             }
-                            // Complete is written whatever result the scan returned, even FAILED.
-                            oBackupData.FirstScanStatus = Convert.ToInt32(cClientEnum.eFirstScanStatus.Complete);
-                            cBackupDataXML.SaveToXML(oBackupData, cGlobalSettings.GetScanDirectoriesDetailsFilePath());
-                            cGlobalSettings.oLogger.WriteLogVerbose("Writing complete status: " + firstScanStatus +
-                                " Name:" + Constant.SCAN_DIRECTORIES_INPUT, false, true);
+                            // Complete is written only when the scan succeeded and was not cancelled. A
+                            // failed or cancelled run leaves Running, so the next start scans again.
+                            if (result == eErrorCodes.SUCCESS && !cGlobalSettings.IsCancellationRequested())
+                            {
+                                oBackupData.FirstScanStatus = Convert.ToInt32(cClientEnum.eFirstScanStatus.Complete);
+                                cBackupDataXML.SaveToXML(oBackupData, cGlobalSettings.GetScanDirectoriesDetailsFilePath());
+                                cGlobalSettings.oLogger.WriteLogVerbose("Writing complete status: " + firstScanStatus +
+                                    " Name:" + Constant.SCAN_DIRECTORIES_INPUT, false, true);
+                            }
                             break;
                         }
                     case cClientEnum.eFirstScanStatus.Complete:
@@ -193,10 +197,11 @@ namespace PhotoOrganizer
             finally
             {
                 cGlobalSettings.scannerRules = oRulesBefore;
-                // The event is set on every exit, including the lock-failure and disk-space
-                // returns, so waiters are always released. If the lock was never taken, the
-                // release is attempted anyway.
-                cGlobalSettings.PCScanCompleteEvent.Set();
+                // The event is set on every exit, including the disk-space return, so waiters are
+                // always released; it is not set when the lock was not taken, as another scan still
+                // runs and sets it itself. If the lock was never taken, the release is attempted anyway.
+                if (!bUseLocks || cGlobalSettings.LockBackupRestoreRunRequest.IsWriteLockHeld)
+                    cGlobalSettings.PCScanCompleteEvent.Set();
                 if (oBackupData != null)
                     oBackupData = null;
                 if (bUseLocks)

@@ -4,7 +4,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using PhotoOrganizerCore;
+using QuareRel.Engine.DataParser;
 using Xunit;
 
 namespace PhotoOrganizer.Tests.Engine002
@@ -104,6 +106,37 @@ namespace PhotoOrganizer.Tests.Engine002
             var dictExif = new Dictionary<string, cExifInfo>();
             cGlobalSettings.sqliteLogger.LoadSqliteToTempDictionary(ref dictExif);
             Assert.Equal(dtWritten, dictExif[a].CaptureDate);
+        }
+
+        // A scan the user cancels is no finished first scan: the next app-started scan takes the folder again.
+        [Fact]
+        public void StartScan_Cancelled_LeavesTheFirstScanToBeDoneAgain()
+        {
+            MakeJpeg(Path.Combine(sPhotos, "a.jpg"), 16, null, 1);
+            cBackupDataXML.SaveToXML(new cBackupData { lsCustomIncludedDirectory = new List<string> { sPhotos } }, cGlobalSettings.GetScanDirectoriesDetailsFilePath());
+            Scan oScan = new Scan();
+            // The wizard's cancel, as the first photo is found.
+            oScan.evtScanProgress += (s, e) => { cGlobalSettings.cancellationTokenSource = new CancellationTokenSource(); cGlobalSettings.cancellationTokenSource.Cancel(); };
+            oScan.StartScan(null, cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, oSettings);
+            cGlobalSettings.cancellationTokenSource = null;
+
+            Assert.Equal(eErrorCodes.SUCCESS, new Scan().StartScan(null, cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, oSettings));
+            Assert.Equal(1, Select(cGlobalSettings.sqliteLogger.osqlDBWriter, "SELECT * FROM TempTable").Rows.Count);
+        }
+
+        // A scan refused because another one holds the lock leaves the other's scan-complete event unset.
+        [Fact]
+        public void StartScan_WhileAnotherRuns_LeavesTheCompleteEventUnset()
+        {
+            ManualResetEvent oTaken = new ManualResetEvent(false), oDone = new ManualResetEvent(false);
+            Thread oOther = new Thread(() => { cGlobalSettings.LockBackupRestoreRunRequest.EnterWriteLock(); cGlobalSettings.PCScanCompleteEvent.Reset(); oTaken.Set(); oDone.WaitOne(); cGlobalSettings.LockBackupRestoreRunRequest.ExitWriteLock(); });
+            oOther.Start();
+            oTaken.WaitOne();
+            Assert.Equal(eErrorCodes.FAILED_PROCESS_ALREADY_RUNNING, new Scan().StartScan(null, cClientEnum.SCAN_BACKUP_TYPE.QUICK_BACKUP, true, oSettings));
+            bool bSet = cGlobalSettings.PCScanCompleteEvent.WaitOne(0);
+            oDone.Set();
+            oOther.Join();
+            Assert.False(bSet);
         }
 
         // The photos database's clock, with and without a format byte: a time near the local clock, not an exception.
