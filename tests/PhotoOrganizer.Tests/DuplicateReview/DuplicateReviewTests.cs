@@ -427,6 +427,35 @@ namespace PhotoOrganizer.Tests.DuplicateReview
             DeleteSelectedAndCheck();
         }
 
+        // A tile's options menu in the duplicate thumbnails view opens under its icon, in screen
+        // coordinates: with the main window moved by (200, 150) the menu moves as far.
+        [Fact]
+        public void OptionsIconInTheDuplicateThumbnails_MenuMovesWithTheMainWindow()
+        {
+            StartWithDuplicates();
+            oMainForm.oResult.imageListView1.CurrentView = Manina.Windows.Forms.PhotoOrganizerView.ThumbnailDuplicate;
+            Func<Point> menuAt = () =>
+            {
+                oMainForm.oResult.imageListView1_ItemOptionsIconClick(null, new Manina.Windows.Forms.ItemEventOptionsMenuArgs(oMainForm.oResult.imageListView1.Items.First(), Point.Empty, MouseButtons.Left));
+                Application.DoEvents();
+                return ((Form)typeof(PhotoOrganizer.UserControls.ucResult).GetField("oOptionsImages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oMainForm.oResult)).Location;
+            };
+            oMainForm.Location = Point.Empty;
+            Point ptAtOrigin = menuAt();
+            oMainForm.Location = new Point(200, 150);
+            Assert.Equal(new Point(ptAtOrigin.X + 200, ptAtOrigin.Y + 150), menuAt());
+        }
+
+        // A delete run (progress type Clean) chooses no header, so the result header shows none.
+        [Fact]
+        public void ShowResultHeader_WhileCleaning_HidesTheDuplicateHeader()
+        {
+            StartWithDuplicates();
+            oMainForm.progressType = ProgressType.Clean;
+            oMainForm.oResult.ShowResultHeader();
+            Assert.False(oMainForm.oResult.oDuplicateHeader.Visible);
+        }
+
         // The grid's first photo selected and deleted through the main window's Delete; its
         // confirmation is answered OK and the result message closed.
         private void DeleteSelectedAndCheck()

@@ -136,6 +136,29 @@ namespace PhotoOrganizer.Tests.MainWindow
             Assert.False(oMainForm.Visible);
         }
 
+        // The lazy import started a second time, after its first run ended, leaves its work and
+        // completion handlers on the main window's worker once, so each run raises them once.
+        [Fact]
+        public void LazyImport_StartedTwice_KeepsItsHandlersOnce()
+        {
+            cGlobalSettings._G_APP_USER_DATA = sRoot;
+            StartWithOrganizedPhotos(o => { });
+            // Mono posts a worker's end to the thread of its first WinForms context, here not this
+            // test's: the plain context ends each run on the thread pool.
+            System.Threading.SynchronizationContext oContext = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Threading.SynchronizationContext());
+            for (int n = 0; n < 2; n++)
+            {
+                oMainForm.oResult.StartImoprtingImageByLazyLoading();
+                for (int i = 0; i < 250 && oMainForm.oBgLazyLoading.IsBusy; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            }
+            System.Threading.SynchronizationContext.SetSynchronizationContext(oContext);
+
+            // Mono's worker keeps each event in a field of the event's name.
+            foreach (string sEvent in new[] { "DoWork", "RunWorkerCompleted" })
+                Assert.Single(((Delegate)typeof(System.ComponentModel.BackgroundWorker).GetField(sEvent, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(oMainForm.oBgLazyLoading)).GetInvocationList());
+        }
+
         private static string WritePhoto(string sPath, DateTime dtLastWrite)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(sPath));

@@ -652,17 +652,17 @@ namespace PhotoOrganizer.UserControls
                 case PhotoOrganizerView.ThumbnailDuplicate:  //Thumbnail Group View
                     {
                         HightLightOption(e.Item);
-                        Point location = new Point(AppForms.oOptions.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, AppForms.oOptions.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
+                        Point location = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
                         // If the menu would run past the bottom of the list, it moves up so its
                         // bottom sits 5 pixels above the list bottom; for example a bottom 30
                         // pixels past the edge moves it up by 35.
-                        if ((location.Y + oOptionsImages.Height) > (imageListView1.Height + imageListView1.Location.Y))
+                        if ((location.Y + oOptionsImages.Height) > (AppForms.oOptions.Location.Y + imageListView1.Height + imageListView1.Location.Y))
                         {
-                            location.Y = location.Y - (location.Y + oOptionsImages.Height - (imageListView1.Height + imageListView1.Location.Y + 5));
+                            location.Y = location.Y - (location.Y + oOptionsImages.Height - (AppForms.oOptions.Location.Y + imageListView1.Height + imageListView1.Location.Y + 5));
                         }
-                        if ((location.X + oOptionsImages.Width) > (AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width))
+                        if ((location.X + oOptionsImages.Width) > (AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width))
                         {
-                            location.X = location.X - (location.X + oOptionsImages.Width - (AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width + 5));
+                            location.X = location.X - (location.X + oOptionsImages.Width - (AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + imageListView1.Width + 5));
                         }
 
                         oOptionsImages.Owner = AppForms.oOptions;
@@ -683,7 +683,7 @@ namespace PhotoOrganizer.UserControls
                 case PhotoOrganizerView.Gallery:   //Other type photo list view
                     {
                         HightLightOption(e.Item);
-                        // Unlike the duplicate view, this position adds the main form location, so
+                        // As in the duplicate view, this position adds the main form location, so
                         // it is in screen coordinates.
                         Point location = new Point(AppForms.oOptions.Location.X + AppForms.oOptions.splitContainer.Panel1.Width + e.Item.boundLocationX + e.Item.ImageListView.ThumbnailSize.Width - 30, AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + e.Item.boundLocationY + e.Item.ImageListView.ThumbnailSize.Height);
                         if ((location.Y + oOptionsMenu.Height) > (AppForms.oOptions.Location.Y + AppForms.oOptions.mainBorder.GetHeaderPanel.Height + imageListView1.Height + imageListView1.Location.Y))

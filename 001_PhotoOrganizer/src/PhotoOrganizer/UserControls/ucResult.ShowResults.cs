@@ -376,10 +376,10 @@ namespace PhotoOrganizer.UserControls
 					}
 
 					// Every other header in the host is hidden, leaving only the one chosen above
-					// visible.
+					// visible (none for Clean, which chooses none).
 					foreach (Control ctl in pnlNoResult.Controls)
 					{
-						if (ctl.Name != ctlFocus.Name)
+						if (ctlFocus == null || ctl.Name != ctlFocus.Name)
 						{
 							ctl.Visible = false;
 						}
@@ -420,8 +420,10 @@ namespace PhotoOrganizer.UserControls
 
 			public void StartImoprtingImageByLazyLoading()
 			{
-				// Handlers are added on each call; calling this again on the same worker adds them
-				// once more, so each run raises them once per call made so far.
+				// Handlers are removed before they are added, so a second call leaves each one on
+				// the worker once.
+				AppForms.oOptions.oBgLazyLoading.DoWork -= new DoWorkEventHandler(Worker_DoWorkLazyLoading);
+				AppForms.oOptions.oBgLazyLoading.RunWorkerCompleted -= Worker_RunWorkerCompletedLazyLoading;
 				AppForms.oOptions.oBgLazyLoading.DoWork += new DoWorkEventHandler(Worker_DoWorkLazyLoading);
 				AppForms.oOptions.oBgLazyLoading.RunWorkerCompleted += Worker_RunWorkerCompletedLazyLoading;
 
